@@ -1,0 +1,20 @@
+using Android.Content;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+
+namespace LanvoBex.Mobile.Droid.Renderers;
+
+public class LoginPageRenderer(Context context) : CustomStatusBarContentPageRenderer(context)
+{
+    protected override void OnElementChanged(ElementChangedEventArgs<Page> e)
+    {
+        if (e.NewElement != null)
+        {
+            (Context as Android.App.Activity)?.Window?.AddFlags(Android.Views.WindowManagerFlags.Secure);          
+        }
+        else
+        {
+            (Context as Android.App.Activity)?.Window?.ClearFlags(Android.Views.WindowManagerFlags.Secure);            
+        }
+    }
+}

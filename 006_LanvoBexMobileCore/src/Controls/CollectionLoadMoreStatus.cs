@@ -1,0 +1,29 @@
+namespace LanvoBex.Mobile.Core.Controls
+{
+    public enum CollectionLoadMoreStatus
+    {
+        COMPLETED,
+        END,
+        FAILED,
+    }
+
+    public enum LoadMoreStatus
+    {
+        IDLE,
+        LOADING,
+        END,
+        FAIL,
+        RELOADING
+    }
+
+    /// <summary>
+    /// Internal counterpart of LoadMoreStatus, without a RELOADING state.
+    /// </summary>
+    internal enum InnerLoadMoreStatus
+    {
+        IDLE,
+        LOADING,
+        END,
+        FAILED,
+    }
+}

@@ -1,0 +1,13 @@
+using LanvoBex.Mobile.Data.Request.Web;
+using LanvoBex.Mobile.Data.Web.Request;
+
+namespace LanvoBex.Mobile.Core.Extensions
+{
+    public static class AiSaveOrderDtoExtension
+    {
+        public static decimal GetMinQty(this AiOrderSaveProdUnitOption option, decimal minFactor)
+        {
+            return option.Quantity / (option.UnitFactor > 0 ? option.UnitFactor : 1) * minFactor;
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using LanvoBex.Mobile.Core.Controls;
+using LanvoBex.Mobile.Core.ViewModels.Common;
+using LanvoBex.Mobile.Data.Enums;
+using System.Collections.Generic;
+
+namespace LanvoBex.Mobile.Core.ViewModels.Salary
+{
+    public class SalaryTypeListFilterViewModel : AbsTopListFilterViewModel
+    {
+
+        /// <summary>
+        /// Marks the item whose type matches salaryType as selected in the list.
+        /// </summary>
+        public SalaryTypeListFilterViewModel(SalaryType salaryType = SalaryType.All) : base(true)
+        {
+            _selectSalaryType = salaryType;
+        }
+        private readonly SalaryType _selectSalaryType = SalaryType.All;
+        protected override IEnumerable<FilterItem> GenerateItems()
+        {
+            return new List<SalaryTypeFilterItem>
+            {
+                GenerateItem(SalaryType.All,"全部"),
+                GenerateItem(SalaryType.Basic,"基本工资"),
+                GenerateItem(SalaryType.Achivement,"业绩提成"),
+                GenerateItem(SalaryType.Reward,"业务奖金"),
+                GenerateItem(SalaryType.Other,"其他薪资"),
+            };
+        }
+
+        private SalaryTypeFilterItem GenerateItem(SalaryType salaryType, string text)
+        {
+            return new SalaryTypeFilterItem
+            {
+                SalaryType = salaryType,
+                Text = text,
+                IsSelected = _selectSalaryType == salaryType
+            };
+        }
+        /// <summary>
+        /// Anything that is not a SalaryTypeFilterItem falls back to All with its label.
+        /// </summary>
+        public (SalaryType, string) GetTypeFrom(FilterItem filterItem)
+        {
+            if (filterItem is not SalaryTypeFilterItem item)
+            {
+                return (SalaryType.All, "全部");
+            }
+            return (item.SalaryType, item.Text);
+        }
+    }
+
+    public class SalaryTypeFilterItem : FilterItem
+    {
+        public SalaryType SalaryType { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+using Xamarin.Forms.Xaml;
+
+namespace LanvoBex.Mobile.Core.Views.AddCustomer
+{
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class FinanceLayout
+	{
+		public FinanceLayout()
+		{
+			// Builds the child views declared in the paired XAML; named elements stay null until
+			// this runs.
+			this.InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,29 @@
+using System.Reactive.Linq;
+using System.Reactive.Subjects;
+using Acr.UserDialogs;
+using LanvoBex.Mobile.Core.Controls;
+using LanvoBex.Mobile.Core.Helpers;
+using LanvoBex.Mobile.Core.ViewModels;
+using LanvoBex.Mobile.Core.ViewModels.EFB;
+using LanvoBex.Mobile.Core.ViewModels.EFB.AWS;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace LanvoBex.Mobile.Core.Views
+{
+    [EventTrack("EditFbCustomerPage")]
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class AddCustomerPage : ContentPage
+    {
+        /// <summary>
+        /// Builds the page only from its markup; the EventTrack attribute carries a name that
+        /// differs from the class name.
+        /// </summary>
+        public AddCustomerPage()
+        {
+            // Must run first, since it creates the controls declared in the markup.
+            this.InitializeComponent();
+        }
+    }
+}

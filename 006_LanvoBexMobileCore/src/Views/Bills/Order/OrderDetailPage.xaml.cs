@@ -1,0 +1,35 @@
+using System;
+using AppGlobal = LanvoBex.Mobile.Data.Common.Global;
+using LanvoBex.Mobile.Core.ViewModels.Bills.Common;
+using LanvoBex.Mobile.Core.ViewModels.Bills.Order;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+namespace LanvoBex.Mobile.Core.Views.Bills.Order
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class OrderDetailPage : ContentPage
+    {
+        /// <summary>
+        /// Shows one order; isLocal selects the order stored on the device rather than on the
+        /// server. backCallback is optional; when null, leaving the page notifies no one.
+        /// </summary>
+        public OrderDetailPage(bool isLocal, long orderId, Action backCallback = null)
+        {
+            InitializeComponent();
+
+
+            var viewModel = new OrderDetailViewModel(isLocal, orderId);
+            BindingContext = viewModel;
+
+            // The handler is attached only when a callback is given, so a null callback is never
+            // invoked.
+            if (backCallback != null)
+            {
+                viewModel.DetailPagePoped += (sender, arg) =>
+                {
+                    backCallback.Invoke();
+                };
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace LanvoBex.Mobile.Core.Views.Bills.Sedo.SubViews
+{
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class SedoFilterLayout : ContentView
+	{
+	}
+}

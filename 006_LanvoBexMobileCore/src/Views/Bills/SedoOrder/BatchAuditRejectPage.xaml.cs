@@ -1,0 +1,19 @@
+using LanvoBex.Mobile.Core.Views.Base;
+
+
+using Xamarin.Essentials;
+using Xamarin.Forms;
+
+namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder
+{
+    public partial class BatchAuditRejectPage : ContentPage
+    {
+        /// <summary>
+        /// Loads the views declared in the paired XAML.
+        /// </summary>
+        public BatchAuditRejectPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

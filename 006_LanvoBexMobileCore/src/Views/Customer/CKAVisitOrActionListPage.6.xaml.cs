@@ -1,0 +1,24 @@
+using LanvoBex.Mobile.Core.ViewModels.ActionList;
+using LanvoBex.Mobile.Core.ViewModels.CKAActionList;
+using LanvoBex.Mobile.Core.ViewModels.Customer;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace LanvoBex.Mobile.Core.Views.Customer
+{
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class CKAVisitOrActionListPage
+	{
+		private CKAVisitOrActionListViewModel _viewModel;
+
+		public CKAVisitOrActionListPage(CKAVisitOrActionListViewModel viewModel)
+		{
+			// Builds the XAML controls first, so the context set next reaches their bindings.
+			InitializeComponent();
+
+			// Page bindings are compiled against CKAVisitOrActionListViewModel, so this context
+			// must be that type.
+			BindingContext = _viewModel = viewModel;
+		}
+	}
+}

@@ -1,0 +1,13 @@
+using LanvoBex.Mobile.Core.Controls;
+using Rg.Plugins.Popup.Pages;
+using Xamarin.CommunityToolkit.Effects;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace LanvoBex.Mobile.Core.Views.Customer
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class CustomerKvFilterPage : LayoutPopupPage
+    {
+    }
+}

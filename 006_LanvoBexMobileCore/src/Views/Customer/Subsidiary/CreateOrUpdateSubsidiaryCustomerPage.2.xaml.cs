@@ -1,0 +1,14 @@
+using LanvoBex.Mobile.Core.Controls;
+using LanvoBex.Mobile.Core.Service;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace LanvoBex.Mobile.Core.Views.Customer.Subsidiary
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class CreateOrUpdateSubsidiaryCustomerPage : ToolbarPage
+    {
+
+    }
+}

@@ -1,0 +1,11 @@
+using LanvoBex.Mobile.Core.Controls;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace LanvoBex.Mobile.Core.Views.Customer.Subsidiary
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class CreateOrUpdateSubsidiaryCustomerPage : ToolbarPage
+    {
+	}
+}

@@ -1,0 +1,13 @@
+using LanvoBex.Mobile.Data.Constants.Sales;
+using LanvoBex.Mobile.Data.Models;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using Globals = LanvoBex.Mobile.Common.Utils.Globals;
+
+namespace LanvoBex.Mobile.Core.Views.Customer.Subsidiary
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SubsidiaryCustomerListView : ContentView
+    {
+    }
+}

@@ -1,0 +1,17 @@
+namespace LanvoBex.Mobile.Data.Enums;
+
+/// <summary>
+/// 连锁状态
+/// </summary>
+public enum ChainStoreState
+{
+    /// <summary>
+    /// 连锁
+    /// </summary>
+    ChainStore = 0,
+
+    /// <summary>
+    /// 非连锁
+    /// </summary>
+    NotChainStore = 1
+}

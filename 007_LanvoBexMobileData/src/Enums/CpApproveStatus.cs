@@ -1,0 +1,12 @@
+namespace LanvoBex.Mobile.Data.Enums
+{
+    /// <summary>
+    /// Default = 0 is the value when there is neither an add nor an update.
+    /// </summary>
+    public enum CpApproveStatus
+    {
+        Default = 0,
+        Add = 1,
+        Update = 2
+    }
+}

@@ -1,0 +1,15 @@
+namespace LanvoBex.Mobile.Data.Enums
+{
+    /// <summary>
+    /// Only None is set; the rest count up from it, so Trandition is 1 through Special 4, and
+    /// inserting a member shifts them.
+    /// </summary>
+    public enum CpChannelType
+    {
+        None = 0,
+        Trandition,
+        Morden,
+        OnLine,
+        Special
+    }
+}

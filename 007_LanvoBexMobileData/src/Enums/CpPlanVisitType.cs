@@ -1,0 +1,14 @@
+namespace LanvoBex.Mobile.Data.Enums
+{
+    /// <summary>
+    /// All = 0 is a filter value; 1 to 3 select plans by day and 4 selects visits done today.
+    /// </summary>
+    public enum CpPlanVisitType
+    {
+        All = 0,
+        TodayPlan = 1,
+        TomorrowPlan = 2,
+        AfterTomorrowPlan = 3,
+        ToadyVisited = 4
+    }
+}

@@ -1,0 +1,18 @@
+namespace LanvoBex.Mobile.Data.Enums
+{
+    /// <summary>
+    /// The values 1 and 2 are the same as in ControlCustomerTargetType.
+    /// </summary>
+    public enum CustOrStdCustEnum
+    {
+        /// <summary>
+        /// 客户
+        /// </summary>
+        Cust = 1,
+
+        /// <summary>
+        /// 标准客户
+        /// </summary>
+        StdCust = 2
+    }
+}

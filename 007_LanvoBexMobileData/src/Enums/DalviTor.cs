@@ -1,0 +1,11 @@
+namespace LanvoBex.Mobile.Data.Enums
+{
+    /// <summary>
+    /// Values start at 1, so a default of zero matches no type.
+    /// </summary>
+    public enum DalviTor
+    {
+        TypeCustomer = 1,
+        TypeTerminal = 2
+    }
+}

@@ -1,0 +1,65 @@
+using System;
+
+namespace LanvoBex.Mobile.Data.Enums
+{
+    /// <summary>
+    /// The enum carries Flags, but Hotel = 3 equals KA | KaCondiment and Commerce = 5 equals KA |
+    /// Subsidiary, so a bit test can match the wrong member.
+    /// </summary>
+    [Flags]
+    public enum EmployeeCustomerType
+    {
+        /// <summary>
+        /// KA客户
+        /// </summary>
+        KA = 1,
+
+        /// <summary>
+        /// KA调味品客户
+        /// </summary>
+        KaCondiment = 2,
+
+        /// <summary>
+        /// 特渠客户
+        /// </summary>
+        Hotel = 3,
+
+        /// <summary>
+        /// 标准渠道
+        /// </summary>
+        Subsidiary = 4,
+
+        /// <summary>
+        /// 电商
+        /// </summary>
+        Commerce = 5,
+
+        /// <summary>
+        /// 批发市场
+        /// </summary>
+        WholesaleMarket = 8192
+    }
+
+    /// <summary>
+    /// 员工管理明细类型
+    /// </summary>
+    public enum EmployeeDetailType
+    {
+        /// <summary>
+        /// Marketing = 256 and Other = 1024 are single bits like WholesaleMarket and
+        /// ProductSalesStaff, but this enum has no Flags attribute.
+        /// </summary>
+        Marketing = 256,
+
+        Other = 1024,
+
+        /// <summary>
+        /// 批发市场
+        /// </summary>
+        WholesaleMarket = 8192,
+        /// <summary>
+        /// 产品销售员
+        /// </summary>
+        ProductSalesStaff = 16384
+    }
+}

@@ -1,0 +1,17 @@
+namespace LanvoBex.Mobile.Data.Enums
+{
+    /// <summary>
+    /// 是否营业了状态
+    /// </summary>
+    public enum IsDoBussineState
+    {
+        /// <summary>
+        /// 营业中
+        /// </summary>
+        Open = 0,
+        /// <summary>
+        /// 已关闭
+        /// </summary>
+        Closed = 1
+    }
+}

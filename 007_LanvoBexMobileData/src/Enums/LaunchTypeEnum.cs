@@ -1,0 +1,46 @@
+using System.ComponentModel;
+
+namespace LanvoBex.Mobile.Data.Enums
+{
+    /// <summary>
+    /// 投放类型
+    /// </summary>
+    public enum LaunchTypeEnum
+    {
+        /// <summary>
+        /// 未设置
+        /// </summary>
+        [Description("未设置")]
+        NotSet = 0,
+
+        /// <summary>
+        /// 到人
+        /// </summary>
+        [Description("到人")]
+        ToUser = 1,
+
+        /// <summary>
+        /// 到店
+        /// </summary>
+        [Description("到店")]
+        ToCust = 2,
+
+        /// <summary>
+        /// 到人到店
+        /// </summary>
+        [Description("到人到店")]
+        ToAll = 3,
+
+        /// <summary>
+        /// 其他
+        /// </summary>
+        [Description("其他")]
+        Other = 4,
+
+        /// <summary>
+        /// 到类型
+        /// </summary>
+        [Description("到类型")]
+        ToCustType = 5
+    }
+}

@@ -1,0 +1,11 @@
+namespace LanvoBex.Mobile.Data.Enums
+{
+    /// <summary>
+    /// Values start at 1, so a default of zero matches no photo source.
+    /// </summary>
+    public enum MisControlCustPhotoType
+    {
+        AMap = 1,
+        Local = 2
+    }
+}

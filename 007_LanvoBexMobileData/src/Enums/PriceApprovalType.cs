@@ -1,0 +1,21 @@
+namespace LanvoBex.Mobile.Data.Enums
+{
+    /// <summary>
+    /// Null = 0 is the default.
+    /// </summary>
+    public enum PriceApprovalType
+    {
+        /// <summary>
+        /// v1.0
+        /// </summary>
+        Null = 0,
+        /// <summary>
+        /// 增加
+        /// </summary>
+        Add = 1,
+        /// <summary>
+        /// 废除
+        /// </summary>
+        Abolition = 2
+    }
+}

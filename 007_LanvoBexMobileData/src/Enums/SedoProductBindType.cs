@@ -1,0 +1,39 @@
+using System;
+
+namespace LanvoBex.Mobile.Data.Enums
+{
+    /// <summary>
+    /// All is the bit union 1 | 2 | 4 = 7; WithOutBound = 5 is equal to Bind | Unset, so a bit test
+    /// cannot tell them apart.
+    /// </summary>
+    [Flags]
+    public enum SedoProductBindType
+    {
+        /// <summary>
+        /// 无绑定
+        /// </summary>
+        NoBind = 0,
+
+        /// <summary>
+        /// 必须绑定
+        /// </summary>
+        Bind = 1,
+
+        /// <summary>
+        /// 合同绑定
+        /// </summary>
+        Bound = 2,
+
+        /// <summary>
+        /// 未设置
+        /// </summary>
+        Unset = 4,
+
+        //合同绑定+不参加合同
+        WithOutBound=5,
+        /// <summary>
+        /// 全选
+        /// </summary>
+        All= Unset|Bind|Bound,
+    }
+}

@@ -1,0 +1,23 @@
+namespace LanvoBex.Mobile.Data.Enums
+{
+    /// <summary>
+    /// 回复状态
+    /// </summary>
+    public enum VisitReplyStatus
+    {
+        /// <summary>
+        /// 全部
+        /// </summary>
+        All = 0,
+
+        /// <summary>
+        /// 已回复
+        /// </summary>
+        Replyed = 1,
+
+        /// <summary>
+        /// 待回复
+        /// </summary>
+        UnReply = 2
+    }
+}

@@ -1,0 +1,34 @@
+using System.ComponentModel;
+
+namespace LanvoBex.Mobile.Data.Models.Product
+{
+    /// <summary>
+    /// The names and values are the same as in ProductUnitType, so the two must change together.
+    /// </summary>
+    public enum UnitTypeEnum
+    {
+        /// <summary>
+        /// BaseUnit = 1 is the outer pack unit.
+        /// </summary>
+        [Description("外包装单位")]
+        BaseUnit = 1,
+
+        /// <summary>
+        /// AuxUnit = 2 is the auxiliary unit.
+        /// </summary>
+        [Description("辅助单位")]
+        AuxUnit = 2,
+
+        /// <summary>
+        /// MinUnit = 3 is the smallest unit.
+        /// </summary>
+        [Description("最小单位")]
+        MinUnit = 3,
+
+        /// <summary>
+        /// WgtUnit = 4 is the weight unit.
+        /// </summary>
+        [Description("重量单位")]
+        WgtUnit = 4
+    }
+}

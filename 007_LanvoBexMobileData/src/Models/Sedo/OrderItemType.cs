@@ -1,0 +1,72 @@
+using System.ComponentModel;
+
+namespace LanvoBex.Mobile.Data.Models.Sedo
+{
+    /// <summary>
+    /// 行项目类型
+    /// 这个值基于业务类型扣点值然后+6得来 WARNING!!
+    /// </summary>
+    public enum OrderItemType
+    {
+        /// <summary>
+        /// All = 0 is a filter value; the rest are not in order, with negative values and FullGift
+        /// at int.MaxValue.
+        /// </summary>
+        [Description("全部")]
+        All = 0,
+
+        /// <summary>
+        /// 正常
+        /// </summary>
+        [Description("正常")]
+        Bill = 12,
+
+        /// <summary>
+        /// 赠品
+        /// </summary>
+        [Description("赠品")]
+        Gift = 13,
+
+        /// <summary>
+        /// 特价
+        /// </summary>
+        [Description("特价")]
+        SpecialPrice = 14,
+
+        /// <summary>
+        /// 陈列
+        /// </summary>
+        [Description("陈列")]
+        Display = 15,
+
+        /// <summary>
+        /// 补货
+        /// </summary>
+        [Description("补货")]
+        Restocking = 16,
+
+        /// <summary>
+        /// 换货
+        /// </summary>
+        [Description("换货")]
+        Exchange = 17,
+
+        /// <summary>
+        /// 只捡货
+        /// </summary>
+        [Description("--")]
+        OnlyPick = -4,
+
+        /// <summary>
+        /// 移库
+        /// </summary>
+        [Description("移库")]
+        MoveStock = -2,
+
+        /// <summary>
+        /// 满赠
+        /// </summary>
+        [Description("满赠")]
+        FullGift = int.MaxValue
+    }
+}

@@ -1,0 +1,44 @@
+using System;
+
+namespace LanvoBex.Mobile.Data.Models.Visit
+{
+    /// <summary>
+    /// Check-out query result. SignOutTime is not nullable, so "none" shows as DateTime.MinValue.
+    /// </summary>
+    public class SignOutQueryRetDto
+    {
+        public long CustId { get; set; }
+        public string CustName { get; set; }
+        public long EmpId { get; set; }
+        public string EmpName { get; set; }
+        public DateTime VisitDate { get; set; }
+        public DateTime SignOutTime { get; set; }
+        public double SignOutLongitude { get; set; }
+        public double SignOutLatitude { get; set; }
+        public string SignOutLocation { get; set; }
+        public string SignOutAddr { get; set; }
+        public bool IsAutoSignOut { get; set; }
+
+
+
+
+
+
+        public bool IsValid { get; set; }
+
+        public long CreateUserId { get; set; }
+
+        public DateTime CreateTime { get; set; }
+
+        public long ModifyUserId { get; set; }
+
+        public DateTime ModifyTime { get; set; }
+
+        public string CreateUserName { get; set; }
+
+        public string ModifyUserName { get; set; }
+        public long Id { get; set; }
+        public string SignInKey { get; set; }
+        public string Partner { get; set; }
+    }
+}

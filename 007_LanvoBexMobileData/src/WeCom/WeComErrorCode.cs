@@ -1,0 +1,17 @@
+namespace LanvoBex.Mobile.Data.WeCom
+{
+    /// <summary>
+    /// 企业微信错误码
+    /// </summary>
+    public enum WeComErrorCode
+    {
+        /// <summary>
+        /// 授权成功
+        /// </summary>
+        Success = 1,
+        /// <summary>
+        /// 授权失败
+        /// </summary>
+        Failed = 2,
+    }
+}

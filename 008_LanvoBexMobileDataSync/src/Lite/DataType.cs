@@ -1,0 +1,13 @@
+namespace LanvoBex.Mobile.DataSync.Lite
+{
+    /// <summary>
+    /// 数据类型
+    /// </summary>
+    public enum DataType
+    {
+        /// <summary>
+        /// 拾取
+        /// </summary>
+        RedCollect = 1
+    }
+}

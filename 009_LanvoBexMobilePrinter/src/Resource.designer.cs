@@ -1,0 +1,10 @@
+namespace LanvoBex.Mobile.Printer {
+	public partial class Resource {
+		
+		public partial class Style {
+			
+			private Style() {
+			}
+		}
+	}
+}

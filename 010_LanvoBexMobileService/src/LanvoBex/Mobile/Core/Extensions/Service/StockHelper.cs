@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+
+namespace LanvoBex.Mobile.Core.Extensions.Service
+{
+    /// <summary>
+    /// Identifies a stock lookup over several products; equality and hashing both go through the
+    /// same concatenated string, so two keys are equal exactly when their strings match.
+    /// </summary>
+    public class StockTaskKey
+    {
+        public long DistributorId { get; set; }
+        public long CompanyId { get; set; }
+        public List<long> ProductId { get; set; }
+        public long? WarehouseId { get; set; }
+        public long? BranchId { get; set; }
+
+        public override int GetHashCode()
+        {
+            return Str.GetHashCode();
+        }
+
+        private string Str
+        {
+            get
+            {
+                // Parts are joined with no separator, so distinct values can collide: distributor
+                // 1, company 23 and distributor 12, company 3 both yield "123". Null ProductId and
+                // an empty list both contribute nothing.
+                string prefixStr = $"{DistributorId}{CompanyId}{(ProductId == null ? "" : string.Join("p_",ProductId))}{WarehouseId}{BranchId}";
+                return prefixStr;
+            }
+        }
+
+        public override bool Equals(object obj)
+        {
+            return ReferenceEquals(this, obj) || obj is StockTaskKey other && string.Equals(Str, other.Str);
+        }
+
+        public override string ToString()
+        {
+            return Str;
+        }
+    }
+    /// <summary>
+    /// Single-product stock key, compared the same way as StockTaskKey through its concatenated
+    /// string.
+    /// </summary>
+    public class StockKey
+    {
+        public long DistributorId { get; set; }
+        public long CompanyId { get; set; }
+        public long ProductId { get; set; }
+        public long? WarehouseId { get; set; }
+        public long? BranchId { get; set; }
+
+        public override int GetHashCode()
+        {
+            return Str.GetHashCode();
+        }
+
+        private string Str
+        {
+            get
+            {
+                // No separators here either, and a null WarehouseId or BranchId adds nothing, so
+                // changing a value can move the boundary between fields without changing the
+                // string.
+                string prefixStr = $"{DistributorId}{CompanyId}{ProductId}{WarehouseId}{BranchId}";
+                return prefixStr;
+            }
+        }
+
+        public override bool Equals(object obj)
+        {
+            return ReferenceEquals(this, obj) || obj is StockKey other && string.Equals(Str, other.Str);
+        }
+
+        public override string ToString()
+        {
+            return Str;
+        }
+    }
+}

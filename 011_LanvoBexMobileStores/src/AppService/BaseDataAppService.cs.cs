@@ -1,0 +1,960 @@
+using LanvoBex.Mobile.Data.Models.BaseData;
+using LanvoBex.Mobile.Data.Request.BaseData;
+using LanvoBex.Mobile.Stores.Entity;
+using LanvoBex.Mobile.Stores.Extensions;
+using LanvoBex.Mobile.Stores.ORM;
+using LanvoBex.Mobile.Stores.Service;
+
+using SQLite;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using LanvoBex.Mobile.Data.Enums;
+using LanvoBex.Mobile.Data.Models;
+using LanvoBex.Mobile.Data.Models.Delivery;
+using LanvoBex.Mobile.Data.Models.Kv;
+using LanvoBex.Mobile.Data.Models.Receive;
+using LanvoBex.Mobile.Data.Request.Customer.Cp;
+using LanvoBex.Mobile.Data.Request.Kv;
+using LanvoBex.Mobile.Data.Request.Sfa;
+using LanvoBex.Mobile.Data.Utils;
+using LanvoBex.Mobile.Stores.Dto;
+using LanvoBex.Mobile.Stores.Interface;
+using Newtonsoft.Json.Linq;
+
+namespace LanvoBex.Mobile.Stores.AppService
+{
+    public class BaseDataAppService
+    {
+        private readonly IOrgService _orgService;
+        private readonly BranchBusinessLineRelService _branchBusinessLineRelService;
+        private readonly ICustomerTypeService _customerTypeService;
+        private readonly ICustomerChannelTypeService _customerChannelTypeService;
+        private readonly ICustomerTypeChannelTypeRelService _customerTypeChannelTypeRelService;
+        private readonly LovValueService _lovValueService;
+        private readonly IEmployeeService _employeeService;
+        private readonly CustomerIndustryTypeService _customerIndustryTypeService;
+        private readonly CustomerIndustryCustTypeRelService _customerIndustryCustTypeRelService;
+        private readonly CustomerSystemService _customerSystemService;
+        private readonly IActivityDetailService _activityDetailService;
+        private readonly SysParamService _sysParamService;
+        private readonly IBranchService _branchService;
+        private readonly BillTypeSubService _billTypeSubService;
+        private readonly BillTypeService _billTypeService;
+        private readonly IRegionService _regionService;
+        private readonly DistributorReceivingCodeService _distributorReceivingCodeService;
+        private readonly DeliveryTypeService _deliveryTypeService;
+        private readonly CustomerDefinedTypeService _customerDefinedTypeService;
+        private readonly CustomerIndustryService _customerIndustryService;
+        private readonly DistributorContractService _distributorContractService;
+        private readonly SpecialChannelDistributorService _specialChannelDistributorService;
+        private readonly ProxyDeliveryCustomerService _proxyDeliveryCustomerService;
+        private readonly DbContextBase _context;
+        private readonly IAppScaffold appScaffold;
+
+        public BaseDataAppService(DbContextBase context)
+        {
+            _context = context;
+            _orgService = new OrgService(context);
+            _branchBusinessLineRelService = new BranchBusinessLineRelService(context);
+            _customerTypeService = new CustomerTypeService(context);
+            _customerChannelTypeService = new CustomerChannelTypeService(context);
+            _customerTypeChannelTypeRelService = new CustomerTypeChannelTypeRelService(context);
+            _lovValueService = new LovValueService(context);
+            _employeeService = new EmployeeService(context);
+            _customerIndustryTypeService = new CustomerIndustryTypeService(context);
+            _customerIndustryCustTypeRelService = new CustomerIndustryCustTypeRelService(context);
+            _customerSystemService = new CustomerSystemService(context);
+            _activityDetailService = new ActivityDetailService(context);
+            _sysParamService = new SysParamService(context);
+            _branchService = new BranchService(context);
+            _billTypeSubService = new BillTypeSubService(context);
+            _billTypeService = new BillTypeService(context);
+            _regionService = new RegionService(context);
+            _distributorReceivingCodeService = new DistributorReceivingCodeService(context);
+            _deliveryTypeService = new DeliveryTypeService(context);
+            _customerDefinedTypeService = new CustomerDefinedTypeService(context);
+            _customerIndustryService = new CustomerIndustryService(context);
+            _distributorContractService = new DistributorContractService(context);
+            _specialChannelDistributorService = new SpecialChannelDistributorService(context);
+            _proxyDeliveryCustomerService = new ProxyDeliveryCustomerService(context);
+
+            appScaffold = StoreRoom.Default.AppScaffold;
+        }
+
+        public async Task<List<OrgDto>> LookupOrgAsync(OrgQueryCondition condition, int pageNum, int pageSize)
+        {
+            // Org ids from every distributor contract row are always merged into the id filter, so
+            // the filter is never empty when contracts exist and results are limited to those ids
+            // plus any ids the caller passed.
+            var distributorContractOrgIds = (await _distributorContractService.GetEntitiesAsync(query =>
+                query.Where(r => true))).Select(r => r.OrgId).ToList();
+
+            if (condition.Ids?.Count > 0)
+            {
+                // The caller's Ids list is mutated in place; the same condition object reused
+                // across calls keeps growing until Distinct below removes repeats.
+                condition.Ids.AddRange(distributorContractOrgIds);
+            }
+            else
+            {
+                condition.Ids = distributorContractOrgIds;
+            }
+
+            // Removes duplicates from the merged ids so the Contains filter gets each id once.
+            condition.Ids = condition.Ids.Distinct().ToList();
+            
+            var pageInfo = await _orgService.GetEntitySetAsync(q => q
+                .WhereIf(!string.IsNullOrWhiteSpace(condition.CodeName),
+                    o => o.Code.Contains(condition.CodeName) || o.Name.Contains(condition.CodeName))
+                .WhereIf((condition.Types?.Count ?? 0) > 0, o => condition.Types.Contains(o.Type))
+                .Where(o => o.IsValid == condition.IsValid).WhereIf(condition.Ids?.Count > 0,
+                    o => condition.Ids.Contains(o.Id)), new PageQuery()
+            {
+                PageIndex = pageNum, PageSize = pageSize
+            });
+
+            return pageInfo?.Entities?.Select(o => new OrgDto
+            {
+                Code = o.Code,
+                Name = o.Name,
+                IsValid = o.IsValid,
+                Id = o.Id
+            }).ToList();
+        }
+
+        public async Task<List<BaseLookUpDto>> LookupCustomerSystemAsync(CustomerSystemQueryDto condition, int pageNum,
+            int pageSize)
+        {
+            condition.Ids ??= new List<long>();
+            var pageInfo = await _customerSystemService.GetEntitySetAsync(q => q
+                .WhereIf((condition.Ids?.Count ?? 0) > 0, o => condition.Ids.Contains(o.Id))
+                .WhereIf(!string.IsNullOrWhiteSpace(condition.Name), o => o.Name.Contains(condition.Name))
+                .WhereIf(!string.IsNullOrWhiteSpace(condition.Code), o => o.Code.Contains(condition.Code))
+                .WhereIf(!string.IsNullOrWhiteSpace(condition.NameOrCode),
+                    o => o.Code.Contains(condition.NameOrCode) || o.Name.Contains(condition.NameOrCode))
+                .WhereIf(condition.IsECommerce.HasValue, c => c.IsECommerce == condition.IsECommerce)
+                .WhereIf(condition.IsValid.HasValue, c => c.IsValid == condition.IsValid), new PageQuery()
+            {
+                PageIndex = pageNum, PageSize = pageSize
+            });
+            return pageInfo?.Entities?.Select(o => new BaseLookUpDto
+            {
+                Code = o.Code,
+                Name = o.Name,
+                IsValid = o.IsValid,
+                Id = o.Id
+            }).ToList();
+        }
+
+        public async Task<List<CustomerChannelTypeLookupDto>> LookupCustomerChannelTypeAsync(long custMdpId)
+        {
+            var result = new List<CustomerChannelTypeLookupDto>();
+            await _context.RunInTransactionAsync(_ =>
+            {
+                // A null business line filter is passed, so every business line related to
+                // custMdpId is read.
+                foreach (var entity in _.GetCustomerChannelTypeBranchRelModel(appScaffold, custMdpId, null))
+                {
+                    // One entry per pair of channel type and business line; the same channel type
+                    // under two business lines yields two entries.
+                    if (!result.Any(t => t.Id == entity.CustomerChannelTypeId && t.BussLineId == entity.BussLineId))
+                    {
+                        var dto = new CustomerChannelTypeLookupDto
+                        {
+                            Id = entity.CustomerChannelTypeId,
+                            BussLineCode = entity.BussLineCode,
+                            BussLineId = entity.BussLineId,
+                            BussLineName = entity.BussLineName,
+                            Code = entity.CustomerChannelTypeCode,
+                            IsValid = true,
+                            Name = entity.CustomerChannelTypeName
+                        };
+                        result.Add(dto);
+                    }
+                }
+            });
+
+            return result;
+        }
+
+        public async Task<List<BranchLookupDto>> LookupBranchAsync(BranchQueryDto condition, int pageNum, int pageSize)
+        {
+            return (await _branchService.GetEntitiesAsync(query =>
+            {
+                if (condition.IsValid.HasValue)
+                {
+                    query = query.Where(t => t.IsValid == condition.IsValid.Value);
+                }
+
+                // The search text is trimmed before matching name or code.
+                if (!condition.CodeName.IsNull())
+                {
+                    string codename = condition.CodeName.Trim();
+                    query = query.Where(t => t.Name.Contains(codename) || t.Code.Contains(codename));
+                }
+
+                if (condition.Ids?.Count > 0)
+                {
+                    query = query.Where(t => condition.Ids.Contains(t.Id));
+                }
+                
+                if (condition.DistributorIds?.Count>0)
+                {
+                    query = query.Where(t =>condition.DistributorIds.Contains(t.DistributorId));
+                }
+                if (condition.IgnoreDistributorIds?.Count>0)
+                {
+                    query = query.Where(t =>!condition.IgnoreDistributorIds.Contains(t.DistributorId));
+                }
+                if (condition.CompanyIds?.Count>0)
+                {
+                    query = query.Where(t =>condition.CompanyIds.Contains(t.CompanyId));
+                }
+                if (condition.IgnoreCompanyIds?.Count>0)
+                {
+                    query = query.Where(t =>!condition.IgnoreCompanyIds.Contains(t.CompanyId));
+                }
+
+                if (condition?.ImportSapCodes?.Count > 0)
+                {
+                    query = query.Where(t => condition.ImportSapCodes.Contains(t.SapCode));
+                }
+
+                if (!condition.SapCode.IsNull())
+                {
+                    string sapcode = condition.SapCode.Trim();
+                    query = query.Where(t => t.SapCode.Contains(sapcode));
+                }
+
+                if (condition.DistributorContractIds?.Count > 0)
+                {
+                    query = query.Where(t => condition.DistributorContractIds.Contains(t.DistributorContractId));
+                }
+
+                // A branch counts here only when its Code is non-blank.
+                if (condition.OnlyA1Branch == true)
+                {
+                    query = query.Where(t => !string.IsNullOrWhiteSpace(t.Code));
+                }
+
+                // Branches without a positive MdpId are dropped.
+                if (condition.OnlySapBranch == true)
+                {
+                    query = query.Where(t => t.MdpId > 0);
+                }
+
+                return query;
+            })).Select(branch => new BranchLookupDto
+            {
+                Code = branch.Code,
+                CompanyId = branch.CompanyId,
+                DistributorContractId = branch.DistributorContractId,
+                DistributorId = branch.DistributorId,
+                Id = branch.Id,
+                IsValid = branch.IsValid,
+                MdpId = branch.SrcMdpId ,
+                Name = branch.Name,
+                SapCode = branch.SapCode,
+                IsBefValid = branch.IsValid && branch.IsCovertFromSap && !(branch.MdpId > 0L),
+                IsCovertFromSap = branch.IsBefValid,
+            }).ToList();
+        }
+
+        public async Task<List<BaseLookUpDto>> LookupProductLineAsync(ProdlineQueryDto status)
+        {
+            // A null request or status maps to enum value 0.
+            var state = (ActivityStatusEnum)(status?.status ?? 0);
+            var now = DateTime.Now;
+            var list = (await _activityDetailService.GetEntitiesAsync(query =>
+            {
+                query = query.WhereIf(state == ActivityStatusEnum.NotStarted, r => r.BeginDate >= now);
+                // Ended covers only activities whose end lies within the last two months.
+                query = query.WhereIf(state == ActivityStatusEnum.Ended,
+                    r => r.EndDate <= now && r.EndDate > now.AddMonths(-2));
+                query = query.WhereIf(state == ActivityStatusEnum.Start,
+                    r => r.BeginDate <= now && r.EndDate >= now);
+
+                return query.Where(o => o.IsValid);
+            }))?.GroupBy(o => o.ProdLineId).ToDictionary(g => g.Key, g => g.FirstOrDefault().ProdLineName).Select(
+                x => new BaseLookUpDto
+                {
+                    Id = x.Key,
+                    Name = x.Value
+                }).Distinct().ToList();
+            return list;
+        }
+
+        public async Task<List<CustomerTypeLookupDto>> LookupCustomerTypeAsync(CustomerTypeQueryDto condition,
+            int pageNum, int pageSize)
+        {
+            condition.CustChannelTypeIds ??= new List<long>();
+            // When channel codes are given but none match a valid channel type, no customer type
+            // can match, so an empty list is returned before any further query.
+            if ((condition.CustChannelTypeCodes?.Count ?? 0) > 0)
+            {
+                var channelTypeIds = (await _customerChannelTypeService.GetEntitiesAsync(q => q
+                    .Where(o => o.IsValid).Where(c => condition.CustChannelTypeCodes.Contains(c.Code))))?.Select(c => c.Id);
+                condition.CustChannelTypeIds.AddRange(channelTypeIds ?? Array.Empty<long>());
+                if (condition.CustChannelTypeIds.Count == 0)
+                {
+                    return new List<CustomerTypeLookupDto>();
+                }
+            }
+
+            if (condition.CustChannelTypeId != null)
+            {
+                condition.CustChannelTypeIds.Add(condition.CustChannelTypeId.Value);
+            }
+
+            // Merges the single id with the list and removes duplicates before filtering the
+            // relation table.
+            condition.CustChannelTypeIds = condition.CustChannelTypeIds.Distinct().ToList();
+            condition.Ids ??= new List<long>();
+
+            if (condition.CustChannelTypeIds?.Count > 0 || condition.BussLineId != null)
+            {
+                var ids = (await _customerTypeChannelTypeRelService.GetEntitiesAsync(q => q
+                    .Where(o => o.IsValid)
+                    .WhereIf((condition.CustChannelTypeIds?.Count ?? 0) > 0,
+                        o => condition.CustChannelTypeIds.Contains(o.CustChannelTypeId)).WhereIf(
+                        condition.BussLineId != null,
+                        o => o.BussLineId == condition.BussLineId)))?.Select(e => e.CustomerTypeId) ??
+                          Array.Empty<long>();
+
+                condition.Ids.AddRange(ids);
+                // Ids also includes any ids the caller passed, so this empty check fires only when
+                // both the caller and the relation lookup supplied none.
+                if (condition.Ids.Count == 0)
+                {
+                    return new List<CustomerTypeLookupDto>();
+                }
+            }
+
+            if (condition.CustIndustryId > 0)
+            {
+                var custTypeIds = (await _customerIndustryCustTypeRelService.GetEntitiesAsync(
+                    q => q.Where(o => o.IsValid).Where(o => o.CustIndustryId == condition.CustIndustryId)))
+                    ?.Select(e => e.CustTypeId)?.ToList() ?? new List<long>();
+
+                if (custTypeIds.Count == 0) return new List<CustomerTypeLookupDto>();
+                // Industry narrows the candidate ids by intersection; if Ids was empty before this
+                // step, the intersection is empty and the id filter below is skipped, so every
+                // type is matched.
+                condition.Ids = condition.Ids.Intersect(custTypeIds).ToList();
+            }
+
+            var pageInfo = await (_customerTypeService.GetEntitySetAsync(q => q
+                .WhereIf((condition.Ids?.Count ?? 0) > 0, o => condition.Ids.Contains(o.Id))
+                .WhereIf((condition.Names?.Count ?? 0) > 0, o => condition.Names.Contains(o.Name))
+                .WhereIf(!string.IsNullOrWhiteSpace(condition.NameOrCode),
+                    c => c.Name.Contains(condition.NameOrCode) || c.Code.Contains(condition.NameOrCode))
+                .WhereIf((condition.NotLikeCodes?.Count ?? 0) > 0,
+                    c => !condition.NotLikeCodes.Contains(c.Code.Substring(0, 3)))
+                .WhereIf(condition.IsValid.HasValue, c => c.IsValid == condition.IsValid).WhereIf(
+                    !string.IsNullOrWhiteSpace(condition.Remark), c => c.Remark.Contains(condition.Remark)),
+                new PageQuery()
+                {
+                    PageIndex = pageNum, PageSize = pageSize
+                }));
+
+            var list = pageInfo?.Entities?.Select(x => new CustomerTypeLookupDto
+            {
+                Code = x.Code,
+                Id = x.Id,
+                IsValid = x.IsValid,
+                MdpId = x.MdpId,
+                Name = x.Name
+            }).ToList();
+
+            return list;
+        }
+
+        public async Task<List<JObject>> GetSystemParametersJsonAsync(SysParamQueryCondition condition,
+            CancellationToken cancellationToken = default)
+        {
+            // Each parameter becomes its own object whose property name is its KeyName, holding
+            // the key value beside its company and distributor.
+            var list = (await _sysParamService.GetEntitiesAsync(q => q
+                .Where(o => o.IsValid)
+                .WhereIf((condition.DistributorIds?.Count ?? 0) > 0,
+                    o => condition.DistributorIds.Contains(o.DistributorId))
+                .WhereIf(condition.CompanyId > 0, o => o.CompanyId == condition.CompanyId)
+                .WhereIf((condition.KeyNames?.Count ?? 0) > 0, o => condition.KeyNames.Contains(o.KeyName))))?.Select(
+                x =>
+                {
+                    var jObj = new JObject();
+                    jObj.Add("Type", "0");
+                    jObj.Add("CompanyId", x.CompanyId);
+                    jObj.Add("DistributorId", x.DistributorId);
+                    jObj.Add(x.KeyName, x.KeyValue);
+                    return jObj;
+                }).ToList();
+            return list;
+        }
+
+        public async Task<List<SysParamEntity>> GetSystemParametersAsync(SysParamQueryCondition condition,
+            CancellationToken cancellationToken = default)
+        {
+            var queryConditions = new List<System.Linq.Expressions.Expression<Func<SysParamEntity, bool>>>();
+
+            queryConditions.Add(t => t.IsValid);
+
+            if (condition.KeyNames != null && condition.KeyNames.Count > 0)
+            {
+                queryConditions.Add(t => condition.KeyNames.Contains(t.KeyName));
+            }
+
+            if (condition.DistributorIds != null && condition.DistributorIds.Any())
+            {
+                // Rows with DistributorId 0 are kept alongside the requested distributors, as
+                // shared defaults.
+                queryConditions.Add(t => condition.DistributorIds.Contains(t.DistributorId) || t.DistributorId == 0);
+            }
+
+            if (condition.CompanyId > 0)
+            {
+                // Rows with CompanyId 0 are kept alongside the requested company.
+                queryConditions.Add(t => t.CompanyId == condition.CompanyId || t.CompanyId == 0);
+            }
+
+            // All collected predicates are chained with Where, so they combine with AND.
+            var entities = await _sysParamService.GetEntitiesAsync(query =>
+                queryConditions.Aggregate(query, (current, expression) => current.Where(expression)));
+
+            return entities;
+        }
+
+        public async Task<List<BaseLookUpDto>> LookupCustomerIndustryTypeAsync(CustomerIndustryTypeQueryDto condition,
+            int pageNum, int pageSize)
+        {
+            condition.Ids ??= new List<long>();
+            // Ids from the relation rows are added to the type id filter; when no relation
+            // matches, Ids stays as the caller passed it and the filter may be skipped.
+            if (condition.CustIndustryId > 0 || condition.CustTypeId > 0)
+            {
+                var ids = (await _customerIndustryCustTypeRelService.GetEntitiesAsync(q => q
+                    .Where(o => o.IsValid).WhereIf(condition.CustIndustryId > 0,
+                        o => o.CustIndustryTypeId == condition.CustIndustryId).WhereIf(
+                        condition.CustTypeId > 0,
+                        o => o.CustTypeId == condition.CustTypeId)))?.Select(e => e.Id) ??
+                          Array.Empty<long>();
+
+                condition.Ids.AddRange(ids);
+            }
+
+            var pageInfo = await (_customerIndustryTypeService.GetEntitySetAsync(q => q
+                .WhereIf((condition.Ids?.Count ?? 0) > 0, o => condition.Ids.Contains(o.Id))
+                .WhereIf(condition.MdpId > 0, o => o.MdpId == condition.MdpId)
+                .WhereIf(!string.IsNullOrWhiteSpace(condition.Name), o => o.Name.Contains(condition.Name))
+                .WhereIf(condition.IsValid.HasValue, c => c.IsValid == condition.IsValid), new PageQuery()
+            {
+                PageIndex = pageNum, PageSize = pageSize
+            }));
+
+            var list = pageInfo?.Entities?.Select(o => new BaseLookUpDto
+            {
+                Name = o.Name,
+                IsValid = o.IsValid,
+                Id = o.Id,
+            }).ToList();
+
+            return list;
+        }
+
+        public async Task<List<EmployeeLookupDto>> LookupEmployeeAsync(EmployeeQueryDto condition, int pageNum, int pageSize)
+        {
+            condition.OrgDistributorIds ??= new List<long>();
+            // Both the explicit distributor id and the branch's distributor are added, and an
+            // employee matching either one passes.
+            if (condition.OrgDistributorId != null && condition.OrgDistributorId > 0)
+            {
+                condition.OrgDistributorIds.Add(condition.OrgDistributorId.Value);
+            }
+
+            if (condition.BranchId != null && condition.BranchId.Value > 0)
+            {
+                var branch = await _branchService.GetEntityAsync(condition.BranchId.Value);
+                if (branch != null)
+                {
+                    condition.OrgDistributorIds.Add(branch.DistributorId);
+                }
+            }
+
+            if (condition.Ids?.Count > 0)
+            {
+                // Zero ids are removed; if all were zero, the id filter is skipped.
+                condition.Ids = condition.Ids.Where(r => r != 0).ToList();
+            }
+
+            var pageInfo = await (_employeeService.GetEntitySetAsync(q => q
+                .WhereIf(!string.IsNullOrWhiteSpace(condition.Name), o => o.Name.Contains(condition.Name))
+                .WhereIf(!string.IsNullOrWhiteSpace(condition.Code), o => o.Code.Contains(condition.Code))
+                .WhereIf(!string.IsNullOrWhiteSpace(condition.NameOrCode),
+                    o => o.Code.Contains(condition.NameOrCode) || o.Name.Contains(condition.NameOrCode))
+                .WhereIf((condition.OrgDistributorIds?.Count ?? 0) > 0,
+                    o => condition.OrgDistributorIds.Contains(o.OrgDistributorId))
+                .WhereIf((condition.Ids?.Count ?? 0) > 0, o => condition.Ids.Contains(o.Id))
+                .WhereIf(condition.IsValid.HasValue, c => c.IsValid == condition.IsValid), new PageQuery()
+            {
+                PageIndex = pageNum, PageSize = pageSize
+            }));
+
+            return pageInfo?.Entities?.Select(o => new EmployeeLookupDto
+            {
+                Code = o.Code,
+                Name = o.Name,
+                IsValid = o.IsValid,
+                Id = o.Id,
+                MobilePhone=o.MobilePhone
+                ,Remark=o.Remark
+            }).ToList();
+        }
+
+        public async Task<LovTypeResultDto> QueryLovValuesAsync(LovValuesQueryCondition input)
+        {
+            // With no type codes, every LOV value is returned regardless of validity.
+            var list = await _lovValueService.GetEntitiesAsync(q => q.WhereIf((input?.LovTypeCodes?.Count ?? 0) > 0,
+                o => input.LovTypeCodes.Contains(o.LovTypeCode)));
+
+            return new LovTypeResultDto
+            {
+                Items = list?.Select(o => new LovTypeDto
+                {
+                    LovTypeCode = o.LovTypeCode,
+                    Code = o.Code,
+                    IsValid = o.IsValid,
+                    Name = o.Name,
+                }).ToList()
+            };
+        }
+
+        public async Task<List<BillTypeDto>> QueryBillTypesAsync(BillTypeCondition typeQuery,
+            CancellationToken cancellationToken = default)
+        {
+            var list = (await _billTypeSubService.GetEntitiesAsync(query =>
+            {
+                query = query.Where(r => r.IsValid == typeQuery.IsValid);
+                query = query.WhereIf(typeQuery.BillTypeIds is { Length: > 0 },
+                    r => typeQuery.BillTypeIds.Contains(r.BillTypeId));
+                return query;
+            })).Select(r => new BillTypeDto()
+            {
+                Code = r.Code,
+                Id = r.Id,
+                IsValid = r.IsValid,
+                Name = r.BillTypeId == 11L ? "库存盘点" : r.Name
+            }).OrderBy(r=>r.Name).ToList();
+            return list;
+        }
+
+        public async Task<List<RegionLevelDto>> LookupBranchRegionsAsync(BranchRegionQueryDto condition)
+        {
+            // Throws when the branch id has no row, so callers must pass an existing branch.
+            var branch = await _branchService.GetEntityAsync(condition.BranchId);
+            if (branch == null)
+            {
+                throw new CaltaRo1Exception($"户头{condition.BranchId}不存在");
+            }
+
+            // Levels 1 to 3 are filtered to the branch's business scope; any other level returns
+            // every region under ParentId at that level.
+            if (condition.Level >= 1 && condition.Level <= 3) //获取说需省或者市或者区
+            {
+                var regions = new List<RegionEntity>();
+
+                await _context.RunInTransactionAsync(conn =>
+                {
+                    // Collects the distinct CountryId values of the business scope rows for the
+                    // branch's SrcMdpId; with none, the method returns an empty list.
+                    var ids = conn.GetScalars<MdpCustBizScopeEntity, long>(" CustMdpId = ?",
+                        new List<object>() {branch.SrcMdpId}, "DISTINCT(CountryId)")
+                        .ToList();
+                    if (ids.Count == 0)
+                    {
+                        return;
+                    }
+
+                    //获取设置主数据的国家
+                    var fullPaths =
+                        conn.GetEntitiesByIds<RegionEntity>(ids, null)
+                            .Select(t => Cat(t.FullPath, condition.Level)).Distinct().ToList();
+                    regions =
+                        conn.GetEntities<RegionEntity>(query => query.Where(t =>
+                            t.ParentId == condition.ParentId && t.Level == condition.Level));
+                    // The index advances only when the current region is kept, because RemoveAt
+                    // shifts the next element into slot i.
+                    for (int i = 0; i < regions.Count;)
+                    {
+                        var region = regions[i];
+                        // A region is kept when its FullPath equals one of the truncated country
+                        // paths or lies below it; the "/" suffix stops a prefix match across
+                        // siblings, so "1/12" does not match the path "1/123".
+                        if (fullPaths.All(t =>
+                                !(region.FullPath.Equals(t) || region.FullPath.StartsWith(t + "/"))))
+                        {
+                            regions.RemoveAt(i);
+                        }
+                        else
+                        {
+                            i = i + 1;
+                        }
+                    }
+                });
+
+                //将结果转换一下
+                return regions.Select(Convert).ToList();
+            }
+
+            return (await _regionService.GetEntitiesAsync(query => query.Where(t =>
+                t.ParentId == condition.ParentId && t.Level == condition.Level))).Select(Convert).ToList();
+        }
+    
+
+        public async Task<List<RegionLevelDto>> LookupRegionsAsync(RegionQueryDto condition, int pageSize = 100,
+            int pageNum = 1)
+        {
+            return (await _regionService.GetEntitiesAsync(query => query.Where(t =>
+                t.ParentId == condition.ParentId && t.Level == condition.Level))).Select(Convert).ToList();
+        }
+
+        public async Task<RegionLevelDto> QueryByRegionByNameAsync(string provinceName, string cityName = null,
+            string countyName = null)
+        {
+            var regionEntity = await _regionService.GetEntityAsync(query =>
+            {
+                // Builds a slash-joined full name; an omitted city or county leaves its segment
+                // out, for example "P/C".
+                string fullName = provinceName + (cityName.IsNull() ? "" : "/" + cityName) +
+                                  (countyName.IsNull() ? "" : "/" + countyName);
+                query = query.Where(r => r.FullName == fullName);
+
+                return query;
+            });
+
+            // Returns null when no region matches the name.
+            return Convert(regionEntity);
+        }
+
+        public async Task<ReceivedQRCodeDto> QueryReceivedQRCodeAsync(long branchId)
+        {
+            var result = new ReceivedQRCodeDto();
+            await _distributorReceivingCodeService.GetEntitiesAsync(query =>
+                query.Where(x => x.BranchId == branchId));
+            // Only a valid receiving code is mapped; otherwise an empty DTO comes back, not null.
+            var entity = await _distributorReceivingCodeService.GetEntityAsync(query =>
+                query.Where(x => x.BranchId == branchId && x.IsValid == true));
+            if (entity != null)
+            {
+                result = new ReceivedQRCodeDto
+                {
+                    BranchId = entity.BranchId,
+                    BranchName = entity.Branch,
+                    Code = entity.Code,
+                    CollectionCodePath = entity.CollectionCodePath,
+                    CreateTime = entity.CreateTime,
+                    FullCollectionCodePath = entity.FullCollectionCodePath,
+                    Id = entity.Id,
+                    IsValid = entity.IsValid,
+                    Name = entity.Name,
+                    Remark = entity.Remark
+                };
+            }
+
+            return result;
+        }
+
+        public async Task<List<DeliveryTypeDto>> GetDeliveryTypesAsync()
+        {
+            var list = (await _deliveryTypeService.GetEntitiesAsync(r => r.Where(o => o.IsValid))).Select(r =>
+                new DeliveryTypeDto
+                {
+                    Code = r.Code,
+                    IsValid = r.IsValid,
+                    Id = r.Id,
+                    Name = r.Name
+                }).ToList();
+            return list;
+        }
+
+        public async Task<SaleTypeRetDto> QuerySaleTypesAsync(SaleTypeCondition typeQuery)
+        {
+            var list = await _lovValueService.GetEntitiesAsync(query =>
+                query.Where(r => r.LovTypeCode == typeQuery.LovTypeCode && r.IsValid == typeQuery.IsValid));
+
+            return new SaleTypeRetDto
+            {
+                Items = list.Select(r =>
+                    new SaleTypeDto
+                    {
+                        Code = r.Code,
+                        IsValid = r.IsValid,
+                        Id = r.Id,
+                        Name = r.Name
+                    }).ToList()
+            };
+        }
+
+        public async Task<List<BaseLookUpDto>> LookupCustomerDefinedTypeAsync(CustomerDefinedTypeQueryDto condition,
+            int pageNum = 1, int pageSize = 30)
+        {
+            var pageInfo = await _customerDefinedTypeService.GetEntitiesAsync(query =>
+            {
+                // Here the input contains the stored value, not the reverse, so a row matches when
+                // its name is a substring of the search text.
+                query = query.WhereIf(!condition.Name.IsNull(), r => condition.Name.Contains(r.Name));
+                query = query.WhereIf(!condition.Code.IsNull(), r => condition.Code.Contains(r.Code));
+                query = query.WhereIf(!condition.NameOrCode.IsNull(),
+                    r => condition.NameOrCode.Contains(r.Name) || condition.NameOrCode.Contains(r.Code));
+                query = query.WhereIf(condition.DistributorIds?.Count > 0,
+                    r => condition.DistributorIds.Contains(r.DistributorId));
+                query = query.WhereIf(condition.Ids?.Count > 0, r => condition.Ids.Contains(r.Id));
+                query = query.WhereIf(condition.IsValid != null, r => r.IsValid == condition.IsValid.Value);
+                return query;
+            });
+
+            return pageInfo == null
+                ? new List<BaseLookUpDto>()
+                : (pageInfo)?.Select(r => new BaseLookUpDto
+                {
+                    Code = r.Code,
+                    IsValid = r.IsValid,
+                    Id = r.Id,
+                    Name = r.Name
+                }).ToList();
+        }
+
+        public async Task<List<RegionLevelDto>> GetCitiesAsync()
+        {
+            return (await _regionService.GetEntitiesAsync(query => query.Where(r => r.Level == 2))).Select(Convert)
+                .ToList();
+        }
+
+        private static RegionLevelDto Convert(RegionEntity entity)
+        {
+            if (entity == null)
+            {
+                return null;
+            }
+
+            return new RegionLevelDto
+            {
+                Id = entity.Id,
+                Name = entity.Name,
+                FullPath = entity.FullPath,
+                FullName = entity.FullName,
+                Level = entity.Level
+            };
+        }
+
+        public async Task<List<BaseLookUpDto>> LookupCustomerIndustryAsync(CustomerIndustryQueryDto condition,
+            int pageNum = 1, int pageSize = 30)
+        {
+            var pageInfo = await _customerIndustryService.GetEntitiesAsync(query =>
+            {
+                query = query.Where(r => r.IsValid);
+                query = query.WhereIf(!condition.Name.IsNull(), r => condition.Name.Contains(r.Name));
+                query = query.WhereIf(!condition.Code.IsNull(), r => condition.Code.Contains(r.Code));
+                // The MdpId filter applies only to positive values.
+                query = query.WhereIf(!(condition.MdpId <= 0), r => r.MdpId == condition.MdpId);
+                query = query.WhereIf(!condition.NameOrCode.IsNull(),
+                    r => condition.NameOrCode.Contains(r.Name) || condition.NameOrCode.Contains(r.Code));
+                return query;
+            });
+
+            return pageInfo?.Select(r => new BaseLookUpDto()
+            {
+                Code = r.Code,
+                Id = r.Id,
+                IsValid = r.IsValid,
+                Name = r.Name
+            }).ToList();
+        }
+
+        public async Task<List<BillTypeSubDto>> GetBillTypeSubsAsync(string code)
+        {
+            var billType = await _billTypeService.GetEntityAsync(query => query.Where(t => t.Code == code));
+            if (billType == null)
+            {
+                return new List<BillTypeSubDto>();
+            }
+
+            var list = (await _billTypeSubService.GetEntitiesAsync(query => query.Where(t => t.BillTypeId == billType.Id)))?.Select(t => new BillTypeSubDto()
+            {
+                Id = t.Id,
+                Code = t.Code,
+                Name = t.Name,
+                BillTypeID = t.BillTypeId
+            }).ToList();
+            return list;
+        }
+
+        public async Task<List<BaseLookUpDto>> LookupSpecialChannelDistributorAsync(
+            SpecialChannelDistributorQueryDto condition, int pageNum = 1, int pageSize = 30)
+        {
+            var list = (await _specialChannelDistributorService.GetEntitySetAsync(query =>
+            {
+                query = query.WhereIf(condition.Ids?.Count > 0, r => condition.Ids.Contains(r.Id));
+                query = query.WhereIf((bool?) condition.IsValid != null, r => r.IsValid == condition.IsValid);
+                query = query.WhereIf((bool?) condition.IsWholeCountry != null,
+                    r => r.IsWholeCountry == condition.IsWholeCountry);
+                query = query.WhereIf(!condition.Name.IsNull(), r => r.Name == condition.Name);
+                query = query.WhereIf(!condition.NameLike.IsNull(), r => r.Name.Contains(condition.NameLike));
+                // The start bound is exclusive and the end bound inclusive.
+                query = query.WhereIf(condition.StartTime != null, r => r.CreateTime > condition.StartTime.Value);
+                query = query.WhereIf(condition.EndTime != null, r => r.CreateTime <= condition.EndTime.Value);
+                return query.OrderByDescending(r => r.Id);
+            }, new PageQuery()
+            {
+                PageIndex = pageNum,
+                PageSize = pageSize
+            }))?.Entities?.Select(r => new BaseLookUpDto()
+            {
+                Code = r.Code,
+                Id = r.Id,
+                IsValid = r.IsValid,
+                Name = r.Name
+            }).ToList();
+            return list;
+        }
+
+        public async Task<List<BaseLookUpDto>> LookupProxyDeliveryCustomerAsync(
+            ProxyDeliveryCustomerQueryDto condition, int pageNum = 1, int pageSize = 30)
+        {
+            var list = (await _proxyDeliveryCustomerService.GetEntitySetAsync(query =>
+            {
+                query = query.WhereIf(condition.Ids?.Count > 0, r => condition.Ids.Contains(r.Id));
+                query = query.WhereIf(condition.IsValid != null, r => r.IsValid == condition.IsValid);
+                query = query.WhereIf(!condition.Name.IsNull(), r => r.Name == condition.Name);
+                query = query.WhereIf(!condition.NameLike.IsNull(), r => r.Name.Contains(condition.NameLike));
+                query = query.WhereIf(condition.StartTime != null, r => r.CreateTime > condition.StartTime.Value);
+                query = query.WhereIf(condition.EndTime != null, r => r.CreateTime <= condition.EndTime.Value);
+                return query.OrderByDescending(r => r.Id);
+            }, new PageQuery()
+            {
+                PageIndex = pageNum,
+                PageSize = pageSize
+            }))?.Entities?.Select(r => new BaseLookUpDto()
+            {
+                Code = r.Code,
+                Id = r.Id,
+                IsValid = r.IsValid,
+                Name = r.Name
+            }).ToList();
+            return list;
+        }
+
+        public async Task<List<DistributorDto>> GetDistributorsAsync(DistributorQueryDto condition, int pageNum = 1,
+            int pageSize = 30)
+        {
+            // Reads the full distributor table filtered only by text and company; paging arguments
+            // are not applied.
+            return (await _context.Table<DistributorEntity>()
+                .WhereIf(!string.IsNullOrWhiteSpace(condition.NameOrCode),
+                    t => t.Name.Contains(condition.NameOrCode) || t.Code.Contains(condition.NameOrCode))
+                .WhereIf(condition.CompanyIds?.Count > 0,
+                    t => condition.CompanyIds.Contains(t.CompanyId)).ToListAsync())
+                .Select(entity => new DistributorDto
+                {
+                    Id = entity.Id,
+                    Name = entity.Name,
+                    Code = entity.Code,
+                    CompanyId = entity.CompanyId,
+                    DistributorContractId = entity.DistributorContractId,
+                    IsValid = entity.IsValid,
+                    IsTob = entity.IsTob,
+                    IsOms = entity.IsOms
+                }).ToList();
+        }
+
+        public async Task<DistributorDto> QueryDistributorAsync(long distributorId, CancellationToken cancellationToken = default)
+        {
+            var select =
+                $"select " +
+                $"Id as Id," +
+                $"Name as Name," +
+                $"Code as Code," +
+                $"CompanyId as CompanyId," +
+                $"DistributorContractId as DistributorContractId," +
+                $"IsTob as IsTob," +
+                $"IsValid as IsValid," +
+                $"IsBatch as IsBatch," +
+                $"IsOms as IsOms" +
+                $" from distributor where Id is ?";
+
+            DistributorDto result = null;
+
+            await _context.RunInTransactionAsync(_ =>
+            {
+                result = _.Query<DistributorDto>(select, distributorId).FirstOrDefault();
+            });
+
+            return result;
+        }
+
+        public async Task<List<CustomerBusinessLineDto>> QueryBusinessLineByMdpIdAsync(long mdpId, CancellationToken cancellationToken = default)
+        {
+            List<CustomerBusinessLineDto> result = null;
+            await _context.RunInTransactionAsync(conn =>
+            {
+                var businssLineIds = conn.Table<BranchBusinessLineRelEntity>().Where(rel => rel.CustMdpId == mdpId)
+                    .Select(rel => rel.BussLineId).ToArray();
+                // Without business line relations for the MdpId an empty list is returned, not
+                // null.
+                if (businssLineIds.Length == 0)
+                {
+                    result = new List<CustomerBusinessLineDto>();
+                    return;
+                }
+
+                result = conn.Table<BusinessLineEntity>()
+                    .Where(b => b.IsValid)
+                    .Where(b => businssLineIds.Contains(b.Id))
+                    .Select(b => new CustomerBusinessLineDto()
+                    {
+                        Name = b.Name,
+                        Code = b.Code,
+                        Id = b.Id,
+                        MdpId = b.MdpId
+                    }).ToList();
+            });
+
+            return result;
+        }
+
+        public async Task<List<CustomerChannelTypeLookupDto>> QueryChannelByBusinessLineAsync(long mdpId,
+            long businessLineId, CancellationToken cancellationToken = default)
+        {
+            List<CustomerChannelTypeLookupDto> result = null;
+            await _context.RunInTransactionAsync(conn =>
+            {
+                var list =conn.GetCustomerChannelTypeBranchRelModel(appScaffold,mdpId, new List<long> {businessLineId});
+
+                result = list.Select(c => new CustomerChannelTypeLookupDto()
+                {
+                   
+                    BussLineCode = c.BussLineCode,
+                    BussLineId = c.BussLineId,
+                    BussLineName = c.BussLineName,
+                    Code = c.CustomerChannelTypeCode,
+                    Id = (long) (c.CustomerChannelTypeId),
+                    Name = c.CustomerChannelTypeName
+                }).ToList();
+            });
+            return result;
+        }
+
+        /// <summary>
+        /// Keeps the first count segments of a slash-separated path. Example: Cat("1/12/123", 2)
+        /// gives "1/12"; if count exceeds the segment count the whole path comes back unchanged. A
+        /// null path throws.
+        /// </summary>
+        internal static string Cat(string path, int count)
+        {
+            string[] paths = path.Split('/');
+            return string.Join("/", paths.Take(count));
+        }
+    }
+}

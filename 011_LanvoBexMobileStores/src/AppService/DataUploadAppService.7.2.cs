@@ -1,0 +1,430 @@
+using LanvoBex.Mobile.Data.Enums;
+using LanvoBex.Mobile.Data.Models.Activities;
+using LanvoBex.Mobile.Data.Models.Questionnaire;
+using LanvoBex.Mobile.Data.Models.SaleStandards;
+using LanvoBex.Mobile.Data.Models.Visit;
+using LanvoBex.Mobile.Data.Request.Activities;
+using LanvoBex.Mobile.Data.Request.SaleStandards;
+using LanvoBex.Mobile.Data.Request.Visit;
+using LanvoBex.Mobile.Stores.Common;
+using LanvoBex.Mobile.Stores.Dto;
+using LanvoBex.Mobile.Stores.Entity;
+using LanvoBex.Mobile.Stores.Extensions;
+using LanvoBex.Mobile.Stores.ORM;
+using LanvoBex.Mobile.Stores.Service;
+using Newtonsoft.Json;
+using SQLite;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Linq.Expressions;
+using LanvoBex.Mobile.Data.Enums.BaseEnum;
+using LanvoBex.Mobile.Stores.Interface.Visit;
+using LanvoBex.Mobile.Stores.Interface;
+
+namespace LanvoBex.Mobile.Stores.AppService
+{
+    public partial class DataUploadAppService
+    {
+        public async Task<List<SignDto>> QuerySignInUploadAsync(Expression<Func<VisitEntity, bool>> expression)
+        {
+            // Only added or changed visits are pending upload; unchanged rows have already been
+            // sent.
+            var states = new List<EntityState>() { EntityState.Added, EntityState.Modified};
+            var list = await _visitService.GetEntitiesAsync(query =>
+             {
+                 query = query.Where(r => states.Contains(r.State));
+                 query = query.WhereIf(expression != null, expression);
+                 return query;
+             });
+            if (list == null || list.Count == 0)
+            {
+                return new List<SignDto>();
+            }
+
+            var custIds = list.Select(r => r.CustId).ToList();
+            var custList = await _customerService.GetEntitiesByIdsAsync(custIds);
+
+            // ToDictionary throws on duplicate keys, so this relies on GetEntitiesByIdsAsync
+            // returning at most one customer per id even when several visits share a customer.
+            var custInfoDictory = custList.ToDictionary(r => r.Id, r => r.Name);
+
+
+
+            return list.Select(x =>
+            {
+                // A visit whose customer is not stored locally still uploads, with a null
+                // CustName.
+                custInfoDictory.TryGetValue(x.CustId, out string name);
+
+                var dto = new SignDto()
+                {
+                    Id = x.Id,
+                    CustType = x.CustType,
+                    BussLineId = x.BussLineId,
+                    CustId = x.CustId,
+                    CustName = name,
+                    EmpId = x.EmpId,
+                    SignInAddr = x.SignInAddr,
+                    SignInLatitude = x.SignInLatitude,
+                    SignInLocation = x.SignInLocation,
+                    SignInLongitude = x.SignInLongitude,
+                    SignInRemark = x.SignInRemark,
+                    SignInTime = x.SignInTime,
+                    NextVisitInform = x.NextVisitInform,
+                    SignOutAddr = x.SignOutAddr,
+                    SignOutLatitude = x.SignOutLatitude,
+                    SignOutLocation = x.SignOutLocation,
+                    SignOutLongitude = x.SignOutLongitude,
+                    SignOutRemark = x.SignOutRemark,
+                    SignOutTime = x.SignOutTime,
+                    IsSignInUploaded = x.UploadState == UploadedState.Uploaded || x.UploadState == UploadedState.NotComplete,
+                    SignInKey = x.SignInKey,
+                    Partner = x.Partner,
+                    ErrorMsg = x.ErrorMsg
+                };
+
+                // Photos are stored as a JSON text column; a null column leaves the photo list
+                // unset instead of empty.
+                if (x.SignInPhotoes != null)
+                {
+                    dto.SignInPhotos = JsonConvert.DeserializeObject<List<SignPhotoDto>>(x.SignInPhotoes);
+                }
+                if (x.SignOutPhotoes != null)
+                {
+                    dto.SignOutPhotos = JsonConvert.DeserializeObject<List<SignPhotoDto>>(x.SignOutPhotoes);
+                }
+                return dto;
+            }).ToList();
+        }
+
+        public Task UpdateVisitSignCustomerIdAsync(long localId, long remoteId, BusinessLineEnum businessLine)
+        {
+            return Task.CompletedTask;
+        }
+
+        public async Task UploadVisitSignSucceedAsync(List<long> oldListIds, List<long> neoListIds)
+        {
+            var list = await _visitService.GetEntitiesByIdsAsync(oldListIds);
+            var vistListDict = list.ToDictionary(r => r.Id);
+
+            // Runs as one transaction, so a failure partway rolls back every id swap in the batch
+            // and leaves the local visits as they were.
+            await _dbContext.RunInTransactionAsync((conn) =>
+            {
+                // oldListIds and neoListIds are paired by position; neoListIds must be at least as
+                // long as oldListIds or indexing it throws inside the transaction.
+                for (int i = 0; i < oldListIds.Count; i++)
+                {
+                    var oldId = oldListIds[i];
+                    // Ids no longer stored locally are skipped, so a repeated success call for the
+                    // same batch does nothing for visits already swapped.
+                    if (!vistListDict.ContainsKey(oldId))
+                    {
+                        continue;
+                    }
+                    var entity = vistListDict[oldId];
+                    // The local row is removed before anything else; the entity read earlier is
+                    // kept in memory and re-inserted under the server id below.
+                    conn.Delete<VisitEntity>(oldId);
+
+                    var newId = neoListIds[i];
+
+                    var serverVisit = conn.GetEntity<VisitEntity>(newId);
+                    // A server copy with a later sign-out time wins: it is kept and only remembers
+                    // the local id, and the local record is dropped. For example, a server
+                    // sign-out at 17:00 beats a local one at 16:30.
+                    if (serverVisit != null && serverVisit.SignOutTime > entity.SignOutTime)
+                    {
+                        serverVisit.LocalId = oldId;
+                        conn.Update<VisitEntity>(serverVisit);
+                        continue;
+                    }
+                    if (serverVisit != null)
+                    {
+                        // Otherwise the server copy is removed first so the insert under the same
+                        // id does not collide with it.
+                        conn.Delete(serverVisit);
+                    }
+
+
+                    // The state must be reset before the insert so the re-inserted row is no
+                    // longer picked up by QuerySignInUploadAsync, which selects only Added and
+                    // Modified rows.
+                    entity.SetLocalUnchangedState(UploadedState.Uploaded);
+                    entity.Id = newId;
+                    conn.Insert(entity);
+                }
+            });
+        }
+
+        public async Task<int> QueryActivityCheckCountAsync()
+        {
+            return await _activityCheckService.GetStateCountAsync(EntityState.Added);
+        }
+
+        public async Task<List<ActivityCheckCreateDto>> QueryActivityCheckAsync(Expression<Func<ActivityCheckEntity, bool>> expression)
+        {
+            var checkList = await _activityCheckService.GetStateEntitiesAsync(EntityState.Added, expression);
+            if (checkList == null || checkList.Count == 0)
+            {
+                return new List<ActivityCheckCreateDto>();
+            }
+            var ids = checkList.Select(o => o.Id).ToList();
+            var photosList = await _activityCheckPhotoService.GetEntitiesAsync(q => q.Where(o => o.IsValid && ids.Contains(o.ActivityCheckId)));
+
+            var custIds = checkList.Select(t => t.ShopId).Distinct().ToList();
+            var customers = await _customerService.GetEntitiesByIdsAsync(custIds);
+
+            var photosListG = photosList.AsGroupMap(o => o.ActivityCheckId);
+            // stdShopId is declared outside the lambda, so once a check with a positive
+            // StandardShopId is seen, later checks without one reuse that value. The result
+            // depends on the order of checkList.
+            long? stdShopId = null;
+            return checkList
+                .Select(c =>
+                {
+                    // A check with no valid photos gets a null Photos list, not an empty one.
+                    photosListG.TryGetValue(c.Id, out List<ActivityCheckPhotoEntity> photos);
+                    if (c.StandardShopId > 0)
+                    {
+                        stdShopId = c.StandardShopId;
+                    }
+                    // FirstOrDefault scans the customer list for every check; the stored ShopName
+                    // is preferred and the customer name is only a fallback.
+                    var customer = customers.FirstOrDefault(o => o.Id == c.ShopId);
+                    var dto = new ActivityCheckCreateDto()
+                    {
+                        Id = c.Id,
+                        SkipVisitCheck = true,
+                        BillTypeID = c.BillTypeId,
+                        BranchId = c.BranchId,
+                        CheckRemark = c.CheckRemark,
+                        CheckStatus = c.CheckStatus,
+                        CheckTime = c.CheckTime,
+                        CheckType = c.CheckType,
+                        CompanyId = c.CompanyId,
+                        DistributorContractId = c.DistributorContractId,
+                        DistributorId = c.DistributorId,
+                        IsPostionNormal = c.IsPostionNormal,
+                        PhotoAddress = c.PhotoAddress,
+                        PhotoPostion = c.PhotoPostion,
+                        Photos = photos?.Select(o => new ActivityCheckPhotoDto()
+                        {
+                            PhotoKey = o.PhotoKey,
+                            PhotoUrl = o.PhotoUrl
+                        }).ToList(),
+                        ShopAddress = c.ShopAddress,
+                        ShopCode = c.ShopCode,
+                        ShopID = c.ShopId,
+                        ShopName = c.ShopName ?? customer?.Name,
+                        ShopPostion = c.ShopPostion,
+                        ShopType = (long)c.ShopType,
+                        StandardShopCode = c.StandardShopCode,
+                        StandardShopID = stdShopId,
+                        StandardShopName = c.StandardShopCode,
+                        TableBillID = c.TableBillId,
+                        ErrorMsg = c.ErrorMsg
+                    };
+                    return dto;
+                })
+                .OrderBy(t => t.CheckTime)
+                .ToList();
+        }
+
+        public async Task UploadActivitiesSucceedAsync(List<long> ids)
+        {
+            await _activityCheckService.SuccessStateAsync(ids);
+        }
+
+        #region 上传成功更新云端返回的客户主键和编码
+
+
+        private async Task UpdateCustomerIdAsync(long localId, long remoteId, string code,
+            Action<SQLiteConnection> updateDetailAction, bool success = true, string errorMsg = null)
+        {
+            // The customer row, all rows pointing at it and the detail action run in one
+            // transaction, so child rows never point at an id that no longer exists.
+            await _dbContext.RunInTransactionAsync(conn =>
+            {
+                var customerEntity = conn.GetEntity<CustomerEntity>(localId);
+                // On failure only the error is recorded; the local id stays and no related row is
+                // touched.
+                if (!success)
+                {
+                    customerEntity.SetLocalUploadFailed(errorMsg);
+                    conn.Update<CustomerEntity>(customerEntity);
+                    return;
+                }
+                // The changes are made in memory only; the row is written by the delete and insert
+                // below, because the primary key itself changes.
+                customerEntity.Id = remoteId;
+                customerEntity.Code = code;
+                if (customerEntity.BussLineId == 100000041)
+                {
+                    //线下渠道明细客户直接设置状态
+                    customerEntity.Status = 1;
+                }
+
+                customerEntity.SetLocalUnchangedState(UploadedState.Uploaded);
+                // Each batch update sets the reference column to remoteId where it equals localId;
+                // the parameter order must match the set column first and then the where
+                // placeholder.
+                conn.BeachUpdate<CustomerPhotoEntity, long>(new List<string>() { nameof(CustomerPhotoEntity.CustId) }, $" {nameof(CustomerPhotoEntity.CustId)}=?", new List<object>() { remoteId, localId });
+                conn.BeachUpdate<CustomerDalviTorCustomerRelEntity, long>(new List<string>() { nameof(CustomerDalviTorCustomerRelEntity.ParentCustId) }, $" {nameof(CustomerDalviTorCustomerRelEntity.ParentCustId)}=?", new List<object>() { remoteId, localId });
+                conn.BeachUpdate<CustomerAddressEntity, long>(new List<string>() { nameof(CustomerAddressEntity.CustId) }, $" {nameof(CustomerAddressEntity.CustId)}=?", new List<object>() { remoteId, localId });
+                conn.BeachUpdate<CustomerEmployeeRelEntity, long>(new List<string>() { nameof(CustomerEmployeeRelEntity.CustId) }, $" {nameof(CustomerEmployeeRelEntity.CustId)}=?", new List<object>() { remoteId, localId });
+                conn.BeachUpdate<CustomerConsumerEntity, long>(new List<string>() { nameof(CustomerConsumerEntity.CustId) }, $" {nameof(CustomerConsumerEntity.CustId)}=?", new List<object>() { remoteId, localId });
+                conn.BeachUpdate<ZalnotixCustomerRelEntity, long>(new List<string>() { nameof(ZalnotixCustomerRelEntity.CustomerId) }, $" {nameof(ZalnotixCustomerRelEntity.CustomerId)}=?", new List<object>() { remoteId, localId });
+                conn.BeachUpdate<SaleOrderEntity, long>(new List<string>() { nameof(SaleOrderEntity.CustId) }, $" {nameof(SaleOrderEntity.CustId)}=?", new List<object>() { remoteId, localId });
+                conn.BeachUpdate<SedoOrderEntity, long>(new List<string>() { nameof(SedoOrderEntity.CustId) }, $" {nameof(SedoOrderEntity.CustId)}=?", new List<object>() { remoteId, localId });
+                conn.BeachUpdate<VisitEntity, long>(new List<string>() { nameof(VisitEntity.CustId) }, $" {nameof(VisitEntity.CustId)}=?", new List<object>() { remoteId, localId });
+                conn.BeachUpdate<PriceSetCustomerRelEntity, long>(new List<string>() { nameof(PriceSetCustomerRelEntity.CustomerId) }, $" {nameof(PriceSetCustomerRelEntity.CustomerId)} = ?",
+                    new List<object>() { remoteId, localId });
+
+                // The local row is deleted before inserting under remoteId; the reverse order
+                // could clash if remoteId equalled localId.
+                conn.Delete<CustomerEntity>(localId);
+                conn.Insert(customerEntity);
+                // updateDetailAction runs last, inside the same transaction, so it sees the
+                // customer already under its remote id.
+                updateDetailAction(conn);
+            });
+        }
+        #endregion
+
+
+        public Task UpdateCpActivityCustomerIdAsync(long localId, long remoteId, BusinessLineEnum businessLine)
+        {
+            return Task.CompletedTask;
+        }
+
+        #region 标准尺寸相关
+        public async Task<int> SaleStandardCountAsync()
+        {
+            // Drafts are excluded, so only finished records are counted for upload.
+            return await _saleStandardInfoService.GetStateCountAsync(EntityState.Added, r => r.IsDraft == false);
+        }
+        public async Task<List<SaleStandardCommitDto>> GetSaleStandardList()
+        {
+            return await _saleStandardInfoService.GetSaleStandardList();
+        }
+
+        /// <summary>
+        /// 上传标准尺寸处理
+        /// </summary>
+        public async Task UploadSaleStandardSucceedAsync(List<UploadResult> response)
+        {
+            if (response == null || response.Count == 0)
+            {
+                return;
+            }
+            // SfaId is the local record id echoed back by the server. ToDictionary throws if the
+            // response repeats an SfaId.
+            var ids = response.Select(r => r.SfaId).ToList();
+            var uploadResult = response.ToDictionary(r => r.SfaId);
+            await _saleStandardInfoService.SuccessStateAsync(ids, (conn, entity) =>
+            {
+                var localId = entity.Id;
+                // Entities without a matching result are left untouched.
+                if (!uploadResult.ContainsKey(localId))
+                {
+                    return;
+                }
+                var result = uploadResult[localId];
+                if (result.IsSuccess)
+                {
+                    // On success the parent standard's last check time is refreshed and the
+                    // submitted record is deleted locally instead of being kept as uploaded.
+                    var saleStandardEntity = conn.GetEntity<SaleStandardEntity>(entity.StandardId);
+                    if (saleStandardEntity != null)
+                    {
+                        saleStandardEntity.LastCheckTime = System.DateTime.Now;
+                        conn.Update<SaleStandardEntity>(saleStandardEntity);
+                    }
+                    conn.Delete<SaleStandardInfoEntity>(localId);
+                    return;
+                }
+                // On failure the record is kept with the server's error text so it can be shown
+                // and sent again.
+                entity.SetLocalUploadFailed(result.ErrorDescribe);
+                conn.Update<SaleStandardInfoEntity>(entity);
+
+
+
+            });
+        }
+
+        #endregion
+
+        #region 问卷调查相关
+        public async Task<int> QuestionnaireCountAsync()
+        {
+            return await _questionnaireInfoService.GetStateCountAsync(EntityState.Added, r => r.IsDraft == false);
+        }
+
+        public async Task<List<QuestionnaireSubmitRecordDto>> GetQuestionnaireList()
+        {
+            return await _questionnaireInfoService.GetQuestionnaireList();
+        }
+
+        /// <summary>
+        /// 上传问卷调查处理
+        /// </summary>
+        public async Task UploadQuestionnaireSucceedAsync(List<UploadResult> response)
+        {
+            if (response == null || response.Count == 0)
+            {
+                return;
+            }
+            var ids = response.Select(r => r.SfaId).ToList();
+            // As with standards, a duplicate SfaId in the response makes ToDictionary throw before
+            // anything is updated.
+            var uploadResult = response.ToDictionary(r => r.SfaId);
+            await _questionnaireInfoService.SuccessStateAsync(ids, (conn, entity) =>
+            {
+                var localId = entity.Id;
+                if (!uploadResult.ContainsKey(localId))
+                {
+                    return;
+                }
+                var result = uploadResult[localId];
+                if (result.IsSuccess)
+                {
+                    // A successful questionnaire is removed locally; only failed ones remain,
+                    // carrying their error message.
+                    conn.Delete<QuestionnaireInfoEntity>(localId);
+                    return;
+                }
+                entity.SetLocalUploadFailed(result.ErrorDescribe);
+                conn.Update<QuestionnaireInfoEntity>(entity);
+            });
+        }
+
+        #endregion
+
+        #region 资源相关
+        public async Task QueueResourceAsync(List<ResourceDto> sources)
+        {
+            await _resourceService.InsertAsync(sources);
+        }
+
+        public async Task<int> ResourceCountAsync()
+        {
+            return await _resourceService.GetUploadResourceCountAsync();
+        }
+
+        public async Task<List<ResourceUploadDto>> GetResourceListAsync()
+        {
+            return await _resourceService.GetUploadResourceAsync();
+        }
+        public async Task UploadResourceResultAsync(List<ResourceResultDto> result)
+        {
+            await _resourceService.ResourceResultAsync(result);
+        }
+
+
+        #endregion
+    }
+}

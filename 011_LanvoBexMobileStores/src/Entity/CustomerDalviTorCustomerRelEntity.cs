@@ -1,0 +1,47 @@
+using SQLite;
+
+namespace LanvoBex.Mobile.Stores.Entity
+{
+    /// <summary>
+    /// N类客户关联客户
+    /// </summary>
+    [Table("customer_n_type_customer_rel")]
+    public class CustomerDalviTorCustomerRelEntity : BaseEntity<long>
+    {
+        /// <summary>
+        /// N类客户Id
+        /// </summary>
+        public long? ParentCustId { get; set; }
+
+        /// <summary>
+        /// 子账户客户Id
+        /// </summary>
+        public long? ChildCustId { get; set; }
+
+        /// <summary>
+        /// 子账户客户编码
+        /// </summary>
+        public string ChildCustCode { get; set; }
+
+        /// <summary>
+        /// 子账户客户名称
+        /// </summary>
+        public string ChildCustName { get; set; }
+
+        /// <summary>
+        /// 子账户客户地址
+        /// </summary>
+        public string ChildCustAddr { get; set; }
+
+        /// <summary>
+        /// 子账户客户归属员工
+        /// </summary>
+        public string ChildCustEmpNames { get; set; }
+
+        /// <summary>
+        /// 备注
+        /// </summary>
+        public string Remark { get; set; }
+
+    }
+}

@@ -1,0 +1,38 @@
+using LanvoBex.Mobile.Data.Models;
+using SQLite;
+using static LanvoBex.Mobile.Data.Utility;
+
+namespace LanvoBex.Mobile.Stores.Entity
+{
+    /// <summary>
+    /// 物价表(关联客户类型)
+    /// </summary>
+    [Table("price_set_cust_type_rel")]
+    public class PriceSetCustTypeRelEntity: BaseEntity<long>
+    {
+        /// <summary>
+        ///物价表ID
+        /// </summary>
+        public long PriceSetId { get; set; }
+
+        /// <summary>
+        ///客户类型ID
+        /// </summary>
+        public long CustomerTypeId { get; set; }
+
+        /// <summary>
+        ///经销商ID
+        /// </summary>
+        public long DistributorId { get; set; }
+
+        /// <summary>
+        ///经销商合同ID
+        /// </summary>
+        public long DistributorContractId { get; set; }
+
+        /// <summary>
+        ///公司ID
+        /// </summary>
+        public long CompanyId { get; set; }
+    }
+}

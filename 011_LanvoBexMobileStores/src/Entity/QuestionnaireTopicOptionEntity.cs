@@ -1,0 +1,42 @@
+using SQLite;
+
+namespace LanvoBex.Mobile.Stores.Entity
+{
+    /// <summary>
+    /// 问卷题目选项
+    /// </summary>
+    [Table("questionnaire_topic_option")]
+    public class QuestionnaireTopicOptionEntity : BaseEntity<long>
+    {
+        /// <summary>
+        /// 问卷Id
+        /// </summary>
+        [Indexed]
+        public long QuestionnaireId { get; set; }
+        /// <summary>
+        /// 题目Id
+        /// </summary>
+        [Indexed]
+        public long TopicId { get; set; }
+
+        /// <summary>
+        /// 选项名称
+        /// </summary>
+        public string OptName { get; set; }
+
+        /// <summary>
+        /// 父Id
+        /// </summary>
+        public long ParentId { get; set; }
+
+        /// <summary>
+        /// 备注
+        /// </summary>
+        public string Remark { get; set; }
+
+        /// <summary>
+        /// 排序号
+        /// </summary>
+        public int SNo { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using LanvoBex.Mobile.Stores.Entity;
+using LanvoBex.Mobile.Stores.Interface;
+using LanvoBex.Mobile.Stores.ORM;
+
+namespace LanvoBex.Mobile.Stores.Service
+{
+    /// <summary>
+    /// Business line records keyed by long; the interface adds nothing beyond BaseService here.
+    /// </summary>
+    public class BusinessLineService : BaseService<long, BusinessLineEntity>, IBusinessLineService
+    {
+        public BusinessLineService(DbContextBase dbContextBase)
+            : base(dbContextBase)
+        {
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using LanvoBex.Mobile.Stores.Entity;
+using LanvoBex.Mobile.Stores.ORM;
+
+namespace LanvoBex.Mobile.Stores.Service
+{
+    /// <summary>
+    /// OmsOrderRoutingService
+    /// </summary>
+    public class OmsOrderRoutingService : BaseService<long, OmsOrderRoutingEntity>
+    {
+        /// <summary>
+        /// Store for OmsOrderRoutingEntity rows; all behaviour comes from BaseService.
+        /// </summary>
+        public OmsOrderRoutingService(DbContextBase dbContextBase) : base(dbContextBase)
+        {
+        }
+    }
+}

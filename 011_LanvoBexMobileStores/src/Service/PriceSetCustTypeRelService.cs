@@ -1,0 +1,21 @@
+using LanvoBex.Mobile.Common;
+using LanvoBex.Mobile.Stores.Entity;
+using LanvoBex.Mobile.Stores.Interface;
+using LanvoBex.Mobile.Stores.ORM;
+using SQLite;
+
+namespace LanvoBex.Mobile.Stores.Service
+{
+    public class PriceSetCustTypeRelService : BaseService<long, PriceSetCustTypeRelEntity>, IPriceSetCustTypeRelService
+    {
+        public PriceSetCustTypeRelService(DbContextBase dbContextBase) : base(dbContextBase) { }
+
+        /// <summary>
+        /// Empty override: the base version never runs, so no defaults are filled for customer type
+        /// links.
+        /// </summary>
+        public override void SetDefaultProperty(SQLiteConnection connection, PriceSetCustTypeRelEntity entity, bool isFull)
+        { 
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using LanvoBex.Mobile.Stores.Entity;
+using LanvoBex.Mobile.Stores.Interface.SaleBill;
+using LanvoBex.Mobile.Stores.ORM;
+
+namespace LanvoBex.Mobile.Stores.Service
+{
+    /// <summary>
+    /// ProductUseFrequencyService
+    /// </summary>
+    public class ProductUseFrequencyService : BaseService<long, ProductUseFrequencyEntity>, IProductUseFrequencyService
+    {
+        /// <summary>
+        /// Store for ProductUseFrequencyEntity rows; all behaviour comes from BaseService.
+        /// </summary>
+        public ProductUseFrequencyService(DbContextBase dbContextBase) : base(dbContextBase)
+        {
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using LanvoBex.Mobile.Stores.Entity;
+using LanvoBex.Mobile.Stores.Interface.SaleBill;
+using LanvoBex.Mobile.Stores.ORM;
+
+namespace LanvoBex.Mobile.Stores.Service
+{
+    public class SaleOrderDraftDetailService : BaseService<long, SaleOrderDraftDetailEntity>,
+        ISaleOrderDraftDetailService
+    {
+        /// <summary>
+        /// Store for SaleOrderDraftDetailEntity rows; all behaviour comes from BaseService.
+        /// </summary>
+        public SaleOrderDraftDetailService(DbContextBase dbContextBase) : base(dbContextBase)
+        {
+        }
+    }
+}

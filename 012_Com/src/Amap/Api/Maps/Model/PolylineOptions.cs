@@ -1,0 +1,2 @@
+namespace Com.Amap.Api.Maps.Model {
+}

@@ -1,0 +1,21 @@
+using System;
+namespace Com.Renlera.Base.Amap.Mapcore.Interfaces
+{
+    public class BeforeDrawLabelEventArgs : System.EventArgs
+	{
+        private int p0;
+        private Com.Renlera.Base.AE.Gmap.GLMapState p1;
+        /// <summary>
+        /// Both values are immutable after this constructor; a null map state passes through to P1
+        /// unchanged.
+        /// </summary>
+        public BeforeDrawLabelEventArgs(int p0, Com.Renlera.Base.AE.Gmap.GLMapState p1)
+        {
+            this.p0 = p0;
+            this.p1 = p1;
+        }
+
+        public int P0 { get{ return this.p0;} }
+        public Com.Renlera.Base.AE.Gmap.GLMapState P1 { get{ return this.p1;} }
+    }
+}
