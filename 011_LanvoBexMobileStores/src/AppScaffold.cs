@@ -37,19 +37,4 @@ namespace LanvoBex.Mobile.Stores
         bool IsAdmin { get; }
     }
 
-    /// <summary>
-    /// 上传状态
-    /// </summary>
-    public enum UploadedState
-    {
-        //0未上传
-        NotUpload = 0,
-        //1已上传
-        Uploaded = 1,
-        //2未完成
-        NotComplete = 2,
-        //3上传异常
-        UploadFailed = 3,
-    }
-
 }

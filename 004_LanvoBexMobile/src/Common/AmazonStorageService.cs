@@ -233,8 +233,8 @@ namespace LanvoBex.Mobile.Common
                 {
                     Key = obj.Key,
                     BucketName = obj.BucketName,
-                    Size = obj.Size,
-                    LastModified = obj.LastModified
+                    Size = obj.Size ?? 0,
+                    LastModified = obj.LastModified ?? default
                 }).ToList();
             }
             catch (AmazonS3Exception e)

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
-using LanvoBex.Mobile.Common.Extension;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

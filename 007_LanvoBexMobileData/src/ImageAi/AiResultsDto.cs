@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using LanvoBex.Mobile.Data.Models.Activities;
 
 namespace LanvoBex.Mobile.Data.ImageAi
 {

@@ -1,7 +1,6 @@
 using LanvoBex.Mobile.Data;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.BaseData;
-using LanvoBex.Mobile.Data.Models.Cook;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Customer.Employ;
 using LanvoBex.Mobile.Data.Models.EmployeesIncentiveActives;
@@ -20,6 +19,7 @@ using Refit;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
+using LanvoBex.Mobile.Data.Models.Cook;
 
 namespace LanvoBex.Mobile.Service.Apis
 {

@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Common.Http;
 using LanvoBex.Mobile.Data.Request;
 using Refit;
 using System.Threading;

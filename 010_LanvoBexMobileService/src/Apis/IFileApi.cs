@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Common.Http;
 using LanvoBex.Mobile.Data;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.Customer;

@@ -2,7 +2,6 @@ using LanvoBex.Mobile.Data;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.Customer.Visit;
 using LanvoBex.Mobile.Data.Models.Kv;
-using LanvoBex.Mobile.Data.Models.Kv.OriginalResult;
 using LanvoBex.Mobile.Data.Models.KeyAccount.KaCondiment;
 using LanvoBex.Mobile.Data.Models.KeyAccount.Potential;
 using LanvoBex.Mobile.Data.Request.Kv;
@@ -19,6 +18,7 @@ using LanvoBex.Mobile.Data.Models.VisitActive;
 using LanvoBex.Mobile.Data.Request.Kv.Consumption;
 using LanvoBex.Mobile.Data.Request.Personnel;
 using LanvoBex.Mobile.Data.Request.VisitActive;
+using LanvoBex.Mobile.Data.Models.Kv.OriginalResult;
 
 namespace LanvoBex.Mobile.Service.Apis
 {

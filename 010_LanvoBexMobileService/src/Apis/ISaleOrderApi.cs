@@ -4,7 +4,6 @@ using LanvoBex.Mobile.Data.Request;
 using LanvoBex.Mobile.Data.Request.Bills;
 using LanvoBex.Mobile.Data.Request.Bills.Order;
 using LanvoBex.Mobile.Data.Request.Query;
-using LanvoBex.Mobile.Data.Request.Sedos.Bill;
 using Refit;
 using System.Net.Http;
 using System.Threading;

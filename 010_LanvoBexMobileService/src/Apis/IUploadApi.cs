@@ -3,7 +3,6 @@ using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Sedo;
 using SaleOrderModel = LanvoBex.Mobile.Data.Models.SaleOrder;
 using LanvoBex.Mobile.Data.Models.Visit;
-using LanvoBex.Mobile.Service.ApiHandlers;
 using Refit;
 using System.Collections.Generic;
 using System.Net.Http;

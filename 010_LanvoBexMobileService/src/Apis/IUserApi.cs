@@ -2,7 +2,6 @@ using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.Menu;
 using LanvoBex.Mobile.Data.Models.User;
 using LanvoBex.Mobile.Data.Request.Account;
-using LanvoBex.Mobile.Data.Request.School;
 using LanvoBex.Mobile.Data.Request.User;
 using Refit;
 using System.Collections.Generic;

@@ -1,8 +1,8 @@
 using EzPinyin;
-using LanvoBex.Mobile.Data.Models.Customer.Common;
 using LanvoBex.Mobile.Data.Models.Customer.Cp;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Enums;
+using LanvoBex.Mobile.Data.Models.Customer.Common;
 
 namespace LanvoBex.Mobile.Service.Extensions
 {

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using LanvoBex.Mobile.Data;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.BaseData;
-using LanvoBex.Mobile.Data.Models.Cook;
 using LanvoBex.Mobile.Data.Models.Customer.Employ;
 using LanvoBex.Mobile.Data.Models.Delivery;
 using LanvoBex.Mobile.Data.Models.EmployeesIncentiveActives;
@@ -18,9 +17,9 @@ using LanvoBex.Mobile.Data.Request.EmployeesIncentiveActives;
 using LanvoBex.Mobile.Data.Request.Kv;
 using LanvoBex.Mobile.Data.Request.Query;
 using LanvoBex.Mobile.Data.Request.Sfa;
-using LanvoBex.Mobile.Service.Retrofit;
 using Newtonsoft.Json.Linq;
 using Refit;
+using LanvoBex.Mobile.Data.Models.Cook;
 
 namespace LanvoBex.Mobile.Service.Interfaces
 {

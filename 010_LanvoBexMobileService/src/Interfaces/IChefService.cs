@@ -1,10 +1,9 @@
 using System.Threading;
 using System.Threading.Tasks;
 using LanvoBex.Mobile.Data.Models;
-using LanvoBex.Mobile.Data.Models.Cook;
 using LanvoBex.Mobile.Data.Request.Cook;
 using LanvoBex.Mobile.Data.Request.Query;
-using LanvoBex.Mobile.Service.Retrofit;
+using LanvoBex.Mobile.Data.Models.Cook;
 
 namespace LanvoBex.Mobile.Service.Interfaces
 {

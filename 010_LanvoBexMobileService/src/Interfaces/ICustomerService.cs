@@ -1,9 +1,7 @@
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.BaseData;
-using LanvoBex.Mobile.Data.Models.Common;
 using LanvoBex.Mobile.Data.Models.Customer;
-using LanvoBex.Mobile.Data.Models.Customer.Common;
 using LanvoBex.Mobile.Data.Models.Customer.Cp;
 using LanvoBex.Mobile.Data.Models.Customer.DalviTorTerminal;
 using LanvoBex.Mobile.Data.Models.Customer.Receivable;
@@ -29,6 +27,8 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
+using LanvoBex.Mobile.Data.Models.Common;
+using LanvoBex.Mobile.Data.Models.Customer.Common;
 
 namespace LanvoBex.Mobile.Service.Interfaces
 {

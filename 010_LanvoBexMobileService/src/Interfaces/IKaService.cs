@@ -6,7 +6,6 @@ using LanvoBex.Mobile.Data.Models.KeyAccount.Consumption;
 using LanvoBex.Mobile.Data.Models.KeyAccount.KaCondiment;
 using LanvoBex.Mobile.Data.Models.KeyAccount.Potential;
 using LanvoBex.Mobile.Data.Models.Kv;
-using LanvoBex.Mobile.Data.Models.Kv.OriginalResult;
 using LanvoBex.Mobile.Data.Models.Personnel;
 using LanvoBex.Mobile.Data.Models.VisitActive;
 using LanvoBex.Mobile.Data.Request.Activities;
@@ -20,6 +19,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using LanvoBex.Mobile.Data.Enums;
+using LanvoBex.Mobile.Data.Models.Kv.OriginalResult;
 
 namespace LanvoBex.Mobile.Service.Interfaces
 {

@@ -1,6 +1,5 @@
 namespace LanvoBex.Mobile.Service.Interfaces
 {
-    using LanvoBex.Mobile.Common.Models;
     using LanvoBex.Mobile.Data.Enums;
     using LanvoBex.Mobile.Data.Models.Customer;
     using LanvoBex.Mobile.Data.Models.Customer.Cp;
@@ -13,12 +12,11 @@ namespace LanvoBex.Mobile.Service.Interfaces
     using LanvoBex.Mobile.Data.Models.Visit;
     using LanvoBex.Mobile.Data.Models.VisitActive;
     using LanvoBex.Mobile.Data.Request.Query;
-    using LanvoBex.Mobile.Data.Request.Stock;
     using LanvoBex.Mobile.Data.Request.VisitPlan;
     using LanvoBex.Mobile.Data.Request.VisitActive;
-    using LanvoBex.Mobile.Data.Models.CheckAttendance;
     using LanvoBex.Mobile.Data.Request.Visit;
     using LanvoBex.Mobile.Data.Request.CheckAttendance;
+using LanvoBex.Mobile.Data.Models.CheckAttendance;
 
     public interface IVisitService
     {

@@ -1,6 +1,5 @@
 using Refit;
 using LanvoBex.Mobile.Service.Core;
-using LanvoBex.Mobile.Service.Helpers;
 using System;
 using Xamarin.Forms;
 

@@ -11,7 +11,7 @@ namespace LanvoBex.Mobile.Stores.AppService
     /// Base for app services: resolves TS from StoreRoom.Default and, when TS is a constructed
     /// generic with a BaseEntity argument, records that entity's SQLite table name.
     /// </summary>
-    public class BaseAppService<TS>
+    public partial class BaseAppService<TS>
     {
         public DbContextBase DbContext { get; }
 

@@ -25,64 +25,6 @@ namespace LanvoBex.Mobile.Stores.AppService
     /// </summary>
 	public partial class BaseDataAppService
 	{
-		/// <summary>
-        /// 查询主经销商
-        /// </summary>
-        /// <param name="distributorId"></param>
-        /// <param name="cancellationToken"></param>
-        /// <returns></returns>
-		public async Task<DistributorDto> QueryDistributorAsync(long distributorId, CancellationToken cancellationToken = default)
-		{
-			// With a non-null parameter, "is" matches the same rows as "=". No match returns null.
-			var sql = @"select Id as Id,Name as Name,Code as Code,CompanyId as CompanyId,DistributorContractId as DistributorContractId,IsTob as IsTob,IsValid as IsValid,IsBatch as IsBatch,IsOms as IsOms from distributor where Id is ?";
-            DistributorDto result = null;
-
-            await _context.RunInTransactionAsync((conn) =>
-            {
-                result = conn.Query<DistributorDto>(sql, distributorId).FirstOrDefault();
-            });
-
-            return result;
-		}
-
-		/// <summary>
-		/// 查询经营业态 根据门店主营渠道
-		/// </summary>
-		public async Task<List<CustomerBusinessLineDto>> QueryBusinessLineByMdpIdAsync(long mdpId, CancellationToken cancellationToken = default)
-		{
-            List<CustomerBusinessLineDto> result = null;
-
-            await _context.RunInTransactionAsync((conn) =>
-            {
-				var relList = conn.Query<BranchBusinessLineRelEntity>("select BussLineId as BussLineId from BranchBusinessLineRelEntity").Select(rel => rel.BussLineId).ToList();
-				if (relList.Count == 0)
-				{
-					// No branch relations means the result stays null, not an empty list, so
-					// callers must handle null.
-					return;
-				}
-				result = conn.GetBusinessLine().Where(b => b.MdpId == mdpId).Where(b => relList.Contains(b.Id)).Select(b => new CustomerBusinessLineDto { Name = b.Name, Code = b.Code, Id = b.Id, MdpId = b.MdpId }).ToList();
-            });
-
-			return result;
-		}
-
-		/// <summary>
-		/// 查询客户渠道
-		/// </summary>
-		public async Task<List<CustomerChannelTypeLookupDto>> QueryChannelByBusinessLineAsync(long mdpId, long businessLineId, CancellationToken cancellationToken = default)
-		{
-            List<CustomerChannelTypeLookupDto> result = null;
-
-            await _context.RunInTransactionAsync((conn) =>
-            {
-				var filterList = conn.GetCustomerChannelTypeBranchRelModel(_appScaffold, mdpId, new List<long> { businessLineId });
-
-				result = filterList.Select(c => new CustomerChannelTypeLookupDto { BussLineCode = c.BussLineCode, BussLineId = c.BussLineId, BussLineName = c.BussLineName, Code = c.CustomerChannelTypeCode, Id = c.CustomerChannelTypeId, Name = c.CustomerChannelTypeName }).ToList();
-            });
-
-			return result;
-		}
 
 		/// <summary>
 		/// 判断门店组织是否复合组织

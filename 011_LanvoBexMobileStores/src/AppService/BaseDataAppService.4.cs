@@ -2,15 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using LanvoBex.Mobile.Common.Exceptions;
-using LanvoBex.Mobile.Common.Extensions;
 using LanvoBex.Mobile.Common.Helpers;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Request.BaseData;
-using LanvoBex.Mobile.Data.Response;
 using LanvoBex.Mobile.Data.Shared;
 using LanvoBex.Mobile.Stores.Entity;
-using LanvoBex.Mobile.Stores.Exceptions;
 using SQLite;
 using LanvoBex.Mobile.Stores.Extensions;
 namespace LanvoBex.Mobile.Stores.AppService

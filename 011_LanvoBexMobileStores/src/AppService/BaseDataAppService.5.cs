@@ -1,12 +1,6 @@
 using LanvoBex.Mobile.Data.Request.BaseData;
 using LanvoBex.Mobile.Data.Request.Customer.Cp;
 using LanvoBex.Mobile.Data.Request.Kv;
-using LanvoBex.Mobile.Data.Response;
-using LanvoBex.Mobile.Data.Response.BaseData;
-using LanvoBex.Mobile.Data.Response.Customer.Cp;
-using LanvoBex.Mobile.Kernel;
-using LanvoBex.Mobile.Kernel.Exceptions;
-using LanvoBex.Mobile.Kernel.Extensions;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Extensions;
 using Newtonsoft.Json;
@@ -24,7 +18,7 @@ namespace LanvoBex.Mobile.Stores.AppService
     /// <summary>
     /// 基础数据服务
     /// </summary>
-    public class BaseDataAppService
+    public partial class BaseDataAppService
     {
         /// <summary>
         /// 客户行业类型接口

@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
 using LanvoBex.Mobile.Data.Models.BaseData;
 using LanvoBex.Mobile.Data.Request.BaseData;
 using LanvoBex.Mobile.Stores.Entity;

@@ -173,34 +173,6 @@ namespace LanvoBex.Mobile.Stores.AppService
         #endregion
 
         /// <summary>
-        /// 客户体系查询
-        /// </summary>
-        /// <param name="condition"></param>
-        /// <param name="pageNum"></param>
-        /// <param name="pageSize"></param>
-        /// <returns></returns>
-        public async Task<List<BaseLookUpDto>> LookupCustomerSystemAsync(CustomerSystemQueryDto condition, int pageNum, int pageSize)
-        {
-            EntitySet<CustomerSystemEntity> preEntitySet = await
-                        (StoreRoom.Default.GetService<CustomerSystemService>())
-                       .GetEntitySetAsync(query =>
-                       {
-                           // The distributor id must be decimal number text, because long.Parse
-                           // throws on anything else. Results are ordered by name before paging.
-                           query = query.Where(r => r.AgentId == long.Parse(_appScaffold.GetDistributorId())).OrderBy(r => r.Name);
-                           return query;
-                       },
-                        new PageQuery { PageIndex = pageNum, PageSize = pageSize });
-            return preEntitySet.Entities.Select(r => new BaseLookUpDto()
-            {
-                Code = r.SapCode,
-                IsValid = r.IsValid,
-                Id = r.Id,
-                Name = r.Name
-            }).ToList();
-        }
-
-        /// <summary>
         /// 查询客户渠道分类
         /// </summary>
         /// <param name="custMdpId"></param>
@@ -409,89 +381,11 @@ namespace LanvoBex.Mobile.Stores.AppService
             }).Distinct().ToList();
         }
         #endregion
-
         #region 客户类型查询
-
-        public async Task<List<CustomerTypeLookupDto>> LookupCustomerTypeAsync(CustomerTypeQueryDto condition, int pageNum, int pageSize)
-        {
-            return await Task.FromResult(new List<CustomerTypeLookupDto>());
-        }
-
         #endregion
-
         #region 获取系统参数
-        /// <summary>
-        /// 获取系统参数 Json格式
-        /// </summary>
-        /// <param name="condition"></param>
-        /// <param name="cancellationToken"></param>
-        /// <returns></returns>
-        public async Task<List<JObject>> GetSystemParametersJsonAsync(SysParamQueryCondition condition, System.Threading.CancellationToken cancellationToken = default)
-        {
-            // All four values must match exactly. Invalid rows are never returned.
-            var result = await _sysParamService.GetEntitiesAsync(query => query.Where(r => r.IsValid && r.Type == condition.Type && r.CompanyId == condition.CompanyId && r.DistributorId == condition.DistributorId));
-
-            return result.Select(x =>
-            {
-                // Each parameter row becomes its own object, with the row's key name as a
-                // property. "Type" is always the string "0", whatever type was queried. JObject
-                // throws if KeyName repeats one of the three fixed property names.
-                var json = new JObject
-                {
-                    { "Type", "0" },
-                    { "CompanyId", x.CompanyId },
-                    { "DistributorId", x.DistributorId },
-                    { x.KeyName, x.KeyValue }
-                };
-
-                return json;
-            }).ToList();
-        }
-
-        /// <summary>
-        /// 获取系统参数
-        /// </summary>
-        /// <param name="condition"></param>
-        /// <param name="cancellationToken"></param>
-        /// <returns></returns>
-        public async Task<List<SysParamEntity>> GetSystemParametersAsync(SysParamQueryCondition condition, System.Threading.CancellationToken cancellationToken = default)
-        {
-            var result = await _sysParamService.GetEntitiesAsync(query => query.Where(r => r.IsValid && r.Type == condition.Type && r.CompanyId == condition.CompanyId && r.DistributorId == condition.DistributorId));
-
-            return result;
-        }
         #endregion
-
         #region 查询客商业态类型
-
-        public async Task<List<BaseLookUpDto>> LookupCustomerIndustryTypeAsync(CustomerIndustryTypeQueryDto condition, int pageNum, int pageSize)
-        {
-            var entitySet = await _customerIndustryTypeService.GetEntitySetAsync(query =>
-            {
-                if (condition.IsValid != null)
-                    query = query.Where(r => r.IsValid == condition.IsValid);
-
-                // ApplicationScope is a bit set. A row matches when the mobile app bit is set,
-                // whatever other bits it carries.
-                int appscoped = (int)ApplicationScoptedEnum.MobileApp;
-                query = query.Where(o => o.Status == (int)StatusEnum.Execute && (o.ApplicationScope & appscoped) == appscoped);
-
-                // Ordering by code before paging keeps pages stable.
-                query = query.OrderBy(o => o.Code);
-
-                return query;
-            }, new PageQuery { PageIndex = pageNum, PageSize = pageSize });
-
-            // A null entity set gives a null result rather than an empty list.
-            var entities = entitySet?.Entities;
-            return entities?.Select(branch => new BaseLookUpDto()
-            {
-                Code = branch.Code,
-                IsValid = branch.IsValid,
-                Id = branch.Id,
-                Name = branch.Name
-            })?.ToList();
-        }
 
         #endregion
 

@@ -19,111 +19,17 @@ using LanvoBex.Mobile.Data.Models.Receive;
 using LanvoBex.Mobile.Data.Request.Customer.Cp;
 using LanvoBex.Mobile.Data.Request.Kv;
 using LanvoBex.Mobile.Data.Request.Sfa;
-using LanvoBex.Mobile.Data.Utils;
 using LanvoBex.Mobile.Stores.Dto;
 using LanvoBex.Mobile.Stores.Interface;
 using Newtonsoft.Json.Linq;
 
 namespace LanvoBex.Mobile.Stores.AppService
 {
-    public class BaseDataAppService
+    public partial class BaseDataAppService
     {
-        private readonly IOrgService _orgService;
         private readonly BranchBusinessLineRelService _branchBusinessLineRelService;
-        private readonly ICustomerTypeService _customerTypeService;
-        private readonly ICustomerChannelTypeService _customerChannelTypeService;
-        private readonly ICustomerTypeChannelTypeRelService _customerTypeChannelTypeRelService;
-        private readonly LovValueService _lovValueService;
-        private readonly IEmployeeService _employeeService;
-        private readonly CustomerIndustryTypeService _customerIndustryTypeService;
-        private readonly CustomerIndustryCustTypeRelService _customerIndustryCustTypeRelService;
         private readonly CustomerSystemService _customerSystemService;
-        private readonly IActivityDetailService _activityDetailService;
-        private readonly SysParamService _sysParamService;
-        private readonly IBranchService _branchService;
-        private readonly BillTypeSubService _billTypeSubService;
-        private readonly BillTypeService _billTypeService;
-        private readonly IRegionService _regionService;
-        private readonly DistributorReceivingCodeService _distributorReceivingCodeService;
-        private readonly DeliveryTypeService _deliveryTypeService;
-        private readonly CustomerDefinedTypeService _customerDefinedTypeService;
-        private readonly CustomerIndustryService _customerIndustryService;
-        private readonly DistributorContractService _distributorContractService;
-        private readonly SpecialChannelDistributorService _specialChannelDistributorService;
-        private readonly ProxyDeliveryCustomerService _proxyDeliveryCustomerService;
-        private readonly DbContextBase _context;
         private readonly IAppScaffold appScaffold;
-
-        public BaseDataAppService(DbContextBase context)
-        {
-            _context = context;
-            _orgService = new OrgService(context);
-            _branchBusinessLineRelService = new BranchBusinessLineRelService(context);
-            _customerTypeService = new CustomerTypeService(context);
-            _customerChannelTypeService = new CustomerChannelTypeService(context);
-            _customerTypeChannelTypeRelService = new CustomerTypeChannelTypeRelService(context);
-            _lovValueService = new LovValueService(context);
-            _employeeService = new EmployeeService(context);
-            _customerIndustryTypeService = new CustomerIndustryTypeService(context);
-            _customerIndustryCustTypeRelService = new CustomerIndustryCustTypeRelService(context);
-            _customerSystemService = new CustomerSystemService(context);
-            _activityDetailService = new ActivityDetailService(context);
-            _sysParamService = new SysParamService(context);
-            _branchService = new BranchService(context);
-            _billTypeSubService = new BillTypeSubService(context);
-            _billTypeService = new BillTypeService(context);
-            _regionService = new RegionService(context);
-            _distributorReceivingCodeService = new DistributorReceivingCodeService(context);
-            _deliveryTypeService = new DeliveryTypeService(context);
-            _customerDefinedTypeService = new CustomerDefinedTypeService(context);
-            _customerIndustryService = new CustomerIndustryService(context);
-            _distributorContractService = new DistributorContractService(context);
-            _specialChannelDistributorService = new SpecialChannelDistributorService(context);
-            _proxyDeliveryCustomerService = new ProxyDeliveryCustomerService(context);
-
-            appScaffold = StoreRoom.Default.AppScaffold;
-        }
-
-        public async Task<List<OrgDto>> LookupOrgAsync(OrgQueryCondition condition, int pageNum, int pageSize)
-        {
-            // Org ids from every distributor contract row are always merged into the id filter, so
-            // the filter is never empty when contracts exist and results are limited to those ids
-            // plus any ids the caller passed.
-            var distributorContractOrgIds = (await _distributorContractService.GetEntitiesAsync(query =>
-                query.Where(r => true))).Select(r => r.OrgId).ToList();
-
-            if (condition.Ids?.Count > 0)
-            {
-                // The caller's Ids list is mutated in place; the same condition object reused
-                // across calls keeps growing until Distinct below removes repeats.
-                condition.Ids.AddRange(distributorContractOrgIds);
-            }
-            else
-            {
-                condition.Ids = distributorContractOrgIds;
-            }
-
-            // Removes duplicates from the merged ids so the Contains filter gets each id once.
-            condition.Ids = condition.Ids.Distinct().ToList();
-            
-            var pageInfo = await _orgService.GetEntitySetAsync(q => q
-                .WhereIf(!string.IsNullOrWhiteSpace(condition.CodeName),
-                    o => o.Code.Contains(condition.CodeName) || o.Name.Contains(condition.CodeName))
-                .WhereIf((condition.Types?.Count ?? 0) > 0, o => condition.Types.Contains(o.Type))
-                .Where(o => o.IsValid == condition.IsValid).WhereIf(condition.Ids?.Count > 0,
-                    o => condition.Ids.Contains(o.Id)), new PageQuery()
-            {
-                PageIndex = pageNum, PageSize = pageSize
-            });
-
-            return pageInfo?.Entities?.Select(o => new OrgDto
-            {
-                Code = o.Code,
-                Name = o.Name,
-                IsValid = o.IsValid,
-                Id = o.Id
-            }).ToList();
-        }
 
         public async Task<List<BaseLookUpDto>> LookupCustomerSystemAsync(CustomerSystemQueryDto condition, int pageNum,
             int pageSize)
@@ -147,37 +53,6 @@ namespace LanvoBex.Mobile.Stores.AppService
                 IsValid = o.IsValid,
                 Id = o.Id
             }).ToList();
-        }
-
-        public async Task<List<CustomerChannelTypeLookupDto>> LookupCustomerChannelTypeAsync(long custMdpId)
-        {
-            var result = new List<CustomerChannelTypeLookupDto>();
-            await _context.RunInTransactionAsync(_ =>
-            {
-                // A null business line filter is passed, so every business line related to
-                // custMdpId is read.
-                foreach (var entity in _.GetCustomerChannelTypeBranchRelModel(appScaffold, custMdpId, null))
-                {
-                    // One entry per pair of channel type and business line; the same channel type
-                    // under two business lines yields two entries.
-                    if (!result.Any(t => t.Id == entity.CustomerChannelTypeId && t.BussLineId == entity.BussLineId))
-                    {
-                        var dto = new CustomerChannelTypeLookupDto
-                        {
-                            Id = entity.CustomerChannelTypeId,
-                            BussLineCode = entity.BussLineCode,
-                            BussLineId = entity.BussLineId,
-                            BussLineName = entity.BussLineName,
-                            Code = entity.CustomerChannelTypeCode,
-                            IsValid = true,
-                            Name = entity.CustomerChannelTypeName
-                        };
-                        result.Add(dto);
-                    }
-                }
-            });
-
-            return result;
         }
 
         public async Task<List<BranchLookupDto>> LookupBranchAsync(BranchQueryDto condition, int pageNum, int pageSize)
@@ -261,30 +136,6 @@ namespace LanvoBex.Mobile.Stores.AppService
                 IsBefValid = branch.IsValid && branch.IsCovertFromSap && !(branch.MdpId > 0L),
                 IsCovertFromSap = branch.IsBefValid,
             }).ToList();
-        }
-
-        public async Task<List<BaseLookUpDto>> LookupProductLineAsync(ProdlineQueryDto status)
-        {
-            // A null request or status maps to enum value 0.
-            var state = (ActivityStatusEnum)(status?.status ?? 0);
-            var now = DateTime.Now;
-            var list = (await _activityDetailService.GetEntitiesAsync(query =>
-            {
-                query = query.WhereIf(state == ActivityStatusEnum.NotStarted, r => r.BeginDate >= now);
-                // Ended covers only activities whose end lies within the last two months.
-                query = query.WhereIf(state == ActivityStatusEnum.Ended,
-                    r => r.EndDate <= now && r.EndDate > now.AddMonths(-2));
-                query = query.WhereIf(state == ActivityStatusEnum.Start,
-                    r => r.BeginDate <= now && r.EndDate >= now);
-
-                return query.Where(o => o.IsValid);
-            }))?.GroupBy(o => o.ProdLineId).ToDictionary(g => g.Key, g => g.FirstOrDefault().ProdLineName).Select(
-                x => new BaseLookUpDto
-                {
-                    Id = x.Key,
-                    Name = x.Value
-                }).Distinct().ToList();
-            return list;
         }
 
         public async Task<List<CustomerTypeLookupDto>> LookupCustomerTypeAsync(CustomerTypeQueryDto condition,
@@ -464,55 +315,6 @@ namespace LanvoBex.Mobile.Stores.AppService
             return list;
         }
 
-        public async Task<List<EmployeeLookupDto>> LookupEmployeeAsync(EmployeeQueryDto condition, int pageNum, int pageSize)
-        {
-            condition.OrgDistributorIds ??= new List<long>();
-            // Both the explicit distributor id and the branch's distributor are added, and an
-            // employee matching either one passes.
-            if (condition.OrgDistributorId != null && condition.OrgDistributorId > 0)
-            {
-                condition.OrgDistributorIds.Add(condition.OrgDistributorId.Value);
-            }
-
-            if (condition.BranchId != null && condition.BranchId.Value > 0)
-            {
-                var branch = await _branchService.GetEntityAsync(condition.BranchId.Value);
-                if (branch != null)
-                {
-                    condition.OrgDistributorIds.Add(branch.DistributorId);
-                }
-            }
-
-            if (condition.Ids?.Count > 0)
-            {
-                // Zero ids are removed; if all were zero, the id filter is skipped.
-                condition.Ids = condition.Ids.Where(r => r != 0).ToList();
-            }
-
-            var pageInfo = await (_employeeService.GetEntitySetAsync(q => q
-                .WhereIf(!string.IsNullOrWhiteSpace(condition.Name), o => o.Name.Contains(condition.Name))
-                .WhereIf(!string.IsNullOrWhiteSpace(condition.Code), o => o.Code.Contains(condition.Code))
-                .WhereIf(!string.IsNullOrWhiteSpace(condition.NameOrCode),
-                    o => o.Code.Contains(condition.NameOrCode) || o.Name.Contains(condition.NameOrCode))
-                .WhereIf((condition.OrgDistributorIds?.Count ?? 0) > 0,
-                    o => condition.OrgDistributorIds.Contains(o.OrgDistributorId))
-                .WhereIf((condition.Ids?.Count ?? 0) > 0, o => condition.Ids.Contains(o.Id))
-                .WhereIf(condition.IsValid.HasValue, c => c.IsValid == condition.IsValid), new PageQuery()
-            {
-                PageIndex = pageNum, PageSize = pageSize
-            }));
-
-            return pageInfo?.Entities?.Select(o => new EmployeeLookupDto
-            {
-                Code = o.Code,
-                Name = o.Name,
-                IsValid = o.IsValid,
-                Id = o.Id,
-                MobilePhone=o.MobilePhone
-                ,Remark=o.Remark
-            }).ToList();
-        }
-
         public async Task<LovTypeResultDto> QueryLovValuesAsync(LovValuesQueryCondition input)
         {
             // With no type codes, every LOV value is returned regardless of validity.
@@ -611,91 +413,6 @@ namespace LanvoBex.Mobile.Stores.AppService
             return (await _regionService.GetEntitiesAsync(query => query.Where(t =>
                 t.ParentId == condition.ParentId && t.Level == condition.Level))).Select(Convert).ToList();
         }
-    
-
-        public async Task<List<RegionLevelDto>> LookupRegionsAsync(RegionQueryDto condition, int pageSize = 100,
-            int pageNum = 1)
-        {
-            return (await _regionService.GetEntitiesAsync(query => query.Where(t =>
-                t.ParentId == condition.ParentId && t.Level == condition.Level))).Select(Convert).ToList();
-        }
-
-        public async Task<RegionLevelDto> QueryByRegionByNameAsync(string provinceName, string cityName = null,
-            string countyName = null)
-        {
-            var regionEntity = await _regionService.GetEntityAsync(query =>
-            {
-                // Builds a slash-joined full name; an omitted city or county leaves its segment
-                // out, for example "P/C".
-                string fullName = provinceName + (cityName.IsNull() ? "" : "/" + cityName) +
-                                  (countyName.IsNull() ? "" : "/" + countyName);
-                query = query.Where(r => r.FullName == fullName);
-
-                return query;
-            });
-
-            // Returns null when no region matches the name.
-            return Convert(regionEntity);
-        }
-
-        public async Task<ReceivedQRCodeDto> QueryReceivedQRCodeAsync(long branchId)
-        {
-            var result = new ReceivedQRCodeDto();
-            await _distributorReceivingCodeService.GetEntitiesAsync(query =>
-                query.Where(x => x.BranchId == branchId));
-            // Only a valid receiving code is mapped; otherwise an empty DTO comes back, not null.
-            var entity = await _distributorReceivingCodeService.GetEntityAsync(query =>
-                query.Where(x => x.BranchId == branchId && x.IsValid == true));
-            if (entity != null)
-            {
-                result = new ReceivedQRCodeDto
-                {
-                    BranchId = entity.BranchId,
-                    BranchName = entity.Branch,
-                    Code = entity.Code,
-                    CollectionCodePath = entity.CollectionCodePath,
-                    CreateTime = entity.CreateTime,
-                    FullCollectionCodePath = entity.FullCollectionCodePath,
-                    Id = entity.Id,
-                    IsValid = entity.IsValid,
-                    Name = entity.Name,
-                    Remark = entity.Remark
-                };
-            }
-
-            return result;
-        }
-
-        public async Task<List<DeliveryTypeDto>> GetDeliveryTypesAsync()
-        {
-            var list = (await _deliveryTypeService.GetEntitiesAsync(r => r.Where(o => o.IsValid))).Select(r =>
-                new DeliveryTypeDto
-                {
-                    Code = r.Code,
-                    IsValid = r.IsValid,
-                    Id = r.Id,
-                    Name = r.Name
-                }).ToList();
-            return list;
-        }
-
-        public async Task<SaleTypeRetDto> QuerySaleTypesAsync(SaleTypeCondition typeQuery)
-        {
-            var list = await _lovValueService.GetEntitiesAsync(query =>
-                query.Where(r => r.LovTypeCode == typeQuery.LovTypeCode && r.IsValid == typeQuery.IsValid));
-
-            return new SaleTypeRetDto
-            {
-                Items = list.Select(r =>
-                    new SaleTypeDto
-                    {
-                        Code = r.Code,
-                        IsValid = r.IsValid,
-                        Id = r.Id,
-                        Name = r.Name
-                    }).ToList()
-            };
-        }
 
         public async Task<List<BaseLookUpDto>> LookupCustomerDefinedTypeAsync(CustomerDefinedTypeQueryDto condition,
             int pageNum = 1, int pageSize = 30)
@@ -724,12 +441,6 @@ namespace LanvoBex.Mobile.Stores.AppService
                     Id = r.Id,
                     Name = r.Name
                 }).ToList();
-        }
-
-        public async Task<List<RegionLevelDto>> GetCitiesAsync()
-        {
-            return (await _regionService.GetEntitiesAsync(query => query.Where(r => r.Level == 2))).Select(Convert)
-                .ToList();
         }
 
         private static RegionLevelDto Convert(RegionEntity entity)

@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
 using LanvoBex.Mobile.Data.Models.Sedo;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Extensions;
@@ -7,7 +11,7 @@ using SQLite;
 
 namespace LanvoBex.Mobile.Stores.AppService
 {
-    public class BatchDetailAppService: BaseAppService<BatchDetailService>
+    public partial class BatchDetailAppService: BaseAppService<BatchDetailService>
     {
         public BatchDetailAppService(DbContextBase dbContext) : base(dbContext)
         {
@@ -58,19 +62,6 @@ namespace LanvoBex.Mobile.Stores.AppService
             string sql = $"delete from {tableName} where BillDetailId in ({String.Join(",",detailId.Select(d=>"?"))})";
             // Returns the number of rows deleted.
             return connection.Execute(sql, detailId.Cast<object>().ToArray());
-        }
-        
-        /// <summary>
-        /// Null or empty ids skip the filter and return all batch rows, unlike QueryByDetailIds,
-        /// which returns an empty list.
-        /// </summary>
-        public Task<List<BillDetailBatchDto>> QueryByDetailIdsAsync(List<long> ids)
-        {
-            return Service.GetEntitiesAsync<BatchDetailEntity>(
-                    query => query.WhereIf(ids != null && ids.Count > 0,
-                        q => ids.Contains(q.BillDetailId))
-                ).ContinueWith<List<BillDetailBatchDto>>(task =>
-                    task.Result?.Select(r => r.ToDto()).ToList());
         }
         
         

@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
 using LanvoBex.Mobile.Data.Models.Bill;
 using LanvoBex.Mobile.Data.Request.Bills;
 using LanvoBex.Mobile.Stores.AppService;
@@ -9,7 +13,7 @@ using SQLite;
 
 namespace LanvoBex.Mobile.Stores.AppService;
 
-public class CarShipAppService : BaseAppService<CarShipService>
+public partial class CarShipAppService : BaseAppService<CarShipService>
 {
     public CarShipAppService(DbContextBase dbContext) : base(dbContext)
     {

@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.ORM;
 using LanvoBex.Mobile.Stores.Service;

@@ -1,18 +1,10 @@
 using FluentValidation;
 using FluentValidation.Results;
-using LanvoBex.Mobile.Common.Extensions;
-using LanvoBex.Mobile.Common.GartedorMini;
 using LanvoBex.Mobile.Data.Enums;
-using LanvoBex.Mobile.Data.Interfaces.Customer;
 using LanvoBex.Mobile.Data.Models.Customer;
-using LanvoBex.Mobile.Data.Models.Customer.Common;
 using LanvoBex.Mobile.Data.Models.Customer.Zalnotix;
-using LanvoBex.Mobile.Data.Op;
-using LanvoBex.Mobile.Data.Op.Attachments;
-using LanvoBex.Mobile.Data.Op.BizControls.Attributes;
 using LanvoBex.Mobile.Data.Request.Customer;
 using LanvoBex.Mobile.Data.Request.Customer.Common;
-using LanvoBex.Mobile.Data.Response.Customer;
 using LanvoBex.Mobile.Data.Shared;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -23,15 +15,7 @@ using LanvoBex.Mobile.Stores.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using LanvoBex.Mobile.Data.Models.Customer.CustomerDisable;
-using LanvoBex.Mobile.Stores.AppService.Permissions;
-using LanvoBex.Mobile.Data.Request.Customer.CooperationColumnConfig;
 using System.Net.Http;
-using LanvoBex.Mobile.Data.Request.Customer.SAMS;
-using LanvoBex.Mobile.Data.Request.Customer.Stress;
-using LanvoBex.Mobile.Data.Request.Shared;
-using LanvoBex.Mobile.Stores.AppService.MigrateHandler;
-using LanvoBex.Mobile.Data.Request.BizControl.Attributes;
 
 namespace LanvoBex.Mobile.Stores.AppService
 {

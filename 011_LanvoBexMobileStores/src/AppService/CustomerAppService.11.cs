@@ -1,22 +1,14 @@
 using CommonServiceLocator;
 using FluentValidation;
-using LanvoBex.Mobile.BaseDb.Model;
-using LanvoBex.Mobile.Data.Dto;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.Customer;
-using LanvoBex.Mobile.Data.Models.Customer.Detail;
-using LanvoBex.Mobile.Data.Models.Customer.Price;
-using LanvoBex.Mobile.Data.Models.SoSalesDeliveryScheduled;
 using LanvoBex.Mobile.Data.Request;
 using LanvoBex.Mobile.Data.Request.Customer;
-using LanvoBex.Mobile.Data.Request.Customer.Price;
 
 using LanvoBex.Mobile.Stores.Dto;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Helpers;
-using LanvoBex.Mobile.Stores.Repository;
-using LanvoBex.Mobile.Stores.Validator;
 using MonkeyCache.SQLite;
 using System;
 using System.Collections.Generic;
@@ -25,9 +17,6 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using SQLite;
 using EzPinyin;
-using LanvoBex.Mobile.Stores.QueryDto;
-using LanvoBex.Mobile.Common.Data;
-using LanvoBex.Mobile.Common.AppService;
 
 namespace LanvoBex.Mobile.Stores.AppService
 {

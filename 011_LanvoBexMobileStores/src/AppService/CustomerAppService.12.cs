@@ -4,31 +4,17 @@ using System.Linq;
 using FluentValidation;
 using FluentValidation.Results;
 using LanvoBex.Mobile.Common;
-using LanvoBex.Mobile.Common.ExceptionFilter;
 using LanvoBex.Mobile.Data;
-using LanvoBex.Mobile.Stores.Cache;
-using LanvoBex.Mobile.Stores.Destination.Customer;
-using LanvoBex.Mobile.Stores.Destination.Stat;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores;
 using LanvoBex.Mobile.Stores.Extensions;
-using LanvoBex.Mobile.Stores.IDomain;
 using Newtonsoft.Json;
 using SQLite;
-using LanvoBex.Mobile.Stores.Destination;
 using Newtonsoft.Json.Linq;
-using LanvoBex.Mobile.Stores.TableMapper;
-using LanvoBex.Mobile.Stores.Enum;
 using System.Linq.Expressions;
 using FluentValidation.Internal;
 using EzPinyin;
-using LanvoBex.Mobile.Stores.Destination.Index;
-using LanvoBex.Mobile.Stores.AssistObject;
-using LanvoBex.Mobile.Stores.Destination.Task;
-using static LanvoBex.Mobile.Stores.IDomain.IApp;
-using LanvoBex.Mobile.Stores.Validate;
 using static LanvoBex.Mobile.Stores.Entity.BaseEntity<long>;
-using LanvoBex.Mobile.Stores.Destination.CreateOrder;
 
 namespace LanvoBex.Mobile.Stores.AppService
 {

@@ -6,7 +6,6 @@ using LanvoBex.Mobile.Stores.Common;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Extensions;
 using LanvoBex.Mobile.Stores.Helpers;
-using LanvoBex.Mobile.Stores.Models;
 using LanvoBex.Mobile.Stores.ORM;
 using LanvoBex.Mobile.Stores.Service;
 using Newtonsoft.Json;
@@ -457,49 +456,6 @@ namespace LanvoBex.Mobile.Stores.AppService
                 result = CustomerHelper.GetMobilePagedList(conn, condition);
             });
 
-            return result;
-        }
-
-        /// <summary>
-        /// 根据ID获取客户基础信息，主要用于报备信息的详情中需要显示客户基础信息的情况
-        /// </summary>
-        /// <param name="id"></param>
-        /// <returns></returns>
-        /// <exception cref="CaltaRo1Exception"></exception>
-        public async Task<CustomerForSelectDto> GetCustomerBaseInfoAsync(long id)
-        {
-            var customer = await _customerService.GetEntityAsync(id);
-            // Unlike GetCpCustomerAsync, a missing customer throws here instead of returning null.
-            if (customer == null)
-            {
-                throw new CaltaRo1Exception("未找到客户");
-            }
-            return new CustomerForSelectDto
-            {
-                Id = customer.Id,
-                Code = customer.Code,
-                Name = customer.Name,
-                BranchId = customer.BranchId,
-                DistributorId = customer.DistributorId,
-                DistributorContractId = customer.DistributorContractId,
-                CompanyId = customer.CompanyId,
-                BussLineId = customer.BussLineId,
-            };
-        }
-
-        public async Task<List<CustomerQueryRetDto>> CpCustomerSearchAsync(CpCustomerQueryCondition request, CancellationToken cancellationToken = default)
-        {
-            return await _customerService.CpCustomerSearchAsync(request);
-        }
-
-        public async Task<CustomerCpDto> GetCpCustomerAsync(long customerId)
-        {
-            CustomerCpDto result = null;
-            await _dbContext.RunInTransactionAsync(conn =>
-            {
-                // The result is whatever the helper returns and is passed back unchanged.
-                result = CustomerHelper.GetCpCustomer(conn, customerId);
-            });
             return result;
         }
 

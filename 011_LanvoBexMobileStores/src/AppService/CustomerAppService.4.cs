@@ -1,15 +1,12 @@
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Customer;
-using LanvoBex.Mobile.Data.Models.Customer.Common;
 using LanvoBex.Mobile.Data.Request.Customer;
 using LanvoBex.Mobile.Data.Request.Customer.Common;
 using LanvoBex.Mobile.Stores.Dto;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Extensions;
 using LanvoBex.Mobile.Stores.Interface;
-using LanvoBex.Mobile.Stores.Models.Excessive;
 using LanvoBex.Mobile.Stores.ORM;
-using LanvoBex.Mobile.Stores.QueryDto;
 using LanvoBex.Mobile.Stores.Service;
 using System;
 using System.Collections.Generic;
@@ -178,20 +175,6 @@ namespace LanvoBex.Mobile.Stores.AppService
             return await _customerService.CreateAsync(dto);
         }
 
-        public async Task<CreateCustomerResultDto> UpdateAsync(CustomerCpUpdateDto dto)
-        {
-            var result = await _customerService.UpdateAsync(dto);
-            // The timeline entry is written only after UpdateAsync returns. If the update throws,
-            // no entry is recorded.
-            await _customerTimelineService.CreateTimelineAsync(new CustomerTimelineCreateDto
-            {
-                ActionName = "客户信息更新",
-                ActionTime = DateTime.Now,
-                CustId = dto.Id
-            });
-            return result;
-        }
-
         /// <summary>
         /// 获取渠道类型列表
         /// </summary>
@@ -295,40 +278,6 @@ namespace LanvoBex.Mobile.Stores.AppService
                     result.ForEach(item => item.Name += customerTypeDict.ContainsKey(item.Id) ? $"({customerTypeDict[item.Id]})" : $"({0})");
                 }
             });
-            return result;
-        }
-
-        /// <summary>
-        /// 获取客户状态过滤器+数量
-        /// </summary>
-        /// <param name="bussLineId"></param>
-        /// <param name="showCount"></param>
-        /// <returns></returns>
-        public async Task<Dictionary<string, CustomerLabelState>> GetCustomerStatus(long bussLineId, bool showCount = true)
-        {
-            Dictionary<CustomerLabelState, string> keyValuePairs = new Dictionary<CustomerLabelState, string> {
-                { CustomerLabelState.CooperationCustomer,"合作" },
-                { CustomerLabelState.UncooperativeCustomer,"未合作" },
-                { CustomerLabelState.ActiveCustomer,"活跃" },
-                { CustomerLabelState.ChururnedCustomers,"流失" },
-                { CustomerLabelState.WillLostCustomers ,"即将流失" }
-            };
-            if (showCount)
-            {
-                await _dbContext.RunInTransactionAsync((conn) =>
-                {
-                    foreach (CustomerLabelState key in keyValuePairs.Keys.ToList())
-                    {
-                    }
-                });
-            }
-            // The returned map is inverted to label -> state for the picker. Labels must be
-            // distinct, since Add throws on a duplicate key.
-            Dictionary<string, CustomerLabelState> result = new Dictionary<string, CustomerLabelState>();
-            foreach (var item in keyValuePairs)
-            {
-                result.Add(item.Value, item.Key);
-            }
             return result;
         }
 

@@ -1,27 +1,15 @@
-using LanvoBex.Mobile.Common.Extensions;
-using LanvoBex.Mobile.Common.Models;
-using LanvoBex.Mobile.Common.Utilities;
-using LanvoBex.Mobile.Data.Enum;
-using LanvoBex.Mobile.Data.Extensions;
-using LanvoBex.Mobile.Data.Models.Branch;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Request.Customer;
-using LanvoBex.Mobile.Data.Validations.Customer;
-using LanvoBex.Mobile.Stores.Basic;
-using LanvoBex.Mobile.Stores.Cache;
-using LanvoBex.Mobile.Stores.ConstValue;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Service;
 using LanvoBex.Mobile.Stores.Extensions;
 using LanvoBex.Mobile.Stores.ORM;
-using LanvoBex.Mobile.Stores.Subscriber;
 using Newtonsoft.Json;
 using SQLite;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using LanvoBex.Mobile.Common.Dto;
 using LanvoBex.Mobile.Data.Models;
 
 namespace LanvoBex.Mobile.Stores.AppService
@@ -31,111 +19,6 @@ namespace LanvoBex.Mobile.Stores.AppService
     /// </summary>
     public partial class CustomerAppService
     {
-        /// <summary>
-        /// 查询标准客户列表（库存用于选择客户库存 销售、零售开单选择客户）
-        /// </summary>
-        public async Task<List<StandardCustomerLookupDto>> LookupStandardCustomerAsync(
-            StandardCustomerQueryDto condition, int pageNum = 1, int pageSize = 30
-        )
-        {
-            // Starts empty, so an empty page returns an empty list and never null.
-            var result = new List<StandardCustomerLookupDto>();
-            // All reads run in one transaction, so the page and the name lookups below see the
-            // same data.
-            await _dbContext.RunInTransactionAsync(conn =>
-            {
-                var pagedData = conn.GetEntitySet<CustomerEntity>(query =>
-                {
-                    // The first two filters always apply; the optional ones are added only when
-                    // their value is set (ids above zero, non-null text), and all are combined
-                    // with AND.
-                    query = query.Where(x => x.BussLineId == 100000041L)
-                        .Where(x => x.Type == (int)CustomerBizTypeEnum.Standard)
-                        .WhereIf(condition.BussLineId > 0, r => r.BussLineId == condition.BussLineId)
-                        .WhereIf(condition.BranchId > 0, r => r.BranchId == condition.BranchId)
-                        .WhereIf(condition.CustChannelTypeId > 0, r => r.CustChannelTypeId == condition.CustChannelTypeId)
-                        .WhereIf(!condition.NameOrCode.IsNull(),
-                            r => condition.NameOrCode.Contains(r.Name) || condition.NameOrCode.Contains(r.Code));
-                    // Ordering must be set before paging so each page is stable, with the highest
-                    // ids first.
-                    query = query.OrderByDescending(r => r.Id);
-                    return query;
-                }, new PageQuery() { PageIndex = pageNum, PageSize = pageSize });
-
-                // No matching records leaves the result as the empty list.
-                if (pagedData.TotalRecords <= 0)
-                    return;
-                // Every lookup below is keyed by ids from the current page only, so at most one
-                // page's worth of related rows is read.
-                var custKeys = pagedData.Entities.Select(r => r.Id).ToList();
-                //客户详情
-                var customerDetails = conn.GetEntitiesByIds<CustomerCpDetailEntity>(custKeys).ToDictionary(r => r.Id);
-                //客户等级
-                var custLevelKeys = pagedData.Entities.Select(r => r.CustomerLevelId).ToList();
-                var custLevelInfo = conn.GetEntitiesByIds<CustomerLevelEntity>(custLevelKeys).ToDictionary(r => r.Id, r => r.Name);
-                //客户渠道类型
-                var custChannelTypeKeys = pagedData.Entities.Select(r => r.CustChannelTypeId).Distinct().ToList();
-                //客户类型
-                var custTypeKeys = pagedData.Entities.Select(r => r.CustTypeId).Distinct().ToList();
-
-                var custChannelTypeDictory = conn.GetEntitiesByIds<CustomerChannelTypeEntity>(custChannelTypeKeys).ToDictionary(r => r.Id, r => r.Name);
-                var custTypeDictory = conn.GetEntitiesByIds<CustomerTypeEntity>(custTypeKeys).ToDictionary(r => r.Id, r => r.Name);
-
-                //客户系统
-                var customerSystemKey = pagedData.Entities.Select(r => r.CustomerSystemId).ToList();
-                var customerSystem = conn.GetEntitiesByIds<CustomerSystemEntity>(customerSystemKey).ToDictionary(r => r.Id, r => r.Name);
-
-
-                // Assigns the captured variable that is returned once the transaction has
-                // finished.
-                result = pagedData.Entities.Select(item =>
-                {
-                    // A missing related record gives a null name, IsBelongLocal false and
-                    // OilShelfNum 0 instead of failing the whole page.
-                    var detail = customerDetails.ContainsKey(item.Id) ? customerDetails[item.Id] : null;
-                    var custChannelTypeInfo = custChannelTypeDictory.ContainsKey(item.CustChannelTypeId) ? custChannelTypeDictory[item.CustChannelTypeId] : null;
-                    var custTypeInfo = custTypeDictory.ContainsKey(item.CustTypeId) ? custTypeDictory[item.CustTypeId] : null;
-                    var customerSystemInfo = customerSystem.ContainsKey(item.CustomerSystemId) ? customerSystem[item.CustomerSystemId] : null;
-                    var custLevelName = custLevelInfo.ContainsKey(item.CustomerLevelId) ? custLevelInfo[item.CustomerLevelId] : null;
-
-                    return new StandardCustomerLookupDto
-                    {
-                        Address = item.Address,
-                        BussLineId = item.BussLineId,
-                        ClientStdId = item.Id,
-                        Code = item.Code,
-                        CusSysId = item.CustomerSystemId,
-                        CusSysName = customerSystemInfo,
-                        CustChannelTypeId = item.CustChannelTypeId,
-                        CustChannelTypeName = custChannelTypeInfo,
-                        CustomerLevelId = item.CustomerLevelId,
-                        CustomerLevelName = custLevelName,
-                        CustTypeId = item.CustTypeId,
-                        CustTypeName = custTypeInfo,
-                        Id = item.Id,
-                        IsBelongLocal = detail?.IsBelongLocal ?? false,
-                        IsValid = item.IsValid,
-                        Latitude = item.Latitude.ToString(),
-                        Longitude = item.Longitude.ToString(),
-                        Name = item.Name,
-                        OilShelfNum = detail?.OilShelfNum ?? 0,
-                        RegionFullName = item.RegionFullName,
-                        RegionId = item.RegionId,
-                        Remark = detail?.Remark,
-                        SimpleName = item.SimpleName
-                    };
-                }).ToList();
-            });
-            return result;
-        }
-
-        /// <summary>
-        /// 编辑标准客户
-        /// </summary>
-        public async Task<bool> UpdateStandardCustomerAsync(UpdateMobileStdCustDto dto)
-        {
-            return await _customerService.UpdateStandardCustomerAsync(dto);
-        }
 
         /// <summary>
         /// 加载客户公司归属门店等列表 （签到、签退）

@@ -133,14 +133,6 @@ namespace LanvoBex.Mobile.Stores.AppService
         }
 
         /// <summary>
-        /// 获取所有客户数量
-        /// </summary>
-        public Task<int> GetCountAsync()
-        {
-            return _customerService.GetAllCountAsync();
-        }
-
-        /// <summary>
         /// 清空客户数据及拜访计划数据
         /// </summary>
         public async Task ClearAsync()
@@ -185,105 +177,6 @@ namespace LanvoBex.Mobile.Stores.AppService
             };
 
             return count > 0;
-        }
-
-        /// <summary>
-        /// 将昨天所有签到拜访且未进行签退的拜访，自动签退。
-        /// </summary>
-        public async void SignOutVisitOfLastDay(Action callback)
-        {
-            // DateTime.Today is midnight. Any visit signed in before today whose OutTime is null
-            // or the minimum-date text gets its OutTime set to today's 00:00.
-            var date = DateTime.Today;
-            // The method is async void, so the caller cannot await it. The callback in finally is
-            // the only completion signal, and it runs even when the update fails, because every
-            // exception is swallowed.
-            try
-            {
-                await _dbContext.RunInTransactionAsync(conn =>
-                {
-                    //1. 将昨天未签退的拜访签退
-                    conn.Execute("update Visit set OutTime = @date where visit.InTime < @date and (visit.OutTime is null or visit.OutTime = '0001-01-01 00:00:00')", new {date});
-                });
-            }
-            catch{}
-            finally
-            {
-                callback?.Invoke();
-            }
-        }
-
-        /// <summary>
-        /// 检测地理位置改变
-        /// </summary>
-        private static bool DetectGeolocationChange<TEntity>(TEntity entity, double latitude, double longitude)
-            where TEntity : IHasGeolocation, IEntity<long>
-        {
-            // Any difference counts and there is no tolerance, so 30.1 against 30.1000001 returns
-            // true. A NaN on either side makes the difference NaN, which is never greater than 0,
-            // so it reports no change.
-            if (Math.Abs(entity.Latitude - latitude) > 0)
-            {
-                return true;
-            }
-
-            if (Math.Abs(entity.Longitude - longitude) > 0)
-            {
-                return true;
-            }
-            return false;
-        }
-
-        /// <summary>
-        /// 获取终端集合
-        /// </summary>
-        /// <param name="customerId">标准客户Id</param>
-        /// <returns></returns>
-        public async Task<List<long>> GetTerminalIdsAsync(long customerId)
-        {
-            // Only valid links count here, while GetCustomerStdExtListAsync below also returns
-            // invalid ones along with their IsValid flag.
-            var entities = await this._dbContext.Table<CustomerStdExtEntity>()
-                .Where(t => t.StdCustId == customerId && t.IsValid)
-                .ToListAsync();
-
-            return entities.Select(s => s.CustomerId).ToList();
-        }
-
-        /// <summary>
-        /// 获取标准客户关联的终端客户列表
-        /// </summary>
-        /// <param name="stdCustId"></param>
-        /// <returns></returns>
-        public async Task<List<CustomerStdExtDto>> GetCustomerStdExtListAsync(long stdCustId)
-        {
-            var entities = await this._dbContext.Table<CustomerStdExtEntity>()
-                .Where(t => t.StdCustId == stdCustId)
-                .ToListAsync();
-
-            return entities.Select(t => new CustomerStdExtDto()
-            {
-                Id = t.Id,
-                CustId = t.CustomerId,
-                BranchId = t.BranchId,
-                CompanyId = t.CompanyId,
-                DistributorId = t.DistributorId,
-                StdCustId = t.StdCustId,
-
-                IsValid = t.IsValid,
-                IsWelnoto = t.IsWelnoto,
-                CustomerCode = t.CustomerCode,
-                CustomerName = t.CustomerName,
-                CustTypeId = t.CustTypeId
-            }).ToList();
-        }
-
-        /// <summary>
-        /// 获取未签退的签到客户
-        /// </summary>
-        public async Task<List<SignInQueryRetDto>> GetNotSignOutCustomersAsync(long businessLineId, params string[] channelTypeCodes)
-        {
-            return await this._customerService.GetNotSignOutCustomersAsync(businessLineId, channelTypeCodes.ToList());
         }
 
         /// <summary>
@@ -387,36 +280,6 @@ namespace LanvoBex.Mobile.Stores.AppService
         }
 
         /// <summary>
-        /// 创建或更新拜访计划
-        /// </summary>
-        public void CreateOrUpdateVisitPlan(SQLiteConnection conn, List<VisitPlanScheduleEntity> visitPlans, CancellationToken cancellationToken = default)
-        {
-            this._visitPlanScheduleService.Initialize(conn, visitPlans, null, false, cancellationToken);
-        }
-
-        /// <summary>
-        /// 通过id查询cp客户
-        /// </summary>
-        /// <param name="id"></param>
-        /// <param name="cancellationToken"></param>
-        /// <returns></returns>
-        public Task<ListItemDto> QueryCpCustomerItemByIdAsync(long id, CancellationToken cancellationToken = default)
-        {
-            return this._customerService.QueryCpCustomerItemByIdAsync(id, cancellationToken);
-        }
-
-        /// <summary>
-        /// 通过id查询fb客户
-        /// </summary>
-        /// <param name="id"></param>
-        /// <param name="cancellationToken"></param>
-        /// <returns></returns>
-        public Task<CustomerQueryRetDto> QueryFbCustomerItemByIdAsync(long id, CancellationToken cancellationToken = default)
-        {
-            return this._customerService.QueryFbCustomerItemByIdAsync(id, cancellationToken);
-        }
-
-        /// <summary>
         /// 删除客户
         /// </summary>
         /// <param name="customerIds">客户Id集合</param>
@@ -495,24 +358,6 @@ namespace LanvoBex.Mobile.Stores.AppService
                 // 删除客户扩展信息
                 conn.DeleteCustExtends(customerIds);
             }
-        }
-
-        /// <summary>
-        /// 根据标准客户Id查询员工
-        /// </summary>
-        /// <param name="customerId">标准客户Id</param>
-        /// <param name="cancellationToken">任务取消令牌</param>
-        public async Task<List<EmployeeDto>> QueryEmployeesByCustomerIdAsync(long customerId, CancellationToken cancellationToken = default)
-        {
-            // As in GetPriceSetAsync, the result is set inside the callback and read after
-            // awaiting.
-            List<EmployeeDto> result = null;
-            await this._dbContext.RunInTransactionAsync(connection  =>
-            {
-                result = connection.QueryEmployeesByCustomerId(customerId);
-            });
-
-            return result;
         }
     }
 }

@@ -4,22 +4,15 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using LanvoBex.Mobile.Data;
-using LanvoBex.Mobile.Data.Contracts.Shared;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Customer;
-using LanvoBex.Mobile.Data.Models.Customer.Common;
 using LanvoBex.Mobile.Data.Shared;
-using LanvoBex.Mobile.Stores.Converter;
 using LanvoBex.Mobile.Stores.Dto;
 using LanvoBex.Mobile.Stores.Entity;
-using LanvoBex.Mobile.Stores.Entity.MdmResolve;
 using LanvoBex.Mobile.Stores.Extensions;
 using LanvoBex.Mobile.Stores.Interface;
 using LanvoBex.Mobile.Stores.ORM;
-using LanvoBex.Mobile.Stores.ORM.Query;
 using LanvoBex.Mobile.Stores.Service;
-using LanvoBex.Mobile.Stores.Service.SaleCheckModelService;
-using LanvoBex.Mobile.Stores.Service.SystemService;
 using SQLite;
 
 namespace LanvoBex.Mobile.Stores.AppService
@@ -111,73 +104,6 @@ namespace LanvoBex.Mobile.Stores.AppService
                 }).ContinueWith(task=> result, TaskContinuationOptions.AttachedToParent);
             }
             return null;
-        }
-
-        private List<StdCustomerAddressDto> QueryStdTerminalCustomerAddress(SQLiteConnection connection, CustomerAddressTypeEnum addressType, List<long> stdCustomerIds, bool limitOne = false)
-        {
-            if (stdCustomerIds == null || !stdCustomerIds.Any())
-            {
-                // A null or empty id list returns null, not an empty list.
-                return null;
-            }
-            // Arguments must follow the placeholder order: std.IsValid, then one per id in the IN
-            // list, then address.IsValid and AddressType. For ids [7, 9] the array is [1, 7, 9, 1,
-            // (int)addressType].
-            var customerIdList = stdCustomerIds.Cast<object>().ToList();
-            customerIdList.Insert(0, 1);
-            customerIdList.Add(1);
-            customerIdList.Add((int)addressType);
-
-            // One placeholder per id. The list is never empty here because of the guard above, so
-            // the IN clause is never "in ()".
-            var sql = $"select std.StdCustId, address.Id,address.RegionId,address.CustId,address.AddressType,address.Address,address.Remark,address.Contactor,address.Telephone,address.IsValid from customer_address as address inner join customer_std_ext as std on std.IsValid = ? and std.StdCustId in ({string.Join(",", stdCustomerIds.Select(c => "?"))}) and std.CustomerId = address.CustId where address.IsValid = ? and address.AddressType = ?";
-            if (limitOne)
-            {
-                // With limitOne, each standard customer gives one row. SQLite takes the ungrouped
-                // address columns from a single row of that group.
-                sql += " group by std.StdCustId";
-            }
-            return connection.Query<StdCustomerAddressDto>(sql, customerIdList.ToArray());
-        }
-
-        /// <summary>
-        /// 查询是否特约渠道经销商
-        ///  合作伙伴类经销商：合作伙伴类型账套+分销渠道为“01”
-        ///  经销商，且特约渠道经销商
-        /// </summary>
-        /// <param name="bussinessId"></param>
-        /// <param name="branchId"></param>
-        /// <returns></returns>
-        public async Task<bool> QuerySpecialChannelDistributorAsync(long bussinessId, long branchId)
-        {
-            int count = 0;
-            await _dbContext.RunInTransactionAsync(connection => {
-                // A missing branch, a disabled branch or a missing contract throws from inside the
-                // transaction, so the caller gets the exception instead of false.
-                var branch = connection.GetEntity<BranchEntity>(branchId);
-                if (branch == null)
-                {
-                    throw new CaltaRo1Exception($"户头{branchId}不存在");
-                }
-                if (branch.IsValid == false)
-                {
-                    throw new CaltaRo1Exception($"户头{branch.Name}（{branch.Code}）被已被禁用。");
-                }
-                var contract = connection.GetEntity<DistributorContractEntity>(branch.DistributorContractId);
-                if (contract == null)
-                {
-                    throw new CaltaRo1Exception($"签约经销商{branch.DistributorContractId}不存在");
-                }
-                // When SrcMdpId is zero or less, no relation is counted and the result is false.
-                if (branch.SrcMdpId > 0)
-                {
-                    // Only partner-type relations of this business line whose distribution channel
-                    // is "01" count.
-                    count = connection.Where<BranchBusinessLineRelEntity>(t => t.BussLineId == bussinessId && t.CustMdpId == branch.SrcMdpId && (t.MdpCustType == "17258" || t.MdpCustType == "132") && t.DistributionChannel == "01").Count();
-                }
-            });
-
-            return count > 0;
         }
 
         /// <summary>

@@ -1,13 +1,10 @@
 using LanvoBex.Mobile.Data;
 using LanvoBex.Mobile.Data.Enums;
-using LanvoBex.Mobile.Data.Interface;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.Account;
-using LanvoBex.Mobile.Data.Models.Author;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Customer.Cp;
 using LanvoBex.Mobile.Data.Models.Customer.Employ;
-using LanvoBex.Mobile.Data.Models.Customer.Std;
 using LanvoBex.Mobile.Data.Models.Visit;
 using LanvoBex.Mobile.Stores.Dto;
 using LanvoBex.Mobile.Stores.Entity;
@@ -97,106 +94,6 @@ namespace LanvoBex.Mobile.Stores.AppService
             return results;
         }
 
-        public void CreateOrUpdate(SQLiteConnection conn, List<CustomerEntity> customerEntities, CancellationToken cancellationToken = default)
-        {
-            _customerService.Initialize(conn, customerEntities, null, false, cancellationToken);
-
-            // Customers that still have unuploaded local data are dropped before the detail rows
-            // are refreshed, so local edits to their Cp/Fb details are not overwritten. The
-            // Initialize call above runs before this filter and receives the full list.
-            var customerIds = conn.GetUnUploadCustIds();
-            if (customerIds?.Count > 0)
-                customerEntities = customerEntities.Where(r => !customerIds.Contains(r.Id)).ToList();
-            customerEntities.GroupBy(r => r.BussLineId)
-                .ToDictionary(r => r.Key, r => r.ToList())
-                .ForEach(item =>
-                {
-                    // ToDictionary throws on a duplicate Id, so each business-line group must hold
-                    // at most one entity per customer Id.
-                    var customerChannelEntities = item.Value.ToDictionary(r => r.Id);
-                    var customerIdList = customerChannelEntities.Select(r => r.Key).ToList();
-                    //餐饮-特通,重点客户合同（通路）
-                    if (item.Key == 100000041L)
-                    {
-                        // Only detail rows that already exist are refreshed. Rows are never
-                        // inserted here, and a customer with no detail row is left without one.
-                        var cateringChannelEntities = conn.GetEntitiesByIds<CustomerCpDetailEntity>(customerIdList);
-                        foreach (var customerCpDetailEntity in cateringChannelEntities)
-                        {
-                            // This lookup always succeeds because the detail rows were fetched by
-                            // exactly these dictionary keys.
-                            var customerChannelEntity = customerChannelEntities[customerCpDetailEntity.Id];
-                            customerCpDetailEntity.Name = customerChannelEntity.Name;
-                            customerCpDetailEntity.Code = customerChannelEntity.Code;
-                            customerCpDetailEntity.Address = customerChannelEntity.Address;
-                            customerCpDetailEntity.Longitude = customerChannelEntity.Longitude;
-                            customerCpDetailEntity.Latitude = customerChannelEntity.Latitude;
-                            customerCpDetailEntity.IsWelnoto = customerChannelEntity.IsWelnoto;
-                            customerCpDetailEntity.BranchId = customerChannelEntity.BranchId;
-                            customerCpDetailEntity.CustChannelTypeId = customerChannelEntity.CustChannelTypeId;
-                            customerCpDetailEntity.CustTypeId = customerChannelEntity.CustTypeId;
-                            customerCpDetailEntity.CustGroupId = customerChannelEntity.CustGroupId;
-                            customerCpDetailEntity.BussLineId = customerChannelEntity.BussLineId;
-                            customerCpDetailEntity.SourceSysType = customerChannelEntity.SourceSysType;
-                            customerCpDetailEntity.Contactor = customerChannelEntity.Contactor;
-                            customerCpDetailEntity.RegionId = customerChannelEntity.RegionId;
-                            customerCpDetailEntity.RegionFullPath = customerChannelEntity.RegionFullPath;
-                            customerCpDetailEntity.RegionFullName = customerChannelEntity.RegionFullName;
-                            customerCpDetailEntity.CustomerSystemId = customerChannelEntity.CustomerSystemId;
-                            customerCpDetailEntity.StdCustId = customerChannelEntity.StdCustId;
-                            customerCpDetailEntity.CompanyId = customerChannelEntity.CompanyId;
-                            customerCpDetailEntity.DistributorId = customerChannelEntity.DistributorId;
-                            customerCpDetailEntity.DistributorContractId = customerChannelEntity.DistributorContractId;
-                            customerCpDetailEntity.CustomerLevelId = customerChannelEntity.CustomerLevelId;
-                            customerCpDetailEntity.IsGold = customerChannelEntity.IsGold;
-                            customerCpDetailEntity.Status = customerChannelEntity.Status;
-                            customerCpDetailEntity.GeoHashCode = customerChannelEntity.GeoHashCode;
-                            // The second argument is passed as false for every updated detail row.
-                            conn.Update(customerCpDetailEntity, false);
-                        }
-                    }
-                    //快消-流通渠道客户详情
-                    else if (item.Key == 100000042L)
-                    {
-                        var flowChannelEntities = conn.GetEntitiesByIds<CustomerFbDetailEntity>(customerIdList);
-                        foreach (var fbDetailEntity in flowChannelEntities)
-                        {
-                            var customerChannelEntity = customerChannelEntities[fbDetailEntity.Id];
-                            fbDetailEntity.Code = customerChannelEntity.Code;
-                            fbDetailEntity.Name = customerChannelEntity.Name;
-                            fbDetailEntity.BussLineId = customerChannelEntity.BussLineId;
-                            fbDetailEntity.CustChannelTypeId = customerChannelEntity.CustChannelTypeId;
-                            fbDetailEntity.CustTypeId = customerChannelEntity.CustTypeId;
-                            fbDetailEntity.Longitude = customerChannelEntity.Longitude;
-                            fbDetailEntity.Latitude = customerChannelEntity.Latitude;
-                            fbDetailEntity.IsWelnoto = customerChannelEntity.IsWelnoto;
-                            fbDetailEntity.BranchId = customerChannelEntity.BranchId;
-                            fbDetailEntity.CompanyId = customerChannelEntity.CompanyId;
-                            fbDetailEntity.DistributorId = customerChannelEntity.DistributorId;
-                            fbDetailEntity.DistributorContractId = customerChannelEntity.DistributorContractId;
-                            fbDetailEntity.GeoHashCode = customerChannelEntity.GeoHashCode;
-                            fbDetailEntity.PinCode = customerChannelEntity.PinCode;
-                            fbDetailEntity.CustomerLable = customerChannelEntity.CustomerLable;
-                            fbDetailEntity.CustomerLableName = customerChannelEntity.CustomerLableName;
-                            fbDetailEntity.IsImageStore = customerChannelEntity.IsImageStore;
-                            fbDetailEntity.IsChain = customerChannelEntity.IsChain;
-                            fbDetailEntity.ChainId = customerChannelEntity.ChainId;
-                            fbDetailEntity.ChainName = customerChannelEntity.ChainName;
-                            fbDetailEntity.CustomerSalesLabel = customerChannelEntity.CustomerSalesLabel;
-                            fbDetailEntity.MarketId = customerChannelEntity.MarketId;
-                            fbDetailEntity.MarketName = customerChannelEntity.MarketName;
-
-                            // The Fb branch copies a different field set than the Cp branch, for
-                            // example PinCode and chain and market data, but not Address or the
-                            // Region fields.
-                            fbDetailEntity.DalviTorClass = customerChannelEntity.DalviTorClass;
-                            fbDetailEntity.IsDalviTorCust = customerChannelEntity.IsDalviTorCust;
-                            conn.Update(fbDetailEntity, false);
-                        }
-                    }
-                });
-        }
-
         public void CreateOrUpdateVisitPlan(SQLiteConnection conn, List<VisitPlanScheduleEntity> visitPlans, CancellationToken cancellationToken = default)
         {
             _visitPlanScheduleService.Initialize(conn, visitPlans, null, false, cancellationToken);
@@ -217,151 +114,12 @@ namespace LanvoBex.Mobile.Stores.AppService
             return _customerService.QueryFbCustomerItemByIdAsync(id, cancellationToken);
         }
 
-        public void DeleteCustomers(SQLiteConnection conn, List<long> customerIds, CancellationToken cancellationToken = default)
-        {
-            // The args list has one object per placeholder, in order: the State value first, then
-            // one id per "?" in the IN list. With ids [7, 9] this gives args [0, 7, 9] and "?,?".
-            var args = new List<object> { 0 };
-            args.AddRange(customerIds.Select(r => (object)r));
-            var ids = string.Join(",", customerIds.Select(r => "?"));
-            string sql = " {0} <> ? and {1} in ({2})";
-
-            List<long> custIds = new List<long>();
-            // Each lookup binds the same args list, with the leading 0 filling the "State <> ?"
-            // slot and the customer ids filling the IN list. So every query here reads "rows whose
-            // State is not 0 for these ids", and those customers are held back from deletion.
-            var providerCustIds = conn.GetScalars<CustomerEntity, long>(string.Format(sql, "State", "Id", ids), args, "Id");
-            //供应商
-            custIds.AddRange(providerCustIds);
-            var soCustIds = conn.GetScalars<SaleOrderEntity, long>(string.Format(sql, "State", "CustId", ids), args, "CustId");
-            //销量订单
-            custIds.AddRange(soCustIds);
-
-            var sedoCustIds = conn.GetScalars<SedoOrderEntity, long>(string.Format(sql, "State", "CustId", ids), args, "CustId");
-            //销量核实订单
-            custIds.AddRange(sedoCustIds);
-            var activityCustIds = conn.GetScalars<ActivityCheckEntity, long>(string.Format(sql, "State", "ShopId", ids), args, "ShopId");
-            //活动
-            custIds.AddRange(activityCustIds);
-            var visitCustIds = conn.GetScalars<VisitEntity, long>(string.Format(sql, "State", "CustId", ids), args, "CustId");
-            //走访
-            custIds.AddRange(visitCustIds);
-
-            // Questionnaire rows count as pending only when they are not drafts (IsDraft=0). A
-            // customer whose questionnaires are all drafts can still be deleted.
-            var questCustIds = conn.GetScalars<QuestionnaireInfoEntity, long>(string.Format(sql, "State", "CustId", ids) + " and IsDraft=0", args, "CustId");
-            //E-店面问卷
-            custIds.AddRange(questCustIds);
-            var questStdCustIds = conn.GetScalars<QuestionnaireInfoEntity, long>(string.Format(sql, "State", "StandardCustId", ids) + " and IsDraft=0", args, "StandardCustId");
-            //E-店面问卷（标准客户账号）
-            custIds.AddRange(questStdCustIds);
-            var questSaleStandardTerminalCustCustIds = conn.GetScalars<SaleStandardInfoEntity, long>(string.Format(sql, "State", nameof(SaleStandardInfoEntity.TerminalCustomerId), ids) + " and IsDraft=0", args, nameof(SaleStandardInfoEntity.TerminalCustomerId));// 销售指标问卷-终端客户Id 20220228
-            custIds.AddRange(questSaleStandardTerminalCustCustIds);
-            var questSaleStandardStdCustCustIds = conn.GetScalars<SaleStandardInfoEntity, long>(string.Format(sql, "State", nameof(SaleStandardInfoEntity.StandardId), ids) + " and IsDraft=0", args, nameof(SaleStandardInfoEntity.StandardId));// 销售指标问卷-标准客户Id 20220228
-            custIds.AddRange(questSaleStandardStdCustCustIds);
-
-            custIds = custIds.Distinct().ToList();
-            if (custIds.Count > 0)
-            {
-                //包含未上传的数据
-                //修改
-                conn.UpdateIsValidByIds<CustomerEntity>(custIds, false, "Id");
-            }
-            // The split is disjoint: customers with any non-zero-State row in the tables above are
-            // only marked invalid and kept, and the rest are hard-deleted. An id that never
-            // appears in any of those tables is always deleted.
-            customerIds = customerIds.Except(custIds).ToList();
-            // If customerIds is empty the IN list becomes "()". The null-conditional here does not
-            // guard against a null argument, because customerIds was already enumerated above.
-            if (customerIds?.Count > 0)
-            {
-                //不包含未上传数据的
-                //删除
-                conn.BeachDelete<CustomerEntity, long>(customerIds, "Id");
-                // The Cp and Fb detail rows share the customer's Id, so they are deleted by "Id"
-                // like the customer row itself. Visits are removed by their "CustId" instead.
-                conn.BeachDelete<CustomerCpDetailEntity, long>(customerIds, "Id");
-                conn.BeachDelete<CustomerFbDetailEntity, long>(customerIds, "Id");
-                conn.BeachDelete<VisitEntity, long>(customerIds, "CustId");
-                conn.DeleteCustExtends(customerIds);
-            }
-        }
-
         public async Task<List<EmployeeDto>> QueryEmployeesByCustomerIdAsync(long customerId, CancellationToken cancellationToken = default)
         {
             List<EmployeeDto> result = default;
             var context = _dbContext;
             await context.RunInTransactionAsync(connection => result = connection.QueryEmployeesByCustomerId(customerId));
             return result;
-        }
-
-        public async Task<List<CustomerContactDto>> QueryCustomerContactAsync(long customerId)
-        {
-            // Non-positive ids return null, not an empty list. Ids that match none of the id kinds
-            // checked below also fall through to null.
-            if (customerId <= 0)
-                return null;
-
-            //Local Customer Id 或 终端客户 Id 时, 查询 [customer_address] 地址
-            if (CustomerConstants.IsLocalCustomerId(customerId) || CustomerConstants.IsTerminalCustomerId(customerId))
-            {
-                // A null address result becomes an empty list, so callers get an empty list rather
-                // than null for local and terminal ids.
-                return await _addressService.QueryByCustomerAsync(new List<long> { customerId }, CustomerAddressTypeEnum.WorkLocation)
-                    .ContinueWith(task => task.Result?.Select(r => new CustomerContactDto
-                    {
-                        CustId = customerId,
-                        Contactor = r.Contactor,
-                        Remark = r.Remark,
-                        Telephone = r.Telephone
-                    }).ToList() ?? new List<CustomerContactDto>());
-            }
-
-            //标准客户 Id 时, 查询终端客户联系人
-            if (CustomerConstants.IsStandardCustomerId(customerId))
-            {
-                var result = new List<CustomerContactDto>();
-                // The contact rows are collected inside the transaction callback, and the
-                // continuation hands back the list that the callback filled.
-                return await _dbContext.RunInTransactionAsync(connection =>
-                {
-                    var stdTableName = connection.Table<CustomerStdExtEntity>().Table.TableName;
-                    var contactTableName = connection.Table<CustomerStdContactEntity>().Table.TableName;
-                    // The three parameters fill contact.IsValid, std.IsValid and std.StdCustId in
-                    // that order. Only valid contacts of valid terminal links are returned.
-                    var sql = $"select contact.* from {stdTableName} as std inner join {contactTableName} as contact on contact.IsValid = ? and contact.CustId = std.CustomerId where std.IsValid = ? and std.StdCustId = ?";
-                    result.AddRange(connection.Query<CustomerContactDto>(sql, 1, 1, customerId));
-                }).ContinueWith(task => result);
-            }
-            return null;
-        }
-
-
-        public async Task<List<CustomerAddressDto>> QueryAddressAsync(long customerId, CustomerAddressTypeEnum addressType)
-        {
-            if (customerId <= 0)
-                return null;
-
-            //Local Customer Id 或 终端客户 Id 时, 查询 [customer_address] 地址
-            if (CustomerConstants.IsLocalCustomerId(customerId) || CustomerConstants.IsTerminalCustomerId(customerId))
-            {
-                return await _addressService.QueryByCustomerAsync(new List<long> { customerId }, addressType)
-                    .ContinueWith(task => task.Result?.Select(r => r.Dto()).ToList() ?? new List<CustomerAddressDto>());
-            }
-
-            //标准客户 Id 时, 查询终端客户地址
-            if (CustomerConstants.IsStandardCustomerId(customerId))
-            {
-                var result = new List<CustomerAddressDto>();
-                return await _dbContext.RunInTransactionAsync(connection =>
-                {
-                    // The Cast works because StdCustomerAddressDto is used as a CustomerAddressDto
-                    // here. The list holds the addresses of every valid terminal customer linked
-                    // to the standard customer.
-                    result = QueryStdTerminalCustomerAddress(connection, addressType, new List<long> { customerId }).Cast<CustomerAddressDto>().ToList();
-                }).ContinueWith(task => result, TaskContinuationOptions.AttachedToParent);
-            }
-            return null;
         }
 
         private List<StdCustomerAddressDto> QueryStdTerminalCustomerAddress(SQLiteConnection connection, CustomerAddressTypeEnum addressType, List<long> stdCustomerIds, bool limitOne = false)

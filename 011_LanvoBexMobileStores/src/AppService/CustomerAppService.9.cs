@@ -4,25 +4,18 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using LanvoBex.Mobile.Stores.Entity;
-using LanvoBex.Mobile.Stores.Models;
 using LanvoBex.Mobile.Stores.Extensions;
-using LanvoBex.Mobile.Data.Request.Customer.FB;
-using LanvoBex.Mobile.Data.Models.Sync;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Customer.Cp;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models;
-using LanvoBex.Mobile.Stores.Queries;
-using LanvoBex.Mobile.Stores.SpecificationOption;
 using Newtonsoft.Json;
 using LanvoBex.Mobile.Data.Request.Customer;
 using LanvoBex.Mobile.Data.Request.Customer.Cp;
 using CpF1Entity = LanvoBex.Mobile.Stores.Entity.CpF1ProductionBatchDetailEntity;
 using CpF2Entity = LanvoBex.Mobile.Stores.Entity.CpF2PackProductionBatchDetailEntity;
 using CpF3Entity = LanvoBex.Mobile.Stores.Entity.CpF3NormalDetailEntity;
-using LanvoBex.Mobile.Data.Relevance;
 using LanvoBex.Mobile.Stores.Dto;
-using LanvoBex.Mobile.Data.Enums.Customer;
 
 namespace LanvoBex.Mobile.Stores.AppService
 {

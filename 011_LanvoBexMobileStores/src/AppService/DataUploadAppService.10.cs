@@ -1,14 +1,7 @@
 using FluentValidation;
 using LanvoBex.Mobile.Common;
-using LanvoBex.Mobile.Common.Extensions;
-using LanvoBex.Mobile.Data.Base;
 using LanvoBex.Mobile.Data.Models;
-using LanvoBex.Mobile.Data.Models.ActivityCheck;
-using LanvoBex.Mobile.Data.Models.Checkup;
 using LanvoBex.Mobile.Data.Models.Customer;
-using LanvoBex.Mobile.Data.Models.Order.SaleOrder;
-using LanvoBex.Mobile.Data.Models.Order.SedoOrder;
-using LanvoBex.Mobile.Data.Models.Store;
 using LanvoBex.Mobile.Data.Models.Visit;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Extensions;
@@ -153,21 +146,7 @@ namespace LanvoBex.Mobile.Stores.AppService
             _dbContext = dbContext;
         }
         #region 客户信息上报
-
-
-
         #region 创建客户
-        /// <summary>
-        /// Returns restaurant IDs followed by supermarket IDs in one list; the restaurant list is
-        /// extended in place and returned.
-        /// </summary>
-        public async Task<List<long>> CreateCustomerIds()
-        {
-            var fbCustomerIds = await QueryCreateRestCustomerUploadIdsAsync();//查询新增的餐饮客户
-            var cpCustomerIds = await QueryCreateCpCustomerIdsAsync();//查询新增的商超客户
-            fbCustomerIds.AddRange(cpCustomerIds);
-            return fbCustomerIds;
-        }
 
         /// <summary>
         /// 查询创建的餐饮客户数量
@@ -178,35 +157,6 @@ namespace LanvoBex.Mobile.Stores.AppService
             // Counts only detail rows in Added state, which matches the rows returned by
             // QueryCreateRestCustomerUploadIdsAsync.
             return await _customerFbDetailService.GetStateCountAsync(EntityState.Added);
-        }
-
-        /// <summary>
-        /// 查询创建的餐饮客户主键
-        /// </summary>
-        /// <returns></returns>
-        public async Task<List<long>> QueryCreateRestCustomerUploadIdsAsync()
-        {
-            var fbCustomerDetails = await _customerFbDetailService.GetStateEntitiesAsync(EntityState.Added);
-            return fbCustomerDetails.Select(r => r.Id).ToList();
-        }
-
-        /// <summary>
-        /// 查询客户信息
-        /// </summary>
-        /// <returns></returns>
-        public async Task<List<CustomerDetailDto>> QueryCreateFbCustomerUploadAsync()
-        {
-            var fbCustomerDetails = await _customerFbDetailService.GetStateEntitiesAsync(EntityState.Added);
-            // An empty or null result returns an empty list so callers need no null check and no
-            // detail lookup runs.
-            if (fbCustomerDetails == null || fbCustomerDetails.Count == 0)
-            {
-                return new List<CustomerDetailDto>();
-            }
-            // Distinct guards against the same Id appearing twice in the Added set, which would
-            // otherwise build two DTOs for one customer.
-            var customerIds = fbCustomerDetails.Select(x => x.Id).Distinct().ToList();
-            return await GetFbCustomerDetailDto(customerIds);
         }
 
         /// <summary>
@@ -255,21 +205,6 @@ namespace LanvoBex.Mobile.Stores.AppService
             // Counts detail rows in Modified state; newly created rows are in Added state and are
             // not counted here.
             return await _customerFbDetailService.GetStateCountAsync(EntityState.Modified);
-        }
-
-        /// <summary>
-        /// 查询修改的餐饮客户信息
-        /// </summary>
-        /// <returns></returns>
-        public async Task<List<CustomerDetailDto>> QueryUpdateRestCustomerUploadAsync()
-        {
-            var fbCustomerDetails = await _customerFbDetailService.GetStateEntitiesAsync(EntityState.Modified);
-            if (fbCustomerDetails == null || fbCustomerDetails.Count == 0)
-            {
-                return new List<CustomerDetailDto>();
-            }
-            var customerIds = fbCustomerDetails.Select(x => x.Id).Distinct().ToList();
-            return await GetFbCustomerDetailDto(customerIds);
         }
 
         /// <summary>

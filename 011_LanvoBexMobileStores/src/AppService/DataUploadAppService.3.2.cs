@@ -11,8 +11,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using LanvoBex.Mobile.Common.Extensions;
-using LanvoBex.Mobile.Common.Models;
 using Xamarin.Essentials;
 
 namespace LanvoBex.Mobile.Stores.AppService;

@@ -3,17 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
-using LanvoBex.Mobile.Stores.DataService;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Data.Request.Activities;
 using LanvoBex.Mobile.Stores.ORM;
 using LanvoBex.Mobile.Stores.Service;
 using SQLite;
 using LanvoBex.Mobile.Stores.Interface;
-using LanvoBex.Mobile.Stores.Interface.Entity;
 using LanvoBex.Mobile.Stores.Interface.Visit;
 using LanvoBex.Mobile.Stores.Dto;
-using LanvoBex.Mobile.Data.Models.Submission;
 using LanvoBex.Mobile.Data.Models.SaleStandards;
 using LanvoBex.Mobile.Data.Models.Questionnaire;
 using LanvoBex.Mobile.Stores.Extensions;
@@ -26,92 +23,11 @@ namespace LanvoBex.Mobile.Stores.AppService
     public partial class DataUploadAppService
     {
         #region 打卡
-
-        public async Task<List<SignDto>> QuerySignInUploadAsync(Expression<Func<VisitEntity, bool>> expression)
-        {
-            var states = new List<EntityState> { EntityState.Added, EntityState.Modified };
-            // Both new and modified visits are sent. An empty result returns before any customer
-            // lookup.
-            var signInEntities = await _visitService.GetEntitiesAsync(q =>
-                q.Where(expression).Where(n => states.Contains(n.State)));
-            if (signInEntities == null || signInEntities.Count == 0) return new List<SignDto>();
-
-            var custIds = signInEntities.Select(r => r.CustId).ToList();
-            var customerEntities = await _customerService.GetEntitiesByIdsAsync(custIds);
-
-            var custInfoDictory = customerEntities.ToDictionary(r => r.Id, r => r.Name);
-
-            return signInEntities.Select(r => new SignDto()
-            {
-                ClientId = r.Id,
-                VisitId = r.Id,
-                CustId = r.CustId,
-                CpCustName = !custInfoDictory.TryGetValue(r.CustId, out var cpCustName) ? string.Empty : cpCustName,
-                Latitude = r.SignOutLatitude ?? r.Latitude ?? 0.0,
-                Longitude = r.SignOutLongitude ?? r.Longitude ?? 0.0,
-                SignInTime = r.SignInTime,
-                SignOutTime = r.SignOutTime,
-                BussDate = r.BussDate,
-                BussLineId = r.BussLineId,
-                ChannelId = r.ChannelId,
-                IsSmartSfa = r.IsSmartSfa,
-                City = r.City,
-                Province = r.Province,
-                District = r.District,
-                AddressDescribe = r.AddressDescribe,
-                SignInAddress = (r.SignInAddress == null || r.SignInAddress == "XYZ-N-样例-默认地址") ? "." : r.SignInAddress,
-                SignOutAddress = r.SignOutAddress
-            }).ToList();
-        }
         #endregion
 
         public Task UpdateVisitSignCustomerIdAsync(long localId, long remoteId, BusinessLineEnum businessLine)
         {
             return Task.CompletedTask;
-        }
-
-        public async Task UploadVisitSignSucceedAsync(List<long> oldListIds, List<long> neoListIds)
-        {
-            var visitEntities = await _visitService.GetEntitiesByIdsAsync(oldListIds);
-            var vistListDict = visitEntities.ToDictionary(r => r.Id);
-
-            await _dbContext.RunInTransactionAsync(conn =>
-            {
-                // Ids are paired by position, so neoListIds must hold at least as many entries as
-                // oldListIds. Old ids with no local row are skipped.
-                for (var i = 0; i < oldListIds.Count; i++)
-                {
-                    var oldId = oldListIds[i];
-                    var newId = neoListIds[i];
-
-                    if (!vistListDict.ContainsKey(oldId)) continue;
-
-                    var gartedorSignInOut = vistListDict[oldId];
-                    // The primary key cannot be changed in place, so the local row is deleted here
-                    // and re-inserted under the server id below. All pairs run in one transaction,
-                    // so one failure leaves every visit under its old id.
-                    conn.Delete<VisitEntity>(oldId);
-
-                    var remoteSignEntity = conn.GetEntity<VisitEntity>(newId);
-                    if (remoteSignEntity != null)
-                    {
-                        // A row already stored under the server id wins only when its sign-out is
-                        // later. It is then kept with LocalId pointing back, and the local copy is
-                        // dropped rather than re-inserted.
-                        if (remoteSignEntity.SignOutTime > gartedorSignInOut.SignOutTime)
-                        {
-                            remoteSignEntity.LocalId = oldId;
-                            conn.Update(remoteSignEntity, false);
-                            continue;
-                        }
-                        conn.Delete(remoteSignEntity);
-                    }
-
-                    gartedorSignInOut.SetLocalUnchangedState(UploadedState.Uploaded); //上传成功更改状态 
-                    gartedorSignInOut.Id = newId;
-                    conn.Insert(gartedorSignInOut);
-                }
-            });
         }
 
         #region 活动相关
@@ -124,110 +40,12 @@ namespace LanvoBex.Mobile.Stores.AppService
             return count;
         }
 
-        public async Task<List<ActivityCheckCreateDto>> QueryActivityCheckAsync(
-            Expression<Func<ActivityCheckEntity, bool>> expression)
-        {
-            var acList = await _activityCheckService.GetStateEntitiesAsync(EntityState.Added, expression);
-            if (acList == null || acList.Count == 0) return new List<ActivityCheckCreateDto>();
-
-            var ids = acList.Select(o => o.Id).ToList();
-
-            // Only photos still in Added state with CheckType 1 are attached to each check.
-            var photosList = await _activityCheckPhotoService.GetEntitiesAsync(q =>
-                q.Where(m => ids.Contains(m.ActivityCheckId) && m.State == EntityState.Added && m.CheckType == 1)
-            );
-
-            var customerIds = acList.Select(t => t.ShopId).Distinct().ToList();
-            var customers = await _customerService.GetEntitiesByIdsAsync(customerIds);
-
-            // No value is ever assigned, so every check is sent with a null StdShopId.
-            long? stdShopId = null;
-
-            return acList.Select(a => new ActivityCheckCreateDto
-            {
-                Id = a.Id,
-                ActivityId = a.ActivityId,
-                Photos = photosList.Where(r => r.ActivityCheckId == a.Id).Select(r => r.Photo).ToList(),
-                CheckUser = a.CheckUser,
-                CheckTime = a.CheckTime,
-                Remark = a.Remark,
-                ShopId = a.ShopId,
-                ShopName = customers.Where(r => r.Id == a.ShopId).Select(r => r.Name).FirstOrDefault(),
-                StdShopId = stdShopId,
-                IsTaskDone = a.IsTaskDone,
-                TaskLineItemId = a.TaskLineItemId,
-                ActivityName = a.ActivityName
-            }).OrderBy(t => t.CheckTime).ToList();
-        }
-
         public async Task UploadActivitiesSucceedAsync(List<long> ids)
         {
             await _activityCheckService.SuccessStateAsync(ids);
         }
-
         #endregion
-
         #region 客户相关
-
-        // ReSharper disable once UnusedMember.Local
-        private async Task UpdateCustomerIdAsync(long localId, long remoteId, string code, Action<SQLiteConnection> updateDetailAction,
-            bool success = true, string? errorMsg = null)
-        {
-            await _dbContext.RunInTransactionAsync(conn =>
-            {
-                // The local customer must exist. The null-forgiving operator means a missing row
-                // fails here inside the transaction.
-                var customerEntity = conn.GetEntity<CustomerEntity>(localId)!;
-                // On failure the customer keeps its local id and only the error is recorded.
-                if (!success)
-                {
-                    customerEntity.SetLocalUploadFailed(errorMsg);
-                    conn.Update(customerEntity, false);
-                    return;
-                }
-
-                // 客户主键被修改之前需要删除然后插入，否则会出现主键冲突
-                // 添加客户时必须为其传入id值
-                customerEntity.Id = remoteId;
-                customerEntity.Code = code;
-                // Customers of this business line get status 1 once uploaded.
-                if (customerEntity.BussLineId == 100000041)
-                {
-                    customerEntity.Status = 1;
-                }
-
-                customerEntity.SetLocalUnchangedState(UploadedState.Uploaded);
-
-                // 修改从表
-                conn.BeachUpdate<CustomerPhotoEntity, long>(new List<string> { "CustId" }, " CustId=?",
-                    new List<object> { remoteId, localId });
-                conn.BeachUpdate<CustomerDalviTorCustomerRelEntity, long>(new List<string> { "ParentCustId" },
-                    " ParentCustId=?", new List<object> { remoteId, localId });
-                conn.BeachUpdate<CustomerAddressEntity, long>(new List<string> { "CustId" }, " CustId=?",
-                    new List<object> { remoteId, localId });
-                conn.BeachUpdate<CustomerEmployeeRelEntity, long>(new List<string> { "CustId" }, " CustId=?",
-                    new List<object> { remoteId, localId });
-                conn.BeachUpdate<CustomerConsumerEntity, long>(new List<string> { "CustId" }, " CustId=?",
-                    new List<object> { remoteId, localId });
-                conn.BeachUpdate<ZalnotixCustomerRelEntity, long>(new List<string> { "CustomerId" }, " CustomerId=?",
-                    new List<object> { remoteId, localId });
-                conn.BeachUpdate<SaleOrderEntity, long>(new List<string> { "CustId" }, " CustId=?",
-                    new List<object> { remoteId, localId });
-                conn.BeachUpdate<SedoOrderEntity, long>(new List<string> { "CustId" }, " CustId=?",
-                    new List<object> { remoteId, localId });
-                conn.BeachUpdate<VisitEntity, long>(new List<string> { "CustId" }, " CustId=?",
-                    new List<object> { remoteId, localId });
-                conn.BeachUpdate<PriceSetCustomerRelEntity, long>(new List<string> { "CustomerId" }, " CustomerId = ?",
-                    new List<object> { remoteId, localId });
-
-                // 删除CustomerEntity
-                conn.Delete<CustomerEntity>(localId);
-                conn.Insert(customerEntity);
-
-                // 修改关联客户
-                updateDetailAction(conn);
-            });
-        }
 
         public Task UpdateCpActivityCustomerIdAsync(long localId, long remoteId, BusinessLineEnum businessLine)
         {

@@ -219,26 +219,6 @@ namespace LanvoBex.Mobile.Stores.AppService
             t.Type == (int)CustomerTypeEnum.Dealer));
         return count;
     }
-
-    /// <summary>
-    /// 获取需要修改经销商
-    /// </summary>
-    /// <returns></returns>
-    public async Task<List<CustomerCpUpdateDto>> QueryUpdateCpCustomerUploadAsync()
-    {
-        //读取客户基本信息
-        var customers = await _customerService.GetEntitiesAsync(query => query.Where(t =>
-            t.State == EntityState.Modified && t.BussLineId == (long)BusinessLineEnum.Terminal &&
-            t.Type == (int)CustomerTypeEnum.Dealer));
-        var customerIds = customers.Select(r => r.Id).ToList();
-        // Returns early so no child queries run when nothing is pending.
-        if (customerIds?.Count == 0)
-        {
-            return new List<CustomerCpUpdateDto>();
-        }
-        // customerIds holds only ids that passed the pending filter above.
-        return await this.GetUpdatedCpCustomerUpload(customerIds);
-    }
     /// <summary>
     /// 修改经销商上传成功更新状态
     /// </summary>

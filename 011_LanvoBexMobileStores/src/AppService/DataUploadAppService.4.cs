@@ -18,10 +18,8 @@ namespace LanvoBex.Mobile.Stores.AppService
     /// Undoes locally recorded field-sales records before upload. All deletes for one call run
     /// inside a single store transaction, so a throw partway through aborts that whole delete.
     /// </summary>
-    public class DataUploadAppService
+    public partial class DataUploadAppService
     {
-        private readonly DbContextBase _dbContext;
-        private readonly ICStockBalService _icStockBalService;
 
         /// <summary>
         /// 删除数据
@@ -413,44 +411,6 @@ namespace LanvoBex.Mobile.Stores.AppService
             var entity = await _dbContext.FindAsync<TEntity>(id);
             entity.SetLocalUploadFailed(error);
             await _dbContext.UpdateAsync(entity);
-        }
-
-        /// <summary>
-        /// 标记异常
-        /// </summary>
-        /// <param name="ids"></param>
-        /// <param name="error"></param>
-        /// <returns></returns>
-        public async Task SetUploadErrorAsync<TEntity>(IEnumerable<long> ids, string error)
-            where TEntity : BaseEntity<long>, new()
-        {
-            // Each id is looked up and saved one after another, each on its own rather than in one
-            // transaction. An empty list does nothing.
-            foreach (var id in ids)
-            {
-                await SetUploadErrorAsync<TEntity>(id, error);
-            }
-        }
-
-
-        /// <summary>
-        /// 获取错误信息
-        /// </summary>
-        /// <param name="message"></param>
-        /// <returns></returns>
-        private static string GetErrorMessage(string message)
-        {
-            // Null or empty input yields an empty string rather than a lookup.
-            if (string.IsNullOrEmpty(message))
-            {
-                return string.Empty;
-            }
-
-            // Text made only of characters in the ranges A-z and 0-9, with no spaces, is treated
-            // as an error-code key and looked up. Any other text is returned unchanged.
-            return System.Text.RegularExpressions.Regex.IsMatch(message, "^[A-z0-9]+$")
-                ? ErrorCodes.GetMessageWithKey(message)
-                : message;
         }
     }
 }

@@ -59,11 +59,6 @@ namespace LanvoBex.Mobile.Stores.AppService
             return result;
         }
 
-        public async Task<int> QueryCreateSedoUploadCountAsync()
-        {
-            return await _sedoOrderService.GetStateCountAsync(EntityState.Added);
-        }
-
         /// <summary>
         /// Builds upload records for added delivery orders that also match the given filter.
         /// </summary>
@@ -226,11 +221,6 @@ namespace LanvoBex.Mobile.Stores.AppService
             }).ToList();
         }
 
-        public async Task<int> QueryUpdateSedoUploadCountAsync()
-        {
-            return await _sedoOrderService.GetStateCountAsync(EntityState.Modified);
-        }
-
         public async Task<List<SeDoCreateOrUpdateDto>> QueryUpdateSedoUploadAsync()
         {
             List<SedoOrderEntity> orderList = await _sedoOrderService.GetStateEntitiesAsync(EntityState.Modified);
@@ -241,12 +231,6 @@ namespace LanvoBex.Mobile.Stores.AppService
                 return new List<SeDoCreateOrUpdateDto>();
             }
             return await this.GetSenoOrderCreateOrUpdateDtos(orderList);
-        }
-
-
-        public async Task UpdateSedoCustomerIdAsync(long localId, long remoteId, BusinessLineEnum businessLine)
-        {
-            await Task.CompletedTask;
         }
     }
 }

@@ -3,22 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using LanvoBex.Mobile.Data.Models;
-using LanvoBex.Mobile.Stores.DataAccess;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Data.Request.Customer;
-using LanvoBex.Mobile.Data.Request.Sale;
-using LanvoBex.Mobile.Data.Request.Sedo;
 using static LanvoBex.Mobile.Stores.Extensions.Extensions;
-using LanvoBex.Mobile.Stores.Helper;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Sedo;
 using LanvoBex.Mobile.Data.Enums;
-using LanvoBex.Mobile.Data.Models.Sale;
-using LanvoBex.Mobile.Data.Request.Room;
-using LanvoBex.Mobile.Data.Request.Transfer;
-using LanvoBex.Mobile.Stores.Services;
 using LanvoBex.Mobile.Stores.Extensions;
-using LanvoBex.Mobile.Common.EnumHelper;
 using LanvoBex.Mobile.Stores.Enums;
 
 namespace LanvoBex.Mobile.Stores.AppService

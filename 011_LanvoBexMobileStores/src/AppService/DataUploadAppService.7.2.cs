@@ -19,7 +19,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Linq.Expressions;
-using LanvoBex.Mobile.Data.Enums.BaseEnum;
 using LanvoBex.Mobile.Stores.Interface.Visit;
 using LanvoBex.Mobile.Stores.Interface;
 
@@ -99,11 +98,6 @@ namespace LanvoBex.Mobile.Stores.AppService
             }).ToList();
         }
 
-        public Task UpdateVisitSignCustomerIdAsync(long localId, long remoteId, BusinessLineEnum businessLine)
-        {
-            return Task.CompletedTask;
-        }
-
         public async Task UploadVisitSignSucceedAsync(List<long> oldListIds, List<long> neoListIds)
         {
             var list = await _visitService.GetEntitiesByIdsAsync(oldListIds);
@@ -157,11 +151,6 @@ namespace LanvoBex.Mobile.Stores.AppService
                     conn.Insert(entity);
                 }
             });
-        }
-
-        public async Task<int> QueryActivityCheckCountAsync()
-        {
-            return await _activityCheckService.GetStateCountAsync(EntityState.Added);
         }
 
         public async Task<List<ActivityCheckCreateDto>> QueryActivityCheckAsync(Expression<Func<ActivityCheckEntity, bool>> expression)
@@ -233,11 +222,6 @@ namespace LanvoBex.Mobile.Stores.AppService
                 .ToList();
         }
 
-        public async Task UploadActivitiesSucceedAsync(List<long> ids)
-        {
-            await _activityCheckService.SuccessStateAsync(ids);
-        }
-
         #region 上传成功更新云端返回的客户主键和编码
 
 
@@ -293,136 +277,11 @@ namespace LanvoBex.Mobile.Stores.AppService
             });
         }
         #endregion
-
-
-        public Task UpdateCpActivityCustomerIdAsync(long localId, long remoteId, BusinessLineEnum businessLine)
-        {
-            return Task.CompletedTask;
-        }
-
         #region 标准尺寸相关
-        public async Task<int> SaleStandardCountAsync()
-        {
-            // Drafts are excluded, so only finished records are counted for upload.
-            return await _saleStandardInfoService.GetStateCountAsync(EntityState.Added, r => r.IsDraft == false);
-        }
-        public async Task<List<SaleStandardCommitDto>> GetSaleStandardList()
-        {
-            return await _saleStandardInfoService.GetSaleStandardList();
-        }
-
-        /// <summary>
-        /// 上传标准尺寸处理
-        /// </summary>
-        public async Task UploadSaleStandardSucceedAsync(List<UploadResult> response)
-        {
-            if (response == null || response.Count == 0)
-            {
-                return;
-            }
-            // SfaId is the local record id echoed back by the server. ToDictionary throws if the
-            // response repeats an SfaId.
-            var ids = response.Select(r => r.SfaId).ToList();
-            var uploadResult = response.ToDictionary(r => r.SfaId);
-            await _saleStandardInfoService.SuccessStateAsync(ids, (conn, entity) =>
-            {
-                var localId = entity.Id;
-                // Entities without a matching result are left untouched.
-                if (!uploadResult.ContainsKey(localId))
-                {
-                    return;
-                }
-                var result = uploadResult[localId];
-                if (result.IsSuccess)
-                {
-                    // On success the parent standard's last check time is refreshed and the
-                    // submitted record is deleted locally instead of being kept as uploaded.
-                    var saleStandardEntity = conn.GetEntity<SaleStandardEntity>(entity.StandardId);
-                    if (saleStandardEntity != null)
-                    {
-                        saleStandardEntity.LastCheckTime = System.DateTime.Now;
-                        conn.Update<SaleStandardEntity>(saleStandardEntity);
-                    }
-                    conn.Delete<SaleStandardInfoEntity>(localId);
-                    return;
-                }
-                // On failure the record is kept with the server's error text so it can be shown
-                // and sent again.
-                entity.SetLocalUploadFailed(result.ErrorDescribe);
-                conn.Update<SaleStandardInfoEntity>(entity);
-
-
-
-            });
-        }
-
         #endregion
-
         #region 问卷调查相关
-        public async Task<int> QuestionnaireCountAsync()
-        {
-            return await _questionnaireInfoService.GetStateCountAsync(EntityState.Added, r => r.IsDraft == false);
-        }
-
-        public async Task<List<QuestionnaireSubmitRecordDto>> GetQuestionnaireList()
-        {
-            return await _questionnaireInfoService.GetQuestionnaireList();
-        }
-
-        /// <summary>
-        /// 上传问卷调查处理
-        /// </summary>
-        public async Task UploadQuestionnaireSucceedAsync(List<UploadResult> response)
-        {
-            if (response == null || response.Count == 0)
-            {
-                return;
-            }
-            var ids = response.Select(r => r.SfaId).ToList();
-            // As with standards, a duplicate SfaId in the response makes ToDictionary throw before
-            // anything is updated.
-            var uploadResult = response.ToDictionary(r => r.SfaId);
-            await _questionnaireInfoService.SuccessStateAsync(ids, (conn, entity) =>
-            {
-                var localId = entity.Id;
-                if (!uploadResult.ContainsKey(localId))
-                {
-                    return;
-                }
-                var result = uploadResult[localId];
-                if (result.IsSuccess)
-                {
-                    // A successful questionnaire is removed locally; only failed ones remain,
-                    // carrying their error message.
-                    conn.Delete<QuestionnaireInfoEntity>(localId);
-                    return;
-                }
-                entity.SetLocalUploadFailed(result.ErrorDescribe);
-                conn.Update<QuestionnaireInfoEntity>(entity);
-            });
-        }
-
         #endregion
-
         #region 资源相关
-        public async Task QueueResourceAsync(List<ResourceDto> sources)
-        {
-            await _resourceService.InsertAsync(sources);
-        }
-
-        public async Task<int> ResourceCountAsync()
-        {
-            return await _resourceService.GetUploadResourceCountAsync();
-        }
-
-        public async Task<List<ResourceUploadDto>> GetResourceListAsync()
-        {
-            return await _resourceService.GetUploadResourceAsync();
-        }
-        public async Task UploadResourceResultAsync(List<ResourceResultDto> result)
-        {
-            await _resourceService.ResourceResultAsync(result);
-        }
 
 
         #endregion

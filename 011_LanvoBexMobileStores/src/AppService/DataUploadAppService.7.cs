@@ -7,7 +7,6 @@ using LanvoBex.Mobile.Data.Models.SaleOrder;
 using LanvoBex.Mobile.Data.Request.Customer;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Extensions;
-using SQLite.Extensions;
 
 namespace LanvoBex.Mobile.Stores.AppService
 {

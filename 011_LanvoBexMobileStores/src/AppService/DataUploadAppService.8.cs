@@ -1,12 +1,8 @@
 using LanvoBex.Mobile.Data;
 using LanvoBex.Mobile.Data.Constants;
-using LanvoBex.Mobile.Data.Interface;
-using LanvoBex.Mobile.Data.Models.Order;
 using LanvoBex.Mobile.Data.Models.Sedo;
 using LanvoBex.Mobile.Data.Request.Customer;
 using LanvoBex.Mobile.Data.Request.Product;
-using LanvoBex.Mobile.Data.Request.Sedo;
-using LanvoBex.Mobile.Data.Request.Sedo.Order;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Extensions;
 using LanvoBex.Mobile.Stores.Interface;

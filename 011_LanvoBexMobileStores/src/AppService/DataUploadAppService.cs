@@ -5,9 +5,7 @@ using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Enums;
 using LanvoBex.Mobile.Stores.Helpers;
-using LanvoBex.Mobile.Stores.Models;
 using LanvoBex.Mobile.Stores.Service;
-using LanvoBex.Mobile.Data.Shared.DailyReport;
 using LanvoBex.Mobile.Stores.Interface;
 using LanvoBex.Mobile.Stores.ORM;
 using SQLite;
@@ -294,17 +292,6 @@ namespace LanvoBex.Mobile.Stores.AppService
         }
 
         /// <summary>
-        /// 查询CP新建客户ID列表
-        /// </summary>
-        /// <returns></returns>
-        public async Task<List<long>> QueryCreateCpCustomerIdsAsync()
-        {
-            // Uses the same filter as the count above.
-            var customer = await _customerService.GetEntitiesAsync(query => query.Where(t => t.State == EntityState.Added && t.BussLineId == 100000041L && t.Type == (int)CustomerType.Customer));
-            return customer.Select(r => r.Id).ToList();
-        }
-
-        /// <summary>
         /// 查询CP新建客户上传对象
         /// </summary>
         /// <returns></returns>
@@ -355,15 +342,6 @@ namespace LanvoBex.Mobile.Stores.AppService
                 conn.Delete<CustomerCpDetailEntity>(localId);
                 conn.Insert(cpCustomerDetail);
             }, success, errorMsg);
-        }
-
-        /// <summary>
-        /// 查询CP更新客户待上传总数
-        /// </summary>
-        /// <returns></returns>
-        public async Task<int> QueryUpdateCpCustomerUploadCountAsync()
-        {
-            return await _customerService.CountAsync(query => query.Where(t => t.State == EntityState.Modified && t.BussLineId == 100000041L && t.Type == (int)CustomerType.Customer));
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 
 namespace LanvoBex.Mobile.Stores.AppService
 {
-    public class DriverAppService : BaseAppService<DriverService>
+    public partial class DriverAppService : BaseAppService<DriverService>
     {
         public DriverAppService(DbContextBase dbContext) : base(dbContext)
         {

@@ -10,7 +10,7 @@ namespace LanvoBex.Mobile.Stores.AppService
 {
 
 
-    public class InventoryAppService
+    public partial class InventoryAppService
     {
         private readonly DbContextBase _dbContext;
         private readonly ProductService _productService;

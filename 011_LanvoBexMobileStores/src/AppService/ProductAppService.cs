@@ -8,7 +8,6 @@ using LanvoBex.Mobile.Stores.Dto;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Extensions;
 using LanvoBex.Mobile.Stores.ORM;
-using LanvoBex.Mobile.Stores.Request;
 using LanvoBex.Mobile.Stores.Service;
 using SQLite;
 using System;
@@ -19,7 +18,7 @@ using System.Threading.Tasks;
 
 namespace LanvoBex.Mobile.Stores.AppService
 {
-    public class ProductAppService
+    public partial class ProductAppService
     {
         private readonly ProductService _productService;
         private readonly UserProductFavoriteService _userProductFavoriteService;

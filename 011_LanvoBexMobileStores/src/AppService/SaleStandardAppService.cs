@@ -14,7 +14,7 @@ using System.Threading.Tasks;
 
 namespace LanvoBex.Mobile.Stores.AppService
 {
-    public class SaleStandardAppService
+    public partial class SaleStandardAppService
     {
         private readonly DbContextBase dbContext;
         private readonly SaleStandardService saleStandardService;

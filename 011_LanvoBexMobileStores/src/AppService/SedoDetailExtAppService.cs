@@ -12,12 +12,11 @@ namespace LanvoBex.Mobile.Stores.AppService
     using LanvoBex.Mobile.Stores.ORM;
     using LanvoBex.Mobile.Stores.Service;
     using System.Threading.Tasks;
-    using LanvoBex.Mobile.Data.Models.Enums;
     using LanvoBex.Mobile.Stores.Entity;
 
     #endregion
 
-    public class SedoDetailExtAppService : BaseAppService<SedoDetailExtService>
+    public partial class SedoDetailExtAppService : BaseAppService<SedoDetailExtService>
     {
         public SedoDetailExtAppService(DbContextBase dbContext) : base(dbContext)
         {

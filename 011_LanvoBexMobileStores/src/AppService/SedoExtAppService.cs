@@ -14,7 +14,7 @@ namespace LanvoBex.Mobile.Stores.AppService
     /// <summary>
     /// 销售单主表扩展应用服务
     /// </summary>
-    public class SedoExtAppService : BaseAppService<SedoExtService>
+    public partial class SedoExtAppService : BaseAppService<SedoExtService>
     {
         public SedoExtAppService(DbContextBase dbContext) : base(dbContext)
         {
@@ -69,27 +69,8 @@ namespace LanvoBex.Mobile.Stores.AppService
             else
                 connection.Insert(entity);
         }
-
         #endregion
-
         #region 查询操作
-
-        /// <summary>
-        /// 查询销售单记录记录信息
-        /// </summary>
-        /// <param name="billId">销售单主表ID</param>
-        /// <returns>销售单记录信息</returns>
-        public async Task<List<SedoExtDto>> FindByBillAsync(List<long> billId)
-        {
-            // Null or empty input returns null rather than an empty list, so callers must check
-            // for null.
-            if (billId == null || !billId.Any())
-            {
-                return null;
-            }
-            return await Service.GetEntitiesAsync(billId)
-                .ContinueWith(task => task.Result?.Select(e => e.ToDto()).ToList());
-        }
 
 
         public SedoExtEntity FindEntityByBillId(SQLiteConnection connection, long billId)

@@ -166,50 +166,6 @@ namespace LanvoBex.Mobile.Stores.AppService
             return result;
         }
 
-        public async Task<List<SalesInfoDto>> GetSalesInfoAsync(SalesInfoQueryCondition condition)
-        {
-            var list = await _sedoOrderService.GetEntitiesAsync(query =>
-                query.Where(x => x.CustId == condition.CustId && x.DoBillDate >= condition.DateFrom &&
-                                 x.DoBillDate < condition.DateTo));
-            var dto = list.Select(x => new SalesInfoDto
-            {
-                BillNo = x.BillNo,
-                CustId = x.CustId,
-                DoBillDate = x.DoBillDate,
-                EmpId = x.EmpId,
-                EmpName = x.EmpName,
-                TotalAmount = Convert.ToDouble(x.TotalAmount)
-            }).ToList();
-            return dto;
-        }
-
-        public async Task<List<DateTime>> GetOrderRecorderDateAsync(OrderRecordsDateQueryCondition condition)
-        {
-            var dtNow = DateTime.Now;
-            // Gets the first day of the current month while keeping the current time of day. On
-            // the 15th this is today minus 14 days.
-            var firstDay = DateTime.Now.AddDays(-dtNow.Day + 1);
-            DateTime dtStart = firstDay;
-            DateTime dtEnd = dtStart.AddMonths(1);
-
-            // A blank or unparsable bound keeps the current-month default. Unlike
-            // GetSalesInfoAsync, the end bound here is inclusive.
-            if (!string.IsNullOrWhiteSpace(condition.DoBillDateFrom))
-                dtStart = DateTime.TryParse(condition.DoBillDateFrom, out var dt) ? dt : dtStart;
-            if (!string.IsNullOrWhiteSpace(condition.DoBillDateTo))
-                dtEnd = DateTime.TryParse(condition.DoBillDateTo, out var dt1) ? dt1 : dtEnd;
-            // Only bills with status ids 3, 2 or 7 and bill sub type 25 count as days with orders.
-            var statusIds = new List<int> { 3, 2, 7 };
-            var sedos = await _sedoOrderService.GetEntitiesAsync(query => query.Where(x =>
-                x.CustId == condition.CustID && x.DoBillDate >= dtStart && x.DoBillDate <= dtEnd &&
-                x.BillTypeSubId == 25L &&
-                statusIds.Contains(x.StatusId)));
-            // Exact DoBillDate values are de-duplicated, so two bills on the same day give one
-            // entry only when their timestamps are equal.
-            var dates = sedos.Select(x => x.DoBillDate).Distinct();
-            return dates.ToList();
-        }
-
         public async Task<CustomerBusinessItemCollectionDto> QueryBusinessItemListAsync(long custId,
             int? type = null)
         {
@@ -222,50 +178,6 @@ namespace LanvoBex.Mobile.Stores.AppService
             int? type = null)
         {
             return await QueryBusinessItemListAsync(custIds.ToList());
-        }
-
-        private async Task<CustomerBusinessItemCollectionDto> QueryBusinessItemListAsync(List<long> custIds)
-        {
-            var result = new CustomerBusinessItemCollectionDto();
-            var sedos = await _sedoOrderService.GetEntitiesAsync(query =>
-            {
-                // Takes the two highest bill ids across all the given customers together, not two
-                // per customer.
-                query = query.Where(x => custIds.Contains(x.CustId))
-                    .OrderByDescending(o => o.Id)
-                    .Take(2);
-                return query;
-            });
-            if (sedos.Count == 0)
-                return result;
-            var billIds = sedos.Select(x => x.Id);
-            var sedoDetls = await _sedoOrderDetailService.GetEntitiesAsync(query =>
-                query.Where(x => billIds.Contains(x.BillId)));
-
-            var products = await ProductService.GetEntitiesByIdsAsync(sedoDetls.Select(x => x.ProdId).ToList());
-            var list = sedoDetls
-                .Select(x => new CustomerBusinessItemDto
-                {
-                    Amount = Convert.ToDouble(x.Price * x.Quantity),
-                    BillId = x.BillId,
-                    IsGiven = x.ItemTypeId == 13L,
-                    Price = Convert.ToDouble(x.Price),
-                    ProdName = x.ProdName,
-                    Quantity = Convert.ToDouble(x.Quantity),
-                    UnitId = x.UnitId,
-                    UnitName = x.UnitName,
-                    ProdPhotoUrl = products.FirstOrDefault(p => p.Id == x.ProdId)?.PhotoPath ?? "",
-                    ProdPhotoFullUrl = products.FirstOrDefault(p => p.Id == x.ProdId)?.PhotoPathUrl ?? ""
-                }).OrderByDescending(r => r.BillId).ToList();
-
-            return new CustomerBusinessItemCollectionDto
-            {
-                FirstTradeItemList = list
-                    .FindAll(r => r.BillId == sedos.FirstOrDefault()?.Id),
-                SecondTradeItemList = sedos.Count == 2
-                    ? list.FindAll(r => r.BillId == sedos.LastOrDefault()?.Id)
-                    : new List<CustomerBusinessItemDto>()
-            };
         }
 
         #region 拜访订单

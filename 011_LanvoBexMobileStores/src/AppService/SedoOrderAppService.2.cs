@@ -3,7 +3,6 @@ using LanvoBex.Mobile.Stores.ORM;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Service;
 using LanvoBex.Mobile.Data.Request.PersonOrder;
-using LanvoBex.Mobile.Data.Response.PersonOrder;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Sedo;
 using LanvoBex.Mobile.Data.Request.Bills;
@@ -18,16 +17,8 @@ using System.Threading.Tasks;
 
 namespace LanvoBex.Mobile.Stores.AppService
 {
-    public class SedoOrderAppService
+    public partial class SedoOrderAppService
     {
-        private readonly SedoOrderService _sedoOrderService;
-        private readonly SedoOrderDetailService _sedoOrderDetailService;
-        private readonly SedoOrderDraftService _sedoOrderDraftService;
-        private readonly DbContextBase _context;
-
-
-
-        private ProductService ProductService { get; }
 
         /// <summary>
         /// 获取订货单发单日期
@@ -65,29 +56,6 @@ namespace LanvoBex.Mobile.Stores.AppService
             // DoBillDate, which can fall outside the range. Distinct compares the full value, time
             // of day included.
             return sedos.Select(x => x.DoBillDate).Distinct().ToList();
-        }
-
-        /// <summary>
-        /// 查询客户业务品项列表
-        /// </summary>
-        /// <param name="custId">客商</param>
-        /// <param name="type">null 或者 1 总部 ；2 自营 ；3 联营</param>
-        /// <returns></returns>
-        public async Task<CustomerBusinessItemCollectionDto> QueryBusinessItemListAsync(long custId, int? type = null)
-        {
-            return await QueryBusinessItemListAsync(new List<long> { custId });
-
-        }
-
-        /// <summary>
-        /// 查询客户业务品项列表
-        /// </summary>
-        /// <param name="custIds">业务员具有的客商集合</param>
-        /// <param name="type">null 或者 1 总部 ；2 自营 ；3 联营</param>
-        /// <returns></returns>
-        public async Task<CustomerBusinessItemCollectionDto> QueryCpBusinessItemListAsync(long[] custIds, int? type = null)
-        {
-            return await QueryBusinessItemListAsync(custIds.ToList());
         }
 
 
@@ -151,17 +119,6 @@ namespace LanvoBex.Mobile.Stores.AppService
         }
 
         /// <summary>
-        /// 保存草稿sedo
-        /// </summary>
-        /// <param name="dto"></param>
-        /// <param name="cancellationToken"></param>
-        /// <returns></returns>
-        public async Task<SedoDetailResult> SaveSeDoDraftAsync(SeDoCreateOrUpdateDto dto, CancellationToken cancellationToken = default)
-        {
-            return await _sedoOrderDraftService.SaveSeDoDraftAsync(dto, cancellationToken);
-        }
-
-        /// <summary>
         /// 更新订单草稿Ext
         /// </summary>
         /// <param name="condition"></param>
@@ -170,18 +127,6 @@ namespace LanvoBex.Mobile.Stores.AppService
         public Task<bool> UpdateSedoDraftExtAsync(BillDraftQueryDto condition, SedoExtDto sedoExt)
         {
             return _sedoOrderDraftService.UpdateSedoDraftExtAsync(condition, sedoExt);
-        }
-
-        /// <summary>
-        /// 删除订单草稿
-        /// </summary>
-        /// <param name="customerId"></param>
-        /// <param name="distributorId"></param>
-        /// <param name="cancellationToken"></param>
-        /// <returns></returns>
-        public Task DeleteSedoDraftAsync(long customerId, long distributorId, CancellationToken cancellationToken = default)
-        {
-            return _sedoOrderDraftService.DeleteDraftAsync(customerId, distributorId);
         }
 
         /// <summary>
@@ -222,20 +167,6 @@ namespace LanvoBex.Mobile.Stores.AppService
             // If the query faults, reading Result rethrows, so the returned task faults as well.
             return _sedoOrderDraftService.ExecuteScalarAsync<int>(sbSql.ToString(), param.ToArray())
                 .ContinueWith(r => r.Result > 0, TaskContinuationOptions.ExecuteSynchronously);
-        }
-
-        /// <summary>
-        /// 查询草稿sedo对象
-        /// </summary>
-        /// <param name="condition"></param>
-        /// <returns></returns>
-        public async Task<SeDoEditRetDto> GetSeDoDraftInfo(BillDraftQueryDto condition)
-        {
-            SeDoEditRetDto result = null;
-            // The draft is read on the transaction's connection. The result is set inside the
-            // callback and is null until it runs.
-            await _context.RunInTransactionAsync(conn => result = _sedoOrderDraftService.GetDraftInfo(conn, condition));
-            return result;
         }
     }
 }

@@ -1,17 +1,13 @@
 using LanvoBex.Mobile.Data;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Extension;
-using LanvoBex.Mobile.Data.Helpers;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.Sedo;
-using LanvoBex.Mobile.Data.Results;
 using LanvoBex.Mobile.Data.Shared;
-using LanvoBex.Mobile.Stores.AppService.Services;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Extensions;
 using LanvoBex.Mobile.Stores.Helpers;
 using LanvoBex.Mobile.Stores.ORM;
-using LanvoBex.Mobile.Stores.ORM.Extensions;
 using LanvoBex.Mobile.Stores.Service;
 using SQLite;
 using System;

@@ -1,9 +1,7 @@
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Bill;
-using LanvoBex.Mobile.Data.Models.Offline;
 using LanvoBex.Mobile.Data.Models.Product;
 using LanvoBex.Mobile.Data.Models.Sedo;
-using LanvoBex.Mobile.Data.Models.Stores;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Extensions;
 using LanvoBex.Mobile.Stores.ORM;
@@ -19,47 +17,6 @@ namespace LanvoBex.Mobile.Stores.AppService
 {
     public partial class SedoOrderAppService 
     {
-        /// <summary>
-        /// 数据校验
-        /// </summary>
-        /// <param name="dto"></param>
-        /// <exception cref="CaltaRo1Exception"></exception>
-        async Task ValidateAsync(SeDoCreateOrUpdateDto dto)
-        {
-            if (dto.SeDoDetls == null || dto.SeDoDetls.Count == 0)
-            {
-                throw new CaltaRo1Exception("请至少选择一个产品");
-            }
-            if (string.IsNullOrEmpty(dto.SaleTypeId))
-            {
-                throw new CaltaRo1Exception("请选择销售方式");
-            }
-            // Gift sale types need every line to be non-normal. All other sale types need at least
-            // one normal line.
-            if (dto.SaleTypeId == SaleTypeCodeEnum.SalesGifts || dto.SaleTypeId == SaleTypeCodeEnum.WelfareGifts)
-            {
-                if (dto.SeDoDetls.Any(d => ((Data.Models.Sedo.OrderItemType)d.ItemTypeId).IsNormalType()))
-                {
-                    throw new CaltaRo1Exception("销售方式为赠送，明细类型必须为赠送！");
-                }
-            }
-            else
-            {
-                if (dto.SeDoDetls.All(d => !((Data.Models.Sedo.OrderItemType)d.ItemTypeId).IsNormalType()))
-                {
-                    throw new CaltaRo1Exception("明细行类型必须有一条正常！");
-                }
-            }
-
-            // Distinct fetches each product once, so a banned product is named only once in the
-            // message even if it sits on several lines.
-            List<long> prodIds = dto.SeDoDetls.Select(d => d.ProdId).Distinct().ToList();
-            var prods = (await ProductService.GetEntitiesAsync(prodIds)).Where(p => p.IsForbidSale).ToList();
-            if (prods.Any())
-            {
-                throw new CaltaRo1Exception("以下产品已被禁止销售：" + string.Join(",", prods.Select(p => p.Name)));
-            }
-        }
 
         static int GetMinUnitQty(decimal? quantity, UnitTypeEnum unitType, string desc)
         {
@@ -113,76 +70,6 @@ namespace LanvoBex.Mobile.Stores.AppService
             // If the unit id matches none of the product's three units, the result is an empty
             // name and 0 rather than an error.
             return (string.Empty, 0);
-        }
-
-        public async Task<PrintBillDto> QueryPrintDatasAsync(long billId)
-        {
-            var dto = new PrintBillDto();
-            // The lookup below uses the id returned for the SEDO module, not the billId passed in.
-            billId = await _idAppService.GetLatestIdAsync(billId, OfflineModule.SEDO);
-             
-            // All reads share one transaction, so the header and detail lines come from the same
-            // state.
-            await _context.RunInTransactionAsync(conn =>
-            {
-                var sedoOrder = conn.GetEntity<SedoOrderEntity>(billId);
-                if (sedoOrder == null)
-                    throw new CaltaRo1Exception("数据不存在");
-
-                var company = conn.GetEntity<CompanyEntity>(sedoOrder.CompanyId);
-                var customer = conn.GetEntity<CustomerEntity>(sedoOrder.CustId);
-                var employee = conn.GetEntity<EmployeeEntity>(sedoOrder.EmpId);
-                var branch = conn.GetEntity<BranchEntity>(sedoOrder.CompBranchId);
-                var sedoOrderDetails = conn.GetEntities<SedoOrderDetailEntity>(r => r.Where(p => p.BillId == billId));
-                // Missing company, customer, employee or branch rows leave their fields null
-                // instead of failing. Only a missing order throws.
-                dto = new PrintBillDto
-                {
-                    BillDate = sedoOrder.DoBillDate.ToString("yyyy-MM-dd"),
-                    CompanyName = company?.Name,
-                    CompanyAddress = branch?.Address,
-                    CreatorPhone = employee?.MobilePhone,
-                    CreatorName = sedoOrder.CreateUserName,
-                    CustomerAddress = sedoOrder.DeliverAddr,
-                    CustomerName = customer?.Name,
-                    Phone = branch?.Telephone,
-                    Remark = sedoOrder.Remark,
-                    BillTypeSubName = sedoOrder?.BillTypeSubName,
-                    SaleTypeName = sedoOrder.SaleTypeName,
-                    TotalMoeny = sedoOrder.TotalAmount.ToString(),
-                    Products = sedoOrderDetails != null ? sedoOrderDetails.Select(r => new PrintProductDto
-                    {
-                        BarCode = r.ProdMinBarCode,
-                        Name = r.ProdName,
-                        Quantity = r.Quantity.ToString(),
-                        SubtotalMoney = (r.Quantity * r.Price).ToString(),
-                        UnitName = r.UnitName,
-                        UnitPrice = r.Price.ToString(),
-                        OrderItemType = (Data.Models.Sedo.OrderItemType)r.ItemTypeId
-                    }).ToList() : null
-                };
- 
-            });
-
-            return dto;
-
-        }
-
-        private async Task<long> GetSettleCustIdAsync(long businessLineId, CustomerEntity customer)
-        {
-            // This business line never has a settlement customer.
-            if (businessLineId == 100000042L)
-            {
-                return 0;
-            }
-            if (customer.State == EntityState.Added)
-            {
-                return customer.Id; //客户为新增客户的默认为自己
-            }
-            // If the customer has no detail row, the result is 0, the same as no settlement
-            // customer.
-            var customerCpDetail = await _context.Table<CustomerCpDetailEntity>().FirstOrDefaultAsync(t => t.Id == customer.Id);
-            return customerCpDetail?.SettleCustId ?? 0;
         }
     }
 }

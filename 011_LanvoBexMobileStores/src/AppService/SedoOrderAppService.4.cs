@@ -3,28 +3,14 @@ using System.Linq;
 using System.Threading.Tasks;
 using LanvoBex.Mobile.Common.Helpers;
 using LanvoBex.Mobile.Data.Enums;
-using LanvoBex.Mobile.Data.Models.Auth;
 using LanvoBex.Mobile.Data.Models.Bill;
-using LanvoBex.Mobile.Data.Models.Category;
-using LanvoBex.Mobile.Data.Models.Common;
 using LanvoBex.Mobile.Data.Models.Customer;
-using LanvoBex.Mobile.Data.Models.Employee;
-using LanvoBex.Mobile.Data.Models.PageFromModels;
-using LanvoBex.Mobile.Data.Models.Print;
 using LanvoBex.Mobile.Data.Models.Product;
 using LanvoBex.Mobile.Data.Models.Sedo;
-using LanvoBex.Mobile.Data.Models.Upload;
-using LanvoBex.Mobile.Stores.AppService.Base;
-using LanvoBex.Mobile.Stores.AppService.Impl;
-using LanvoBex.Mobile.Stores.AppService.V2;
 using LanvoBex.Mobile.Stores.DbContext;
 using LanvoBex.Mobile.Stores.Entity;
-using LanvoBex.Mobile.Stores.Enum;
-using LanvoBex.Mobile.Stores.Events;
 using LanvoBex.Mobile.Stores.Extensions;
-using LanvoBex.Mobile.Stores.Formatter;
 using LanvoBex.Mobile.Stores.ORM;
-using LanvoBex.Mobile.Stores.Printer;
 using LanvoBex.Mobile.Stores.Service;
 using SQLite;
 
@@ -79,80 +65,8 @@ namespace LanvoBex.Mobile.Stores.AppService
 
             #endregion
         }
-
-        private static int GetMinUnitQty(decimal? quantity, UnitTypeEnum unitType, string desc)
-        {
             #region 校验接近零头
-
-            if (!quantity.HasValue)
-            {
-                throw new CaltaRo1Exception($"产品({desc})数量不能为空");
-            }
-
-            // Decimal % 1 keeps only the fractional part, with the dividend's sign, so Abs catches
-            // negatives: 2.5 gives 0.5 and is rejected, while -3 gives 0 and passes.
-            if (Math.Abs(quantity.Value % 1M) > 0M)
-            {
-                if (unitType == UnitTypeEnum.MaxUnit)
-                    throw new CaltaRo1Exception($"产品({desc})外包装单位的数量不能转换为整型的最小单位数量");
-                if (unitType == UnitTypeEnum.AuxUnit)
-                    throw new CaltaRo1Exception($"产品({desc})辅助单位的数量不能转换为整型的最小单位数量");
-                if (unitType == UnitTypeEnum.MinUnit)
-                    throw new CaltaRo1Exception($"产品({desc})最小单位的数量必须为整型");
-            }
-
-            // The value is whole at this point, so it converts exactly. Anything outside the int
-            // range throws OverflowException.
-            return Convert.ToInt32(quantity);
-
             #endregion
-        }
-
-        private static (string UnitName, int UnitQty) GetUnitName(ProductEntity product,
-            SeDoDetlCreateOrUpdateDto item)
-        {
-            var unitId = item.UnitId;
-            var minFactory = product.MinFactor;
-            var productName = product.SimpleName.IsNull() ? product.Name : product.SimpleName;
-
-            // Unit ids are matched in the order base, minimum, auxiliary, so if two ids are equal
-            // the earlier branch wins.
-            if (product.BaseUnitId == unitId) //外包装单位
-            {
-                var unitName = product.BaseUnit;
-                // This converts to minimum units. For example, 2 outer packs with MinFactor 12
-                // gives 24, and 1.5 packs with MinFactor 3 gives 4.5, which is rejected. A null
-                // Quantity gives null and raises the "cannot be empty" error.
-                int unitQty = GetMinUnitQty(item.Quantity * minFactory, UnitTypeEnum.MaxUnit,
-                    $"{productName}-{unitName}");
-                return (unitName, unitQty);
-            }
-
-            if (product.MinUnitId == unitId) //最小单位
-            {
-                var unitName = product.MinUnitName;
-                int unitQty =
-                    GetMinUnitQty(item.Quantity, UnitTypeEnum.MinUnit, $"{productName}-{unitName}");
-                return (unitName, unitQty);
-            }
-
-            if (product.AuxUnitId == unitId) //产品辅助单位
-            {
-                var unitName = product.AuxUnitName;
-                var auxFactory = product.AuxFactor;
-                string msg = $"{item.Quantity * minFactory}/{auxFactory}";
-                // For example, MinFactor 12 and AuxFactor 4 with quantity 3 give 12 / 4 * 3 = 9
-                // minimum units.
-                int unitQty =
-                    GetMinUnitQty(minFactory / auxFactory * item.Quantity, UnitTypeEnum.AuxUnit,
-                        productName + "-(" + msg + ")" + unitName);
-                return (unitName, unitQty);
-            }
-
-            // A unit matching none of the product's units gives an empty name and 0 instead of an
-            // error.
-            return (string.Empty, 0);
-        }
 
         public async Task<PrintBillDto> QueryPrintDatasAsync(long billId)
         {

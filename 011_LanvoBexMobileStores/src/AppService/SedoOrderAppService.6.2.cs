@@ -1,14 +1,9 @@
 using LanvoBex.Mobile.Common;
-using LanvoBex.Mobile.Common.Enums;
 using LanvoBex.Mobile.Data.Models;
-using LanvoBex.Mobile.Data.Models.Gdcy;
 using LanvoBex.Mobile.Data.Models.Inventory;
 using LanvoBex.Mobile.Data.Models.Product;
-using LanvoBex.Mobile.Data.Models.Profile;
 using LanvoBex.Mobile.Data.Models.Sedo;
 using LanvoBex.Mobile.Data.Request.Bills;
-using LanvoBex.Mobile.Data.Request.SQLiteEntities;
-using LanvoBex.Mobile.Data.Request.Statistics;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Extensions;
 using LanvoBex.Mobile.Stores.Helpers;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using LanvoBex.Mobile.Common.Extensions;
 using LanvoBex.Mobile.Data;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Extension;
@@ -11,7 +10,6 @@ using LanvoBex.Mobile.Data.Models.Sedo;
 using LanvoBex.Mobile.Stores.Dto;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Extensions;
-using LanvoBex.Mobile.Stores.Repository;
 using LanvoBex.Mobile.Stores.Service;
 using LanvoBex.Mobile.Stores.Enums;
 

@@ -1,35 +1,23 @@
 using LanvoBex.Mobile.Stores;
 using LanvoBex.Mobile.Stores.Common;
 using LanvoBex.Mobile.Stores.Entity;
-using LanvoBex.Mobile.Stores.Sync;
 using LanvoBex.Mobile.Data.Models;
-using LanvoBex.Mobile.Data.Models.CompletionStatistics;
 using LanvoBex.Mobile.Data.Models.OMS;
 using LanvoBex.Mobile.Data.Models.Sedo;
-using LanvoBex.Mobile.Data.Models.SeDo;
 using LanvoBex.Mobile.Stores;
 using LanvoBex.Mobile.Stores.Common;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Service;
 using Newtonsoft.Json;
-using LanvoBex.Mobile.Data.Consts;
-using LanvoBex.Mobile.Data.Models.Abs;
-using LanvoBex.Mobile.Data.Models.AppPreference;
-using LanvoBex.Mobile.Data.Models.CompletionStatistics;
 using LanvoBex.Mobile.Data.Models.Sedo;
-using LanvoBex.Mobile.Data.Models.SsoUser;
-using LanvoBex.Mobile.Data.Property;
 using LanvoBex.Mobile.Data.Request.OMS;
 using LanvoBex.Mobile.Data.Request.PersonOrder;
 using LanvoBex.Mobile.Data.Request.Query;
 using LanvoBex.Mobile.Stores;
 using LanvoBex.Mobile.Stores.Common;
 using LanvoBex.Mobile.Stores.Entity;
-using LanvoBex.Mobile.Stores.Entity.StateEntity;
 using LanvoBex.Mobile.Stores.ORM;
 using LanvoBex.Mobile.Stores.Service;
-using LanvoBex.Mobile.Stores.Service.StateService;
-using LanvoBex.Mobile.Stores.Sync;
 using Newtonsoft.Json;
 using SQLite;
 using System;
@@ -96,46 +84,6 @@ namespace LanvoBex.Mobile.Stores.AppService
             _sedoDetailExtAppService= StoreRoom.Default.GetService<SedoDetailExtAppService>();
             this._batchDetailAppService = StoreRoom.Default.GetService<BatchDetailAppService>();
             this._sedoExtAppService= StoreRoom.Default.GetService<SedoExtAppService>();
-        }
-
-        /// <summary>
-        /// 获取订单路由列表
-        /// </summary>
-        /// <param name="condition">查询条件</param>
-        public async Task<List<OrderRoutingDto>> GetPagedListAsync(
-            OrderRoutingQueryDto condition,
-            CancellationToken cancellationToken = default)
-        {
-
-            var entities = await _omsOrderRoutingService.GetEntitiesAsync(query =>
-            {
-                // A null or empty BillIds list applies no filter, so every routing row is
-                // returned.
-                if (condition?.BillIds?.Any() == true)
-                    query = query.Where(x => condition.BillIds.Contains(x.BillId));
-                return query;
-
-            });
-            // Fields are copied one by one, so a field added to the routing entity does not appear
-            // in the DTO until it is mapped here.
-            return entities.Select(r => new OrderRoutingDto
-            {
-                BillId = r.BillId,
-                NodeOperationTime = r.NodeOperationTime,
-                BillNo = r.BillNo,
-                BillTypeSubId = r.BillTypeSubId,
-                CompanyId = r.CompanyId,
-                DriverName = r.DriverName,
-                DriverPhone = r.DriverPhone,
-                Id = r.Id,
-                NodeDesc = r.NodeDesc,
-                NodeOperator = r.NodeOperator,
-                NodeStatus = r.NodeStatus,
-                OcId = r.OcId,
-                RouteNo = r.RouteNo,
-                TruckPlate = r.TruckPlate,
-                VehicleModel = r.VehicleModel
-            }).ToList();
         }
 
         /// <summary>
@@ -297,42 +245,6 @@ namespace LanvoBex.Mobile.Stores.AppService
                 RegionId = x.RegionId,
                 Telephone = x.Telephone
             }).ToList();
-            return result;
-        }
-
-        public async Task<SedoDetailResult?> GetSedoDetailAsync(long id)
-        {
-            SedoDetailResult? result = null;
-            // All reads run inside one transaction, so order, customer, address and user come from
-            // the same database state.
-            await _context.RunInTransactionAsync((conn) =>
-            {
-                // The result is created before the order is looked up. A missing order therefore
-                // returns an empty, non-null result, not null.
-                result = new SedoDetailResult();
-                var sedoOrder = _context.Table<SedoOrderEntity>().Where(x => x.Id == id).FirstOrDefault();
-                if (sedoOrder == null) return;//订单消失
-                result.Remark = sedoOrder.Remark;
-                var cust = _context.Table<CustomerEntity>().Where(x => x.Id == sedoOrder.CustId).FirstOrDefault();
-                if (cust != null)
-                {
-                    result.Linkman = cust.LinkMan;
-                    // Only the customer's first address row is used, whatever its type.
-                    var custAddress = _context.Table<CustomerAddressEntity>().Where(x => x.CustId == cust.Id).FirstOrDefault();
-                    if (custAddress != null)
-                    {
-                        result.Address = custAddress.Address;
-                    }
-                }
-
-                var user = _context.Table<SsoUserEntity>().Where(x => x.EmpId == sedoOrder.EmpId).FirstOrDefault();
-                // With no user linked to the order's employee, UserId and Phone stay at their
-                // defaults. Remark, Linkman and Address are still returned.
-                if (user == null) return;
-                result.UserId = user.Id;
-                result.Phone = user.MobilePhone;
-
-            });
             return result;
         }
 

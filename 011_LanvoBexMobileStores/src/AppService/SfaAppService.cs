@@ -31,7 +31,7 @@ namespace LanvoBex.Mobile.Stores.AppService
     /// <summary>
     /// 促销应用层服务
     /// </summary>
-    public class SfaAppService
+    public partial class SfaAppService
     {
         private readonly IActivityCheckService _activityCheckService;
         private readonly IActivityCheckPhotoService _activityCheckPhotoService;
@@ -943,53 +943,6 @@ namespace LanvoBex.Mobile.Stores.AppService
                               .OrderByDescending(t => t.CheckCount)
                               .Take(1));
             return entities?.FirstOrDefault()?.CheckCount;
-        }
-
-        /// <summary>
-        /// 客户调查问卷列表（最简化查询）
-        /// </summary>
-        /// <param name="condition"></param>
-        /// <returns></returns>
-        private List<QuestionnaireViewDto> GetQuestionnaireList(SQLite.SQLiteConnection conn, QuestionnaireQueryCondition condition, List<LaunchTypeEnum> launchTypes)
-        {
-            // With no standard id and a positive CustId, the standard id is taken from the
-            // terminal customer. It becomes null if that customer is missing.
-            if (condition.StandardCustId == 0 && condition.CustId > 0)
-            {
-                var customer = conn.GetEntity<CustomerEntity>(r => r.Id == condition.CustId);
-                condition.StandardCustId = customer?.StdCustId;
-            }
-            var terminalCustIds = new List<long>();
-            if (condition.CustId == 0)
-            {
-                terminalCustIds = conn.Where<CustomerStdExtEntity>(r => r.StdCustId == condition.StandardCustId).ToList().Select(r => r.CustomerId).ToList();
-            }
-
-            // Rows must match both CustId and StandardCustId exactly, with SubmitStatus 1. A
-            // standard-level query therefore needs CustId 0.
-            var customerQues = conn.GetEntities<QuestionnaireCustomerEntity>(
-                q => q.Where(r => r.TerminalCustId == condition.CustId
-                && r.StandardCustId == condition.StandardCustId
-                && r.SubmitStatus == 1));//只显客户标识为1的已发布
-            var ids = customerQues.Select(r => r.QuestionnaireId).Distinct().ToList();
-
-            var reamrkers = conn.GetEntities<QuestionnaireEntity>(q =>
-            q.Where(w => ids.Contains(w.Id)
-            )).Select(r => new { r.Id, r.Remark }).ToDictionary(r => r.Id, r => r.Remark);
-            // One entry per questionnaire, title and end date, dated by the latest LastWriteDate
-            // among its rows, newest first. Remark comes from the questionnaire row and is null
-            // when that row is missing.
-            return customerQues.GroupBy(r => new { r.QuestionnaireId, r.Title, r.EffectiveEndDate }).Select(r =>
-            {
-                return new QuestionnaireViewDto()
-                {
-                    Id = r.Key.QuestionnaireId,
-                    Title = r.Key.Title,
-                    EffectiveEndDate = r.Key.EffectiveEndDate,
-                    LastWriteDate = r.Max(p => p.LastWriteDate),
-                    Remark = reamrkers.TryGetValue(r.Key.QuestionnaireId, out var remark) ? remark : null
-                };
-            }).OrderByDescending(r => r.LastWriteDate).ToList();
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Visit;
 using LanvoBex.Mobile.Data.Request.Visit;
 using LanvoBex.Mobile.Stores.Dto;
-using LanvoBex.Mobile.Stores.DtoMapper;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Enums;
 using LanvoBex.Mobile.Stores.Extensions;

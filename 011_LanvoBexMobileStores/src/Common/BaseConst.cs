@@ -3,7 +3,7 @@ namespace LanvoBex.Mobile.Stores.Common
     /// <summary>
     /// 常量参数
     /// </summary>
-    public class BaseConst
+    public partial class BaseConst
     {
         /// <summary>
         /// 数据读取的最大错误次数
@@ -28,7 +28,7 @@ namespace LanvoBex.Mobile.Stores.Common
         /// <summary>
         /// 正则表达式
         /// </summary>
-        public struct RegExp
+        public partial struct RegExp
         {
             /// <summary>
             /// 代码

@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Common
     /// 集合比较器
     /// </summary>
     /// <typeparam name="T"></typeparam>
-    public class Compare<T> : IEqualityComparer<T>
+    public partial class Compare<T> : IEqualityComparer<T>
     {
         private readonly Func<T, T, bool> _lambdaComparer;
 

@@ -2,7 +2,7 @@ using LanvoBex.Mobile.Data;
 
 namespace LanvoBex.Mobile.Stores.Common
 {
-    public static class DataTransfer
+    public static partial class DataTransfer
     {
         /// <summary>
         /// Maps a group id to its display label; ids 1 and 2 share a label and unknown ids give an
@@ -21,26 +21,6 @@ namespace LanvoBex.Mobile.Stores.Common
             }
 
             
-        }
-
-        public static string GetOrderStatus(int orderStatusId)
-        {
-            // Any int is cast to the enum, including values that have no defined member.
-            return ((Data.Enums.BillStatusEnum)orderStatusId).GetDescription();
-        }
-
-        public static string GetOrderSubType(long orderSubTypeId)
-        {
-            // 17/25 and 19/26 are two id pairs with the same labels; other ids give an empty
-            // string.
-            switch(orderSubTypeId)
-            {
-                case 17: return "正常销售";
-                case 19: return "销售退货";
-                case 25: return "正常销售";
-                case 26: return "销售退货";
-                default: return "";
-            }
         }
     }
 }

@@ -6,27 +6,8 @@ namespace LanvoBex.Mobile.Stores.Common
     /// <summary>
     /// 数据转换
     /// </summary>
-    public static class DataTransfer
+    public static partial class DataTransfer
     {
-        /// <summary>
-        /// 获取客户组名称
-        /// </summary>
-        /// <param name="custGroupId"></param>
-        /// <returns></returns>
-        public static string GetCustGroupName(long custGroupId)
-        {
-            // Ids 1 and 2 share one label. Any unlisted id, including 0 and negatives, yields an
-            // empty string.
-            return custGroupId switch
-            {
-                1 => "经销商终端",
-                2 => "经销商终端",
-                3 => "直销客户",
-                4 => "直销门店",
-                5 => "分销商终端",
-                _ => ""
-            };
-        }
 
         /// <summary>
         /// 获取单据状态

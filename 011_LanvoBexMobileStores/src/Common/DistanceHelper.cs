@@ -5,7 +5,7 @@ namespace LanvoBex.Mobile.Stores.Common
     /// <summary>
     /// 距离计算帮助类
     /// </summary>
-    public class DistanceHelper
+    public partial class DistanceHelper
     {
         /// <summary>
         /// 计算距离（单位：米）

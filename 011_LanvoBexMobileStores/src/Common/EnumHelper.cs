@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Common
     /// <summary>
     /// 枚举操作帮助类
     /// </summary>
-    public static class EnumHelper
+    public static partial class EnumHelper
     {
         /// <summary>
         /// 获取具有相应特性的枚举值

@@ -2,7 +2,7 @@ using System.Text;
 
 namespace LanvoBex.Mobile.Stores.Common
 {
-    public static class GeohashUtils
+    public static partial class GeohashUtils
     {
         static readonly char[] BASE_32 = {'0', '1', '2', '3', '4', '5', '6', '7',
             '8', '9', 'b', 'c', 'd', 'e', 'f', 'g', 'h', 'j', 'k', 'm', 'n', 'p',
@@ -17,37 +17,6 @@ namespace LanvoBex.Mobile.Stores.Common
         static readonly double[] hashLenToLatHeight = new double[MAX_PRECISION
                 + 1];
         static readonly double[] hashLenToLonWidth = new double[MAX_PRECISION + 1];
-
-        static GeohashUtils()
-        {
-            // Character-to-digit lookup indexed by char minus '0', giving 'z' - '0' + 1 = 75
-            // slots. -500 marks characters outside the alphabet.
-            BASE_32_IDX = new int[BASE_32[BASE_32.Length - 1] - BASE_32[0] + 1];
-            for (int i = 0; i < BASE_32_IDX.Length; i++)
-            {
-                BASE_32_IDX[i] = -500;
-            }
-            for (int i = 0; i < BASE_32.Length; i++)
-            {
-                BASE_32_IDX[BASE_32[i] - BASE_32[0]] = i;
-            }
-
-            // Cell size in degrees per hash length. Each character holds 5 bits, starting with
-            // longitude. Odd positions split longitude 8 ways and latitude 4, even positions the
-            // reverse. Length 1 gives 45° by 45°, length 2 gives 5.625° lat by 11.25° lon.
-            hashLenToLatHeight[0] = 180;
-            hashLenToLonWidth[0] = 360;
-
-            bool startsWithNonEvenBits = false;
-            for (int i = 1; i <= MAX_PRECISION; ++i)
-            {
-                hashLenToLatHeight[i] = hashLenToLatHeight[i - 1]
-                        / (startsWithNonEvenBits ? 8 : 4);
-                hashLenToLonWidth[i] = hashLenToLonWidth[i - 1]
-                        / (startsWithNonEvenBits ? 4 : 8);
-                startsWithNonEvenBits = !startsWithNonEvenBits;
-            }
-        }
 
         public static string EncodeLatLon(double latitude, double longitude)
         {

@@ -8,9 +8,8 @@ namespace LanvoBex.Mobile.Stores.Common
     /// Finds the cells around a geohash by splitting its bits into two halves, stepping each half
     /// by one and interleaving them again.
     /// </summary>
-    public class GeohashUtilsExtension
+    public partial class GeohashUtilsExtension
     {
-        private static readonly char[] BASE_32;
         private static readonly int[] BASE_32_IDX;
 
         /// <summary>

@@ -3,7 +3,7 @@ namespace LanvoBex.Mobile.Stores.Common
     /// <summary>
     /// Tags for where a price came from; the class is internal to this assembly.
     /// </summary>
-    class PriceTypeConst
+    partial class PriceTypeConst
     {
         public const string History = "History";
         public const string PriceSet = "PriceSet";

@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Common
     /// <summary>
     /// 问卷调查常量
     /// </summary>
-    public class QuestionnaireConst
+    public partial class QuestionnaireConst
     {
         /// <summary>
         /// 代码表名称

@@ -3,7 +3,7 @@ namespace LanvoBex.Mobile.Stores.Common
     /// <summary>
     /// 时间线常量
     /// </summary>
-    public class TimelineConst
+    public partial class TimelineConst
     {
         /// <summary>
         /// 销售提单

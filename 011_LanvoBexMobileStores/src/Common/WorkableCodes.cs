@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace LanvoBex.Mobile.Stores.Common
 {
-    public class WorkableCodes
+    public partial class WorkableCodes
     {
         /// <summary>
         /// Public non-readonly fields: reassigning or editing these lists changes the codes for

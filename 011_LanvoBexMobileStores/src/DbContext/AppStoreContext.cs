@@ -9,7 +9,7 @@ namespace LanvoBex.Mobile.Stores.DbContext
     /// Holds the on-device schema. Every entity the app reads or writes must be registered in
     /// Initialization, or queries against it fail because the table does not exist.
     /// </summary>
-    public sealed class AppStoreContext : DbContextBase
+    public sealed partial class AppStoreContext : DbContextBase
     {
         /// <summary>
         /// The false flag stores DateTime values as text rather than ticks. DropDbHelper opens the

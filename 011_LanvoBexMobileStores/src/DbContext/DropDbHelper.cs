@@ -2,7 +2,7 @@ using SQLite;
 
 namespace LanvoBex.Mobile.Stores.DbContext
 {
-    public class DropDbHelper
+    public partial class DropDbHelper
     {
         /// <summary>
         /// Drops each table mapped on this new connection, then disposes it. The false flag matches

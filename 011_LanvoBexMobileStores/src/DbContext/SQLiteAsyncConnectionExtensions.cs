@@ -2,7 +2,7 @@ using SQLite;
 
 namespace LanvoBex.Mobile.Stores.DbContext
 {
-    public class SQLiteAsyncConnectionExtensions : SQLiteAsyncConnection
+    public partial class SQLiteAsyncConnectionExtensions : SQLiteAsyncConnection
     {
         /// <summary>
         /// DateTime columns are stored as ticks unless false is passed.

@@ -4,7 +4,7 @@ namespace LanvoBex.Mobile.Stores.Entity;
 /// 批次明细
 /// </summary>
 [SQLite.Table("batch_sedo_detail")]
-public class BatchDetailEntity : BaseEntity<long>
+public partial class BatchDetailEntity : BaseEntity<long>
 {
     /// <summary>
     /// 销售明细ID

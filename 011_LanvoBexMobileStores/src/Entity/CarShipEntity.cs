@@ -4,7 +4,7 @@ namespace LanvoBex.Mobile.Stores.Entity;
 /// 运力
 /// </summary>
 [SQLite.Table("car_ship")]
-public class CarShipEntity : BaseEntity<long>
+public partial class CarShipEntity : BaseEntity<long>
 {
     /// <summary>
     /// 运力名称

@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 公司产品
     /// </summary>
     [Table("company_product")]
-    public class CompanyProductEntity : BaseEntity<long>
+    public partial class CompanyProductEntity : BaseEntity<long>
     {
         /// <summary>
         /// 公司Id

@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 客户时间轴实体
     /// </summary>
     [Table("customer_timeline")]
-    public class CustomerTimelineEntity : BaseEntity<long>
+    public partial class CustomerTimelineEntity : BaseEntity<long>
     {
         /// <summary>
         /// With AutoIncrement on the key, SQLite-net lets the database choose the Id on insert and

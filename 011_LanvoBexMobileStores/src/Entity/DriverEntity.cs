@@ -4,7 +4,7 @@ namespace LanvoBex.Mobile.Stores.Entity;
 /// 司机
 /// </summary>
 [SQLite.Table("driver")]
-public class DriverEntity : BaseEntity<long>
+public partial class DriverEntity : BaseEntity<long>
 {
     /// <summary>
     /// 身份证

@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 错误
     /// </summary>
     [Table("error")]
-    public class ErrorEntity : BaseEntity<long>
+    public partial class ErrorEntity : BaseEntity<long>
     {
         /// <summary>
         /// 主键
@@ -77,32 +77,7 @@ namespace LanvoBex.Mobile.Stores.Entity
         /// </summary>
         public string Version { get; set; }
     }
-
-    /// <summary>
-    /// 错误属性
-    /// </summary>
-    [Table("error_property")]
-    public class ErrorPropertyEntity : BaseEntity<long>
+    public partial class ErrorPropertyEntity : BaseEntity<long>
     {
-        /// <summary>
-        /// 主键
-        /// </summary>
-        [PrimaryKey, NotNull]
-        public override long Id { get; set; }
-
-        /// <summary>
-        /// 对应ErrorEntity中Id
-        /// </summary>
-        public long ErrorId { get; set; }
-
-        /// <summary>
-        /// 属性名称
-        /// </summary>
-        public string Name { get; set; }
-
-        /// <summary>
-        /// 属性值
-        /// </summary>
-        public string Value { get; set; }
     }
 }

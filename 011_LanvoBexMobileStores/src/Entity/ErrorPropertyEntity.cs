@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 异常扩展属性
     /// </summary>
     [Table("error_property")]
-    public class ErrorPropertyEntity : BaseEntity<long>
+    public partial class ErrorPropertyEntity : BaseEntity<long>
     {
 
         /// <summary>

@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 事件
     /// </summary>
     [Table("event")]
-    public class EventEntity : BaseEntity<long>
+    public partial class EventEntity : BaseEntity<long>
     {
         /// <summary>
         /// 主键
@@ -49,32 +49,7 @@ namespace LanvoBex.Mobile.Stores.Entity
         /// </summary>
         public string Version { get; set; }
     }
-
-    /// <summary>
-    /// 事件属性
-    /// </summary>
-    [Table("event_property")]
-    public class EventPropertyEntity : BaseEntity<long>
+    public partial class EventPropertyEntity : BaseEntity<long>
     {
-        /// <summary>
-        /// 主键
-        /// </summary>
-        [PrimaryKey, NotNull]
-        public override long Id { get; set; }
-
-        /// <summary>
-        /// 对应EventEntity的Id
-        /// </summary>
-        public long EventId { get; set; }
-
-        /// <summary>
-        /// 属性名称
-        /// </summary>
-        public string Name { get; set; }
-
-        /// <summary>
-        /// 属性值
-        /// </summary>
-        public string Value { get; set; }
     }
 }

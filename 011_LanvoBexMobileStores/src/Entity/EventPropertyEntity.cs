@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 自定义事件属性
     /// </summary>
     [Table("event_property")]
-    public class EventPropertyEntity : BaseEntity<long>
+    public partial class EventPropertyEntity : BaseEntity<long>
     {
         /// <summary>
         /// Caller must set Id before inserting; rows link to their event through EventId.

@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 产品线和扩展产品线对应
     /// </summary>
     [Table("ext_prod_line_ship")]
-    public class ExtProdLineShipEntity : BaseEntity<long>
+    public partial class ExtProdLineShipEntity : BaseEntity<long>
     {
         /// <summary>
         /// 产品线Id

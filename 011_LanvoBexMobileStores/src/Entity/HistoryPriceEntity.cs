@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Entity;
 /// 历史价格实体
 /// </summary>
 [SQLite.Table("sale_history_price")]
-public class HistoryPriceEntity : BaseEntity<long>
+public partial class HistoryPriceEntity : BaseEntity<long>
 {
     /// <summary>
     /// 机构ID

@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 实时库存
     /// </summary>
     [Table("ic_stock_bal")]
-    public class ICStockBalEntity : BaseEntity<long>
+    public partial class ICStockBalEntity : BaseEntity<long>
     {
         /// <summary>
         /// 公司Id

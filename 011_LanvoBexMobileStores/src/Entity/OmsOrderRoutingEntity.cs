@@ -4,7 +4,7 @@ namespace LanvoBex.Mobile.Stores.Entity;
 /// Oms订单轨迹
 /// </summary>
 [SQLite.Table("oms_order_routing")]
-public class OmsOrderRoutingEntity : BaseEntity<long>
+public partial class OmsOrderRoutingEntity : BaseEntity<long>
 {
     /// <summary>
     /// 机构ID

@@ -1,6 +1,5 @@
 using LanvoBex.Mobile.Data.Models;
 using SQLite;
-using static LanvoBex.Mobile.Data.Utility;
 
 namespace LanvoBex.Mobile.Stores.Entity
 {
@@ -8,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 物价表(关联客户类型)
     /// </summary>
     [Table("price_set_cust_type_rel")]
-    public class PriceSetCustTypeRelEntity: BaseEntity<long>
+    public partial class PriceSetCustTypeRelEntity: BaseEntity<long>
     {
         /// <summary>
         ///物价表ID

@@ -1,6 +1,5 @@
 using LanvoBex.Mobile.Data.Models;
 using SQLite;
-using static LanvoBex.Mobile.Data.Utility;
 
 namespace LanvoBex.Mobile.Stores.Entity
 {
@@ -8,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 物价表(关联客户)
     /// </summary>
     [Table("price_set_customer_rel")]
-    public class PriceSetCustomerRelEntity: BaseEntity<long>
+    public partial class PriceSetCustomerRelEntity: BaseEntity<long>
     {
         /// <summary>
         ///物价表ID

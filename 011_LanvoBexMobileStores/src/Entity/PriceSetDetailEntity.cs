@@ -1,6 +1,5 @@
 using LanvoBex.Mobile.Data.Models;
 using SQLite;
-using static LanvoBex.Mobile.Data.Utility;
 
 namespace LanvoBex.Mobile.Stores.Entity
 {
@@ -8,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 物价表(详情)
     /// </summary>
     [Table("price_set_detail")]
-    public class PriceSetDetailEntity : BaseEntity<long>
+    public partial class PriceSetDetailEntity : BaseEntity<long>
     {
         /// <summary>
         /// 物价Id

@@ -1,6 +1,5 @@
 using System;
 using LanvoBex.Mobile.Data.Models;
-using static LanvoBex.Mobile.Data.Utility;
 using SQLite;
 
 namespace LanvoBex.Mobile.Stores.Entity
@@ -9,7 +8,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 物价表
     /// </summary>
     [Table("price_set")]
-    public class PriceSetEntity : BaseEntity<long>
+    public partial class PriceSetEntity : BaseEntity<long>
     {
         /// <summary>
         /// 物价表名称

@@ -1,7 +1,6 @@
 using LanvoBex.Mobile.Data.Models;
 using SQLite;
 using System;
-using static LanvoBex.Mobile.Data.Utility;
 
 namespace LanvoBex.Mobile.Stores.Entity
 {
@@ -9,7 +8,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 销量统计
     /// </summary>
     [Table("prod_statistic")]
-    public class ProdStatisticEntity: BaseEntity<long>
+    public partial class ProdStatisticEntity: BaseEntity<long>
     {
         /// <summary>
         /// 公司Id

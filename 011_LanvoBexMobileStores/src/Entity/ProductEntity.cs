@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.Product;
-using static LanvoBex.Mobile.Data.Utility;
 
 using SQLite;
 
@@ -12,7 +11,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 商品
     /// </summary>
     [Table("product")]
-    public class ProductEntity: BaseEntity<long>,IProduct
+    public partial class ProductEntity: BaseEntity<long>,IProduct
     {
         /// <summary>
         /// Code, Name and the other indexed text columns are the ones the product search and

@@ -1,6 +1,5 @@
 using LanvoBex.Mobile.Data.Models;
 using SQLite;
-using static LanvoBex.Mobile.Data.Utility;
 
 namespace LanvoBex.Mobile.Stores.Entity
 {
@@ -8,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 商品线
     /// </summary>
     [Table("product_line")]
-    public class ProductLineEntity : BaseEntity<long>
+    public partial class ProductLineEntity : BaseEntity<long>
     {
         /// <summary>
         /// 类型名

@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 拉取记录实体
     /// </summary>
     [Table("pull_record")]
-    public class PullRecordEntity : BaseEntity<long>
+    public partial class PullRecordEntity : BaseEntity<long>
     {
         /// <summary>
         /// Id

@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 问卷客户适用范围实体
     /// </summary>
     [Table("questionnaire_customer")]
-    public class QuestionnaireCustomerEntity : BaseEntity<long>
+    public partial class QuestionnaireCustomerEntity : BaseEntity<long>
     {
         /// <summary>
         /// 客户Id

@@ -10,7 +10,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 问卷实体
     /// </summary>
     [Table("questionnaire")]
-    public class QuestionnaireEntity : BaseEntity<long>
+    public partial class QuestionnaireEntity : BaseEntity<long>
     {
         /// <summary>
         /// 问卷标题

@@ -12,7 +12,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 问卷填写信息实体
     /// </summary>
     [Table("questionnaire_info")]
-    public class QuestionnaireInfoEntity : BaseEntity<long>
+    public partial class QuestionnaireInfoEntity : BaseEntity<long>
     {
         /// <summary>
         /// 应用Id

@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 问卷模块实体
     /// </summary>
     [Table("questionnaire_module")]
-    public class QuestionnaireModuleEntity : BaseEntity<long>
+    public partial class QuestionnaireModuleEntity : BaseEntity<long>
     {
         /// <summary>
         /// 问卷Id

@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 问卷联动题目
     /// </summary>
     [Table("questionnaire_topic_correlation")]
-    public class QuestionnaireTopicCorrelationEntity : BaseEntity<long>
+    public partial class QuestionnaireTopicCorrelationEntity : BaseEntity<long>
     {
         /// <summary>
         /// 问卷Id

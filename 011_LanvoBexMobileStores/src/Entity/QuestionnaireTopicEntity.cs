@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 问卷题组实体
     /// </summary>
     [Table("questionnaire_topic")]
-    public class QuestionnaireTopicEntity : BaseEntity<long>
+    public partial class QuestionnaireTopicEntity : BaseEntity<long>
     { 
         /// <summary>
         /// 问卷Id

@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 问卷题目选项
     /// </summary>
     [Table("questionnaire_topic_option")]
-    public class QuestionnaireTopicOptionEntity : BaseEntity<long>
+    public partial class QuestionnaireTopicOptionEntity : BaseEntity<long>
     {
         /// <summary>
         /// 问卷Id

@@ -4,7 +4,7 @@ namespace LanvoBex.Mobile.Stores.Entity;
 /// 最近开单商品
 /// </summary>
 [SQLite.Table("sale_recent_sedo_prod")]
-public class RecentSedoProdEntity : BaseEntity<long>
+public partial class RecentSedoProdEntity : BaseEntity<long>
 {
     /// <summary>
     /// 客户ID

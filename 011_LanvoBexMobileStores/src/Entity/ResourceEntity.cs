@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 资源文件实体
     /// </summary>
     [Table("source")]
-    public class ResourceEntity : BaseEntity<long>
+    public partial class ResourceEntity : BaseEntity<long>
     {
         /// <summary>
         /// Id

@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// <summary>
     /// Reads decimals leniently: a JSON null becomes 0 instead of throwing.
     /// </summary>
-    internal class SafetyDecimalConverter : JsonConverter<decimal>
+    internal partial class SafetyDecimalConverter : JsonConverter<decimal>
     {
         public override void WriteJson(JsonWriter writer, decimal value, JsonSerializer serializer)
         {

@@ -10,7 +10,7 @@ namespace LanvoBex.Mobile.Stores.Entity;
 /// 大客户线上开单表身表
 /// </summary>
 [Table("sale_order_detail")]
-public class SaleOrderDetailEntity : BaseEntity<long>
+public partial class SaleOrderDetailEntity : BaseEntity<long>
 {
     /// <summary>
     /// KId字段

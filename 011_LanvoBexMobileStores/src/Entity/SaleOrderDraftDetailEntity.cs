@@ -4,7 +4,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 大客户线上开单草稿表身表
     /// </summary>
     [SQLite.Table("sale_order_draft_detail")]
-    public class SaleOrderDraftDetailEntity : BaseEntity<long>
+    public partial class SaleOrderDraftDetailEntity : BaseEntity<long>
     {
         /// <summary>
         /// KId字段

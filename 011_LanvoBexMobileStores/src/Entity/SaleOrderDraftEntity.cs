@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 大客户线上开单草稿表主档
     /// </summary>
     [SQLite.Table("sale_order_draft")]
-    public class SaleOrderDraftEntity : BaseEntity<long>
+    public partial class SaleOrderDraftEntity : BaseEntity<long>
     {
         /// <summary>
         /// 公司名称

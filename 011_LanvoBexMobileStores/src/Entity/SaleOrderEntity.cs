@@ -9,7 +9,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 大客户线上开单表主档
     /// </summary>
     [SQLite.Table("sale_order")]
-    public class SaleOrderEntity : BaseEntity<long>
+    public partial class SaleOrderEntity : BaseEntity<long>
     {
         /// <summary>
         /// 公司名称

@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 大客户线上开单单据状态记录
     /// </summary>
     [Table("sale_order_status_log")]
-    public class SaleOrderStatusLogEntity : BaseEntity<long>
+    public partial class SaleOrderStatusLogEntity : BaseEntity<long>
     {
         /// <summary>
         /// KId字段

@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// <summary>
     /// 销售标准基类
     /// </summary>
-    public abstract class SaleStandardBaseEntity : BaseEntity<long>
+    public abstract partial class SaleStandardBaseEntity : BaseEntity<long>
     {
 
         /// <summary>

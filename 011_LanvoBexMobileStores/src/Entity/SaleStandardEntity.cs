@@ -10,7 +10,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// listed on that property.
     /// </summary>
     [Table("sale_standard")]
-    public class SaleStandardEntity : BaseEntity<long>
+    public partial class SaleStandardEntity : BaseEntity<long>
     {
         /// <summary>
         /// 订单Id
@@ -73,27 +73,6 @@ namespace LanvoBex.Mobile.Stores.Entity
         /// 状态(1新建2审核3作废)
         /// </summary>
         public int Status { get; set; }
-
-        /// <summary>
-        /// 状态文本
-        /// </summary>
-        [Ignore]
-        public string StatusText
-        {
-            get
-            {
-                // Display text for Status, not stored because of [Ignore]. Codes outside 1 to 3,
-                // including the default 0, give an empty string rather than throwing, so a new
-                // code shows as blank until it is added here.
-                return Status switch
-                {
-                    1 => "新建",
-                    2 => "审核",
-                    3 => "作废",
-                    _ => string.Empty,
-                };
-            }
-        }
 
         /// <summary>
         /// 备注信息

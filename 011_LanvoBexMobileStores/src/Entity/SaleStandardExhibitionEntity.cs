@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 排面类陈列标准明细本地实体
     /// </summary>
     [Table("sale_standard_exhibition")]
-    public class SaleStandardExhibitionEntity : SaleStandardBaseEntity
+    public partial class SaleStandardExhibitionEntity : SaleStandardBaseEntity
     {
         /// <summary>
         /// 流水号

@@ -13,7 +13,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// wrappers that run Newtonsoft.Json on every get and set.
     /// </summary>
     [Table("sale_standard_info")]
-    public class SaleStandardInfoEntity : BaseEntity<long>
+    public partial class SaleStandardInfoEntity : BaseEntity<long>
     {
         /// <summary>
         /// 主键（Id标识列）
@@ -306,23 +306,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// also gives 0, because the out value is zero on failure. Writing passes the value through
     /// unchanged.
     /// </summary>
-    internal class SafetyDecimalConverter : JsonConverter<decimal>
+    internal partial class SafetyDecimalConverter : JsonConverter<decimal>
     {
-        public override void WriteJson(JsonWriter writer, decimal value, JsonSerializer serializer)
-        {
-            writer.WriteValue(value);
-        }
-
-        public override decimal ReadJson(JsonReader reader, Type objectType, decimal existingValue, bool hasExistingValue, JsonSerializer serializer)
-        {
-            if (reader.TokenType == JsonToken.Null)
-            {
-                return decimal.Zero;
-            }
-
-            decimal.TryParse(reader.Value?.ToString(), out var num);
-
-            return num;
-        }
     }
 }

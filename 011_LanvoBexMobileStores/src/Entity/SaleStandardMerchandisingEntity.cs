@@ -10,7 +10,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 陈列类陈列标准明细本地实体
     /// </summary>
     [Table("sale_standard_merchandising")]
-    public class SaleStandardMerchandisingEntity : SaleStandardBaseEntity
+    public partial class SaleStandardMerchandisingEntity : SaleStandardBaseEntity
     {
         /// <summary>
         /// 流水号

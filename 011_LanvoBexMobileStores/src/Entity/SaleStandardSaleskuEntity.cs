@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 销售单元类陈列标准明细本地实体
     /// </summary>
     [Table("sale_standard_salesku")]
-    public class SaleStandardSaleskuEntity : SaleStandardBaseEntity
+    public partial class SaleStandardSaleskuEntity : SaleStandardBaseEntity
     {
         /// <summary>
         /// 流水号

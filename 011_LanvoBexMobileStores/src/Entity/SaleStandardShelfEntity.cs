@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 货架类陈列标准明细本地实体
     /// </summary>
     [Table("sale_standard_shelf")]
-    public class SaleStandardShelfEntity : SaleStandardBaseEntity
+    public partial class SaleStandardShelfEntity : SaleStandardBaseEntity
     {
         /// <summary>
         /// 流水号

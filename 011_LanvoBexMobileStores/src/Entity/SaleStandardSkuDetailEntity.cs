@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using LanvoBex.Mobile.Common.Extensions;
-using LanvoBex.Mobile.Data.Models.SaleStandards.Detail;
 using LanvoBex.Mobile.Stores.Extensions;
 using Newtonsoft.Json;
 using SQLite;

@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// SKU类陈列标准明细本地实体
     /// </summary>
     [Table("sale_standard_sku")]
-    public class SaleStandardSkuEntity : SaleStandardBaseEntity
+    public partial class SaleStandardSkuEntity : SaleStandardBaseEntity
     {
         /// <summary>
         /// 流水号

@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 大客户线上开单表身表扩展
     /// </summary>
     [SQLite.Table("sedo_detail_ext")]
-    public class SedoDetailExtEntity : BaseEntity<long>
+    public partial class SedoDetailExtEntity : BaseEntity<long>
     {
         /// <summary>
         /// 销售明细Id

@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 大客户线上开单表扩展
     /// </summary>
     [SQLite.Table("sedo_ext")]
-    public class SedoExtEntity : BaseEntity<long>
+    public partial class SedoExtEntity : BaseEntity<long>
     {
         /// <summary>
         /// 发票号

@@ -9,7 +9,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 大客户线上开单表身表
     /// </summary>
     [SQLite.Table("sedo_order_detail")]
-    public class SedoOrderDetailEntity : BaseEntity<long>
+    public partial class SedoOrderDetailEntity : BaseEntity<long>
     {
         /// <summary>
         /// KId字段

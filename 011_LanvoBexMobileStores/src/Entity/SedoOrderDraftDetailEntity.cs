@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 大客户线上开单草稿表身表
     /// </summary>
     [SQLite.Table("sedo_order_draft_detail")]
-    public class SedoOrderDraftDetailEntity : BaseEntity<long>
+    public partial class SedoOrderDraftDetailEntity : BaseEntity<long>
     {
         /// <summary>
         /// KId字段

@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 大客户线上开单草稿表主档
     /// </summary>
     [SQLite.Table("sedo_order_draft")]
-    public class SedoOrderDraftEntity : BaseEntity<long>
+    public partial class SedoOrderDraftEntity : BaseEntity<long>
     {
         /// <summary>
         /// 公司名称

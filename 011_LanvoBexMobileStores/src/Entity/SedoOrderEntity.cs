@@ -13,7 +13,7 @@ namespace LanvoBex.Mobile.Stores.Entity;
 /// renaming a property changes the stored column.
 /// </summary>
 [TableAttribute("sedo_order")]
-public class SedoOrderEntity : BaseEntity<long>
+public partial class SedoOrderEntity : BaseEntity<long>
 {
     /// <summary>
     /// 生产批次

@@ -1,6 +1,5 @@
 using LanvoBex.Mobile.Data.Models;
 using SQLite;
-using static LanvoBex.Mobile.Data.Utility;
 
 namespace LanvoBex.Mobile.Stores.Entity
 {
@@ -8,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 用户商品收藏
     /// </summary>
     [Table("user_product_favorite")]
-    public class UserProductFavoriteEntity: BaseEntity<long>
+    public partial class UserProductFavoriteEntity: BaseEntity<long>
     {
         /// <summary>
         /// 公司Id

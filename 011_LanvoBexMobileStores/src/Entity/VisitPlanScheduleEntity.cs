@@ -8,7 +8,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// 拜访计划实体
     /// </summary>
     [Table("visitplan_schedule")]
-    public class VisitPlanScheduleEntity : BaseEntity<long>
+    public partial class VisitPlanScheduleEntity : BaseEntity<long>
     {
         /// <summary>
         /// 拜访客户计划Id

@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Entity
     /// customer linked.
     /// </summary>
     [Table("fc_customer_rel")]
-    public class ZalnotixCustomerRelEntity : BaseEntity<long>
+    public partial class ZalnotixCustomerRelEntity : BaseEntity<long>
     {
         /// <summary>
         /// FC网点ID

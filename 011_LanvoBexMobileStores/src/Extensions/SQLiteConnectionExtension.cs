@@ -8,13 +8,11 @@ using System.Linq;
 using System.Linq.Expressions;
 using LanvoBex.Mobile.Stores.ORM;
 using LanvoBex.Mobile.Stores.Common;
-using static LanvoBex.Mobile.Stores.Enums.Enumerations;
 using Newtonsoft.Json;
-using LanvoBex.Mobile.Stores.Service.RequestRelay;
 
 namespace LanvoBex.Mobile.Stores.Extensions
 {
-    public static class SQLiteConnectionExtension
+    public static partial class SQLiteConnectionExtension
     {
         #region private
         public static TableQuery<TEntity> WhereIf<TEntity>(this TableQuery<TEntity> @this
@@ -374,78 +372,6 @@ namespace LanvoBex.Mobile.Stores.Extensions
             // A null or empty where counts every row whose State is not Default.
             return @this.ExecuteScalar<int>("select count(1) from " + tableName + " where " + where + " ", parameters.ToArray());
         }
-        public static List<CustomerChannelTypeBranchRelModel> GetCustomerChannelTypeBranchRelModel(this SQLiteConnection @this
-                                                        , IAppScaffold appScaffold
-                                                        , long? custMdpId = null
-                                                        , List<long> businessLineIdIds = null)
-        {
-            string notLikeCode = "";
-            // Distributor users have business lines whose code starts with "DLA" left out, except
-            // company 2752. An empty notLikeCode means no prefix filter is applied.
-            if (appScaffold.BelongType == BelongTypeEnum.Distributor.GetIntValue() && appScaffold.CompanyId != 2752L)
-            {
-                notLikeCode = "DLA";
-            }
-            // Despite the variable name, this list holds the valid customer channel types. These
-            // are joined as c below.
-            var businessLines = @this.Where<CustomerChannelTypeEntity>(r => r.IsValid)
-                                        .ToList();
-            List<BusinessLineEntity> bussLines;
-
-            // With explicit ids, only those valid lines are used. Otherwise every valid business
-            // line is used.
-            if (businessLineIdIds?.Count > 0)
-            {
-                bussLines = @this.GetEntities<BusinessLineEntity, long>(businessLineIdIds, (query, para) =>
-                {
-                    query = query.Where(p => para.Contains(p.Id));
-                    query = query.WhereIf(!notLikeCode.IsNull(), r => !r.Code.StartsWith(notLikeCode));
-                    return query;
-                }, isValid: true)
-                    .ToList();
-            }
-            else
-            {
-                bussLines = @this.GetEntities<BusinessLineEntity>(query =>
-                {
-                    query = query.WhereIf(!notLikeCode.IsNull(), r => !r.Code.StartsWith(notLikeCode));
-                    query = query.Where(r => r.IsValid);
-                    return query;
-                });
-            }
-            var businessLineIds = bussLines.Select(r => r.Id).ToList();
-
-            var branchBussLines = @this.GetEntities<BranchBusinessLineRelEntity, long>(businessLineIds, (query, para) =>
-            {
-                query = query.Where(o => para.Contains(o.BussLineId));
-                // Without custMdpId, branch links for every MdpId are kept.
-                query = query.WhereIf(custMdpId.HasValue, p => p.CustMdpId == custMdpId.Value);
-                return query;
-            }).ToList();
-            var bussCustChannelTypes = @this.GetEntities<CustomerTypeChannelTypeRelEntity, long>(businessLineIds, (query, para) => query.Where(o => para.Contains(o.BussLineId)), isValid: true)
-                                .ToList();
-
-            // These are inner joins, so a channel type or line missing from any list drops the
-            // row. The result has one model per matching branch link and channel-type link pair.
-            // Line BL001 keeps only channel types whose code is in ChannelTypeCpCodes, while other
-            // lines keep all of theirs.
-            var query = from a in branchBussLines
-                        join r in bussCustChannelTypes on a.BussLineId equals r.BussLineId
-                        join b in bussLines on r.BussLineId equals b.Id
-                        join c in businessLines on r.CustChannelTypeId equals c.Id
-                        where (b.Code != "BL001" || WorkableCodes.ChannelTypeCpCodes.Contains(c.Code))
-                        select new CustomerChannelTypeBranchRelModel
-                        {
-                            MdpId = a.CustMdpId,
-                            BussLineId = b.Id,
-                            BussLineCode = b.Code,
-                            BussLineName = b.Name,
-                            CustomerChannelTypeId = c.Id,
-                            CustomerChannelTypeName = c.Name,
-                            CustomerChannelTypeCode = c.Code
-                        };
-            return query.ToList();
-        }
         public static List<T> GetScalars<TEntity, T>(this SQLiteConnection @this, string where, List<object> parameters, string field = "Id")
         where TEntity : BaseEntity<long>, new()
         where T : struct => @this.GetScalars<TEntity, long, T>(where, parameters, field);
@@ -617,33 +543,5 @@ namespace LanvoBex.Mobile.Stores.Extensions
             }
         }
         #endregion       
-        public static void DeleteCustExtends(this SQLiteConnection conn, List<long> unChangeCustIds)
-        {
-            if (unChangeCustIds.Count > 0)
-            {
-                conn.BeachDelete<CustomerAddressEntity, long>(unChangeCustIds, "CustId");
-                conn.BeachDelete<CustomerConsumerEntity, long>(unChangeCustIds, "CustId");
-                conn.BeachDelete<CustomerContactEntity, long>(unChangeCustIds, "CustId");
-                conn.BeachDelete<CustomerEmployeeRelEntity, long>(unChangeCustIds, "CustId");
-                // Customer-type links are matched on ParentCustId, while the other tables use
-                // CustId.
-                conn.BeachDelete<CustomerDalviTorCustomerRelEntity, long>(unChangeCustIds, "ParentCustId");
-                conn.BeachDelete<CustomerPhotoEntity, long>(unChangeCustIds, "CustId");
-                conn.BeachDelete<CustomerSaleProdLineEntity, long>(unChangeCustIds, "CustId");
-                //极速版进销存用
-                var tempCustomerIds = unChangeCustIds.Where(r => r > 2000000000L).ToList();
-                // Only ids above 2000000000 go through the std-ext cleanup below.
-                if (tempCustomerIds.Count > 0)
-                {
-                    conn.BeachDelete<CustomerStdExtEntity, long>(tempCustomerIds, "StdCustId");
-                    // The ids are bound as parameters and field selects CustomerId, so the
-                    // follow-up deletes use CustomerId values, not StdCustId.
-                    var exitCustIds = conn.GetScalars<CustomerStdExtEntity, long>(" StdCustId in (" + string.Join(",", tempCustomerIds.Select(r => "?")) + ")", tempCustomerIds.Select(r => (object)r).ToList()
-                                                        , field: "CustomerId");
-                    conn.BeachDelete<CustomerStdExtEmpEntity, long>(exitCustIds, "CustId");
-                    conn.BeachDelete<CustomerStdContactEntity, long>(exitCustIds, "CustId");
-                }
-            }
-        }
     }
 }

@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Extensions
     /// <summary>
     /// 销售订单扩展类
     /// </summary>
-    public static class SedoExtensions
+    public static partial class SedoExtensions
     {
         /// <summary>
         /// 创建采购行数据存储实体

@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Data.Entity;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Extensions;
 using LanvoBex.Mobile.Stores.Interface;
@@ -16,7 +15,7 @@ namespace LanvoBex.Mobile.Stores.Helpers
     /// 基础数据访问助手，
     /// 项目有多个页面需要访问这些基础数据的时候避免编写重复的代码。
     /// </summary>
-    class BaseDataHelper
+    partial class BaseDataHelper
     {
         #region 私有实例变量
 
@@ -28,33 +27,8 @@ namespace LanvoBex.Mobile.Stores.Helpers
             PageIndex = 1,
             PageSize = int.MaxValue
         };
-
         #endregion
-
         #region 标准客户数据
-
-        /// <summary>
-        /// Collects standard-type customers from two lookups: the rows named by terminalIds, and
-        /// the rows named by ids plus each terminal's StdCustId. Rows of any other Type are dropped
-        /// from both lookups, so a non-standard terminal contributes only its parent.
-        /// </summary>
-        public static async Task<List<CustomerEntity>> GetStandardCustomerList(CustomerService customerService, List<long> ids, List<long> terminalIds = null)
-        {
-            var res = new List<CustomerEntity>();
-            var terminals = await customerService.GetEntitiesByIdsAsync(terminalIds);
-            res.AddRange(terminals.Where(o => o.Type == CustomerType.Standard));
-
-            ids = ids ?? new List<long>();
-            // Each terminal's StdCustId is queued here so the second query loads the standard
-            // parents of the terminals.
-            ids.AddRange(terminals?.Select(t => t.StdCustId));
-
-            // Distinct keeps one parent from being requested several times, e.g. ids {5} with two
-            // terminals whose StdCustId is 5 queries id 5 once.
-            var standards = await customerService.GetEntitiesByIdsAsync(ids.Distinct().ToList());
-            res.AddRange(standards.Where(o => o.Type == CustomerType.Standard));
-            return res;
-        }
         #endregion
 
         #region 客户小类
@@ -352,29 +326,6 @@ namespace LanvoBex.Mobile.Stores.Helpers
             .ToListAsync();
 
             return entity;
-        }
-
-        /// <summary>
-        /// 通过名称获取最大层级的地区实体
-        /// </summary>
-        public static RegionEntity GetHighLevelRegionByName(SQLiteConnection connect, string provinceName, string cityName, string countyName)
-        {
-            // Candidate full names run from deepest to shallowest, e.g. "P", "C" and "D" give
-            // "P/C/D", "P/C" and "P". A null name interpolates as empty, so a null county yields
-            // "P/C/", which matches only if a FullName is stored in that form.
-            var fullAdds = new List<string>();
-            var fullAdd1 = $"{provinceName}/{cityName}/{countyName}";
-            fullAdds.Add(fullAdd1);
-
-            var fullAdd2 = $"{provinceName}/{cityName}";
-            fullAdds.Add(fullAdd2);
-
-            var fullAdd3 = $"{provinceName}";
-            fullAdds.Add(fullAdd3);
-
-            // Of the valid rows whose FullName equals one of the candidates, the one with the
-            // largest Level wins; with no match the result is null.
-            return connect.Where<RegionEntity>(t => t.IsValid && fullAdds.Contains(t.FullName))?.OrderByDescending(o => o.Level)?.FirstOrDefault();
         }
         #endregion
 

@@ -1,7 +1,6 @@
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Extensions;
-using LanvoBex.Mobile.Stores.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -8,7 +8,7 @@ namespace LanvoBex.Mobile.Stores.Interface
     /// <summary>
     /// Local store of activity detail rows, keyed by a long id, searched by page.
     /// </summary>
-    public interface IActivityDetailService : IBaseService<long, ActivityDetailEntity>
+    public partial interface IActivityDetailService : IBaseService<long, ActivityDetailEntity>
     {
         /// <summary>
         /// Page number and page size choose which slice of the matching rows comes back.

@@ -12,7 +12,7 @@ namespace LanvoBex.Mobile.Stores.Interface
     /// <summary>
     /// Non-generic base, so a service can be initialized without naming its key or entity type.
     /// </summary>
-    public interface IBaseService
+    public partial interface IBaseService
     {
         /// <summary>
         /// Items and the query parameter are plain objects, so each implementation fixes their
@@ -26,7 +26,7 @@ namespace LanvoBex.Mobile.Stores.Interface
     /// Entities must derive from BaseEntity with the same key type and have a parameterless
     /// constructor.
     /// </summary>
-    public interface IBaseService<TKey, TEntity> : IBaseService where TEntity : BaseEntity<TKey>, new()
+    public partial interface IBaseService<TKey, TEntity> : IBaseService where TEntity : BaseEntity<TKey>, new()
     {
         Task CreateAsync(TEntity entity);
 

@@ -8,7 +8,7 @@ namespace LanvoBex.Mobile.Stores.Interface
     /// <summary>
     /// Address lookups take several customer ids at once and filter by a single address type.
     /// </summary>
-    public interface ICustomerAddressService: IBaseService<long,CustomerAddressEntity>
+    public partial interface ICustomerAddressService: IBaseService<long,CustomerAddressEntity>
     {
         /// <summary>
         /// 按客户查询

@@ -15,7 +15,7 @@ namespace LanvoBex.Mobile.Stores.Interface
     /// <summary>
     /// 客户业务接口
     /// </summary>
-    public interface ICustomerService : IBaseService<long, CustomerEntity>
+    public partial interface ICustomerService : IBaseService<long, CustomerEntity>
     {
         /// <summary>
         /// 获取餐饮经销商客户分页列表

@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 
 namespace LanvoBex.Mobile.Stores.Interface
 {
-    public interface ICustomerTimelineService : IBaseService<long, CustomerTimelineEntity>
+    public partial interface ICustomerTimelineService : IBaseService<long, CustomerTimelineEntity>
     {
         /// <summary>
         /// Builds a timeline entry from a DTO rather than taking the entity directly.

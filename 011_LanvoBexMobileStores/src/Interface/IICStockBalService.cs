@@ -8,7 +8,7 @@ namespace LanvoBex.Mobile.Stores.Interface
     /// Stock is looked up by distributor, company and warehouse; the product id list is optional
     /// and defaults to null.
     /// </summary>
-    public interface IICStockBalService : IBaseService<long, ICStockBalEntity>
+    public partial interface IICStockBalService : IBaseService<long, ICStockBalEntity>
     {
         /// <summary>
         /// 获取产品库存

@@ -1,14 +1,13 @@
 using LanvoBex.Mobile.Data.Models.Product;
 using LanvoBex.Mobile.Data.Request.Product;
 using LanvoBex.Mobile.Stores.Entity;
-using LanvoBex.Mobile.Stores.QueryDto;
 using SQLite;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
 namespace LanvoBex.Mobile.Stores.Interface
 {
-    public interface IProductService : IBaseService<long, ProductEntity>
+    public partial interface IProductService : IBaseService<long, ProductEntity>
     {
         /// <summary>
         /// Returns line DTOs, whereas the paged product query returns entities.

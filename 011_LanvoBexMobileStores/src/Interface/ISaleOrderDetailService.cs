@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 
 namespace LanvoBex.Mobile.Stores.Interface
 {
-    public interface ISaleOrderDetailService : IBaseService<long, SaleOrderDetailEntity>
+    public partial interface ISaleOrderDetailService : IBaseService<long, SaleOrderDetailEntity>
     {
         /// <summary>
         /// Removes detail rows by their parent bill id, not by their own id.

@@ -10,7 +10,7 @@ namespace LanvoBex.Mobile.Stores.Interface
     /// All three queries take the same sedo id and return separate views of it: status change
     /// records, status logs and print logs.
     /// </summary>
-    public interface ISedoStatusLogService : IBaseService<long, SedoOrderStatusLogEntity>
+    public partial interface ISedoStatusLogService : IBaseService<long, SedoOrderStatusLogEntity>
     {
 
         /// <summary>

@@ -4,21 +4,19 @@ using SQLite;
 
 namespace LanvoBex.Mobile.Stores.ORM
 {
-    public interface IEntity<TKey>
+    public partial interface IEntity<TKey>
     {
-        TKey Id { get; set; }
     }
 
-    public interface IRepositoryService
+    public partial interface IRepositoryService
     {
-        DbContextBase DbContext { get; }
     }
 
     /// <summary>
     /// The new() constraint lets the store build entities itself when it reads rows back from a
     /// query.
     /// </summary>
-    public interface IRepository<TKey, TEntity> where TEntity : IEntity<TKey>, new()
+    public partial interface IRepository<TKey, TEntity> where TEntity : IEntity<TKey>, new()
     {
         Task CreateAsync(TEntity entity);
         Task CreateAsync(IList<TEntity> entities);

@@ -12,7 +12,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// Stores ActivityCheckPhotoEntity rows keyed by long and queues each loaded photo's image for
     /// download.
     /// </summary>
-    public class ActivityCheckPhotoService : BaseService<long, ActivityCheckPhotoEntity>, IActivityCheckPhotoService
+    public partial class ActivityCheckPhotoService : BaseService<long, ActivityCheckPhotoEntity>, IActivityCheckPhotoService
     {
         public ActivityCheckPhotoService(DbContextBase dbContextBase)
             : base(dbContextBase)

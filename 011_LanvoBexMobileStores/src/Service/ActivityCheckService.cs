@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// No overrides, so activity check records get BaseService behaviour unchanged, keyed by long.
     /// </summary>
-    public class ActivityCheckService : BaseService<long, ActivityCheckEntity>, IActivityCheckService
+    public partial class ActivityCheckService : BaseService<long, ActivityCheckEntity>, IActivityCheckService
     {
         public ActivityCheckService(DbContextBase dbContextBase)
             : base(dbContextBase)

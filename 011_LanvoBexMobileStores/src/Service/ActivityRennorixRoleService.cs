@@ -8,7 +8,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// ActivityRennorixRoleEntity rows keyed by long; with no overrides, all storage behaviour comes
     /// from BaseService.
     /// </summary>
-    public class ActivityRennorixRoleService : BaseService<long, ActivityRennorixRoleEntity>, IActivityRennorixRoleService
+    public partial class ActivityRennorixRoleService : BaseService<long, ActivityRennorixRoleEntity>, IActivityRennorixRoleService
     {
         public ActivityRennorixRoleService(DbContextBase dbContextBase)
             : base(dbContextBase)

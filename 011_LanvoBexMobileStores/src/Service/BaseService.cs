@@ -14,7 +14,7 @@ using System.Threading.Tasks;
 
 namespace LanvoBex.Mobile.Stores.Service
 {
-    public class BaseService<TKey, TEntity> : IBaseService<TKey, TEntity>
+    public partial class BaseService<TKey, TEntity> : IBaseService<TKey, TEntity>
         where TKey : IComparable<TKey>, IEquatable<TKey>
         where TEntity : BaseEntity<TKey>, new()
     {
@@ -56,15 +56,8 @@ namespace LanvoBex.Mobile.Stores.Service
         {
             await Repository.CreateOrUpdateAsync(entity);
         }
-
         #endregion 新增
-
         #region 初始化
-
-        public void BeachDelete(SQLiteConnection connection, List<TKey> keys)
-        {
-            connection.BeachDelete<TKey, TEntity, TKey>(keys, "Id");
-        }
 
         /// <summary>
         /// By default this selects invalid items; DeleteValid skips deleting when it returns null.

@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// BatchDetailService
     /// </summary>
-    public class BatchDetailService : BaseService<long, BatchDetailEntity>
+    public partial class BatchDetailService : BaseService<long, BatchDetailEntity>
     {
         public BatchDetailService(DbContextBase dbContextBase) : base(dbContextBase)
         {

@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// Bill type records keyed by long; there is no service interface, only BaseService members.
     /// </summary>
-    public class BillTypeService : BaseService<long, BillTypeEntity>
+    public partial class BillTypeService : BaseService<long, BillTypeEntity>
     {
         public BillTypeService(DbContextBase dbContextBase)
             : base(dbContextBase)

@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// BranchBusinessLineRelEntity rows keyed by long; with no interface and no overrides, only
     /// BaseService behaviour applies.
     /// </summary>
-    public class BranchBusinessLineRelService : BaseService<long, BranchBusinessLineRelEntity>
+    public partial class BranchBusinessLineRelService : BaseService<long, BranchBusinessLineRelEntity>
     {
         public BranchBusinessLineRelService(DbContextBase dbContextBase)
              : base(dbContextBase)

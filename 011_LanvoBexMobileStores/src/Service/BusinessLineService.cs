@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// Business line records keyed by long; the interface adds nothing beyond BaseService here.
     /// </summary>
-    public class BusinessLineService : BaseService<long, BusinessLineEntity>, IBusinessLineService
+    public partial class BusinessLineService : BaseService<long, BusinessLineEntity>, IBusinessLineService
     {
         public BusinessLineService(DbContextBase dbContextBase)
             : base(dbContextBase)

@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// CarShipService
     /// </summary>
-    public class CarShipService : BaseService<long, CarShipEntity>
+    public partial class CarShipService : BaseService<long, CarShipEntity>
     {
         /// <summary>
         /// Store for CarShipEntity rows; all behaviour comes from BaseService.

@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// Chain system records keyed by long; there is no interface, only BaseService members.
     /// </summary>
-    public class ChainSystemService : BaseService<long, ChainSystemEntity>
+    public partial class ChainSystemService : BaseService<long, ChainSystemEntity>
     {
         public ChainSystemService(DbContextBase dbContextBase)
             : base(dbContextBase)

@@ -7,7 +7,7 @@ using SQLite;
 
 namespace LanvoBex.Mobile.Stores.Service
 {
-    public class CompanyProductService : BaseService<long, CompanyProductEntity>, ICompanyProductService
+    public partial class CompanyProductService : BaseService<long, CompanyProductEntity>, ICompanyProductService
     {
         public CompanyProductService(DbContextBase dbContextBase) : base(dbContextBase)
         {

@@ -8,7 +8,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// CompanyRegionRelEntity rows keyed by long; with no overrides, reads and writes follow
     /// BaseService unchanged.
     /// </summary>
-    public class CompanyRegionRelService : BaseService<long, CompanyRegionRelEntity>, ICompanyRegionRelService
+    public partial class CompanyRegionRelService : BaseService<long, CompanyRegionRelEntity>, ICompanyRegionRelService
     {
         public CompanyRegionRelService(DbContextBase dbContextBase)
             : base(dbContextBase)

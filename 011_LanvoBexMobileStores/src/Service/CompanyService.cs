@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// Company records keyed by long; all behaviour comes from BaseService with no overrides.
     /// </summary>
-    public class CompanyService : BaseService<long, CompanyEntity>, ICompanyService
+    public partial class CompanyService : BaseService<long, CompanyEntity>, ICompanyService
     {
         public CompanyService(DbContextBase dbContextBase)
             : base(dbContextBase)

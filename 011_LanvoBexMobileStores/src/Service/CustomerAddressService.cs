@@ -14,7 +14,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// Stores customer addresses. Before drops sync rows for customers whose local changes are not
     /// yet uploaded.
     /// </summary>
-    public class CustomerAddressService : BaseService<long, CustomerAddressEntity>, ICustomerAddressService
+    public partial class CustomerAddressService : BaseService<long, CustomerAddressEntity>, ICustomerAddressService
     {
         public CustomerAddressService(DbContextBase dbContextBase) : base(dbContextBase)
         {
@@ -38,8 +38,6 @@ namespace LanvoBex.Mobile.Stores.Service
             }
             else return items;
         }
-
-        protected override string[] UnionKeyPropertyNames => new []{nameof(CustomerAddressEntity.CustId)};
 
         public Task<List<CustomerAddressEntity>> QueryByCustomerAsync(List<long> customerId, Data.Enums.CustomerAddressTypeEnum addressTypeEnum)
         {

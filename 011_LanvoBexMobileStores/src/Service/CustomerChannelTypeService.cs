@@ -8,7 +8,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// Customer channel type records keyed by long; with no overrides, BaseService supplies every
     /// operation.
     /// </summary>
-    public class CustomerChannelTypeService : BaseService<long, CustomerChannelTypeEntity>, ICustomerChannelTypeService
+    public partial class CustomerChannelTypeService : BaseService<long, CustomerChannelTypeEntity>, ICustomerChannelTypeService
     {
         public CustomerChannelTypeService(DbContextBase dbContextBase)
             : base(dbContextBase)

@@ -8,7 +8,7 @@ using System.Threading;
 
 namespace LanvoBex.Mobile.Stores.Service
 {
-    public class CustomerConsumerService :
+    public partial class CustomerConsumerService :
         BaseService<long, CustomerConsumerEntity>, ICustomerConsumerService
     {
         public CustomerConsumerService(DbContextBase dbContextBase) : base(dbContextBase)

@@ -12,7 +12,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// Stores customer contacts.
     /// </summary>
-    public class CustomerContactService :
+    public partial class CustomerContactService :
         BaseService<long, CustomerContactEntity>, ICustomerContactService
     {
         public CustomerContactService(DbContextBase dbContextBase) : base(dbContextBase)

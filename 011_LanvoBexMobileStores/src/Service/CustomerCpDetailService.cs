@@ -8,7 +8,7 @@ using LanvoBex.Mobile.Stores.ORM;
 
 namespace LanvoBex.Mobile.Stores.Service
 {
-    public class CustomerCpDetailService : BaseService<long, CustomerCpDetailEntity>,
+    public partial class CustomerCpDetailService : BaseService<long, CustomerCpDetailEntity>,
         ICustomerCpDetailService
     {
         public CustomerCpDetailService(DbContextBase dbContextBase) : base(dbContextBase)

@@ -13,7 +13,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// 渠道类型客户关联表——服务层
     /// </summary>
-    public class CustomerDalviTorCustomerRelService : BaseService<long, CustomerDalviTorCustomerRelEntity>, ICustomerDalviTorCustomerRelService
+    public partial class CustomerDalviTorCustomerRelService : BaseService<long, CustomerDalviTorCustomerRelEntity>, ICustomerDalviTorCustomerRelService
     {
         /// <summary>
         /// 构造函数

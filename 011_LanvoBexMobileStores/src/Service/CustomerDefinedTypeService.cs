@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// Uses BaseService behaviour with no overrides or sync filtering.
     /// </summary>
-    public class CustomerDefinedTypeService:BaseService<long,CustomerDefinedTypeEntity>,ICustomerDefinedTypeService
+    public partial class CustomerDefinedTypeService:BaseService<long,CustomerDefinedTypeEntity>,ICustomerDefinedTypeService
     {
         public CustomerDefinedTypeService(DbContextBase dbContextBase) : base(dbContextBase)
         {

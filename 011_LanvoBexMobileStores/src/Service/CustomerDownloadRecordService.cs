@@ -2,7 +2,6 @@ using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Extensions;
-using LanvoBex.Mobile.Stores.Interface.Local;
 using LanvoBex.Mobile.Stores.ORM;
 using SQLite;
 using System;
@@ -10,6 +9,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
+using LanvoBex.Mobile.Stores.Interface.Local;
 
 namespace LanvoBex.Mobile.Stores.Service
 {

@@ -8,7 +8,7 @@ using LanvoBex.Mobile.Stores.ORM;
 
 namespace LanvoBex.Mobile.Stores.Service
 {
-    public class CustomerEmployeeRelService : BaseService<long, CustomerEmployeeRelEntity>,
+    public partial class CustomerEmployeeRelService : BaseService<long, CustomerEmployeeRelEntity>,
         ICustomerEmployeeRelService
     {
         public CustomerEmployeeRelService(DbContextBase dbContextBase) : base(dbContextBase)

@@ -10,7 +10,7 @@ using System.Threading;
 
 namespace LanvoBex.Mobile.Stores.Service
 {
-    public class CustomerFbDetailService : BaseService<long, CustomerFbDetailEntity>, ICustomerFbDetailService
+    public partial class CustomerFbDetailService : BaseService<long, CustomerFbDetailEntity>, ICustomerFbDetailService
     {
         /// <param name="dbContextBase"></param>
         public CustomerFbDetailService(DbContextBase dbContextBase) : base(dbContextBase)

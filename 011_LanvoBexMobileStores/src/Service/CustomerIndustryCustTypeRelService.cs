@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// CustomerIndustryCustTypeRelEntity rows keyed by long; there is no interface and no
     /// overrides.
     /// </summary>
-    public class CustomerIndustryCustTypeRelService : BaseService<long, CustomerIndustryCustTypeRelEntity>
+    public partial class CustomerIndustryCustTypeRelService : BaseService<long, CustomerIndustryCustTypeRelEntity>
     {
         public CustomerIndustryCustTypeRelService(DbContextBase dbContextBase)
             : base(dbContextBase)

@@ -8,7 +8,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// Customer industry records keyed by long; with no overrides, storage behaviour is
     /// BaseService's alone.
     /// </summary>
-    public class CustomerIndustryService : BaseService<long, CustomerIndustryEntity>, ICustomerIndustryService
+    public partial class CustomerIndustryService : BaseService<long, CustomerIndustryEntity>, ICustomerIndustryService
     {
         public CustomerIndustryService(DbContextBase dbContextBase)
             : base(dbContextBase)

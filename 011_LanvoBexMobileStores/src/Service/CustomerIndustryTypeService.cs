@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// Customer industry type records keyed by long; there is no interface, only BaseService
     /// members.
     /// </summary>
-    public class CustomerIndustryTypeService : BaseService<long, CustomerIndustryTypeEntity>
+    public partial class CustomerIndustryTypeService : BaseService<long, CustomerIndustryTypeEntity>
     {
         public CustomerIndustryTypeService(DbContextBase dbContextBase)
             : base(dbContextBase)

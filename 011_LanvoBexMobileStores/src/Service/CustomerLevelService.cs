@@ -8,7 +8,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// Customer level records keyed by long; with no overrides, BaseService behaviour applies
     /// unchanged.
     /// </summary>
-    public class CustomerLevelService : BaseService<long, CustomerLevelEntity>, ICustomerLevelService
+    public partial class CustomerLevelService : BaseService<long, CustomerLevelEntity>, ICustomerLevelService
     {
         public CustomerLevelService(DbContextBase dbContextBase)
             : base(dbContextBase)

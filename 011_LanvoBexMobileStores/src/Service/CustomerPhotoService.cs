@@ -14,7 +14,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// 客户图片服务
     /// </summary>
-    public class CustomerPhotoService : BaseService<long, CustomerPhotoEntity>, ICustomerPhotoService
+    public partial class CustomerPhotoService : BaseService<long, CustomerPhotoEntity>, ICustomerPhotoService
     {
         /// <summary>
         /// 用来检查

@@ -9,7 +9,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// 客户销售产品线表——服务层
     /// </summary>
-    public class CustomerSaleProdLineService : BaseService<long, CustomerSaleProdLineEntity>, ICustomerSaleProdLineService
+    public partial class CustomerSaleProdLineService : BaseService<long, CustomerSaleProdLineEntity>, ICustomerSaleProdLineService
     {
         /// <summary>
         /// 构造函数

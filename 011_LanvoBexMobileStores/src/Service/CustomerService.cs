@@ -21,10 +21,8 @@ using LanvoBex.Mobile.Data.Models.Customer.Employ;
 using LanvoBex.Mobile.Stores.Dto;
 using System.Text;
 using LanvoBex.Mobile.Stores.Common;
-using LanvoBex.Mobile.Stores.QueryDto;
 using SQLite;
 using LanvoBex.Mobile.Common;
-using LanvoBex.Mobile.Data.Interfaces;
 
 namespace LanvoBex.Mobile.Stores.Service
 {
@@ -48,11 +46,6 @@ namespace LanvoBex.Mobile.Stores.Service
             appScaffold = StoreRoom.Default.AppScaffold;
             _idAppService = new Stores.AppService.IdAppService(dbContextBase);
         }
-
-        /// <summary>
-        ///     实现保留误签退门店的数据
-        /// </summary>
-        protected override Expression<Func<CustomerEntity, bool>> KeepDataStateExpression { get => r => r.LocalId != 0 || (r.VisitDate == DateTime.Today); }
 
         /// <summary>
         /// 保存数据之前的处理
@@ -85,74 +78,6 @@ namespace LanvoBex.Mobile.Stores.Service
                 customer.PinyinAbbr = PinyinHelper.GetInitial(customer.Name);
             }
             return base.Before(connection, items, isFull, cancellationToken);
-        }
-
-        /// <summary>
-        /// 修改数据前保留部分数据
-        /// </summary>
-        /// <param name="context">数据库连接</param>
-        /// <param name="target">新的数据</param>
-        /// <param name="old">原来的数据</param>
-        protected override void KeepDataState(SQLiteConnection context, CustomerEntity target, CustomerEntity old)
-        {
-            // LocalId always survives a download. The visit fields survive only when the old row
-            // was visited today.
-            target.LocalId = old.LocalId;
-            if (old.VisitDate == DateTime.Today)
-            {
-                // Only visit rows from today that are not Unchanged keep HasVisit and the visit
-                // dates.
-                var signInCount = context.Count<VisitEntity>(query => query.Where(r => r.CustId == target.Id && r.VisitDate == DateTime.Today && r.State != EntityState.Unchanged));
-                if (signInCount > 0)
-                {
-                    target.HasVisit = old.HasVisit;
-                    target.VisitDate = old.VisitDate;
-                    target.MyVisitDate = old.MyVisitDate;
-                }
-                // ActivityStatus is kept if any non-Unchanged check exists for the shop, whatever
-                // its date.
-                var checkCount = context.Count<ActivityCheckEntity>(query => query.Where(r => r.ShopId == target.Id && r.State != EntityState.Unchanged));
-                if (checkCount > 0)
-                {
-                    target.ActivityStatus = old.ActivityStatus;
-                }
-            }
-        }
-        /// <summary>
-        /// cp门店查询-定位排序是否---尝试优化（修改标准门店不生成新的门店信息）
-        /// </summary>
-        /// <param name="connect"></param>
-        /// <param name="condition"></param>
-        /// <returns></returns>
-        private Tuple<List<CustomerDistance>, int> GetCpCustomer(SQLiteConnection connect, Data.Request.Customer.Cp.ListQueryCondition condition)
-        {
-            // Requires Latitude and Longitude to have values. Pages are 1-based; PageNum 3 with
-            // PageSize 20 skips 40 rows and takes 20. The count is the full matched total.
-            if (condition.PageNum == 1 || null == cpDistance)
-            {
-                var customerPName = "cust";
-                var whereInfo = GetCPQuery(condition, customerPName);
-                var getFields = new List<string>()
-                {
-                     customerPName+".Id",customerPName+".Latitude",customerPName+".Longitude",customerPName+".HasVisit","0 as Distance"
-                };
-                // Distance is selected as 0 and computed in memory below.
-                var getDistanceSql = $"select "+string.Join(",",getFields)+" from customer as "+customerPName+"";
-                getDistanceSql += " " + whereInfo.Item1;
-                var dataList = connect.Query<CustomerDistance>(getDistanceSql, whereInfo.Item2.ToArray());
-                dataList.ForEach((item) =>
-                {
-                    item.Distance = GetDistance(condition.Latitude.Value, condition.Longitude.Value, item.Latitude, item.Longitude);
-                });
-                //按照位置进行排序
-                dataList=dataList.OrderByDescending(r=>r.HasVisit).ThenBy(r=>r.Distance)?.ToList();
-                //然后对已签到的门店按签到时间降序
-                this.OrderBySignTime(connect,dataList,r => r.HasVisit, r => r.Id);
-                // The order is visited shops first, then nearest; then the visited shops are
-                // reordered by latest sign-in.
-                cpDistance = dataList;
-            }
-            return new Tuple<List<CustomerDistance>, int>(cpDistance.Skip((condition.PageNum - 1) * condition.PageSize).Take(condition.PageSize).ToList(), cpDistance.Count);
         }
         /// <summary>
         /// Only the leading run of visited items is reordered, in place. It stops at the first
@@ -288,65 +213,6 @@ namespace LanvoBex.Mobile.Stores.Service
         }
 
         /// <summary>
-        /// C端客户的查询：定位查询
-        /// </summary>
-        public Data.Models.PagedResultDto<Data.Models.Customer.Cp.ListItemDto> GetConsumerCustomerPage(SQLiteConnection connect, Data.Request.Customer.Cp.ListQueryCondition condition)
-        {
-            var customerPName = "cust";
-            var getFields = GetListItemDtoSelectFields(customerPName);
-            // The located path is used only when both coordinates are set and non-zero, and
-            // IsLocation is unset or true.
-            if (null!=condition.Latitude&&null!=condition.Longitude&& condition.Latitude != 0 && condition.Longitude != 0 && (!condition.IsLocation.HasValue || condition.IsLocation.Value))  
-            {//1.定位的分页：先对所有符合条件的门店排序（即所有的门店）根据page分页，然后取出id再排序
-                var dataList= this.GetCpCustomer(connect,condition);
-                // An empty page gives an empty IN list.
-                var ids = dataList.Item1.Select(r=>(object)r.Id).ToList(); 
-                var whereSql = "where " + customerPName + ".Id in ("+string.Join(",",ids.Select(r=>"?"))+")";
-                var customerSql = "select " + string.Join(",", getFields) + ",customer_cp_detail.Id is not null as IsDetailDownloaded" + " from customer  as " + customerPName + "" +
-                    " left join customer_cp_detail on " + customerPName + ".Id=customer_cp_detail.Id " +
-                    " "+whereSql;
-                var customers = connect.Query<Data.Models.Customer.Cp.ListItemDto>(customerSql,ids.ToArray());
-                var customerDict = customers.ToDictionary(r=>r.Id);
-                var orderByCustomerList=new List<Data.Models.Customer.Cp.ListItemDto>();
-                // IN returns rows in no set order, so the cached order is restored here. Ids that
-                // no longer match a customer row are dropped.
-                dataList.Item1.ForEach(item =>
-                {
-                    if (customerDict.ContainsKey(item.Id))
-                    {
-                        var customerItem = customerDict[item.Id];
-                        customerItem.Distance = item.Distance;
-                        orderByCustomerList.Add(customerItem);
-                    }
-                });
-                return new Data.Models.PagedResultDto<Data.Models.Customer.Cp.ListItemDto>()
-                {
-                    TotalCount = dataList.Item2,
-                    Items = orderByCustomerList
-                   
-                };
-            }
-            else
-            { //2.签到的分页：先分页再排序
-                // Without a location, SQL pages by HasVisit then Id, newest first. The sign-in
-                // reordering then only acts within this page.
-                var tupData = GetCPQuery(condition, customerPName);
-                var sql = $"select {string.Join(",", getFields)},customer_cp_detail.Id is not null as IsDetailDownloaded" + $" from customer  as {customerPName} left join customer_cp_detail on {customerPName}.Id=customer_cp_detail.Id " +
-                    $" {tupData.Item1} order by {customerPName}.HasVisit desc,{customerPName}.Id desc LIMIT  {condition.PageSize} OFFSET {(condition.PageNum - 1) * condition.PageSize}";
-                var countSql = "select count(1) from customer as " + customerPName + " " + tupData.Item1 + " ";
-                var totalCount = connect.ExecuteScalar<long>(countSql, tupData.Item2.ToArray());
-                var customerDtoList = connect.Query<Data.Models.Customer.Cp.ListItemDto>(sql, tupData.Item2.ToArray());     
-                this.OrderBySignTime(connect,customerDtoList,r=>r.HasVisit, r => r.Id); 
-                return new Data.Models.PagedResultDto<Data.Models.Customer.Cp.ListItemDto>()
-                {
-                    TotalCount = totalCount,
-                    Items = customerDtoList
-
-                };
-            }
-        }
-
-        /// <summary>
         /// The aliases rename columns to ListItemDto property names. Distance is selected as 0.
         /// </summary>
         private List<string> GetListItemDtoSelectFields(string customerPName)
@@ -402,115 +268,6 @@ namespace LanvoBex.Mobile.Stores.Service
             list.Add(customerPName + ".RennorixCouponAmount"); // 优惠券金额
             list.Add(customerPName + ".IsShopTop as IsShopTop");
             return list;
-        }
-
-        /// <summary>
-        /// Three modes. Map select returns every match unpaged, restricted to shops with a
-        /// GeoHashCode. Located paging uses the fbDistance cache. Otherwise plain SQL paging by Id
-        /// runs. Then one employee is attached per customer.
-        /// </summary>
-        public Data.Models.PagedResultDto<CustomerQueryRetDto> GetFoodCustomerPage(SQLiteConnection connect, CustomerQueryCondition condition, Stores.ORM.PageQuery pageQuery)
-        {
-            var customerPName = "cust";
-            var getFields = GetCustomerQueryRetSelectFields(customerPName);
-            List<CustomerQueryRetDto> customerList = null;
-            long totalCount = 0;
-            if (null != condition.Latitude&& null != condition.Longitude && condition.Latitude != 0 && condition.Longitude != 0)
-            {
-                if (condition.IsMapSelect)
-                {
-                    // Sets IsLocation on the caller's condition.
-                    condition.IsLocation = true;
-                    var tupData = GetFBQuery(condition, customerPName);
-                    var sql = $"select "+string.Join(",",getFields)+$",customer_fb_detail.Id is not null as IsDetailDownloaded"+$" from customer as {customerPName} left join customer_fb_detail on {customerPName}.Id=customer_fb_detail.Id "+tupData.Item1+" ";
-                    customerList = connect.Query<CustomerQueryRetDto>(sql, tupData.Item2.ToArray());
-                    customerList.ForEach(item =>
-                    {
-                        item.Distance = GetDistance(condition.Latitude.Value, condition.Longitude.Value, item.Latitude, item.Longitude);
-                    });
-                    customerList = customerList.OrderBy(r=>r.HasVisit).ThenBy(x => x.Distance).ToList();
-                    this.OrderBySignTime(connect,customerList,r => r.HasVisit, r => r.Id);
-                    totalCount = customerList.Count;
-                }
-                else
-                {
-                    var data = GetFbCustomer(connect, condition, pageQuery);
-                    totalCount = data.Item2;
-                    var ids = data.Item1.Select(r=>(object)r.Id).ToList(); 
-                    var whereSql = "where " + customerPName + ".Id in ("+string.Join(",",ids.Select(r=>"?"))+")";
-                    var customerSql = "select " + string.Join(",", getFields) + ",customer_fb_detail.Id is not null as IsDetailDownloaded" + " from customer as " + customerPName + "" +
-                        " left join customer_fb_detail on " + customerPName + ".Id=customer_fb_detail.Id " +
-                        " "+whereSql+" ";
-                    var customers = connect.Query<Data.Models.Customer.CustomerQueryRetDto>(customerSql,ids.ToArray());
-                    var customerDict = customers.ToDictionary(r=>r.Id);
-                    var orderByCustomerList=new List<Data.Models.Customer.CustomerQueryRetDto>();
-                    data.Item1.ForEach(item =>
-                    {
-                        if (customerDict.ContainsKey(item.Id))
-                        {
-                            var customerItem = customerDict[item.Id];
-                            customerItem.Distance = item.Distance;
-                            orderByCustomerList.Add(customerItem);
-                        }
-                    });
-                    customerList = orderByCustomerList;
-                }
-            }
-            else
-            {
-                var tupData = GetFBQuery(condition, customerPName);
-                var sql = $"select {string.Join(",", getFields)} ,customer_fb_detail.Id is not null as IsDetailDownloaded from customer as {customerPName} left join customer_fb_detail on {customerPName}.Id=customer_fb_detail.Id " +
-                $" {tupData.Item1} order by {customerPName}.Id desc LIMIT  {pageQuery.PageSize} OFFSET {(pageQuery.PageIndex - 1) * pageQuery.PageSize}";
-                var countSql = "select count(1) from customer as "+customerPName+" left join customer_fb_detail on "+customerPName+".Id=customer_fb_detail.Id "+tupData.Item1+" ";
-                totalCount = connect.ExecuteScalar<int>(countSql, tupData.Item2.ToArray());
-                customerList = connect.Query<CustomerQueryRetDto>(sql, tupData.Item2.ToArray());
-                this.OrderBySignTime(connect,customerList, r => r.HasVisit,r => r.Id);
-            }
-
-            //员工信息
-            if (totalCount > 0)
-            {
-                var customIds = customerList.Select(c => c.Id).ToList();
-                var sqlEmployee =
-                    $"select emp.Id as Id,emp.Code as Code,emp.Name as Name,emp.MobilePhone as PhoneNumber," +
-                    $"empRel.CustId as CustomerId " +
-                    $"from customer_employee_rel as empRel inner join employee as emp on emp.IsValid = 1 and emp.Id = empRel.EmpId " +
-                    $"where empRel.CustId in ({string.Join(",", customIds.Select(q => "?"))}) " +
-                    $" group by empRel.CustId";
-                var employeeDtoList =
-                    connect.Query<EmployeeDto>(sqlEmployee, customIds.Cast<object>().ToArray());
-                employeeDtoList.ForEach(dto =>
-                {
-                    var cus = customerList.FirstOrDefault(c => c.Id == dto.CustomerId);
-                    if (cus is not null)
-                    {
-                        cus.DefaultEmployee = dto;
-                    }
-                });
-            }
-
-            return new Data.Models.PagedResultDto<CustomerQueryRetDto>()
-            {
-                TotalCount = totalCount,
-                Items = customerList
-            };
-        }
-
-
-        /// <summary>
-        /// 根据条件查询门店
-        /// </summary>
-        /// <param name="condition"></param>
-        /// <param name="cancellationToken"></param>
-        /// <returns></returns>
-        public async Task<List<CustomerQueryRetDto>> CpCustomerSearchAsync(CpCustomerQueryCondition condition, CancellationToken cancellationToken = default)
-        {
-            var customerPName = "cust";
-            var getFields = GetCustomerQueryRetSelectFields(customerPName);
-            var tupData = GetCpCustomerSearchQuery(condition, customerPName);
-            var selectCustomer = $"select {string.Join(",", getFields)} ,customer_cp_detail.Id is not null as IsDetailDownloaded from customer as {customerPName} left join customer_cp_detail on {customerPName}.Id=customer_cp_detail.Id " +
-                    $" {tupData.Item1} order by {customerPName}.Id desc LIMIT  {condition.PageSize} OFFSET {(condition.PageNum - 1) * condition.PageSize}";
-            return await QueryAsync<CustomerQueryRetDto>(selectCustomer, tupData.Item2.ToArray());
         }
         /// <summary>
         /// 根据标准客户 查询门店

@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// CustomerSmallTypeEntity rows keyed by long; there is no interface and no overrides.
     /// </summary>
-    public class CustomerSmallTypeService : BaseService<long, CustomerSmallTypeEntity>
+    public partial class CustomerSmallTypeService : BaseService<long, CustomerSmallTypeEntity>
     {
         public CustomerSmallTypeService(DbContextBase dbContextBase)
             : base(dbContextBase)

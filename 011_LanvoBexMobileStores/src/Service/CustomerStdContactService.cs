@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// 标准联系人 服务
     /// </summary>
-    public class CustomerStdContactService : BaseService<long, CustomerStdContactEntity>
+    public partial class CustomerStdContactService : BaseService<long, CustomerStdContactEntity>
     {
         /// <summary>
         /// 标准联系人 服务

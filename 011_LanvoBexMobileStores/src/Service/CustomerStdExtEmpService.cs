@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// 标准客户扩展业务员服务
     /// </summary>
-    public class CustomerStdExtEmpService : BaseService<long, CustomerStdExtEmpEntity>
+    public partial class CustomerStdExtEmpService : BaseService<long, CustomerStdExtEmpEntity>
     {
         /// <summary>
         /// 标准客户扩展业务员服务

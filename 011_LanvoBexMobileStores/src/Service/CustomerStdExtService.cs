@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// 标准客户扩展服务
     /// </summary>
-    public class CustomerStdExtService : BaseService<long, CustomerStdExtEntity>, ICustomerStdExtService
+    public partial class CustomerStdExtService : BaseService<long, CustomerStdExtEntity>, ICustomerStdExtService
     {
         /// <summary>
         /// 标准客户扩展服务

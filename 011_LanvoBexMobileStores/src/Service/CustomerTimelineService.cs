@@ -17,7 +17,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// 客户时间线服务
     /// </summary>
-    public class CustomerTimelineService : BaseService<long, CustomerTimelineEntity>, ICustomerTimelineService
+    public partial class CustomerTimelineService : BaseService<long, CustomerTimelineEntity>, ICustomerTimelineService
     {
         private readonly IAppScaffold appScaffold;
 

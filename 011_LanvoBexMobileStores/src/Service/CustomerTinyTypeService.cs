@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// Local store for CustomerTinyTypeEntity rows, keyed by long, using only base behaviour.
     /// </summary>
-    public class CustomerTinyTypeService : BaseService<long, CustomerTinyTypeEntity>
+    public partial class CustomerTinyTypeService : BaseService<long, CustomerTinyTypeEntity>
     {
         public CustomerTinyTypeService(DbContextBase dbContextBase) : base(dbContextBase) { }
     }

@@ -10,7 +10,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// Local store for customer type to channel type links, keyed by long; exposed through
     /// ICustomerTypeChannelTypeRelService.
     /// </summary>
-    public class CustomerTypeChannelTypeRelService : BaseService<long, CustomerTypeChannelTypeRelEntity>, ICustomerTypeChannelTypeRelService
+    public partial class CustomerTypeChannelTypeRelService : BaseService<long, CustomerTypeChannelTypeRelEntity>, ICustomerTypeChannelTypeRelService
     {
         public CustomerTypeChannelTypeRelService(DbContextBase dbContextBase) : base(dbContextBase) { }
     }

@@ -10,7 +10,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// Local store for CustomerTypeEntity rows, keyed by long; exposed through
     /// ICustomerTypeService.
     /// </summary>
-    public class CustomerTypeService : BaseService<long, CustomerTypeEntity>, ICustomerTypeService
+    public partial class CustomerTypeService : BaseService<long, CustomerTypeEntity>, ICustomerTypeService
     {
         public CustomerTypeService(DbContextBase dbContextBase) : base(dbContextBase) { }
     }

@@ -10,7 +10,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// Local store for distributor contracts, keyed by long; exposed through
     /// IDistributorContractService.
     /// </summary>
-    public class DistributorContractService : BaseService<long, DistributorContractEntity>, IDistributorContractService
+    public partial class DistributorContractService : BaseService<long, DistributorContractEntity>, IDistributorContractService
     {
         public DistributorContractService(DbContextBase dbContextBase) : base(dbContextBase) { }
     }

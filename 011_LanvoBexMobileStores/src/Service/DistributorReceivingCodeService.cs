@@ -9,7 +9,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// Local store for distributor payment codes, keyed by long.
     /// </summary>
-    public class DistributorReceivingCodeService : BaseService<long, DistributorReceivingCodeEntity>
+    public partial class DistributorReceivingCodeService : BaseService<long, DistributorReceivingCodeEntity>
     {
         public DistributorReceivingCodeService(DbContextBase dbContextBase) : base(dbContextBase) { }
 

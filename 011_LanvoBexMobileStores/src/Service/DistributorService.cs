@@ -9,7 +9,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// Local store for DistributorEntity rows, keyed by long; exposed through IDistributorService.
     /// </summary>
-    public class DistributorService : BaseService<long, DistributorEntity>, IDistributorService
+    public partial class DistributorService : BaseService<long, DistributorEntity>, IDistributorService
     {
         public DistributorService(DbContextBase dbContextBase) : base(dbContextBase) { }
     }

@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// DriverService
     /// </summary>
-    public class DriverService : BaseService<long, DriverEntity>
+    public partial class DriverService : BaseService<long, DriverEntity>
     {
         /// <summary>
         /// Store for DriverEntity rows; all behaviour comes from BaseService.

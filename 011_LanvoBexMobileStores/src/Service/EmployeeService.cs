@@ -8,7 +8,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// 员工服务
     /// </summary>
-    public class EmployeeService : BaseService<long, EmployeeEntity>, IEmployeeService
+    public partial class EmployeeService : BaseService<long, EmployeeEntity>, IEmployeeService
     {
         /// <summary>
         /// 员工服务

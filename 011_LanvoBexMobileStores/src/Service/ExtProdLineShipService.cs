@@ -10,7 +10,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// Adds nothing of its own. All storage comes from BaseService with long keys.
     /// </summary>
-    public class ExtProdLineShipService : BaseService<long, ExtProdLineShipEntity>, IExtProdLineShipService
+    public partial class ExtProdLineShipService : BaseService<long, ExtProdLineShipEntity>, IExtProdLineShipService
     {
         public ExtProdLineShipService(DbContextBase dbContextBase) : base(dbContextBase)
         {

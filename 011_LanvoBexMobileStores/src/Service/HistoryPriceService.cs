@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// HistoryPriceService
     /// </summary>
-    public class HistoryPriceService : BaseService<long, HistoryPriceEntity>, IHistoryPriceService
+    public partial class HistoryPriceService : BaseService<long, HistoryPriceEntity>, IHistoryPriceService
     {
         public HistoryPriceService(DbContextBase dbContextBase) : base(dbContextBase)
         {

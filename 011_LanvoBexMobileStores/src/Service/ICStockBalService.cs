@@ -1,13 +1,7 @@
-using LanvoBex.Mobile.Common.Entity;
-using LanvoBex.Mobile.Common.Enums;
 using LanvoBex.Mobile.Data.Models.Product;
-using LanvoBex.Mobile.Data.Repository.Product;
-using LanvoBex.Mobile.Data.Repository.Other;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Extensions;
 using LanvoBex.Mobile.Stores.Interface;
-using LanvoBex.Mobile.Stores.Mapping;
-using LanvoBex.Mobile.Stores.Models;
 using LanvoBex.Mobile.Stores.ORM;
 using Newtonsoft.Json;
 using SQLite;
@@ -25,11 +19,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// 产品库存余额 服务
     /// </summary>
-    public class ICStockBalService : BaseService<long, ICStockBalEntity>, IICStockBalService {
-        /// <summary>
-        /// 联合键
-        /// </summary>
-        protected override string[] UnionKeyPropertyNames { get; } = new string[] { "CompanyId", "DistributorId", "DistributorContractId", "WarehouseId", "ProdId" };
+    public partial class ICStockBalService : BaseService<long, ICStockBalEntity>, IICStockBalService {
 
         public ICStockBalService(DbContextBase dbContextBase) : base(dbContextBase) {
         }
@@ -127,30 +117,6 @@ namespace LanvoBex.Mobile.Stores.Service
                 return;
             }
             UpdateStock(conn, new List<SedoOrderEntity>() { sedo }, isBack,true);
-        }
-
-        /// <summary>
-        /// 获取产品库存
-        /// </summary>
-        /// <returns></returns>
-        public async Task<List<ICStockBalEntity>> GetProductStockAsync(long distributorId, long companyId,long warehouseId, List<long> productIds = null) {
-            var result = new List<ICStockBalEntity>();
-            await DbContext.RunInTransactionAsync(conn => {
-                // Rows with no usable stock are never returned.
-                Expression<Func<ICStockBalEntity, bool>> expression = r => r.DistributorId == distributorId && r.CompanyId == companyId && r.WarehouseId == warehouseId && r.UsableQty > 0;
-                // A null list means all products. A given list is queried page by page through
-                // pageKeys.
-                if (productIds == null) {
-                    result = conn.GetEntities<ICStockBalEntity>(r => r.Where(expression));
-                }
-                else {
-                    result = conn.GetEntities<ICStockBalEntity, long>(productIds,(query,pageKeys) => {
-                        query = query.Where(expression);
-                        return query.Where(r => pageKeys.Contains(r.ProdId));
-                    });
-                }
-            });
-            return result;
         }
 
         /// <summary>

@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// Local store for MdpCustBizScopeEntity rows, keyed by long, using only base behaviour.
     /// </summary>
-    public class MdpCustBizScopeService : BaseService<long, MdpCustBizScopeEntity>
+    public partial class MdpCustBizScopeService : BaseService<long, MdpCustBizScopeEntity>
     {
         public MdpCustBizScopeService(DbContextBase dbContextBase) : base(dbContextBase) { }
     }

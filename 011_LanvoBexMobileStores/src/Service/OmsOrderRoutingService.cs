@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// OmsOrderRoutingService
     /// </summary>
-    public class OmsOrderRoutingService : BaseService<long, OmsOrderRoutingEntity>
+    public partial class OmsOrderRoutingService : BaseService<long, OmsOrderRoutingEntity>
     {
         /// <summary>
         /// Store for OmsOrderRoutingEntity rows; all behaviour comes from BaseService.

@@ -9,7 +9,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// Local store for organisations, keyed by long; exposed through IOrgService.
     /// </summary>
-    public class OrgService : BaseService<long, OrgEntity>, IOrgService
+    public partial class OrgService : BaseService<long, OrgEntity>, IOrgService
     {
         public OrgService(DbContextBase dbContextBase) : base(dbContextBase) { }
     }

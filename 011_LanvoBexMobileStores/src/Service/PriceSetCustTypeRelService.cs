@@ -6,7 +6,7 @@ using SQLite;
 
 namespace LanvoBex.Mobile.Stores.Service
 {
-    public class PriceSetCustTypeRelService : BaseService<long, PriceSetCustTypeRelEntity>, IPriceSetCustTypeRelService
+    public partial class PriceSetCustTypeRelService : BaseService<long, PriceSetCustTypeRelEntity>, IPriceSetCustTypeRelService
     {
         public PriceSetCustTypeRelService(DbContextBase dbContextBase) : base(dbContextBase) { }
 

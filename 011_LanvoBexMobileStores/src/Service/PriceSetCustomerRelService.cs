@@ -6,7 +6,7 @@ using SQLite;
 
 namespace LanvoBex.Mobile.Stores.Service
 {
-    public class PriceSetCustomerRelService : BaseService<long, PriceSetCustomerRelEntity>, IPriceSetCustomerRelService
+    public partial class PriceSetCustomerRelService : BaseService<long, PriceSetCustomerRelEntity>, IPriceSetCustomerRelService
     {
         public PriceSetCustomerRelService(DbContextBase dbContextBase) : base(dbContextBase) { }
 

@@ -6,7 +6,7 @@ using SQLite;
 
 namespace LanvoBex.Mobile.Stores.Service
 {
-    public class PriceSetDetailService : BaseService<long, PriceSetDetailEntity>, IPriceSetDetailService
+    public partial class PriceSetDetailService : BaseService<long, PriceSetDetailEntity>, IPriceSetDetailService
     {
         public PriceSetDetailService(DbContextBase dbContextBase) : base(dbContextBase) { }
 

@@ -6,7 +6,7 @@ using SQLite;
 
 namespace LanvoBex.Mobile.Stores.Service
 {
-    public class PriceSetService : BaseService<long, PriceSetEntity>, IPriceSetService
+    public partial class PriceSetService : BaseService<long, PriceSetEntity>, IPriceSetService
     {
 
         public PriceSetService(DbContextBase dbContextBase) : base(dbContextBase)

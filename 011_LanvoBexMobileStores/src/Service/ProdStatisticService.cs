@@ -5,7 +5,7 @@ using System;
 
 namespace LanvoBex.Mobile.Stores.Service
 {  
-    public class ProdStatisticService : BaseService<long, ProdStatisticEntity>
+    public partial class ProdStatisticService : BaseService<long, ProdStatisticEntity>
     {
         public ProdStatisticService(DbContextBase dbContextBase) : base(dbContextBase)
         {

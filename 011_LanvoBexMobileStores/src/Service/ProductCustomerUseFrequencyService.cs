@@ -1,7 +1,6 @@
 using LanvoBex.Mobile.Data.Models.Product;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Extensions;
-using LanvoBex.Mobile.Stores.Interface.SaleBill;
 using LanvoBex.Mobile.Stores.ORM;
 using SQLite;
 using System;
@@ -9,6 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using LanvoBex.Mobile.Stores.Interface.SaleBill;
 
 namespace LanvoBex.Mobile.Stores.Service
 {

@@ -6,7 +6,7 @@ using SQLite;
 
 namespace LanvoBex.Mobile.Stores.Service
 {
-    public class ProductLineService : BaseService<long, ProductLineEntity>, IProductLineService
+    public partial class ProductLineService : BaseService<long, ProductLineEntity>, IProductLineService
     {
         public ProductLineService(DbContextBase dbContextBase) : base(dbContextBase) { }
 

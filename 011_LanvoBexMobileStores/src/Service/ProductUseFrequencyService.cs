@@ -1,6 +1,6 @@
 using LanvoBex.Mobile.Stores.Entity;
-using LanvoBex.Mobile.Stores.Interface.SaleBill;
 using LanvoBex.Mobile.Stores.ORM;
+using LanvoBex.Mobile.Stores.Interface.SaleBill;
 
 namespace LanvoBex.Mobile.Stores.Service
 {

@@ -10,7 +10,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// Local store for proxy delivery customer to category links, keyed by long; exposed through
     /// IProxyDeliveryCustomerCategoryRelService.
     /// </summary>
-    public class ProxyDeliveryCustomerCategoryRelService : BaseService<long, ProxyDeliveryCustomerCategoryRelEntity>, IProxyDeliveryCustomerCategoryRelService
+    public partial class ProxyDeliveryCustomerCategoryRelService : BaseService<long, ProxyDeliveryCustomerCategoryRelEntity>, IProxyDeliveryCustomerCategoryRelService
     {
         public ProxyDeliveryCustomerCategoryRelService(DbContextBase dbContextBase) : base(dbContextBase) { }
     }

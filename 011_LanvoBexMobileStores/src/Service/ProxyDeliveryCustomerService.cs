@@ -7,7 +7,7 @@ using System;
 
 namespace LanvoBex.Mobile.Stores.Service
 {
-    public class ProxyDeliveryCustomerService : BaseService<long, ProxyDeliveryCustomerEntity>, IProxyDeliveryCustomerService
+    public partial class ProxyDeliveryCustomerService : BaseService<long, ProxyDeliveryCustomerEntity>, IProxyDeliveryCustomerService
     {
         /// <summary>
         /// The predicate is true for rows that are marked invalid or deleted. It is not true for

@@ -12,7 +12,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// 拉单记录服务类
     /// 管理各模块的最后拉单时间，支持多模块独立记录
     /// </summary>
-    public class PullRecordService : BaseService<long, PullRecordEntity>
+    public partial class PullRecordService : BaseService<long, PullRecordEntity>
     {
         /// <summary>
         /// 构造函数
@@ -46,30 +46,6 @@ namespace LanvoBex.Mobile.Stores.Service
 
             // Null means this module has never been recorded.
             return entity?.LastPullTime;
-        }
-
-        /// <summary>
-        /// 获取多个模块的最后拉单时间
-        /// </summary>
-        /// <param name="modules">模块名称数组</param>
-        /// <returns>字典，键为模块名，值为最后拉单时间，不存在的模块值为 null</returns>
-        public async Task<Dictionary<string, DateTime?>> GetLastPullTimeAsync(IEnumerable<string> modules)
-        {
-            // Keys in the returned dictionary are lowercased, so "Order" comes back as "order".
-            // Names that differ only by case collapse into one key.
-            var moduleCodes = modules.Select(t => t.ToLowerInvariant());
-            // GetAsync lowercases the names itself, so the raw names are passed in.
-            var allPullRecords = await GetAsync(modules.ToArray());
-
-            var result = new Dictionary<string, DateTime?>();
-
-            foreach (var module in moduleCodes)
-            {
-                var pullRecord = allPullRecords.FirstOrDefault(x => x.Module == module.ToLowerInvariant());
-                result[module] = pullRecord?.LastPullTime;
-            }
-
-            return result;
         }
 
         #endregion 查询方法

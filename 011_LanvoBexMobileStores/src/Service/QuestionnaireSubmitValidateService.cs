@@ -4,7 +4,6 @@ using LanvoBex.Mobile.Stores.Common;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Enums;
 using LanvoBex.Mobile.Stores.Extensions;
-using LanvoBex.Mobile.Stores.Properties;
 using SQLite;
 using System;
 using System.Collections.Generic;
@@ -20,7 +19,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// Validates a questionnaire submission against the local SQLite copy of the questionnaire, its
     /// topics, options and targeting.
     /// </summary>
-    public class QuestionnaireSubmitValidateService : AbstractValidator<QuestionnaireSubmitRecordDto>
+    public partial class QuestionnaireSubmitValidateService : AbstractValidator<QuestionnaireSubmitRecordDto>
     {
         private readonly IAppScaffold _appScaffold;
         private readonly SQLiteConnection _connection;
@@ -378,19 +377,6 @@ namespace LanvoBex.Mobile.Stores.Service
                     pattern_verification(errMsg, @"^(([^<>()[\]\\.,;:\s@\""]+(\.[^<>()[\]\\.,;:\s@\""]+)*)|(\"".+\""))@((\[[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}])|(([a-zA-Z\-0-9]+\.)+[a-zA-Z]{2,}))$", "请输入正确的邮箱地址！");
                     break;
             }
-        }
-
-        private void CheckMultipleTopic(QuestionnaireTopicEntity topic, List<ResultDto> results, StringBuilder errMsg)
-        {
-           // Checks run in order, and only the first failure is reported for each topic.
-           if (QuestionnaireConst.SingleResultTypes.Contains(topic.TopicType) && results?.Count > 1)
-                errMsg.Append($"题目: {topic.TopicName} 只能有一个结果项！ ");
-            else if (results?.Count(a => a.Result.IsNullOrWhiteSpace()) > 0)
-                errMsg.Append($"题目: {topic.TopicName} 有一个选项的结果为空！ ");
-            else if (!topic.IsOptional && (results?.Count(a => !a.Result.IsNullOrWhiteSpace()) ?? 0) == 0)
-                errMsg.Append($"题目: {topic.TopicName} 请至少{(topic.TopicType == TopicTypeEnum.Pic ? "添加一张图片" : "选择一项")}！ ");
-            else if (topic.TopicType == TopicTypeEnum.Pic && results?.Count(c => !c.Result.IsNullOrWhiteSpace()) > 5)
-                errMsg.Append($"题目: {topic.TopicName} 最多能选择{5}张图片！ ");
         }
     }
 }

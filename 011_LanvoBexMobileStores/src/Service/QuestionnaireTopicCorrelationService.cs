@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// QuestionnaireTopicCorrelationService
     /// </summary>
-    public class QuestionnaireTopicCorrelationService : BaseService<long, QuestionnaireTopicCorrelationEntity>
+    public partial class QuestionnaireTopicCorrelationService : BaseService<long, QuestionnaireTopicCorrelationEntity>
     {
         /// <summary>
         /// Store for QuestionnaireTopicCorrelationEntity rows; all behaviour comes from

@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// QuestionnaireTopicOptionService
     /// </summary>
-    public class QuestionnaireTopicOptionService : BaseService<long, QuestionnaireTopicOptionEntity>
+    public partial class QuestionnaireTopicOptionService : BaseService<long, QuestionnaireTopicOptionEntity>
     {
         /// <summary>
         /// Store for QuestionnaireTopicOptionEntity rows; all behaviour comes from BaseService.

@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// QuestionnaireTopicService
     /// </summary>
-    public class QuestionnaireTopicService : BaseService<long, QuestionnaireTopicEntity>
+    public partial class QuestionnaireTopicService : BaseService<long, QuestionnaireTopicEntity>
     {
         /// <summary>
         /// Store for QuestionnaireTopicEntity rows; all behaviour comes from BaseService.

@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// RecentSedoProdService
     /// </summary>
-    public class RecentSedoProdService : BaseService<long, RecentSedoProdEntity>, IRecentSedoProdService
+    public partial class RecentSedoProdService : BaseService<long, RecentSedoProdEntity>, IRecentSedoProdService
     {
         /// <summary>
         /// Store for RecentSedoProdEntity rows; all behaviour comes from BaseService.

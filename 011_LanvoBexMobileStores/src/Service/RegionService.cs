@@ -9,7 +9,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// Local store for regions, keyed by long; exposed through IRegionService.
     /// </summary>
-    public class RegionService : BaseService<long, RegionEntity>, IRegionService
+    public partial class RegionService : BaseService<long, RegionEntity>, IRegionService
     {
         public RegionService(DbContextBase dbContextBase) : base(dbContextBase) { }
     }

@@ -10,7 +10,7 @@ using SQLite;
 
 namespace LanvoBex.Mobile.Stores.Service
 {
-    public class ResourceService : BaseService<long, ResourceEntity>
+    public partial class ResourceService : BaseService<long, ResourceEntity>
     {
 
         public ResourceService(DbContextBase dbContextBase)

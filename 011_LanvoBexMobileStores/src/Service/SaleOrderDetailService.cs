@@ -9,7 +9,7 @@ using SQLite;
 
 namespace LanvoBex.Mobile.Stores.Service
 {
-    public class SaleOrderDetailService : BaseService<long, SaleOrderDetailEntity>, ISaleOrderDetailService
+    public partial class SaleOrderDetailService : BaseService<long, SaleOrderDetailEntity>, ISaleOrderDetailService
     {
         public SaleOrderDetailService(DbContextBase dbContextBase) : base(dbContextBase)
         {

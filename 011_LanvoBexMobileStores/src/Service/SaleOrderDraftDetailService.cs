@@ -1,10 +1,10 @@
 using LanvoBex.Mobile.Stores.Entity;
-using LanvoBex.Mobile.Stores.Interface.SaleBill;
 using LanvoBex.Mobile.Stores.ORM;
+using LanvoBex.Mobile.Stores.Interface.SaleBill;
 
 namespace LanvoBex.Mobile.Stores.Service
 {
-    public class SaleOrderDraftDetailService : BaseService<long, SaleOrderDraftDetailEntity>,
+    public partial class SaleOrderDraftDetailService : BaseService<long, SaleOrderDraftDetailEntity>,
         ISaleOrderDraftDetailService
     {
         /// <summary>

@@ -4,7 +4,7 @@ using LanvoBex.Mobile.Stores.ORM;
 
 namespace LanvoBex.Mobile.Stores.Service
 {
-    public class SaleOrderDraftService : BaseService<long, SaleOrderDraftEntity>, ISaleOrderDraftService
+    public partial class SaleOrderDraftService : BaseService<long, SaleOrderDraftEntity>, ISaleOrderDraftService
     {
         /// <summary>
         /// Store for SaleOrderDraftEntity rows; all behaviour comes from BaseService.

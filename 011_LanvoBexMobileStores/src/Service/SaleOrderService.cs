@@ -2,7 +2,6 @@ using FluentValidation;
 using LanvoBex.Mobile.Data.Request.Bills.Order;
 using LanvoBex.Mobile.Stores.Extensions;
 using LanvoBex.Mobile.Stores.Entity;
-using LanvoBex.Mobile.Stores.Enum;
 using LanvoBex.Mobile.Stores.Interface;
 using LanvoBex.Mobile.Stores.ORM;
 using SQLite;
@@ -18,7 +17,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// Sale order store whose sync must not overwrite orders that were changed locally and not yet
     /// uploaded.
     /// </summary>
-    public class SaleOrderService : BaseService<long, SaleOrderEntity>, ISaleOrderService
+    public partial class SaleOrderService : BaseService<long, SaleOrderEntity>, ISaleOrderService
     {
         public SaleOrderService(DbContextBase dbContextBase) : base(dbContextBase)
         {

@@ -1,17 +1,15 @@
 using FluentValidation;
 using FluentValidation.Results;
 using LanvoBex.Mobile.Common;
-using LanvoBex.Mobile.Common.CaptainControl;
 using LanvoBex.Mobile.Stores.Extensions;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Interface;
 using LanvoBex.Mobile.Stores.ORM;
-using LanvoBex.Mobile.Stores.Stores;
 using SQLite;
 
 namespace LanvoBex.Mobile.Stores.Service
 {
-    public class SaleOrderStatusLogService : BaseService<long, SaleOrderStatusLogEntity>, ISaleOrderStatusLogService
+    public partial class SaleOrderStatusLogService : BaseService<long, SaleOrderStatusLogEntity>, ISaleOrderStatusLogService
     {
         /// <summary>
         /// The base service uses BillId as the union key for status log rows.

@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// SaleStandardExhibitionService
     /// </summary>
-    public class SaleStandardExhibitionService : BaseService<long, SaleStandardExhibitionEntity>
+    public partial class SaleStandardExhibitionService : BaseService<long, SaleStandardExhibitionEntity>
     {
         /// <summary>
         /// Exhibition rows declare SaleStandardId as the union key property used by BaseService.

@@ -12,7 +12,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// SaleStandardInfoService
     /// </summary>
-    public class SaleStandardInfoService : BaseService<long, SaleStandardInfoEntity>
+    public partial class SaleStandardInfoService : BaseService<long, SaleStandardInfoEntity>
     {
         protected override string[] UnionKeyPropertyNames { get; } = { nameof(SaleStandardInfoEntity.SaleStandardId) };
 

@@ -9,7 +9,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// SaleStandardMerchandisingService
     /// </summary>
-    public class SaleStandardMerchandisingService : BaseService<long, SaleStandardMerchandisingEntity>
+    public partial class SaleStandardMerchandisingService : BaseService<long, SaleStandardMerchandisingEntity>
     {
         protected override string[] UnionKeyPropertyNames { get; } = { nameof(SaleStandardMerchandisingEntity.SaleStandardId) };
 

@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// SaleStandardSaleskuService
     /// </summary>
-    public class SaleStandardSaleskuService : BaseService<long, SaleStandardSaleskuEntity>
+    public partial class SaleStandardSaleskuService : BaseService<long, SaleStandardSaleskuEntity>
     {
         /// <summary>
         /// Sales SKU rows declare SaleStandardId as the union key property used by BaseService.

@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// SaleStandardService
     /// </summary>
-    public class SaleStandardService : BaseService<long, SaleStandardEntity>
+    public partial class SaleStandardService : BaseService<long, SaleStandardEntity>
     {
         /// <summary>
         /// Sale standard rows declare StdCustId as the union key property used by BaseService.

@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// SaleStandardShelfService
     /// </summary>
-    public class SaleStandardShelfService : BaseService<long, SaleStandardShelfEntity>
+    public partial class SaleStandardShelfService : BaseService<long, SaleStandardShelfEntity>
     {
         /// <summary>
         /// Shelf rows declare SaleStandardId as the union key property used by BaseService.

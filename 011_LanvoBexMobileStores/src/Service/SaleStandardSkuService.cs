@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// SaleStandardSkuService
     /// </summary>
-    public class SaleStandardSkuService : BaseService<long, SaleStandardSkuEntity>
+    public partial class SaleStandardSkuService : BaseService<long, SaleStandardSkuEntity>
     {
         /// <summary>
         /// SKU rows declare SaleStandardId as the union key property used by BaseService.

@@ -7,7 +7,7 @@ using LanvoBex.Mobile.Stores.ORM;
 
 namespace LanvoBex.Mobile.Stores.Service
 {
-    public class SedoDetailExtService : BaseService<long, SedoDetailExtEntity>
+    public partial class SedoDetailExtService : BaseService<long, SedoDetailExtEntity>
     {
         public SedoDetailExtService(DbContextBase dbContextBase) : base(dbContextBase) { }
 

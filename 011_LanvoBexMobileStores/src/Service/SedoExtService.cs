@@ -12,7 +12,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// Takes all base-service behaviour unchanged, with no union key or validity override.
     /// </summary>
-    public class SedoExtService : BaseService<long, SedoExtEntity>
+    public partial class SedoExtService : BaseService<long, SedoExtEntity>
     {
         public SedoExtService(DbContextBase dbContextBase) : base(dbContextBase) { }
     }

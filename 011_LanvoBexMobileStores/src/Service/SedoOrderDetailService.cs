@@ -12,7 +12,7 @@ using LanvoBex.Mobile.Stores.ORM;
 using SQLite;
 
 namespace LanvoBex.Mobile.Stores.Service {
-    public class SedoOrderDetailService : BaseService<long, SedoOrderDetailEntity>, ISedoOrderDetailService {
+    public partial class SedoOrderDetailService : BaseService<long, SedoOrderDetailEntity>, ISedoOrderDetailService {
         public SedoOrderDetailService(DbContextBase dbContextBase) : base(dbContextBase) {}
 
         /// <summary>

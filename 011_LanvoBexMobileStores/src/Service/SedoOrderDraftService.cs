@@ -21,7 +21,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// Keeps one sales order draft per customer and distributor on the device, together with its
     /// lines, line extras, batch details and extra order information.
     /// </summary>
-    public class SedoOrderDraftService : BaseService<long, SedoOrderDraftEntity>, ISedoDraftService
+    public partial class SedoOrderDraftService : BaseService<long, SedoOrderDraftEntity>, ISedoDraftService
     {
         #region 初始化
         private BatchDetailAppService _batchDetailAppService;

@@ -1,5 +1,4 @@
 using LanvoBex.Mobile.Data.Models;
-using LanvoBex.Mobile.Data.Models.PersonOrder;
 using LanvoBex.Mobile.Data.Models.Sedo;
 using LanvoBex.Mobile.Data.Request.PersonOrder;
 using LanvoBex.Mobile.Data.Request.Query;
@@ -22,7 +21,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// Local store for sales-delivery orders. It lists, filters and pages them, and shields orders
     /// that are not uploaded from incoming sync data.
     /// </summary>
-    public class SedoOrderService : BaseService<long, SedoOrderEntity>, ISedoOrderService
+    public partial class SedoOrderService : BaseService<long, SedoOrderEntity>, ISedoOrderService
     {
         public SedoOrderService(DbContextBase dbContextBase) : base(dbContextBase)
         {

@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 
 namespace LanvoBex.Mobile.Stores.Service
 {
-    public class SedoOrderStatusLogService : BaseService<long, SedoOrderStatusLogEntity>, ISedoStatusLogService
+    public partial class SedoOrderStatusLogService : BaseService<long, SedoOrderStatusLogEntity>, ISedoStatusLogService
     {
         protected override string[] UnionKeyPropertyNames => new string[] { nameof(SedoOrderStatusLogEntity.BillId) };
 

@@ -10,7 +10,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// Local store for special channel distributor to organisation links, keyed by long; exposed
     /// through ISpecialChannelDistributorOrgRelService.
     /// </summary>
-    public class SpecialChannelDistributorOrgRelService : BaseService<long, SpecialChannelDistributorOrgRelEntity>, ISpecialChannelDistributorOrgRelService
+    public partial class SpecialChannelDistributorOrgRelService : BaseService<long, SpecialChannelDistributorOrgRelEntity>, ISpecialChannelDistributorOrgRelService
     {
         public SpecialChannelDistributorOrgRelService(DbContextBase dbContextBase) : base(dbContextBase) { }
     }

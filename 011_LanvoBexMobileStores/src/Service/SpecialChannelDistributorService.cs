@@ -7,7 +7,7 @@ using System;
 
 namespace LanvoBex.Mobile.Stores.Service
 {
-    public class SpecialChannelDistributorService : BaseService<long, SpecialChannelDistributorEntity>, ISpecialChannelDistributorService
+    public partial class SpecialChannelDistributorService : BaseService<long, SpecialChannelDistributorEntity>, ISpecialChannelDistributorService
     {
         /// <summary>
         /// The predicate is true for rows that are marked invalid or deleted. It is not true for

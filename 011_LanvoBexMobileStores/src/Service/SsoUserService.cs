@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 
 namespace LanvoBex.Mobile.Stores.Service
 {
-    public class SsoUserService : BaseService<long, SsoUserEntity>
+    public partial class SsoUserService : BaseService<long, SsoUserEntity>
     {
         public SsoUserService(DbContextBase dbContextBase) : base(dbContextBase) { }
 

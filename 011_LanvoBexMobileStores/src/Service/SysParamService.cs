@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// Local store for system parameters, keyed by long, using only base behaviour.
     /// </summary>
-    public class SysParamService : BaseService<long, SysParamEntity>
+    public partial class SysParamService : BaseService<long, SysParamEntity>
     {
         public SysParamService(DbContextBase dbContextBase) : base(dbContextBase) { }
     }

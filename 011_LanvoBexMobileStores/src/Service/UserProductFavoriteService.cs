@@ -1,7 +1,5 @@
 using LanvoBex.Mobile.Data.Models.Product;
-using LanvoBex.Mobile.Data.Response.Product;
 using LanvoBex.Mobile.Stores.Common;
-using LanvoBex.Mobile.Stores.Common.Pagination;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Extensions;
 using LanvoBex.Mobile.Stores.Interface;

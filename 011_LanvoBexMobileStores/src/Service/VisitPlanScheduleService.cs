@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// 拜访计划服务
     /// </summary>
-    public class VisitPlanScheduleService : BaseService<long, VisitPlanScheduleEntity>
+    public partial class VisitPlanScheduleService : BaseService<long, VisitPlanScheduleEntity>
     {
         /// <summary>
         /// 联合主键字段名

@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// Local store for wholesale markets, keyed by long, using only base behaviour.
     /// </summary>
-    public class WholesaleMarketService : BaseService<long, WholesaleMarketEntity>
+    public partial class WholesaleMarketService : BaseService<long, WholesaleMarketEntity>
     {
         public WholesaleMarketService(DbContextBase dbContextBase) : base(dbContextBase) { }
     }

@@ -13,7 +13,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// 客户关系业务逻辑实现类
     /// </summary>
-    public class ZalnotixCustomerRelService : BaseService<long, ZalnotixCustomerRelEntity>, IZalnotixCustomerRelService
+    public partial class ZalnotixCustomerRelService : BaseService<long, ZalnotixCustomerRelEntity>, IZalnotixCustomerRelService
     {
         /// <summary>
         /// 客户关系服务

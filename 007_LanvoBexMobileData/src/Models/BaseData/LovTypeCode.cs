@@ -80,12 +80,12 @@ namespace LanvoBex.Mobile.Data.Models.BaseData
         /// <summary>
         /// 银商
         /// </summary>
-        [System.ComponentModel.Description("银商支付")]
+        [global::System.ComponentModel.Description("银商支付")]
         UMS = 1,
         /// <summary>
         /// 易收宝
         /// </summary>
-        [System.ComponentModel.Description("易收宝")]
+        [global::System.ComponentModel.Description("易收宝")]
         NBCB = 2,
     }
 }

@@ -1,5 +1,4 @@
 using LanvoBex.Mobile.Data.Enums;
-using LanvoBex.Mobile.Data.Extensions;
 using LanvoBex.Mobile.Data.Request.Customer;
 using Newtonsoft.Json;
 

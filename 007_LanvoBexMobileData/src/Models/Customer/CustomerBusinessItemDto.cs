@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Data.Extensions;
 
 namespace LanvoBex.Mobile.Data.Models.Customer
 {

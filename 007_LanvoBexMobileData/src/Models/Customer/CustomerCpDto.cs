@@ -4,7 +4,6 @@ using System.Linq;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Customer.Zalnotix;
 using LanvoBex.Mobile.Data.Request.Customer;
-using LanvoBex.Mobile.Data.Utils;
 using Newtonsoft.Json;
 
 namespace LanvoBex.Mobile.Data.Models.Customer

@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Data.Models.Customer
     /// <summary>
     /// 客户类型
     /// </summary>
-    public class CustomerTypeLookUpDto : BaseLookUpDto, ICustomerNode
+    public partial class CustomerTypeLookUpDto : BaseLookUpDto, ICustomerNode
     {
         /// <summary>
         /// 客户小类型

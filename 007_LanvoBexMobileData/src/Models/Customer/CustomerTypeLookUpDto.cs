@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Data.Models.Customer
     /// <summary>
     /// 客户渠道类型树结构（客户视角）
     /// </summary>
-    public class CustomerTypeLookUpDto : BaseLookUpDto, ICustomerNode
+    public partial class CustomerTypeLookUpDto : BaseLookUpDto, ICustomerNode
     {
         /// <summary>
         /// 客户类型业务线标识列表
@@ -17,10 +17,5 @@ namespace LanvoBex.Mobile.Data.Models.Customer
         /// 档口类型列表
         /// </summary>
         public List<CustTypeStallTypeLookUpDto> CustTypeStallTypeInfos { get; set; }
-
-        /// <summary>
-        /// Only the mark infos become children. CustTypeStallTypeInfos is kept out of the tree.
-        /// </summary>
-        public List<ICustomerNode> Children => CustomerTypeMarkInfos?.Cast<ICustomerNode>().ToList();
     }
 }

@@ -1,5 +1,3 @@
-using LanvoBex.Mobile.Data.Models.Employees;
-using LanvoBex.Mobile.Data.Models.Sales;
 using System;
 using System.Collections.Generic;
 using System.Text;

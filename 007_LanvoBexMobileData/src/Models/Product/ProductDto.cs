@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using LanvoBex.Mobile.Data.Enums;
-using LanvoBex.Mobile.Data.Models.CRM;
 using Newtonsoft.Json;
 
 namespace LanvoBex.Mobile.Data.Models.Product

@@ -2,7 +2,7 @@ namespace LanvoBex.Mobile.Data.Models.Product
 {
     using LanvoBex.Mobile.Data.Enums;
     using Newtonsoft.Json;
-    using System.Collections.Generic;
+    using global::System.Collections.Generic;
 
     public class ProductLineDto
     {

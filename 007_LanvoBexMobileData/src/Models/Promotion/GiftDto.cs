@@ -11,9 +11,9 @@ namespace LanvoBex.Mobile.Data.Models.Promotion
         public long Id { get; set; }
         public bool IsValid { get; set; }
         public long CreateUserId { get; set; }
-        public System.DateTime CreateTime { get; set; }
+        public global::System.DateTime CreateTime { get; set; }
         public long ModifyUserId { get; set; }
-        public System.DateTime ModifyTime { get; set; }
+        public global::System.DateTime ModifyTime { get; set; }
         public string CreateUserName { get; set; }
         public string ModifyUserName { get; set; }
         public string IsValidDesc { get; set; }

@@ -89,10 +89,9 @@ namespace LanvoBex.Mobile.Data.Models.Sedo
         public SedoExtDto SedoExt { get; set; }
 
         /// <summary>
-        /// Only the id 100000041 maps to Shop. Every other value, including 0 from a missing key,
-        /// maps to Person.
+        /// The business line id read as its enum, e.g. 100000041 is Cp.
         /// </summary>
-        public BusinessLineEnum CustBussLineEnum => CustBussLineId == 100000041 ? BusinessLineEnum.Shop : BusinessLineEnum.Person;
+        public BusinessLineEnum CustBussLineEnum => (BusinessLineEnum)CustBussLineId;
 
         /// <summary>
         /// 商品数

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Product;

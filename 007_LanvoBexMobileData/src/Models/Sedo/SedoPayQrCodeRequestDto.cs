@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 namespace LanvoBex.Mobile.Data.Models.Sedo;
 
 /// <summary>

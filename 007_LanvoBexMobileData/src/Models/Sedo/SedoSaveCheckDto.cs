@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Newtonsoft.Json;
 
 namespace LanvoBex.Mobile.Data.Models.Sedo;

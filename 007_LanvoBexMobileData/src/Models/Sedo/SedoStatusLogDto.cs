@@ -1,3 +1,4 @@
+using System;
 namespace LanvoBex.Mobile.Data.Models.Sedo;
 
 /// <summary>

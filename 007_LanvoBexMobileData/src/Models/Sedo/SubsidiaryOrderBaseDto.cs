@@ -1,3 +1,4 @@
+using System;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Product;
 

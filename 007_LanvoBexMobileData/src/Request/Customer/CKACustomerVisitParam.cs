@@ -1,5 +1,5 @@
 using LanvoBex.Mobile.Data.Models.Customer;
-using LanvoBex.Mobile.Data.Models.Customer.CustomerClientTypes;
+using static LanvoBex.Mobile.Data.Models.Customer.CustomerClientTypes;
 using LanvoBex.Mobile.Data.Models.Customer.Visit;
 using System;
 using System.Collections.Generic;

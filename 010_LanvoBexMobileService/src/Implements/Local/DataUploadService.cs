@@ -1,15 +1,12 @@
 using EzPinyin;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Customer;
-using LanvoBex.Mobile.Data.Models.DataEnum;
 using LanvoBex.Mobile.Data.Models.DataSync;
-using LanvoBex.Mobile.Data.Models.Ftp;
 using LanvoBex.Mobile.Data.Models.Questionnaire;
 using LanvoBex.Mobile.Data.Models.SaleOrder;
 using LanvoBex.Mobile.Data.Models.SaleStandards;
 using LanvoBex.Mobile.Data.Models.Sedo;
 using LanvoBex.Mobile.Data.Models.Visit;
-using LanvoBex.Mobile.Data.Models.VisitMaster;
 using LanvoBex.Mobile.Data.Request.Activities;
 using LanvoBex.Mobile.Data.Request.Customer;
 using LanvoBex.Mobile.Service.Interfaces;

@@ -1,18 +1,12 @@
 using LanvoBex.Mobile.Common;
-using LanvoBex.Mobile.Common.Contracts;
 using LanvoBex.Mobile.Data.Enums;
-using LanvoBex.Mobile.Data.Enums.Extensions;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Customer.Cp;
-using LanvoBex.Mobile.Data.Models.Customer.Telecom;
-using LanvoBex.Mobile.Data.Models.Dict;
 using LanvoBex.Mobile.Data.Models.Employ;
 using LanvoBex.Mobile.Data.Models.Visit;
-using LanvoBex.Mobile.Data.Request.Common;
 using LanvoBex.Mobile.Data.Request.Customer;
 using LanvoBex.Mobile.Data.Request.Customer.Cp;
-using LanvoBex.Mobile.Data.Request.Customer.Telecom;
 using LanvoBex.Mobile.Data.Request.Query;
 using LanvoBex.Mobile.Service.Extensions;
 using LanvoBex.Mobile.Service.Implements.Remote;
@@ -21,7 +15,6 @@ using LanvoBex.Mobile.Stores;
 using LanvoBex.Mobile.Stores.AppService;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Helpers;
-using LanvoBex.Mobile.Stores.Models;
 using LanvoBex.Mobile.Stores.ORM;
 using Newtonsoft.Json.Linq;
 using SQLite;
@@ -31,14 +24,9 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using LanvoBex.Mobile.Data.Models.Customer.Common;
-using LanvoBex.Mobile.Data.Request.Employee;
-using LanvoBex.Mobile.Data.Request.Visit.Setting;
 using LanvoBex.Mobile.Data.Shared;
 using Refit;
-using CustomerBusinessItem = LanvoBex.Mobile.Data.Models.Customer.Telecom.CustomerBusinessItem;
-using TelecomCustomerBranchDto = LanvoBex.Mobile.Data.Models.Customer.Telecom.TelecomCustomerBranchDto;
-using LanvoBex.Mobile.Service.Utils;
+using LanvoBex.Mobile.Data.Models.Customer.Common;
 
 namespace LanvoBex.Mobile.Service.Implements.Local
 {
@@ -412,7 +400,7 @@ namespace LanvoBex.Mobile.Service.Implements.Local
             return customerAppService.GetCustomAttributeAsync(distributorId, cancellationToken);
         }
 
-        public override Task<(long customerId, string customerCode, string customerName)> GetStandardCustomerInfoByTerminalIdAsync(long terminalId, BusinessLineEnum businessLine, CancellationToken cancellationToken = default)
+        public override Task<(long StdCustId, string CustName, string AmmapId)> GetStandardCustomerInfoByTerminalIdAsync(long terminalId, BusinessLineEnum businessLine, CancellationToken cancellationToken = default)
          => customerAppService.GetStandardCustomerInfoByTerminalIdAsync(terminalId, businessLine, cancellationToken);
 
         /// <summary>

@@ -2,7 +2,6 @@ using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Inventory;
 using LanvoBex.Mobile.Data.Request.Inventory;
-using LanvoBex.Mobile.Data.Response;
 using LanvoBex.Mobile.Service.Implements.Remote;
 using LanvoBex.Mobile.Stores;
 using LanvoBex.Mobile.Stores.AppService;

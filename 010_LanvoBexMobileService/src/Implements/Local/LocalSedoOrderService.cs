@@ -1,5 +1,3 @@
-using LanvoBex.Mobile.Common.Extensions;
-using LanvoBex.Mobile.Common.Identities;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.Bill;
 using LanvoBex.Mobile.Data.Models.OMS;
@@ -15,7 +13,6 @@ using LanvoBex.Mobile.Service.Interfaces;
 using LanvoBex.Mobile.Stores;
 using LanvoBex.Mobile.Stores.AppService;
 using LanvoBex.Mobile.Stores.Entity;
-using LanvoBex.Mobile.Stores.Repositories.LoginUsers;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,3 @@
-using LanvoBex.Mobile.Common.Extensions;
-using LanvoBex.Mobile.Common.Identities;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.Bill;
@@ -7,7 +5,6 @@ using LanvoBex.Mobile.Data.Models.BaseData;
 using LanvoBex.Mobile.Data.Models.Sfa;
 using LanvoBex.Mobile.Data.Request.Activities;
 using LanvoBex.Mobile.Data.Request.Sfa;
-using LanvoBex.Mobile.Data.Request.Statistic;
 using LanvoBex.Mobile.Service.Apis;
 using LanvoBex.Mobile.Service.Core;
 using LanvoBex.Mobile.Service.Implements.Remote;
@@ -21,8 +18,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using LanvoBex.Mobile.Data.Models.Activities;
 using LanvoBex.Mobile.Data.Models.Questionnaire;
-using LanvoBex.Mobile.Data.Request.Help;
-using SDms_ReAuditCategoryType = LanvoBex.Mobile.Data.Enums.SDms_ReAuditCategoryType;
 
 namespace LanvoBex.Mobile.Service.Implements.Local
 {

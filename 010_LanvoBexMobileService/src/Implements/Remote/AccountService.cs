@@ -5,7 +5,6 @@ using LanvoBex.Mobile.Data.Models.User;
 using LanvoBex.Mobile.Data.Request.Account;
 using LanvoBex.Mobile.Service.Apis;
 using LanvoBex.Mobile.Service.Core;
-using LanvoBex.Mobile.Service.Helpers;
 using LanvoBex.Mobile.Service.Interfaces;
 using System;
 using System.Collections.Generic;

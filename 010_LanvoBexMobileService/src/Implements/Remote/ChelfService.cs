@@ -3,7 +3,6 @@ using System.Threading;
 namespace LanvoBex.Mobile.Service.Implements.Remote
 {
 	using LanvoBex.Mobile.Data.Models;
-	using LanvoBex.Mobile.Data.Models.Cook;
 	using LanvoBex.Mobile.Data.Request.Cook;
 	using LanvoBex.Mobile.Data.Request.Query;
 	using LanvoBex.Mobile.Service.Apis;
@@ -11,6 +10,7 @@ namespace LanvoBex.Mobile.Service.Implements.Remote
 	using LanvoBex.Mobile.Service.Interfaces;
 	using System;
 	using System.Threading.Tasks;
+using LanvoBex.Mobile.Data.Models.Cook;
 
 	/// <summary>
 	/// 厨师

@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using System.Web;
 using EzPinyin;
 using LanvoBex.Mobile.Common;
-using LanvoBex.Mobile.Common.Extensions;
 using LanvoBex.Mobile.Service.Apis;
 using LanvoBex.Mobile.Data.Models.BaseData;
 using LanvoBex.Mobile.Service.Core;
@@ -17,7 +16,6 @@ using LanvoBex.Mobile.Service.Interfaces;
 using LanvoBex.Mobile.Stores;
 using LanvoBex.Mobile.Data.Request.Query;
 using LanvoBex.Mobile.Data.Models;
-using LanvoBex.Mobile.Data.Models.Common;
 using LanvoBex.Mobile.Data.Models.VisitActive;
 using LanvoBex.Mobile.Data.Models.Kv;
 using LanvoBex.Mobile.Data.Request.Customer.Subsidiary;
@@ -28,23 +26,15 @@ using LanvoBex.Mobile.Data.Models.Customer.DalviTorTerminal;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Request.Customer.Cp;
-using LanvoBex.Mobile.Data.Request.VisitActive.Query;
-using LanvoBex.Mobile.Services.Controls;
-using LanvoBex.Mobile.Shared;
 using Refit;
 using System.ComponentModel;
 using System.Threading;
 using Xamarin.Forms;
-using LastQueryConditionStore = LanvoBex.Mobile.Common.LastQueryConditionStore;
 using LanvoBex.Mobile.Data;
-using LanvoBex.Mobile.Service.Core.ExtensionMethods;
 using SubsidiaryCustomerVisitSummaryQueryCondition = LanvoBex.Mobile.Data.Request.Customer.SubsidiaryCustomerVisitSummaryQueryCondition;
 using SubsidiaryCustomerVisitActiveQueryCondition = LanvoBex.Mobile.Data.Request.VisitActive.SubsidiaryCustomerVisitActiveQueryCondition;
 using LanvoBex.Mobile.Data.Request.Customer.Common;
-using LanvoBex.Mobile.Data.Request.Customer.Distributor;
-using LanvoBex.Mobile.Data.Request.Customer.Employ;
 using LanvoBex.Mobile.Data.Request.Customer.Fb;
-using LanvoBex.Mobile.Data.Request.Customer.Receivable;
 using LanvoBex.Mobile.Data.Request.Customer.Visit;
 using LanvoBex.Mobile.Data.Request.Visit;
 using LanvoBex.Mobile.Data.Shared;
@@ -55,13 +45,14 @@ using LanvoBex.Mobile.Data.Models.Customer.Subsidiary;
 using LanvoBex.Mobile.Data.Models.Customer.Visit;
 using LanvoBex.Mobile.Data.Models.Customer.Distributor;
 using LanvoBex.Mobile.Data.Models.Customer.Cp;
-using LanvoBex.Mobile.Data.Models.Customer.Common;
 using LanvoBex.Mobile.Data.Models.Customer.Employ;
 using LanvoBex.Mobile.Data.Models.Customer.Fb;
 using LanvoBex.Mobile.Data.Models.Customer.Receivable;
 using LanvoBex.Mobile.Data.Models.Customer.Review;
 using LanvoBex.Mobile.Data.Models.GoalAchieved;
 using LanvoBex.Mobile.Data.Models.Visit;
+using LanvoBex.Mobile.Data.Models.Common;
+using LanvoBex.Mobile.Data.Models.Customer.Common;
 
 namespace LanvoBex.Mobile.Service.Implements.Remote
 {
@@ -1949,7 +1940,7 @@ namespace LanvoBex.Mobile.Service.Implements.Remote
         /// <summary>
         /// Always returns id 0 with a null code and a null name.
         /// </summary>
-        public virtual async Task<(long id, string custCode, string customerName)> GetStandardCustomerInfoByTerminalIdAsync(long terminalId, BusinessLineEnum businessLine, CancellationToken cancellationToken= default) => await Task.FromResult<(long, string, string)>((0, null, null));
+        public virtual async Task<(long StdCustId, string CustName, string AmmapId)> GetStandardCustomerInfoByTerminalIdAsync(long terminalId, BusinessLineEnum businessLine, CancellationToken cancellationToken= default) => await Task.FromResult<(long, string, string)>((0, null, null));
 
         /// <summary>
         /// 集团用户创建分公司终端

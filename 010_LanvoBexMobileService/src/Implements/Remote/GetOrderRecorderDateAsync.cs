@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Data.Dtos.Bills;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Request.Bills;
 using LanvoBex.Mobile.Service.Apis;

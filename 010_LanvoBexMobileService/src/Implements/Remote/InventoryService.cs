@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Reactive.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using LanvoBex.Mobile.Data.Dtos.Logistics;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.Inventory;
@@ -13,7 +12,6 @@ using LanvoBex.Mobile.Data.Request.Query;
 using LanvoBex.Mobile.Service.Apis;
 using LanvoBex.Mobile.Service.Core;
 using LanvoBex.Mobile.Service.Interfaces;
-using LanvoBex.Mobile.Service.Sqlite;
 using LanvoBex.Mobile.Stores;
 using LanvoBex.Mobile.Stores.AppService;
 

@@ -7,7 +7,6 @@ using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.Customer.Visit;
 using LanvoBex.Mobile.Data.Models.Kv;
-using LanvoBex.Mobile.Data.Models.Kv.OriginalResult;
 using LanvoBex.Mobile.Data.Models.KeyAccount;
 using LanvoBex.Mobile.Data.Models.KeyAccount.Commerce;
 using LanvoBex.Mobile.Data.Models.KeyAccount.Consumption;
@@ -23,6 +22,7 @@ using LanvoBex.Mobile.Data.Request.VisitActive;
 using LanvoBex.Mobile.Service.Apis;
 using LanvoBex.Mobile.Service.Core;
 using LanvoBex.Mobile.Service.Interfaces;
+using LanvoBex.Mobile.Data.Models.Kv.OriginalResult;
 
 namespace LanvoBex.Mobile.Service.Implements.Remote
 {

@@ -1,39 +1,19 @@
 using LanvoBex.Mobile.Common.Seedwork;
 using LanvoBex.Mobile.Data.Models;
-using LanvoBex.Mobile.Data.Models.Firebase;
-using LanvoBex.Mobile.Data.Request.Firebase;
-using LanvoBex.Mobile.Data.Models.Hotstuff;
 using LanvoBex.Mobile.Data.Models.Inventory;
-using LanvoBex.Mobile.Data.Models.McCond;
-using LanvoBex.Mobile.Data.Models.MediaAttachment;
 using LanvoBex.Mobile.Data.Models.Product;
-using LanvoBex.Mobile.Data.Models.Scheme;
-using LanvoBex.Mobile.Data.Models.Scheme.McPoint;
 using LanvoBex.Mobile.Data.Models.Sedo;
-using LanvoBex.Mobile.Data.Models.Stocking;
 using LanvoBex.Mobile.Data.Request.BaseData;
-using LanvoBex.Mobile.Data.Request.Hotstuff;
 using LanvoBex.Mobile.Data.Request.Inventory;
-using LanvoBex.Mobile.Data.Request.MediaAttachment;
 using LanvoBex.Mobile.Data.Request.MoveStock;
-using LanvoBex.Mobile.Data.Request.Photos;
 using LanvoBex.Mobile.Data.Request.Product;
 using LanvoBex.Mobile.Data.Request.Query;
 using LanvoBex.Mobile.Data.Request.Sedos.Batch;
-using LanvoBex.Mobile.Data.Request.Sedos.SalesOrders;
-using LanvoBex.Mobile.Data.Request.Scheme;
-using LanvoBex.Mobile.Data.Request.Scheme.McPoint;
-using LanvoBex.Mobile.Data.Request.Stocking;
 using LanvoBex.Mobile.Service.Apis;
 using LanvoBex.Mobile.Service.Core;
 using LanvoBex.Mobile.Service.Extensions;
 using LanvoBex.Mobile.Service.Interfaces;
-using LanvoBex.Mobile.Service.ManagedTasks;
-using LanvoBex.Mobile.Service.Models;
 using LanvoBex.Mobile.Service.Rx;
-using LanvoBex.Mobile.Service.Settings;
-using LanvoBex.Mobile.Service.Singleton;
-using LanvoBex.Mobile.Stores.Interfaces;
 using Refit;
 using System;
 using System.Collections.Generic;
@@ -42,16 +22,9 @@ using System.Linq.Expressions;
 using System.Reactive.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using static LanvoBex.Mobile.Stores.Entity.PositionEntity.HotStuffSetting;using LanvoBex.Mobile.Service.Managers.Implements;
-using LanvoBex.Mobile.Stores.Models;
 using LanvoBex.Mobile.Core.Extensions.Service;
-using LanvoBex.Mobile.Core.Models.Product;
-using LanvoBex.Mobile.Core.Statics;
-using LanvoBex.Mobile.Service.Models.FromClient.AddService;
 using System.Reactive;
 using LanvoBex.Mobile.Stores.Entity;
-using DataQueueContext = LanvoBex.Mobile.Service.Managers.Implements.DataQueueContext;
-using IDataQueueContext = LanvoBex.Mobile.Service.Managers.Implements.IDataQueueContext;
 using Unit = System.Reactive.Unit;
 
 namespace LanvoBex.Mobile.Service.Implements.Remote
@@ -64,7 +37,7 @@ namespace LanvoBex.Mobile.Service.Implements.Remote
         /// equal queries as the same key. Ten entries are kept; the lists are handed out as they
         /// are, so a caller that changes a returned list changes the cached copy.
         /// </summary>
-        private LRUCache<ProductLineQueryCondition, List<ProductExtLineRetDto>> _productLineCache = new LRUCache<ProductLineQueryCondition, List<ProductExtLineRetDto>>(10);
+        private ExpiringLRUCache<ProductLineQueryCondition, List<ProductExtLineRetDto>> _productLineCache = new ExpiringLRUCache<ProductLineQueryCondition, List<ProductExtLineRetDto>>(10);
 
         public virtual async Task<List<ProductExtLineRetDto>> GetProductExtLinesAsync(ProductLineQueryCondition condition)    // 获取扩展产品线
         {

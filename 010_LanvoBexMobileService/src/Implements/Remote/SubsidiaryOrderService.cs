@@ -1,5 +1,4 @@
 using LanvoBex.Mobile.Data.Models;
-using LanvoBex.Mobile.Data.Models.OrderOfferTask;
 using LanvoBex.Mobile.Data.Models.Sedo;
 using LanvoBex.Mobile.Data.Request.PersonOrder;
 using LanvoBex.Mobile.Data.Request.Query;

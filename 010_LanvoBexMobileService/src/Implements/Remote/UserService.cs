@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Data.Contexts;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.Menu;
 using LanvoBex.Mobile.Data.Models.User;
@@ -14,7 +13,6 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading;
 using System.Threading.Tasks;
-using LanvoBex.Mobile.Common.Extensions;
 using Xamarin.Forms;
 
 namespace LanvoBex.Mobile.Service.Implements.Remote

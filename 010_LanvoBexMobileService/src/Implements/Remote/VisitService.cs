@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using LanvoBex.Mobile.Data.Enums;
-using LanvoBex.Mobile.Data.Models.CheckAttendance;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Customer.Cp;
 using LanvoBex.Mobile.Data.Models.SampleFill;
@@ -20,6 +19,7 @@ using LanvoBex.Mobile.Service.Apis;
 using LanvoBex.Mobile.Service.Core;
 using LanvoBex.Mobile.Service.Interfaces;
 using Refit;
+using LanvoBex.Mobile.Data.Models.CheckAttendance;
 
 namespace LanvoBex.Mobile.Service.Implements.Remote
 {

@@ -10,7 +10,7 @@ namespace LanvoBex.Mobile.Stores.Interface.Visit
     /// <summary>
     /// 拜访续接口
     /// </summary>
-    public interface IVisitService : IBaseService<long, VisitEntity>
+    public partial interface IVisitService : IBaseService<long, VisitEntity>
     {
         #region 签到
         /// <summary>

@@ -172,7 +172,7 @@ namespace LanvoBex.Mobile.Data.Models.Customer.Cp
         /// <summary>
         /// 客户门店条码信息
         /// </summary>
-        public List<StandardCustomerInfoDto> CustomerList { get; set; }
+        public List<CustomerInStandardCustomerDto> CustomerList { get; set; }
         /// <summary>
         /// 标杆客户门头照照片
         /// </summary>
@@ -199,5 +199,11 @@ namespace LanvoBex.Mobile.Data.Models.Customer.Cp
         /// it alongside Id when serializing.
         /// </summary>
         public long CustomerId => Id;
+
+        /// <summary>
+        /// 渠道类型（客户渠道Mdp）
+        /// </summary>
+        [JsonIgnore]
+        public long ChannelTypeId => StandardCustomerChannelId;
     }
 }

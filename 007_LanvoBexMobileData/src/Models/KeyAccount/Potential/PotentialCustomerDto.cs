@@ -1,4 +1,5 @@
 using LanvoBex.Mobile.Data.Models.Customer;
+using LanvoBex.Mobile.Data.Models.Customer.Visit;
 using LanvoBex.Mobile.Data.Models.Kv;
 using System;
 using System.Collections.Generic;
@@ -102,7 +103,7 @@ namespace LanvoBex.Mobile.Data.Models.KeyAccount.Potential
         /// <summary>
         /// 拜访图片集合
         /// </summary>
-        public List<Kacustvisitphoto> KACustVisitPhotos { get; set; }
+        public List<VisitOrActivePhoto> KACustVisitPhotos { get; set; }
 
         /// <summary>
         /// 是否是潜在客户，和KaCustomerDto的区别

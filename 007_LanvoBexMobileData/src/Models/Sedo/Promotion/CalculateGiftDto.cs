@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using LanvoBex.Mobile.Data.Models.Sedo.Product;
 using LanvoBex.Mobile.Data.Models.Sedo.PurchaseOrder;
 
 namespace LanvoBex.Mobile.Data.Models.Sedo.Promotion

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using LanvoBex.Mobile.Data.Enums;
 
 namespace LanvoBex.Mobile.Data.Models.Sedo.PurchaseOrder;

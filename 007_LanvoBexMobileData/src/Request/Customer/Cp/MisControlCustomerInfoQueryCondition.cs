@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using LanvoBex.Mobile.Data.Models.Users;
 
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Customer;
-using LanvoBex.Mobile.Data.Models.Users;
 
 namespace LanvoBex.Mobile.Data.Request.Customer.Cp
 {

@@ -1,4 +1,4 @@
-namespace LanvoBex.Mobile.Core.Amin.PopBox
+namespace LanvoBex.Mobile.Component.Amin.PopBox
 {
     /// <summary>
     /// Side from which a pop-up box enters or leaves.

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using LanvoBex.Mobile.Component.Amin.PopBox;
 
 using Xamarin.Forms;
-namespace LanvoBex.Mobile.Core.Amin.PopBox
+namespace LanvoBex.Mobile.Component.Amin.PopBox
 {
     /// <summary>
     /// 移动动画

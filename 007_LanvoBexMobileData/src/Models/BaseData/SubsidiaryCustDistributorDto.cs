@@ -1,0 +1,6 @@
+namespace LanvoBex.Mobile.Data.Models.BaseData
+{
+    public class SubsidiaryCustDistributorDto
+    {
+    }
+}

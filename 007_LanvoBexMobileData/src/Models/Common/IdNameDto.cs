@@ -1,0 +1,6 @@
+namespace LanvoBex.Mobile.Data.Models.Common
+{
+    public class IdNameDto
+    {
+    }
+}

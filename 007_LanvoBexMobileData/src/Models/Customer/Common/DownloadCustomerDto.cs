@@ -1,0 +1,6 @@
+namespace LanvoBex.Mobile.Data.Models.Customer.Common
+{
+    public class DownloadCustomerDto
+    {
+    }
+}

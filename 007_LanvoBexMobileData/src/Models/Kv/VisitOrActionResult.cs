@@ -1,0 +1,6 @@
+namespace LanvoBex.Mobile.Data.Models.Kv
+{
+    public class VisitOrActionResult
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace LanvoBex.Mobile.Data.Request.BaseData
+{
+    public class RiceFlourBranchQueryDto
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using LanvoBex.Mobile.Stores.Entity;
+
+namespace LanvoBex.Mobile.Stores.Interface
+{
+    public interface ICustomerTypeChannelTypeRelService : IBaseService<long, CustomerTypeChannelTypeRelEntity>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using LanvoBex.Mobile.Stores.Entity;
+
+namespace LanvoBex.Mobile.Stores.Interface.Local
+{
+    public interface ICustomerDownloadRecordService : IBaseService<long, CustomerDownloadRecordEntity>
+    {
+    }
+}
