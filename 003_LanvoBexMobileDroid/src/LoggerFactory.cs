@@ -1,5 +1,4 @@
-using System.Xml;
-using Android.Media;
+using System.IO;
 using LanvoBex.Mobile.Logging;
 using NLog;
 
@@ -23,7 +22,7 @@ namespace LanvoBex.Mobile.Droid
             // ".NLog.config", or the stream lookup finds nothing.
             var fileName = ns + ".NLog.config";
             NLog.LogManager.Configuration = new NLog.Config.XmlLoggingConfiguration(
-                XmlReader.Create(assembly.GetManifestResourceStream(fileName)), null);
+                new StreamReader(assembly.GetManifestResourceStream(fileName)), null);
             _logger = LogManager.GetCurrentClassLogger();
             return _logger;
         }

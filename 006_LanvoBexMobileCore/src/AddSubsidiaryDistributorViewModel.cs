@@ -7,7 +7,6 @@ using LanvoBex. Mobile. Core. Helpers;
 using LanvoBex. Mobile. Core. Localizations; 
 using LanvoBex. Mobile. Core. Views; 
 using LanvoBex. Mobile. Core. Views. Customer. Distributor; 
-using LanvoBex. Mobile. Data. Models. Common. Dto; 
 using LanvoBex. Mobile. Data. Models. Customer; 
 using LanvoBex. Mobile. Data. Models. Customer. Distributor; 
 using LanvoBex. Mobile. Data. Request. Customer; 

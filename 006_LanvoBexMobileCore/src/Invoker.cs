@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Helpers;
 using Refit;
 using System.Security.Authentication;
 using System.Text.Encodings.Web;

@@ -4,7 +4,6 @@ using System. Linq;
 using System. Text; 
 using System. Threading. Tasks; 
 using LanvoBex. Mobile. Core. ViewModels. Customer. Map; 
-using LanvoBex. Mobile. Core. Views. Customer. Map; 
 using LanvoBex. Mobile. Data. Enums; 
 using LanvoBex. Mobile. Data. Models. Customer; 
 using LanvoBex. Mobile. Data. Request. Customer; 

@@ -29,7 +29,17 @@ namespace LanvoBex.Mobile.Stores
         /// <summary>
         /// 上传失败（需用户介入的复传操作）
         /// </summary>
-        UploadFailed = 3
+        UploadFailed = 3,
+
+        /// <summary>
+        /// 签到已上传（签退未上传）
+        /// </summary>
+        SignInSuccessed = 4,
+
+        /// <summary>
+        /// 签退已上传（签到未上传）
+        /// </summary>
+        SignOutSuccessed = 5
     }
 
     /// <summary>
@@ -55,6 +65,8 @@ namespace LanvoBex.Mobile.Stores
         /// <summary>
         /// 已进行删除操作
         /// </summary>
-        Deleted = 3
+        Deleted = 3,
+        Edit = Modified,
+        Default = Unchanged,
     }
 }

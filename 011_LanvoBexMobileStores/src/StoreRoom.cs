@@ -150,8 +150,8 @@ namespace LanvoBex.Mobile.Stores
             // The file name is fixed, so changing it starts each user on a new empty database.
             const string dbName = "db_4.0.11.db3";
 
-            // Example: user 42 gets LocalApplicationData/42/db_4.0.11.db3.
-            var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), userId);
+            // Example: user 42 gets AppDataDirectory/42/db_4.0.11.db3.
+            var folder = Path.Combine(FileSystem.AppDataDirectory, userId);
             if (!Directory.Exists(folder))
             {
                 Directory.CreateDirectory(folder);

@@ -1,5 +1,4 @@
 using LanvoBex.Mobile.Core.Extensions;
-using LanvoBex.Mobile.DataSync.Exceptions;
 using LanvoBex.Mobile.DataSync.Lite;
 
 namespace LanvoBex.Mobile.Core.DataSync

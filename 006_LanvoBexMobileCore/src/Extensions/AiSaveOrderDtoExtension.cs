@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Data.Request.Web;
 using LanvoBex.Mobile.Data.Web.Request;
 
 namespace LanvoBex.Mobile.Core.Extensions

@@ -6,7 +6,6 @@ using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Core.ViewModels.Bills.Common;
 using LanvoBex.Mobile.Core.ViewModels.Common;
-using LanvoBex.Mobile.Data.Cache.Enums;
 using LanvoBex.Mobile.Data.Models.Product;
 using LanvoBex.Mobile.Data.Models.Sedo;
 using Microsoft.IdentityModel.Tokens;

@@ -1,7 +1,5 @@
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.SaleOrder;
-using LanvoBex.Mobile.Data.Request.Customer.Sale;
-using LanvoBex.Mobile.Data.Request.Web;
 using System.Collections.Generic;
 
 namespace LanvoBex.Mobile.Core.Extensions

@@ -1,6 +1,5 @@
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Sedo;
-using LanvoBex.Mobile.Data.Request.Customer.Sale;
 using System.Collections.Generic;
 
 namespace LanvoBex.Mobile.Core.Extensions

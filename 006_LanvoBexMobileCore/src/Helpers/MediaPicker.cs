@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
-using LanvoBex.Mobile.Core.Controls.Camera;
 using LanvoBex.Mobile.Core.Extensions;
 using Plugin.Media;
 using Plugin.Media.Abstractions;

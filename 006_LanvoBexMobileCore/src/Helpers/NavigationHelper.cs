@@ -1,5 +1,4 @@
 using Acr.UserDialogs;
-using LanvoBex.Mobile.Core.Authentication.Views;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Controls.Land;
 using LanvoBex.Mobile.Core.Localizations;

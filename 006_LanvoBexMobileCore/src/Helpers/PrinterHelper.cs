@@ -7,7 +7,6 @@ using ESCPOS_NET.Utilities;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Models;
 using LanvoBex.Mobile.Core.Views.Printer;
-using LanvoBex.Mobile.Core.Views.Setting;
 using LanvoBex.Mobile.Printer;
 using LanvoBex.Mobile.Printer.Shared;
 using Plugin.Permissions;

@@ -6,7 +6,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Data.Request.BaseData;
-using LanvoBex.Mobile.Data.Response.Settlement;
 using LanvoBex.Mobile.Service.Interfaces;
 using Newtonsoft.Json.Linq;
 using Xamarin.Forms;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using LanvoBex.Mobile.Common.Constants;
 using LanvoBex.Mobile.Common.Helpers;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Core.Views;

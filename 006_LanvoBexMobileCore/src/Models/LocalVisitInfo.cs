@@ -1,4 +1,3 @@
-using Microsoft.AppCenter.Utils;
 using System;
 using LanvoBex.Mobile.Core.Localizations;
 using LanvoBex.Mobile.Core.Seedwork;

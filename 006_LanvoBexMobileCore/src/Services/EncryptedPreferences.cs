@@ -1,5 +1,4 @@
 using LanvoBex.Mobile.Common.Seedwork;
-using LanvoBex.Mobile.Data.Extensions;
 using System;
 using System.Collections.Concurrent;
 using System.Globalization;

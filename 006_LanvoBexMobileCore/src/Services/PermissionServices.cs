@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using LanvoBex.Mobile.Data.Models.Menu;
-using LanvoBex.Mobile.Data.Models.Orders;
 using LanvoBex.Mobile.Common.Helpers;
 using Xamarin.Essentials;
 

@@ -442,7 +442,7 @@ namespace LanvoBex.Mobile.Core.Services
 
         public static async Task SaveLeastAddressLocationAsync(AMapLocationInfo location)
         {
-            if (location != null && location.ErrorCode == AMapLocationInfo.LocationErrorCode.Success)
+            if (location != null && location.ErrorCode == LocationErrorCode.Success)
             {
                 LeastAddressLocation = location;
                 await Task.Run(() =>

@@ -1,5 +1,4 @@
 using Acr.UserDialogs;
-using LanvoBex.Mobile.Component.Enums.MoudleDefine.Customer.Rest.DalviTorTerminal;
 using LanvoBex.Mobile.Core.Controls.AddPhoto;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Helpers;
@@ -35,7 +34,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
-using LanvoBex.Mobile.Extension.Data.Extensions;
 using Plugin.Permissions.Abstractions;
 
 namespace LanvoBex.Mobile.Core.ViewModels

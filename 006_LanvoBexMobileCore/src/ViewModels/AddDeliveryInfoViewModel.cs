@@ -2,7 +2,6 @@ using Acr.UserDialogs;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Localizations;
 using LanvoBex.Mobile.Data.Shared.Customer;
-using LanvoBex.Mobile.NavigationBase;
 using System;
 using Xamarin.Forms;
 

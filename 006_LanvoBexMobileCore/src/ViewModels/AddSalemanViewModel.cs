@@ -3,7 +3,6 @@ using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Localizations;
 using LanvoBex.Mobile.Core.Views;
 using LanvoBex.Mobile.Data.Models.Customer;
-using LanvoBex.Mobile.NavigationBase;
 using System;
 using System.Windows.Input;
 using Xamarin.Forms;

@@ -11,7 +11,6 @@ using Xamarin.Forms;
 using System.Linq;
 using Acr.UserDialogs;
 using System.Collections.Specialized;
-using LanvoBex.Mobile.Data.ViewModels;
 
 namespace LanvoBex.Mobile.Core.ViewModels
 {

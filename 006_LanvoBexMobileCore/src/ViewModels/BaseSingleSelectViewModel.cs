@@ -4,7 +4,6 @@ using System.Windows.Input;
 using Acr.UserDialogs;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Helpers;
-using LanvoBex.Mobile.NavigationBase;
 using Xamarin.Forms;
 
 namespace LanvoBex.Mobile.Core.ViewModels

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Input;
-using LanvoBex.Mobile.NavigationBase;
 using LanvoBex.Mobile.Service.Interfaces;
 
 namespace LanvoBex.Mobile.Core.ViewModels

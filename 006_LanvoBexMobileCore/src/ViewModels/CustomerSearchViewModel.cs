@@ -1,7 +1,6 @@
 using LanvoBex.Mobile.Core.Models;
 using LanvoBex.Mobile.Core.ViewModels.Customer;
 using LanvoBex.Mobile.Data.Enums;
-using LanvoBex.Mobile.Data.Folder;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Request.Customer;

@@ -1,7 +1,6 @@
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Views.Customer.Cp;
-using LanvoBex.Mobile.Data.Folder;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Service.Interfaces;
 using System;

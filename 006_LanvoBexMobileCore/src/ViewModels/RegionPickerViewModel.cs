@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
-using LanvoBex.Mobile.Core.Controls.PickerView;
 using LanvoBex.Mobile.Data.Models.BaseData;
 using System;
 

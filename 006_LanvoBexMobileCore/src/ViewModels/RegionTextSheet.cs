@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using LanvoBex.Mobile.Core.Controls;
-using LanvoBex.Mobile.Core.Controls.PickerView;
 using LanvoBex.Mobile.Data.Models.BaseData;
 
 namespace LanvoBex.Mobile.Core.ViewModels

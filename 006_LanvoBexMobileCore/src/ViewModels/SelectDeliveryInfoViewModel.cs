@@ -1,5 +1,4 @@
 using LanvoBex.Mobile.Data.Shared.Customer;
-using LanvoBex.Mobile.Data.Shared.MasterData;
 using LanvoBex.Mobile.Service.Interfaces;
 using System;
 using System.Windows.Input;

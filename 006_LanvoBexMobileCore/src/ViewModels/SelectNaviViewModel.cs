@@ -1,5 +1,4 @@
 using LanvoBex.Mobile.Core.Views;
-using LanvoBex.Mobile.Data.Shared.MasterData;
 using LanvoBex.Mobile.Service.Interfaces;
 using System;
 using System.Collections.Generic;

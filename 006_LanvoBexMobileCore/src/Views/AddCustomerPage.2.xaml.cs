@@ -1,7 +1,5 @@
 using LanvoBex.Mobile.Core.Localizations;
 using LanvoBex.Mobile.Core.ViewModels;
-using LanvoBex.Mobile.Data.DataSource;
-using LanvoBex.Mobile.DataSync.ApiData.Kv;
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,11 +1,9 @@
-using LanvoBex.Mobile.Core.Common;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Localizations;
 using LanvoBex.Mobile.Core.ViewModels;
 using LanvoBex.Mobile.Core.Views.Base;
 using LanvoBex.Mobile.Core.Views.Kv.AddKv;
-using LanvoBex.Mobile.Service.Domain.Sys;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -4,8 +4,6 @@ using Acr.UserDialogs;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.ViewModels;
-using LanvoBex.Mobile.Core.ViewModels.EFB;
-using LanvoBex.Mobile.Core.ViewModels.EFB.AWS;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -3,7 +3,6 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using LanvoBex.Mobile.Common.AttributeTrack; using System.Reactive;
-using LanvoBex.Mobile.Core.Permissions;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Localizations;
 

@@ -1,7 +1,6 @@
 using LanvoBex.Mobile.Core.Controls.AddPhoto;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Localizations;
-using LanvoBex.Mobile.Core.ViewModels.AddCustomer;
 using LanvoBex.Mobile.Core.Views.AddCustomer;
 using LanvoBex.Mobile.Core.Views.Base;
 using System;

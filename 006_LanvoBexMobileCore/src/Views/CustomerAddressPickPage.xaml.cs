@@ -1,6 +1,5 @@
 using LanvoBex.Mobile.Component.Behaviors;
 using LanvoBex.Mobile.Core.Controls;
-using LanvoBex.Mobile.Core.Localization;
 using LanvoBex.Mobile.Core.Models.Map;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Core.ViewModels;

@@ -1,17 +1,12 @@
-using LanvoBex.Mobile.Core.Resources.Localization;
-using LanvoBex.Mobile.Core.Util;
 using LanvoBex.Mobile.Core.ViewModels.Customer;
-using Xamarin.CommunityToolkit.UI.Views.Options;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Xamarin.CommunityToolkit.UI.Views.Options;
 using LanvoBex.Mobile.Core.Views.Base;
 using SkiaSharp;
 using Rg.Plugins.Popup.Pages;
 using Xamarin.CommunityToolkit.UI.Views;
-using LanvoBex.Mobile.Core.Resources.Styles;
-using LanvoBex.Mobile.Core.ControlTemplates;
 using LocalizationResourceManager = Xamarin.CommunityToolkit.Helpers.LocalizationResourceManager;
-using LanvoBex.Mobile.Core.services;
 
 namespace LanvoBex.Mobile.Core.Views
 {

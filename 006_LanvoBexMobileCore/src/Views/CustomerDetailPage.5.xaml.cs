@@ -1,14 +1,10 @@
 using LanvoBex.Mobile.Common;
 using LanvoBex.Mobile.Core.Services;
-using LanvoBex.Mobile.Core.Validations;
 using LanvoBex.Mobile.Core.ViewModels.Customer;
 using LanvoBex.Mobile.Core.Views.Base;
-using LanvoBex.Mobile.Data.DataObjects;
 using LanvoBex.Mobile.Data.Enums;
-using LanvoBex.Mobile.Data.RequestObjects;
 using FFImageLoading.Cache;
 using FFImageLoading.Forms;
-using MapsOut;
 using Refit;
 using System.Linq;
 using Xamarin.CommunityToolkit.Extensions;

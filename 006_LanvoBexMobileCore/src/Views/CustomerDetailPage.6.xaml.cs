@@ -1,7 +1,6 @@
 namespace LanvoBex.Mobile.Core.Views
 {
     using LanvoBex.Mobile.Common;
-    using LanvoBex.Mobile.Component.Models;
     using LanvoBex.Mobile.Core.ViewModels;
     using LanvoBex.Mobile.Service;
     using LanvoBex.Mobile.Stores;

@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Core.Attributes;
 using LanvoBex.Mobile.Core.ViewModels.Customer;
 using LanvoBex.Mobile.Core.Views.Base;
 using LanvoBex.Mobile.Data.Models.Customer;

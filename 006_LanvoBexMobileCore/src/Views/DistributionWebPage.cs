@@ -1,5 +1,4 @@
 using LanvoBex.Mobile.Core.ViewModels;
-using LanvoBex.Mobile.Component.WebControl;
 using Rg.Plugins.Popup.Extensions;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,5 @@
 using LanvoBex.Mobile.Component.Widget.TabView;
 using LanvoBex.Mobile.Core.Services;
-using LanvoBex.Mobile.Core.ViewModels.Tab;
-using LanvoBex.Mobile.Core.ViewModels.Tab.NewTab.Home;
 using LanvoBex.Mobile.Forms.PlatformConfiguration.Android;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Forms.Presenters.Attributes;

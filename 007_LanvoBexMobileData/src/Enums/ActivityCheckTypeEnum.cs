@@ -21,6 +21,11 @@ namespace LanvoBex.Mobile.Data.Enums
         /// KMIS检查
         /// </summary>
         [Description("KMIS检查")]
-        RENNORIXCheck = 3
+        RENNORIXCheck = 3,
+        /// <summary>
+        /// 拜访检查
+        /// </summary>
+        [Description("拜访检查")]
+        Visit = 4
     }
 }

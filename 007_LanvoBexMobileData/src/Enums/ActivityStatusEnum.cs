@@ -18,7 +18,11 @@ namespace LanvoBex.Mobile.Data.Enums
         /// <summary>
         /// 已结束
         /// </summary>
-        End = 3
-
+        End = 3,
+        Ongoing = NotStart,
+        Released = Underway,
+        Executing = Underway,
+        OverTime = End,
+        PRegistered = 4,
     }
 }

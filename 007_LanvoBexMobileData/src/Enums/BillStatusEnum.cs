@@ -127,5 +127,7 @@ public enum BillStatusEnum
     /// 反关闭
     /// </summary>
     [Description("反关闭")]
-    CancelClose = 100
+    CancelClose = 100,
+        Cancel = Abolition,
+        指派 = 25,
 }

@@ -24,6 +24,9 @@ namespace LanvoBex.Mobile.Data.Enums
         /// </summary>
         [Description("BL030")]
         WholesaleMarket=185,
-
+        CP = Cp,
+        Terminal = Cp,
+        FreshMilk = 100000043,
+        FreeBeverage = 100000044,
     }
 }

@@ -8,6 +8,10 @@ namespace LanvoBex.Mobile.Data.Enums
         All = 0,
         UnChecked = 1,
         Checked = 2,
-        None = 3
+        None = 3,
+        NotActive = None,
+        NoActive = None,
+        Yesterday = 4,
+        Own = 5,
     }
 }

@@ -10,6 +10,7 @@ namespace LanvoBex.Mobile.Data.Enums
         Trandition,
         Morden,
         OnLine,
-        Special
+        Special,
+        Dormancy = 5,
     }
 }

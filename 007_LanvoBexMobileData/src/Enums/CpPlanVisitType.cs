@@ -9,6 +9,12 @@ namespace LanvoBex.Mobile.Data.Enums
         TodayPlan = 1,
         TomorrowPlan = 2,
         AfterTomorrowPlan = 3,
-        ToadyVisited = 4
+        ToadyVisited = 4,
+        Today = TodayPlan,
+        Tomorrow = TomorrowPlan,
+        Afterday = AfterTomorrowPlan,
+        DayAfterTomorrowPlan = AfterTomorrowPlan,
+        TodayVisit = ToadyVisited,
+        Yestoday = ToadyVisited,
     }
 }

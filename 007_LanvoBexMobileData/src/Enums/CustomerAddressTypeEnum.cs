@@ -6,6 +6,12 @@ namespace LanvoBex.Mobile.Data.Enums
     public enum CustomerAddressTypeEnum
     {
         ShopAddress = 1,
-        DeliveryAddress = 2
+        DeliveryAddress = 2,
+        /// <summary>
+        /// 联系人地址
+        /// </summary>
+        ContactorAddresss = 3,
+        Delivery = DeliveryAddress,
+        Contact = ContactorAddresss,
     }
 }

@@ -34,6 +34,9 @@ namespace LanvoBex.Mobile.Data.Enums
         /// <summary>
         /// 未合作
         /// </summary>
-        UnCooperation = 9
+        UnCooperation = 9,
+        Churn = Loss,
+        Customer = Cooperation,
+        Norelated = UnCooperation,
     }
 }

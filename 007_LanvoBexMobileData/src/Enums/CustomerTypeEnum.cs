@@ -69,6 +69,13 @@ namespace LanvoBex.Mobile.Data.Enums
         /// B2B = 1059 is the only member with no description; the values are codes with no order,
         /// so each must match the stored code.
         /// </summary>
-        B2B=1059
+        B2B=1059,
+        CG = 1301,
+        GY = 1302,
+        SXS = 1303,
+        BLL = 1304,
+        NCS = 1305,
+        Dealer = 1306,
+        CustomerDefined = 1307,
     }
 }

@@ -16,6 +16,10 @@ namespace LanvoBex.Mobile.Data.Enums
         /// <summary>
         /// 已激活
         /// </summary>
-        Active = 2
+        Active = 2,
+
+        AccountManagerVisit = 3,
+
+        UserVisit = 4
     }
 }

@@ -17,6 +17,7 @@ namespace LanvoBex.Mobile.Data.Enums
         /// N型终端
         /// </summary>
         [Description("N型终端")]
-        NTerminal = 2
+        NTerminal = 2,
+        NormalFb = 0,
     }
 }

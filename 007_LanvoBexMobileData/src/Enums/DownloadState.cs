@@ -28,6 +28,8 @@ namespace LanvoBex.Mobile.Data.Enums
         /// <summary>
         /// 完成
         /// </summary>
-        Completed = 5
+        Completed = 5,
+        Paused = Pause,
+        Canceled = 6,
     }
 }

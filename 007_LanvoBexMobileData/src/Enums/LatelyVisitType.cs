@@ -25,6 +25,12 @@ namespace LanvoBex.Mobile.Data.Enums
         /// <summary>
         /// 15天
         /// </summary>
-        FifteenDays = 4
+        FifteenDays = 4,
+        LastweekNull = Week,
+        LastMonthNull = Month,
+        NearThreeMonthNull = ThreeMonth,
+        SevenDays = Week,
+        ThirtyDays = Month,
+        NinetyDays = ThreeMonth,
     }
 }

@@ -41,6 +41,13 @@ namespace LanvoBex.Mobile.Data.Enums
         /// 到类型
         /// </summary>
         [Description("到类型")]
-        ToCustType = 5
+        ToCustType = 5,
+        Anonymous = 6,
+        Force = 7,
+        HouseAndStore = 8,
+        InHouse = 9,
+        InStore = 10,
+        QrCode = 11,
+        Random = 12,
     }
 }

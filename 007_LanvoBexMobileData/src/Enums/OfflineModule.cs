@@ -24,6 +24,9 @@ namespace LanvoBex.Mobile.Data.Enums
         /// <summary>
         /// 拜访
         /// </summary>
-        Visit =4
+        Visit =4,
+        SaleOrder = Order,
+        SedoOrder = Sedo,
+        ActivityCheck = Activity,
     }
 }

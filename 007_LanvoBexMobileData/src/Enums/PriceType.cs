@@ -25,6 +25,8 @@ namespace LanvoBex.Mobile.Data.Enums
         PriceSet = 3, //价格套
 
         [Description("Promotion")]
-        Promotion = 4 //促销价格
+        Promotion = 4, //促销价格
+        Standard = None,
+        NationSale = 5,
     }
 }

@@ -23,6 +23,7 @@ namespace LanvoBex.Mobile.Data.Enums
         /// 已失效
         /// </summary>
         [Description("已失效")]
-        Invalid = -1
+        Invalid = -1,
+        Draft = 2,
     }
 }

@@ -18,6 +18,12 @@ namespace LanvoBex.Mobile.Data.Enums
         /// <summary>
         /// 待回复
         /// </summary>
-        UnReply = 2
+        UnReply = 2,
+
+        Default = 3,
+
+        HadReply = 4,
+
+        NoReply = 5
     }
 }

@@ -71,5 +71,10 @@ namespace LanvoBex.Mobile.Data.Enums
         /// </summary>
         [Description("国储仓库")]
         NationalReserve = 10,
+        [Description("门店自提仓")]
+        StoreSelfPickWarehouse = 11,
+        VanSaleWarehouse = Vansale,
+        DistributorWarehouse = Distributor,
+        ShareWarehouse = 12,
     }
 }

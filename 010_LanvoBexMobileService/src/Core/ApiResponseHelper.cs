@@ -56,8 +56,8 @@ namespace LanvoBex.Mobile.Service.Core
                 return response.Content ?? default;
 
             // GenerateException can throw an AuthenticationException itself before this throw
-            // runs.
-            throw GenerateException(response.Error);
+            // runs. A request that got no response (network down) throws its transport error.
+            throw response.Error is ApiException apiException ? GenerateException(apiException) : response.Error.InnerException ?? response.Error;
         }
     }
 }

@@ -16,18 +16,18 @@ namespace LanvoBex.Mobile.Service.Extensions
             var units = new List<ProductUnitItemDto>();
             if (prod.BaseUnitId > 0)
             {
-                units.Add(new ProductUnitItemDto() { UnitType = UnitTypeEnum.Base, ProdId = prod.Id, UnitFactor = 1, UnitId = prod.BaseUnitId, UnitName = prod.BaseUnit });
+                units.Add(new ProductUnitItemDto() { UnitType = UnitTypeEnum.BaseUnit, ProdId = prod.Id, UnitFactor = 1, UnitId = prod.BaseUnitId, UnitName = prod.BaseUnit });
             }
             // An aux unit with factor 1 duplicates the base unit, and one with the min factor
             // duplicates the min unit, so either case is skipped; with BaseUnitId 5, AuxFactor 12
             // and MinFactor 1, the list is base and aux, then min.
             if (prod.AuxUnitId > 0 && prod.AuxFactor != 1M && prod.AuxFactor != prod.MinFactor)
             {
-                units.Add(new ProductUnitItemDto() { UnitType = UnitTypeEnum.Aux, ProdId = prod.Id, UnitFactor = prod.AuxFactor, UnitId = prod.AuxUnitId, UnitName = prod.AuxUnitName });
+                units.Add(new ProductUnitItemDto() { UnitType = UnitTypeEnum.AuxUnit, ProdId = prod.Id, UnitFactor = prod.AuxFactor, UnitId = prod.AuxUnitId, UnitName = prod.AuxUnitName });
             }
             if (prod.MinUnitId > 0)
             {
-                units.Add(new ProductUnitItemDto() { UnitType = UnitTypeEnum.Min, ProdId = prod.Id, UnitFactor = prod.MinFactor, UnitId = prod.MinUnitId, UnitName = prod.MinUnitName });
+                units.Add(new ProductUnitItemDto() { UnitType = UnitTypeEnum.MinUnit, ProdId = prod.Id, UnitFactor = prod.MinFactor, UnitId = prod.MinUnitId, UnitName = prod.MinUnitName });
             }
             prod.Units = units;
         }

@@ -67,7 +67,7 @@ namespace LanvoBex.Mobile.Service.Interfaces
         /// Add VisitOrAction
         /// </summary>
         /// <param name="createDto">VisitOrActionResult</param>
-        Task<OriginalResult.IdModel> AddVisitOrActionInfoAsync(VisitOrActionBase createDto);
+        Task<IdModel> AddVisitOrActionInfoAsync(VisitOrActionBase createDto);
 
         /// <summary>
         /// Update VisitOrAction

@@ -101,6 +101,11 @@ namespace LanvoBex.Mobile.Service.Interfaces
         Task<List<ICStockBalTruthDto>> GetProductStockAsync(ICStockBalQueryCondition condition);
 
         /// <summary>
+        /// 获取多个商品在各仓库的可用库存（不传仓库时为全部仓库）
+        /// </summary>
+        Task<List<(long ProductId, long warehouseId, decimal? QTY)>> GetProductStockExtAsync(long distributorId, long companyId, long branchId, List<long> productIds, long? warehouseId = null);
+
+        /// <summary>
         /// 最近购买产品
         /// </summary>
         /// <param name="customerId"></param>

@@ -1,3 +1,4 @@
+using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.BaseData;

@@ -10,7 +10,7 @@ using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Extensions;
 using LanvoBex.Mobile.Stores.ORM;
 using SQLite;
-using IdAppService = LanvoBex.Mobile.Common.Service.IdAppService;
+using IdAppService = LanvoBex.Mobile.Stores.AppService.IdAppService;
 
 
 namespace LanvoBex.Mobile.Stores.AppService

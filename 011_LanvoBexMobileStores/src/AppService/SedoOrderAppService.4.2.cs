@@ -11,7 +11,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using EntityState = LanvoBex.Mobile.Data.Enums.EntityState;
+using EntityState = LanvoBex.Mobile.Stores.EntityState;
 
 namespace LanvoBex.Mobile.Stores.AppService
 {

@@ -85,7 +85,7 @@ namespace LanvoBex.Mobile.Stores.AppService
             order.OrderId = dto.OrderId;
             // A new draft always starts in the 指派 status, with its name taken from the enum
             // description.
-            order.StatusId = (long)BillStatusEnum.指派;
+            order.StatusId = (int)BillStatusEnum.指派;
             order.StatusName = BillStatusEnum.指派.GetDescription();
             order.OrderNo = dto.OrderNo;
             order.TotalAmount = dto.TotalAmount ?? 0;

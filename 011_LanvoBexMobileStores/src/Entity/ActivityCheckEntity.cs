@@ -1,5 +1,6 @@
 using System;
 using SQLite;
+using LanvoBex.Mobile.Data;
 
 namespace LanvoBex.Mobile.Stores.Entity
 {
@@ -164,5 +165,11 @@ namespace LanvoBex.Mobile.Stores.Entity
         /// 门店公司Id
         /// </summary>
         public long UserCompanyId { get; set; }
+
+        public string AiStatus { get; set; }
+
+        public SourceSysTypeEnum? SourceSysType { get; set; }
+
+        public string SpItemTypeName { get; set; }
     }
 }

@@ -24,5 +24,7 @@ namespace LanvoBex.Mobile.Stores.Entity
         /// 照片绝对地址
         /// </summary>
         public String PhotoUrl { get; set; }
+
+        public int Type { get; set; }
     }
 }

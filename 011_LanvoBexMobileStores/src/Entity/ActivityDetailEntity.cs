@@ -300,5 +300,17 @@ namespace LanvoBex.Mobile.Stores.Entity
         /// 所属标准必签到次数
         /// </summary>
         public int MustCheckCount { get; set; }
+
+        public DateTime PlaceOrderEndTime { get; set; }
+
+        public DateTime PlaceOrderStartTime { get; set; }
+
+        public DateTime PlaceOrderTempEndTime { get; set; }
+
+        public DateTime PlaceOrderTempStartTime { get; set; }
+
+        public long SpItemTypeId { get; set; }
+
+        public int Status { get; set; }
     }
 }

@@ -29,5 +29,7 @@ namespace LanvoBex.Mobile.Stores.Entity
             get;
             set;
         }
+
+        public bool IsComposite { get; set; }
     }
 }

@@ -458,5 +458,43 @@ namespace LanvoBex.Mobile.Stores.Entity
         /// 本地
         /// </summary>
         public string GeoHashCode { get; set; }
+
+        public int AmapOperateType { get; set; }
+
+        public int AmapOriginStatus { get; set; }
+
+        public string AmapPoiAddress { get; set; }
+
+        public string AmapPoiGeoHashCode { get; set; }
+
+        public string AmapPoiId { get; set; }
+
+        public string AmapPoiName { get; set; }
+
+        public string AmapPoiRegionFullName { get; set; }
+
+        public string AmapPoiRegionFullPath { get; set; }
+
+        public long AmapPoiRegionId { get; set; }
+
+        public string AmapPoiType { get; set; }
+
+        public string AmapPoiTypeCode { get; set; }
+
+        public string Attribute1Code { get; set; }
+
+        public string Attribute2Code { get; set; }
+
+        public bool? IsTryAss { get; set; }
+
+        public string StdCustFarmersMarketAttr { get; set; }
+
+        public string StdCustInvestType { get; set; }
+
+        public int? StoreType { get; set; }
+
+        public string UnAssReason { get; set; }
+
+        public string UnAssRemark { get; set; }
     }
 }

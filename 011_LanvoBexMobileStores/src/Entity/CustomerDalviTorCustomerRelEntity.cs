@@ -43,5 +43,26 @@ namespace LanvoBex.Mobile.Stores.Entity
         /// </summary>
         public string Remark { get; set; }
 
+        public long CustId { get; set; }
+
+        public string CustRelSrcInfo { get; set; }
+
+        public string CustSalesEmp { get; set; }
+
+        public long DalvitorCustId { get; set; }
+
+        public int DalvitorTierLevel { get; set; }
+
+        public string SrcCustCode { get; set; }
+
+        public long SrcCustId { get; set; }
+
+        public string SrcCustName { get; set; }
+
+        public long SrcCustTypeId { get; set; }
+
+        public string SrcRegionFullName { get; set; }
+
+        public string SrcRegionFullPath { get; set; }
     }
 }

@@ -332,5 +332,26 @@ namespace LanvoBex.Mobile.Stores.Entity
         /// 客户名称拼音简拼
         /// </summary>
         public string PinyinAbbr { get; set; }
+
+        public string AMapPoiId { get; set; }
+        public bool? IsTryAss { get; set; }
+        public bool IsAutoCreateFromAmap { get; set; }
+        public bool? IsAmapCompleted { get; set; }
+        public string VerifyType { get; set; }
+        public int? VerifyStatus { get; set; }
+        public string VerifyRemark { get; set; }
+        public long? SaleLineId { get; set; }
+        public string SaleLineName { get; set; }
+        public bool? HasPriceSet { get; set; }
+        public string StdCustInvestType { get; set; }
+        public string StdCustFarmersMarketAttr { get; set; }
+        public string StdCustClassification { get; set; }
+        public string StdCustVisitFrequency { get; set; }
+        public decimal? RennorixCouponAmount { get; set; }
+        public bool? IsShopTop { get; set; }
+        public bool? IsSaleReportCommit { get; set; }
+        public bool? IsMovingSellCommit { get; set; }
+
+        public string CustomerSystemName { get; set; }
     }
 }

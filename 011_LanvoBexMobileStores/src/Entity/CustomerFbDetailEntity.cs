@@ -342,5 +342,51 @@ namespace LanvoBex.Mobile.Stores.Entity
         /// Nullable, so a missing value stays distinct from false.
         /// </summary>
         public bool? IsCondimentsKeyCustomer { get; set; }
+
+        public DateTime? BillingDate { get; set; }
+
+        public string ClienteleType { get; set; }
+
+        public long? CustBrandId { get; set; }
+
+        public long? CustomerSystemId { get; set; }
+
+        public DateTime? DalvitorValidDate { get; set; }
+
+        public string ExcelNConfirmState { get; set; }
+
+        public string IntentScope { get; set; }
+
+        public int IsBillingSameAsCustInfo { get; set; }
+
+        public string LatestRbtmethod { get; set; }
+
+        public long LatestRbtprodId { get; set; }
+
+        public string LatestRbtprodName { get; set; }
+
+        public string LatestRbtsku { get; set; }
+
+        public string Lprice { get; set; }
+
+        public string MainBusiness { get; set; }
+
+        public decimal MaxBillDelayDays { get; set; }
+
+        public long NrateAuditProcessId { get; set; }
+
+        public string NrateAuditStatus { get; set; }
+
+        public string NrateConfirmPerson { get; set; }
+
+        public decimal PaymentDays { get; set; }
+
+        public string PurchaseType { get; set; }
+
+        public string SettleRegion { get; set; }
+
+        public long SlotCustomerId { get; set; }
+
+        public long StdCustId { get; set; }
     }
 }

@@ -49,5 +49,7 @@ namespace LanvoBex.Mobile.Stores.Entity
         /// 备注
         /// </summary>
         public String Remark { get; set; }
+
+        public long CustomerChannelTypeId { get; set; }
     }
 }

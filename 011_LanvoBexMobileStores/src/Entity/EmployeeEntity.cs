@@ -128,5 +128,7 @@ namespace LanvoBex.Mobile.Stores.Entity
         /// 来源系统类型Id,和客户列表返回的CustomerDto中SourceType一致
         /// </summary>
         public long SourceSysTypeId { get; set; }
+
+        public string SapCode { get; set; }
     }
 }

@@ -424,5 +424,13 @@ namespace LanvoBex.Mobile.Stores.Entity
             return units.Where(r => r.UnitType == UnitTypeEnum.Base || r.UnitFactor != 1).ToList();
 
         }
+
+        public string LicenseNoPre { get; set; }
+
+        public string LicenseType { get; set; }
+
+        public string Sku { get; set; }
+
+        public string Unit { get; set; }
     }
 }

@@ -299,6 +299,8 @@ namespace LanvoBex.Mobile.Stores.Entity
                 this.BreedsListJson = JsonConvert.SerializeObject(value);
             }
         }
+
+        public long SaleStandardId { get; set; }
     }
 
     /// <summary>

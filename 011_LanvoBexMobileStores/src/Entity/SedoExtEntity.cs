@@ -144,5 +144,9 @@ namespace LanvoBex.Mobile.Stores.Entity
         /// 是否参与赠品活动
         /// </summary>
         public bool IsJoinGift { get; set; }
+
+        public DateTime? DeliveryDate { get; set; }
+
+        public long DeliveryPersonId { get; set; }
     }
 }

@@ -254,5 +254,7 @@ namespace LanvoBex.Mobile.Stores.Entity
         /// 是否选中（排除条码）
         /// </summary>
         public bool? IsSelectedGift { get; set; }
+
+        public int Status { get; set; }
     }
 }

@@ -401,4 +401,18 @@ public partial class SedoOrderEntity : BaseEntity<long>
     /// 线上支付总额
     /// </summary>
     public decimal ReceiptAmount { get; set; }
+
+    public int BillStatus { get; set; }
+
+    public long CustomerId { get; set; }
+
+    public long DoerstoreId { get; set; }
+
+    public bool IsMainOrder { get; set; }
+
+    public DateTime ReBillDate { get; set; }
+
+    public string SaleOperateMode { get; set; }
+
+    public int Status { get; set; }
 }

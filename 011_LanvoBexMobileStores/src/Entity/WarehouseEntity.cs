@@ -108,5 +108,7 @@ namespace LanvoBex.Mobile.Stores.Entity
         /// 公司Id
         /// </summary>
         public long? CompanyId { get; set; }
+
+        public long PtyId { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Request.Activities;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Extensions;

@@ -16,7 +16,6 @@ using LanvoBex.Mobile.Stores.Dto;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Extensions;
 using LanvoBex.Mobile.Stores.ORM;
-using LanvoBex.Mobile.Core.Extensions;
 
 namespace LanvoBex.Mobile.Stores.Service
 {
@@ -533,6 +532,50 @@ namespace LanvoBex.Mobile.Stores.Service
         }
 
         /// <summary>
+        /// Nullable brand, category and sales count come back as 0. Count is read from SedoCount,
+        /// and IsFavorite is 1 whenever a favourite row joined.
+        /// </summary>
+        private static List<string> GetProductDtoSelectFields(string proName, string favorite, string prodStatistic)
+        {
+            return new List<string>
+            {
+                proName + ".AuxBarCode",
+                proName + ".CustChannelTypeId",
+                proName + ".BarCode",
+                proName + ".BaseSpec",
+                proName + ".BaseVolume",
+                proName + ".BusinessLine",
+                proName + ".Code",
+                proName + ".Id",
+                proName + ".Name",
+                proName + ".SimpleName",
+                proName + ".SapCode",
+                proName + ".MinBarCode",
+                proName + ".ExtProdLineId",
+                proName + ".IsValid",
+                proName + ".MinFactor",
+                proName + ".MinUnitName",
+                proName + ".MinUnitId",
+                proName + ".BaseUnitId",
+                proName + ".BaseUnit",
+                proName + ".AuxUnitId",
+                proName + ".AuxUnitName",
+                proName + ".AuxFactor",
+                proName + ".WgtFactor",
+                proName + ".PhotoPathUrl",
+                proName + ".IsMall",
+                proName + ".IsWelnoto",
+                proName + ".ProdLineId",
+                $" case when {proName}.ProdBrandId is null then 0 else {proName}.ProdBrandId end as ProdBrandId",
+                $"COALESCE({proName}.ProdCategoryId, 0) AS ProdCategoryId",
+                $" case when {prodStatistic}.SedoCount is null then 0 else {prodStatistic}.SedoCount end as Count",
+                proName + ".IsWeight",
+                proName + ".BaseUsableQty",
+                $" case when {favorite}.ProdId is null then 0 else 1 end as IsFavorite"
+            };
+        }
+
+        /// <summary>
         /// Builds the catalogue tree: one entry per catalogue, each holding the detail categories
         /// that have at least one sellable product. The tree ends with the entry for products whose
         /// ExtProdLineId is -1, when such an entry exists.
@@ -772,6 +815,85 @@ namespace LanvoBex.Mobile.Stores.Service
             return result;
         }
         /// <summary>
+        /// Reuses GetProductQuery for the line, category, brand and breed filters, then appends the
+        /// text, warehouse and in-stock conditions. The "?" values are appended in that same order.
+        /// </summary>
+        private Tuple<string, List<object>> GetProductStock(string proName, string stockName, ProductStockQueryDto stockCondition)
+        {
+            var (whereClause, parameters) = GetProductQuery(new ProductQueryCondition
+            {
+                ProdLineIds = stockCondition.ProdLineIds,
+                ProdCategoryIds = stockCondition.ProdCategoryIds,
+                ProdBrandIds = stockCondition.ProdBrandIds,
+                ProdBreedIds = stockCondition.ProdBreedIds,
+                WarehouseIds = stockCondition.WareHouseIds
+            }, proName);
+            if (!string.IsNullOrWhiteSpace(stockCondition.CodeOrName))
+            {
+                var props = new[] { "Name", "SimpleName", "MinBarCode", "AuxBarCode", "Code", "SapCode" };
+                //and (Name LIKE ? OR SimpleName LIKE ? OR MinBarCode LIKE ? OR AuxBarCode LIKE ? OR Code LIKE ? OR SapCode LIKE ?)
+                whereClause.AppendLine($" and ({string.Join(" or ", props.Select(r => $"{r} like ? "))})");
+                parameters.AddRange(props.Select(r => $"%{stockCondition.CodeOrName}%"));
+            }
+            if (stockCondition.WareHouseIds.Any())
+            {
+                whereClause.AppendLine($" and {stockName}.WarehouseId in ({string.Join(",", stockCondition.WareHouseIds.Select(r => "?"))}) ");
+                parameters.AddRange(stockCondition.WareHouseIds.Select(t => (object)t).ToList());
+            }
+            if (stockCondition.IsExist.HasValue && stockCondition.IsExist.Value)
+            {
+                whereClause.AppendLine($" and {stockName}.UsableQty >0 ");
+            }
+            return new Tuple<string, List<object>>(whereClause.ToString(), parameters);
+        }
+        /// <summary>
+        /// Lists one row per stock balance row, busiest sellers first, then by product id. page is
+        /// 1-based, so page 2 with size 10 skips 10 rows. When CompanyId is positive, sales counts
+        /// come from that company only.
+        /// </summary>
+        public async Task<List<ProductStockResultDto>> SearchProductStockAsync(ProductStockQueryDto condition, WarehouseTypeEnum warehouseType, int page, int size = 10, CancellationToken cancellationToken = default)
+        {
+            const string proName = "product";
+            const string stockName = "stock";
+            const string prodStatistic = "prodStic";
+            var whereInfo = GetProductStock(proName, stockName, condition);
+            var selectFields = new List<string>
+            {
+                "1 as UnitType",
+                stockName + ".Id as Id",
+                proName + ".Id as ProdId",
+                proName + ".Name as ProdName",
+                 proName + ".SimpleName as SimpleName",
+                proName + ".MinBarCode as MinBarCode",
+                new StringBuilder($" case when {prodStatistic}.SedoCount is null then 0 else {prodStatistic}.SedoCount end as SedoCount").ToString(),
+                new StringBuilder(stockName + ".UsableQty/" + proName + ".MinFactor as UsableTruchQty").ToString(),
+                new StringBuilder(stockName + ".RealityQty/" + proName + ".MinFactor as RealityTruchQty").ToString(),
+                new StringBuilder("("+stockName+".UsableQty/"+ proName +".MinFactor*WgtFactor)").Append(" as UsableQtyWgt").ToString(),
+                new StringBuilder("("+stockName+".RealityQty/"+ proName +".MinFactor*WgtFactor)").Append(" as RealityTruchWgt").ToString()
+            };
+            var orderBy = "order by SedoCount desc," + proName + ".Id asc";
+            var sql = $"select {string.Join(",", selectFields)}" +
+                      $" from product as {proName} join ic_stock_bal as {stockName} on {proName}.Id={stockName}.ProdId" +
+                      $" left join prod_statistic as {prodStatistic} on {proName}.Id = {prodStatistic}.ProdId and {prodStatistic}.IsValid=1 " +
+                      $"{(condition.CompanyId > 0 ? $"and {prodStatistic}.{nameof(ProductCompanySedoCountEntity.CompanyId)}={condition.CompanyId} " : "")}" +
+                      $"{whereInfo.Item1}" +
+                      $" {orderBy}" +
+                      $" LIMIT {size} OFFSET {(page - 1) * size}";
+            cancellationToken.ThrowIfCancellationRequested();
+            var result = await QueryAsync<ProductStockResultDto>(sql, whereInfo.Item2.ToArray());
+            foreach (var item in result)
+            {
+                item.UsableTruchQty = decimal.Round(item.UsableTruchQty, 4, MidpointRounding.AwayFromZero);
+                item.RealityTruchQty = decimal.Round(item.RealityTruchQty, 4, MidpointRounding.AwayFromZero);
+                item.UsableQtyWgt = decimal.Round(item.UsableQtyWgt, 6, MidpointRounding.AwayFromZero);
+                item.RealityTruchWgt = decimal.Round(item.RealityTruchWgt, 6, MidpointRounding.AwayFromZero);
+            }
+
+            cancellationToken.ThrowIfCancellationRequested();
+
+            return result;
+        }
+        /// <summary>
         /// Brands of sellable products, optionally limited to the given product lines. A null brand
         /// id becomes 0, an empty brand name becomes "其它", and results are ordered by total sales
         /// count.
@@ -800,6 +922,59 @@ namespace LanvoBex.Mobile.Stores.Service
             query.Append($" group by {nameof(ProductEntity.ProdBrandId)},ProdBrandName {orderBy}");
             cancellationToken.ThrowIfCancellationRequested();
             var result = await QueryAsync<ProductBrandRetDto>(query.ToString(), parameters.ToArray());
+            return result;
+        }
+
+        /// <summary>
+        /// Product lines with their categories, each carrying a product count and a summed sales
+        /// count. When CompanyId is positive, products and counts are limited to that company.
+        /// </summary>
+        public async Task<List<ProductLineDto>> GetProductLinesCategoryAsync(ProductLineQueryCondition condition)
+        {
+            var product = "product";
+            var companyProduct = "cproduct";
+            var prodStatistic = "prodStic";
+            var selectFields = new List<string>
+            {
+               product + ".ProdLineId as ProdLineId",
+               product + ".ProdLine as ProdLineName",
+               product + ".ProdCategoryId as ProdCategoryId",
+               product + ".ProdCategory as ProdCategory",
+               "Count(*) as Count",
+               $"Sum(case when {prodStatistic}.SedoCount is null then 0 else {prodStatistic}.SedoCount end) as SedoCount"
+            };
+            var groupByFields = new List<string>
+            {
+                "ProdLineId",
+                "ProdLineName",
+                "ProdCategoryId",
+                "ProdCategory"
+            };
+            var orderBy = " order by SedoCount desc,ProdLineId asc";
+            var whereStockSql = GetExtraWhereSql(condition.FilterStock, product, condition.CompanyId, condition.WarehouseIds);
+            var queryStr = "select " + string.Join(",", selectFields) + " from product as " + product +
+                           (condition.CompanyId > 0 ?
+                           $" join company_product as {companyProduct} on {product}.{nameof(ProductEntity.Id)} ={companyProduct}.{nameof(ProductCompanySedoCountEntity.ProdId)} and {companyProduct}.{nameof(ProductCompanySedoCountEntity.CompanyId)}={condition.CompanyId} and {companyProduct}.{nameof(ProductCompanySedoCountEntity.IsValid)}=1 "
+                           : "") +
+                           $" left join prod_statistic as {prodStatistic} on {product}.{nameof(ProductEntity.Id)} = {prodStatistic}.ProdId and {prodStatistic}.{nameof(ProductCompanySedoCountEntity.IsValid)}=1 {(condition.CompanyId > 0 ? $"and {prodStatistic}.{nameof(ProductCompanySedoCountEntity.CompanyId)}={condition.CompanyId} " : "")}" +
+                           $" where {product}.IsForbidSale=0  " +
+                           $"{whereStockSql}" +
+                           $" group by " + string.Join(",", groupByFields) + " " + orderBy;
+            var productProdLineList = await QueryAsync<ProductLine>(queryStr);
+            var result = productProdLineList.GroupBy(p => new { p.ProdLineId, p.ProdLineName }).Select(g =>
+                           new ProductLineDto
+                           {
+                               ProdLineId = g.Key.ProdLineId,
+                               ProdLineName = g.Key.ProdLineId > 0 ? g.Key.ProdLineName : "其它",
+                               SedoCount = g.Sum(r => r.SedoCount),
+                               ProductCategories = g.GroupBy(r => new { r.ProdCategoryId, r.ProdCategory, r.Count, r.SedoCount }).Select(t => new ProductCategoryDto
+                               {
+                                   Id = t.Key.ProdCategoryId ?? 0,
+                                   Name = t.Key.ProdCategoryId > 0 ? t.Key.ProdCategory ?? "" : "其它",
+                                   Count = t.Key.Count,
+                                   SedoCount = t.Key.SedoCount
+                               }).OrderByDescending(r => r.SedoCount).ThenBy(r => r.Id).ToList()
+                           }).OrderByDescending(r => r.SedoCount).ThenBy(r => r.ProdLineId).ToList();
             return result;
         }
         /// <summary>

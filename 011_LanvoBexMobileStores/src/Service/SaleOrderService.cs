@@ -62,7 +62,7 @@ namespace LanvoBex.Mobile.Stores.Service
                 .WhereIf(condition.CreateUserIds?.Count > 0, c => condition.CreateUserIds.Contains(c.CreateUserId))
                 .WhereIf(condition.DoBillDateFrom.HasValue, c => c.DoBillDate >= condition.DoBillDateFrom.Value.Date)
                 .WhereIf(condition.DoBillDateTo.HasValue, c => c.DoBillDate <= condition.DoBillDateTo.Value.Date)
-                .WhereIf(condition.BussLineId.HasValue, c => c.CustBussLineId == condition.BussLineId.Value)
+                .WhereIf(condition.BussLineId.HasValue, c => c.CustBussLineId == (long)condition.BussLineId.Value)
                 .WhereIf((condition.StatusIds?.Count ?? 0) > 0, c => condition.StatusIds.Contains((long)c.StatusId))
                 .WhereIf(condition.BusinessLineIds?.Count > 0, c => condition.BusinessLineIds.Contains(c.CustBussLineId.Value))
                 .OrderByDescending(o => o.DoBillDate).ThenByDescending(t => t.CreateTime);

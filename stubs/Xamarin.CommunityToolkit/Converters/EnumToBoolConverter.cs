@@ -1,6 +1,5 @@
 // Stand-in for Xamarin.CommunityToolkit (Converters): EnumToBoolConverter.
-// True when the enum value is one of TrueValues; with no TrueValues, true when it equals (or, for flags, holds)
-// the ConverterParameter.
+// True when the enum value is one of TrueValues; with no TrueValues, true when it equals the ConverterParameter.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -21,13 +20,7 @@ namespace Xamarin.CommunityToolkit.Converters
             if (TrueValues.Count > 0)
                 return TrueValues.Any(trueValue => Equals(trueValue, enumValue));
 
-            if (!(parameter is Enum enumParameter) || enumParameter.GetType() != enumValue.GetType())
-                return false;
-
-            if (enumValue.GetType().IsDefined(typeof(FlagsAttribute), false))
-                return enumValue.HasFlag(enumParameter);
-
-            return Equals(enumValue, enumParameter);
+            return Equals(enumValue, parameter);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => throw new NotSupportedException();

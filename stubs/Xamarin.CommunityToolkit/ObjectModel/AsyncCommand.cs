@@ -1,8 +1,10 @@
 // Stand-in for Xamarin.CommunityToolkit (ObjectModel): AsyncCommand / AsyncCommand<T>.
-// Execute starts the task without waiting; a fault goes to onException (or is written to the console).
+// Execute starts the task without waiting for it; a fault goes to onException (or is written to the console).
+// canExecute answers CanExecute, which buttons and EventToCommandBehavior ask before running the command.
 using System;
+using System.Globalization;
 using System.Threading.Tasks;
-using Xamarin.Forms;
+using System.Windows.Input;
 
 namespace Xamarin.CommunityToolkit.ObjectModel
 {
@@ -11,36 +13,28 @@ namespace Xamarin.CommunityToolkit.ObjectModel
         readonly Func<object, bool> _canExecute;
         readonly Action<Exception> _onException;
         readonly bool _continueOnCapturedContext;
-        readonly WeakEventManager _eventManager = new WeakEventManager();
 
-        protected BaseAsyncCommand(Func<object, bool> canExecute, Action<Exception> onException, bool continueOnCapturedContext)
+        private protected BaseAsyncCommand(Func<object, bool> canExecute, Action<Exception> onException, bool continueOnCapturedContext)
         {
             _canExecute = canExecute;
             _onException = onException;
             _continueOnCapturedContext = continueOnCapturedContext;
         }
 
+        // Never raised: the callers build a new command when the answer of canExecute changes.
         public event EventHandler CanExecuteChanged
         {
-            add => _eventManager.AddEventHandler(value);
-            remove => _eventManager.RemoveEventHandler(value);
+            add { }
+            remove { }
         }
 
         public bool CanExecute(object parameter) => _canExecute?.Invoke(parameter) ?? true;
 
-        public void RaiseCanExecuteChanged()
-        {
-            if (Device.IsInvokeRequired)
-                Device.BeginInvokeOnMainThread(() => _eventManager.HandleEvent(this, EventArgs.Empty, nameof(CanExecuteChanged)));
-            else
-                _eventManager.HandleEvent(this, EventArgs.Empty, nameof(CanExecuteChanged));
-        }
-
-        protected async void Run(Task task)
+        private protected async void Run(Func<Task> start)
         {
             try
             {
-                await task.ConfigureAwait(_continueOnCapturedContext);
+                await start().ConfigureAwait(_continueOnCapturedContext);
             }
             catch (Exception ex)
             {
@@ -52,7 +46,7 @@ namespace Xamarin.CommunityToolkit.ObjectModel
         }
     }
 
-    public class AsyncCommand : BaseAsyncCommand, IAsyncCommand
+    public class AsyncCommand : BaseAsyncCommand, ICommand
     {
         readonly Func<Task> _execute;
 
@@ -67,9 +61,14 @@ namespace Xamarin.CommunityToolkit.ObjectModel
         {
         }
 
+        public AsyncCommand(Func<Task> execute, Action<Exception> onException)
+            : this(execute, (Func<object, bool>)null, onException)
+        {
+        }
+
         public Task ExecuteAsync() => _execute();
 
-        public void Execute(object parameter) => Run(ExecuteAsync());
+        public void Execute(object parameter) => Run(ExecuteAsync);
     }
 
     public class AsyncCommand<T> : BaseAsyncCommand, IAsyncCommand<T>
@@ -82,52 +81,30 @@ namespace Xamarin.CommunityToolkit.ObjectModel
             _execute = execute ?? throw new ArgumentNullException(nameof(execute));
         }
 
-        public AsyncCommand(Func<T, Task> execute, Func<bool> canExecute, Action<Exception> onException = null, bool continueOnCapturedContext = false)
-            : this(execute, canExecute == null ? null : new Func<object, bool>(_ => canExecute()), onException, continueOnCapturedContext)
-        {
-        }
-
         public Task ExecuteAsync(T parameter) => _execute(parameter);
 
         public void Execute(object parameter)
         {
+            var value = ToParameter(parameter);
+            Run(() => ExecuteAsync(value));
+        }
+
+        // Event args and bound items arrive as T; a XAML CommandParameter arrives as text, so numbers and enum
+        // names are turned into T.
+        static T ToParameter(object parameter)
+        {
             if (parameter is T value)
-                Run(ExecuteAsync(value));
-            else if (parameter == null && default(T) == null)
-                Run(ExecuteAsync(default));
-            else if (TryConvert(parameter, out var converted))
-                Run(ExecuteAsync(converted));
-            else
-                throw new InvalidCommandParameterException(typeof(T), parameter?.GetType());
-        }
+                return value;
+            if (parameter == null && default(T) == null)
+                return default;
 
-        // A XAML CommandParameter arrives as text; numbers and enum names are turned into T.
-        static bool TryConvert(object parameter, out T value)
-        {
-            value = default;
             var type = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
-            try
-            {
-                if (type.IsEnum && parameter is string name)
-                    value = (T)Enum.Parse(type, name);
-                else if (parameter is IConvertible && typeof(IConvertible).IsAssignableFrom(type))
-                    value = (T)Convert.ChangeType(parameter, type, System.Globalization.CultureInfo.InvariantCulture);
-                else
-                    return false;
-                return true;
-            }
-            catch (Exception)
-            {
-                return false;
-            }
-        }
-    }
+            if (type.IsEnum && parameter is string name)
+                return (T)Enum.Parse(type, name);
+            if (parameter is IConvertible && typeof(IConvertible).IsAssignableFrom(type))
+                return (T)Convert.ChangeType(parameter, type, CultureInfo.InvariantCulture);
 
-    public class InvalidCommandParameterException : Exception
-    {
-        public InvalidCommandParameterException(Type expected, Type actual)
-            : base($"Invalid type for parameter. Expected Type: {expected}, but received Type: {actual}")
-        {
+            throw new InvalidCastException($"Invalid type for parameter. Expected Type: {typeof(T)}, but received Type: {parameter?.GetType()}");
         }
     }
 }

@@ -1,5 +1,4 @@
 // Stand-in for Xamarin.CommunityToolkit (ObjectModel): ObservableObject, an INotifyPropertyChanged base.
-using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
@@ -11,17 +10,12 @@ namespace Xamarin.CommunityToolkit.ObjectModel
         public event PropertyChangedEventHandler PropertyChanged;
 
         // Stores the value and raises PropertyChanged only when it differs from the current one.
-        protected virtual bool SetProperty<T>(ref T backingStore, T value, [CallerMemberName] string propertyName = "", Action onChanging = null, Action onChanged = null, Func<T, T, bool> validateValue = null)
+        protected virtual bool SetProperty<T>(ref T backingStore, T value, [CallerMemberName] string propertyName = "")
         {
             if (EqualityComparer<T>.Default.Equals(backingStore, value))
                 return false;
 
-            if (validateValue != null && !validateValue(backingStore, value))
-                return false;
-
-            onChanging?.Invoke();
             backingStore = value;
-            onChanged?.Invoke();
             OnPropertyChanged(propertyName);
             return true;
         }

@@ -77,8 +77,6 @@ namespace Xamarin.CommunityToolkit.ObjectModel
             }
         }
 
-        public void Replace(T item) => ReplaceRange(new[] { item });
-
         // Clears the collection, fills it with the given items and raises one Reset event.
         public void ReplaceRange(IEnumerable<T> collection)
         {
@@ -95,6 +93,9 @@ namespace Xamarin.CommunityToolkit.ObjectModel
             if (hadItems || Items.Count > 0)
                 RaiseReset();
         }
+
+        // Tells the views to read the collection again after its items were changed in place.
+        public void NotifyCollectionChangedOnly() => RaiseReset();
 
         void RaiseReset() => RaiseChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
 

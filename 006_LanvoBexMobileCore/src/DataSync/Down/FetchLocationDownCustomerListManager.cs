@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using LanvoBex.Mobile.Core.ALocation;
-using LanvoBex.Mobile.Core.ALocation.Exception;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.DataSync.Lite;

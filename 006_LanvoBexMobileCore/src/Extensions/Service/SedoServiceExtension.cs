@@ -2,7 +2,6 @@ using System.Collections.Concurrent;
 using System.Threading;
 using LanvoBex.Mobile.Core.DataSync.Costant;
 using LanvoBex.Mobile.Core.DataSync.Up;
-using LanvoBex.Mobile.Core.EventsData;
 
 namespace LanvoBex.Mobile.Core.Extensions.Service;
 

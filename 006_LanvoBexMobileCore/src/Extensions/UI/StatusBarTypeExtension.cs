@@ -1,5 +1,4 @@
 using LanvoBex.Mobile.Forms.PlatformConfiguration.Android;
-using Xamarin.Forms.PlatformConfiguration.Android;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 
 

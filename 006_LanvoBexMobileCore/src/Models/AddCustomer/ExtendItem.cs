@@ -13,7 +13,6 @@ using LanvoBex.Mobile.Data.Models.BaseData;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Kv;
 using LanvoBex.Mobile.Data.Shared.Customer;
-using LanvoBex.Mobile.Data.Shared.Order;
 using Xamarin.Forms;
 
 namespace LanvoBex.Mobile.Core.Models.AddCustomer

@@ -2,7 +2,6 @@ using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Localizations;
 using LanvoBex.Mobile.Core.Views;
 using LanvoBex.Mobile.Data.Models.Customer;
-using LanvoBex.Mobile.Data.Response.Customer;
 
 namespace LanvoBex.Mobile.Core.Models.AddCustomer
 {

@@ -1,9 +1,7 @@
 using LanvoBex.Mobile.Core.Controls;
-using LanvoBex.Mobile.Core.CustomerDataDownService;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.ViewModels;
 using LanvoBex.Mobile.Core.Views;
-using LanvoBex.Mobile.Data.Arg.Customer;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Customer.Fb;
 

@@ -1,5 +1,4 @@
 using LanvoBex.Mobile.Core.Controls;
-using LanvoBex.Mobile.Core.CustomerDataDownService;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.ViewModels.Kv;
 using LanvoBex.Mobile.Core.Views;

@@ -1,5 +1,4 @@
 using LanvoBex.Mobile.Data.Enums;
-using LanvoBex.Mobile.Core.Interfaces.AWS;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,7 +3,6 @@ using System;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using LanvoBex.Mobile.Core.Controls.Camera;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Views;

@@ -2,8 +2,6 @@ using FFImageLoading.Forms;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Models.Map;
-using LanvoBex.Mobile.Core.Models.Messaging;
-using LanvoBex.Mobile.Core.Models.Navigation;
 using LanvoBex.Mobile.Core.ViewModels.Activities.Filters;
 using LanvoBex.Mobile.Core.Views.Activities;
 using LanvoBex.Mobile.Data.Models.Sfa;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using LanvoBex.Mobile.Core.Helpers;
-using LanvoBex.Mobile.Core.Views.Controls.SingleSelectDialog;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.BaseData;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using LanvoBex.Mobile.Core.Collections;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Views.Base;
 using Xamarin.CommunityToolkit.ObjectModel;

@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Core.Models.Customer.UCustomFile;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.BaseData;
 using LanvoBex.Mobile.Data.Request.Customer.Cp;

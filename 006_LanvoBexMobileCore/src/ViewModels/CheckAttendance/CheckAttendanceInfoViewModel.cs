@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using LanvoBex.Mobile.Common.Extensions;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Localizations;

@@ -1,5 +1,3 @@
-using LanvoBex.Mobile.Common.Extensions;
-using LanvoBex.Mobile.Common.Utils;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.CheckAttendance;
 using LanvoBex.Mobile.Service.Interfaces;

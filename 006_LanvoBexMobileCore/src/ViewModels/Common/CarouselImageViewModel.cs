@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
 using LanvoBex.Mobile.Core.Helpers;
-using LanvoBex.Mobile.Core.Services.FileService;
-using LanvoBex.Mobile.Service.Services.File;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Common
 {

@@ -1,7 +1,5 @@
-using LanvoBex.Mobile.Data.Model.File;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.Customer;
-using LanvoBex.Mobile.Data.Models.Distributor;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Common
 {

@@ -9,7 +9,6 @@ using LanvoBex.Mobile.Core.Models.Bill.Driver;
 using LanvoBex.Mobile.Core.Models.Bill.Vehicle;
 using LanvoBex.Mobile.Core.Views.Base;
 using LanvoBex.Mobile.Core.Views.Bills.Driver;
-using LanvoBex.Mobile.Core.Views.Bills.Vehicle;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Sedo;

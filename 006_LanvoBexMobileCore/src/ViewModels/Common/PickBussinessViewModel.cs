@@ -1,5 +1,3 @@
-using LanvoBex.Mobile.Common.Extensions;
-using LanvoBex.Mobile.Core.ViewModels.Common.Base;
 using LanvoBex.Mobile.Core.Views.Common;
 using LanvoBex.Mobile.Data.Request.Customer;
 using LanvoBex.Mobile.Service.Interfaces;

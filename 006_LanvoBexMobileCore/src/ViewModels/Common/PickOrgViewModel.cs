@@ -4,7 +4,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using LanvoBex.Mobile.Core.Extensions;
-using LanvoBex.Mobile.Core.ViewModels.Company;
 using LanvoBex.Mobile.Core.Views.Common;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.BaseData;

@@ -5,7 +5,6 @@ using LanvoBex.Mobile.Service.Interfaces;
 
 using System.Collections.Generic;
 
-using static LanvoBex.Mobile.Service.Extensions.RestApiExtensions;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Common
 {

@@ -2,7 +2,6 @@ using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.Common;
 using LanvoBex.Mobile.Data.Models.Product;
-using LanvoBex.Mobile.Service.Request.Common;
 using LanvoBex.Mobile.Data.Enums;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Common

@@ -1,6 +1,4 @@
 using LanvoBex.Mobile.Core.Controls;
-using LanvoBex.Mobile.Core.Credit;
-using LanvoBex.Mobile.Core.Events;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Extensions.Service;
 using LanvoBex.Mobile.Core.Helpers;
@@ -9,22 +7,14 @@ using LanvoBex.Mobile.Core.ViewModels.Bills;
 using LanvoBex.Mobile.Core.ViewModels.Bills.Common;
 using LanvoBex.Mobile.Core.ViewModels.Sales;
 using LanvoBex.Mobile.Core.Views.Bills;
-using LanvoBex.Mobile.Core.Views.Bills.SalesReturn;
-using LanvoBex.Mobile.Core.Views.Bills.SedoOrder.AfterSale;
 using LanvoBex.Mobile.Core.Views.Bills.SedoOrder.PurchaseOrder;
 using LanvoBex.Mobile.Core.Views.Common;
 using LanvoBex.Mobile.Data.Enums;
-using LanvoBex.Mobile.Data.Enums.Form;
-using LanvoBex.Mobile.Data.Enums.Sales;
-using LanvoBex.Mobile.Data.Models.Base;
 using LanvoBex.Mobile.Data.Models.Inventory;
 using LanvoBex.Mobile.Data.Models.Product;
-using LanvoBex.Mobile.Data.Models.Sales.Bills.Model;
 using LanvoBex.Mobile.Data.Models.Sedo;
 using LanvoBex.Mobile.Data.Models.Sedo.PurchaseOrder;
-using LanvoBex.Mobile.Service.Asyncs;
 using LanvoBex.Mobile.Service.Interfaces;
-using LanvoBex.Mobile.Service.Interfaces.Base;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -34,16 +24,9 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using LanvoBex.Mobile.Core.Views.Base;
 using Xamarin.CommunityToolkit.ObjectModel;
-using LanvoBex.Mobile.Core.Bills;
 using LanvoBex.Mobile.Data.Models.Bill;
-using LanvoBex.Mobile.Data.Enums.SedoOrder;
 using LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder.PurchaseOrder;
 using LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder;
-using LanvoBex.Mobile.Data.Models.Form;
-using LanvoBex.Mobile.Core.Helpers.Colors;
-using LanvoBex.Mobile.Core.Helpers.Attributes;
-using LanvoBex.Mobile.Service.Helpers.UnitOfWork;
-using LanvoBex.Mobile.Data.Enums.Unit;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Common
 {

@@ -1,12 +1,10 @@
 using Acr.UserDialogs;
 using FFImageLoading.Work;
-using LanvoBex.Mobile.Common.Exceptions;
 using LanvoBex.Mobile.Core.ALocation;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Seedwork;
 using LanvoBex.Mobile.Core.Services;
-using LanvoBex.Mobile.Core.Utility;
 using LanvoBex.Mobile.Core.Views;
 using LanvoBex.Mobile.Core.Views.Common;
 using LanvoBex.Mobile.Data;

@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Common.Extensions;
 using System.Collections.Generic;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Common

@@ -1,6 +1,5 @@
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Services;
-using LanvoBex.Mobile.Core.Services.Sale;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Product;
 using System;

@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Common.Extensions;
 using System;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Common

@@ -3,7 +3,6 @@ using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Views.Customer;
 using LanvoBex.Mobile.Data.Models.BaseData;
 using LanvoBex.Mobile.Data.Models.Customer;
-using LanvoBex.Mobile.Data.Models.Sale;
 using LanvoBex.Mobile.Service.Interfaces;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
-using LanvoBex.Mobile.Core.Cells;
 using LanvoBex.Mobile.Core.Localizations;
 using LanvoBex.Mobile.Data.Enums;
 using Xamarin.Forms;

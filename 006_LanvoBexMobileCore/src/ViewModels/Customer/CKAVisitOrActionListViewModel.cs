@@ -19,15 +19,12 @@ using LanvoBex.Mobile.Core.Views.Common;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.Common;
-using LanvoBex.Mobile.Data.Models.Common.Account;
 using LanvoBex.Mobile.Data.Models.Customer;
-using LanvoBex.Mobile.Data.Models.Customer.Terminal;
 using LanvoBex.Mobile.Data.Models.Customer.Visit;
 using LanvoBex.Mobile.Data.Models.VisitActive;
 using LanvoBex.Mobile.Data.Request.Customer;
 using LanvoBex.Mobile.Data.Request.Query;
 using LanvoBex.Mobile.Data.Request.User;
-using LanvoBex.Mobile.Service.Exceptions;
 using LanvoBex.Mobile.Service.Interfaces;
 using Xamarin.Forms;
 

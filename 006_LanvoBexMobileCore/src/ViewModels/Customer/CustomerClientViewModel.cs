@@ -11,11 +11,8 @@ using Xamarin.Forms;
 using System.Windows.Input;
 
 using LanvoBex.Mobile.Component.Enums;
-using LanvoBex.Mobile.Common.ValueObjects;
 using LanvoBex.Mobile.Service.Interfaces;
-using LanvoBex.Mobile.Data.Models.Auth;
 using LanvoBex.Mobile.Data.Models.Customer;
-using LanvoBex.Mobile.Data.Request.Auth;
 using LanvoBex.Mobile.Data.Request;
 using LanvoBex.Mobile.Data.Request.Customer;
 using LanvoBex.Mobile.DataSync.Lite;
@@ -24,19 +21,16 @@ using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Models.Map;
-using LanvoBex.Mobile.Core.Models.Layout;
 using LanvoBex.Mobile.Core.Models.Customer;
 using LanvoBex.Mobile.Core.Views;
 using LanvoBex.Mobile.Core.Views.Customer.Cp;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Core.DataSync.Down;
 using LanvoBex.Mobile.Core.DataSync.Up;
-using LanvoBex.Mobile.DataSync.Lite.Processor;
 using LanvoBex.Mobile.Core.DataSync.Clear;
 using LanvoBex.Mobile.Core.DataSync.Costant;
 using LanvoBex.Mobile.Core.DataSync.Processor;
 using LanvoBex.Mobile.Core.Views.Customer;
-using LanvoBex.Mobile.Core.DataSync.Down.Customer;
 using LanvoBex.Mobile.Core.ViewModels.Customer.Fb;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Customer

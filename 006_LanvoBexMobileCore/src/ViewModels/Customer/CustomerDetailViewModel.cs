@@ -47,8 +47,6 @@ using LanvoBex.Mobile.Data.Shared.Customer;
 using LanvoBex.Mobile.Service.Apis;
 using LanvoBex.Mobile.Service.Core;
 using LanvoBex.Mobile.Service.Interfaces;
-using LanvoBex.Mobile.Core.Components;
-using LanvoBex.Mobile.Core.Components.Fillin;
 using LanvoBex.Mobile.Core.ViewModels.InformationCollection;
 using LanvoBex.Mobile.Core.ViewModels.ShopQRCode;
 using LanvoBex.Mobile.Core.DataSync.Down;

@@ -1,8 +1,6 @@
-using LanvoBex.Mobile.Data.Common;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Kv;
 using LanvoBex.Mobile.Stores;
-using LanvoBex.Mobile.Stores.Customers;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
 using System;

@@ -1,6 +1,4 @@
-using LanvoBex.Mobile.Component.Enums.MoudleDefine.Customer.Rest;
 using LanvoBex.Mobile.Core.Controls;
-using LanvoBex.Mobile.Core.Controls.AMapView;
 using LanvoBex.Mobile.Core.Controls.Land;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Helpers;
@@ -11,7 +9,6 @@ using LanvoBex.Mobile.Core.ViewModels.Customer.Fb;
 using LanvoBex.Mobile.Core.ViewModels.Customer.Map;
 using LanvoBex.Mobile.Core.ViewModels.Customer.Potential;
 using LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary;
-using LanvoBex.Mobile.Core.ViewModels.KeyAccount.ECommerce;
 using LanvoBex.Mobile.Core.ViewModels.KeyAccount.KaCondiment;
 using LanvoBex.Mobile.Core.ViewModels.Kv;
 using LanvoBex.Mobile.Core.Views;

@@ -8,7 +8,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Acr.UserDialogs;
 using LanvoBex.Mobile.Core.Controls;
-using LanvoBex.Mobile.Core.Controls.AMapView;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Models.Map;
 using LanvoBex.Mobile.Core.Services;
@@ -27,7 +26,6 @@ using LanvoBex.Mobile.Data.Request.Customer;
 using LanvoBex.Mobile.Data.Request.Customer.Subsidiary;
 using LanvoBex.Mobile.Data.Request.Kv;
 using LanvoBex.Mobile.Data.Request.Query;
-using LanvoBex.Mobile.Service.Exceptions;
 using LanvoBex.Mobile.Service.Interfaces;
 using Xamarin.Essentials;
 

@@ -3,7 +3,6 @@ using System.Windows.Input;
 using Xamarin.CommunityToolkit.ObjectModel;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Views;
-using LanvoBex.Mobile.Core.Views.DaliyChemical;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.DaliyChemical;
 using LanvoBex.Mobile.Service.Apis;

@@ -1,8 +1,6 @@
-using LanvoBex.Mobile.Core.Controls.AMapView;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Models.Map;
 using LanvoBex.Mobile.Core.ViewModels.Customer.Fb;
-using LanvoBex.Mobile.Core.ViewModels.Quotation;
 using LanvoBex.Mobile.Core.Views.Customer;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Service.Interfaces;

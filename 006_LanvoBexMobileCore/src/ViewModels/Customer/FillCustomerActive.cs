@@ -4,21 +4,15 @@ using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Models;
 using LanvoBex.Mobile.Core.Models.Common;
 using LanvoBex.Mobile.Core.ViewModels.Common;
-using LanvoBex.Mobile.Data.Dto.Customer;
 using LanvoBex.Mobile.Data.Enums;
-using LanvoBex.Mobile.Data.Environment;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Customer.Visit;
 using LanvoBex.Mobile.Data.Request.Customer;
 using LanvoBex.Mobile.Data.Request.Customer.Visit;
-using LanvoBex.Mobile.Service.Dto;
-using LanvoBex.Mobile.Service.Http;
 using LanvoBex.Mobile.Service.Interfaces;
-using LanvoBex.Mobile.Service.Services;
 using MvvmCross.ViewModels;
 using System;
 using System.Windows.Input;
-using LanvoBex.Mobile.Component.UI.Controls;
 using Xamarin.Forms;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Customer

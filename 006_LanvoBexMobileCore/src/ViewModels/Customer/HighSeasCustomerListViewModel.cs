@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using LanvoBex.Mobile.Core.Controls.AMapView;
 using LanvoBex.Mobile.Core.Models.Map;
 using LanvoBex.Mobile.Core.ViewModels.Customer.Fb;
 using LanvoBex.Mobile.Data.Request.Customer;

@@ -2,7 +2,6 @@ using Acr.UserDialogs;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.ViewModels.Base;
 using LanvoBex.Mobile.Core.ViewModels.Kv;
-using LanvoBex.Mobile.Core.ViewModels.Quotation;
 using LanvoBex.Mobile.Core.Views;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Kv;

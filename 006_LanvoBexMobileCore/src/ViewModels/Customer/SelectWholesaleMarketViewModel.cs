@@ -4,7 +4,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Data.Models.Common;
-using LanvoBex.Mobile.Data.Models.Common.Dto;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Request.Customer;
 using LanvoBex.Mobile.Data.Request.Query;

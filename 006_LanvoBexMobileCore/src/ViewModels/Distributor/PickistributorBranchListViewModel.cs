@@ -11,7 +11,6 @@ using LanvoBex.Mobile.Service.Interfaces;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Service.Core;
 using LanvoBex.Mobile.Service.Apis;
-using LanvoBex.Mobile.Data.Request.Comm;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Distributor
 {

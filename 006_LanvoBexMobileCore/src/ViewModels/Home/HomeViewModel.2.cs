@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using LanvoBex.Mobile.Component.Functional;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Home
 {

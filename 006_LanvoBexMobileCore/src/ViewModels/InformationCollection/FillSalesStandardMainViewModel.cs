@@ -6,7 +6,6 @@ using LanvoBex.Mobile.Core.Models.Common;
 using LanvoBex.Mobile.Core.Shared;
 using LanvoBex.Mobile.Core.ViewModels.InformationCollection.SaleStandards;
 using LanvoBex.Mobile.Core.ViewModels.InformationCollection.SaleStandards.SubViewModels;
-using LanvoBex.Mobile.Data.Models.BasicData;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.SaleStandards;
 using LanvoBex.Mobile.Data.Models.Sfa;

@@ -1,6 +1,5 @@
 using LanvoBex.Mobile.Core.Models.Common;
 using LanvoBex.Mobile.Core.Services;
-using LanvoBex.Mobile.Service.Services.InformationCollections;
 using MvvmCross.Navigation;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Essentials;

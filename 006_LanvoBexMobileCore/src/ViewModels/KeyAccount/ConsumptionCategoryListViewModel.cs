@@ -6,7 +6,6 @@ using LanvoBex.Mobile.Data.Request.Query;
 using LanvoBex.Mobile.Service.Interfaces;
 using System;
 using LanvoBex.Mobile.Core.Views.KeyAccount;
-using LanvoBex.Mobile.Data.Models.KeyAccount.TerminaAnalysis;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;

@@ -4,9 +4,7 @@ using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Data.Models.KeyAccount.Consumption;
 using LanvoBex.Mobile.Service.Interfaces;
 using LanvoBex.Mobile.Data.Request.Kv.Consumption;
-using LanvoBex.Mobile.Utils;
 using System.Collections.Specialized;
-using LanvoBex.Mobile.Data.Exceptions;
 using LanvoBex.Mobile.Core.Helpers;
 
 namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount

@@ -10,7 +10,6 @@ using LanvoBex.Mobile.Core.Models.Common;
 using LanvoBex.Mobile.Core.ViewModels.KeyAccount.KaCondiment;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.KeyAccount.KaCondiment;
-using LanvoBex.Mobile.Data.Request.KeyAccount;
 using LanvoBex.Mobile.Data.Request.Kv;
 using LanvoBex.Mobile.Data.Request.Query;
 using LanvoBex.Mobile.Service.Interfaces;

@@ -12,7 +12,6 @@ using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Localizations;
 using LanvoBex.Mobile.Core.Models.Map;
 using LanvoBex.Mobile.Core.Services;
-using LanvoBex.Mobile.Core.Utils;
 using LanvoBex.Mobile.Core.Views;
 using LanvoBex.Mobile.Core.Views.Common;
 using LanvoBex.Mobile.Core.Views.Kv;

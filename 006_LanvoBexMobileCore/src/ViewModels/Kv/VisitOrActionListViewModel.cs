@@ -1,12 +1,9 @@
-using LanvoBex.Mobile.Common.Extensions;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Helpers;
-using LanvoBex.Mobile.Core.Services.Utilities;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Customer.Visit;
 using LanvoBex.Mobile.Data.Models.Kv;
 using LanvoBex.Mobile.Data.Request.Query;
-using LanvoBex.Mobile.Data.Response;
 using LanvoBex.Mobile.Service.Interfaces;
 using System;
 using System.Collections.Generic;
@@ -14,7 +11,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
-using Xamarin.Forms.Extended;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Kv
 {

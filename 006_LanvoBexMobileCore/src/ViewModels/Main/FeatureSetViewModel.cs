@@ -5,8 +5,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Acr.UserDialogs;
 using LanvoBex.Mobile.Component.Enums;
-using LanvoBex.Mobile.Component.Enums.MoudleDefine;
-using LanvoBex.Mobile.Component.Functional;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Data.Request.Account;
 using LanvoBex.Mobile.Service.Interfaces;

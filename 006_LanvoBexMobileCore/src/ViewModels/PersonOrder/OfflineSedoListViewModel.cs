@@ -1,9 +1,5 @@
 using LanvoBex.Mobile.Common.Helpers;
-using LanvoBex.Mobile.Common.StaticClass;
 using LanvoBex.Mobile.Data.Enums;
-using LanvoBex.Mobile.Data.ErrorHandleing;
-using LanvoBex.Mobile.Data.Models.Data;
-using LanvoBex.Mobile.Data.Request.Order;
 using LanvoBex.Mobile.Data.Request.PersonOrder;
 using LanvoBex.Mobile.Service.Apis;
 using LanvoBex.Mobile.Service.Core;

@@ -1,6 +1,4 @@
-using LanvoBex.Mobile.Data.Dtos.PageApiResponses.PersonOrder;
 using LanvoBex.Mobile.Data.Enums;
-using LanvoBex.Mobile.Data.ErrorHandleing;
 using LanvoBex.Mobile.Data.Request.PersonOrder;
 using LanvoBex.Mobile.Service.Apis;
 using LanvoBex.Mobile.Service.Core;
@@ -9,7 +7,6 @@ using LanvoBex.Mobile.Service.Interfaces;
 using System;
 using System.Threading.Tasks;
 using RealOrderData = LanvoBex.Mobile.Data.Models.Data.OrderData.Order;
-using LanvoBex.Mobile.Data.Request.Order;
 
 namespace LanvoBex.Mobile.Core.ViewModels.PersonOrder
 {

@@ -6,7 +6,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Acr.UserDialogs;
-using LanvoBex.Mobile.Component.Enums.MoudleDefine.Customer.Goods.List.Info.Function;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.ViewModels.Activities;
 using LanvoBex.Mobile.Data.Enums;

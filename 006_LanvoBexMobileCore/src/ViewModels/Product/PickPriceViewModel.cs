@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Core.Views.Product.PickPricePopup;
 using LanvoBex.Mobile.Data.Models.Product;
 using System.Collections.Generic;
 using System.Windows.Input;

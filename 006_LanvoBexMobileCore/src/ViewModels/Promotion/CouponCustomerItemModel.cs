@@ -1,8 +1,6 @@
 using LanvoBex.Mobile.Data.Models.Customer;
-using LanvoBex.Mobile.Data.Printer;
 using LanvoBex.Mobile.Data.Promotion;
 using LanvoBex.Mobile.Data.Request.Customer;
-using LanvoBex.Mobile.Service.Models;
 using LanvoBex.Mobile.Stores;
 using System.Collections.Generic;
 using System.Linq;

@@ -16,7 +16,6 @@ using System.Windows.Input;
 using Xamarin.CommunityToolkit.ObjectModel;
 using LanvoBex.Mobile.Data.Request.Customer;
 using LanvoBex.Mobile.Service.Interfaces;
-using LanvoBex.Mobile.Service.Reports.Models;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Promotion
 {

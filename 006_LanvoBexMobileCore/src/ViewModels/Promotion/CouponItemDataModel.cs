@@ -1,5 +1,4 @@
 using LanvoBex.Mobile.Core.Helpers;
-using LanvoBex.Mobile.Service.Reports.Models;
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;

@@ -1,6 +1,4 @@
-using LanvoBex.Mobile.Core.Common;
 using LanvoBex.Mobile.Data;
-using LanvoBex.Mobile.Data.Common;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Promotion;
 using LanvoBex.Mobile.Data.Request;

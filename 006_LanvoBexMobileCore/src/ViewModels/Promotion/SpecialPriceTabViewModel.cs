@@ -2,7 +2,6 @@ using Acr.UserDialogs;
 using LanvoBex.Mobile.Data;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Common;
-using LanvoBex.Mobile.Data.Models.Product.Queries;
 using LanvoBex.Mobile.Data.Models.Promotion;
 using LanvoBex.Mobile.Data.Promotion;
 using LanvoBex.Mobile.Data.Request;

@@ -10,7 +10,6 @@ using LanvoBex.Mobile.Data.Models.Promotion;
 using LanvoBex.Mobile.Data.Promotion;
 using LanvoBex.Mobile.Core.Views.Promotion.SubViews;
 using LanvoBex.Mobile.Service.Interfaces;
-using LanvoBex.ShopApp.ViewModels.Promotion;
 using Microsoft.IdentityModel.Tokens;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;

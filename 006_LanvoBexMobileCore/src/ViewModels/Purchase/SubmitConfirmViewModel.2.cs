@@ -17,7 +17,6 @@ using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Bill;
 using LanvoBex.Mobile.Data.Models.Product;
 using LanvoBex.Mobile.Data.Models.Sedo;
-using LanvoBex.Mobile.Data.Models.ServicesDto;
 using LanvoBex.Mobile.Data.Models.SaleOrder;
 using LanvoBex.Mobile.Stores.Common;
 using Rg.Plugins.Popup.Services;

@@ -13,7 +13,6 @@ using LanvoBex.Mobile.Core.Localizations;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Core.Services.DataImplement;
 using LanvoBex.Mobile.Core.ViewModels.Bills.Common;
-using LanvoBex.Mobile.Core.ViewModels.Cart;
 using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Core.Views.Bills.Common;
 using LanvoBex.Mobile.Core.Views.Purchase;

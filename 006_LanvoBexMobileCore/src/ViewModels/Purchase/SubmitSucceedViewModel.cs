@@ -10,7 +10,6 @@ using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Views;
 using LanvoBex.Mobile.Core.Views.Bills.Order;
-using LanvoBex.Mobile.Core.Views.NewBills;
 using LanvoBex.Mobile.Data.Models.Receive;
 using LanvoBex.Mobile.Data.Request.Bills;
 using LanvoBex.Mobile.Service.Implements.Local;

@@ -14,7 +14,6 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Xamarin.Common;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using LanvoBex.Mobile.Data.Models.System;

@@ -2,8 +2,6 @@ using System;
 using System.Text;
 using System.Windows.Input;
 using LanvoBex.Mobile.Data.Request.Salary;
-using LanvoBex.Mobile.Data.Response.BasicSetting;
-using LanvoBex.Mobile.Data.Response.Query;
 using LanvoBex.Mobile.Service.Interfaces;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;

@@ -32,7 +32,6 @@ using LanvoBex.Mobile.Data.Request.PersonOrder;
 using Microsoft.AppCenter.Analytics;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
-using static LanvoBex.Mobile.Check;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Sales
 {

@@ -4,7 +4,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using LanvoBex.Mobile.Common;
-using LanvoBex.Mobile.Core.Bootstrap;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.ViewModels.Bills.Common;
@@ -13,9 +12,6 @@ using LanvoBex.Mobile.Core.Views.Sales;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Product;
 using LanvoBex.Mobile.Data.Models.Sedo;
-using LanvoBex.Mobile.Data.Responses.Common;
-using LanvoBex.Mobile.Service.Product;
-using LanvoBex.Mobile.Service.Sedo;
 using Newtonsoft.Json;
 using Xamarin.Forms;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
-using LanvoBex.Mobile.Core.Models.Security;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Essentials;
 

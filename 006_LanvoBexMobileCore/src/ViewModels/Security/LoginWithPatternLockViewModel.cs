@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Acr.UserDialogs;
 using LanvoBex.Mobile.Core.LocalAuthentication.PatternLock;
-using LanvoBex.Mobile.Core.Models.Security;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -1,5 +1,4 @@
 using LanvoBex.Mobile.Core.LocalAuthentication;
-using LanvoBex.Mobile.Core.Models.Security;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Security
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using LanvoBex.Mobile.Core.LocalAuthentication.PatternLock;
-using LanvoBex.Mobile.Core.Models.Security;
 using Xamarin.Forms;
 using Point = LanvoBex.Mobile.Core.LocalAuthentication.PatternLock.Point;
 

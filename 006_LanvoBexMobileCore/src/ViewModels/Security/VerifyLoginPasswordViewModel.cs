@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Core.Models.Security;
 using System;
 using System.Windows.Input;
 using LanvoBex.Mobile.Common;

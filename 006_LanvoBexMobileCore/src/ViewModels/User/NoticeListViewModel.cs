@@ -11,7 +11,6 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
     using System.Threading.Tasks;
     using System.Text.RegularExpressions;
     using System.Windows.Input;
-    using Xamarin.CommunityToolkit.Helpers;
     using Xamarin.CommunityToolkit.ObjectModel;
     using Extensions;
     using Xamarin.Forms;

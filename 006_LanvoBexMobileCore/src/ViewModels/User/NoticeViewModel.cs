@@ -1,5 +1,4 @@
 using LanvoBex.Mobile.Core.Views;
-using LanvoBex.Mobile.Data.Const;
 using Refit;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;

@@ -22,7 +22,6 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
     using Service.Core;
     using Service.Apis;
     using Views;
-    using Service.Request.File;
 
     /// <summary>
     /// Settings screen: it exports the database and cached images, re-downloads or resets reference

@@ -7,7 +7,6 @@ using FluentValidation.Results;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Localizations;
-using LanvoBex.Mobile.Core.ViewModels.Validators.User;
 using LanvoBex.Mobile.Core.Views.Common;
 using LanvoBex.Mobile.Data.Models.Customer.Employ;
 using LanvoBex.Mobile.Data.Request.Account;

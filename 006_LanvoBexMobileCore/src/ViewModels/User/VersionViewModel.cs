@@ -4,7 +4,6 @@ using System.Windows.Input;
 using Acr.UserDialogs;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Localizations;
-using LanvoBex.Mobile.Core.Rulers;
 using LanvoBex.Mobile.Core.Seedwork;
 using LanvoBex.Mobile.Core.Views.Common;
 using LanvoBex.Mobile.Core.Views.User;

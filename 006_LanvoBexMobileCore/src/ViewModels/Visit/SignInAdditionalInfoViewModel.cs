@@ -2,8 +2,6 @@ using LanvoBex.Mobile.Core.Controls.AddPhoto;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Localizations;
-using LanvoBex.Mobile.Core.Managers;
-using LanvoBex.Mobile.Data.Exceptions;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Service.Interfaces;
 using Plugin.Media.Abstractions;
@@ -20,7 +18,6 @@ using System.Windows.Input;
 using LanvoBex.Mobile.Core.Services;
 using Plugin.Permissions;
 using LanvoBex.Mobile.Core.ALocation;
-using NativeMedia.Permision;
 using System.IO;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Visit

@@ -5,11 +5,9 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Acr.UserDialogs;
 using LanvoBex.Mobile.Common.Helpers;
-using LanvoBex.Mobile.Core.Controls.AMapView;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Models;
 using LanvoBex.Mobile.Core.Services;
-using LanvoBex.Mobile.Core.ViewModels.Selector;
 using LanvoBex.Mobile.Core.Views.Visit;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Visit;
@@ -17,7 +15,6 @@ using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Logging;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Essentials;
-using static LanvoBex.Mobile.Core.Services.IMapService;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Visit
 {

@@ -8,7 +8,6 @@ using System.Windows.Input;
 using Acr.UserDialogs;
 using LanvoBex.Mobile.Core.DataSync.Costant;
 using LanvoBex.Mobile.Core.DataSync.Up;
-using LanvoBex.Mobile.Core.Exceptions;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Models;
@@ -25,9 +24,6 @@ using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
 using Xamarin.Essentials;
 using LanvoBex.Mobile.Core.ViewModels.Base;
-using LanvoBex.Mobile.Core.Controls.AMapView;
-using LanvoBex.Mobile.Data.Constant;
-using LanvoBex.Mobile.Data.Models.Query;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Visit
 {

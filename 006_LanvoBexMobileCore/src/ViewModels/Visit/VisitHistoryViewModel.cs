@@ -10,14 +10,12 @@ using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Views.Visit;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Customer;
-using LanvoBex.Mobile.Data.Models.Query;
 using LanvoBex.Mobile.Data.Models.Visit;
 using LanvoBex.Mobile.Service.Interfaces;
 using LanvoBex.Mobile.Data.Request.Query;
 using LanvoBex.Mobile.Data.Request.Visit;
 using Xamarin.Forms;
 using LanvoBex.Mobile.Core.ViewModels.Base;
-using LanvoBex.Mobile.Data.Models.Query.Ted;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Visit
 {

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Acr.UserDialogs;
 using LanvoBex.Mobile.Core.Controls;
-using LanvoBex.Mobile.Core.Enum;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Models.VisitActive;
 using LanvoBex.Mobile.Core.Services;

@@ -9,12 +9,10 @@ using LanvoBex.Mobile.Data.Request.Customer;
 using LanvoBex.Mobile.Data.Request.Query;
 using LanvoBex.Mobile.Data.Request.VisitActive;
 using LanvoBex.Mobile.Data.Models.Customer;
-using LanvoBex.Mobile.Data.Models.Query;
 using LanvoBex.Mobile.Data.Models.User;
 using LanvoBex.Mobile.Service.Interfaces;
 using LanvoBex.Mobile.Data.Models.VisitActive;
 using LanvoBex.Mobile.Common;
-using LanvoBex.Mobile.Service.Identity;
 using LanvoBex.Mobile.Data.Models.Kv;
 using LanvoBex.Mobile.Data.Enums;
 

@@ -4,7 +4,6 @@ using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.Customer.Visit;
 using LanvoBex.Mobile.Data.Models.VisitActive;
 using LanvoBex.Mobile.Core.Models.Common;
-using LanvoBex.Mobile.Core.Models.Configuration;
 using LanvoBex.Mobile.Core.Template.KeyAccount;
 using LanvoBex.Mobile.Core.ViewModels.VisitActive.Active;
 using LanvoBex.Mobile.Data.Request.Query;

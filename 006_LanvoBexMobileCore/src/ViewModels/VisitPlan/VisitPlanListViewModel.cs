@@ -4,8 +4,6 @@ using System.Collections.Specialized;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Acr.UserDialogs;
-using LanvoBex.Mobile.Core.Constant.Enums;
-using LanvoBex.Mobile.Core.Controls.AMapView;
 using LanvoBex.Mobile.Core.Models.Map;
 using LanvoBex.Mobile.Service.Implements.Remote;
 using Xamarin.Forms;

@@ -1,13 +1,9 @@
 using Xamarin.Forms;
 using        Xamarin.Forms.Xaml;
 
-using LanvoBex.Mobile.Core.Service;
 using LanvoBex.Mobile.Core.Controls;
 
-using LanvoBex.Mobile.Core.Utility;
 using LanvoBex.Mobile.Core.ViewModels;
-using LanvoBex.Mobile.Core.Views.GoodTable;
-using static LanvoBex.Mobile.Core.Utility.EnumList;
 namespace LanvoBex.Mobile.Core.Views.AddCustomer
 {	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class RemarkLayout : ContentView

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using LanvoBex.Mobile.Common.Tools;
 using LanvoBex.Mobile.Core.ViewModels.BaseData;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.BaseData;

@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Core.Tools;
 using LanvoBex.Mobile.Core.ViewModels.BaseData;
 using LanvoBex.Mobile.Core.Views.Common;
 using LanvoBex.Mobile.Data.Models.BaseData;

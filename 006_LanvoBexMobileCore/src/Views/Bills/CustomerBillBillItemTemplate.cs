@@ -6,7 +6,6 @@ using LanvoBex.Mobile.Core.Views.Bills.Order;
 using LanvoBex.Mobile.Core.Views.Bills.Sedo;
 using LanvoBex.Mobile.Core.Views.Bills.VirtualOrder;
 using LanvoBex.Mobile.Core.Views.Sales;
-using LanvoBex.Mobile.Data.Models.Bills.Sedos;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Product;
 using LanvoBex.Mobile.Data.Models.Sedo;

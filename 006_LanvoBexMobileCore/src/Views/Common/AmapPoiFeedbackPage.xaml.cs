@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using LanvoBex.Mobile.Core.ViewModels.Common;
-using LanvoBex.Mobile.Common.Extension;
 using Rg.Plugins.Popup.Pages;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,6 +1,4 @@
-using LanvoBex.Mobile.Component.Gartedor.Print;
 using LanvoBex.Mobile.Component;
-using LanvoBex.Mobile.Common.Util;
 using LanvoBex.Mobile.Core.ViewModels.Common;
 using Rg.Plugins.Popup.Animations;
 using Rg.Plugins.Popup.Enums;

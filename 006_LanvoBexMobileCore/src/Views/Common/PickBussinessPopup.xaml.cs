@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Component.Component;
 using LanvoBex.Mobile.Core.ViewModels.Common;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

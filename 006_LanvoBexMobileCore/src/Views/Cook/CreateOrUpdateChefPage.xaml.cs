@@ -5,7 +5,6 @@ using LanvoBex.Mobile.Data.Models.Cook;
 using LanvoBex.Mobile.Data.Models.Kv;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Helpers;
-using LanvoBex.Mobile.Core.Utilitity;
 using LanvoBex.Mobile.Core.ViewModels.Base;
 using LanvoBex.Mobile.Core.ViewModels.Cook;
 using LanvoBex.Mobile.Core.ViewModels.Kv;

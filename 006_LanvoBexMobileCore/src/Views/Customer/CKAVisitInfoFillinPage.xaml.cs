@@ -1,6 +1,5 @@
 using System;
 using LanvoBex.Mobile.Core.ViewModels.Base;
-using LanvoBex.Mobile.Core.Views.Home;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using LanvoBex.Mobile.Core.ViewModels.Customer;

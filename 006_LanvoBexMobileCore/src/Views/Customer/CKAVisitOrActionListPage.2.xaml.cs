@@ -1,7 +1,4 @@
-using LanvoBex.Mobile.Core.Views.Assessment;
 using LanvoBex.Mobile.Core.Views.Base;
-using LanvoBex.Mobile.Core.Views.BusinessManagement;
-using LanvoBex.Mobile.Core.Views.TardeShow;
 using LanvoBex.Mobile.Core.Views.VisitActive;
 
 using Xamarin.Forms;

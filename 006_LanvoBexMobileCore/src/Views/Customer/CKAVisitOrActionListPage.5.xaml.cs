@@ -1,18 +1,7 @@
 using Refit;
-using CKA.Common;
-using LanvoBex.Mobile.Data.DTO;
 using LanvoBex.Mobile.Stores;
-using LanvoBex.Mobile.Common.Error;
-using LanvoBex.Mobile.Common.Object;
-using LanvoBex.Mobile.Common.Shared;
-using LanvoBex.Mobile.Core.ViewModel;
-using LanvoBex.Mobile.DataSync.Shared;
-using LanvoBex.Mobile.Stores.Item.Query;
-using LanvoBex.Mobile.Stores.Geolocation;
-using LanvoBex.Mobile.Core.ViewModel.Support;
 using LanvoBex.Mobile.Core.Views.Base;
 using Xamarin.CommunityToolkit.Extensions;
-using CKA_GARTEDOR.Mobile.Core.ViewModels.Support;
 using LanvoBex.Mobile.Printer;
 using Xamarin.Forms.Xaml;
 

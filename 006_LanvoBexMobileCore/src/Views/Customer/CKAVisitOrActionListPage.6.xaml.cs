@@ -1,5 +1,3 @@
-using LanvoBex.Mobile.Core.ViewModels.ActionList;
-using LanvoBex.Mobile.Core.ViewModels.CKAActionList;
 using LanvoBex.Mobile.Core.ViewModels.Customer;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

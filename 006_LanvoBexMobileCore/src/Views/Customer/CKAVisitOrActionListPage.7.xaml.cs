@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using LanvoBex.Mobile.Core.Controls;
-using LanvoBex.Mobile.Forms.PlatformConfiguration.iOS;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 

@@ -1,5 +1,3 @@
-using LanvoBex.Mobile.Core.Views.Dashboard;
-using LanvoBex.Mobile.Core.Views.Login;
 using LanvoBex.Mobile.Component;
 using LanvoBex.Mobile.Service;
 using LanvoBex.Mobile.Core.ViewModels;
@@ -11,7 +9,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Extensions;
-using LanvoBex.Mobile.Core.Views.PriceResetting;
 
 namespace LanvoBex.Mobile.Core.Views.Customer
 {

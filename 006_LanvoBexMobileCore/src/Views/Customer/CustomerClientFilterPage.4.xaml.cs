@@ -4,7 +4,6 @@ using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Core.ViewModels;
 using LanvoBex.Mobile.Data;
-using LanvoBex.Mobile.Data.Localization;
 using LanvoBex.Mobile.Stores;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,17 +1,12 @@
-using LanvoBex.Mobile.Core.Common;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Models.Common;
-using LanvoBex.Mobile.Core.Resources;
 using LanvoBex.Mobile.Core.ViewModels;
 using LanvoBex.Mobile.Service;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
-using LanvoBex.Mobile.Core.Views.Components;
 using LanvoBex.Mobile.Core.Models;
-using LanvoBex.Mobile.Core.Common.Models;
-using LanvoBex.Mobile.Core.Common.Enums;
 using LanvoBex.Mobile.Core.Extensions;
 
 namespace LanvoBex.Mobile.Core.Views.Customer

@@ -1,6 +1,4 @@
 using FFImageLoading.Forms;
-using LanvoBex.Mobile.Core.DataObject.Order;
-using LanvoBex.Mobile.Core.DataStore;
 using LanvoBex.Mobile.Core.Extensions;
 using MvvmCross.Forms.Presenters.Attributes;
 using System;

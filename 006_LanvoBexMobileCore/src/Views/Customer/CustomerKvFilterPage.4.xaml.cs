@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Core.Context;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.ViewModels;
 using Rg.Plugins.Popup.Extensions;

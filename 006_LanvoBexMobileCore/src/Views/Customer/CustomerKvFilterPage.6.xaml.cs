@@ -1,5 +1,4 @@
 using LanvoBex.Mobile.Core.Controls;
-using LanvoBex.Mobile.Core.Entities;
 using LanvoBex.Mobile.Core.ViewModels;
 using LanvoBex.Mobile.Core.Views.Base;
 using MvvmCross;

@@ -1,8 +1,4 @@
-using LanvoBex.Mobile.Common.Extention;
 using LanvoBex.Mobile.Core.Controls;
-using LanvoBex.Mobile.Core.Extention;
-using LanvoBex.Mobile.Core.Modules;
-using LanvoBex.Mobile.Core.Utility;
 using LanvoBex.Mobile.Core.ViewModels.Customer;
 using LanvoBex.Mobile.Stores;
 using System;

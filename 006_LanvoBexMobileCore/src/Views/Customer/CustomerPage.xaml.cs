@@ -5,7 +5,6 @@ using System;
 using System.ComponentModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using LanvoBex.Mobile.Service.Manager;
 using Acr.UserDialogs;
 using LanvoBex.Mobile.Component;
 using LanvoBex.Mobile.Core.Controls;

@@ -2,8 +2,6 @@ using LanvoBex.Mobile.Component.Behaviors;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Localizations;
-using LanvoBex.Mobile.Core.ViewModels.SelfOrder;
-using LanvoBex.Mobile.Core.ViewModels.Table;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,11 +1,9 @@
 using System;
 using System.Diagnostics;
 using FFImageLoading.Forms;
-using LanvoBex.Mobile.Component.Extensions;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Helpers;
-using LanvoBex.Mobile.Core.Resource;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

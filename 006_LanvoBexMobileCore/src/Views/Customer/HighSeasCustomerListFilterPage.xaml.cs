@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 using Xamarin.Forms;
 using Rg.Plugins.Popup.Animations;
 using LanvoBex.Mobile.Core.Controls;
-using LanvoBex.Mobile.Core.Comm.Extento;
 
 namespace LanvoBex.Mobile.Core.Views.Customer
 {

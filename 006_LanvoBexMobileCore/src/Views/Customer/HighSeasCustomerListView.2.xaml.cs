@@ -1,7 +1,6 @@
 using LanvoBex.Mobile.Component.Behaviors;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Localizations;
-using LanvoBex.Mobile.Core.Themes;
 using LanvoBex.Mobile.Data.Models;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;

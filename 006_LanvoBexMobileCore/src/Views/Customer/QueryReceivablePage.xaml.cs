@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 using Xamarin.CommunityToolkit;
 using LanvoBex.Mobile.Core.Controls;
 using Xamarin.CommunityToolkit.Effects;
-using LanvoBex.Mobile.Core.Interactive;
 using LanvoBex.Mobile.Core.ViewModels.Customer;
 
 namespace LanvoBex.Mobile.Core.Views.Customer

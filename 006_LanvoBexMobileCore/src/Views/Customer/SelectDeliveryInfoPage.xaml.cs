@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using LanvoBex.Mobile.Core.ViewModels;
-using LanvoBex.Mobile.Core.Views.Partial;
 using LanvoBex.Mobile.Data.Shared.Customer;
 using Rg.Plugins.Popup.Pages;
 using Xamarin.Forms;

@@ -1,7 +1,6 @@
 using System;
 using LanvoBex.Mobile.Core.ViewModels.Customer;
 using LanvoBex.Mobile.Data.Models.Customer;
-using LanvoBex.Mobile.Data.Models.Public;
 using Xamarin.Forms;
 
 

@@ -1,6 +1,4 @@
-using LanvoBex.Mobile.Core.Extension;
 using LanvoBex.Mobile.Core.ViewModels.InformationCollection;
-using LanvoBex.Mobile.Entity.Common.InformationCollection;
 using LanvoBex.Mobile.Core.Views.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

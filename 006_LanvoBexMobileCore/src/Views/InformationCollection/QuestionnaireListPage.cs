@@ -1,7 +1,6 @@
 using LanvoBex.Mobile.Core.ViewModels.InformationCollection;
 using System.Collections.Generic;
 using LanvoBex.Mobile.Core.ViewModels;
-using static LanvoBex.Mobile.Core.ResxLocalizerContext.MiscText;
 using Xamarin.Forms;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Data.Models;

@@ -1,5 +1,4 @@
 using LanvoBex.Mobile.Core.ViewModels;
-using LanvoBex.Mobile.Core.ViewModels.SalesData;
 using LanvoBex.Mobile.Core.Views;
 using LanvoBex.Mobile.Data.Models.Sfa;
 using Xamarin.CommunityToolkit.Extensions;

@@ -4,8 +4,6 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using LanvoBex.Mobile.Core.Views.Base;
-using LanvoBex.Mobile.Common.Tool;
-using LanvoBex.Mobile.Service.ReturnModel;
 using LanvoBex.Mobile.Core.ViewModels.Inventory;
 using LanvoBex.Mobile.Core.ViewModels.Common;
 

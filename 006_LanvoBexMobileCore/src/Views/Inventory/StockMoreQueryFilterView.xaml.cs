@@ -1,6 +1,5 @@
 using LanvoBex.Mobile.Core.Views.Common;
 using System;
-using LanvoBex.Mobile.Common.Model.PO;
 using LanvoBex.Mobile.Common;
 using LanvoBex.Mobile.Component.Widget;
 using Xamarin.Forms.Xaml;

@@ -1,8 +1,5 @@
 using LanvoBex.Mobile.Common;
 using LanvoBex.Mobile.Core.Controls;
-using LanvoBex.Mobile.Core.CorService.KV;
-using LanvoBex.Mobile.Core.Models.KV;
-using LanvoBex.Mobile.Core.ViewModels.KV;
 using LanvoBex.Mobile.Core.Views.Kv.AddKv;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

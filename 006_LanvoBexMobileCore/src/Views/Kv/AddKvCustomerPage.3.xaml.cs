@@ -1,5 +1,4 @@
 using Xamarin.Forms;
-using LanvoBex.Mobile.Core.ViewModels.Event;
 using LanvoBex.Mobile.Core.ViewModels.Kv;
 using Xamarin.Forms.Xaml;
 using LanvoBex.Mobile.Component.Behaviors;

@@ -7,7 +7,6 @@ using LanvoBex.Mobile.Data.Models;
 using SelectionOptionModel = LanvoBex.Mobile.Data.Models.SelectionOptionModel;
 using LanvoBex.Mobile.Data.Models.Kv;
 using Xamarin.Forms;
-using LocalizeKeys;
 using Xamarin.Forms.Internals;
 using LanvoBex.Mobile.Data.Enums;
 using Xamarin.Forms.Xaml;

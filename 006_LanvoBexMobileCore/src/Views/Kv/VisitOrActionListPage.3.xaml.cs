@@ -1,6 +1,4 @@
 using LanvoBex.Mobile.Core.Controls;
-using LanvoBex.Mobile.DtoModels.Kv;
-using LanvoBex.Mobile.Forms.PlatformConfiguration.iOS;
 using LanvoBex.Mobile.Core.Localizations;
 using LanvoBex.Mobile.Core.ViewModels.KeyAccount;
 using LanvoBex.Mobile.Core.Views.Base;

@@ -1,6 +1,4 @@
 using LanvoBex.Mobile.Common;
-using LanvoBex.Mobile.Component.Infrastructure;
-using LanvoBex.Mobile.Component.Infrastructure.Services;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Views.Base;
 using LanvoBex.Mobile.Data.Models;

@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Component.Functional;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.ViewModels.Main;
 using System;

@@ -1,7 +1,6 @@
 using FFImageLoading.Cache;
 using FFImageLoading.Forms;
 using LanvoBex.Mobile.Core.ViewModels.PhotoInspection;
-using LanvoBex.Mobile.Stores.Services.PhotoInspection;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

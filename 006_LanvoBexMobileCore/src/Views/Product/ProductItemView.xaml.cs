@@ -1,6 +1,5 @@
 using System;
 using FFImageLoading.Forms;
-using LanvoBex.Mobile.Common.Extensions;
 using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Service;

@@ -3,18 +3,13 @@ using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 namespace LanvoBex.Mobile.Core.Views.Promotion
 {
     using LanvoBex.Mobile.Data.Enums;
-    using LanvoBex.Mobile.Data.Interfaces;
-    using LanvoBex.Mobile.Data.Promotion.Dtos;
     using LanvoBex.Mobile.Core.ViewModels.Promotion;
-	using LanvoBex.Mobile.Core.Common;
-	using LanvoBex.Mobile.Core.Component;
 	using MvvmCross.ViewModels;
 	using System;
 	using Xamarin.CommunityToolkit.Behaviors;
 	using Xamarin.CommunityToolkit.Effects;
 	using Xamarin.Forms;
 	using Xamarin.Forms.Xaml;
-    using static LanvoBex.Mobile.Data.Enums.PromotionEnums;
 
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CouponListPage : ContentPage, IHasStatusBarEffect

@@ -1,7 +1,5 @@
-using LanvoBex.Mobile.Core.Common.Sevices.Settings;
 using LanvoBex.Mobile.Core.ViewModels.Promotion;
 using LanvoBex.Mobile.Core.Views.Base;
-using LanvoBex.Mobile.Stores.Promotion;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,5 +1,4 @@
 using LanvoBex.Mobile.Core.Controls;
-using LanvoBex.Mobile.Core.Resources.strings;
 using LanvoBex.Mobile.Core.ViewModels.Promotion;
 using System;
 using Xamarin.Essentials;

@@ -1,7 +1,6 @@
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using LanvoBex.ShopApp.ViewModels.Promotion;
 
 namespace LanvoBex.Mobile.Core.Views.Promotion
 {

@@ -1,5 +1,4 @@
 using LanvoBex.Mobile.Core.ViewModels.Purchase;
-using LanvoBex.Mobile.Component.Helpers;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.CommunityToolkit.UI.Views;

@@ -1,7 +1,6 @@
 using System;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Effects;
-using LanvoBex.Mobile.Core.Utils;
 using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Core.ViewModels.Purchase;
 using LanvoBex.Mobile.Data.Models.Sedo;

@@ -1,14 +1,11 @@
-using LanvoBex.Mobile.Core.Common;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.ViewModels;
 using LanvoBex.Mobile.Core.ViewModels.Bills;
-using LanvoBex.Mobile.Data.Models.Bills;
 using LanvoBex.Mobile.Data.Models.Sedo;
 using Rg.Plugins.Popup.Extensions;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static LanvoBex.Mobile.Core.Common.Constants;
 
 namespace LanvoBex.Mobile.Core.Views.Purchase
 {

@@ -2,14 +2,7 @@ using System;
 using System.Collections.Concurrent;
 
 using LanvoBex.Mobile.Common;
-using LanvoBex.Mobile.Common.Service;
-using LanvoBex.Mobile.Common.Utility;
 using LanvoBex.Mobile.Component;
-using LanvoBex.Mobile.Model;
-using LanvoBex.Mobile.Model.Common;
-using LanvoBex.Mobile.Model.Request;
-using LanvoBex.Mobile.Store.Common;
-using LanvoBex.Mobile.Store.Purchase;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

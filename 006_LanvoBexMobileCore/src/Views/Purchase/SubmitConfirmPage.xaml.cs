@@ -1,9 +1,6 @@
 using System;
-using LanvoBex.Mobile.Data.Models.Purchase;
-using LanvoBex.Mobile.Data.Models.Shop;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using LanvoBex.Mobile.Common.Contracts;
 using LanvoBex.Mobile.Component;
 using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Core.ViewModels.Purchase;

@@ -7,12 +7,7 @@ using Rg.Plugins.Popup.Services;
 using LanvoBex.Mobile.Core.ViewModels.Salary;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Views.Base;
-using LanvoBex.Mobile.Data.Common;
-using LanvoBex.Mobile.Data.Entities;
-using LanvoBex.Mobile.Data.Entities.Employees;
 using LanvoBex.Mobile.Data.Enums;
-using LanvoBex.Mobile.Data.Extensions;
-using LanvoBex.Mobile.Core.MDataService;
 
 namespace LanvoBex.Mobile.Core.Views.Salary
 {	

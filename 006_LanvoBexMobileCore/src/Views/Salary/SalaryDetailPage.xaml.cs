@@ -2,11 +2,9 @@ using System;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Helpers;
-using LanvoBex.Mobile.Core.SharedCore;
 using LanvoBex.Mobile.Core.ViewModels.Salary;
 using LanvoBex.Mobile.Data.Enums;
 using Xamarin.Forms.Xaml;
-using static LanvoBex.Mobile.Core.Common.GartedorMessagesNames;
 
 namespace LanvoBex.Mobile.Core.Views.Salary
 {

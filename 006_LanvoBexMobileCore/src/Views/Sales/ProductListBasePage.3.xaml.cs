@@ -1,8 +1,6 @@
 using LanvoBex.Mobile.Core.Extensions;
-using LanvoBex.Mobile.Core.ViewModels.Bills.Sales;
 using LanvoBex.Mobile.Core.ViewModels.Sales;
 using LanvoBex.Mobile.Core.Views.Base;
-using LanvoBex.Mobile.Core.Views.Popup.Sales;
 using LanvoBex.Mobile.Core.Views.Product;
 using LanvoBex.Mobile.Data.Models.Sedo;
 using System;

@@ -1,11 +1,9 @@
 using System;
 using System.Threading.Tasks;
 using FFImageLoading.Forms;
-using LanvoBex.Mobile.Common.Utils;
 using LanvoBex.Mobile.Core.Views.Base;
 using LanvoBex.Mobile.Core.Views.Bills;
 using LanvoBex.Mobile.Data.Models.Sedo;
-using LanvoBex.Mobile.Data.Models.ViewModel;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -3,7 +3,6 @@ using FFImageLoading.Forms;
 using LanvoBex.Mobile.Component.Behaviors;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.ViewModels.Sales;
-using LanvoBex.Mobile.Core.ViewModels.Scan;
 using LanvoBex.Mobile.Core.Views.Base;
 using LanvoBex.Mobile.Data.Enums;
 using System;

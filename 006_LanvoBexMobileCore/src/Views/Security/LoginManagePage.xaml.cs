@@ -1,5 +1,4 @@
 using System;
-using LanvoBex.Mobile.Core.Constraints;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.LocalAuthentication;

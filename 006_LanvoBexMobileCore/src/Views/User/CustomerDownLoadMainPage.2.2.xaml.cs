@@ -5,7 +5,6 @@ namespace LanvoBex.Mobile.Core.Views.User
     using LanvoBex.Mobile.Common;
     using LanvoBex.Mobile.Component;
     using LanvoBex.Mobile.Component.Behaviors;
-    using LanvoBex.Mobile.Component.Controls.Custom;
     using LanvoBex.Mobile.Core.Controls;
     using LanvoBex.Mobile.Core.Extensions;
     using LanvoBex.Mobile.Core.Models;

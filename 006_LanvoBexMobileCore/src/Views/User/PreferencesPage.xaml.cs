@@ -1,13 +1,9 @@
 #pragma warning disable CS8019
 using System.Reactive.Linq;
-using LanvoBex.Mobile.Core.Common;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Helpers;
-using LanvoBex.Mobile.Core.Models.Function;
 using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Core.ViewModels.User;
-using LanvoBex.Mobile.Data.Factories.General;
-using LanvoBex.Mobile.Model.EntityBase;
 using Rg.Plugins.Popup.Pages;
 using SkiaSharp;
 using Rg.Plugins.Popup.Services;
@@ -16,16 +12,13 @@ using Xamarin.CommunityToolkit.UI.Views;
 using AppSetting = LanvoBex.Mobile.Core.Common.AppSetting;
 using Xamarin.CommunityToolkit.Extensions;
 using LanvoBex.Mobile.Component;
-using LanvoBex.Mobile.Core.ViewModels.UserControl;
 using LanvoBex.Mobile.Core.Views.Common;
-using LanvoBex.Mobile.Core.Views.UserControl;
 using MvvmCross.Plugin.Messenger;
 using Polly;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
-using LanvoBex.Mobile.Component.DataProcess;
 
 namespace LanvoBex.Mobile.Core.Views.User
 {

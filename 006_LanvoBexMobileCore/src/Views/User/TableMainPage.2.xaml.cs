@@ -6,11 +6,8 @@ namespace LanvoBex.Mobile.Core.Views.User
     using LanvoBex.Mobile.Common;
     using LanvoBex.Mobile.Component;
     using LanvoBex.Mobile.Component.Behaviors;
-    using LanvoBex.Mobile.Component.Controls.Custom;
     using LanvoBex.Mobile.Core.Controls;
     using LanvoBex.Mobile.Core.ViewModels.User;
-    using LanvoBex.Mobile.Core.Views.Root;
-    using LanvoBex.Mobile.Data.Contracts;
     using LanvoBex.Mobile.Printer;
     using Xamarin.CommunityToolkit.Extensions;
     using Xamarin.Forms;

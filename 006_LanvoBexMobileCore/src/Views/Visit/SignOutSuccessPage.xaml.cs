@@ -1,6 +1,5 @@
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Views.Base;
-using LanvoBex.Mobile.Data.Services;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -2,7 +2,6 @@ using LanvoBex.Mobile.Common;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.ViewModels;
 using LanvoBex.Mobile.Data.Models;
-using LanvoBex.Mobile.Data.Models.Phone;
 using LanvoBex.Mobile.Printer;
 using MvvmCross;
 using Xamarin.Forms;

@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using LanvoBex.Mobile.Core.Controls;
-using LanvoBex.Mobile.Forms.PlatformConfiguration.iOS;
 
 namespace LanvoBex.Mobile.Core.Views.VisitActive
 {

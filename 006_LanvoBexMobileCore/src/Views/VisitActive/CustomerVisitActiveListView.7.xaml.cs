@@ -2,14 +2,11 @@ namespace LanvoBex.Mobile.Core.Views.VisitActive
 {
     using Acr.UserDialogs;
     using Base;
-    using Component.Core;
     using Component.Widget;
     using LanvoBex.Mobile.Core.Controls;
     using LanvoBex.Mobile.Core.Converters;
     using System;
-    using Utils;
     using ViewModels;
-    using ViewModels.VisitOrder;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
 

@@ -1,5 +1,4 @@
 using LanvoBex.Mobile.Core.Views.VisitActive;
-using NativeMedia.Permision;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

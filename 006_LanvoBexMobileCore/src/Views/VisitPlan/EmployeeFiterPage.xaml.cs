@@ -2,11 +2,9 @@ using Rg.Plugins.Popup.Interfaces.Animations;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Helpers;
-using LanvoBex.Mobile.Core.Resources;
 using Xamarin.CommunityToolkit.Effects;
 using Xamarin.Forms;
 
-using LanvoBex.Mobile.Core.Constants;
 using LanvoBex.Mobile.Core.Views.Base;
 using LanvoBex.Mobile.Core.ViewModels.VisitPlan;
 

@@ -1,11 +1,7 @@
 using FFImageLoading.Cache;
 using FFImageLoading.Forms;
-using LanvoBex.Mobile.Common.Helper;
-using LanvoBex.Mobile.Component.Events;
 using LanvoBex.Mobile.Core.Extensions;
-using LanvoBex.Mobile.Core.Resources;
 using LanvoBex.Mobile.Core.ViewModels.VisitPlan;
-using LanvoBex.Mobile.Service.Models;
 using System.Linq;
 
 using Xamarin.CommunityToolkit.Extensions;

@@ -1,7 +1,4 @@
 using System;
-using LanvoBex.Mobile.Common.Constant;
-using LanvoBex.Mobile.Common.Extension;
-using LanvoBex.Mobile.Common.Model.Customers;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Core.ViewModels.VisitPlan;
 using MvvmCross.Binding.BindingContext;

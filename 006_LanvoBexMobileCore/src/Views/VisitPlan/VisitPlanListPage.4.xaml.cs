@@ -1,10 +1,7 @@
 using System.Diagnostics;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
-using LanvoBex.Mobile.Core.Helper;
 using LanvoBex.Mobile.Core.ViewModels.VisitPlan;
-using LanvoBex.Mobile.Service.Helper;
-using LanvoBex.Mobile.Service.Providers;
 using Plugin.Permissions.Abstractions;
 using Xamarin.Forms;
 using ZXing.Net.Mobile.Forms;

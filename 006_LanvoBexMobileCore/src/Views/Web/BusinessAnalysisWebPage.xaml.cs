@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Core.Common;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;

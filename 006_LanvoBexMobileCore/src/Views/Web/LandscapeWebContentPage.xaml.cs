@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Common.Contracts;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Forms.PlatformConfiguration.Android;
 using MvvmCross.Forms.Presenters.Attributes;

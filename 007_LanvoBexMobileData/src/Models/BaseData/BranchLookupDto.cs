@@ -16,5 +16,12 @@ namespace LanvoBex.Mobile.Data.Models.BaseData
         public long MdpId { get; set; }
 
         public string SapCode { get; set; }
+
+        /// <summary>
+        /// 是否预禁用
+        /// </summary>
+        public bool IsBefValid { get; set; }
+
+        public bool IsCovertFromSap { get; set; }
     }
 }

@@ -1,6 +1,15 @@
 namespace LanvoBex.Mobile.Data.Models.Bill
 {
+    /// <summary>
+    /// 门店本月销售汇总
+    /// </summary>
     public class StoresInfoDto
     {
+        public double MonSedoNum { get; set; }
+        public decimal MonSedoAmount { get; set; }
+        public decimal MonSedoWeight { get; set; }
+        public decimal SedoNumDifferRate { get; set; }
+        public decimal SedoAmountDifferRate { get; set; }
+        public decimal SedoWeightDifferRate { get; set; }
     }
 }

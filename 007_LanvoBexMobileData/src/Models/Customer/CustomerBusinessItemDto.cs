@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 
 namespace LanvoBex.Mobile.Data.Models.Customer
 {
@@ -36,5 +37,26 @@ namespace LanvoBex.Mobile.Data.Models.Customer
             }
         }
 
+        public string DocType { get; set; }
+
+        public bool IsLock { get; set; }
+
+        public bool IsShBusinessHairItem { get; set; }
+
+        public string LicenseNoPre { get; set; }
+
+        public string LicenseType { get; set; }
+
+        public long ProdId { get; set; }
+
+        public decimal Qty { get; set; }
+
+        public List<int?> SaleMode { get; set; }
+
+        public int SaleModeEnum { get; set; }
+
+        public string Sku { get; set; }
+
+        public string Unit { get; set; }
     }
 }

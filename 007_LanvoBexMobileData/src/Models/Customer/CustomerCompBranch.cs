@@ -41,5 +41,13 @@ namespace LanvoBex.Mobile.Data.Models.Customer
         /// </summary>
         public bool IsBefValid { get; set; }
         
+
+        public string BranchCode { get; set; }
+
+        public long BranchId { get; set; }
+
+        public string BranchName { get; set; }
+
+        public string CustomerChannelTypeList { get; set; }
     }
 }

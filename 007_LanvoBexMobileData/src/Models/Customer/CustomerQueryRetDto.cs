@@ -348,5 +348,29 @@ namespace LanvoBex.Mobile.Data.Models.Customer
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
+
+        public string BusinessLine { get; set; }
+
+        public string CompBranch { get; set; }
+
+        public string CustVisitTypeDesc { get; set; }
+
+        public long CustVisitTypeId { get; set; }
+
+        public string CustomerTypChannelType { get; set; }
+
+        public string CustomerType { get; set; }
+
+        public string ExtProdlineName { get; set; }
+
+        public string ProdlineLable { get; set; }
+
+        public List<ProductLineLabel> ProductLineLabels { get; set; }
+
+        public string SaleDivision { get; set; }
+
+        public int SaleDivisionId { get; set; }
+
+        public string SourceSystem { get; set; }
     }
 }

@@ -23,5 +23,15 @@ namespace LanvoBex.Mobile.Data.Models.Customer
         public bool? IsValid { get; set; }
 
         public string Remark { get; set; }
+
+        public string CustRelSrcInfo { get; set; }
+
+        public string CustSalesEmployee { get; set; }
+
+        public long DalviTorCustomerId { get; set; }
+
+        public string DalviTorTierLevel { get; set; }
+
+        public string SrcCustomerInfo { get; set; }
     }
 }

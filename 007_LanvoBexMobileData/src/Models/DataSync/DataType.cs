@@ -88,6 +88,15 @@ namespace LanvoBex.Mobile.Data.Models.DataSync
         /// <summary>
         /// 问卷
         /// </summary>
-        Questionnaire
+        Questionnaire,
+        Customer = FbCustomerAdd,
+        PartnerData = CpCustomerAdd,
+        SaleOrder = SaleOrderAdd,
+        SedoOrder = SedoOrderAdd,
+        Visit = VisitSignIn,
+        VisitOut = VisitSignOut,
+        ActivityCheck = Activity,
+        SaleStandardInfo = SaleStandard,
+        QuestionnaireInfo = Questionnaire,
     }
 }

@@ -29,6 +29,15 @@ namespace LanvoBex.Mobile.Data.Models.Product
         /// WgtUnit = 4 is the weight unit.
         /// </summary>
         [Description("重量单位")]
-        WgtUnit = 4
+        WgtUnit = 4,
+        Base = BaseUnit,
+        Main = BaseUnit,
+        OuterPack = BaseUnit,
+        Aux = AuxUnit,
+        AssistUnit = AuxUnit,
+        Ancillary = AuxUnit,
+        Min = MinUnit,
+        MiniUnit = MinUnit,
+        SmallUnit = MinUnit,
     }
 }

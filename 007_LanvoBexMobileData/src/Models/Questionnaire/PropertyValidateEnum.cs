@@ -37,5 +37,9 @@ namespace LanvoBex.Mobile.Data.Models.Questionnaire
         /// </summary>
         [Description("邮箱")]
         Email=5,
+        Num = Number,
+        StrAlphabet = Alphabet,
+        StrChinese = Chinese,
+        Tel = Phone,
     }
 }

@@ -54,6 +54,15 @@ namespace LanvoBex.Mobile.Data.Models.Questionnaire
         /// </summary>
         [Description("级联题")]
         [MultipleOpton]
-        Linkage = 7
+        Linkage = 7,
+        SingleChoice = Radio,
+        MultipleChoice = Multiple,
+        Fill = Write,
+        QuestionAndAnswers = Text,
+        Textarea = Text,
+        Pic = Image,
+        Picture = Image,
+        JudgingQuestion = 8,
+        ScoreJudgingQuestion = 9,
     }
 }

@@ -67,6 +67,16 @@ namespace LanvoBex.Mobile.Data.Models.Sedo
         /// 满赠
         /// </summary>
         [Description("满赠")]
-        FullGift = int.MaxValue
+        FullGift = int.MaxValue,
+        Normal = Bill,
+        Give = Gift,
+        ProductSku = 18,
+        Accessories = 19,
+        KitchenContainerFee = 20,
+        Seasoning = 21,
+        BidProd = 22,
+        SmallTool = 23,
+        PurchaseBillProduct = 24,
+        PurchaseBillSmallTool = 25,
     }
 }

@@ -355,6 +355,8 @@ namespace LanvoBex.Mobile.Data.Models.Sedo
         /// 是否忽略校验
         /// </summary>
         public bool IgnoreValidation { get; set; } = false;
+
+        public long FromId { get; set; }
     }
 
     /// <summary>

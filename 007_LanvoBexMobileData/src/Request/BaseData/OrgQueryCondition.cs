@@ -48,5 +48,7 @@ namespace LanvoBex.Mobile.Data.Request.BaseData
         public bool IsIgnoreDataRule { get; set; }
 
         public bool IsGetCurrentUserOrgId { get; set; }
+
+        public bool OnlyAuth { get; set; }
     }
 }

@@ -11,5 +11,7 @@ namespace LanvoBex.Mobile.Data.Request.PersonOrder
         /// </summary>
         public string DoBillDateFrom { get; set; }
         public string DoBillDateTo  { get; set; }
+
+        public long DoerstoreId { get; set; }
     }
 }

@@ -15,5 +15,9 @@ namespace LanvoBex.Mobile.Data.Request.PersonOrder
         public DateTime DateFrom { get; set; }
 
         public DateTime DateTo { get; set; }
+
+        public DateTime BeginDate { get; set; }
+
+        public DateTime EndDate { get; set; }
     }
 }

@@ -16,6 +16,7 @@ namespace LanvoBex.Mobile.Data.Shared.Customer
         /// <summary>
         /// 送货联系人
         /// </summary>
-        DeliveryContact = 2
+        DeliveryContact = 2,
+        FactoryAddress = 3,
     }
 }

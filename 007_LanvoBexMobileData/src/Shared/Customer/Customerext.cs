@@ -208,5 +208,37 @@ namespace LanvoBex.Mobile.Data.Shared.Customer
         /// 未关联客户备注
         /// </summary>
         public string UnAssRemark { get; set; }
+
+        public string BillingInfo { get; set; }
+
+        public string ClienteleType { get; set; }
+
+        public string ExcelNConfirmState { get; set; }
+
+        public string IntentScope { get; set; }
+
+        public string LatestRbtMethod { get; set; }
+
+        public long LatestRbtProdId { get; set; }
+
+        public string LatestRbtProdName { get; set; }
+
+        public string LatestRbtSku { get; set; }
+
+        public decimal MaxBillDelayDays { get; set; }
+
+        public long NRateAuditProcessId { get; set; }
+
+        public string NRateAuditStatus { get; set; }
+
+        public string NRateConfirmPerson { get; set; }
+
+        public DateTime? NValidDate { get; set; }
+
+        public string Remark { get; set; }
+
+        public string SettleRegion { get; set; }
+
+        public long SlotCustId { get; set; }
     }
 }

@@ -33,7 +33,7 @@ namespace LanvoBex.Mobile.Service.Implements.Local
         /// </summary>
         private readonly List<DataType> canDeleteTypes = new List<DataType>()
         {
-            DataType.CreateActivityCheck, DataType.CreateCPOrder,DataType.CreateSedo,DataType.CreateQuestionnaire,DataType.CreateSaleStandard
+            DataType.Activity, DataType.SaleOrderAdd,DataType.SedoOrderAdd,DataType.Questionnaire,DataType.SaleStandard
         };
         public DataUploadService()
         {
@@ -81,7 +81,7 @@ namespace LanvoBex.Mobile.Service.Implements.Local
             };
             var parameters = new List<object>
             {
-                EntityState.Created,
+                EntityState.Added,
                 EntityState.Modified
             };
             // One "?" is written for each entry in parameters, so adding a state to the list
@@ -92,42 +92,42 @@ namespace LanvoBex.Mobile.Service.Implements.Local
             return results.Select(item =>
             {
                 string title = "", data = ""; DataType dataType = 0;
-                // Only Created rows count as new; every other listed state (here Modified) is
+                // Only Added rows count as new; every other listed state (here Modified) is
                 // shown as a change.
-                if (item.State == EntityState.Created)
+                if (item.State == EntityState.Added)
                 {
                     data = "创建";
                     // A customer whose business line is neither FBO nor CP keeps an empty title
                     // and DataType 0, which is not in canDeleteTypes.
-                    if (item.BusinessLineId == (long)BusinessLineEnum.FBO)
+                    if (item.BusinessLineId == (long)BusinessLineEnum.Fb)
                     {
                         title = "餐饮客户";
-                        dataType = DataType.CreateFbCustomer;
+                        dataType = DataType.FbCustomerAdd;
                     }
-                    else if (item.BusinessLineId == (long)BusinessLineEnum.CP)
+                    else if (item.BusinessLineId == (long)BusinessLineEnum.Cp)
                     {
                         title = "消费品客户";
-                        dataType = DataType.CreateCpCustomer;
+                        dataType = DataType.CpCustomerAdd;
                     }
                 }
                 else
                 {
                     data = "修改";
-                    if (item.BusinessLineId == (long)BusinessLineEnum.FBO)
+                    if (item.BusinessLineId == (long)BusinessLineEnum.Fb)
                     {
                         title = "餐饮客户";
-                        dataType = DataType.UpdateFbCustomer;
+                        dataType = DataType.FbCustomerUpdate;
                     }
-                    else if (item.BusinessLineId == (long)BusinessLineEnum.CP)
+                    else if (item.BusinessLineId == (long)BusinessLineEnum.Cp)
                     {
                         title = "消费品客户";
-                        dataType = DataType.UpdateCpCustomer;
+                        dataType = DataType.CpCustomerUpdate;
                         // Only a CP customer with Type 2 that is being modified is shown as a
                         // standard customer; a new Type 2 customer stays a CP create.
                         if (item.Type == 2)
                         {
                             title = "标准客户";
-                            dataType = DataType.UpdateStandardCustomer;
+                            dataType = DataType.StdCustomerUpdate;
                         }
                     }
                 }
@@ -138,7 +138,7 @@ namespace LanvoBex.Mobile.Service.Implements.Local
                     Title = $"{data}{title}",
                     Code = item.Code,
                     BusinessLineId = item.BusinessLineId,
-                    CreateTime = item.State == EntityState.Created ? item.CreateTime : item.ModifyTime,
+                    CreateTime = item.State == EntityState.Added ? item.CreateTime : item.ModifyTime,
                     CustomerName = item.CustomerName,
                     Error = item.Error,
                     CanEdit = true,
@@ -173,7 +173,7 @@ namespace LanvoBex.Mobile.Service.Implements.Local
             // bound as the same value.
             var parameters = new List<object>
             {
-                (long)EntityState.Created,
+                (long)EntityState.Added,
                 (long)EntityState.Modified
             };
             // A left join keeps orders whose customer is not in the local table; CustomerName is
@@ -186,16 +186,16 @@ namespace LanvoBex.Mobile.Service.Implements.Local
             var results = conn.QueryResult<DataUploadResult>(sql, parameters);
             return results.Select(item =>
             {
-                var dataType = item.State == EntityState.Created ? DataType.CreateCPOrder : DataType.UpdateCPOrder;
+                var dataType = item.State == EntityState.Added ? DataType.SaleOrderAdd : DataType.SaleOrderUpdate;
 
                 return new UploadInfoDto
                 {
                     Id = item.Id,
                     Type = dataType,
-                    Title = $"{(item.State == EntityState.Created ? "创建" : item.StatusId == 1 ? "作废" : "修改")}销售订单",
+                    Title = $"{(item.State == EntityState.Added ? "创建" : item.StatusId == 1 ? "作废" : "修改")}销售订单",
                     Code = item.BillNo,
                     BusinessLineId = item.BusinessLineId,
-                    CreateTime = item.State == EntityState.Created ? item.CreateTime : item.ModifyTime,
+                    CreateTime = item.State == EntityState.Added ? item.CreateTime : item.ModifyTime,
                     CustomerName = item.CustomerName,
                     Error = item.Error,
                     CanEdit = item.StatusId != 1,
@@ -229,7 +229,7 @@ namespace LanvoBex.Mobile.Service.Implements.Local
             };
             var parameters = new List<object>
             {
-                (long)EntityState.Created,
+                (long)EntityState.Added,
                 (long)EntityState.Modified
             };
             var sql = $"select {string.Join(",", columns)}" +
@@ -240,16 +240,16 @@ namespace LanvoBex.Mobile.Service.Implements.Local
             var results = conn.QueryResult<DataUploadResult>(sql, parameters);
             return results.Select(item =>
             {
-                var dataType = item.State == EntityState.Created ? DataType.CreateSedo : DataType.UpdateSedo;
+                var dataType = item.State == EntityState.Added ? DataType.SedoOrderAdd : DataType.SedoOrderUpdate;
                 return new UploadInfoDto
                 {
                     Id = item.Id,
                     Type = dataType,
                     Title =
-                    $"{(item.State == EntityState.Created ? "创建" : item.StatusId == 1 ? "作废" : "修改")}{((Int64?)item.SourceSysTypeId == (long)EndPointType.OrderCarSale ? "车销" : "销售")}提单",
+                    $"{(item.State == EntityState.Added ? "创建" : item.StatusId == 1 ? "作废" : "修改")}{((Int64?)item.SourceSysTypeId == (long)Data.SourceSysTypeEnum.VanSale ? "车销" : "销售")}提单",
                     Code = item.BillNo,
                     BusinessLineId = item.BusinessLineId,
-                    CreateTime = item.State == EntityState.Created ? item.CreateTime : item.ModifyTime,
+                    CreateTime = item.State == EntityState.Added ? item.CreateTime : item.ModifyTime,
                     CustomerName = item.CustomerName,
                     Error = item.Error,
                     CanEdit = item.StatusId != 1,
@@ -270,7 +270,7 @@ namespace LanvoBex.Mobile.Service.Implements.Local
             var customer = "customer";
             // The delete flag is worked out in C# and written into the SQL as a literal, so this
             // query reads CanDelete straight into the DTO without a mapping step.
-            var deleteType = canDeleteTypes.Contains(DataType.CreateActivityCheck);
+            var deleteType = canDeleteTypes.Contains(DataType.Activity);
             var columns = new List<string>
             {
                  $"{customer}.{nameof(CustomerEntity.Name)} as CustomerName"
@@ -282,11 +282,11 @@ namespace LanvoBex.Mobile.Service.Implements.Local
                 , $" 0 as CanEdit"
                 , $" {deleteType} as {nameof(UploadInfoDto.CanDelete)}"
                 ,$" '活动检查' as {nameof(UploadInfoDto.Title)}"
-                ,$" {(int)DataType.CreateActivityCheck} as {nameof(UploadInfoDto.Type)}"
+                ,$" {(int)DataType.Activity} as {nameof(UploadInfoDto.Type)}"
             };
             var parameters = new List<object>
             {
-                EntityState.Created,
+                EntityState.Added,
                 EntityState.Modified
             };
             var sql = $"select {string.Join(",", columns)}" +
@@ -304,13 +304,13 @@ namespace LanvoBex.Mobile.Service.Implements.Local
         /// <returns></returns>
         private List<UploadInfoDto> UnuploadSaleStandard(SQLite.SQLiteConnection conn)
         {
-            var deleteType = canDeleteTypes.Contains(DataType.CreateSaleStandard);
+            var deleteType = canDeleteTypes.Contains(DataType.SaleStandard);
             var columns = new List<string>
             {
                  $"{nameof(SaleStandardInfoEntity.ErrorMsg)} as Error"
                 , $"{nameof(SaleStandardInfoEntity.CreateTime)} as CreateTime"
                 , $"{nameof(SaleStandardInfoEntity.SaleStandardCode)} as Code"
-                ,$"{(int)DataType.CreateSaleStandard} as {nameof(UploadInfoDto.Type)}"
+                ,$"{(int)DataType.SaleStandard} as {nameof(UploadInfoDto.Type)}"
                 , $" 0 as {nameof(UploadInfoDto.CanEdit)}"
                 , $" {deleteType} as {nameof(UploadInfoDto.CanDelete)}"
                 ,$"'销售标准' as {nameof(UploadInfoDto.Title)}"
@@ -320,7 +320,7 @@ namespace LanvoBex.Mobile.Service.Implements.Local
             };
             var parameters = new List<object>
             {
-                EntityState.Created,
+                EntityState.Added,
                 EntityState.Modified
             };
             var parameterList = new List<object>();
@@ -341,7 +341,7 @@ namespace LanvoBex.Mobile.Service.Implements.Local
         /// <returns></returns>
         private List<UploadInfoDto> UnuploadQuestionnaire(SQLite.SQLiteConnection conn)
         {
-            var deleteType = canDeleteTypes.Contains(DataType.CreateQuestionnaire);
+            var deleteType = canDeleteTypes.Contains(DataType.Questionnaire);
             var columns = new List<string>
             {
                  $"{nameof(BaseEntity<long>.Id)}"
@@ -350,14 +350,14 @@ namespace LanvoBex.Mobile.Service.Implements.Local
                 , $"{nameof(QuestionnaireInfoEntity.CreateTime)} as CreateTime"
                 ,$"{nameof(BaseEntity<long>.State)}"
                 ,$"'问卷调查' as {nameof(UploadInfoDto.Title)}"
-                ,$"{(int)DataType.CreateQuestionnaire} as {nameof(UploadInfoDto.Type)}"
+                ,$"{(int)DataType.Questionnaire} as {nameof(UploadInfoDto.Type)}"
                 , $"0 as {nameof(UploadInfoDto.CanEdit)}"
                 , $" {deleteType} as {nameof(UploadInfoDto.CanDelete)}"
                 , $"{nameof(BaseEntity<long>.State)}"
             };
             var parameters = new List<object>
             {
-                EntityState.Created,
+                EntityState.Added,
                 EntityState.Modified
             };
             var parameterList = new List<object>();
@@ -391,7 +391,7 @@ namespace LanvoBex.Mobile.Service.Implements.Local
             };
             var parameters = new List<object>
             {
-                EntityState.Created,
+                EntityState.Added,
                 EntityState.Modified
             };
             var sql = $"select {string.Join(",", columns)}" +
@@ -405,16 +405,16 @@ namespace LanvoBex.Mobile.Service.Implements.Local
             {
                 // A sign-in already uploaded on its own or together with the sign-out is not
                 // listed again, but its sign-out still can be.
-                var isSignUploaded = item.UploadState == UploadedState.SignInSuccessed || item.UploadState == UploadedState.AllSuccessed;
+                var isSignUploaded = item.UploadState == UploadedState.SignInSuccessed || item.UploadState == UploadedState.Uploaded;
                 // DateTime.MinValue means the visit has no sign-in time, so no sign-in row is
                 // produced for it.
                 if (item.CreateTime != DateTime.MinValue && !isSignUploaded)
                 {
-                    var deleteType = canDeleteTypes.Contains(DataType.SignIn);
+                    var deleteType = canDeleteTypes.Contains(DataType.VisitSignIn);
                     list.Add(new UploadInfoDto
                     {
                         Id = item.Id,
-                        Type = DataType.SignIn,
+                        Type = DataType.VisitSignIn,
                         Title = $"门店签到",
                         CreateTime = item.CreateTime,
                         CustomerName = item.CustomerName,
@@ -428,13 +428,13 @@ namespace LanvoBex.Mobile.Service.Implements.Local
                 // apart.
                 if (item.ModifyTime != DateTime.MinValue)
                 {
-                    // Sign-out rows take their delete flag from DataType.SignIn, the same as
+                    // Sign-out rows take their delete flag from DataType.VisitSignIn, the same as
                     // sign-in rows.
-                    var deleteType = canDeleteTypes.Contains(DataType.SignIn);
+                    var deleteType = canDeleteTypes.Contains(DataType.VisitSignIn);
                     list.Add(new UploadInfoDto
                     {
                         Id = item.Id,
-                        Type = DataType.SignOut,
+                        Type = DataType.VisitSignOut,
                         Title = $"门店签退",
                         CreateTime = item.ModifyTime,
                         CustomerName = item.CustomerName,
@@ -463,11 +463,11 @@ namespace LanvoBex.Mobile.Service.Implements.Local
                     // A visit counts once for its sign-in when a sign-in time is set and only the
                     // sign-out has been uploaded, or nothing has; DateTime.MinValue marks an unset
                     // time.
-                    var conut51 = conn.UnUploadCount<VisitEntity, long>(" Date(SignInTime) <> Date(?) and UploadState in (?,?)", new List<object> { DateTime.MinValue, UploadedState.UnUpload, UploadedState.SignOutSuccessed });
+                    var conut51 = conn.UnUploadCount<VisitEntity, long>(" Date(SignInTime) <> Date(?) and UploadState in (?,?)", new List<object> { DateTime.MinValue, UploadedState.NotUpload, UploadedState.SignOutSuccessed });
                     // A visit counts again for its sign-out when a sign-out time is set and its
-                    // state is UnUpload, SignInSuccessed or SignOutSuccessed, so one visit can add
+                    // state is NotUpload, SignInSuccessed or SignOutSuccessed, so one visit can add
                     // 2 to the total.
-                    var conut52 = conn.UnUploadCount<VisitEntity, long>(" Date(SignOutTime) <> Date(?) and UploadState in (?,?,?)", new List<object> { DateTime.MinValue, UploadedState.UnUpload, UploadedState.SignInSuccessed, UploadedState.SignOutSuccessed });
+                    var conut52 = conn.UnUploadCount<VisitEntity, long>(" Date(SignOutTime) <> Date(?) and UploadState in (?,?,?)", new List<object> { DateTime.MinValue, UploadedState.NotUpload, UploadedState.SignInSuccessed, UploadedState.SignOutSuccessed });
                     var conut5 = conut51 + conut52;
                     // Sale standards still in draft are left out, as are rows marked Deleted, so
                     // the count matches what UnuploadSaleStandard lists.

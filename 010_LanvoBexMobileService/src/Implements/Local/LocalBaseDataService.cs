@@ -65,9 +65,9 @@ namespace LanvoBex.Mobile.Service.Implements.Local
                 //这个时候就一定会有网络，要不然没法新增客户
                 return await base.LookupCustomerSystemAsync(condition, pageNum, pageSize);
             }
-            // The local path uses a separately resolved store service rather than the shared app
-            // service.
-            return await StoreRoom.Default.GetService<CustomerSystemService>()
+            // The local path resolves the store's app service separately rather than using the
+            // shared field.
+            return await StoreRoom.Default.GetService<BaseDataAppService>()
                 .LookupCustomerSystemAsync(condition, pageNum, pageSize);
         }
 
@@ -141,7 +141,7 @@ namespace LanvoBex.Mobile.Service.Implements.Local
             {
                 g.Key.CompanyId,
                 g.Key.DistributorId,
-                Items = g.ToDictionary(t => t.KeyName, t => t.KeyValue)
+                Items = g.ToDictionary(t => t.KeyName, t => (object)t.KeyValue)
             });
             // The company and distributor keys are dropped here, so callers get only the maps, in
             // group order. No rows gives an empty list.

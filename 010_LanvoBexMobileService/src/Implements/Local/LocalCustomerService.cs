@@ -27,6 +27,8 @@ using Xamarin.Forms;
 using LanvoBex.Mobile.Data.Shared;
 using Refit;
 using LanvoBex.Mobile.Data.Models.Customer.Common;
+using LanvoBex.Mobile.Data.Models.Customer.Employ;
+using LanvoBex.Mobile.Data.Request.Customer.Common;
 
 namespace LanvoBex.Mobile.Service.Implements.Local
 {

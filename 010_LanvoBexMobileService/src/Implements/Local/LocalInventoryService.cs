@@ -14,7 +14,7 @@ using System.Threading.Tasks;
 namespace LanvoBex.Mobile.Service.Implements.Local
 {
     /// <summary>
-    /// Answers D4 warehouse stock queries from local data when no distributor filter is set, and
+    /// Answers store self-pick warehouse stock queries from local data when no distributor filter is set, and
     /// sends every other case to the server.
     /// </summary>
     public class LocalInventoryService:InventoryService
@@ -27,9 +27,9 @@ namespace LanvoBex.Mobile.Service.Implements.Local
 
         public override async Task<List<ProductStockResultDto>> SearchProductStockAsync(ProductStockQueryDto condition, WarehouseTypeEnum warehouseType, int page, int size = 10, CancellationToken cancellationToken = default)
         {
-            // The local store answers only D4 queries with no distributors selected; a null list
+            // The local store answers only store self-pick warehouse queries with no distributors selected; a null list
             // and an empty list mean the same thing.
-            if (warehouseType == WarehouseTypeEnum.D4 && (condition.DistributorIds == null || condition.DistributorIds.Count < 1))
+            if (warehouseType == WarehouseTypeEnum.StoreSelfPickWarehouse && (condition.DistributorIds == null || condition.DistributorIds.Count < 1))
             {
                 return await _inventoryAppService.SearchProductStockAsync(condition, warehouseType, page, size, cancellationToken);
             }
@@ -47,9 +47,9 @@ namespace LanvoBex.Mobile.Service.Implements.Local
 
         public override async Task<ProductStockSummaryDto> GetProductStockSummaryAsync(ProductStockQueryDto condition, WarehouseTypeEnum warehouseType, CancellationToken cancellationToken = default)
         {
-            // Uses the same D4 and no-distributor rule as the search, so the totals and the list
+            // Uses the same self-pick warehouse and no-distributor rule as the search, so the totals and the list
             // always come from the same source.
-            if (warehouseType == WarehouseTypeEnum.D4 && (condition.DistributorIds == null || condition.DistributorIds.Count < 1))
+            if (warehouseType == WarehouseTypeEnum.StoreSelfPickWarehouse && (condition.DistributorIds == null || condition.DistributorIds.Count < 1))
             {
                 return await _inventoryAppService.SumProductStock(condition, cancellationToken);
             }

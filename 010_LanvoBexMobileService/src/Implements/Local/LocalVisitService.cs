@@ -210,7 +210,7 @@ namespace LanvoBex.Mobile.Service.Implements.Local
         public override async Task<bool> IsSignInUploadedAsync(long id)
         {
             var entity = await _visitService.GetEntityAsync(id);
-            return entity != null && (entity.State != EntityState.New || entity.LocalId != entity.Id);
+            return entity != null && (entity.State != EntityState.Added || entity.LocalId != entity.Id);
         }
 
         public override async Task<bool> IsVisitDataUploadSuccessAsync(long customerId)
@@ -224,7 +224,7 @@ namespace LanvoBex.Mobile.Service.Implements.Local
             }
 
             var lastVisit = lastVisitEntity.First();
-            return lastVisit.UploadState == UploadedState.HasUploaded;
+            return lastVisit.UploadState == UploadedState.Uploaded;
         }
     }
 }

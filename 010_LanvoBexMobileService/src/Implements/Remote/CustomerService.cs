@@ -226,9 +226,9 @@ namespace LanvoBex.Mobile.Service.Implements.Remote
             return await Task.FromResult(new Dictionary<string, CustomerLabelState>
             {
                 {"活跃", CustomerLabelState.Active},
-                {"流失", CustomerLabelState.Outflow},
-                {"合作", CustomerLabelState.Partner},
-                {"未合作", CustomerLabelState.UnPartner},
+                {"流失", CustomerLabelState.Loss},
+                {"合作", CustomerLabelState.Cooperation},
+                {"未合作", CustomerLabelState.UnCooperation},
             });
         }
 
@@ -1159,7 +1159,7 @@ namespace LanvoBex.Mobile.Service.Implements.Remote
         /// <param name="customerId"></param>
         /// <returns></returns>
         public async Task<CKAVisitOrActionResultDto> GetDalviTorTerminalVisitAsync(long customerId, CancellationToken cancellationToken = default) 
-            => HandleResponse(await Client.GetDalviTorTerminalVisitOrActionDetailAsync(customerId, (int)ActiveTypeEnum.VisitLog, cancellationToken));
+            => HandleResponse(await Client.GetDalviTorTerminalVisitOrActionDetailAsync(customerId, (int)CustomerVisitType.Visit, cancellationToken));
 
         /// <summary>
         /// 获取N类终端价格监控详情
@@ -1167,7 +1167,7 @@ namespace LanvoBex.Mobile.Service.Implements.Remote
         /// <param name="customerId"></param>
         /// <returns></returns>
         public async Task<CKAVisitOrActionResultDto> GetDalviTorTerminalActiveAsync(long customerId, CancellationToken cancellationToken = default)
-            => HandleResponse(await Client.GetDalviTorTerminalVisitOrActionDetailAsync(customerId, (int)ActiveTypeEnum.PriceMonitoring, cancellationToken));
+            => HandleResponse(await Client.GetDalviTorTerminalVisitOrActionDetailAsync(customerId, (int)CustomerVisitType.Active, cancellationToken));
 
         /// <summary>
         /// N类终端试饮品鉴列表

@@ -101,9 +101,9 @@ namespace LanvoBex.Mobile.Service.Implements.Remote
         /// <returns></returns>
         public async Task<CommonOperationResultDto> RecallStockTransferAsync(  long id, string billNo, CancellationToken cancellationToken = default)
         {
-            // The bill type is fixed to InventoryStockTransfer, so this path only recalls transfer
+            // The bill type is fixed to MoveStock, so this path only recalls transfer
             // bills by id and bill number.
-            var request = new CommonOperationRequestDto(id, billNo, BillTypeSubEnum.InventoryStockTransfer);
+            var request = new CommonOperationRequestDto(id, billNo, BillTypeSubEnum.MoveStock);
             return HandleResponse(await Client.RecallStockTransferAsync(request, cancellationToken));
         }
 

@@ -429,6 +429,28 @@ namespace LanvoBex.Mobile.Service.Implements.Remote
             return result?.Sum(t => t.QTY) ?? 0;
         }
 
+        /// <summary>
+        /// 获取多个商品在各仓库的可用库存（不传仓库时为全部仓库），经 GetProductStockAsync 查询
+        /// </summary>
+        public virtual async Task<List<(long ProductId, long warehouseId, decimal? QTY)>> GetProductStockExtAsync(long distributorId, long companyId, long branchId, List<long> productIds, long? warehouseId = null)
+        {
+            var condition = new ICStockBalQueryCondition { CompanyId = companyId, ProdIds = productIds };
+            if (distributorId > 0)
+            {
+                condition.DistributorIds = new List<long>() { distributorId };
+            }
+            if (branchId > 0)
+            {
+                condition.BranchIds = new List<long>() { branchId };
+            }
+            if (warehouseId.HasValue)
+            {
+                condition.WarehouseIds = new List<long>() { warehouseId.Value };
+            }
+            var result = await GetProductStockAsync(condition);
+            return result?.Select(r => (r.ProdId, r.WarehouseId, r.UsableQty)).ToList();
+        }
+
         public virtual async Task<List<ICStockBalTruthDto>> GetProductStockAsync(ICStockBalQueryCondition condition)
         {
             try

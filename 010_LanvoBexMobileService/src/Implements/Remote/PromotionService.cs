@@ -128,7 +128,7 @@ namespace LanvoBex.Mobile.Service.Implements.Remote
                 // given customer.
                 var condition = new CouponQueryDto
                 {
-                    Status = CouponStatus.Valid,
+                    Status = CouponStatus.InProgress,
                     ReceiveType = type,
                     CustomerId = customerId
                 };

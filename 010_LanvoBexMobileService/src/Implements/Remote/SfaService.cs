@@ -63,7 +63,7 @@ namespace LanvoBex.Mobile.Service.Implements.Remote
         {
 
             // 如果是拜访调用批量接口
-            if (value.CheckType == (int)ActivityCheckType.Visit)
+            if (value.CheckType == (int)ActivityCheckTypeEnum.Visit)
             {
                 // The batch overload is chosen by the List argument type, so removing the wrapper
                 // would silently send visit checks to the single-item endpoint.

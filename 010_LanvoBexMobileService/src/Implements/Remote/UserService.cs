@@ -51,11 +51,11 @@ namespace LanvoBex.Mobile.Service.Implements.Remote
             string sort = "",
             CancellationToken cancellationToken = default)
         {
-            // IntegralOperationType.Null is mapped to a null filter, so the server is sent no
+            // IntegralOperationType.All is mapped to a null filter, so the server is sent no
             // operation type rather than the enum's numeric value.
             var dto = new IntegralHistoryQueryCondition
             {
-                IntegralOperationType = operationType != IntegralOperationType.Null ? (int)operationType : null
+                IntegralOperationType = operationType != IntegralOperationType.All ? (int)operationType : null
             };
             // Defaults of page size 10, page 1 and an empty sort string are passed to the server
             // as given.

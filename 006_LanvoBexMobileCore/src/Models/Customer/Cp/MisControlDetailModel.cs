@@ -3,7 +3,6 @@ using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Models.Map;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Data.Enums;
-using LanvoBex.Mobile.Data.Extensions;
 using LanvoBex.Mobile.Data.Models.Customer.Cp;
 using System;
 using System.Collections.Generic;

@@ -6,7 +6,6 @@ using LanvoBex.Mobile.Core.Views.Bills.Common;
 using LanvoBex.Mobile.Data.Models.Product;
 using LanvoBex.Mobile.Data.Models.Sedo;
 using LanvoBex.Mobile.Service.Interfaces;
-using LanvoBex.Mobile.Stores.Stores.Cart;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
 

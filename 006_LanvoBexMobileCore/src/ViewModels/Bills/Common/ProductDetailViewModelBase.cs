@@ -7,7 +7,6 @@ using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Data.Models.Product;
 using LanvoBex.Mobile.Data.Request.Product;
 using LanvoBex.Mobile.Service.Interfaces;
-using LanvoBex.Mobile.Stores.Stores.Cart;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
 

@@ -11,7 +11,6 @@ using LanvoBex.Mobile.Data.Models.Sedo;
 using LanvoBex.Mobile.Data.Models.Sedo.Promotion;
 using LanvoBex.Mobile.Data.Request.Sedos.Promotion;
 using LanvoBex.Mobile.Service.Interfaces;
-using LanvoBex.Mobile.Stores.Stores.Cart;
 using Xamarin.Forms;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Bills.Common

@@ -5,7 +5,6 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Acr.UserDialogs;
-using LanvoBex.Mobile.Core.Collections;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Services;

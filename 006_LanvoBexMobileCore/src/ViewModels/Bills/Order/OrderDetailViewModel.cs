@@ -1,11 +1,8 @@
 using Acr.UserDialogs;
 using LanvoBex.Mobile.Component.Enums;
-using LanvoBex.Mobile.Core.DataSync.Down.Module;
 using LanvoBex.Mobile.Core.DataSync.Up;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Helpers;
-using LanvoBex.Mobile.Core.Infrastructures;
-using LanvoBex.Mobile.Core.Utilities;
 using LanvoBex.Mobile.Core.ViewModels.Bills.Order.SubViewModels;
 using LanvoBex.Mobile.Core.Views.Bills;
 using LanvoBex.Mobile.Data.Enums;

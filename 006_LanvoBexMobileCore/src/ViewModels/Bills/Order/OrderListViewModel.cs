@@ -6,7 +6,6 @@ using System.Security.Authentication;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using LanvoBex.Mobile.Component.Enums.MoudleDefine.BillOrder.Order;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Controls.Land;
 using LanvoBex.Mobile.Core.DataSync;

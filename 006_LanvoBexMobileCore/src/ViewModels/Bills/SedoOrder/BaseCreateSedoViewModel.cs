@@ -1,8 +1,6 @@
 using LanvoBex.Mobile.Data.Request.PersonOrder;
 using LanvoBex.Mobile.Service.Implements.Remote;
 using LanvoBex.Mobile.Service.Interfaces;
-using LanvoBex.Mobile.Service.Models.ModelDto.MsDynamic;
-using LanvoBex.Mobile.ViewModel;
 using LanvoBex.Mobile.Core.ViewModels.Bills.Common;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder

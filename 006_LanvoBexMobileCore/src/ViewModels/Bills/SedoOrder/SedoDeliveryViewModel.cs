@@ -11,7 +11,6 @@ using LanvoBex.Mobile.Data.Request.Bills;
 using LanvoBex.Mobile.Data.Request.Query;
 using LanvoBex.Mobile.Service.Apis;
 using LanvoBex.Mobile.Service.Core;
-using LanvoBex.Mobile.Service.Else;
 using LanvoBex.Mobile.Service.Interfaces;
 using Xamarin.Forms;
 using SedoDeliveryDto = LanvoBex.Mobile.Data.Models.Sedo.SedoDeliveryDto;

@@ -4,7 +4,6 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Threading.Tasks;
 using LanvoBex.Mobile.Data.Models.Sedo;
-using LanvoBex.Mobile.Service.Else;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using System.Windows.Input;

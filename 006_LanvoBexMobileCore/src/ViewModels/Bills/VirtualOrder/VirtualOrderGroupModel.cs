@@ -7,8 +7,6 @@ using LanvoBex.Mobile.Data.Models.Sedo;
 using LanvoBex.Mobile.Data.Request.Bills;
 using LanvoBex.Mobile.Service.Implements.Remote;
 using LanvoBex.Mobile.Service.Interfaces;
-using LanvoBex.Mobile.Service.Models;
-using LanvoBex.Mobile.Service.Models.SaleOrder;
 using System;
 using System.Collections;
 using System.Collections.Generic;

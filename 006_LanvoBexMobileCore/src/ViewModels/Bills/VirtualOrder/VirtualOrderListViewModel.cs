@@ -13,7 +13,6 @@ using LanvoBex.Mobile.Core.ViewModels.Bills.Common;
 using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Core.Views.Sales;
 using LanvoBex.Mobile.Data.Enums;
-using LanvoBex.Mobile.Data.Exceptions;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.Sedo;
 using LanvoBex.Mobile.Data.Request.PersonOrder;

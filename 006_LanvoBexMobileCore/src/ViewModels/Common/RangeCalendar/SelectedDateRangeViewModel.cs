@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Common.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,17 +1,12 @@
-using LanvoBex.Mobile.Component.Enums.MoudleDefine.Customer.Goods;
-using LanvoBex.Mobile.Core.Context;
 using LanvoBex.Mobile.Core.Controls;
-using LanvoBex.Mobile.Core.Controls.AMapView;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Localizations;
 using LanvoBex.Mobile.Core.Models.Map;
 using LanvoBex.Mobile.Core.Services;
-using LanvoBex.Mobile.Core.Services.LocationSvc;
 using LanvoBex.Mobile.Core.Views.Customer;
 using LanvoBex.Mobile.Core.Views.Customer.Cp;
 using LanvoBex.Mobile.Core.Views.Zalnotix;
-using LanvoBex.Mobile.Data.Dtos.Customer.Cp;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Customer.Cp;
 using System;

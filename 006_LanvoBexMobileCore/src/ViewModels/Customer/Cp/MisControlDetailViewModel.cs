@@ -27,7 +27,6 @@ using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using LanvoBex.Mobile.Core.ViewModels.Common;
-using LanvoBex.Mobile.Component.Enums.MoudleDefine.Customer.Goods.MisControlList.Info;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
 {

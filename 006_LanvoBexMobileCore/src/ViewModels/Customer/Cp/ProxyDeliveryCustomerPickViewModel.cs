@@ -1,6 +1,5 @@
 using System.Linq;
 using LanvoBex.Mobile.Core.ViewModels.Common;
-using LanvoBex.Mobile.Core.ViewModels.Common.BaseData;
 using LanvoBex.Mobile.Data.Request.BaseData;
 using LanvoBex.Mobile.Service.Interfaces;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using LanvoBex.Mobile.Core.Controls.AMapView;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Models.Map;
 using LanvoBex.Mobile.Core.ViewModels.Common;
@@ -12,18 +11,15 @@ using LanvoBex.Mobile.Core.ViewModels.Customer.Cp.DailyChemical;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.Customer.Cp;
 using LanvoBex.Mobile.Data.Request.Customer.Cp;
-using LanvoBex.Mobile.Data.Response;
 using LanvoBex.Mobile.Data.Shared;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Service.Apis;
 using LanvoBex.Mobile.Service.Core;
 using LanvoBex.Mobile.Core.Models;
-using LanvoBex.Mobile.Data.Dto;
 using LanvoBex.Mobile.Service.Interfaces;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using LanvoBex.Mobile.Data.Common;
 using LanvoBex.Mobile.Service.Implements.Remote;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp

@@ -1,5 +1,4 @@
 using LanvoBex.Mobile.Core.ViewModels.Common;
-using LanvoBex.Mobile.Core.ViewModels.Common.BaseData;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Request.BaseData;
 using LanvoBex.Mobile.Service.Interfaces;

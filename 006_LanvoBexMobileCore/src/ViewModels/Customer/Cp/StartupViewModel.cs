@@ -7,7 +7,6 @@ using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Core.ViewModels.Customer.Common;
 using LanvoBex.Mobile.Core.Views.Customer.Cp;
-using LanvoBex.Mobile.Core.Views.Customer.Spec;
 using LanvoBex.Mobile.Data.Request.BaseData;
 using LanvoBex.Mobile.Service.Interfaces;
 using System.Collections.Generic;

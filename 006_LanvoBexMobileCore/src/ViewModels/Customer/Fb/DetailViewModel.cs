@@ -33,14 +33,12 @@ using LanvoBex.Mobile.Stores.AppService;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.DataSync.Down;
 using LanvoBex.Mobile.Core.DataSync.Processor;
-using LanvoBex.Mobile.Core.Provider;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Core.Views;
 using LanvoBex.Mobile.Core.Views.Product.Web;
 using LanvoBex.Mobile.Core.Views.Promotion;
 using LanvoBex.Mobile.Core.Views.ShopQRCode;
 using LanvoBex.Mobile.Data;
-using LanvoBex.Mobile.Data.Models.Bills.SEDO;
 using LanvoBex.Mobile.Data.Request;
 using LanvoBex.Mobile.Data.Request.BaseData;
 using LanvoBex.Mobile.Data.Request.Bills;
@@ -51,23 +49,13 @@ using LanvoBex.Mobile.Service.Interfaces;
 using LanvoBex.Mobile.Stores.Entity;
 using Microsoft.AspNetCore.WebUtilities;
 using LanvoBex.Mobile.Core.Views.Common;
-using LanvoBex.Mobile.Core.Views.Customer.Web;
 using LanvoBex.Mobile.Core.Views.Bills;
 using LanvoBex.Mobile.Core.Views.Product;
 using LanvoBex.Mobile.Core.Views.Purchase;
 using LanvoBex.Mobile.Core.Views.Sales;
 using LanvoBex.Mobile.Core.Views.VisitActive;
-using LanvoBex.Mobile.Core.Nav;
-using LanvoBex.Mobile.Data.Response;
-using LanvoBex.Mobile.Models;
 using LanvoBex.Mobile.Data.Models.Customer.Fb;
-using LanvoBex.Mobile.Component.Enums.MoudleDefine.Customer.Rest.Terminal;
 using LanvoBex.Mobile.Data.Models.Sedo;
-using LanvoBex.Mobile.Data.Request.SalesStandardLine;
-using LanvoBex.Mobile.Data.Shared.CustomerAssociate;
-using LanvoBex.Mobile.Data.Models.Clusters;
-using LanvoBex.Mobile.Service.Interfaces.Clusters;
-using LanvoBex.Mobile.Data.Shared.Enums;
 
 
 namespace LanvoBex.Mobile.Core.ViewModels.Customer.Fb

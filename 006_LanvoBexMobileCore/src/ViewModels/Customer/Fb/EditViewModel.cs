@@ -1,5 +1,3 @@
-using LanvoBex.Mobile.Common.Helper;
-using LanvoBex.Mobile.Core.Helper;
 using LanvoBex.Mobile.Core.ViewModels.Customer.Common;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Customer;

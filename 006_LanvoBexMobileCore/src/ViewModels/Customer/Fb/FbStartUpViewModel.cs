@@ -13,8 +13,6 @@ using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Core.Views.Common;
 using LanvoBex.Mobile.Core.Controls;
-using LanvoBex.Mobile.Core.Resources.Localization;
-using LanvoBex.Mobile.Common.Extensions;
 using LanvoBex.Mobile.Data.Shared;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Request;

@@ -10,7 +10,6 @@ using LanvoBex.Mobile.Service.Interfaces;
 using LanvoBex.Mobile.Data.Models.BaseData;
 using LanvoBex.Mobile.Core.Models;
 using LanvoBex.Mobile.Core.Views.Common;
-using LanvoBex.Mobile.Data.Request.Common;
 using LanvoBex.Mobile.Data.Request.Query;
 using LanvoBex.Mobile.Common.Helpers;
 using LanvoBex.Mobile.Data.Models.Common;

@@ -1,5 +1,4 @@
 using Acr.UserDialogs;
-using LanvoBex.Mobile.Core.Controls.AMapView;
 using LanvoBex.Mobile.Core.Models.Map;
 using System.Net.Http;
 using System.Net.Sockets;

@@ -5,7 +5,6 @@ using System.Windows.Input;
 using LanvoBex.Mobile.Common.Helpers;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Localizations;
-using LanvoBex.Mobile.Core.Views.Customer.TimeConsuming.Item;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Customer.Potential;
 using LanvoBex.Mobile.Data.Models.Kv;

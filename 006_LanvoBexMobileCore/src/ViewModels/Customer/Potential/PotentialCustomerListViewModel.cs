@@ -11,7 +11,6 @@ using LanvoBex.Mobile.Data.Models.Kv;
 using Xamarin.Forms;
 using LanvoBex.Mobile.Data.Models;
 using System.Windows.Input;
-using LanvoBex.Mobile.Service.Impl;
 using LanvoBex.Mobile.Core.Views.Potential;
 using LanvoBex.Mobile.Core.Helpers;
 using Acr.UserDialogs;
@@ -21,7 +20,6 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Core.Controls.Land;
-using LanvoBex.Mobile.Core.Controls.AMapView;
 using LanvoBex.Mobile.Core.Models.Map;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Customer.Potential

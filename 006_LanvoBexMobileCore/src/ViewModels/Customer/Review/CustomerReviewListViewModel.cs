@@ -5,7 +5,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Acr.UserDialogs;
-using Com.LanvoBex.Mobile.Foundation.MvvmCross;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Models.Customer.ShopReview;
 using LanvoBex.Mobile.Core.Services;

@@ -1,5 +1,4 @@
 using Acr.UserDialogs;
-using Com.LanvoBex.Mobile.Foundation.MvvmCross;
 using LanvoBex.Mobile.Core.Models.Customer.ShopReview;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Data.Enums;

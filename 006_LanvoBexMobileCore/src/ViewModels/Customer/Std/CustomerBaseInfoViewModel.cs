@@ -1,8 +1,5 @@
 using FluentValidation;
-using LanvoBex.Mobile.NetWork.Apis;
 using LanvoBex.Mobile.Service;
-using LanvoBex.Mobile.Component.Events;
-using LanvoBex.Mobile.Component.Message;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Request.Customer;
 

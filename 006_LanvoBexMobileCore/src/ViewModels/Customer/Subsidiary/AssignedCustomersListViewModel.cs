@@ -9,7 +9,6 @@ using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Core.Views.Customer.Subsidiary;
 using LanvoBex.Mobile.Data.Models.Customer.Subsidiary;
-using LanvoBex.Mobile.Data.Request.Comm;
 using LanvoBex.Mobile.Data.Request.Customer.Subsidiary;
 using LanvoBex.Mobile.Service.Interfaces;
 using Xamarin.Forms;

@@ -8,7 +8,6 @@ using LanvoBex.Mobile.Core.Views.Common;
 using LanvoBex.Mobile.Core.Views.Sales;
 using LanvoBex.Mobile.Core.Views.Visit;
 using LanvoBex.Mobile.Data.Enums;
-using LanvoBex.Mobile.Data.Extensions;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Customer.Subsidiary;
 using LanvoBex.Mobile.Service.Interfaces;

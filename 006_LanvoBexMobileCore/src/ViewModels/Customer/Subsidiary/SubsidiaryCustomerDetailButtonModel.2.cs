@@ -1,6 +1,5 @@
 using System;
 using LanvoBex.Mobile.Core.Helpers;
-using LanvoBex.Mobile.Core.Styles;
 using LanvoBex.Mobile.Core.Views.Customer;
 using LanvoBex.Mobile.Core.Views.Customer.Subsidiary;
 using LanvoBex.Mobile.Core.Views.Visit;
@@ -9,8 +8,8 @@ using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Customer.Subsidiary;
 using LanvoBex.Mobile.Data.Models.Visit;
-using Xamarin.CommunityToolkit.Markup;
 using Xamarin.Forms;
+using Xamarin.CommunityToolkit.Markup;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
 {

@@ -1,5 +1,4 @@
 using Acr.UserDialogs;
-using LanvoBex.Mobile.Core.Enums;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Localizations;
 using LanvoBex.Mobile.Core.Services;

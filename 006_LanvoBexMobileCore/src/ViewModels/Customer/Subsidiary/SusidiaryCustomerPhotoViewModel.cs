@@ -2,8 +2,6 @@ using System.Windows.Input;
 using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Customer.Subsidiary;
-using LanvoBex.Mobile.Store.Models;
-using LanvoBex.Mobile.Store.Projections;
 using SQLite;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -3,13 +3,11 @@ using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Localizations;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Core.ViewModels.Customer;
-using LanvoBex.Mobile.Core.ViewModels.Visit.Newly;
 using LanvoBex.Mobile.Core.Views.KeyAccount.ECommerce;
 using LanvoBex.Mobile.Core.Views.VisitActive;
 using LanvoBex.Mobile.Data.Enums;
-using Xamarin.CommunityToolkit.Helpers;
 using Xamarin.Forms;
-using Xamarin.Forms.Extensions;
+using Xamarin.CommunityToolkit.Helpers;
 
 namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount.Commerce
 {

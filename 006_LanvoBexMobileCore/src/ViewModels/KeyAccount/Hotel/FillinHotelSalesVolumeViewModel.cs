@@ -1,7 +1,6 @@
 using Acr.UserDialogs;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Localizations;
-using LanvoBex.Mobile.Core.Template.KeyAccount.SaleVolumeDataTemplateSelector;
 using LanvoBex.Mobile.Core.ViewModels.Customer.Potential;
 using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Data.Enums;

@@ -2,7 +2,6 @@ using LanvoBex.Mobile.Core.Converter;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Localizations;
 using LanvoBex.Mobile.Core.Services;
-using LanvoBex.Mobile.Core.Views.Activity;
 using LanvoBex.Mobile.Core.Views.Kv;
 using LanvoBex.Mobile.Core.Views.KeyAccount;
 using LanvoBex.Mobile.Core.Views.KeyAccount.Hotel;

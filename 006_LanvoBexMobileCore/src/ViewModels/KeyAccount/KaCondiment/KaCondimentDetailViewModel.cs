@@ -1,12 +1,9 @@
 using LanvoBex.Mobile.Core.ALocation;
-using LanvoBex.Mobile.Core.Events;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Localizations;
 using LanvoBex.Mobile.Core.Models.Map;
 using LanvoBex.Mobile.Core.Services;
-using LanvoBex.Mobile.Core.ViewModels.Common.Kv;
 using LanvoBex.Mobile.Core.ViewModels.Kv;
-using LanvoBex.Mobile.Core.ViewModels.Kv.SelectionListItem;
 using LanvoBex.Mobile.Core.Views;
 using LanvoBex.Mobile.Core.Views.Common;
 using LanvoBex.Mobile.Core.Views.Kv;

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using LanvoBex.Mobile.Core.Controls.AddPhoto;
-using LanvoBex.Mobile.Core.Views.Customer.AddCustomerStage;
 using LanvoBex.Mobile.Core.ViewModels.Kv.AddKv;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.KeyAccount.KaCondiment;

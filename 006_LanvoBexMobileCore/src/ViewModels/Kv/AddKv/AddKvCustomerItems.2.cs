@@ -7,7 +7,6 @@ using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Views;
 using LanvoBex.Mobile.Core.Models.AddCustomer;
 using LanvoBex.Mobile.Data.Models.Kv;
-using LanvoBex.Mobile.Core.Views.KeyAccount.AddKv;
 using LanvoBex.Mobile.Core.Views.AddCustomer;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Kv.AddKv

@@ -11,7 +11,6 @@ using LanvoBex.Mobile.Core.Models.AddCustomer;
 using LanvoBex.Mobile.Core.Views.AddCustomer;
 using LanvoBex.Mobile.Core.Views.Kv;
 using LanvoBex.Mobile.Data.Enums;
-using LanvoBex.Mobile.Data.Models.CRM;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.KeyAccount;
 using LanvoBex.Mobile.Data.Models.Kv;

@@ -12,7 +12,6 @@ using LanvoBex.Mobile.Core.Views;
 using LanvoBex.Mobile.Core.Views.Kv.AddKv;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.Kv;
-using LanvoBex.Mobile.Helper;
 using Xamarin.Forms;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Kv.AddKv

@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Core.Exceptions;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Services;

@@ -6,7 +6,6 @@ using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.VisitActive;
 using LanvoBex.Mobile.Data.Request.Customer;
 using LanvoBex.Mobile.Service.Interfaces;
-using LanvoBex.Mobile.Service.Services;
 
 namespace LanvoBex.Mobile.Core.ViewModels.VisitActive.Active
 {

@@ -4,7 +4,6 @@ using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.VisitActive;
 using LanvoBex.Mobile.Data.Request.Customer;
 using LanvoBex.Mobile.Service.Interfaces;
-using LanvoBex.Mobile.Service.Services;
 using System;
 using System.Threading.Tasks;
 

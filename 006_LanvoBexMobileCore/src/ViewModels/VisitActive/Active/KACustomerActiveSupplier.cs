@@ -5,7 +5,6 @@ using LanvoBex.Mobile.Data.Models.Kv;
 using LanvoBex.Mobile.Data.Models.VisitActive;
 using LanvoBex.Mobile.Data.Request.Customer;
 using LanvoBex.Mobile.Service.Interfaces;
-using LanvoBex.Mobile.Service.Services;
 using System;
 using System.Threading.Tasks;
 

@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Common.Enums;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,7 +1,4 @@
 using FFImageLoading.Cache;
-using LanvoBex.Mobile.Common.Constant;
-using LanvoBex.Mobile.Common.Extension;
-using LanvoBex.Mobile.Core.Common.Constants;
 using LanvoBex.Mobile.Core.Converter;
 using LanvoBex.Mobile.Core.Helpers;
 using System;

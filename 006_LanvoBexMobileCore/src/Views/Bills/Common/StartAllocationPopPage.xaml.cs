@@ -5,8 +5,6 @@ using Xamarin.Forms.Xaml;
 using Plugin.Media;
 using LanvoBex.Mobile.Core.ViewModels.Kv;
 using Plugin.Permissions;
-using LanvoBex.Mobile.Core.Constants;
-using LanvoBex.Mobile.Core.State;
 using LanvoBex.Mobile.Core.Views.Kv.AddKv;
 using LanvoBex.Mobile.Core.ViewModels.Bills.Common;
 namespace LanvoBex.Mobile.Core.Views.Bills.Common

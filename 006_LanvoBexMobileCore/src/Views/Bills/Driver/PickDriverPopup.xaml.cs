@@ -1,6 +1,5 @@
 using System;
 using LanvoBex.Mobile.Core.Models.Bill.Driver;
-using LanvoBex.Mobile.Core.ViewModels.Bills.Driver;
 using LanvoBex.Mobile.Core.Views.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

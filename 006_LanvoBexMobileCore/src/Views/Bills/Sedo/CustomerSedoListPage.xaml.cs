@@ -1,7 +1,5 @@
-using LanvoBex.Mobile.Common.Log;
 using LanvoBex.Mobile.Common;
 using LanvoBex.Mobile.Core.ViewModels.Bills.Common;
-using LanvoBex.Mobile.Core.ViewModels.Menu;
 using Refit;
 using Rg.Plugins.Popup.Extensions;
 using System;

@@ -1,6 +1,4 @@
-using LanvoBex.Mobile.Common.Attribute;
 using LanvoBex.Mobile.Core.ViewModels.PersonOrder;
-using LanvoBex.Mobile.Data.Tables.ID;
 using Rg.Plugins.Popup.Extensions;
 using System;
 using Xamarin.Forms;

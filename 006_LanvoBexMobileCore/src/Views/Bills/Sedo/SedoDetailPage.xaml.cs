@@ -1,6 +1,3 @@
-using LanvoBex.Mobile.Common.Behavior;
-using LanvoBex.Mobile.Common.Helper;
-using LanvoBex.Mobile.Core.Common;
 using LanvoBex.Mobile.Core.ViewModels.Bills.Sedo.SubViewModels;
 using LanvoBex.Mobile.Core.Views.Bills.Sedo.SubViews;
 using LanvoBex.Mobile.Core.Views.Base;

@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Core.Utils;
 using LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

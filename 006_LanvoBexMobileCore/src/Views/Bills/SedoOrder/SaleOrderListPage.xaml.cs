@@ -1,6 +1,4 @@
-using LanvoBex.Mobile.Common.Models;
 using LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder;
-using LanvoBex.Mobile.Core.Views.Attendance;
 using LanvoBex.Mobile.Core.Views.Base;
 
 

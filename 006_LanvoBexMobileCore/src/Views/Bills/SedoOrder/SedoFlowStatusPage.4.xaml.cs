@@ -1,13 +1,7 @@
-using LanvoBex.Mobile.Core.Service;
-using LanvoBex.Mobile.Data.Model;
-using LanvoBex.Mobile.Data.Model.FlowSedo;
-using LanvoBex.Mobile.Data.Model.Sedo;
 using MvvmCross.Navigation;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static LanvoBex.Mobile.Common.AuthCommon.EnumAppCommon;
-using static LanvoBex.Mobile.Data.DataCommon.EnumDataCommon;
 
 namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder
 {

@@ -4,9 +4,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.VirtualOrder {
     using LanvoBex.Mobile.Core.Views.Base;
     using LanvoBex.Mobile.Core.Views.Bills.VirtualOrder.SubViews;
     using LanvoBex.Mobile.DataSync;
-    using LanvoBex.Mobile.Utils;
     using Xamarin.CommunityToolkit.Converters;
-    using Xamarin.CommunityToolkit.Helpers;
     using Xamarin.CommunityToolkit.UI.Views;
     using Xamarin.Essentials;
     using Xamarin.Forms;

@@ -1,5 +1,3 @@
-using LanvoBex.Mobile.Component.HandlerToUnit;
-using LanvoBex.Mobile.Component.HandlerToUnit.TimeSpanToTimeString;
 using LanvoBex.Mobile.Core.ViewModels.Bills.VirtualOrder;
 using LanvoBex.Mobile.Core.Views.Base;
 using MvvmCross.Forms.Presenters.Attributes;

@@ -1,9 +1,5 @@
 using LanvoBex.Mobile.Core.ViewModels.Common;
-using LanvoBex.Mobile.Common.Native;
-using LanvoBex.Mobile.Core.Localization;
-using LanvoBex.Mobile.Core.Resources;
 using LanvoBex.Mobile.Core.ViewModels.Customer.Common;
-using LanvoBex.Mobile.Core.ViewModels.Navigation;
 using Rg.Plugins.Popup.Services;
 using System;
 using System.Threading.Tasks;

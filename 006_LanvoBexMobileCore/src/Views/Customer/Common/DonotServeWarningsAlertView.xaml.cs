@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Component.ViewModels.Customer.Common;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 using System.Threading.Tasks;

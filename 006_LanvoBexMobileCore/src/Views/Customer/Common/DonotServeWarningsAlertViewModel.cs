@@ -1,10 +1,7 @@
 using LanvoBex.Mobile.Core.Interface;
 using LanvoBex.Mobile.Data;
 using LanvoBex.Mobile.Service;
-using LanvoBex.Mobile.Service.Service.Models.Request;
-using LanvoBex.Mobile.Service.Service.Models.Response;
 using LanvoBex.Mobile.Stores.Service;
-using LanvoBex.Mobile.Stores.Stores;
 using System;
 using Xamarin.Forms;
 

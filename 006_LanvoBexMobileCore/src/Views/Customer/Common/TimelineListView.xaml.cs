@@ -1,6 +1,5 @@
 using LanvoBex.Mobile.Common;
 using LanvoBex.Mobile.Core.Controls;
-using LanvoBex.Mobile.Service.KMSDataContracts.DataContracts;
 using System;
 using System.Collections.Generic;
 using Xamarin.Forms;

@@ -1,8 +1,6 @@
 using LanvoBex.Mobile.Core.Controls;
-using LanvoBex.Mobile.Core.Dialogs;
 using LanvoBex.Mobile.Core.ViewModels.Customer;
 using LanvoBex.Mobile.Data.Models;
-using LanvoBex.Mobile.Service.Params;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using FFImageLoading;

@@ -1,6 +1,5 @@
 using System;
 using LanvoBex.Mobile.Core.Effects;
-using LanvoBex.Mobile.Core.Service.Cp;
 using LanvoBex.Mobile.Core.ViewModels.Customer;
 using LanvoBex.Mobile.Core.Views.Base;
 using LanvoBex.Mobile.Core.Views.Customer.Common;

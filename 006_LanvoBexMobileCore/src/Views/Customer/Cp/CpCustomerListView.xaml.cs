@@ -1,16 +1,13 @@
 using System;
 using System.Runtime.CompilerServices;
 using Acr.UserDialogs;
-using LanvoBex.Mobile.Core.ActionProviders;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Event;
 using LanvoBex.Mobile.Core.ViewModels.Customer.Cp;
 using LanvoBex.Mobile.Core.ViewModels.Customer.Cp.Filter;
-using LanvoBex.Mobile.Core.ViewModels.SalesOff.Tool;
 using LanvoBex.Mobile.Core.Views.Base;
 using LanvoBex.Mobile.Core.Views.Customer.Cp.Filter;
 using LanvoBex.Mobile.Data.Enums;
-using LanvoBex.Mobile.Data.Features;
 using LanvoBex.Mobile.Data.Models.Customer;
 using Xamarin.Essentials;
 using Xamarin.Forms;

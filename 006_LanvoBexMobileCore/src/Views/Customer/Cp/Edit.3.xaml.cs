@@ -1,8 +1,6 @@
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Data.Constants;
 using LanvoBex.Mobile.Data.Models.Customer;
-using LanvoBex.Mobile.Service.Services.Implements;
-using LanvoBex.Mobile.Service.Services.Request.Customer;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Core.Resources;
 using LanvoBex.Mobile.Core.Views.Common;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

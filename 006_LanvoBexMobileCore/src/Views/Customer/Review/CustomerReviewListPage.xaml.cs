@@ -1,8 +1,5 @@
 using LanvoBex.Mobile.Component;
 using LanvoBex.Mobile.Core.Controls;
-using LanvoBex.Mobile.Core.Themes;
-using LanvoBex.Mobile.Service.App;
-using LanvoBex.Mobile.Stores.Base;
 using Xamarin.CommunityToolkit.Effects;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;

@@ -3,11 +3,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using LanvoBex.Mobile.Core.ViewModels.Customer;
 using LanvoBex.Mobile.Core.Views.Base;
-using LanvoBex.Mobile.Component.Controls;
-using LanvoBex.Mobile.Core.Resources;
 using LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary;
 using Acr.UserDialogs;
-using LanvoBex.Mobile.Core.Common;
 using LanvoBex.Mobile.Core.Views.Main;
 
 namespace LanvoBex.Mobile.Core.Views.Customer.Subsidiary

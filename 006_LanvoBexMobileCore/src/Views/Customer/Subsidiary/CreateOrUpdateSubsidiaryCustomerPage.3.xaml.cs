@@ -8,7 +8,6 @@ using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Localizations;
 using LanvoBex.Mobile.Core.ViewModels.Base;
 using LanvoBex.Mobile.Core.Views.Base;
-using LanvoBex.Mobile.Core.Constants;
 
 namespace LanvoBex.Mobile.Core.Views.Customer.Subsidiary
 {

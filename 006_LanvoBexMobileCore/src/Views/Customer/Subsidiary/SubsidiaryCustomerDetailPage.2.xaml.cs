@@ -1,7 +1,6 @@
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary;
 using LanvoBex.Mobile.Data.Models;
-using LanvoBex.Mobile.Data.Result;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 #pragma warning disable AvoidPublicMembers // Consider removing the 'public' modifier, as the item is not used by any project.

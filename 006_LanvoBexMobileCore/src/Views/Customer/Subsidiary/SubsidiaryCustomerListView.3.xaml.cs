@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Data.Constants.Sales;
 using LanvoBex.Mobile.Data.Models;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

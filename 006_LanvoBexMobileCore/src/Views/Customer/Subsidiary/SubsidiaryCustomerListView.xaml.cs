@@ -1,5 +1,3 @@
-using LanvoBex.Mobile.Common.Entities;
-using LanvoBex.Mobile.Component.Common;
 using LanvoBex.Mobile.Core.ViewModels.Customer;
 using LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary;
 using Xamarin.CommunityToolkit.Extensions;

@@ -3,8 +3,6 @@ using Xamarin.Forms.Xaml;
 using Xamarin.CommunityToolkit.UI.Views;
 using LanvoBex.Mobile.Component;
 using LanvoBex.Mobile.Common;
-using LanvoBex.Mobile.Core.Service;
-using LanvoBex.Mobile.Data.Contract.Dtos;
 using Rg.Plugins.Popup.Services;
 using LanvoBex.Mobile.Core.Views.Base;
 

@@ -8,13 +8,10 @@ using Xamarin.CommunityToolkit.UI.Views;
 using LanvoBex.Mobile.Core.Converters;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Localizations;
-using LanvoBex.Mobile.Core.ApiServices.Response.Customer.Subsidiary;
 using LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary;
 using LanvoBex.Mobile.Core.Views.Base;
 using LanvoBex.Mobile.Component.Behaviors;
 using LanvoBex.Mobile.Core.Views.VisitActive;
-using LanvoBex.Mobile.Core.Manager;
-using LanvoBex.Mobile.Forms.PlatformConfiguration.iOS;
 
 namespace LanvoBex.Mobile.Core.Views.Customer.Subsidiary
 {

@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Core.ViewModels.KeyAccount.ECommerce;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,7 +1,6 @@
 using System;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Helpers;
-using LanvoBex.Mobile.Core.Resources;
 using LanvoBex.Mobile.Core.ViewModels.KeyAccount.Commerce;
 using LanvoBex.Mobile.Core.Views.KeyAccount;
 using LanvoBex.Mobile.Data.Models.KeyAccount.Commerce;

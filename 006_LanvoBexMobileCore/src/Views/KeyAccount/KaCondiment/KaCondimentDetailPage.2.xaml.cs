@@ -1,9 +1,7 @@
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Helpers;
-using LanvoBex.Mobile.Core.Utils;
 using LanvoBex.Mobile.Core.ViewModels;
 using LanvoBex.Mobile.Core.Views.Base;
-using LanvoBex.Mobile.Core.Views.KeyAccount.KaVisit;
 using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,14 +1,9 @@
 using FFImageLoading.Cache;
 using FFImageLoading.Forms;
 using LanvoBex.Mobile.Common;
-using LanvoBex.Mobile.Common.Constants;
 using LanvoBex.Mobile.Core.Localizations;
-using LanvoBex.Mobile.Core.Models.General;
-using LanvoBex.Mobile.Core.Resources;
 using LanvoBex.Mobile.Core.ViewModels.Base;
 using LanvoBex.Mobile.Core.Views.Base;
-using LanvoBex.Mobile.Data.Apis.Cs;
-using LanvoBex.Mobile.Data.Dto.Cs;
 using LanvoBex.Mobile.Data.Enums;
 using Rg.Plugins.Popup.Extensions;
 using System;

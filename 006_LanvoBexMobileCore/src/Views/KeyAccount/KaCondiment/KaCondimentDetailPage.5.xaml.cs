@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Core.Models.Menu;
 using LanvoBex.Mobile.Core.Views.Base;
 using System;
 using Xamarin.Forms;

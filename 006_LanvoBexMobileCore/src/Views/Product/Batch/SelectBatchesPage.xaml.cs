@@ -1,6 +1,4 @@
-using LanvoBex.Mobile.Core.Common;
 using LanvoBex.Mobile.Core.Helpers;
-using LanvoBex.Mobile.Core.Values;
 using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Data;
 using LanvoBex.Mobile.Stores;

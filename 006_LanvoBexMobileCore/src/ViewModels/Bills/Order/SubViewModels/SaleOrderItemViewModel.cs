@@ -5,7 +5,6 @@ using LanvoBex.Mobile.Core.Localizations;
 using LanvoBex.Mobile.Core.Views.Bills.Common;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.SaleOrder;
-using LanvoBex.Mobile.Service.Configurations;
 using LanvoBex.Mobile.Stores.Common;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

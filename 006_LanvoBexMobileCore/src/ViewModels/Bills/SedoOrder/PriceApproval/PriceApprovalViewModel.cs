@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Core.Infrastructures;
 using LanvoBex.Mobile.Service.Implements.Local;
 using LanvoBex.Mobile.Service.Implements.Remote;
 using LanvoBex.Mobile.Service.Interfaces;

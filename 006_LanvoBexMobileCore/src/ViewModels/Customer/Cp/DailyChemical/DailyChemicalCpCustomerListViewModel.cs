@@ -4,17 +4,13 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using LanvoBex.Mobile.Core.Controls.AMapView;
 using LanvoBex.Mobile.Core.Models.DaliyChemical;
 using LanvoBex.Mobile.Core.Models.Map;
 using LanvoBex.Mobile.Core.Services;
-using LanvoBex.Mobile.Core.Services.BusinessLogic;
-using LanvoBex.Mobile.Data.Dto;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.Customer.Cp;
 using LanvoBex.Mobile.Data.Request.Customer.Cp;
 using LanvoBex.Mobile.Data.Enums;
-using LanvoBex.Mobile.Service.Core.Exceptions;
 using LanvoBex.Mobile.Service.Implements.Remote;
 using Xamarin.Forms;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using LanvoBex.Mobile.Core.Views.Base;
-using se.pentia.smartlist;
 using System.Threading.Tasks;
 using System.Threading;
 using Acr.UserDialogs;

@@ -1,8 +1,6 @@
-using LanvoBex.Mobile.Core.Common;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Models.Common;
 using LanvoBex.Mobile.Core.ViewModels.Common;
-using LanvoBex.Mobile.Core.ViewModels.CustomInterface.SaleStandards;
 using System;
 using System.Windows.Input;
 using Xamarin.CommunityToolkit.ObjectModel;

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
-using LanvoBex.Mobile.Core.Common;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Models.Common;
 using LanvoBex.Mobile.Core.ViewModels.Common;
-using LanvoBex.Mobile.Core.ViewModels.CustomInterface.SaleStandards;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
 

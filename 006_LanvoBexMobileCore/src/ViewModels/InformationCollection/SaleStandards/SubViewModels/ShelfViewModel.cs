@@ -1,6 +1,4 @@
-using LanvoBex.Mobile.Core.Common;
 using LanvoBex.Mobile.Core.ViewModels.Common;
-using LanvoBex.Mobile.Core.ViewModels.CustomInterface.SaleStandards;
 using System.Collections.Generic;
 using LanvoBex.Mobile.Core.Extensions;
 using Xamarin.CommunityToolkit.ObjectModel;

@@ -1,7 +1,5 @@
 using LanvoBex.Mobile.Component;
-using LanvoBex.Mobile.Core.Common;
 using LanvoBex.Mobile.Core.Controls;
-using LanvoBex.Mobile.Models;
 using LanvoBex.Mobile.Service;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,8 +1,5 @@
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Data.Models;
-using LanvoBex.Mobile.Service.Rests.Models;
-using LanvoBex.Mobile.Stores.Models;
-using LanvoBex.Mobile.Stores.Servcies;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,9 +1,4 @@
 using LanvoBex.Mobile.Core.Controls;
-using LanvoBex.Mobile.Core.ViewModels.Page;
-using LanvoBex.Mobile.Core.Views.Bills.Order.SubViews.Rows;
-using LanvoBex.Mobile.Data.Types;
-using LanvoBex.Mobile.Service.Models.Responses;
-using LanvoBex.Mobile.Service.Types;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;

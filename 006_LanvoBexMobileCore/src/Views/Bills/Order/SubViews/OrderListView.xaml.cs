@@ -8,7 +8,6 @@ using LanvoBex.Mobile.Component.Widget;
 using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Core.ViewModels.Bills.Order;
 using LanvoBex.Mobile.Core.Views.Base;
-using LanvoBex.Mobile.Core.Checker;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Helpers;

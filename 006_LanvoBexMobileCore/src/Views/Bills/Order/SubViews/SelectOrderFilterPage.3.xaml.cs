@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Core.ViewModels.Bill;
 using Rg.Plugins.Popup.Pages;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

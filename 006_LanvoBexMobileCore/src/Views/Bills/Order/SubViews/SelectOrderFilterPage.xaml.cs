@@ -1,6 +1,4 @@
-using LanvoBex.Mobile.Core.Configuration;
 using LanvoBex.Mobile.Core.Controls;
-using LanvoBex.Mobile.Core.ViewModels.Bills.BillOut;
 using LanvoBex.Mobile.Core.ViewModels.Bills.Order.SubViewModels;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;

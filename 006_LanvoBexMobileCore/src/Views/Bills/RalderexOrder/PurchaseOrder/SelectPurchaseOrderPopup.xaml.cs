@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Core.ViewModels.Bills.RalderexOrder.PurchaseOrder;
 using Rg.Plugins.Popup.Pages;
 using System;
 using Xamarin.Forms;

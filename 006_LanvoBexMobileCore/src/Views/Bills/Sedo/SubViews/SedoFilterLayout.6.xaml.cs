@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Core.Templates.Cards.Sedos;
 using LanvoBex.Mobile.Core.ViewModels.Bills.Sedo.SubViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,15 +1,11 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using LanvoBex.Mobile.Component.HintDialog;
-using LanvoBex.Mobile.Component.Events;
-using LanvoBex.Mobile.Component.Helpers;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Models;
 using LanvoBex.Mobile.Core.ViewModels;
 using LanvoBex.Mobile.Core.Localizations;
 using LanvoBex.Mobile.Core.Controls;
-using LanvoBex.Mobile.Core.Views.Foods;
 using LanvoBex.Mobile.Core.Views.Bills.Sedo;
 using Rg.Plugins.Popup.Services;
 

@@ -1,20 +1,6 @@
 using LanvoBex.Mobile.Data.Models.Sedo.PurchaseOrder;
-using LanvoBex.Mobile.Service.PurchasePurchaseService;
 using LanvoBex.Mobile.Core.Views.Base;
-using LanvoBex.Mobile.Core.Views.Home;
-using LanvoBex.Mobile.Data.Models.Component;
-using LanvoBex.Mobile.Data.Models.Responses;
-using LanvoBex.Mobile.Data.Models.Sedo.PurchaseOrderDetail;
-using LanvoBex.Mobile.Data.Models.Sedo.Suppliers;
-using LanvoBex.Mobile.Data.Models.Sedo.UnitRegulation;
-using LanvoBex.Mobile.Data.Models.Shared;
-using LanvoBex.Mobile.Service.PurchaseOrderService;
-using LanvoBex.Mobile.Service.SedoSupplierService;
-using LanvoBex.Mobile.Common.Models.UserProfileRole;
 using Xamarin.Forms;
-using LanvoBex.Mobile.Component.Bill.NewOrder;
-using LanvoBex.Mobile.Data.Models.Searchs;
-using LanvoBex.Mobile.Core.Views.Components.Datepicker;
 using Xamarin.CommunityToolkit.ObjectModel;
 
 namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder.PurchaseOrder

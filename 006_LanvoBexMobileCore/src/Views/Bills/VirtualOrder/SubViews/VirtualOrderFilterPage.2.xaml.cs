@@ -3,7 +3,6 @@ using LanvoBex.Mobile.Core.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using LanvoBex.Mobile.Core.ViewModels.Bills.VirtualOrder;
-using LanvoBex.Mobile.Data.IService;
 
 namespace LanvoBex.Mobile.Core.Views.Bills.VirtualOrder.SubViews
 {

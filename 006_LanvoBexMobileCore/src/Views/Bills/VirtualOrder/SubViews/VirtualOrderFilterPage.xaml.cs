@@ -1,13 +1,9 @@
 using Acr.UserDialogs;
-using LanvoBex.Mobile.Core.Base;
 using LanvoBex.Mobile.Core.Controls;
-using LanvoBex.Mobile.Core.Dialog;
 using LanvoBex.Mobile.Core.Localizations;
-using LanvoBex.Mobile.Data.Order;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static LanvoBex.Mobile.Core.ViewModels.Bills.VirtualOrder.VirtualOrderSubViewModel;
 
 namespace LanvoBex.Mobile.Core.Views.Bills.VirtualOrder.SubViews
 {

@@ -1,5 +1,3 @@
-using LanvoBex.Mobile.Common.Components.CollapseTextView;
-using LanvoBex.Mobile.Component.Calendar.Global;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

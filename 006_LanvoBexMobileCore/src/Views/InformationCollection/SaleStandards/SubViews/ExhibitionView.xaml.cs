@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using LanvoBex.Mobile.Core.Controls.AddPhoto;
-using LanvoBex.Mobile.Core.Views.InformationCollection.SaleStandards.BaseView;
 using LanvoBex.Mobile.Core.Views.AddCustomer;
 namespace LanvoBex.Mobile.Core.Views.InformationCollection.SaleStandards.SubViews
 {

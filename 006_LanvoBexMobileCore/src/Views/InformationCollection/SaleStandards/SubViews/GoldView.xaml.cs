@@ -1,9 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using LanvoBex.Mobile.Common.Dtos.GoodDataSet;
 using LanvoBex.Mobile.Component.Behaviors;
-using LanvoBex.Mobile.Common.Dtos.Enums;
-using LanvoBex.Mobile.Common.Dtos.FileSystem;
 
 namespace LanvoBex.Mobile.Core.Views.InformationCollection.SaleStandards.SubViews
 {

@@ -2,7 +2,6 @@ using LanvoBex.Mobile.Component.Behaviors;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Shared;
 using LanvoBex.Mobile.Forms.PlatformConfiguration.Android;
-using LanvoBex.Mobile.Forms.PlatformConfiguration.iOS;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

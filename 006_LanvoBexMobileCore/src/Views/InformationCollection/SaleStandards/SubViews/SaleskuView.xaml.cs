@@ -1,5 +1,4 @@
 using System.Reactive.Linq;
-using LanvoBex.Mobile.Core.Views.InformationCollection.SaleStandards.BaseView;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

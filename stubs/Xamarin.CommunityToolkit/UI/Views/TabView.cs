@@ -91,7 +91,6 @@ namespace Xamarin.CommunityToolkit.UI.Views
             for (var index = 0; index < TabItems.Count; index++)
             {
                 var selected = index == SelectedIndex;
-                TabItems[index].IsSelected = selected;
                 TabItems[index].IsVisible = selected;
                 if (_strip.Children.Count > index)
                     ((Button)_strip.Children[index]).FontAttributes = selected ? FontAttributes.Bold : FontAttributes.None;
@@ -104,19 +103,10 @@ namespace Xamarin.CommunityToolkit.UI.Views
         public static readonly BindableProperty TextProperty =
             BindableProperty.Create(nameof(Text), typeof(string), typeof(TabViewItem), string.Empty);
 
-        public static readonly BindableProperty IsSelectedProperty =
-            BindableProperty.Create(nameof(IsSelected), typeof(bool), typeof(TabViewItem), false);
-
         public string Text
         {
             get => (string)GetValue(TextProperty);
             set => SetValue(TextProperty, value);
-        }
-
-        public bool IsSelected
-        {
-            get => (bool)GetValue(IsSelectedProperty);
-            set => SetValue(IsSelectedProperty, value);
         }
     }
 

@@ -1,0 +1,49 @@
+using System;
+using System.Text;
+using Newtonsoft.Json.Linq;
+
+namespace LanvoBex.Mobile.Common.Helpers
+{
+    /// <summary>
+    /// 读取 JWT 访问令牌中的声明
+    /// </summary>
+    public static class TokenHelper
+    {
+        /// <summary>
+        /// 令牌的 sub 声明（用户Id）；令牌为空或无法解析时返回 0
+        /// </summary>
+        public static long GetSubject(string token)
+        {
+            var payload = ReadPayload(token);
+            var sub = payload?["sub"];
+            return sub != null && long.TryParse(sub.ToString(), out var id) ? id : 0L;
+        }
+
+        private static JObject ReadPayload(string token)
+        {
+            if (string.IsNullOrEmpty(token))
+            {
+                return null;
+            }
+            var parts = token.Split('.');
+            if (parts.Length < 2)
+            {
+                return null;
+            }
+            try
+            {
+                var base64 = parts[1].Replace('-', '+').Replace('_', '/');
+                base64 = base64.PadRight(base64.Length + (4 - base64.Length % 4) % 4, '=');
+                return JObject.Parse(Encoding.UTF8.GetString(Convert.FromBase64String(base64)));
+            }
+            catch (FormatException)
+            {
+                return null;
+            }
+            catch (Newtonsoft.Json.JsonReaderException)
+            {
+                return null;
+            }
+        }
+    }
+}

@@ -1,0 +1,736 @@
+// Stand-in for the Android device's screen (the renderers' part): shows the Xamarin.Forms pages on top as text and
+// turns commands into touches. The pages on top get Appearing/Disappearing as they come and go and are laid out
+// to the screen's size; every visible element is printed with a number; "tap N", "type N text" and "back" act on
+// those numbers. Open dialogs and popups sit on top of the page and take the input while they are open.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using Android.App;
+using Rg.Plugins.Popup.Pages;
+using Rg.Plugins.Popup.Services;
+using Xamarin.CommunityToolkit.Extensions;
+using Xamarin.CommunityToolkit.UI.Views;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+
+namespace AndroidDevice
+{
+    internal sealed class Screen
+    {
+        /// <summary>The app's part of the screen: 360 x 780 dp less the status bar.</summary>
+        private static readonly Rectangle AppBounds = new Rectangle(0, 0, 360, 756);
+
+        private readonly Activity _activity;
+        private readonly List<Page> _attached = new List<Page>();
+        private readonly Dictionary<int, Action> _taps = new Dictionary<int, Action>();
+        private readonly Dictionary<int, Action<string>> _inputs = new Dictionary<int, Action<string>>();
+        private readonly Dictionary<ItemsView, Dictionary<object, View>> _itemViews = new Dictionary<ItemsView, Dictionary<object, View>>();
+        private readonly Dictionary<ItemsView, int> _thresholdSentAt = new Dictionary<ItemsView, int>();
+        private readonly HashSet<Cell> _appearedCells = new HashSet<Cell>();
+        private StringBuilder _text;
+        private int _count;
+        private VisualElement _focused;
+
+        public Screen(Activity activity) => _activity = activity;
+
+        // ---- What is on top ----
+
+        private static Page TopPage
+        {
+            get
+            {
+                var mainPage = Application.Current?.MainPage;
+                if (mainPage == null) return null;
+                return mainPage.Navigation.ModalStack.LastOrDefault() ?? mainPage;
+            }
+        }
+
+        /// <summary>The page that a container shows now.</summary>
+        private static Page Inner(Page page)
+        {
+            switch (page)
+            {
+                case NavigationPage navigationPage: return navigationPage.CurrentPage;
+                case Shell shell: return ShellPage(shell);
+                case FlyoutPage flyoutPage: return flyoutPage.IsPresented ? flyoutPage.Flyout : flyoutPage.Detail;
+                case MultiPage<Page> multiPage: return multiPage.CurrentPage;
+                default: return null;
+            }
+        }
+
+        private static Page ShellPage(Shell shell)
+        {
+            var section = shell.CurrentItem?.CurrentItem;
+            if (section == null) return null;
+            var stack = section.Stack;
+            if (stack.Count > 1) return stack[stack.Count - 1];
+            var content = section.CurrentItem;
+            return content == null ? null : ((IShellContentController)content).GetOrCreateContent();
+        }
+
+        /// <summary>The pages from the top page down to the one whose content shows.</summary>
+        private static List<Page> Chain(Page top)
+        {
+            var chain = new List<Page>();
+            for (var page = top; page != null && !chain.Contains(page); page = Inner(page))
+                chain.Add(page);
+            return chain;
+        }
+
+        /// <summary>Brings the screen up to date with the pages on top: pages that left get Disappearing, pages that
+        /// came get Appearing and are laid out. True when anything changed (the app then has to settle again).</summary>
+        public bool Attach()
+        {
+            var top = TopPage;
+            var application = Application.Current;
+            if (top != null && top.Parent == null && application != null)
+                top.Parent = application;
+            var chain = top == null ? new List<Page>() : Chain(top);
+            var changed = false;
+            foreach (var page in _attached.Where(p => !chain.Contains(p)).Reverse().ToList())
+            {
+                _attached.Remove(page);
+                // A container that still leads to a page on top (a Shell under its own modal page) stays.
+                if (!(page is IPageContainer<Page> container && chain.Contains(container.CurrentPage)))
+                    page.SendDisappearing();
+                changed = true;
+            }
+            foreach (var page in chain.Where(p => !_attached.Contains(p)).ToList())
+            {
+                _attached.Add(page);
+                page.IsPlatformEnabled = true;
+                page.SendAppearing();
+                changed = true;
+            }
+            if (top != null && top.Bounds != AppBounds)
+            {
+                top.Layout(AppBounds);
+                changed = true;
+            }
+            foreach (var popup in PopupNavigation.Instance.PopupStack)
+            {
+                popup.IsPlatformEnabled = true;
+                if (popup.Bounds != AppBounds)
+                {
+                    popup.Layout(AppBounds);
+                    changed = true;
+                }
+            }
+            return changed;
+        }
+
+        // ---- Printing ----
+
+        public string Render()
+        {
+            _text = new StringBuilder();
+            _count = 0;
+            _taps.Clear();
+            _inputs.Clear();
+
+            var top = TopPage;
+            if (top == null)
+            {
+                _text.AppendLine("=== (nothing on the screen) ===");
+                return _text.ToString();
+            }
+            var chain = Chain(top);
+            var shown = chain.Last();
+            var title = chain.Select(p => p.Title).LastOrDefault(t => !string.IsNullOrEmpty(t)) ?? shown.GetType().Name;
+            var notes = new List<string>();
+            if (CanGoBack(chain)) notes.Add("back: <-");
+            if (chain.Any(p => p.IsBusy)) notes.Add("busy");
+            _text.AppendLine("=== " + title + " ===" + (notes.Count > 0 ? " (" + string.Join(", ", notes) + ")" : ""));
+
+            var dialog = AlertDialog.Showing.LastOrDefault();
+            var toolkitPopup = PopupExtensions.OpenPopups.LastOrDefault();
+            var popupPage = PopupNavigation.Instance.PopupStack.LastOrDefault();
+            if (dialog != null)
+                RenderDialog(dialog);
+            else if (toolkitPopup != null)
+                RenderToolkitPopup(toolkitPopup);
+            else if (popupPage != null)
+                RenderPopupPage(popupPage);
+            else
+                RenderPage(chain);
+            return _text.ToString();
+        }
+
+        private static bool CanGoBack(List<Page> chain)
+        {
+            if (Application.Current?.MainPage?.Navigation.ModalStack.Count > 0) return true;
+            return chain.Any(p => p is NavigationPage navigationPage && navigationPage.Navigation.NavigationStack.Count > 1
+                || p is Shell shell && shell.CurrentItem?.CurrentItem?.Stack.Count > 1);
+        }
+
+        private int Line(int depth, string kind, string text, Action tap = null, Action<string> input = null)
+        {
+            var number = ++_count;
+            _text.Append(new string(' ', depth * 2)).Append('[').Append(number).Append("] ").Append(kind);
+            if (!string.IsNullOrEmpty(text)) _text.Append(": ").Append(text);
+            _text.AppendLine();
+            if (tap != null) _taps[number] = tap;
+            if (input != null) _inputs[number] = input;
+            return number;
+        }
+
+        private void RenderPage(List<Page> chain)
+        {
+            foreach (var item in chain.SelectMany(p => p.ToolbarItems).Distinct())
+            {
+                var toolbarItem = item;
+                var text = !string.IsNullOrEmpty(toolbarItem.Text) ? toolbarItem.Text : Source(toolbarItem.IconImageSource) ?? "(icon)";
+                Line(0, "toolbar", text + Disabled(toolbarItem.IsEnabled), () =>
+                {
+                    if (toolbarItem.IsEnabled) ((IMenuItemController)toolbarItem).Activate();
+                });
+            }
+            foreach (var page in chain)
+                RenderTabs(page);
+            var shown = chain.Last();
+            if (shown is Shell || shown is MultiPage<Page> || shown is NavigationPage) return;
+            foreach (var child in ((IElementController)shown).LogicalChildren)
+                Walk(child, 0, null);
+        }
+
+        private void RenderTabs(Page page)
+        {
+            switch (page)
+            {
+                case TabbedPage tabbedPage:
+                    foreach (var child in tabbedPage.Children)
+                    {
+                        var tab = child;
+                        Line(0, "tab", (tab.Title ?? tab.GetType().Name) + (tabbedPage.CurrentPage == tab ? " *" : ""), () => tabbedPage.CurrentPage = tab);
+                    }
+                    break;
+                case FlyoutPage flyoutPage when !flyoutPage.IsPresented:
+                    Line(0, "menu", flyoutPage.Flyout?.Title, () => flyoutPage.IsPresented = true);
+                    break;
+                case Shell shell:
+                    var shellPage = ShellPage(shell);
+                    var flyoutItems = ((IShellController)shell).GenerateFlyoutGrouping().SelectMany(group => group).ToList();
+                    if (shell.FlyoutBehavior == FlyoutBehavior.Flyout && flyoutItems.Count > 0)
+                    {
+                        if (shell.FlyoutIsPresented)
+                        {
+                            foreach (var element in flyoutItems)
+                            {
+                                var flyoutItem = element;
+                                var itemTitle = flyoutItem is BaseShellItem shellItem ? shellItem.Title : (flyoutItem as MenuItem)?.Text;
+                                Line(0, "menu item", itemTitle + (shell.CurrentItem == flyoutItem ? " *" : ""),
+                                    () => ((IShellController)shell).OnFlyoutItemSelected(flyoutItem));
+                            }
+                        }
+                        else
+                            Line(0, "menu", null, () => shell.FlyoutIsPresented = true);
+                    }
+                    var current = shell.CurrentItem;
+                    if (current == null) break;
+                    var tabBarVisible = shellPage == null || Shell.GetTabBarIsVisible(shellPage);
+                    if (tabBarVisible && current.Items.Count(s => s.IsVisible) > 1)
+                    {
+                        foreach (var section in current.Items.Where(s => s.IsVisible))
+                        {
+                            var tab = section;
+                            Line(0, "tab", tab.Title + (current.CurrentItem == tab ? " *" : ""), () => current.CurrentItem = tab);
+                        }
+                    }
+                    var currentSection = current.CurrentItem;
+                    if (currentSection != null && currentSection.Items.Count(c => c.IsVisible) > 1)
+                    {
+                        foreach (var content in currentSection.Items.Where(c => c.IsVisible))
+                        {
+                            var tab = content;
+                            Line(0, "top tab", tab.Title + (currentSection.CurrentItem == tab ? " *" : ""), () => currentSection.CurrentItem = tab);
+                        }
+                    }
+                    break;
+            }
+        }
+
+        private void RenderDialog(AlertDialog dialog)
+        {
+            _text.AppendLine("--- dialog ---");
+            if (!string.IsNullOrEmpty(dialog.Title)) Line(1, "title", dialog.Title);
+            if (!string.IsNullOrEmpty(dialog.Message)) Line(1, "message", dialog.Message);
+            for (var index = 0; index < dialog.Items.Count; index++)
+            {
+                var chosen = index;
+                Line(1, "option", dialog.Items[index], () => dialog.ChooseItem(chosen));
+            }
+            if (dialog.HasTextField)
+                Line(1, "field", Quote(dialog.Text) + Hint(dialog.Hint), null, text =>
+                    dialog.Text = dialog.MaxLength >= 0 && text.Length > dialog.MaxLength ? text.Substring(0, dialog.MaxLength) : text);
+            if (dialog.PositiveText != null) Line(1, "button", dialog.PositiveText, dialog.ClickPositive);
+            if (dialog.NegativeText != null) Line(1, "button", dialog.NegativeText, dialog.ClickNegative);
+        }
+
+        private void RenderToolkitPopup(BasePopup popup)
+        {
+            _text.AppendLine("--- popup ---");
+            popup.IsPlatformEnabled = true;
+            if (popup.Content != null) Walk(popup.Content, 1, null);
+            Line(1, "outside the popup", null, popup.LightDismiss);
+        }
+
+        private void RenderPopupPage(PopupPage popup)
+        {
+            _text.AppendLine("--- popup" + (string.IsNullOrEmpty(popup.Title) ? "" : ": " + popup.Title) + " ---");
+            foreach (var child in ((IElementController)popup).LogicalChildren)
+                Walk(child, 1, null);
+            Line(1, "outside the popup", null, popup.SendBackgroundClicked);
+        }
+
+        // ---- The element tree ----
+
+        /// <summary>Prints an element and what it holds. An element without a touch of its own passes a tap on to
+        /// the nearest container that has one (inherited).</summary>
+        private void Walk(Element element, int depth, Action inherited)
+        {
+            if (element is VisualElement visual)
+            {
+                if (!visual.IsVisible) return;
+                visual.IsPlatformEnabled = true;
+            }
+            var gesture = element is View view ? GestureTap(view) : null;
+            var tap = gesture ?? inherited;
+            switch (element)
+            {
+                case Label label:
+                    var text = label.FormattedText != null ? label.FormattedText.ToString() : label.Text;
+                    if (!string.IsNullOrEmpty(text) || gesture != null)
+                        Line(depth, gesture != null ? "label (tap)" : "label", text, tap);
+                    return;
+                case Entry entry:
+                    Line(depth, "entry", Quote(entry.IsPassword ? new string('*', (entry.Text ?? "").Length) : entry.Text) + Hint(entry.Placeholder) + Disabled(entry.IsEnabled && !entry.IsReadOnly),
+                        () => Focus(entry), input => Type(entry, input));
+                    return;
+                case Editor editor:
+                    Line(depth, "editor", Quote(editor.Text) + Hint(editor.Placeholder) + Disabled(editor.IsEnabled && !editor.IsReadOnly),
+                        () => Focus(editor), input => Type(editor, input));
+                    return;
+                case SearchBar searchBar:
+                    Line(depth, "search", Quote(searchBar.Text) + Hint(searchBar.Placeholder) + Disabled(searchBar.IsEnabled && !searchBar.IsReadOnly),
+                        () => Focus(searchBar), input => Type(searchBar, input));
+                    return;
+                case Button button:
+                    Line(depth, "button", (string.IsNullOrEmpty(button.Text) ? Source(button.ImageSource) ?? "(image)" : button.Text) + Disabled(button.IsEnabled), () =>
+                    {
+                        if (button.IsEnabled) button.SendClicked();
+                    });
+                    return;
+                case ImageButton imageButton:
+                    Line(depth, "image button", Source(imageButton.Source) + Disabled(imageButton.IsEnabled), () =>
+                    {
+                        if (imageButton.IsEnabled) imageButton.SendClicked();
+                    });
+                    return;
+                case Switch toggle:
+                    Line(depth, "switch", (toggle.IsToggled ? "on" : "off") + Disabled(toggle.IsEnabled), () =>
+                    {
+                        if (toggle.IsEnabled) toggle.IsToggled = !toggle.IsToggled;
+                    });
+                    return;
+                case CheckBox checkBox:
+                    Line(depth, "check box", (checkBox.IsChecked ? "[x]" : "[ ]") + Disabled(checkBox.IsEnabled), () =>
+                    {
+                        if (checkBox.IsEnabled) checkBox.IsChecked = !checkBox.IsChecked;
+                    });
+                    return;
+                case RadioButton radioButton:
+                    Line(depth, "radio", (radioButton.IsChecked ? "(o) " : "( ) ") + Texts(radioButton) + Disabled(radioButton.IsEnabled), () =>
+                    {
+                        if (radioButton.IsEnabled) radioButton.IsChecked = true;
+                    });
+                    return;
+                case Picker picker:
+                    Line(depth, "picker", (picker.Title != null ? picker.Title + " = " : "") + Quote(picker.SelectedIndex >= 0 && picker.SelectedIndex < picker.Items.Count ? picker.Items[picker.SelectedIndex] : null) + Disabled(picker.IsEnabled),
+                        () => OpenPicker(picker));
+                    return;
+                case DatePicker datePicker:
+                    Line(depth, "date", datePicker.Date.ToString("yyyy-MM-dd") + Disabled(datePicker.IsEnabled), () => OpenDatePicker(datePicker), input =>
+                    {
+                        if (datePicker.IsEnabled && DateTime.TryParse(input, CultureInfo.InvariantCulture, DateTimeStyles.None, out var date)) datePicker.Date = date.Date;
+                    });
+                    return;
+                case TimePicker timePicker:
+                    Line(depth, "time", timePicker.Time.ToString(@"hh\:mm") + Disabled(timePicker.IsEnabled), null, input =>
+                    {
+                        if (timePicker.IsEnabled && TimeSpan.TryParse(input, CultureInfo.InvariantCulture, out var time)) timePicker.Time = time;
+                    });
+                    return;
+                case Stepper stepper:
+                    Line(depth, "stepper", stepper.Value.ToString(CultureInfo.InvariantCulture) + Disabled(stepper.IsEnabled), null, input =>
+                    {
+                        if (stepper.IsEnabled && double.TryParse(input, NumberStyles.Float, CultureInfo.InvariantCulture, out var value)) stepper.Value = value;
+                    });
+                    return;
+                case Slider slider:
+                    Line(depth, "slider", slider.Value.ToString(CultureInfo.InvariantCulture) + Disabled(slider.IsEnabled), null, input =>
+                    {
+                        if (slider.IsEnabled && double.TryParse(input, NumberStyles.Float, CultureInfo.InvariantCulture, out var value)) slider.Value = value;
+                    });
+                    return;
+                case ActivityIndicator indicator:
+                    if (indicator.IsRunning) Line(depth, "loading", null);
+                    return;
+                case ProgressBar progressBar:
+                    Line(depth, "progress", (progressBar.Progress * 100).ToString("0", CultureInfo.InvariantCulture) + "%");
+                    return;
+                case WebView webView:
+                    Line(depth, "web", webView.Source is UrlWebViewSource url ? url.Url : webView.Source is HtmlWebViewSource ? "(html)" : null);
+                    return;
+                case Image image:
+                    if (gesture != null) Line(depth, "image (tap)", Source(image.Source), tap);
+                    return;
+                case ListView listView:
+                    RenderListView(listView, depth);
+                    return;
+                case ItemsView itemsView:
+                    RenderItemsView(itemsView, depth);
+                    return;
+            }
+
+            var children = ((IElementController)element).LogicalChildren;
+            if (gesture != null)
+            {
+                Line(depth, "tap", Texts(element), gesture);
+                depth++;
+            }
+            foreach (var child in children.ToList())
+                Walk(child, depth, tap);
+        }
+
+        private static Action GestureTap(View view)
+        {
+            var recognizers = view.GestureRecognizers.OfType<TapGestureRecognizer>().ToList();
+            if (recognizers.Count == 0) return null;
+            return () =>
+            {
+                if (!view.IsEnabled) return;
+                foreach (var recognizer in recognizers)
+                    recognizer.SendTapped(view);
+            };
+        }
+
+        private void RenderListView(ListView listView, int depth)
+        {
+            var controller = (IListViewController)listView;
+            if (controller.HeaderElement != null) Walk(controller.HeaderElement, depth, null);
+            var items = ((ITemplatedItemsView<Cell>)listView).TemplatedItems;
+            if (listView.IsGroupingEnabled)
+            {
+                for (var group = 0; group < items.Count; group++)
+                {
+                    var groupItems = items.GetGroup(group);
+                    if (groupItems.HeaderContent != null) RenderCell(listView, groupItems.HeaderContent, depth, null);
+                    for (var index = 0; index < groupItems.Count; index++)
+                    {
+                        var cell = groupItems[index];
+                        var (g, i) = (group, index);
+                        RenderCell(listView, cell, depth, () => listView.NotifyRowTapped(g, i, cell));
+                    }
+                }
+            }
+            else
+            {
+                for (var index = 0; index < items.Count; index++)
+                {
+                    var cell = items[index];
+                    var i = index;
+                    RenderCell(listView, cell, depth, () => listView.NotifyRowTapped(i, cell));
+                }
+            }
+            if (items.Count == 0) Line(depth, "list", "(empty)");
+            if (controller.FooterElement != null) Walk(controller.FooterElement, depth, null);
+        }
+
+        private void RenderCell(ListView listView, Cell cell, int depth, Action rowTapped)
+        {
+            if (_appearedCells.Add(cell))
+                ((IListViewController)listView).SendCellAppearing(cell);
+            var tap = cell.IsEnabled ? rowTapped : null;
+            var selected = listView.SelectedItem != null && Equals(listView.SelectedItem, cell.BindingContext) ? " *" : "";
+            switch (cell)
+            {
+                case ViewCell viewCell:
+                    Line(depth, "item", Texts(viewCell.View) + selected, tap);
+                    if (viewCell.View != null) Walk(viewCell.View, depth + 1, tap);
+                    break;
+                case SwitchCell switchCell:
+                    Line(depth, "item", switchCell.Text + (switchCell.On ? " [on]" : " [off]"), () =>
+                    {
+                        if (switchCell.IsEnabled) switchCell.On = !switchCell.On;
+                    });
+                    break;
+                case EntryCell entryCell:
+                    Line(depth, "item", entryCell.Label + " " + Quote(entryCell.Text) + Hint(entryCell.Placeholder), tap, input => entryCell.Text = input);
+                    break;
+                case TextCell textCell:
+                    Line(depth, "item", textCell.Text + (string.IsNullOrEmpty(textCell.Detail) ? "" : " - " + textCell.Detail) + selected, tap);
+                    break;
+                default:
+                    Line(depth, "item", cell.BindingContext?.ToString() + selected, tap);
+                    break;
+            }
+        }
+
+        private void RenderItemsView(ItemsView itemsView, int depth)
+        {
+            var used = new Dictionary<object, View>(ReferenceEqualityComparer.Instance);
+            _itemViews.TryGetValue(itemsView, out var cache);
+            cache ??= new Dictionary<object, View>(ReferenceEqualityComparer.Instance);
+
+            View ViewFor(object item, DataTemplate template, object key)
+            {
+                if (!cache.TryGetValue(key, out var view))
+                {
+                    if (template is DataTemplateSelector selector) template = selector.SelectTemplate(item, itemsView);
+                    var content = template?.CreateContent();
+                    view = content as View ?? (content as ViewCell)?.View ?? new Label { Text = item?.ToString() };
+                    view.BindingContext = item;
+                    itemsView.AddLogicalChild(view);
+                }
+                used[key] = view;
+                return view;
+            }
+
+            void Extra(object value, DataTemplate template, object key)
+            {
+                if (value == null && template == null) return;
+                if (value is View view) Walk(view, depth, null);
+                else if (template != null) Walk(ViewFor(value, template, key), depth, null);
+                else Line(depth, "label", value.ToString());
+            }
+
+            var structured = itemsView as StructuredItemsView;
+            if (structured != null) Extra(structured.Header, structured.HeaderTemplate, "header");
+
+            var selectable = itemsView as SelectableItemsView;
+            var grouped = itemsView is GroupableItemsView groupable && groupable.IsGrouped;
+            var count = 0;
+            foreach (var entry in (itemsView.ItemsSource ?? Array.Empty<object>()).Cast<object>().ToList())
+            {
+                if (grouped)
+                {
+                    var groupView = (GroupableItemsView)itemsView;
+                    if (groupView.GroupHeaderTemplate != null) Walk(ViewFor(entry, groupView.GroupHeaderTemplate, entry), depth, null);
+                    foreach (var item in (entry as IEnumerable ?? Array.Empty<object>()).Cast<object>().ToList())
+                    {
+                        RenderItem(itemsView, selectable, item, ViewFor(item, itemsView.ItemTemplate, item ?? new object()), depth);
+                        count++;
+                    }
+                }
+                else
+                {
+                    RenderItem(itemsView, selectable, entry, ViewFor(entry, itemsView.ItemTemplate, entry ?? new object()), depth);
+                    count++;
+                }
+            }
+            if (count == 0)
+                Extra(itemsView.EmptyView ?? (itemsView.EmptyViewTemplate == null ? null : itemsView.BindingContext), itemsView.EmptyViewTemplate, "empty");
+            if (structured != null) Extra(structured.Footer, structured.FooterTemplate, "footer");
+
+            foreach (var stale in cache.Where(pair => !used.ContainsKey(pair.Key)).Select(pair => pair.Value))
+                itemsView.RemoveLogicalChild(stale);
+            _itemViews[itemsView] = used;
+
+            // Every item is on the (text) screen, so the end of the list has been reached.
+            if (itemsView.RemainingItemsThreshold >= 0 && count > 0
+                && (!_thresholdSentAt.TryGetValue(itemsView, out var sentAt) || sentAt != count))
+            {
+                _thresholdSentAt[itemsView] = count;
+                Device.BeginInvokeOnMainThread(itemsView.SendRemainingItemsThresholdReached);
+            }
+        }
+
+        private void RenderItem(ItemsView itemsView, SelectableItemsView selectable, object item, View view, int depth)
+        {
+            Action select = null;
+            var selected = false;
+            if (selectable != null && selectable.SelectionMode != SelectionMode.None)
+            {
+                if (selectable.SelectionMode == SelectionMode.Single)
+                {
+                    selected = Equals(selectable.SelectedItem, item);
+                    select = () => selectable.SelectedItem = item;
+                }
+                else
+                {
+                    selected = selectable.SelectedItems?.Contains(item) == true;
+                    select = () =>
+                    {
+                        var items = selectable.SelectedItems.ToList();
+                        if (!items.Remove(item)) items.Add(item);
+                        selectable.SelectedItems = items;
+                    };
+                }
+            }
+            if (!view.IsVisible) return;
+            Line(depth, "item", Texts(view) + (selected ? " *" : ""), select);
+            Walk(view, depth + 1, select);
+        }
+
+        /// <summary>The visible texts inside an element, for the line of a container.</summary>
+        private static string Texts(Element element)
+        {
+            var texts = new List<string>();
+            void Collect(Element e)
+            {
+                if (e == null || e is VisualElement v && !v.IsVisible) return;
+                switch (e)
+                {
+                    case Label label:
+                        var text = label.FormattedText != null ? label.FormattedText.ToString() : label.Text;
+                        if (!string.IsNullOrWhiteSpace(text)) texts.Add(text.Trim());
+                        return;
+                    case Button button:
+                        if (!string.IsNullOrWhiteSpace(button.Text)) texts.Add(button.Text.Trim());
+                        return;
+                    case InputView input:
+                        if (!string.IsNullOrWhiteSpace(input.Text)) texts.Add(input.Text.Trim());
+                        return;
+                    case ItemsView _:
+                    case ListView _:
+                        return;
+                }
+                foreach (var child in ((IElementController)e).LogicalChildren)
+                    Collect(child);
+            }
+            Collect(element);
+            var joined = string.Join(" | ", texts).Replace('\n', ' ');
+            return joined.Length > 100 ? joined.Substring(0, 97) + "..." : joined;
+        }
+
+        private static string Quote(string text) => "\"" + (text ?? "") + "\"";
+
+        private static string Hint(string placeholder) => string.IsNullOrEmpty(placeholder) ? "" : " (" + placeholder + ")";
+
+        private static string Disabled(bool enabled) => enabled ? "" : " (disabled)";
+
+        private static string Source(ImageSource source) => source switch
+        {
+            FileImageSource file => file.File,
+            UriImageSource uri => uri.Uri?.ToString(),
+            FontImageSource font => font.Glyph,
+            null => null,
+            _ => source.GetType().Name
+        };
+
+        // ---- Input ----
+
+        private void Focus(VisualElement element)
+        {
+            if (!element.IsEnabled || _focused == element) return;
+            _focused?.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
+            _focused = element;
+            element.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
+        }
+
+        private void Type(InputView input, string text)
+        {
+            if (!input.IsEnabled || input.IsReadOnly)
+            {
+                Console.WriteLine("[screen] that field takes no input");
+                return;
+            }
+            Focus(input);
+            if (input.MaxLength >= 0 && text.Length > input.MaxLength) text = text.Substring(0, input.MaxLength);
+            input.Text = text;
+        }
+
+        private static void OpenPicker(Picker picker)
+        {
+            if (!picker.IsEnabled) return;
+            var items = picker.Items.ToList();
+            var dialog = new AlertDialog
+            {
+                Title = picker.Title,
+                Items = items,
+                ItemChosen = index => picker.SelectedIndex = index,
+                NegativeText = "Cancel"
+            };
+            dialog.Show();
+        }
+
+        private static void OpenDatePicker(DatePicker datePicker)
+        {
+            if (!datePicker.IsEnabled) return;
+            var dialog = new AlertDialog { HasTextField = true, Text = datePicker.Date.ToString("yyyy-MM-dd"), Hint = "yyyy-MM-dd", PositiveText = "OK", NegativeText = "Cancel" };
+            dialog.PositiveClicked = () =>
+            {
+                if (DateTime.TryParse(dialog.Text, CultureInfo.InvariantCulture, DateTimeStyles.None, out var date)) datePicker.Date = date.Date;
+            };
+            dialog.Show();
+        }
+
+        // ---- Commands ----
+
+        public void Execute(string line)
+        {
+            var parts = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+            var command = parts[0].ToLowerInvariant();
+            if (command == "back")
+            {
+                Back();
+                return;
+            }
+            if ((command == "tap" || command == "type") && parts.Length >= 2 && int.TryParse(parts[1], out var number))
+            {
+                if (command == "tap")
+                {
+                    if (_taps.TryGetValue(number, out var tap)) tap();
+                    else Console.WriteLine($"[screen] nothing to tap at {number}");
+                }
+                else
+                {
+                    if (_inputs.TryGetValue(number, out var input)) input(parts.Length > 2 ? parts[2] : "");
+                    else Console.WriteLine($"[screen] {number} takes no text");
+                }
+                return;
+            }
+            Console.WriteLine("[screen] commands: tap N | type N text | back | quit");
+        }
+
+        private void Back()
+        {
+            var dialog = AlertDialog.Showing.LastOrDefault();
+            if (dialog != null)
+            {
+                dialog.Cancel();
+                return;
+            }
+            var toolkitPopup = PopupExtensions.OpenPopups.LastOrDefault();
+            if (toolkitPopup != null)
+            {
+                toolkitPopup.LightDismiss();
+                return;
+            }
+            var popupPage = PopupNavigation.Instance.PopupStack.LastOrDefault();
+            if (popupPage != null)
+            {
+                if (!popupPage.SendBackButtonPressed())
+                    _ = PopupNavigation.Instance.RemovePageAsync(popupPage);
+                return;
+            }
+            var top = TopPage;
+            var flyout = top == null ? null : Chain(top).OfType<FlyoutPage>().FirstOrDefault(f => f.IsPresented);
+            if (flyout != null)
+            {
+                flyout.IsPresented = false;
+                return;
+            }
+            var shell = top == null ? null : Chain(top).OfType<Shell>().FirstOrDefault(s => s.FlyoutIsPresented);
+            if (shell != null)
+            {
+                shell.FlyoutIsPresented = false;
+                return;
+            }
+            _activity.OnBackPressed();
+        }
+    }
+}
