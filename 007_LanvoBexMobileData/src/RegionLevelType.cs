@@ -13,6 +13,8 @@ namespace LanvoBex.Mobile.Data
         City = 2,
         District = 3,
         Town = 4,
-        Village = 5
+        Village = 5,
+        // Names the Core code uses.
+        County = District,
     }
 }

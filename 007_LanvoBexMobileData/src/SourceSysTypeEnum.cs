@@ -55,5 +55,20 @@ namespace LanvoBex.Mobile.Data
 
         [Description("益分销车销")]
         VanSale = 0b_100000000000000,
+
+        /// <summary>
+        /// 物流内部单据（上传后以服务端返回的状态为准）
+        /// </summary>
+        [Description("物流")]
+        InterLogistics = 0b_1000000000000,
+
+        /// <summary>
+        /// 未完成销退单
+        /// </summary>
+        [Description("未完成销退")]
+        IncompleteSales_Order = 0b_10000000000000,
+        // Names the Core code uses.
+        Mis = 0b_1000000000000000,
+        New = 0b_10000000000000000,
     }
 }

@@ -8,11 +8,11 @@ namespace LanvoBex.Mobile.Printer
         /// <summary>
         /// The printer became available.
         /// </summary>
-        Add,
+        Found,
 
         /// <summary>
         /// The printer is no longer available.
         /// </summary>
-        Remove,
+        Relieved,
     }
 }

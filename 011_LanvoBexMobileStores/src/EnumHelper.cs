@@ -68,5 +68,7 @@ namespace LanvoBex.Mobile.Stores
         Deleted = 3,
         Edit = Modified,
         Default = Unchanged,
+        // Names the Core code uses.
+        Update = Modified,
     }
 }

@@ -15,6 +15,7 @@ using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
+using Application = Xamarin.Forms.Application;
 
 namespace AndroidDevice
 {

@@ -26,6 +26,11 @@ namespace LanvoBex.Mobile.Data.Enums
         /// 拜访检查
         /// </summary>
         [Description("拜访检查")]
-        Visit = 4
+        Visit = 4,
+        /// <summary>
+        /// 活动检查（同 ActivityCheck）
+        /// </summary>
+        [Description("活动检查")]
+        Received = ActivityCheck,
     }
 }

@@ -11,5 +11,7 @@ public enum AppVersionNotifyType
     None = 0,
 
     [Description("弹窗")]
-    Popup = 1
+    Popup = 1,
+    // Names the Core code uses.
+    EveryTimeAfterEnterApp = Popup,
 }

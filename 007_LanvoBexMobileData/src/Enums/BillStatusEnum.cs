@@ -130,4 +130,10 @@ public enum BillStatusEnum
     CancelClose = 100,
         Cancel = Abolition,
         指派 = 25,
+    // Names the Core code uses.
+    WaitSend = 30,
+    Sent = 31,
+    Accepted = 32,
+    Gotten = 33,
+    Handled = 34,
 }

@@ -28,5 +28,18 @@ namespace LanvoBex.Mobile.Data.Enums
         Terminal = Cp,
         FreshMilk = 100000043,
         FreeBeverage = 100000044,
+        // Names the Core code uses.
+        FB = Fb,
+        Default = None,
+        消费品 = Cp,
+        餐饮 = Fb,
+        FoodBusiness = Fb,
+        Daliy = 100000045,
+        Baking = 100000046,
+        FinishedProduct = 100000047,
+        KAcustomer = 100000048,
+        MisControlCustomerMap = 100000049,
+        Pharmacy = 100000050,
+        BUSINESS_DELIVERY_PARTNER = 100000051,
     }
 }

@@ -12,5 +12,7 @@ namespace LanvoBex.Mobile.Data.Enums
         OnLine,
         Special,
         Dormancy = 5,
+        // Names the Core code uses.
+        Pharmacy = 6,
     }
 }

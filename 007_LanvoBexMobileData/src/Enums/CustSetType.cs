@@ -7,6 +7,9 @@ namespace LanvoBex.Mobile.Data.Enums
     {
         Company = 0,
         Region = 1,
-        None = 2
+        None = 2,
+        // Names the Core code uses.
+        Branch = Company,
+        City = Region,
     }
 }

@@ -38,5 +38,7 @@ namespace LanvoBex.Mobile.Data.Enums
         Churn = Loss,
         Customer = Cooperation,
         Norelated = UnCooperation,
+        // Names the Core code uses.
+        Incomplete = 10,
     }
 }

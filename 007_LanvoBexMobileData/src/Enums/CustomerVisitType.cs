@@ -20,6 +20,9 @@ namespace LanvoBex.Mobile.Data.Enums
 
         AccountManagerVisit = 3,
 
-        UserVisit = 4
+        UserVisit = 4,
+        // Names the Core code uses.
+        Activity = Active,
+        Default = All,
     }
 }

@@ -6,6 +6,9 @@ namespace LanvoBex.Mobile.Data.Enums
     public enum DalviTor
     {
         TypeCustomer = 1,
-        TypeTerminal = 2
+        TypeTerminal = 2,
+        // Names the Core code uses.
+        Twenty = 3,
+        Wework = 4,
     }
 }

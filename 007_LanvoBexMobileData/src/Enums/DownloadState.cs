@@ -31,5 +31,11 @@ namespace LanvoBex.Mobile.Data.Enums
         Completed = 5,
         Paused = Pause,
         Canceled = 6,
+        // Names the Core code uses.
+        NotStarted = Idle,
+        Finished = Completed,
+        PartialFail = Completed,
+        ErrorWhenIgnore = Completed,
+        Cancel = Canceled,
     }
 }

@@ -37,7 +37,9 @@ namespace LanvoBex.Mobile.Data.Enums
         /// <summary>
         /// 批发市场
         /// </summary>
-        WholesaleMarket = 8192
+        WholesaleMarket = 8192,
+        // Names the Core code uses.
+        BrisaRaSubCompanyEmpType = 6,
     }
 
     /// <summary>
@@ -60,6 +62,8 @@ namespace LanvoBex.Mobile.Data.Enums
         /// <summary>
         /// 产品销售员
         /// </summary>
-        ProductSalesStaff = 16384
+        ProductSalesStaff = 16384,
+        // Names the Core code uses.
+        Subsidiary = 512,
     }
 }

@@ -8,6 +8,8 @@ namespace LanvoBex.Mobile.Data.Enums
         /// <summary>
         /// 未知
         /// </summary>
-        Unkown = -1
+        Unkown = -1,
+        // Names the Core code uses.
+        MisControl = 1,
     }
 }

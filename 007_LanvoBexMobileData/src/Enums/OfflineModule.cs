@@ -28,5 +28,7 @@ namespace LanvoBex.Mobile.Data.Enums
         SaleOrder = Order,
         SedoOrder = Sedo,
         ActivityCheck = Activity,
+        // Names the Core code uses.
+        CustomerFamily = 5,
     }
 }

@@ -11,6 +11,21 @@ namespace LanvoBex.Mobile.Data.Enums
         VanTransfer = 3,
         VanTransferReturn = 4,
         SedoOrder=7,
-        SaleOrder=5
+        SaleOrder=5,
+        // Names the Core code uses.
+        Sedo = SedoOrder,
+        SalesBill = SedoOrder,
+        Order = SaleOrder,
+        SalesOrder = SaleOrder,
+        SO = SaleOrder,
+        销售订单 = SaleOrder,
+        MissSale = VanOrder,
+        VL = VanOrder,
+        退单 = 8,
+        SR = 退单,
+        SA = 9,
+        PrimarySales = 10,
+        Gift = 11,
+        MissingControlOrder = 12,
     }
 }

@@ -40,6 +40,18 @@ namespace LanvoBex.Mobile.Data.Enums
         /// 审批中止
         /// </summary>
         [Description("审批中止")]
-        Suspend = 4
+        Suspend = 4,
+
+        /// <summary>
+        /// 无需审批（同 Not）
+        /// </summary>
+        [Description("无需审批")]
+        NotNeed = Not,
+
+        /// <summary>
+        /// 审批中（同 Checking）
+        /// </summary>
+        [Description("审批中")]
+        Approving = Checking,
     }
 }

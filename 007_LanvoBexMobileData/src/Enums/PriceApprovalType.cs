@@ -16,6 +16,14 @@ namespace LanvoBex.Mobile.Data.Enums
         /// <summary>
         /// 废除
         /// </summary>
-        Abolition = 2
+        Abolition = 2,
+        /// <summary>
+        /// 无需审批（同 Null）
+        /// </summary>
+        NotNeed = Null,
+        /// <summary>
+        /// 指定审批人审批
+        /// </summary>
+        Manual = 3,
     }
 }

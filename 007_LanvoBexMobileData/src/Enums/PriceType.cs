@@ -28,5 +28,9 @@ namespace LanvoBex.Mobile.Data.Enums
         Promotion = 4, //促销价格
         Standard = None,
         NationSale = 5,
+        // Names the Core code uses.
+        CustomerPrice = Custom,
+        ItemSpecial = 6,
+        Offline = 7,
     }
 }

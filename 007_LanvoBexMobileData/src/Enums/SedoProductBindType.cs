@@ -35,5 +35,19 @@ namespace LanvoBex.Mobile.Data.Enums
         /// 全选
         /// </summary>
         All= Unset|Bind|Bound,
+        // Names the Core code uses.
+        Common = NoBind,
+        Add = 8,
+        Price = 16,
+        Relate = 32,
+        Specify = 64,
+        Single = 128,
+        Target = 256,
+        WithPackUnit = 512,
+        WithProduct = 1024,
+        OrderAndIssue = 2048,
+        PickToorder = 4096,
+        BatchOrSequence = 8192,
+        Barcode = 16384,
     }
 }

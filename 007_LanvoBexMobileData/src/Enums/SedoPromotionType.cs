@@ -18,6 +18,8 @@ namespace LanvoBex.Mobile.Data.Enums
         /// <summary>
         /// 满减
         /// </summary>
-        FullReduction = 2
+        FullReduction = 2,
+        // Names the Core code uses.
+        StockOrder = 3,
     }
 }

@@ -24,6 +24,8 @@ namespace LanvoBex.Mobile.Data.Enums
 
         HadReply = 4,
 
-        NoReply = 5
+        NoReply = 5,
+        // Names the Core code uses.
+        Replied = Replyed,
     }
 }

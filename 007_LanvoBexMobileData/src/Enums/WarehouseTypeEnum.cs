@@ -76,5 +76,7 @@ namespace LanvoBex.Mobile.Data.Enums
         VanSaleWarehouse = Vansale,
         DistributorWarehouse = Distributor,
         ShareWarehouse = 12,
+        // Names the Core code uses.
+        VanSales = Vansale,
     }
 }

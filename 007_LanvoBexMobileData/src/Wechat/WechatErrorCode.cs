@@ -7,6 +7,8 @@ namespace LanvoBex.Mobile.Data.Wechat
     {
         OK = 0,
         Common = -1,
-        UserCancel = -2, 
+        UserCancel = -2,
+        // Names the Core code uses.
+        Success = OK,
     }
 }

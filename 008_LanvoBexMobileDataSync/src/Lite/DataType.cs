@@ -8,6 +8,8 @@ namespace LanvoBex.Mobile.DataSync.Lite
         /// <summary>
         /// 拾取
         /// </summary>
-        RedCollect = 1
+        RedCollect = 1,
+        // Names the Core code uses.
+        Wage = 2,
     }
 }

@@ -3,7 +3,6 @@ using Android.Content;
 using Android.OS;
 using AndroidX.Activity.Result;
 using AndroidX.Activity.Result.Contract;
-using AndroidX.Core.App;
 using AndroidX.Core.Content;
 using AndroidX.Fragment.App;
 using AndroidX.Lifecycle;
@@ -265,7 +264,7 @@ namespace LanvoBex.Mobile.Printer.Droid
                         Helper._printers.TryRemove(item.Id, out _);
                     }
                     Helper._printers[item.Id] = item;
-                    Helper.PrinterChanged(item, PrinterChangeState.Add);
+                    Helper.PrinterChanged(item, PrinterChangeState.Found);
                 }
             }
 

@@ -421,7 +421,8 @@ namespace LanvoBex.Mobile.Stores.AppService
                 // ToList runs this lookup of the signed-in employee at once, over the whole
                 // unpaged table, before the paged query is built. Only the first match by SapCode
                 // is used.
-                var rlE = query.Where(o => o.SapCode == _appScaffold.GetOwnEmployeeId()).ToList().FirstOrDefault();
+                var ownEmployeeId = _appScaffold.GetOwnEmployeeId();
+                var rlE = query.Where(o => o.SapCode == ownEmployeeId).ToListAsync().Result.FirstOrDefault();
 
                 // For these LovValue codes the result is limited to one fixed employee inside the
                 // org filter, plus any explicitly listed ids. All other users get the org and id

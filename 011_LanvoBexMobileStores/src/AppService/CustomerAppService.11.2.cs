@@ -33,10 +33,10 @@ namespace LanvoBex.Mobile.Stores.AppService
             SQLiteConnectionExtension.Conn(conn =>
             {
                 // The incoming id is swapped for the latest id recorded for this customer under
-                // module B4 before anything is read. Every lookup below, including the Zalnotix
+                // the customer module before anything is read. Every lookup below, including the Zalnotix
                 // relation query that filters on customerId, therefore uses the remapped value
                 // rather than the one the caller passed.
-                customerId = _idAppService.GetLatestId(conn, customerId, OfflineModule.B4);
+                customerId = _idAppService.GetLatestId(conn, customerId, OfflineModule.Customer);
                 // A missing detail row means the customer has not been downloaded for offline use.
                 // The thrown message is meant for the user, not a silent null result.
                 var customerDetail = conn.GetEntity<CustomerCpDetailEntity>(customerId);

@@ -38,7 +38,7 @@ namespace LanvoBex.Mobile.Stores.AppService
             {
                 // This assigns a new list to the parameter, so the caller's list is left
                 // unchanged.
-                ids = ids.Select(id => _idAppService.GetLatestId(conn, id)).ToList();
+                ids = ids.Select(id => _idAppService.GetLatestId(conn, id, OfflineModule.Customer)).ToList();
                 var fbDatas = CustomerHelper.GetFbEntityPackage(conn, ids);
                 // When no packages are found, the result is an empty list rather than null.
                 if (fbDatas?.Count == 0)

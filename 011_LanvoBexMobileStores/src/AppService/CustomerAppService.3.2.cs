@@ -39,7 +39,7 @@ namespace LanvoBex.Mobile.Stores.AppService
             CustomerEntity customerEntity = await _customerService.GetEntityAsync(id);
             if (customerEntity == null)
             {
-                throw new LanvoBex.Mobile.Data.Exceptions.CaltaRo1Exception("未找到客户");
+                throw new CaltaRo1Exception("未找到客户");
             }
             return new CustomerForSelectDto
             {
@@ -78,7 +78,7 @@ namespace LanvoBex.Mobile.Stores.AppService
             Data.Models.Customer.CustomerCpDto result = null;
             await _dbContext.RunInTransactionAsync(conn =>
             {
-                result = _customerService.GetCpCustomerd(conn, customerId);
+                result = GetDetailNewByOffline_cp(customerId);
             });
             return result;
         }

@@ -16,6 +16,8 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
+using LanvoBex.Mobile.Stores.Models;
+using LanvoBex.Mobile.Data.Shared.Customer;
 
 namespace LanvoBex.Mobile.Stores.AppService
 {
@@ -250,7 +252,7 @@ namespace LanvoBex.Mobile.Stores.AppService
             // DalviTorClass is always NormalFb here, so IsDalviTorCust is always false after this
             // method. Conversion depends on that, because it reads IsDalviTorCust.Value.
             var dalviTorClass = DalviTorClassEnum.NormalFb;
-            updateDto.CustomerExt.DalviTorClass = dalviTorClass;
+            updateDto.CustomerExt.DalviTorClass = (DalviTor)dalviTorClass;
             if (dalviTorClass == DalviTorClassEnum.NormalFb)
             {
                 updateDto.CustomerExt.IsDalviTorCust = false;
@@ -300,7 +302,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                     CustChannelTypeId = dto.CustChannelTypeId,
                     CustTypeId = dto.CustTypeId,
                     BussLineId = 100000042L,
-                    SourceSysType = (int)SourceSysTypeConts.GartedorM,
+                    SourceSysType = (int)CustomerSourceTypeEnum.GartedorMobile,
                     Address = so?.Address,
                     Contactor = so?.CustContactor,
                     TelePhone = so?.ContactTel,
@@ -341,10 +343,10 @@ namespace LanvoBex.Mobile.Stores.AppService
                 }).ToList(),
                 CustomerDalviTorCustomerRels = dto.CustomerDalviTorCustomerRel?.Select(c => new CustomerDalviTorCustomerRelEntity
                 {
-                    Id = c.Id,
+                    Id = c.Id.GetValueOrDefault(),
                     CustId = dto.Id,
                     DalvitorCustId = c.DalviTorCustomerId,
-                    IsValid = c.IsValid,
+                    IsValid = c.IsValid.GetValueOrDefault(),
                     Remark = c.Remark,
                     DalvitorTierLevel = (int)c.DalviTorTierLevel,
                     SrcCustId = c.SrcCustomerInfo?.Id,
@@ -453,7 +455,7 @@ namespace LanvoBex.Mobile.Stores.AppService
 
             await _dbContext.RunInTransactionAsync(conn =>
             {
-                result = CustomerHelper.GetMobilePagedList(conn, condition);
+                result = _customerService.GetConsumerCustomerPage(conn, condition);
             });
 
             return result;

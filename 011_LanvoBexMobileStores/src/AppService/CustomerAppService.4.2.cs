@@ -14,6 +14,7 @@ using LanvoBex.Mobile.Stores.ORM;
 using LanvoBex.Mobile.Stores.Service;
 using SQLite;
 using Xamarin.Forms.Internals;
+using LanvoBex.Mobile.Stores.Query;
 
 namespace LanvoBex.Mobile.Stores.AppService
 {
@@ -44,10 +45,10 @@ namespace LanvoBex.Mobile.Stores.AppService
                 {
                     foreach (var key in keyValuePairs.Keys.ToList())
                     {
-                        // Each state has its own count query, run with the business line as its
-                        // only parameter.
+                        // Each state has its own count query, run with the business line and the
+                        // state as its parameters.
                         var sql = QueryCustomerCountSqlHelper.GetStatusCountSql(key);
-                        var count = conn.ExecuteScalar<int>(sql, bussLineId);
+                        var count = conn.ExecuteScalar<int>(sql, bussLineId, (int)key);
                         // The count becomes part of the display text, for example "活跃(12)". That
                         // text is then used as the result key.
                         keyValuePairs[key] = keyValuePairs[key] + $"({count})";

@@ -13,6 +13,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms.Internals;
+using LanvoBex.Mobile.Stores.Models.Excessive;
 
 namespace LanvoBex.Mobile.Stores.AppService
 {

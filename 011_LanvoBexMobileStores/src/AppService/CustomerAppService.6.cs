@@ -54,7 +54,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                     .ToDictionary(gm => gm.Key, gm => bussinessLineIdList.Where(b => gm.Value.Any(v => v.BussLineId == b.Id)));
 
                 #region 门店客户渠道类型
-                var customerChannelTypes = connection.GetCustomerChannelTypeBranchRelModel(appScaffold, bussLineIds: bussinessLineList);
+                var customerChannelTypes = connection.GetCustomerChannelTypeBranchRelModel(appScaffold, businessLineIdIds: bussinessLineList);
                 var customerChannelTypeIdList = customerChannelTypes.Select(x => x.CustomerChannelTypeId).Distinct().ToList();
                 var customerChannelTypeList = connection.GetEntitiesByIds<CustomerChannelTypeEntity>(customerChannelTypeIdList).ToList();
                 // Narrowed the same way, so types are read only for channel types that exist.

@@ -110,7 +110,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                         ExtProdlineName = p.ExtProdlineName,
                         ProdlineLable = p.ProdlineLable
                     }).ToList());
-                    var nextVisitTypeDict = _customerService.GetCustomerVisitDates(conn, custIds);
+                    var nextVisitTypeDict = _customerService.GetCustomerVisitDates(conn, custIds).ToDictionary(d => d.Key, d => ToNextVisitType(d.Value));
                     result.Items.ForEach(r =>
                     {
                         r.CustomerTypChannelType = custChannelTypeDictory.ContainsKey(r.CustChannelTypeId) ? custChannelTypeDictory[r.CustChannelTypeId] : "";
@@ -140,6 +140,25 @@ namespace LanvoBex.Mobile.Stores.AppService
             });
 
             return new Tuple<long, List<CustomerQueryRetDto>>(result.TotalCount, result.Items);
+        }
+
+        /// <summary>
+        /// 计划拜访日转为下次拜访类型：1今天 2明天 3后天，更晚的以日期描述
+        /// </summary>
+        private static (int type, string desc) ToNextVisitType(DateTime visitDate)
+        {
+            var days = (visitDate.Date - DateTime.Today).Days;
+            switch (days)
+            {
+                case 0:
+                    return (1, "今天");
+                case 1:
+                    return (2, "明天");
+                case 2:
+                    return (3, "后天");
+                default:
+                    return (days + 1, visitDate.ToString("MM-dd"));
+            }
         }
 
 

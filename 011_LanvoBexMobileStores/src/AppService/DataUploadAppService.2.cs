@@ -1,3 +1,4 @@
+using LanvoBex.Mobile.Data;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.SaleOrder;
@@ -181,7 +182,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                                 // status returned by the server. The source is compared with the
                                 // enum member's name as text. A reply without a status leaves the
                                 // local status as it is.
-                                if (entity.SourceSysTypeId == $"{EnumSourceSysType.InterLogistics}")
+                                if (entity.SourceSysTypeId == $"{SourceSysTypeEnum.InterLogistics}")
                                 {
                                     if (updateResult.StatusId.HasValue)
                                     {
@@ -230,7 +231,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                         }
                         else //相同则直接更新
                         {
-                            if (entity.SourceSysTypeId == $"{EnumSourceSysType.InterLogistics}")
+                            if (entity.SourceSysTypeId == $"{SourceSysTypeEnum.InterLogistics}")
                             {
                                 if (updateResult.StatusId.HasValue)
                                 {

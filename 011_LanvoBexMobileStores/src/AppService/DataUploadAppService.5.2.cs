@@ -213,10 +213,10 @@ namespace LanvoBex.Mobile.Stores.AppService
                         LocalCreateTime = entity.CreateTime,
                         LocalModifyTime = entity.ModifyTime
                     },
-                    PriceApprovalType = entity.PriceApprovalType,
+                    PriceApprovalType = (LanvoBex.Mobile.Data.Models.Sedo.PriceApprovalType)entity.PriceApprovalType,
                     PriceApprovalContent = entity.PriceApprovalContent,
                     PriceApprovalUserIds = entity.PriceApprovalUserIds,
-                    PriceApprovalStatus = entity.PriceApprovalStatus
+                    PriceApprovalStatus = (LanvoBex.Mobile.Data.Models.Sedo.PriceApprovalStatus)entity.PriceApprovalStatus
                 };
             }).ToList();
         }

@@ -237,7 +237,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                         // always has a reason.
                         entity.SetLocalUploadFailed(string.IsNullOrEmpty(first.Message) ? "未知的服务器错误" : first.Message);
                         //保存原因
-                        conn.Update(entity, recursive: false);
+                        conn.Update(entity);
                     }
                 }
             });

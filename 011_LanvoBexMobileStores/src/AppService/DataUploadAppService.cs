@@ -17,6 +17,7 @@ using LanvoBex.Mobile.Data.Shared.Customer;
 using LanvoBex.Mobile.Data.Models.BaseData;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Stores.AppService;
+using LanvoBex.Mobile.Stores.Models;
 
 namespace LanvoBex.Mobile.Stores.AppService
 {
@@ -80,7 +81,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                      var customerRels = e.CustomerDalviTorCustomerRels;
                      // Takes the first address of the customer address type. With none,
                      // AddressInfo.Address is sent as null.
-                     var address = customerAddress.FirstOrDefault(add => add.AddressType == (int)CustAddressType.Customer);
+                     var address = customerAddress.FirstOrDefault(add => add.AddressType == (int)CustomerAddressTypeEnum.ShopAddress);
                      //基础信息
                      var customerDetailDto = new CustomerDetailDto
                      {
@@ -200,7 +201,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                          IsChain = detail.IsChain,
                          AverageExpense = detail.AverageExpense,
                          BossName = detail.BossName,
-                         BussArea = (double?)detail.BussArea.GetValueOrDefault(),
+                         BussArea = (double)detail.BussArea.GetValueOrDefault(),
                          ChainId = detail.ChainId,
                          ChainName = detail.ChainName,
                          CustomerLable = detail.CustomerLable,

@@ -5,6 +5,7 @@ using LanvoBex.Mobile.Stores.Extensions;
 using LanvoBex.Mobile.Stores.ORM;
 using LanvoBex.Mobile.Stores.Service;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace LanvoBex.Mobile.Stores.AppService

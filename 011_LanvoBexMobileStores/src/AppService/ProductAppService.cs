@@ -805,7 +805,7 @@ namespace LanvoBex.Mobile.Stores.AppService
             if (orderId.HasValue)
             {
                 var order = await _sedoOrderService.GetEntityAsync(orderId.Value);
-                if (order != null && order.SourceSysTypeId == $"{(long)SysTypeEnum.IncompleteSales_Order}")
+                if (order != null && order.SourceSysTypeId == $"{(long)SourceSysTypeEnum.IncompleteSales_Order}")
                 {
                     //说明是未完成销退
                     var detail = await _sedoDetlService.GetEntitiesAsync(query =>

@@ -14,6 +14,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using PriceApprovalStatus = LanvoBex.Mobile.Data.Enums.PriceApprovalStatus;
+using PriceApprovalType = LanvoBex.Mobile.Data.Enums.PriceApprovalType;
 
 namespace LanvoBex.Mobile.Stores.AppService
 {
@@ -96,7 +98,7 @@ namespace LanvoBex.Mobile.Stores.AppService
             order.BillTypeSubName = billType?.Name;
             order.SettleCustId = await GetSettleCustIdAsync(dto.BussLineId, customer);
             order.CollectionAmount = dto.CollectionAmount;
-            order.PriceApprovalType = dto.PriceApprovalType;
+            order.PriceApprovalType = (LanvoBex.Mobile.Data.Enums.PriceApprovalType)dto.PriceApprovalType;
             order.PriceApprovalContent = dto.PriceApprovalContent;
             order.AogDate = dto.AogDate;
             order.Priority = dto.Priority;
@@ -186,8 +188,8 @@ namespace LanvoBex.Mobile.Stores.AppService
                     ProdPhotoUrl = product.PhotoPath,
                     ProdPhotoFullUrl = product.PhotoPathUrl,
                     UnitId = item.UnitId,
-                    UnitName = unit.Name,
-                    ChangeQty = unit.ChangeQty,
+                    UnitName = unit.UnitName,
+                    ChangeQty = unit.unitQty,
                     ItemTypeId = item.ItemTypeId,
                     WareHouseId = item.WareHouseId,
                     WareHouseName = warehouses?.FirstOrDefault(t => t.Id == item.WareHouseId)?.Name,

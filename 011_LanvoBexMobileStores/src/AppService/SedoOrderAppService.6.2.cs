@@ -1,4 +1,5 @@
 using LanvoBex.Mobile.Common;
+using LanvoBex.Mobile.Common.Enums;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.Inventory;
 using LanvoBex.Mobile.Data.Models.Product;
@@ -29,7 +30,7 @@ namespace LanvoBex.Mobile.Stores.AppService
         {
             // Starts as null and is set only by the database callback below.
             SeDoEditRetDto result = null;
-            SqliteHelper.Current.Submit(conn =>
+            SQLiteConnectionExtension.Conn(conn =>
             {
                 // Source type is stored as the enum's integer written as text, e.g. a value of 3
                 // is compared as "3".

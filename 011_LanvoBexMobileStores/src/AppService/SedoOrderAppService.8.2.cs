@@ -106,7 +106,7 @@ namespace LanvoBex.Mobile.Stores.AppService
             order.CreateUserName = dto.CreateUserName;
             order.CollectionAmount = dto.CollectionAmount;
 
-            order.PriceApprovalType = dto.PriceApprovalType;
+            order.PriceApprovalType = (LanvoBex.Mobile.Data.Enums.PriceApprovalType)dto.PriceApprovalType;
             order.PriceApprovalContent = dto.PriceApprovalContent;
             order.PriceApprovalUserIds = dto.PriceApprovalUserIds;
             order.AogDate = dto.AogDate;

@@ -420,7 +420,7 @@ namespace LanvoBex.Mobile.Stores.AppService
             if (custInfo != null)
             {
                 custInfo.ActivityStatus = activityStatus;
-                await _customerService.UpdateAsync(custInfo, updateContext: false);
+                await _customerService.UpdateAsync(custInfo, changeState: false);
             }
             #endregion
             return true;

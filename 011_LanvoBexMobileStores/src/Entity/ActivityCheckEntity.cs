@@ -166,7 +166,7 @@ namespace LanvoBex.Mobile.Stores.Entity
         /// </summary>
         public long UserCompanyId { get; set; }
 
-        public string AiStatus { get; set; }
+        public int AiStatus { get; set; }
 
         public SourceSysTypeEnum? SourceSysType { get; set; }
 

@@ -55,7 +55,7 @@ namespace LanvoBex.Mobile.Stores.Entity
         /// <summary>
         /// 标记为本地新增
         /// </summary>
-        public void SetLocalCreateState(bool defaultIsValid = true)
+        public BaseEntity<TKey> SetLocalCreateState(bool defaultIsValid = true)
         {
             // Only CreateTime is set here; ModifyTime keeps its default until the first local
             // update.
@@ -70,6 +70,7 @@ namespace LanvoBex.Mobile.Stores.Entity
             // LocalId keeps the id the row had when created on the device, so Id must be assigned
             // before this call.
             LocalId = Id;
+            return this;
         }
 
         /// <summary>

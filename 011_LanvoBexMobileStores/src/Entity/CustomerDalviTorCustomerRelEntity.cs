@@ -55,11 +55,11 @@ namespace LanvoBex.Mobile.Stores.Entity
 
         public string SrcCustCode { get; set; }
 
-        public long SrcCustId { get; set; }
+        public long? SrcCustId { get; set; }
 
         public string SrcCustName { get; set; }
 
-        public long SrcCustTypeId { get; set; }
+        public long? SrcCustTypeId { get; set; }
 
         public string SrcRegionFullName { get; set; }
 

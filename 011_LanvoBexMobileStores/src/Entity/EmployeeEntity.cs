@@ -130,5 +130,10 @@ namespace LanvoBex.Mobile.Stores.Entity
         public long SourceSysTypeId { get; set; }
 
         public string SapCode { get; set; }
+
+        /// <summary>
+        /// 员工岗位值编码
+        /// </summary>
+        public string LovValue { get; set; }
     }
 }

@@ -75,6 +75,22 @@ namespace LanvoBex.Mobile.Stores.Extensions
             return Convert.ToInt32(em);
         }
 
+        /// <summary>
+        /// 值是否在给定列表中
+        /// </summary>
+        public static bool In<T>(this T value, params T[] list)
+        {
+            return list != null && System.Array.IndexOf(list, value) >= 0;
+        }
+
+        /// <summary>
+        /// 用分隔符连接字符串集合
+        /// </summary>
+        public static string JoinAsString(this System.Collections.Generic.IEnumerable<string> source, string separator)
+        {
+            return string.Join(separator, source);
+        }
+
         public static bool IsNullOrWhiteSpace(this string str)
         {
             return string.IsNullOrWhiteSpace(str);

@@ -497,7 +497,7 @@ namespace LanvoBex.Mobile.Stores.Service
             // is.
             await DbContext.RunInTransactionAsync((conn) =>
             {
-                var successList = conn.GetEntitiesByIds(keys);
+                var successList = conn.GetEntitiesByIds<TKey, TEntity>(keys);
                 // A supplied action fully replaces the default marking as Uploaded.
                 if (action != null)
                 {

@@ -186,7 +186,7 @@ namespace LanvoBex.Mobile.Stores.Service
                     OilShelfNum = dto.OilShelfNum, // 油品货架数 
                     OilGroundPromotion = dto.OilGroundPromotion, // 油品地堆促销 
                     IndependentCheckstand = dto.IndependentCheckstand,
-                    SaleLineId = dto.SaleLineId, // 销售条线 
+                    SaleLineId = dto.SaleLineId.GetValueOrDefault(), // 销售条线 
                     CustomerSystemId = dto.CustomerSystemId, // 客户系统 
                     DeliveryAddress = dto.DeliveryAddress, // 送货地址 
                     DeliveryContactor = dto.DeliveryContactor, // 送货联系人 
@@ -542,7 +542,7 @@ namespace LanvoBex.Mobile.Stores.Service
                 customerCpDetail.OilShelfNum = dto.OilShelfNum;
                 customerCpDetail.OilGroundPromotion = dto.OilGroundPromotion;
                 customerCpDetail.IndependentCheckstand = dto.IndependentCheckstand;
-                customerCpDetail.SaleLineId = dto.SaleLineId;
+                customerCpDetail.SaleLineId = dto.SaleLineId.GetValueOrDefault();
                 customerCpDetail.CustomerSystemId = dto.CustomerSystemId;
                 customerCpDetail.DeliveryAddress = dto.DeliveryAddress;
                 customerCpDetail.DeliveryContactor = dto.DeliveryContactor;

@@ -51,7 +51,7 @@ namespace LanvoBex.Mobile.Stores.Service
                 return "";
             }
             var stockBalSql = "select ProdId from ic_stock_bal" +
-                $" where {nameof(StockBalanceEntity.CompanyId)}={companyId} " +
+                $" where {nameof(ICStockBalEntity.CompanyId)}={companyId} " +
                 $" and ic_stock_bal.ProdId={prod}.Id " +
                 $" and UsableQty >0 " +
                 $" and WarehouseId in ({string.Join(",", warehouseIds)})";

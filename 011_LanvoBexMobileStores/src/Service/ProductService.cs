@@ -875,7 +875,7 @@ namespace LanvoBex.Mobile.Stores.Service
             var sql = $"select {string.Join(",", selectFields)}" +
                       $" from product as {proName} join ic_stock_bal as {stockName} on {proName}.Id={stockName}.ProdId" +
                       $" left join prod_statistic as {prodStatistic} on {proName}.Id = {prodStatistic}.ProdId and {prodStatistic}.IsValid=1 " +
-                      $"{(condition.CompanyId > 0 ? $"and {prodStatistic}.{nameof(ProductCompanySedoCountEntity.CompanyId)}={condition.CompanyId} " : "")}" +
+                      $"{(condition.CompanyId > 0 ? $"and {prodStatistic}.{nameof(ProdStatisticEntity.CompanyId)}={condition.CompanyId} " : "")}" +
                       $"{whereInfo.Item1}" +
                       $" {orderBy}" +
                       $" LIMIT {size} OFFSET {(page - 1) * size}";
@@ -954,9 +954,9 @@ namespace LanvoBex.Mobile.Stores.Service
             var whereStockSql = GetExtraWhereSql(condition.FilterStock, product, condition.CompanyId, condition.WarehouseIds);
             var queryStr = "select " + string.Join(",", selectFields) + " from product as " + product +
                            (condition.CompanyId > 0 ?
-                           $" join company_product as {companyProduct} on {product}.{nameof(ProductEntity.Id)} ={companyProduct}.{nameof(ProductCompanySedoCountEntity.ProdId)} and {companyProduct}.{nameof(ProductCompanySedoCountEntity.CompanyId)}={condition.CompanyId} and {companyProduct}.{nameof(ProductCompanySedoCountEntity.IsValid)}=1 "
+                           $" join company_product as {companyProduct} on {product}.{nameof(ProductEntity.Id)} ={companyProduct}.{nameof(ProdStatisticEntity.ProdId)} and {companyProduct}.{nameof(ProdStatisticEntity.CompanyId)}={condition.CompanyId} and {companyProduct}.{nameof(ProdStatisticEntity.IsValid)}=1 "
                            : "") +
-                           $" left join prod_statistic as {prodStatistic} on {product}.{nameof(ProductEntity.Id)} = {prodStatistic}.ProdId and {prodStatistic}.{nameof(ProductCompanySedoCountEntity.IsValid)}=1 {(condition.CompanyId > 0 ? $"and {prodStatistic}.{nameof(ProductCompanySedoCountEntity.CompanyId)}={condition.CompanyId} " : "")}" +
+                           $" left join prod_statistic as {prodStatistic} on {product}.{nameof(ProductEntity.Id)} = {prodStatistic}.ProdId and {prodStatistic}.{nameof(ProdStatisticEntity.IsValid)}=1 {(condition.CompanyId > 0 ? $"and {prodStatistic}.{nameof(ProdStatisticEntity.CompanyId)}={condition.CompanyId} " : "")}" +
                            $" where {product}.IsForbidSale=0  " +
                            $"{whereStockSql}" +
                            $" group by " + string.Join(",", groupByFields) + " " + orderBy;

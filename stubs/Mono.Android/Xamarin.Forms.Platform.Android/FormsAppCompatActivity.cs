@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Xamarin.Forms.Platform.Android
 {
-    public class FormsAppCompatActivity : global::Android.App.Activity
+    public class FormsAppCompatActivity : global::AndroidX.Fragment.App.FragmentActivity
     {
         Application _application;
         bool _started;
@@ -14,7 +14,7 @@ namespace Xamarin.Forms.Platform.Android
         protected void LoadApplication(Application application)
         {
             _application = application ?? throw new ArgumentNullException(nameof(application));
-            Application.Current = application;
+            Xamarin.Forms.Application.Current = application;
         }
 
         protected override void OnStart()

@@ -81,7 +81,7 @@ namespace LanvoBex.Mobile.Core.DataSync.Down
             }
             // Keeps only records strictly between NotStarted and PartialFail, then orders them by
             // state, highest first, before restarting.
-            entities = entities.Where(entity => entity.DState > DownloadState.NotStarted && entity.DState < DownloadState.PartialFail).ToList();
+            entities = entities.Where(entity => entity.DState > LanvoBex.Mobile.Data.Enums.DownloadState.NotStarted && entity.DState < LanvoBex.Mobile.Data.Enums.DownloadState.PartialFail).ToList();
             entities.Sort((x, y) => (int) (y.DState - x.DState));
             foreach (var item in entities)
             {
@@ -174,7 +174,7 @@ namespace LanvoBex.Mobile.Core.DataSync.Down
         {
             return await _recordService.CountAsync(query => {
                 // Cancelled and partially failed records also count as downloaded data.
-                return query.Where(d => d.DState == DownloadState.Finished || d.DState == DownloadState.ErrorWhenIgnore || d.DState == DownloadState.PartialFail || d.DState == DownloadState.Cancel);
+                return query.Where(d => d.DState == LanvoBex.Mobile.Data.Enums.DownloadState.Finished || d.DState == LanvoBex.Mobile.Data.Enums.DownloadState.ErrorWhenIgnore || d.DState == LanvoBex.Mobile.Data.Enums.DownloadState.PartialFail || d.DState == LanvoBex.Mobile.Data.Enums.DownloadState.Cancel);
             }) > 0;
         }
         public async Task ClearByAsync(string regionFullPath = null, long orgId = 0)
@@ -229,7 +229,7 @@ namespace LanvoBex.Mobile.Core.DataSync.Down
             {
                 // Finish and partial failure are final states, so the handler detaches itself and
                 // the key is freed for a new download.
-                if (e.DownloadState == DownloadState.Finished || e.DownloadState == DownloadState.PartialFail)
+                if (e.DownloadState == LanvoBex.Mobile.Data.Enums.DownloadState.Finished || e.DownloadState == LanvoBex.Mobile.Data.Enums.DownloadState.PartialFail)
                 {
                     downloadManager.ExtraEventHandler -= extraEventHandler;
                     DownloadingList.Remove(param);
@@ -307,12 +307,12 @@ namespace LanvoBex.Mobile.Core.DataSync.Down
             && !string.Equals(item.Key.RegionFullPath, regionFullPath) && !item.Key.RegionFullPath.StartsWith(cityPath));
         }
 
-        public Task<List<CustomerDownloadRecordEntity>> IsConflictDownloadingAsync(Param param, params DownloadState[] checkState)
+        public Task<List<CustomerDownloadRecordEntity>> IsConflictDownloadingAsync(Param param, params LanvoBex.Mobile.Data.Enums.DownloadState[] checkState)
         {
             return _recordService.IsConflictDownloadingAsync(param.RegionFullPath, param.OrgId ?? 0, checkState);
         }
 
-        public async Task<List<CustomerDownloadRecordDto>> GetDownloadRecordListAsync(params DownloadState[] checkState)
+        public async Task<List<CustomerDownloadRecordDto>> GetDownloadRecordListAsync(params LanvoBex.Mobile.Data.Enums.DownloadState[] checkState)
         {
             return await _recordService.GetDownloadRecordListAsync(checkState);
         }
@@ -405,7 +405,7 @@ namespace LanvoBex.Mobile.Core.DataSync.Down
 
     public class SyncCustomerStateEvent : ExtraEvent
     {
-        public SyncCustomerStateEvent(DownloadState downloadState, long? orgId, string regionFullPath, long downloadCount, long totalCount, float progress, string orgName, string regionName)
+        public SyncCustomerStateEvent(LanvoBex.Mobile.Data.Enums.DownloadState downloadState, long? orgId, string regionFullPath, long downloadCount, long totalCount, float progress, string orgName, string regionName)
         {
             DownloadState = downloadState;
             // A positive organisation id marks the event as a branch download, otherwise as a city
@@ -420,7 +420,7 @@ namespace LanvoBex.Mobile.Core.DataSync.Down
             CityName = regionName;
         }
 
-        public DownloadState DownloadState { get; }
+        public LanvoBex.Mobile.Data.Enums.DownloadState DownloadState { get; }
 
         public CustSetType DownloadType { get; }
 
@@ -456,7 +456,7 @@ namespace LanvoBex.Mobile.Core.DataSync.Down
         /// <summary>
         /// An event that covers every record, with no organisation or region and zero counts.
         /// </summary>
-        public static SyncCustomerStateEvent All(DownloadState downloadState)
+        public static SyncCustomerStateEvent All(LanvoBex.Mobile.Data.Enums.DownloadState downloadState)
         {
             return new SyncCustomerStateEvent(downloadState, default(long?), null, 0, 0, 0, null, null)
             {

@@ -33,6 +33,25 @@ namespace LanvoBex.Mobile.Data.Models.Customer
         /// <summary>
         ///     CP标准渠道客户
         /// </summary>
-        CpStandardCustomer
+        CpStandardCustomer,
+        // Names the Core code uses.
+        Terminal = TerminalCustomer,
+        Normal = TerminalCustomer,
+        Subsidiary = SubsidiaryCustomer,
+        SubCustomer = SubsidiaryCustomer,
+        DalviTor = DalviTorTerminal,
+        Unknown = -1,
+        NONE = Unknown,
+        Customer = 100,
+        VipCustomer = 101,
+        Restaurant = 102,
+        ConsummerCustomer = 103,
+        Business = 104,
+        ServiceProvider = 105,
+        CpHospital = 106,
+        Pharmacy = 107,
+        PharmacyChain = 108,
+        Online = 109,
+        MisGoods = 110,
     }
 }

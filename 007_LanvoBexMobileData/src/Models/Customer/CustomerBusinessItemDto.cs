@@ -43,9 +43,9 @@ namespace LanvoBex.Mobile.Data.Models.Customer
 
         public bool IsShBusinessHairItem { get; set; }
 
-        public string LicenseNoPre { get; set; }
+        public List<string> LicenseNoPre { get; set; }
 
-        public string LicenseType { get; set; }
+        public List<string> LicenseType { get; set; }
 
         public long ProdId { get; set; }
 

@@ -48,6 +48,6 @@ namespace LanvoBex.Mobile.Data.Models.Customer
 
         public string BranchName { get; set; }
 
-        public string CustomerChannelTypeList { get; set; }
+        public List<CustomerChannelTypeModel> CustomerChannelTypeList { get; set; }
     }
 }

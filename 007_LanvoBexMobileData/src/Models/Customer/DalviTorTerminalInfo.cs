@@ -30,8 +30,8 @@ namespace LanvoBex.Mobile.Data.Models.Customer
 
         public long DalviTorCustomerId { get; set; }
 
-        public string DalviTorTierLevel { get; set; }
+        public int DalviTorTierLevel { get; set; }
 
-        public string SrcCustomerInfo { get; set; }
+        public DalviTorSrcCustomerInfo SrcCustomerInfo { get; set; }
     }
 }

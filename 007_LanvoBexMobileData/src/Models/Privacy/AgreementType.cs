@@ -26,6 +26,8 @@ namespace LanvoBex.Mobile.Data.Models.Privacy
         /// 第三方SDK情况说明
         /// </summary>
         [Description("第三方SDK情况说明")]
-        ThirdPartySDK
+        ThirdPartySDK,
+        // Names the Core code uses.
+        PrivacyPolicy = Privacy,
     }
 }

@@ -39,5 +39,11 @@ namespace LanvoBex.Mobile.Data.Models.Product
         Min = MinUnit,
         MiniUnit = MinUnit,
         SmallUnit = MinUnit,
+        // Names the Core code uses.
+        AuxiliaryUnit = AuxUnit,
+        MasterUnit = BaseUnit,
+        StorageUnit = BaseUnit,
+        Small = MinUnit,
+        Weight = WgtUnit,
     }
 }

@@ -64,5 +64,7 @@ namespace LanvoBex.Mobile.Data.Models.Questionnaire
         Picture = Image,
         JudgingQuestion = 8,
         ScoreJudgingQuestion = 9,
+        // Names the Core code uses.
+        拍照 = Image,
     }
 }

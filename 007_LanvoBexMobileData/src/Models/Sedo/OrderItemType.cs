@@ -78,5 +78,18 @@ namespace LanvoBex.Mobile.Data.Models.Sedo
         SmallTool = 23,
         PurchaseBillProduct = 24,
         PurchaseBillSmallTool = 25,
+        // Names the Core code uses.
+        None = All,
+        OnlyProduct = OnlyPick,
+        Product = Bill,
+        Products = Bill,
+        BargainArrival = 26,
+        Distribution = 27,
+        NonSalableVehicleRestitution = 28,
+        Obsolete = 29,
+        ObsoleteRestitution = 30,
+        SetMenu = 31,
+        StockTransferProduct = 32,
+        VanTransfer = 33,
     }
 }

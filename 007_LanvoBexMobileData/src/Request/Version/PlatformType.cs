@@ -7,6 +7,11 @@ namespace LanvoBex.Mobile.Data.Request.Version
     {
         UNKNOWN = 0,
         Android = 1,
-        iOS = 2
+        iOS = 2,
+        // Names the Core code uses.
+        Default = UNKNOWN,
+        PlatformAndorid = Android,
+        PlatformIOS = iOS,
+        Ios = iOS,
     }
 }

@@ -17,6 +17,24 @@ namespace LanvoBex.Mobile.Data.Shared.Customer
         /// 送货联系人
         /// </summary>
         DeliveryContact = 2,
-        FactoryAddress = 3,
+        /// <summary>
+        /// 工厂地址（与门店主地址同为地址类型 1）
+        /// </summary>
+        FactoryAddress = 1,
+        /// <summary>
+        /// 门店主地址（地址类型 1，即 CustomerAddressTypeEnum.ShopAddress）
+        /// </summary>
+        StorePrimary = 1,
+        /// <summary>
+        /// 门店邮寄地址（地址类型 3，联系人地址）
+        /// </summary>
+        StoreMailing = 3,
+        // Names the Core code uses.
+        DefaultContact = MainContact,
+        Delivery = DeliveryContact,
+        Store = StorePrimary,
+        OtherContact = 4,
+        Owner = 5,
+        CustomerRegisterAddress = 6,
     }
 }

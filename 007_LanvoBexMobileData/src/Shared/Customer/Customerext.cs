@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace LanvoBex.Mobile.Data.Shared.Customer
 {
@@ -209,13 +210,13 @@ namespace LanvoBex.Mobile.Data.Shared.Customer
         /// </summary>
         public string UnAssRemark { get; set; }
 
-        public string BillingInfo { get; set; }
+        public CustomerBillingInfo BillingInfo { get; set; }
 
         public string ClienteleType { get; set; }
 
         public string ExcelNConfirmState { get; set; }
 
-        public string IntentScope { get; set; }
+        public List<string> IntentScope { get; set; }
 
         public string LatestRbtMethod { get; set; }
 

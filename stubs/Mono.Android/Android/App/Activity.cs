@@ -10,6 +10,8 @@ namespace Android.App
     {
         public bool IsFinishing { get; private set; }
 
+        public Application Application => (Application)Application.Context;
+
         /// <summary>Raised when the activity finishes, so the system can take it down.</summary>
         internal event EventHandler Finishing;
 

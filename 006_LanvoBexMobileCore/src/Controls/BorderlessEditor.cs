@@ -1,0 +1,37 @@
+using Xamarin.Forms;
+
+namespace LanvoBex.Mobile.Core.Controls
+{
+    /// <summary>
+    /// Editor drawn without the platform underline, with padding, a line limit and text gravity.
+    /// </summary>
+    public class BorderlessEditor : Editor
+    {
+        public static readonly BindableProperty PaddingProperty =
+            BindableProperty.Create(nameof(Padding), typeof(Thickness), typeof(BorderlessEditor), default(Thickness));
+
+        public static readonly BindableProperty MaxLinesProperty =
+            BindableProperty.Create(nameof(MaxLines), typeof(int), typeof(BorderlessEditor), -1);
+
+        public static readonly BindableProperty TextGravityProperty =
+            BindableProperty.Create(nameof(TextGravity), typeof(Gravity), typeof(BorderlessEditor), default(Gravity));
+
+        public Thickness Padding
+        {
+            get => (Thickness)GetValue(PaddingProperty);
+            set => SetValue(PaddingProperty, value);
+        }
+
+        public int MaxLines
+        {
+            get => (int)GetValue(MaxLinesProperty);
+            set => SetValue(MaxLinesProperty, value);
+        }
+
+        public Gravity TextGravity
+        {
+            get => (Gravity)GetValue(TextGravityProperty);
+            set => SetValue(TextGravityProperty, value);
+        }
+    }
+}

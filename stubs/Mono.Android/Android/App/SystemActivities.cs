@@ -1,0 +1,76 @@
+// Stand-in for the system's own screens that an app starts for a result: the permission prompt and the prompt to
+// turn Bluetooth on. Each shows a dialog (Android.App.AlertDialog, answered on the text screen) and hands the
+// answer back. The permissions granted are kept for as long as the app runs.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Android.Bluetooth;
+using Android.Content;
+
+namespace Android.App
+{
+    internal static class SystemActivities
+    {
+        private static readonly object GrantsLock = new object();
+        private static readonly HashSet<string> Granted = new HashSet<string>();
+
+        internal static bool IsGranted(string permission)
+        {
+            lock (GrantsLock) return Granted.Contains(permission);
+        }
+
+        /// <summary>Asks the user for the permissions not yet granted; done gets, for each permission, whether it is
+        /// granted (Permission values).</summary>
+        internal static void RequestPermissions(string[] permissions, Action<int[]> done)
+        {
+            int[] Results() => permissions.Select(p => IsGranted(p) ? (int)Android.Content.PM.Permission.Granted : (int)Android.Content.PM.Permission.Denied).ToArray();
+            var asked = permissions.Where(p => !IsGranted(p)).Distinct().ToArray();
+            if (asked.Length == 0)
+            {
+                done(Results());
+                return;
+            }
+            var dialog = new AlertDialog
+            {
+                Message = "Allow the app to use " + string.Join(", ", asked.Select(p => p.Substring(p.LastIndexOf('.') + 1))) + "?",
+                PositiveText = "Allow",
+                NegativeText = "Don't allow"
+            };
+            dialog.PositiveClicked = () =>
+            {
+                lock (GrantsLock) Granted.UnionWith(asked);
+                done(Results());
+            };
+            dialog.NegativeClicked = () => done(Results());
+            dialog.Cancelled = () => done(Results());
+            dialog.Show();
+        }
+
+        /// <summary>Starts the system screen that handles the intent; done gets its result code and data.</summary>
+        internal static void StartActivityForResult(Intent intent, Action<Result, Intent> done)
+        {
+            if (intent?.Action != BluetoothAdapter.ActionRequestEnable)
+                throw new InvalidOperationException("No Activity found to handle Intent { act=" + intent?.Action + " }");
+            var adapter = BluetoothAdapter.DefaultAdapter;
+            if (adapter.IsEnabled)
+            {
+                done(Result.Ok, null);
+                return;
+            }
+            var dialog = new AlertDialog
+            {
+                Message = "An app wants to turn on Bluetooth.",
+                PositiveText = "Allow",
+                NegativeText = "Deny"
+            };
+            dialog.PositiveClicked = () =>
+            {
+                adapter.IsEnabled = true;
+                done(Result.Ok, null);
+            };
+            dialog.NegativeClicked = () => done(Result.Canceled, null);
+            dialog.Cancelled = () => done(Result.Canceled, null);
+            dialog.Show();
+        }
+    }
+}

@@ -1,0 +1,58 @@
+// Stand-in for AndroidX.Fragment.App.FragmentActivity: an activity with a lifecycle that others can observe and
+// with activity-result launchers.
+using Android.OS;
+using AndroidX.Activity.Result;
+using AndroidX.Activity.Result.Contract;
+using AndroidX.Lifecycle;
+
+namespace AndroidX.Fragment.App
+{
+    public class FragmentActivity : global::Android.App.Activity, ILifecycleOwner
+    {
+        public FragmentActivity()
+        {
+            Lifecycle = new global::AndroidX.Lifecycle.Lifecycle(this);
+        }
+
+        public global::AndroidX.Lifecycle.Lifecycle Lifecycle { get; }
+
+        public ActivityResultLauncher RegisterForActivityResult(ActivityResultContract contract, IActivityResultCallback callback) =>
+            new ContractLauncher(this, contract, callback);
+
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            Lifecycle.HandleLifecycleEvent(global::AndroidX.Lifecycle.Lifecycle.Event.OnCreate);
+        }
+
+        protected override void OnStart()
+        {
+            base.OnStart();
+            Lifecycle.HandleLifecycleEvent(global::AndroidX.Lifecycle.Lifecycle.Event.OnStart);
+        }
+
+        protected override void OnResume()
+        {
+            base.OnResume();
+            Lifecycle.HandleLifecycleEvent(global::AndroidX.Lifecycle.Lifecycle.Event.OnResume);
+        }
+
+        protected override void OnPause()
+        {
+            Lifecycle.HandleLifecycleEvent(global::AndroidX.Lifecycle.Lifecycle.Event.OnPause);
+            base.OnPause();
+        }
+
+        protected override void OnStop()
+        {
+            Lifecycle.HandleLifecycleEvent(global::AndroidX.Lifecycle.Lifecycle.Event.OnStop);
+            base.OnStop();
+        }
+
+        protected override void OnDestroy()
+        {
+            Lifecycle.HandleLifecycleEvent(global::AndroidX.Lifecycle.Lifecycle.Event.OnDestroy);
+            base.OnDestroy();
+        }
+    }
+}
