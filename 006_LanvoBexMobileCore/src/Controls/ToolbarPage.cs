@@ -21,7 +21,7 @@ namespace LanvoBex.Mobile.Core.Controls
 
         public ToolbarPage()
         {
-            _toolbar = new BaseToolbar { BackgroundColor = Color.White };
+            _toolbar = new BaseToolbar { BackgroundColor = Color.White, BackCommand = new Command(OnBackButtonClick) };
             _toolbar.SetBinding(BaseToolbar.ToolBarTitleProperty, new Binding(nameof(Title), source: this));
             _root = new Grid
             {
@@ -51,6 +51,12 @@ namespace LanvoBex.Mobile.Core.Controls
         }
 
         private View _subContent;
+
+        /// <summary>The toolbar's back button; pops the page.</summary>
+        public virtual async void OnBackButtonClick()
+        {
+            await Helpers.NavigationHelper.PopPageAsync();
+        }
 
         private void UpdateSubContent(View view)
         {

@@ -14,7 +14,7 @@ namespace LanvoBex.Mobile.Core.Views
         public DistributionWebPage(WebViewSource source, string title = null, CookieCollection cookies = null, Action backCallback = null, 
             Dictionary<string, object> parameters = null) : base(source, title, cookies, backCallback, parameters, true)
         {
-            WebContentV1ew.IsToolbarVisible = false;
+            WebContentView.IsToolbarVisible = false;
         }
 
         protected override void LoadUrlAndCookies(WebViewSource source, CookieCollection cookies = null, bool appendToken = true, bool tokenBearer = true)
@@ -22,7 +22,7 @@ namespace LanvoBex.Mobile.Core.Views
             // The caller's tokenBearer value is always replaced with false, so the token goes only
             // with the address and never as a bearer header; source, cookies and appendToken pass
             // through unchanged.
-            WebContentV1ew.LoadUrlAndCookies(source, cookies, appendToken, false);
+            WebContentView.LoadUrlAndCookies(source, cookies, appendToken, false);
         }
 
         protected override WebContentViewModel GenerateViewModel(Dictionary<string, object> parameters)

@@ -33,62 +33,6 @@ namespace LanvoBex.Mobile.Stores.AppService
             return await _sedoOrderService.GetStateCountAsync(EntityState.Added);
         }
 
-        private async Task<List<SeDoCreateOrUpdateDto>> GetSenoOrderCreateOrUpdateDtos(List<SedoOrderEntity> orderList,bool isCreated)
-        {
-            var orderIds = orderList.Select(r => r.Id).ToList();
-
-            var detailList =
-                await _sedoOrderService.BaseOrderDetailService.GetEntitiesAsync(query =>
-                    query.Where(r => orderIds.Contains(r.BillId)));
-
-            var detailDict = detailList.GroupBy(r => r.BillId).ToDictionary(r => r.Key, p => p.ToList());
-
-            var createList = new List<SeDoCreateOrUpdateDto>();
-
-            foreach (var sedoOrderEntity in orderList)
-            {
-                var item = SeDoCreateOrUpdateDto.Convert(sedoOrderEntity);
-                if (detailDict.TryGetValue(sedoOrderEntity.Id, out var dts))
-                {
-                    item.DetailList = dts.Select(r => new SeDoOrderDetailDto
-                    {
-                        Amount = r.Amount,
-                        ProductId = r.ProductId,
-                        Qty = r.Qty,
-                        SaleOrderId = r.SaleOrderId,
-                        SaleOrderDetailId = r.SaleOrderDetailId
-                    }).ToList();
-                }
-
-                // An order without detail rows is sent with an empty list, never null.
-                if (item.DetailList == null)
-                {
-                    item.DetailList = new List<SeDoOrderDetailDto>();
-                }
-                
-                // The shop location is always the customer coordinates already on the DTO.
-                item.ShopLocationX = item.CustomerX;
-                item.ShopLocationY = item.CustomerY;
-                // Delivery person and date come from the ext row when one exists. Otherwise the
-                // values set by Convert stay.
-                var extEntity = _sedoExtAppService.FindEntityByBillId(sedoOrderEntity.Id);
-                if (extEntity != null)
-                {
-                    item.DeliveryPersonId = extEntity.DeliveryPersonId;
-                    item.DeliveryDate = extEntity.DeliveryDate;
-                }
-                if (isCreated)
-                {
-                    // Create uploads send Id 0. The local id stays on the entity until the reply's
-                    // server id replaces it in UploadSedoOrderSucceedAsync.
-                    item.Id = 0;
-                }
-                createList.Add(item);
-            }
-
-            return createList;
-        }
-
         public async Task<int> QueryUpdateSedoUploadCountAsync()
         {
             return await _sedoOrderService.GetStateCountAsync(EntityState.Modified);

@@ -201,14 +201,9 @@ namespace LanvoBex.Mobile.Stores.AppService
 
             void ConnAction(SQLiteConnection conn)
             {
-                var entity = _sedoOrderDraftService.GetDraftAsync(conn, condition.CustomerId,
-                    condition.DistributorId);
-                // A missing draft or one with no stored data gives null. Otherwise the stored JSON
-                // is deserialized back into the edit DTO.
-                if (entity?.DraftData != null)
-                    result = JsonConvert.DeserializeObject<SeDoEditRetDto>(entity.DraftData);
-                else
-                    result = null;
+                // The draft is rebuilt from its stored header and detail rows. A missing draft
+                // throws DataNotFoundException.
+                result = GetDraftInfo(condition);
             }
 
             // The read runs inside a transaction on the shared context, and the result is captured

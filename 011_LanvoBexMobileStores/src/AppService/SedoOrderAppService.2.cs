@@ -86,7 +86,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                     DocType = x.DocType,
                     IsLock = x.IsLock,
                     ProdId = x.ProdId,
-                    Price = x.Price.ToString(),
+                    Price = (double)x.Price,
                     Qty = x.Qty,
                     SaleModeEnum = -1,
                     IsShBusinessHairItem = false,

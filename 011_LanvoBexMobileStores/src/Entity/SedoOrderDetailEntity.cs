@@ -256,5 +256,25 @@ namespace LanvoBex.Mobile.Stores.Entity
         public bool? IsSelectedGift { get; set; }
 
         public int Status { get; set; }
+
+        /// <summary>
+        /// 单据类型
+        /// </summary>
+        public string DocType { get; set; }
+
+        /// <summary>
+        /// 是否锁定
+        /// </summary>
+        public bool IsLock { get; set; }
+
+        /// <summary>
+        /// 数量
+        /// </summary>
+        public decimal Qty { get; set; }
+
+        /// <summary>
+        /// 销售模式
+        /// </summary>
+        public int? SaleMode { get; set; }
     }
 }

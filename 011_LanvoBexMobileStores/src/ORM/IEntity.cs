@@ -5,7 +5,7 @@ namespace LanvoBex.Mobile.Stores.ORM
     /// <summary>
     /// Minimal entity contract: a settable Id of the key type.
     /// </summary>
-    public partial interface IEntity<TKey>
+    public interface IEntity<TKey>
     {
         [PrimaryKey, AutoIncrement]
         TKey Id { get; set; }

@@ -4,19 +4,21 @@ using SQLite;
 
 namespace LanvoBex.Mobile.Stores.ORM
 {
-    public partial interface IEntity<TKey>
+    public interface IEntity<TKey>
     {
+        TKey Id { get; set; }
     }
 
-    public partial interface IRepositoryService
+    public interface IRepositoryService
     {
+        DbContextBase DbContext { get; }
     }
 
     /// <summary>
     /// The new() constraint lets the store build entities itself when it reads rows back from a
     /// query.
     /// </summary>
-    public partial interface IRepository<TKey, TEntity> where TEntity : IEntity<TKey>, new()
+    public interface IRepository<TKey, TEntity> where TEntity : IEntity<TKey>, new()
     {
         Task CreateAsync(TEntity entity);
         Task CreateAsync(IList<TEntity> entities);

@@ -41,7 +41,7 @@ namespace Android.Bluetooth
                 if (Volatile.Read(ref _discovery) != discovery) return;
                 var found = new Intent(BluetoothDevice.ActionFound);
                 found.Extras[BluetoothDevice.ExtraDevice] = BluetoothDevice.Printer();
-                Context.SendBroadcast(found);
+                Context.DeliverBroadcast(found);
                 if (Volatile.Read(ref _discovery) == discovery) IsDiscovering = false;
             });
             return true;

@@ -35,7 +35,7 @@ namespace Android.Content
 
         /// <summary>The system sends a broadcast: each receiver whose filter matches hears it on the main thread
         /// (at once where the device runs no main looper).</summary>
-        internal static void SendBroadcast(Intent intent)
+        internal static void DeliverBroadcast(Intent intent)
         {
             (BroadcastReceiver Receiver, IntentFilter Filter, Context Context)[] targets;
             lock (ReceiversLock) targets = Receivers.Where(r => r.Filter.Matches(intent)).ToArray();
