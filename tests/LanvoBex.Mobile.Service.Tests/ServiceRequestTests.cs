@@ -34,6 +34,7 @@ namespace LanvoBex.Mobile.Service.Tests
             LocalServer.Answer(200, reply);
             await call();
             var seen = LocalServer.Last;
+            Assert.True(seen != null, group);
             Assert.Equal(method, seen.Method);
             Assert.StartsWith(pathStart, seen.PathAndQuery);
             if (bodyPart != null) Assert.Contains(bodyPart, seen.Body);
@@ -80,7 +81,7 @@ namespace LanvoBex.Mobile.Service.Tests
         [Fact]
         public async Task Device_binding_check_sends_the_token_as_bearer_and_hides_failures()
         {
-            LocalServer.Answer(200, "{\"Status\":1,\"Message\":\"ok\"}");
+            LocalServer.Answer(200, "{\"Status\":1,\"ErrMsg\":\"ok\"}");
             var result = await new AccountService().CheckDeviceBindingAsync("dev1", "tok");
             Assert.Equal("Bearer tok", LocalServer.Last.Headers["Authorization"]);
             Assert.Equal(Tuple.Create(1, "ok"), result);

@@ -1,24 +1,26 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using LanvoBex.Mobile;
 using LanvoBex.Mobile.Data.Enums;
+using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Visit;
-using LanvoBex.Mobile.Stores;
+using LanvoBex.Mobile.Data.Request.Customer;
+using LanvoBex.Mobile.Data.Request.Customer.Cp;
 using LanvoBex.Mobile.Stores.AppService;
 using LanvoBex.Mobile.Stores.Entity;
-using LanvoBex.Mobile.Stores.ORM;
 using LanvoBex.Mobile.Stores.Service;
 using Xunit;
 
 namespace LanvoBex.Mobile.Stores.Tests
 {
     /// <summary>
-    /// The local store on a real SQLite file in a temp folder, as the app opens it through StoreRoom.
+    /// The local store on a real SQLite file in a temp folder, opened through StoreRoom as the app does.
     /// </summary>
     public class StoreTests : IDisposable
     {
+        private const long CpBusinessLine = 100000041L;
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "stores-tests-" + Guid.NewGuid().ToString("N"));
 
         public StoreTests()
@@ -34,30 +36,44 @@ namespace LanvoBex.Mobile.Stores.Tests
         }
 
         [Fact]
-        public async Task Customer_saved_locally_reads_back_as_an_unuploaded_add()
+        public async Task Customer_created_offline_reads_back_and_waits_for_upload()
         {
-            var service = StoreRoom.Default.GetService<CustomerService>();
-            await service.CreateAsync(new CustomerEntity { Id = 501, Name = "东门粮油店", Code = "C501" });
+            var db = StoreRoom.Default.DbContext;
+            await db.InsertAsync(new BranchEntity { Id = 11, Name = "东区户头", DistributorContractId = 21, DistributorId = 31, CompanyId = 1, IsValid = true });
+            await db.InsertAsync(new DistributorContractEntity { Id = 21, IsValid = true });
+            await db.InsertAsync(new RegionEntity { Id = 41, IsValid = true });
 
-            var stored = await service.GetEntityAsync(501L);
+            var created = await StoreRoom.Default.GetService<CustomerAppService>().CreateAsync(new CustomerCpCreateDto
+            {
+                Name = "东门粮油店",
+                BranchId = 11,
+                RegionId = 41,
+                CustomerEmployeesRels = new List<CustomerEmployeeRelDto>(),
+                CustomerPhotos = new List<CustomerPhotoDto>(),
+                CustAddress = new List<CustomerAddressDto>(),
+            });
 
+            var stored = await StoreRoom.Default.GetService<CustomerService>().GetEntityAsync(created.Id);
             Assert.Equal("东门粮油店", stored.Name);
+            Assert.Equal(31, stored.DistributorId);
             Assert.Equal(EntityState.Added, stored.State);
             Assert.Equal(UploadedState.NotUpload, stored.UploadState);
+            Assert.Equal(1, await StoreRoom.Default.GetService<DataUploadAppService>().QueryCreateCpCustomerUploadCountAsync());
         }
 
         [Theory]
-        [InlineData(1, new long[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 })]
-        [InlineData(3, new long[] { 21, 22, 23 })]
-        public async Task Paged_query_returns_the_page_and_the_total(int pageIndex, long[] expectedIds)
+        [InlineData(1, new long[] { 23, 22, 21, 20, 19, 18, 17, 16, 15, 14 })]
+        [InlineData(3, new long[] { 3, 2, 1 })]
+        public async Task Customer_list_returns_the_page_and_the_total(int pageNum, long[] expectedIds)
         {
-            var service = StoreRoom.Default.GetService<RegionService>();
-            await service.CreateAsync(Enumerable.Range(1, 23).Select(i => new RegionEntity { Id = i }).ToList());
+            await StoreRoom.Default.DbContext.InsertAllAsync(Enumerable.Range(1, 23)
+                .Select(i => new CustomerEntity { Id = i, Name = "客户" + i, BussLineId = CpBusinessLine, IsValid = true }));
 
-            EntitySet<RegionEntity> page = await service.GetEntitySetAsync(q => q.OrderBy(r => r.Id), new PageQuery { PageIndex = pageIndex, PageSize = 10 });
+            var page = await StoreRoom.Default.GetService<CustomerAppService>()
+                .QueryCpCustomerListAsync(new ListQueryCondition { PageNum = pageNum, PageSize = 10 });
 
-            Assert.Equal(23, page.TotalRecords);
-            Assert.Equal(expectedIds, page.Entities.Select(r => r.Id).ToArray());
+            Assert.Equal(23, page.TotalCount);
+            Assert.Equal(expectedIds, page.Items.Select(r => r.Id).ToArray());
         }
 
         [Fact]

@@ -70,11 +70,13 @@ namespace LanvoBex.Mobile.Data.Enums
         /// so each must match the stored code.
         /// </summary>
         B2B=1059,
-        CG = 1301,
-        GY = 1302,
-        SXS = 1303,
-        BLL = 1304,
-        NCS = 1305,
+        // Short names used by the product market filter (ProductService): each one maps to the
+        // market flag of the matching customer type above.
+        CG = WholesaleMarket,
+        GY = GrainOilShop,
+        SXS = FreshShop,
+        BLL = ConvenienceShop,
+        NCS = FarmersMarket,
         Dealer = 1306,
         CustomerDefined = 1307,
     }

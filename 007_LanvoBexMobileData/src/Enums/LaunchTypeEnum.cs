@@ -44,9 +44,15 @@ namespace LanvoBex.Mobile.Data.Enums
         ToCustType = 5,
         Anonymous = 6,
         Force = 7,
-        HouseAndStore = 8,
-        InHouse = 9,
-        InStore = 10,
+        // 到人到店: the submit check applies both the user and the store target (ToAll).
+        [Description("到人到店")]
+        HouseAndStore = ToAll,
+        // 到人: the submit check (CheckToUser) applies the user target (ToUser).
+        [Description("到人")]
+        InHouse = ToUser,
+        // 到店: the submit check (CheckToCust) applies the store target (ToCust).
+        [Description("到店")]
+        InStore = ToCust,
         QrCode = 11,
         Random = 12,
     }

@@ -294,8 +294,8 @@ namespace LanvoBex.Mobile.Stores.AppService
 
         public async Task<SaleOrderEditRetDto> GetSaleOrderDraftInfo(BillDraftQueryDto dto)
         {
-            var custId = dto.CustId > 0 ? dto.CustId : dto.CustomerId;
-            var distributorId = dto.DistributorId > 0 ? dto.DistributorId : dto.DistributionId;
+            var custId = dto.CustId;
+            var distributorId = dto.DistributionId;
             var draft = await _saleOrderDraftService.GetEntityAsync(query => query
                 .Where(t => t.CustId == custId)
                 .WhereIf(distributorId > 0, t => t.DistributorId == distributorId)

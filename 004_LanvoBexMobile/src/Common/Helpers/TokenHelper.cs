@@ -19,6 +19,27 @@ namespace LanvoBex.Mobile.Common.Helpers
             return sub != null && long.TryParse(sub.ToString(), out var id) ? id : 0L;
         }
 
+        /// <summary>
+        /// 令牌的签发时间（iat 声明，本地时间）；令牌为空或无此声明时返回 null
+        /// </summary>
+        public static DateTime? GetIssueTime(string token)
+        {
+            var iat = ReadPayload(token)?["iat"];
+            return iat != null && long.TryParse(iat.ToString(), out var seconds)
+                ? DateTimeOffset.FromUnixTimeSeconds(seconds).LocalDateTime
+                : (DateTime?)null;
+        }
+
+        /// <summary>
+        /// 令牌可解析且未过期（exp 声明晚于现在）时为 true
+        /// </summary>
+        public static bool Validate(string token)
+        {
+            var exp = ReadPayload(token)?["exp"];
+            return exp != null && long.TryParse(exp.ToString(), out var seconds)
+                   && DateTimeOffset.FromUnixTimeSeconds(seconds) > DateTimeOffset.UtcNow;
+        }
+
         private static JObject ReadPayload(string token)
         {
             if (string.IsNullOrEmpty(token))

@@ -8,6 +8,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Acr.UserDialogs;
+using LanvoBex.Mobile.Core.Controls.Land;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Services;
 using Xamarin.Forms;
@@ -18,7 +19,7 @@ namespace LanvoBex.Mobile.Core
     /// Base of the view models: property change, busy state, dialogs, services, the signed-in
     /// user, the page's life cycle and the back/commit commands.
     /// </summary>
-    public abstract class ViewModelBase : NotificationObject, IDisposable
+    public abstract class ViewModelBase : NotificationObject, IDisposable, ILandDetailPageControl
     {
         private readonly Subject<Unit> _lifeSubject = new Subject<Unit>();
         private int _locked;
@@ -26,7 +27,7 @@ namespace LanvoBex.Mobile.Core
         private bool _isBusy;
 
         /// <summary>Raised when a detail page opened from this view model is left.</summary>
-        public event EventHandler DetailPagePoped;
+        public event EventHandler<EventArgs> DetailPagePoped;
 
         public IUserDialogs DialogService => UserDialogs.Instance;
 
@@ -136,7 +137,7 @@ namespace LanvoBex.Mobile.Core
         }
 
         /// <summary>Raises DetailPagePoped; true when someone handled it.</summary>
-        protected bool SendDetailPagePoped()
+        public bool SendDetailPagePoped()
         {
             var handler = DetailPagePoped;
             if (handler == null) return false;

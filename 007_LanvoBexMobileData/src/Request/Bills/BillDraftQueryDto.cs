@@ -21,9 +21,5 @@ namespace LanvoBex.Mobile.Data.Request.Bills
         /// </summary>
         public SourceSysTypeEnum? SourceType { get; set; }
         public long? ChannelTypeId { get; set; }
-
-        public long CustomerId { get; set; }
-
-        public long DistributorId { get; set; }
     }
 }

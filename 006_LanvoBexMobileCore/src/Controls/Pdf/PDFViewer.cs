@@ -1,0 +1,52 @@
+using System;
+using Xamarin.Forms;
+
+namespace LanvoBex.Mobile.Core.Controls.Pdf
+{
+    public class LoadResultArgs : EventArgs
+    {
+        public LoadResultArgs(LoadResultStatus status, string message = null)
+        {
+            Status = status;
+            Message = message;
+        }
+
+        public LoadResultStatus Status { get; }
+
+        public string Message { get; }
+    }
+
+    /// <summary>
+    /// Shows the PDF document at PdfUri in the web view and reports when it is loaded.
+    /// </summary>
+    public class PDFViewer : ContentView
+    {
+        public static readonly BindableProperty PdfUriProperty =
+            BindableProperty.Create(nameof(PdfUri), typeof(Uri), typeof(PDFViewer), null,
+                propertyChanged: (bindable, oldValue, newValue) => ((PDFViewer)bindable).Load((Uri)newValue));
+
+        private readonly WebView _webView;
+
+        public event EventHandler<LoadResultArgs> PdfLoaded;
+
+        public PDFViewer()
+        {
+            _webView = new WebView { VerticalOptions = LayoutOptions.FillAndExpand, HorizontalOptions = LayoutOptions.FillAndExpand };
+            _webView.Navigated += (sender, args) =>
+                PdfLoaded?.Invoke(this, new LoadResultArgs(args.Result == WebNavigationResult.Success ? LoadResultStatus.Success : LoadResultStatus.Error, args.Url));
+            Content = _webView;
+        }
+
+        public Uri PdfUri
+        {
+            get => (Uri)GetValue(PdfUriProperty);
+            set => SetValue(PdfUriProperty, value);
+        }
+
+        private void Load(Uri uri)
+        {
+            if (uri == null) return;
+            _webView.Source = new UrlWebViewSource { Url = uri.ToString() };
+        }
+    }
+}

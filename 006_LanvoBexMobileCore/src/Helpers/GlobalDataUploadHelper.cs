@@ -1,0 +1,90 @@
+using System;
+using System.Threading.Tasks;
+using LanvoBex.Mobile.Core.DataSync.Down;
+using LanvoBex.Mobile.Core.DataSync.Up;
+using LanvoBex.Mobile.DataSync.Lite;
+
+namespace LanvoBex.Mobile.Core.Helpers
+{
+    /// <summary>
+    /// Uploads the data kept offline (customers, visits, orders, checks, questionnaires) in the
+    /// background, one run at a time, and reports progress, results and the outcome.
+    /// </summary>
+    public class GlobalDataUploadHelper
+    {
+        private static readonly Lazy<GlobalDataUploadHelper> _instance = new Lazy<GlobalDataUploadHelper>(() => new GlobalDataUploadHelper());
+        private readonly object _locker = new object();
+
+        public static GlobalDataUploadHelper Instance => _instance.Value;
+
+        public bool IsUploading { get; private set; }
+
+        public event EventHandler Completed;
+
+        public event EventHandler<SyncUploadEventArg> UploadProgressChanged;
+
+        public event EventHandler<SyncException> Failed;
+
+        /// <summary>What the server answered for the uploaded data, by data type.</summary>
+        public event EventHandler<UploadResultEventArgs> UploadResultChanged;
+
+        public void Run()
+        {
+            lock (_locker)
+            {
+                if (IsUploading) return;
+                IsUploading = true;
+            }
+            _ = Task.Run(RunAsync);
+        }
+
+        private async Task RunAsync()
+        {
+            var manager = new SyncUploadAllManager();
+            manager.SyncProgressChanged += OnProgressChanged;
+            manager.SyncUploadResult += OnUploadResult;
+            SyncException error = null;
+            try
+            {
+                await manager.ExecuteAsync();
+            }
+            catch (SyncException exception)
+            {
+                error = exception;
+            }
+            catch (Exception exception)
+            {
+                error = new SyncException(exception.Message, exception);
+            }
+            finally
+            {
+                manager.SyncProgressChanged -= OnProgressChanged;
+                manager.SyncUploadResult -= OnUploadResult;
+                lock (_locker)
+                {
+                    IsUploading = false;
+                }
+            }
+
+            if (error == null)
+            {
+                Completed?.Invoke(this, EventArgs.Empty);
+            }
+            else
+            {
+                error.Track();
+                Failed?.Invoke(this, error);
+            }
+        }
+
+        private void OnProgressChanged(object sender, ProgressEventArgs e)
+        {
+            UploadProgressChanged?.Invoke(this, new SyncUploadEventArg(e.Progress));
+        }
+
+        private void OnUploadResult(object sender, UploadResultEventArgs e)
+        {
+            UploadResultChanged?.Invoke(this, e);
+        }
+    }
+}
