@@ -1,3 +1,5 @@
+using LanvoBex.Mobile.Core.Services;
+
 namespace LanvoBex.Mobile.Core
 {
     /// <summary>

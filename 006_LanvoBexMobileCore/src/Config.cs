@@ -1,4 +1,5 @@
 using LanvoBex.Mobile.Data.Enums;
+using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Data.Models.Common;
 
 namespace LanvoBex.Mobile.Core

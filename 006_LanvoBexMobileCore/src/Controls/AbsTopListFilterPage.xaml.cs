@@ -1,6 +1,7 @@
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using LanvoBex.Mobile.Core.Views.Base;
 
 namespace LanvoBex.Mobile.Core.Controls
 {

@@ -4,6 +4,7 @@ using System.Windows.Input;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using LanvoBex.Mobile.Core.Views.Base;
 
 namespace LanvoBex.Mobile.Core.Controls
 {

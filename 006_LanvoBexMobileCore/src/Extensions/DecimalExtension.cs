@@ -10,7 +10,7 @@ namespace LanvoBex.Mobile.Core.Extensions
         /// </summary>
         /// <param name="stock">输入值</param>
         /// <param name="round">四舍五入</param>
-        public static decimal StockTrim(this decimal stock, bool round)
+        public static decimal StockTrim(this decimal stock, bool round = false)
         {
             // The multiplier is 10 to the power of QuantityDecimalLength. With a length of 2 it is
             // 100, so 1.239 becomes 123.9, is truncated to 123 and ends as 1.23. Negative values

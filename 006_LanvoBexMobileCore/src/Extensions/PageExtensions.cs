@@ -6,9 +6,9 @@ namespace LanvoBex.Mobile.Core.Extensions
 {
     public static class PageExtensions
     {
-        public static void HideNavigationBar(this Page page)
+        public static void HideNavigationBar(this Xamarin.Forms.Page page)
         {
-            NavigationPage.SetHasNavigationBar(page, false);
+            Xamarin.Forms.NavigationPage.SetHasNavigationBar(page, false);
             page.On<Xamarin.Forms.PlatformConfiguration.iOS>().SetUseSafeArea(true);
 
             // fix ios10.3 ios10.3.2

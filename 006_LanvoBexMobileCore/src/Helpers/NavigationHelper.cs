@@ -620,6 +620,9 @@ namespace LanvoBex.Mobile.Core.Helpers
 			return PopPopupAsync(animated);
 		}
 
+		public static Task PushPopupAsync(this PopupPage page, bool animated = true)
+			=> PushPopupAsync<PopupPage>(page, animated);
+
 		#endregion
 
 		#region 显示窗口

@@ -18,7 +18,7 @@ namespace LanvoBex.Mobile.Core.Jobs
     [AutomaticUpdateJob("BaseDataAutomaticUpdate", Interval = 5, DelayMinutes = 5)]
     public class BaseDataAutomaticUpdateJob : IJob
     {
-        public async Task Execute(IJobExecutionContext context)
+        public async ValueTask Execute(IJobExecutionContext context, System.Threading.CancellationToken cancellationToken)
         {
             // Skips the run offline or without a sign-in token; the next scheduled run tries
             // again.
@@ -35,7 +35,7 @@ namespace LanvoBex.Mobile.Core.Jobs
             // Errors are tracked and swallowed so the job stays scheduled.
             try
             {
-                await ExecuteAsync(context.CancellationToken);
+                await ExecuteAsync(cancellationToken);
             }
             catch (System.Exception e)
             {

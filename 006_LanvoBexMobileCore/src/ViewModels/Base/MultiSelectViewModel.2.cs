@@ -3,7 +3,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Base
     /// <summary>
     /// Contract for a picker page that may allow several selections.
     /// </summary>
-    public interface MultiSelectViewModel
+    public partial interface MultiSelectViewModel
     {
         /// <summary>
         /// True when several items may be selected at once.

@@ -14,7 +14,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Base
     /// <summary>
     /// Non-generic marker so code can recognise these view models without knowing Dto.
     /// </summary>
-    public interface MultiSelectViewModel
+    public partial interface MultiSelectViewModel
     {
     }
 

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using LanvoBex.Mobile.Core.Controls;
 using Xamarin.Forms;
+using LanvoBex.Mobile.Core.Views.Base;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Common
 {

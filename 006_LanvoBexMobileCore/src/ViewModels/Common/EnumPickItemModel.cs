@@ -1,5 +1,6 @@
 using System;
 using Xamarin.CommunityToolkit.ObjectModel;
+using LanvoBex.Mobile.Data;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Common
 {

@@ -5,6 +5,7 @@ using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
 using LanvoBex.Mobile.Data.Models.Privacy;
 using LanvoBex.Mobile.Service.Interfaces;
+using LanvoBex.Mobile.Core.Helpers;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Common
 {

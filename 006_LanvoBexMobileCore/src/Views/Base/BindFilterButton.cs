@@ -10,9 +10,9 @@ namespace LanvoBex.Mobile.Core.Views.Base
             // The context is this control's own Model, so the bindings below read IsSelected, Text
             // and SelectedCommand from that item.
             SetBinding(BindingContextProperty, new Binding("Model", source: this));
-            SetBinding(IsSelectedProperty, "IsSelected");
-            SetBinding(TextProperty, "Text");
-            SetBinding(CommandProperty, "SelectedCommand");
+            this.SetBinding(IsSelectedProperty, "IsSelected");
+            this.SetBinding(TextProperty, "Text");
+            this.SetBinding(CommandProperty, "SelectedCommand");
 
         }
 

@@ -14,7 +14,6 @@ namespace LanvoBex.Mobile.Core.Views.Common
     /// <summary>
     /// 报销提示
     /// </summary>
-    [XamlFilePath("Views\\Common\\ReimbursementAlertView.xaml")]
     public partial class ReimbursementAlertView : PopupPage
     {
         public ReimbursementAlertViewModel _viewModel;

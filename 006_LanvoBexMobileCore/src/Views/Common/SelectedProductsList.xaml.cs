@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Common
 {
-    [XamlFilePath("Views/Common/SelectedProductsList.xaml")]
     public partial class SelectedProductsList : PopupPage
     {
         private readonly SelectedProductViewModel _viewModel;

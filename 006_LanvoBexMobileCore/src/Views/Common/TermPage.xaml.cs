@@ -2,6 +2,7 @@ using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Data.Models.Privacy;
 using Xamarin.Forms.Xaml;
+using LanvoBex.Mobile.Data;
 
 namespace LanvoBex.Mobile.Core.Views.Common
 {

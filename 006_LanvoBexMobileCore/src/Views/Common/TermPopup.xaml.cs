@@ -11,7 +11,6 @@ using Xamarin.CommunityToolkit.Extensions;
 
 namespace LanvoBex.Mobile.Core.Views.Common
 {
-    [XamlFilePath("Views/Common/TermPopup.xaml")]
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TermPopup : PopupPage
     {
