@@ -24,13 +24,18 @@ namespace LanvoBex.Mobile.Core
         internal const string AwsS3Region = "cn-northwest-1";
 
         /// <summary>
+        /// Set LANVOBEX_GATEWAY to one base URL to point all three gateways at another host.
+        /// </summary>
+        private static readonly string GatewayOverride = System.Environment.GetEnvironmentVariable("LANVOBEX_GATEWAY");
+
+        /// <summary>
         /// Each gateway name maps to its host; the HOST fields below read this once at type load.
         /// </summary>
         private static readonly Dictionary<string, string> Gateways = new Dictionary<string, string>
         {
-            {GATEWAY_NAME_SSO, "https://api.salesapp.example"},
-            {GATEWAY_NAME_GARTEDOR, "https://api.salesapp.example"},
-            {GATEWAY_NAME_FILE, "https://api.salesapp.example"}
+            {GATEWAY_NAME_SSO, GatewayOverride ?? "https://api.salesapp.example"},
+            {GATEWAY_NAME_GARTEDOR, GatewayOverride ?? "https://api.salesapp.example"},
+            {GATEWAY_NAME_FILE, GatewayOverride ?? "https://api.salesapp.example"}
         };
 
 
@@ -82,6 +87,35 @@ namespace LanvoBex.Mobile.Core
         public static readonly string CustomerSalesVolume = $"{HTML_PATH}/customerSaleAnalysis";
         public static readonly string ProductSalesVolume = $"{HTML_PATH}/productSalesAnalysis";
         public static readonly string PersonalSalesVolume = $"{HTML_PATH}/salesmanSalesAnalysis";
+        public static readonly string AIOrderPageUrl = $"{HTML_PATH}/aiOrder";
+        public static readonly string ProductListPageUrl = $"{HTML_PATH}/product/list";
+        public static readonly string LocalProductListPageUrl = $"{ConvertPathToLocalUri("product")}#/product/list";
+        /// <summary>
+        /// Callers append "&Opt=" and the query as JSON.
+        /// </summary>
+        public static readonly string BillsStatement = $"{HTML_PATH}/billsStatement?isApp=1";
+        public static readonly string CreateVisitRoute = $"{HTML_PATH}/visitRoute/create";
+        public static readonly string FbStdCustListUrl = $"{HTML_PATH}/fbStdCustomer/list";
+        public static readonly string ParticipateMotivationCenter = $"{HTML_PATH}/motivationCenter";
+        public static readonly string ReimburseUrl = $"{HTML_PATH}/reimburse";
+        /// <summary>
+        /// Callers append the page, e.g. "/index?id=..." or "/edit/index?id=...".
+        /// </summary>
+        public static readonly string SubsidiaryPageUrl = $"{DISTRIBUTION_WEB_URL}{DISTRIBUTION_PATH}/subsidiary";
+        public static readonly string TRSSourcePageUrl = $"{DISTRIBUTION_WEB_URL}{DISTRIBUTION_PATH}/trsSource/index";
+
+        /// <summary>
+        /// Online customer service page for the signed-in user.
+        /// </summary>
+        public static string GenerateVelmevioCustServiceUrl()
+        {
+            return $"{HTML_PATH}/custService?token={Services.PreferenceService.Token}";
+        }
+
+        public static string GetFbSedoDetailUrl(long sedoId, string tenantId)
+        {
+            return $"{HTML_PATH}/fbSedo/detail?id={sedoId}&tenantId={tenantId}";
+        }
         /// <summary>
         /// These page URLs use the hash router base, so the path after the # selects the page.
         /// </summary>

@@ -21,6 +21,11 @@ namespace LanvoBex.Mobile.Core
         public const string DES_KEY = "<DESKEY>";
         public const string CameraAbsloutePhotoPath = "temp";
 
+        /// <summary>
+        /// 人民币符号，金额文字前用
+        /// </summary>
+        public const string RMB = "￥";
+
         public const string StockFormatter = "#0.####";
         public const int PhotoCompressionQuality = 50;
 

@@ -13,7 +13,7 @@ namespace LanvoBex.Mobile.Core
     /// </summary>
     public static class DialogExtensions
     {
-        public static IDisposable Toast(this IUserDialogs dialog, string message, ToastPosition position,
+        public static IDisposable Toast(this IUserDialogs dialog, string message, ToastPosition position = ToastPosition.Bottom,
             int? duration = null)
         {
             // Returns null instead of showing an empty toast.

@@ -16,5 +16,10 @@ namespace LanvoBex.Mobile.Data
         /// 核销内容
         /// </summary>
         public string Content { get; set; }
+
+        /// <summary>
+        /// 日期文本（提醒弹窗原样显示）
+        /// </summary>
+        public string CreateDate { get; set; }
     }
 }

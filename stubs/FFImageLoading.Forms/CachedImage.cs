@@ -2,6 +2,7 @@
 // the loading options are held as bindable properties, and the cache key of the shown source comes
 // from CacheKeyFactory (or the source itself) and the transformations.
 using System.Collections.Generic;
+using System.Windows.Input;
 using FFImageLoading.Cache;
 using FFImageLoading.Work;
 using Xamarin.Forms;
@@ -31,6 +32,12 @@ namespace FFImageLoading.Forms
 
         public static readonly BindableProperty CacheTypeProperty =
             BindableProperty.Create(nameof(CacheType), typeof(CacheType), typeof(CachedImage), CacheType.All);
+
+        public static readonly BindableProperty DownloadStartedCommandProperty =
+            BindableProperty.Create(nameof(DownloadStartedCommand), typeof(ICommand), typeof(CachedImage), null);
+
+        public static readonly BindableProperty FinishCommandProperty =
+            BindableProperty.Create(nameof(FinishCommand), typeof(ICommand), typeof(CachedImage), null);
 
         public static readonly BindableProperty DownsampleToViewSizeProperty =
             BindableProperty.Create(nameof(DownsampleToViewSize), typeof(bool), typeof(CachedImage), false);
@@ -78,6 +85,20 @@ namespace FFImageLoading.Forms
         {
             get => (CacheType)GetValue(CacheTypeProperty);
             set => SetValue(CacheTypeProperty, value);
+        }
+
+        /// <summary>Runs when a remote image starts to load.</summary>
+        public ICommand DownloadStartedCommand
+        {
+            get => (ICommand)GetValue(DownloadStartedCommandProperty);
+            set => SetValue(DownloadStartedCommandProperty, value);
+        }
+
+        /// <summary>Runs when loading of the current source has finished.</summary>
+        public ICommand FinishCommand
+        {
+            get => (ICommand)GetValue(FinishCommandProperty);
+            set => SetValue(FinishCommandProperty, value);
         }
 
         public bool DownsampleToViewSize
@@ -142,6 +163,13 @@ namespace FFImageLoading.Forms
             base.OnPropertyChanged(propertyName);
             if (propertyName == SourceProperty.PropertyName || propertyName == CacheKeyFactoryProperty.PropertyName)
                 CacheCurrentSource();
+            if (propertyName == SourceProperty.PropertyName && Source != null)
+            {
+                // The source is shown as it is, so loading finishes at once.
+                if (Source is UriImageSource)
+                    DownloadStartedCommand?.Execute(null);
+                FinishCommand?.Execute(null);
+            }
         }
 
         private void CacheCurrentSource()

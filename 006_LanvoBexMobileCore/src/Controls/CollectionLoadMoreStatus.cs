@@ -5,6 +5,9 @@ namespace LanvoBex.Mobile.Core.Controls
         COMPLETED,
         END,
         FAILED,
+        // Names the collection view models use.
+        HIDDEN,
+        NOMORE = END,
     }
 
     public enum LoadMoreStatus

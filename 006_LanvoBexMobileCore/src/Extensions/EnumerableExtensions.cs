@@ -17,6 +17,19 @@ namespace LanvoBex.Mobile.Core
             return source != null && source.TryGetValue(key, out var value) ? value : defaultValue;
         }
 
+        /// <summary>Adds the item unless the list holds it already; false when it was there.</summary>
+        public static bool TryAdd<T>(this IList<T> source, T item)
+        {
+            if (source.Contains(item)) return false;
+            source.Add(item);
+            return true;
+        }
+
+        public static bool TryRemove<T>(this IList<T> source, T item)
+        {
+            return source.Remove(item);
+        }
+
         public static bool HasItems<T>(this IEnumerable<T> source)
         {
             return source != null && source.Any();

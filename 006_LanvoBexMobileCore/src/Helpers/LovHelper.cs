@@ -65,7 +65,7 @@ namespace LanvoBex.Mobile.Core.Helpers
             // the code.
             var response = await _service.QueryLovValuesAsync(new LovValuesQueryCondition()
             {
-                LovTypeCodes = new List<string> { nameof(Mobile.Data.Const.KvConstants.SaleType) }
+                LovTypeCodes = new List<string> { LovTypeCode.SaleTypeCode }
             });
             return response.Items?.FirstOrDefault(t => t.Code == code)?.Name;
         }

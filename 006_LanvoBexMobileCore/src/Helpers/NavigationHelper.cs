@@ -661,6 +661,46 @@ namespace LanvoBex.Mobile.Core.Helpers
 			return await task.Task;
 		}
 
+		/// <summary>
+		/// 显示确认窗口，标题、消息、按钮文字取自 options
+		/// </summary>
+		/// <returns>true：确定 false：取消</returns>
+		public static async Task<bool> ShowConfirmAsync(AlertMessagePageOptions options)
+		{
+			var task = new TaskCompletionSource<bool>();
+			var page = new AlertMessagePage(options.Title, options.Message, options.CloseOutside)
+			{
+				CommitCallback = () => { task.SetResult(true); },
+				CancelCallback = () => { task.SetResult(false); }
+			};
+			if (!string.IsNullOrEmpty(options.CommitButtonText)) page.CommitButtonText = options.CommitButtonText;
+			if (!string.IsNullOrEmpty(options.CancelButtonText)) page.CancelButtonText = options.CancelButtonText;
+
+			await PushPopupAsync(page);
+
+			return await task.Task;
+		}
+
+		/// <summary>
+		/// 显示提示窗口（只有确定按钮），用户关闭后返回
+		/// </summary>
+		/// <param name="title">标题</param>
+		/// <param name="message">消息</param>
+		/// <param name="closeOutside">锁定弹出页面以外区域</param>
+		public static async Task ShowAlertAsync(string title, string message, bool closeOutside = true)
+		{
+			var task = new TaskCompletionSource<bool>();
+
+			await PushPopupAsync(new AlertMessagePage(title, message, closeOutside)
+			{
+				ShowCancelButton = false,
+				CommitCallback = () => { task.TrySetResult(true); },
+				CancelCallback = () => { task.TrySetResult(false); }
+			});
+
+			await task.Task;
+		}
+
 		#endregion
 
 		#region Track

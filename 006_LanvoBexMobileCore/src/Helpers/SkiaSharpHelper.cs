@@ -265,7 +265,7 @@ namespace LanvoBex.Mobile.Core.Helpers
                 // Keeps the aspect ratio and truncates the height. A 2880x2000 image with maxWidth
                 // 1440 scales by 0.5 and becomes 1440x1000.
                 var height = (int)(originalBitmap.Height * (maxWidth / (float)originalBitmap.Width));
-                using (var resizedBitmap = originalBitmap.Resize(new SKImageInfo(maxWidth, height), SKFilterQuality.Medium))
+                using (var resizedBitmap = originalBitmap.Resize(new SKImageInfo(maxWidth, height), new SKSamplingOptions(SKFilterMode.Linear, SKMipmapMode.Nearest)))
                 using (var image = SKImage.FromBitmap(resizedBitmap))
                 {
                     newBytes = image.Encode(format, 100).ToArray();

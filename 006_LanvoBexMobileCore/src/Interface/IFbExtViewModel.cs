@@ -47,6 +47,13 @@ namespace LanvoBex.Mobile.Core.Interface
 
     }
 
+    /// <summary>
+    /// Marks a view model that can share a food-business order (see IFbExtViewModelExtension).
+    /// </summary>
+    public interface IFbExtViewModel
+    {
+    }
+
     public class ShareSedoConfig {
         public string CreateUserName { get; set; }
         public string CustomerName { get; set; }

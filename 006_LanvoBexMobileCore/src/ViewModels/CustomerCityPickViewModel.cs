@@ -222,7 +222,7 @@ namespace LanvoBex.Mobile.Core.ViewModels
         {
             // Failed fixes are ignored, so the previous location, or the placeholder text, stays
             // on screen.
-            if (locationInfo.ErrorCode == AMapLocationErrorCode.Success)
+            if (locationInfo.ErrorCode == LocationErrorCode.Success)
             {
                 CurrentLocationInfo = locationInfo;
             }

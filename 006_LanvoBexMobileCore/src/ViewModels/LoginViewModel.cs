@@ -250,7 +250,7 @@ namespace LanvoBex.Mobile.Core.ViewModels
             {
                 // The callback's return value tells LoginModel whether to finish the login. False
                 // means another page takes over verification.
-                await _loginModel.LoginAsync(loginRequest, isCheckPolicy: true, onPhone: async (token) =>
+                await _loginModel.LoginAsync(loginRequest, safeLogin: true, verify: async (token) =>
                 {
                     if (isDomainLogin)
                     {

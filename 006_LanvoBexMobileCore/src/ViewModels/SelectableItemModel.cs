@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
 
@@ -32,6 +33,15 @@ namespace LanvoBex.Mobile.Core.ViewModels
         /// 数据
         /// </summary>
         public TData Data { get; set; }
+
+        /// <summary>False for items that may be shown but not selected.</summary>
+        public bool IsValid { get; set; } = true;
+
+        /// <summary>Asked before the item is selected; false refuses the selection.</summary>
+        public Func<TData, Task<bool>> SelectableCheck { get; set; }
+
+        /// <summary>Runs when SelectableCheck refuses the selection.</summary>
+        public Func<TData, Task> FallbackAction { get; set; }
         /// <summary>
         /// 选择模式
         /// </summary>
@@ -53,8 +63,14 @@ namespace LanvoBex.Mobile.Core.ViewModels
         {
             get
             {
-                return new Command(() =>
+                return new Command(async () =>
                 {
+                    if (SelectableCheck != null && !await SelectableCheck(Data))
+                    {
+                        if (FallbackAction != null) await FallbackAction(Data);
+                        return;
+                    }
+
                     // Multiple mode toggles the item. Other modes only ever set it to true, so
                     // tapping again never clears a single choice.
                     if(SelectionMode == SelectionMode.Multiple)

@@ -14,5 +14,7 @@ namespace LanvoBex.Mobile.Core.ViewModels
         /// 支部一把手审核
         /// </summary>
         Verification = 1,
+        // Names the Core code uses.
+        PhoneAndVerification = Binding,
     }
 }

@@ -33,6 +33,7 @@ using Xamarin.Forms;
 using ZXing;
 using ZXing.Net.Mobile.Forms;
 using Permissions = Xamarin.Essentials.Permissions;
+using LanvoBex.Mobile.Core.Seedwork;
 
 namespace LanvoBex.Mobile.Core.ViewModels
 {
@@ -179,7 +180,7 @@ namespace LanvoBex.Mobile.Core.ViewModels
 
         public void OnNoticeRead()
         {
-            MessagingCenter.Instance.Send(new NoticeRead(), "Msg.NoticeRead");
+            MessagingCenter.Instance.Send(new Msg.NoticeRead(), "Msg.NoticeRead");
         }
         /// <summary>
         /// 打开商品选择页面
@@ -331,12 +332,12 @@ namespace LanvoBex.Mobile.Core.ViewModels
 
                 // ignoreHook skips the close hook so a successful scan simply returns to this
                 // page.
-                await NavigationHelper.PopPageAsync(true,ignoreHook:true);
+                await NavigationHelper.PopPageAsync(true);
                 _resultSource.TrySetResult(result.Text);
             }
 
             page.OnScanResult += OnScanResult;
-            await NavigationHelper.PushPageAsync<ProductScanPage>(page, needHook: true);
+            await NavigationHelper.PushPageAsync<ProductScanPage>(page);
 
             // Completes only after a scan; if the user leaves the scanner another way this task
             // stays pending.

@@ -6,7 +6,6 @@ using LanvoBex.Mobile.Core.Views.Base;
 using SkiaSharp;
 using Rg.Plugins.Popup.Pages;
 using Xamarin.CommunityToolkit.UI.Views;
-using LocalizationResourceManager = Xamarin.CommunityToolkit.Helpers.LocalizationResourceManager;
 
 namespace LanvoBex.Mobile.Core.Views
 {

@@ -5,7 +5,6 @@ using Foms = Xamarin.Forms;
 
 namespace LanvoBex.Mobile.Core.Views
 {
-    [Xamarin.Forms.Xaml.XamlFilePath("Views/HotlinePage.xaml")]
     public partial class HotlinePage : ContentPage
     {
         /// <summary>

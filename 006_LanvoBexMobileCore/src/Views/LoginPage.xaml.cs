@@ -113,7 +113,7 @@ namespace LanvoBex.Mobile.Core.Views
                     }, 
                     new Setter
                     {
-                        Property = Layout.PaddingProperty,
+                        Property = Xamarin.Forms.Layout.PaddingProperty,
                         Value = new Thickness(0,0,0,0)
                     },
                     new Setter()

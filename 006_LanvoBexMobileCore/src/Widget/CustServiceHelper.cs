@@ -20,7 +20,7 @@ namespace LanvoBex.Mobile.Core.Widget
         public static async Task OpenCustService()
         {
             await NavigationHelper.PushPageAsync<WebContentPage>(
-                new WebContentPage(ApiConstants.GenerateVelmevioCustServiceUrl(),"在线客服",config:new Config{ShowToolbar=true,ShowStatusBar=true,IsHideProgress=false,ResizeOnKeyboard=true}));
+                new WebContentPage(ApiConstants.GenerateVelmevioCustServiceUrl(),"在线客服",config:new Views.Config{ShowToolbar=true,ShowStatusBar=true,IsHideProgress=false,ResizeOnKeyboard=true}));
             DependencyService.Get<ICustServiceFloatingButton>()?.Hide();
         }
     }

@@ -106,6 +106,10 @@ namespace LanvoBex.Mobile.Stores.Extensions
                                             , List<TResult> keys
                                             , string fieldName = "Id") where TEntity : BaseEntity<long>
             => BeachDelete<long, TEntity, TResult>(connection, keys, fieldName);
+        public static void BeachDelete<TEntity>(this SQLiteConnection connection
+                                            , List<long> keys
+                                            , string fieldName = "Id") where TEntity : BaseEntity<long>
+            => BeachDelete<long, TEntity, long>(connection, keys, fieldName);
         public static void Create<TEntity>(this SQLiteConnection @this
                                     , List<TEntity> entities)
                                     where TEntity : BaseEntity<long>, new()

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Security.Claims;
 using System.Text;
 using Newtonsoft.Json.Linq;
 
@@ -38,6 +40,34 @@ namespace LanvoBex.Mobile.Common.Helpers
             var exp = ReadPayload(token)?["exp"];
             return exp != null && long.TryParse(exp.ToString(), out var seconds)
                    && DateTimeOffset.FromUnixTimeSeconds(seconds) > DateTimeOffset.UtcNow;
+        }
+
+        /// <summary>
+        /// 令牌的全部声明（数组声明按每个值各一条）；令牌为空或无法解析时返回空列表
+        /// </summary>
+        public static List<Claim> Resolve(string token)
+        {
+            var claims = new List<Claim>();
+            var payload = ReadPayload(token);
+            if (payload == null)
+            {
+                return claims;
+            }
+            foreach (var property in payload.Properties())
+            {
+                if (property.Value is JArray array)
+                {
+                    foreach (var item in array)
+                    {
+                        claims.Add(new Claim(property.Name, item.ToString()));
+                    }
+                }
+                else
+                {
+                    claims.Add(new Claim(property.Name, property.Value.ToString()));
+                }
+            }
+            return claims;
         }
 
         private static JObject ReadPayload(string token)

@@ -17,7 +17,7 @@ namespace LanvoBex.Mobile.Core.Controls.Pdf
     }
 
     /// <summary>
-    /// Shows the PDF document at PdfUri in the web view and reports when it is loaded.
+    /// Shows the PDF document at PdfUri in the web view and reports its progress and when it is loaded.
     /// </summary>
     public class PDFViewer : ContentView
     {
@@ -29,9 +29,16 @@ namespace LanvoBex.Mobile.Core.Controls.Pdf
 
         public event EventHandler<LoadResultArgs> PdfLoaded;
 
+        /// <summary>
+        /// Load progress from 0 to 100: 0 when loading starts, 100 when it has ended.
+        /// </summary>
+        public event EventHandler<int> LoadProgressChanged;
+
         public PDFViewer()
         {
             _webView = new WebView { VerticalOptions = LayoutOptions.FillAndExpand, HorizontalOptions = LayoutOptions.FillAndExpand };
+            _webView.Navigating += (sender, args) => LoadProgressChanged?.Invoke(this, 0);
+            _webView.Navigated += (sender, args) => LoadProgressChanged?.Invoke(this, 100);
             _webView.Navigated += (sender, args) =>
                 PdfLoaded?.Invoke(this, new LoadResultArgs(args.Result == WebNavigationResult.Success ? LoadResultStatus.Success : LoadResultStatus.Error, args.Url));
             Content = _webView;

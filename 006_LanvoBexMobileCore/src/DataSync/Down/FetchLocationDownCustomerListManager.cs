@@ -58,7 +58,7 @@ namespace LanvoBex.Mobile.Core.DataSync.Down
             try
             {
                 var aLocation = await _locationClient.StartLocationAsync(cts.Token);
-                if (aLocation != null && aLocation.ErrorCode == LocationError.Success)
+                if (aLocation != null && aLocation.ErrorCode == LocationErrorCode.Success)
                 {
                     _locationTaskSource.TrySetResult(aLocation);
                     return;

@@ -44,7 +44,7 @@ namespace LanvoBex.Mobile.Core.DataSync.Down
                 conn.BeachDelete<ActivityDetailEntity, long>(custIds, "CustId");
 
                 //然后删除活动门店陈列表的检查单数据（未检查的）、主表照片
-                var ids = conn.GetEntities<ActivityCheckEntity>(r => r.Where(p => custIds.Contains(p.ShopId) && p.State == (int)ActivityCheckState.Normal)).Select(r => r.Id).ToList();
+                var ids = conn.GetEntities<ActivityCheckEntity>(r => r.Where(p => custIds.Contains(p.ShopId) && p.State == EntityState.Unchanged)).Select(r => r.Id).ToList();
                 // The same id list drives both deletes, so the photo rows under those ids go
                 // together with their checks.
                 conn.BeachDelete<ActivityCheckEntity, long>(ids, "Id");
@@ -62,7 +62,7 @@ namespace LanvoBex.Mobile.Core.DataSync.Down
                 var custIds = QueryParam.CustomerIds;
                 //活动检查数据
                 var checkEntities = conn.GetEntities<ActivityCheckEntity>(r => r.Where(p =>
-                    custIds.Contains(p.ShopId) && p.State != (int)ActivityCheckState.Normal));
+                    custIds.Contains(p.ShopId) && p.State != EntityState.Unchanged));
                 // When these shops have no non-Normal checks, the first pass changes nothing.
                 if (checkEntities.Count > 0)
                 {

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
@@ -32,6 +33,17 @@ namespace LanvoBex.Mobile
             }
             storage = value;
             OnPropertyChanged(propertyName);
+            return true;
+        }
+
+        /// <summary>Sets the property and, when it changed, runs onChanged after notifying.</summary>
+        protected bool SetProperty<T>(ref T storage, T value, Action onChanged, [CallerMemberName] string propertyName = null)
+        {
+            if (!SetProperty(ref storage, value, propertyName))
+            {
+                return false;
+            }
+            onChanged?.Invoke();
             return true;
         }
     }

@@ -13,18 +13,18 @@ namespace LanvoBex.Mobile.Core.Services.DataImplement
     /// </summary>
     public class AppVisitService : LocalVisitService
     {
-        public override async Task<SignInResultDto> SignInAsync(SignInDto signInDto)
+        public override async Task<SignInResultDto> SignInAsync(SignInDto signInDto, bool waitingRemote = false)
         {
-            SignInResultDto res = await base.SignInAsync(signInDto);
+            SignInResultDto res = await base.SignInAsync(signInDto, waitingRemote);
             // The upload starts regardless of the result, so a local sign-in is pushed as soon as
             // possible.
             this.AddSyncQueue();
             return res;
         }
 
-        public override async Task<SignOutResultDto> SignOutAsync(SignOutDto signOutDto, CancellationToken cancellationToken = default)
+        public override async Task<SignOutResultDto> SignOutAsync(SignOutDto signOutDto, bool waitingRemote = false, CancellationToken cancellationToken = default)
         {
-            SignOutResultDto res = await base.SignOutAsync(signOutDto, cancellationToken);
+            SignOutResultDto res = await base.SignOutAsync(signOutDto, waitingRemote, cancellationToken);
             this.AddSyncQueue();
             return res;
         }

@@ -38,7 +38,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using Constants = LanvoBex.Mobile.Data.Constants.Constants;
+using Constants = LanvoBex.Mobile.Core.Constants;
 
 namespace LanvoBex.Mobile.Core.Services.DataImplement
 {
@@ -133,7 +133,7 @@ namespace LanvoBex.Mobile.Core.Services.DataImplement
         {
             try
             {
-                await _resourceService.InsertAsync(fileName, filePath, module, description);
+                await _resourceService.InsertAsync(fileName, filePath, module, description, null);
                 // The resource row is written before the callback, and the file is queued only
                 // after it, so the actual transfer happens later in the background. Name and
                 // PhotoKey are both the file name, which becomes the server-side key.
@@ -938,7 +938,7 @@ namespace LanvoBex.Mobile.Core.Services.DataImplement
                             // 图片数据库已存在就不重复上传了
                             if (!isfex)
                             {
-                                await _resourceService.InsertAsync(photoKey, filePath, "销售标准", string.Empty);
+                                await _resourceService.InsertAsync(photoKey, filePath, "销售标准", string.Empty, null);
                                 ResourceUploadQueue.Instance.Enqueue(photoKey, filePath, true);
                             }
                             keys.Add(photoKey);

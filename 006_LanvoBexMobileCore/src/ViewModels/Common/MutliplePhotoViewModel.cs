@@ -27,7 +27,6 @@ using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using ZXing.Net.Mobile.Forms;
-using TaskHelper = LanvoBex.Mobile.Service.Helpers.TaskHelper;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Common
 {
@@ -75,7 +74,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
                 {
                     _locationClient.ToObservable().ObserveOn(Scheduler.CurrentThread).Subscribe(locationInfo =>
                     {
-                        if (locationInfo.ErrorCode == AMapLocationErrorCode.Success)
+                        if (locationInfo.ErrorCode == LocationErrorCode.Success)
                         {
                             _locationClient.Dispose();
                             _locationClient = null;

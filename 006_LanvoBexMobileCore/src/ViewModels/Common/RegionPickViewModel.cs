@@ -499,7 +499,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
             if (locationInfo == null)
                 return false;
 
-            if (locationInfo.ErrorCode != AMapLocationErrorCode.Success)
+            if (locationInfo.ErrorCode != LocationErrorCode.Success)
                 return false;
 
             if (string.IsNullOrWhiteSpace(locationInfo.Province))

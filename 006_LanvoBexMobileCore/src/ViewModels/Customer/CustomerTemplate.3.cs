@@ -25,7 +25,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
         {
             if (PreferenceService.IsGroupUser)
             {
-                NavigationHelper.PushPageAsync(new WebContentPage(ApiConstants.FbStdCustListUrl, config: new Config() { ShowToolbar = true, ShowStatusBar = true }));
+                NavigationHelper.PushPageAsync(new WebContentPage(ApiConstants.FbStdCustListUrl, config: new Views.Config() { ShowToolbar = true, ShowStatusBar = true }));
 
                 return true;
             }
@@ -212,7 +212,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
 
             // The model is JSON serialized into the Opt query value with the project date
             // converter, unescaped.
-            await NavigationHelper.PushPageAsync(new WebContentPage(ApiConstants.BillsStatement + "&Opt=" + Newtonsoft.Json.JsonConvert.SerializeObject(model, new LanvoBex.Mobile.Service.Core.DateTimeFormatConverter()), config: new Config() { ShowToolbar = false }));
+            await NavigationHelper.PushPageAsync(new WebContentPage(ApiConstants.BillsStatement + "&Opt=" + Newtonsoft.Json.JsonConvert.SerializeObject(model, new LanvoBex.Mobile.Service.Core.DateTimeFormatConverter()), config: new Views.Config() { ShowToolbar = false }));
         }
 
         #endregion

@@ -290,7 +290,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
                     // Only successful fixes with non-zero coordinates are kept as
                     // CurrentLocationInfo. Every result, failed ones included, still goes on to
                     // OnLocationChanged.
-                    if (r.ErrorCode == AMapErrorCode.CODE_0 && r.Longitude != 0 && r.Latitude != 0)
+                    if (r.ErrorCode == LocationErrorCode.Success && r.Longitude != 0 && r.Latitude != 0)
                     {
                         CurrentLocationInfo = r;
                     }
@@ -315,7 +315,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
                 PreferenceService.SaveLeastAddressLocationAsync(currentLocation);
             }
 
-            if (currentLocation != null && currentLocation.ErrorCode == AMapErrorCode.CODE_0)
+            if (currentLocation != null && currentLocation.ErrorCode == LocationErrorCode.Success)
             {
                 LocationChanged?.Invoke(this, EventArgs.Empty);
             }

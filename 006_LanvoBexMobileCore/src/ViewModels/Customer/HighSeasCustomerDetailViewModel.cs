@@ -248,7 +248,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
             // The client is disposed on the first result, whether it succeeded or failed, so no
             // later update will arrive. Dispose runs again in Dispose(bool).
             _locationClient.Dispose();
-            if (locationInfo.ErrorCode == AMapLocationErrorCode.LOCATION_SUCCESS)
+            if (locationInfo.ErrorCode == LocationErrorCode.Success)
             {
                 LocationInfo = locationInfo;
                 if (HighSeasCustomer != null)

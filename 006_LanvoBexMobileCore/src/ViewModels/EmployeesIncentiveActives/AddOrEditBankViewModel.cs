@@ -310,7 +310,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.EmployeesIncentiveActives
 
         public ICommand QueryLhhCommand => new Command(async () =>
         {
-            await NavigationHelper.PushPageAsync<WebContentPage>(new WebContentPage(new UrlWebViewSource() { Url = "https://www.cwjyz.com.cn/bank/index.html" }, config: new Config() { ShowToolbar = true }));
+            await NavigationHelper.PushPageAsync<WebContentPage>(new WebContentPage(new UrlWebViewSource() { Url = "https://www.cwjyz.com.cn/bank/index.html" }, config: new Views.Config() { ShowToolbar = true }));
         });
 
         public ICommand SaveCommand => new Command(async () =>

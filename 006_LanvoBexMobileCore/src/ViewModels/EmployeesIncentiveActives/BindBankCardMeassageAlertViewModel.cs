@@ -163,7 +163,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.EmployeesIncentiveActives
                 // case do nothing on tap.
                 case BindBankStatus.SignAgreementComplete:
                     //WebView地址
-                    await Helpers.NavigationHelper.PushPageAsync(new WebContentPage(ApiConstants.ParticipateMotivationCenter, null, null, null, null, false, new Config() { ShowStatusBar = false, ShowToolbar = false }), true);
+                    await Helpers.NavigationHelper.PushPageAsync(new WebContentPage(ApiConstants.ParticipateMotivationCenter, null, null, null, null, false, new Views.Config() { ShowStatusBar = false, ShowToolbar = false }), true);
                     //执行参与激励活动的回调方法（从PopupPage跳转到WebView后执行）
                     ParticipateMotivationCenterAction?.Invoke();
                     break;

@@ -401,7 +401,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Kv
                     // releases the client; CancelActivities disposes it again when the page is
                     // removed.
                     _locationClient.Dispose();
-                    if (location.ErrorCode == AMapLocationErrorCode.Success)
+                    if (location.ErrorCode == LocationErrorCode.Success)
                     {
                         _myLocationInfo = new Latlng(location.Latitude, location.Longitude);
                         _hasLocation = true;

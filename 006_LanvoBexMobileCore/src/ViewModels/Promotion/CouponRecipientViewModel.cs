@@ -82,7 +82,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
         private void HandleLocationChanged(AMapLocationInfo locationInfo)
         {
             // A failed fix is ignored and does not replace a good one.
-            if (locationInfo.ErrorCode!=AMapLocationErrorEnum.Success)
+            if (locationInfo.ErrorCode!=LocationErrorCode.Success)
                 return;
 
             LocationInfo = locationInfo;
@@ -100,7 +100,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
         {
             // Returns null when there is no valid fix or either coordinate is missing. Errors from
             // the distance calculation are also turned into null.
-            if (LocationInfo == null || LocationInfo.ErrorCode != AMapLocationErrorEnum.Success || !latitude.HasValue || !longitude.HasValue)
+            if (LocationInfo == null || LocationInfo.ErrorCode != LocationErrorCode.Success || !latitude.HasValue || !longitude.HasValue)
                 return default;
 
             try

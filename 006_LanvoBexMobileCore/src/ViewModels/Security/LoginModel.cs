@@ -47,7 +47,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Security
 
         public async Task LoginAsync(LoginRequest loginRequest, bool safeLogin, Func<TokenResultDto, Task<bool>> verify = null)
         {
-            var token = await _accountService.GetTokenAsync(loginRequest, safeLogin);
+            var token = await _accountService.GetTokenAsync(loginRequest, null, safeLogin);
             if (verify != null && !await verify(token))
             {
                 return;

@@ -151,7 +151,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Visit
             }
             else
             {
-                if (location.ErrorCode != AMapLocationErrorCode.Success)
+                if (location.ErrorCode != LocationErrorCode.Success)
                 {
                     InFence = false;
                     LocationTip = "您与客户位置的距离未知，请拍照签到";

@@ -1,3 +1,5 @@
+using System;
+using System.Threading.Tasks;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Data.Models.Privacy;
@@ -10,6 +12,11 @@ namespace LanvoBex.Mobile.Core.Views.Common
     public partial class TermPage : Xamarin.Forms.ContentPage
     {
         private readonly TermViewModel _viewmodel;
+        /// <summary>
+        /// Runs when the page goes away, e.g. to show again the dialog that opened it.
+        /// </summary>
+        public Func<Task> backAction;
+
         public TermPage(AgreementType type)
         {
             InitializeComponent();
@@ -21,6 +28,12 @@ namespace LanvoBex.Mobile.Core.Views.Common
             // null.
             _viewmodel = (TermViewModel)BindingContext;
             _viewmodel.LoadCommand.Execute(type);
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            backAction?.Invoke();
         }
 
         private void OnPdfLoaded(object sender, Controls.Pdf.LoadResultArgs e)

@@ -6,7 +6,6 @@ using LanvoBex.Mobile.Core.Helpers;
 
 using Rg.Plugins.Popup.Pages;
 
-using Xamarin.CommunityToolkit.Helpers;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -5,6 +5,11 @@ namespace LanvoBex.Mobile.Data.Models.BaseData
     /// </summary>
     public class BillTypeDto
     {
+        /// <summary>
+        /// Stands for "no bill type found" (Id 0, no code or name).
+        /// </summary>
+        public static readonly BillTypeDto EMPTY = new BillTypeDto();
+
         public long Id { get; set; }
 
         public string Code { get; set; }

@@ -20,5 +20,10 @@ namespace LanvoBex.Mobile.Data.Models.BaseData
         public bool IsTob { get; set; }
 
         public bool IsOms { get; set; }
+    
+        /// <summary>
+        /// 是否餐饮业务
+        /// </summary>
+        public bool IsFoodBusiness { get; set; }
     }
 }

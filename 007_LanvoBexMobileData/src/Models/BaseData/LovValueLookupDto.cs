@@ -3,7 +3,7 @@ namespace LanvoBex.Mobile.Data.Models.BaseData
     /// <summary>
     /// LOV值（查找）
     /// </summary>
-    public class LovValueLookupDto
+    public class LovValueLookupDto : LanvoBex.Mobile.Data.Models.BaseLookUpDto
     {
         public string Code { get; set; }
     }

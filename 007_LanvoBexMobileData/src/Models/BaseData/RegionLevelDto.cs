@@ -14,5 +14,7 @@ namespace LanvoBex.Mobile.Data.Models.BaseData
         public string FullName { get; set; }
 
         public string FullPath { get; set; }
+    
+        public long ParentId { get; set; }
     }
 }

@@ -29,5 +29,6 @@ namespace LanvoBex.Mobile.Data.Models.Privacy
         ThirdPartySDK,
         // Names the Core code uses.
         PrivacyPolicy = Privacy,
+        DataExport = CrossBorder,
     }
 }

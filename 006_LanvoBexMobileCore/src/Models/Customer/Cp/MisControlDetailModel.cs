@@ -188,7 +188,7 @@ namespace LanvoBex.Mobile.Core.Models.Customer.Cp
         {
             //计算距离
             if (LocationInfo == null
-                || LocationInfo.ErrorCode != ECode.Success)
+                || LocationInfo.ErrorCode != LocationErrorCode.Success)
             {
                 DistanceText = "定位异常";
                 LocationFenceText = DistanceText;

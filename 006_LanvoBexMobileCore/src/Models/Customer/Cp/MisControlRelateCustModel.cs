@@ -58,7 +58,7 @@ namespace LanvoBex.Mobile.Core.Models.Customer.Cp
         public MisControlRelateCustModel Run(AMapLocationInfo locationInfo)
         {
             if (locationInfo != null && 
-                locationInfo.ErrorCode == ECode.Success)
+                locationInfo.ErrorCode == LocationErrorCode.Success)
             {
                 if (Latitude != null)
                 {

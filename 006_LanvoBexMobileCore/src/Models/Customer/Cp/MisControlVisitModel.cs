@@ -130,7 +130,7 @@ namespace LanvoBex.Mobile.Core.Models.Customer.Cp
             }
             IsExists = check.IsExist ?? true;
             StationName = check.CustTypeName;
-            StationId = check.CustType;
+            StationId = check.CustTypeId;
             // The grain-oil setter overwrites the product answer, so the saved product answer must
             // be applied after it.
             IsSaleGrainOil = check.IsSeleGrainAndOil ?? true;
@@ -165,7 +165,7 @@ namespace LanvoBex.Mobile.Core.Models.Customer.Cp
                 return dto;
             }
 
-            dto.CustType = StationId;
+            dto.CustTypeId = StationId;
             dto.IsSeleGrainAndOil = IsSaleGrainOil;
             dto.IsSaleWelnotoProd = IsSaleWelnotoProducts;
             // The SKU count is sent only when the store sells the products, so a leftover count

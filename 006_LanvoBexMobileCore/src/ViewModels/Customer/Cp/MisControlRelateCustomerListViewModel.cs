@@ -66,7 +66,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
             get { return _locationInfo; }
             private set
             {
-                if (value != null && value.ErrorCode == AMapLocationErrCode.Success)
+                if (value != null && value.ErrorCode == LocationErrorCode.Success)
                 {
                     _locationInfo = value;
                 }

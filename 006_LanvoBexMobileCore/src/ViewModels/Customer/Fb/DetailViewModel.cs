@@ -762,7 +762,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Fb
             };
             await NavigationHelper.PushPageAsync(new WebContentPage(
                 new UrlWebViewSource {Url = $"{ApiConstants.BillsStatement}&Opt={JsonConvert.SerializeObject(condition, new DateTimeFormatConverter())}"},
-                config: new Config { ShowToolbar = false }));
+                config: new Views.Config { ShowToolbar = false }));
         }
 
         public async Task GotoSedoDetail(IDictionary<string, string> args)

@@ -80,7 +80,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Std
                 // A null result, from a swallowed exception or timeout, and any non-success code
                 // both land in the catch and show one toast; earlier coordinates stay as they
                 // were.
-                if (info != null && info.ErrorCode == AMapErrorCode.Success)
+                if (info != null && info.ErrorCode == LocationErrorCode.Success)
                 {
                     Customer.Latitude = info.Latitude;
                     Customer.Longitude = info.Longitude;

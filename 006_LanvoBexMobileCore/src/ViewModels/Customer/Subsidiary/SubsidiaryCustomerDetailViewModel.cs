@@ -385,7 +385,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
             // The client is configured for a single fix, so it is disposed on the first callback
             // whether or not that fix succeeded.
             _locationClient.Dispose();
-            if (locationInfo.ErrorCode == AMapLocationInfo.AMapLocationErrorCode.AMapLocationErrorOK)
+            if (locationInfo.ErrorCode == LocationErrorCode.Success)
             {
                 LocationInfo = locationInfo;
                 // If the customer has not loaded yet, the AddressInfo setter computes the distance

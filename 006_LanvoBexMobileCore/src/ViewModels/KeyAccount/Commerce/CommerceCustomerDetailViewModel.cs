@@ -391,7 +391,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount.Commerce
                                // Only the first fix is used, so the client is released as soon as
                                // it reports.
                                _locationClient.Dispose();
-                               if (location.ErrorCode == AMapLocationErrorCode.Success)
+                               if (location.ErrorCode == LocationErrorCode.Success)
                                {
                                    _myLocationInfo = new Latlng(location.Latitude, location.Longitude);
                                    _hasLocation = true;

@@ -7,7 +7,6 @@ using LanvoBex.Mobile.Core.Views.KeyAccount.ECommerce;
 using LanvoBex.Mobile.Core.Views.VisitActive;
 using LanvoBex.Mobile.Data.Enums;
 using Xamarin.Forms;
-using Xamarin.CommunityToolkit.Helpers;
 
 namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount.Commerce
 {

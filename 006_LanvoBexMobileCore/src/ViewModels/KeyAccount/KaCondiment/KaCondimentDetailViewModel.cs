@@ -335,7 +335,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount.KaCondiment{
             // context.
             _locationClient.ToObservable().ObserveOn(Scheduler.CurrentThread).Subscribe(location =>
             {
-                if (location.ErrorCode == AMapError.Success)
+                if (location.ErrorCode == LocationErrorCode.Success)
                 {
                     _myLocationInfo = new Latlng(location.Latitude, location.Longitude);
                     _hasLocation = true;

@@ -1,0 +1,250 @@
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Threading;
+using System.Threading.Tasks;
+using Castle.DynamicProxy;
+using LanvoBex.Mobile.Component;
+using LanvoBex.Mobile.Component.Widget.TabView;
+using LanvoBex.Mobile.Core.Helpers;
+using LanvoBex.Mobile.Core.LocalAuthentication;
+using LanvoBex.Mobile.Core.Localizations;
+using LanvoBex.Mobile.Core.Services;
+using LanvoBex.Mobile.Core.Services.Customer;
+using LanvoBex.Mobile.Core.Services.DataImplement;
+using LanvoBex.Mobile.Core.ViewModels;
+using LanvoBex.Mobile.Core.Views;
+using LanvoBex.Mobile.Core.Views.Bills;
+using LanvoBex.Mobile.Core.Views.Customer;
+using LanvoBex.Mobile.Core.Views.Global;
+using LanvoBex.Mobile.Core.Views.Main;
+using LanvoBex.Mobile.Core.Views.Security;
+using LanvoBex.Mobile.Core.Views.User;
+using LanvoBex.Mobile.Service.Apis;
+using LanvoBex.Mobile.Service.Core;
+using LanvoBex.Mobile.Service.Implements.Local;
+using LanvoBex.Mobile.Service.Implements.Remote;
+using LanvoBex.Mobile.Service.Interfaces;
+using LanvoBex.Mobile.Stores;
+using Microsoft.AppCenter;
+using Microsoft.AppCenter.Analytics;
+using Microsoft.AppCenter.Crashes;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace LanvoBex.Mobile.Core
+{
+    /// <summary>
+    /// The application: shared resources (App.xaml), the services the pages resolve through
+    /// DependencyService, and the page shown at each turn of the sign-in flow (SetupMainPage).
+    /// Services that only the platform implements (device, map, toast, keyboard, scanner,
+    /// IServiceFactory ...) are registered by the platform project before the App is created.
+    /// </summary>
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class App : Application
+    {
+        private Page _mainTabPage;
+
+        public App()
+        {
+            InitializeComponent();
+
+            KxForms.Init();
+            PreferenceService.Init();
+            ConfigureApis();
+            RegisterServices();
+
+            // Every sign-in (password, SMS, domain, pattern, biometric) ends in LoginModel, which
+            // raises LoginSucceed; the main tabs then take over.
+            EventBus.Current.LoginSucceed += (sender, args) =>
+                Device.BeginInvokeOnMainThread(() => SetupMainPage(TriggerType.Login));
+
+            SetupMainPage(TriggerType.Init);
+        }
+
+        protected override async void OnStart()
+        {
+            AppCenter.Start($"android={ApiConstants.AppCenterKeyForAndroid};ios={ApiConstants.AppCenterKeyForIos}",
+                typeof(Analytics), typeof(Crashes));
+
+            AutoSignOutService.Init();
+
+            // First launch: the privacy consent must be given before the app is used.
+            await AppPrivacyPage.CheckPrivacy();
+        }
+
+        /// <summary>
+        /// Shows the page that belongs to a turn of the sign-in flow. At start a user with a
+        /// pattern or biometric sign-in gets that page, everyone else the main tabs (signed-out
+        /// users are sent to the login page by the functions that need a sign-in). After a sign-in
+        /// the main tabs come back with a welcome; after a sign-out the main tabs stay, signed out;
+        /// a forced sign-out, a reset password or a fast sign-in given up lead to the password
+        /// login page.
+        /// </summary>
+        public static void SetupMainPage(TriggerType triggerType)
+        {
+            var app = (App)Current;
+            switch (triggerType)
+            {
+                case TriggerType.Init:
+                    if (PreferenceService.IsSetGesturePassword)
+                    {
+                        SetupMainPage(new LoginWithPatternLockPage());
+                    }
+                    else if (PreferenceService.IsSetBiometricLogin != BiometricType.None)
+                    {
+                        SetupMainPage(new LoginWithBiometricPage());
+                    }
+                    else
+                    {
+                        app.ShowMainTab();
+                    }
+                    break;
+                case TriggerType.Login:
+                    app.ShowMainTab();
+                    NavigationHelper.PushPopup(new WelcomeLoginPage());
+                    break;
+                case TriggerType.Logout:
+                    app.ShowMainTab();
+                    break;
+                case TriggerType.KickOff:
+                case TriggerType.ResetPassword:
+                case TriggerType.NoFastLogin:
+                    SetupMainPage(new LoginPage());
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Makes <paramref name="page"/> the root of a new navigation page and shows it.
+        /// </summary>
+        public static void SetupMainPage(Page page)
+        {
+            var app = (App)Current;
+            NavigationPage.SetHasNavigationBar(page, false);
+            var navigationPage = new NavigationPage(page);
+            app.NaviPage = navigationPage;
+            app.MainPage = navigationPage;
+        }
+
+        /// <summary>
+        /// Path of a user's local database: the file StoreRoom opens for that user
+        /// (AppDataDirectory/&lt;user id&gt;/db_4.0.11.db3).
+        /// </summary>
+        public static string GetDatabasePath(long userId)
+        {
+            return Path.Combine(FileSystem.AppDataDirectory, userId.ToString(), "db_4.0.11.db3");
+        }
+
+        /// <summary>
+        /// Goes back to the main tabs when they are already the root, or shows new ones.
+        /// </summary>
+        private void ShowMainTab()
+        {
+            if (_mainTabPage != null && NaviPage?.Navigation.NavigationStack.FirstOrDefault() == _mainTabPage)
+            {
+                NaviPage.Navigation.PopToRootAsync(false);
+                return;
+            }
+
+            _mainTabPage = CreateMainTabPage();
+            SetupMainPage(_mainTabPage);
+        }
+
+        /// <summary>
+        /// The main tabs: home, customers, bills and "me", each showing its part of MainViewModel.
+        /// </summary>
+        private static Page CreateMainTabPage()
+        {
+            var mainTab = new MainTab();
+            mainTab.TabItems.Add(new TabViewItem { Text = Resource.MainShellTabTitle_Home, Icon = "icon_shell_tab_home", Content = new HomePage() });
+            mainTab.TabItems.Add(new TabViewItem { Text = Resource.MainShellTabTitle_Customer, Icon = "icon_shell_tab_customer", Content = new CustomerPage() });
+            mainTab.TabItems.Add(new TabViewItem { Text = Resource.Order, Icon = "icon_shell_tab_order", Content = new BillsPage() });
+            mainTab.TabItems.Add(new TabViewItem { Text = Resource.Mine, Icon = "icon_shell_tab_personal", Content = new MePage() });
+
+            return new ContentPage
+            {
+                Content = mainTab,
+                BindingContext = new MainViewModel()
+            };
+        }
+
+        /// <summary>
+        /// The gateway hosts come from ApiConstants: the SSO gateway for the account API, the file
+        /// gateway for the file API, GARTEDOR for all others. Every request carries the signed-in
+        /// user's token.
+        /// </summary>
+        private static void ConfigureApis()
+        {
+            var apiManager = RequestApiManager.Current;
+            apiManager.Host = ApiConstants.HOST_GARTEDOR;
+            apiManager.Hosts[typeof(IAccountApi)] = ApiConstants.HOST_SSO;
+            apiManager.Hosts[typeof(IFileApi)] = ApiConstants.HOST_FILE;
+            apiManager.HandlerFactory = () => new TokenHandler();
+        }
+
+        private static void RegisterServices()
+        {
+            // Server-only services
+            DependencyService.Register<IAccountService, AccountService>();
+            DependencyService.Register<IAppRecordService, AppRecordService>();
+            DependencyService.Register<IChefService, ChelfService>();
+            DependencyService.Register<IKaService, KaService>();
+            DependencyService.Register<IPrivacyService, PrivacyService>();
+            DependencyService.Register<IPromotionService, PromotionService>();
+            DependencyService.Register<ISalaryService, SalaryService>();
+            DependencyService.Register<ISaleVolumeService, SaleVolumeService>();
+            DependencyService.Register<ISubsidiaryOrderService, SubsidiaryOrderService>();
+            DependencyService.Register<ISystemService, SystemService>();
+            DependencyService.Register<IUserService, UserService>();
+            DependencyService.Register<IVersionService, VersionService>();
+            DependencyService.Register<IFileService, FileService>();
+            DependencyService.Register<ICacheService, DefaultCacheService>();
+
+            // Services that read the downloaded base data on the device and keep offline work
+            // for the upload; the app's own variants where Core has them
+            DependencyService.Register<IBaseDataService, LocalBaseDataService>();
+            DependencyService.Register<ICustomerService, LocalCustomerService>();
+            DependencyService.Register<IInventoryService, LocalInventoryService>();
+            DependencyService.Register<ISaleOrderService, LocalSaleOrderService>();
+            DependencyService.Register<ISaleStandardService, LocalSaleStandardService>();
+            DependencyService.Register<ILocalDataService, LocalDataService>();
+            DependencyService.Register<IDataClearService, DataClearService>();
+            DependencyService.Register<IIdService, IdService>();
+            DependencyService.Register<IProductService, AppProductService>();
+            DependencyService.Register<ISedoOrderService, AppSedoService>();
+            DependencyService.Register<ISfaService, AppSfaService>();
+            DependencyService.Register<IVisitService, AppVisitService>();
+            DependencyService.Register<IDataUploadService, RemoteDataUploadService>();
+
+            // Store scaffold, Core services and the proxy generator of the service factory
+            DependencyService.Register<IAppScaffold, StoreScaffold>();
+            DependencyService.Register<IUrlConfigService, UrlConfigService>();
+            DependencyService.Register<AmazonStorageService>();
+            DependencyService.RegisterSingleton(new ProxyGenerator());
+        }
+
+        /// <summary>
+        /// Adds "Authorization: Bearer &lt;token&gt;" while a user is signed in.
+        /// </summary>
+        private class TokenHandler : DelegatingHandler
+        {
+            public TokenHandler() : base(new HttpClientHandler())
+            {
+            }
+
+            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+            {
+                var token = PreferenceService.Token;
+                if (!string.IsNullOrEmpty(token) && request.Headers.Authorization == null)
+                {
+                    request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token);
+                }
+
+                return base.SendAsync(request, cancellationToken);
+            }
+        }
+    }
+}

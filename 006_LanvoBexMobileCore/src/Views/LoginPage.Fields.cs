@@ -1,0 +1,28 @@
+using System;
+using LanvoBex.Mobile.Core.Controls;
+using Xamarin.Forms;
+
+namespace LanvoBex.Mobile.Core.Views
+{
+    /// <summary>
+    /// The named views InitializeComponent builds, and the page's load and unload handlers, which
+    /// tell the view model that the page was created or left.
+    /// </summary>
+    public partial class LoginPage
+    {
+        private ScrollView ScrollView;
+        private BorderlessEntry UsernameEntry;
+        private BorderlessEntry PasswordEntry;
+        private CustomFrame LoginButton;
+
+        private void HandlePageLoaded(object sender, EventArgs e)
+        {
+            (BindingContext as ViewModelBase)?.OnPageCreated();
+        }
+
+        private void HandlePageUnloaded(object sender, EventArgs e)
+        {
+            (BindingContext as ViewModelBase)?.OnPageDestroy();
+        }
+    }
+}
