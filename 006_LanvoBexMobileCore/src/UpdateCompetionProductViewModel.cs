@@ -28,7 +28,7 @@ int insertRiceCategoryIndex ;
         private CompetionListItemDto _competionListItem ;
 
         private CompetionProductDto _updateProduct ;
-        public UpdateCompetionProductViewModel (CompetionListItemDto competionListItem ,string customerName, long customerId, BusinessCustomerType businessCustomerType =BusinessCustomerType.Distributor ) :base (customerName, customerId, businessCustomerType )
+        public UpdateCompetionProductViewModel (CompetionListItemDto competionListItem ,string customerName, long customerId, BusinessCustomerType businessCustomerType =BusinessCustomerType.Customer ) :base (customerName, customerId, businessCustomerType )
         {
             _competionListItem =competionListItem ;
         }

@@ -70,5 +70,7 @@ namespace LanvoBex.Mobile.Data
         // Names the Core code uses.
         Mis = 0b_1000000000000000,
         New = 0b_10000000000000000,
+        GARTEDOR = KDSX,
+        Mobile = KDSX_Mobile,
     }
 }

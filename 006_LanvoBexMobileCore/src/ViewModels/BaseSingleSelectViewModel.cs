@@ -54,6 +54,9 @@ namespace LanvoBex.Mobile.Core.ViewModels
 
         public ICommand RefreshCommand => new Command(() => { OnRefresh(); });
 
+        /// <summary>The search box's command; a refresh unless a picker searches its own way.</summary>
+        public virtual ICommand SearchCommand => RefreshCommand;
+
         public ICommand LoadMoreCommand => new Command(() => { OnLoadMore(); });
 
         public bool LoadMoreEnable

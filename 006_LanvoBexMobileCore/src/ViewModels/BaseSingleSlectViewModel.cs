@@ -14,7 +14,7 @@ namespace LanvoBex.Mobile.Core.ViewModels
 
         public Action<T> SelectCallback { get; set; }
 
-        public ICommand ItemClickCommand
+        public virtual ICommand ItemClickCommand
         {
             get
             {

@@ -41,5 +41,9 @@ namespace LanvoBex.Mobile.Data.Enums
         MisControlCustomerMap = 100000049,
         Pharmacy = 100000050,
         BUSINESS_DELIVERY_PARTNER = 100000051,
+        // No business line given: the lists and pickers then query every line.
+        Nothing = None,
+        劲兴销售下单 = None,
+        分销 = None,
     }
 }

@@ -30,4 +30,10 @@ public enum ChefGradeEnum
     /// </summary>
     SeniorTechnician = 4,
 
+    // The grade lookup codes the chef pages parse into this enum.
+    JUNIOR_COOK = JuniorChef,
+    INTERMEDIATE_COOK = IntermediateChef,
+    SENIOR_COOK = SeniorChef,
+    PIZZA_COOKTECHNICIAN = Technician,
+    PIZZA_COOKSENIOR_TECHNICIAN = SeniorTechnician,
 }

@@ -13,6 +13,10 @@ namespace LanvoBex.Mobile.Data.Enums
         /// <summary>
         /// 日达成
         /// </summary>
-        Daily = 2
+        Daily = 2,
+        /// <summary>
+        /// 产品陈列标准
+        /// </summary>
+        ProdShowStand = 3
     }
 }

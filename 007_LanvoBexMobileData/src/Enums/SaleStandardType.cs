@@ -13,6 +13,10 @@ namespace LanvoBex.Mobile.Data.Enums
         /// <summary>
         /// ORG
         /// </summary>
-        Org = 2
+        Org = 2,
+        /// <summary>
+        /// 原始标准（总部制定）
+        /// </summary>
+        Original = Headquarters
     }
 }

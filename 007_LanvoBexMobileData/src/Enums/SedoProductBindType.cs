@@ -49,5 +49,7 @@ namespace LanvoBex.Mobile.Data.Enums
         PickToorder = 4096,
         BatchOrSequence = 8192,
         Barcode = 16384,
+        NoShare = NoBind,
+        ReturnProduct = 32768,
     }
 }

@@ -1,9 +1,9 @@
 namespace LanvoBex.Mobile.Core.Models.AddCustomer
 {
     /// <summary>
-    /// Typed variant of IAddItem; TType is the enum that names the row kind.
+    /// Row of an add form; TType is the enum that names the row kind.
     /// </summary>
-    public interface IAddItem<TType> : IAddItem
+    public interface IAddItem<TType>
     {
         TType ItemType { get; }
     }

@@ -2,6 +2,7 @@ using LanvoBex.Mobile.Component.Widget.Calendar.Views;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Services;
+using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Core.ViewModels.Customer;
 using LanvoBex.Mobile.Core.Views;
 using LanvoBex.Mobile.Core.Views.Achievement;
@@ -93,7 +94,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Achivement
             }
         }
 
-        public List<EmployeeTypeItemViewModel> SelectedEmployeeTypes { get; set; }
+        public List<EmployeeTypePickItemModel> SelectedEmployeeTypes { get; set; }
 
         public string SelectedCustomerType
         {

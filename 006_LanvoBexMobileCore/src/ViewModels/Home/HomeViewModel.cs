@@ -48,6 +48,7 @@ using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using LanvoBex.Mobile.Data.Enums;
+using static LanvoBex.Mobile.Core.Seedwork.Msg;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Home
 {

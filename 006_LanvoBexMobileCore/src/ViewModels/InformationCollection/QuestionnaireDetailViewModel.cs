@@ -21,8 +21,6 @@ using LanvoBex.Mobile.Service.Interfaces;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
-using CaltaRo1Constants = LanvoBex.Mobile.Data.CaltaRo1Constants;
-using Unit = LanvoBex.Mobile.Data.Models.Unit;
 namespace LanvoBex.Mobile.Core.ViewModels.InformationCollection
 {
     public class QuestionnaireDetailViewModel : WebContentViewModel

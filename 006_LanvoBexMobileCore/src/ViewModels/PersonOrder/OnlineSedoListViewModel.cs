@@ -6,7 +6,6 @@ using LanvoBex.Mobile.Service.Implements.Remote;
 using LanvoBex.Mobile.Service.Interfaces;
 using System;
 using System.Threading.Tasks;
-using RealOrderData = LanvoBex.Mobile.Data.Models.Data.OrderData.Order;
 
 namespace LanvoBex.Mobile.Core.ViewModels.PersonOrder
 {

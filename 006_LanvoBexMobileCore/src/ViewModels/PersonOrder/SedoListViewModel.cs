@@ -52,6 +52,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
+using LoadMoreStatus = LanvoBex.Mobile.Core.Controls.LoadMoreStatus;
 
 namespace LanvoBex.Mobile.Core.ViewModels.PersonOrder
 {

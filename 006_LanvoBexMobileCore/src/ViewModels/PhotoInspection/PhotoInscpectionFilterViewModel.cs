@@ -32,7 +32,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.PhotoInspection
 
         private string _chuckStatusName = "已执行达标;已执行未达标";
 
-        private List<ActivityCheckStatusEnum> checkStatusList = new List<ActivityCheckStatusEnum>() { ActivityCheckStatusEnum.DONE, ActivityCheckStatusEnum.CHECK };
+        private List<ActivityCheckStatusEnum> checkStatusList = new List<ActivityCheckStatusEnum>() { ActivityCheckStatusEnum.Reached, ActivityCheckStatusEnum.NotReached };
 
         /// <summary>
         /// The default window runs from three months before today to today. AddMonths clamps the
@@ -436,7 +436,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.PhotoInspection
             ProdLineItem.Name = null;
             ProdLineItem.Id = null;
             IsChucked = false;
-            checkStatusList = new List<ActivityCheckStatusEnum>() { ActivityCheckStatusEnum.DONE, ActivityCheckStatusEnum.CHECK };
+            checkStatusList = new List<ActivityCheckStatusEnum>() { ActivityCheckStatusEnum.Reached, ActivityCheckStatusEnum.NotReached };
             ChuckStatusName = "已执行达标;已执行未达标";
             (long id, string name) = await GetDefaultCustChannelTypeAsync("17679");
             CustChannelTypeId = id;
@@ -472,6 +472,6 @@ namespace LanvoBex.Mobile.Core.ViewModels.PhotoInspection
         public long? CustSystemId { get; set; }
         public long? ProdLineId { get; set; }
         public bool IsCheck { get; set; }
-        public List<ActivityCheckStatusEnum> CheckStatusList { get; set; } = new List<ActivityCheckStatusEnum>() { ActivityCheckStatusEnum.DONE, ActivityCheckStatusEnum.CHECK };
+        public List<ActivityCheckStatusEnum> CheckStatusList { get; set; } = new List<ActivityCheckStatusEnum>() { ActivityCheckStatusEnum.Reached, ActivityCheckStatusEnum.NotReached };
     }
 }

@@ -484,7 +484,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.PhotoInspection
                 }
 
                 // For either not-matched result, feedback text is required.
-                if (CheckResult == (int)ActivityCheckStatusEnum.NotMatchForShopMan || CheckResult == (int)ActivityCheckStatusEnum.NotMatchForCompany)
+                if (CheckResult == (int)ActivityCheckStatusEnum.NotReached || CheckResult == (int)ActivityCheckStatusEnum.NotExecute)
                 {
                     // 如果执行结果选择的是未完成,请注明原因
                     if (string.IsNullOrEmpty(CheckDesc))

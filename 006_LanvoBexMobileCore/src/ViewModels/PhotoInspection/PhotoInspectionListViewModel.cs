@@ -39,8 +39,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.PhotoInspection
         /// True while a search for the ongoing tab is awaiting its response; the view binds to this
         /// and the ended-tab flag below.
         /// </summary>
-        public bool IsUnderwayRunning => RunningState[ActivityStatusEnum.InProgress];
-        public bool IsFinishedRunning => RunningState[ActivityStatusEnum.HasEnded];
+        public bool IsUnderwayRunning => RunningState[ActivityStatusEnum.Underway];
+        public bool IsFinishedRunning => RunningState[ActivityStatusEnum.End];
         #endregion
 
         #region Member
@@ -67,12 +67,12 @@ namespace LanvoBex.Mobile.Core.ViewModels.PhotoInspection
         /// </summary>
         private static readonly Dictionary<ActivityStatusEnum, bool> RunningState = new Dictionary<ActivityStatusEnum, bool>()
         {
-            { ActivityStatusEnum.InProgress, false },
-            { ActivityStatusEnum.HasEnded, false },
+            { ActivityStatusEnum.Underway, false },
+            { ActivityStatusEnum.End, false },
         };
 
-        public ObservableCollection<PhotoInspectionItemModel> UnderwayCollection { get; set; } = new ObservableCollection<PhotoInspectionItemModel>();
-        public ObservableCollection<PhotoInspectionItemModel> HasEndedCollection { get; set; } = new ObservableCollection<PhotoInspectionItemModel>();
+        public ObservableRangeCollection<PhotoInspectionItemModel> UnderwayCollection { get; set; } = new ObservableRangeCollection<PhotoInspectionItemModel>();
+        public ObservableRangeCollection<PhotoInspectionItemModel> HasEndedCollection { get; set; } = new ObservableRangeCollection<PhotoInspectionItemModel>();
         /// <summary>
         /// Defaults to the last three months, ending today; for example, opened on 15 May it covers
         /// 15 Feb to 15 May.
@@ -149,7 +149,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.PhotoInspection
                         // SearchAsync is async void and not awaited, so pageNum is already
                         // advanced before the request runs; a failed page is not retried and its
                         // number is skipped.
-                        SearchAsync(Status == 0 ? ActivityStatusEnum.InProgress : ActivityStatusEnum.HasEnded, pageNum);
+                        SearchAsync(Status == 0 ? ActivityStatusEnum.Underway : ActivityStatusEnum.End, pageNum);
                     }
                 });
             }
@@ -175,8 +175,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.PhotoInspection
             FilterParam.CustChannelTypeId = code;
             // Both tabs are filled at start-up with the same pageNum, before any paging, and each
             // clears its own collection.
-            SearchAsync(ActivityStatusEnum.InProgress, pageNum, true);
-            SearchAsync(ActivityStatusEnum.HasEnded, pageNum, true);
+            SearchAsync(ActivityStatusEnum.Underway, pageNum, true);
+            SearchAsync(ActivityStatusEnum.End, pageNum, true);
         }
 
         private void LoadRequest(bool isRefresh)
@@ -185,7 +185,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.PhotoInspection
             // blocked after the last refresh.
             loadComplete = false;
             pageNum = 1;
-            SearchAsync(Status == 0 ? ActivityStatusEnum.InProgress : ActivityStatusEnum.HasEnded, pageNum, isRefresh);
+            SearchAsync(Status == 0 ? ActivityStatusEnum.Underway : ActivityStatusEnum.End, pageNum, isRefresh);
         }
 
         /// <param name="isRefresh">刷新数据时清空旧数据</param>
@@ -204,9 +204,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.PhotoInspection
                 IsBusy = false;
                 // Old rows are cleared only after the response arrives, so the list keeps its
                 // content while loading, and it also stays as it was if the request throws.
-                if (statusEnum == ActivityStatusEnum.InProgress && isRefresh)
+                if (statusEnum == ActivityStatusEnum.Underway && isRefresh)
                     UnderwayCollection.Clear();
-                if (statusEnum == ActivityStatusEnum.HasEnded && isRefresh)
+                if (statusEnum == ActivityStatusEnum.End && isRefresh)
                     HasEndedCollection.Clear();
                 if (photoItems?.Items != null)
                 {
@@ -238,7 +238,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.PhotoInspection
                         };
                         items.Add(model);
                     }
-                    if (statusEnum == ActivityStatusEnum.InProgress)
+                    if (statusEnum == ActivityStatusEnum.Underway)
                         UnderwayCollection.AddRange(items);
                     else
                         HasEndedCollection.AddRange(items);

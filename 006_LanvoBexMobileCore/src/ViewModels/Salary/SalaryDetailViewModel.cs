@@ -41,7 +41,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Salary
         /// <summary>
         /// 日统计 月统计
         /// </summary>
-        public ShowType ShowType { get; private set; } = ShowType.ByMonth;
+        public ShowType ShowType { get; private set; } = ShowType.Month;
 
         private double _summaryAmount;
         public double SummaryAmount
@@ -88,7 +88,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Salary
         /// </summary>
         private int? SmallSalaryType { get; set; }
 
-        public string ShowTypeStr => ShowType == ShowType.ByMonth ? $"月统计{SelectDate:yyyy/MM}" : $"日统计{SelectDate:yyyy/MM/dd}";
+        public string ShowTypeStr => ShowType == ShowType.Month ? $"月统计{SelectDate:yyyy/MM}" : $"日统计{SelectDate:yyyy/MM/dd}";
 
 
         /// <summary>
@@ -100,7 +100,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Salary
         private readonly ISalaryService _salaryService;
         public SalaryDetailViewModel()
         {
-            SalaryType = SalaryType.All;
+            SalaryType = SalaryType.ALL;
             _salaryService = GetService<ISalaryService>();
             SalaryTypeName = "收入类型 全部";
             // Both calls start without being awaited, so the summary and the first page of the
@@ -201,7 +201,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Salary
             }
             // The All entry is built from the overall SumMoney and not from the sum of the item
             // list.
-            dicts.Add(SalaryType.All, ConvetAllSmallToAllSummary(summaryDtos));
+            dicts.Add(SalaryType.ALL, ConvetAllSmallToAllSummary(summaryDtos));
             if (summaryDtos.WageLogDetlSumRetDtoList == null)
             {
                 return dicts;
@@ -262,7 +262,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Salary
             var model = new SalarySummaryModel
             {
                 Info = $"本月薪资收入",
-                SalaryType = SalaryType.All
+                SalaryType = SalaryType.ALL
             };
             if (summaryDtos == null)
             {
@@ -284,7 +284,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Salary
             foreach (var item in group)
             {
                 amount += item.Amount;
-                if (group.Key == SalaryType.Basic)
+                if (group.Key == SalaryType.BASIC)
                 {
                     // For Basic, sub-type 1 is shown as fixed pay, 2 as days attended and 3 as
                     // visits counted; any other code adds no text but still adds to the amount.
@@ -335,9 +335,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Salary
         {
             return await _salaryService.QuerySalaryDetailListAsync(new SalaryDetailQueryCondition
             {
-                YearMonth = ShowType == ShowType.ByMonth ? new DateTime(SelectDate.Year, SelectDate.Month, 1) : default(DateTime?),
-                StatisticDate = ShowType == ShowType.ByDay ? SelectDate : default(DateTime?),
-                RuleType = SalaryType != SalaryType.All ? SalaryType : default(SalaryType?),
+                YearMonth = ShowType == ShowType.Month ? new DateTime(SelectDate.Year, SelectDate.Month, 1) : default(DateTime?),
+                StatisticDate = ShowType == ShowType.Date ? SelectDate : default(DateTime?),
+                RuleType = SalaryType != SalaryType.ALL ? SalaryType : default(SalaryType?),
                 RuleSmallType = SmallSalaryType,
                 EmpId = EmployeeId
             }, new QueryPageParams
@@ -391,7 +391,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Salary
             SelectDate = selectDate;
             ShowType = showType;
             RaisePropertyChanged(nameof(ShowTypeStr));
-            if (showType == ShowType.ByMonth)
+            if (showType == ShowType.Month)
             {
                 QuerySummaryInfoAsync();
             }
@@ -518,11 +518,11 @@ namespace LanvoBex.Mobile.Core.ViewModels.Salary
         {
             switch (salaryType)
             {
-                case SalaryType.Basic:
+                case SalaryType.BASIC:
                     break;
-                case SalaryType.Achivement:
+                case SalaryType.COMMISSION:
                     break;
-                case SalaryType.Reward:
+                case SalaryType.BONUS:
                     break;
             }
         }

@@ -1,4 +1,5 @@
 using LanvoBex.Mobile.Core.Controls;
+using LanvoBex.Mobile.Core.Views.Base;
 using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Data.Enums;
 using System.Collections.Generic;
@@ -11,20 +12,20 @@ namespace LanvoBex.Mobile.Core.ViewModels.Salary
         /// <summary>
         /// Marks the item whose type matches salaryType as selected in the list.
         /// </summary>
-        public SalaryTypeListFilterViewModel(SalaryType salaryType = SalaryType.All) : base(true)
+        public SalaryTypeListFilterViewModel(SalaryType salaryType = SalaryType.ALL) : base(true)
         {
             _selectSalaryType = salaryType;
         }
-        private readonly SalaryType _selectSalaryType = SalaryType.All;
+        private readonly SalaryType _selectSalaryType = SalaryType.ALL;
         protected override IEnumerable<FilterItem> GenerateItems()
         {
             return new List<SalaryTypeFilterItem>
             {
-                GenerateItem(SalaryType.All,"全部"),
-                GenerateItem(SalaryType.Basic,"基本工资"),
-                GenerateItem(SalaryType.Achivement,"业绩提成"),
-                GenerateItem(SalaryType.Reward,"业务奖金"),
-                GenerateItem(SalaryType.Other,"其他薪资"),
+                GenerateItem(SalaryType.ALL,"全部"),
+                GenerateItem(SalaryType.BASIC,"基本工资"),
+                GenerateItem(SalaryType.COMMISSION,"业绩提成"),
+                GenerateItem(SalaryType.BONUS,"业务奖金"),
+                GenerateItem(SalaryType.OTHER,"其他薪资"),
             };
         }
 
@@ -44,7 +45,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Salary
         {
             if (filterItem is not SalaryTypeFilterItem item)
             {
-                return (SalaryType.All, "全部");
+                return (SalaryType.ALL, "全部");
             }
             return (item.SalaryType, item.Text);
         }

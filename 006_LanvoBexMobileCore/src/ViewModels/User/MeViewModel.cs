@@ -38,6 +38,7 @@ using Refit;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using static LanvoBex.Mobile.Core.Seedwork.Msg;
 
 namespace LanvoBex.Mobile.Core.ViewModels.User
 {

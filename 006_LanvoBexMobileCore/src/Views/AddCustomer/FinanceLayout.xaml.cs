@@ -2,7 +2,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.AddCustomer
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class FinanceLayout
 	{
 		public FinanceLayout()

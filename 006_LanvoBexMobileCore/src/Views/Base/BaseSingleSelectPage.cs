@@ -24,7 +24,7 @@ namespace LanvoBex.Mobile.Core.Views
             var searchEntry = new SearchEntry { Margin = new Thickness(16, 0) };
             searchEntry.SetBinding(SearchEntry.PlaceholderProperty, nameof(BaseSingleSelectViewModel.SearchPlaceHolder));
             searchEntry.SetBinding(SearchEntry.TextProperty, nameof(BaseSingleSelectViewModel.SearchText), BindingMode.TwoWay);
-            searchEntry.SetBinding(SearchEntry.SearchCommandProperty, nameof(BaseSingleSelectViewModel.RefreshCommand));
+            searchEntry.SetBinding(SearchEntry.SearchCommandProperty, nameof(BaseSingleSelectViewModel.SearchCommand));
             searchEntry.SetBinding(IsVisibleProperty, nameof(BaseSingleSelectViewModel.ShowSearchBar));
 
             var listView = new ListView

@@ -4,10 +4,8 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Customer
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class CKAVisitOrActionListPage
 	{
-		private CKAVisitOrActionListViewModel _viewModel;
 
 		public CKAVisitOrActionListPage(CKAVisitOrActionListViewModel viewModel)
 		{

@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Customer
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CKAVisitOrActionListPage : BasePage
     {
         /// <summary>

@@ -28,19 +28,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer
             InitializeComponent();
         }
 
-        private async void CustomerClientFilterPage_BackgroundClicked(object sender, EventArgs e)
-        {
-            await PopupNavigation.Instance.PopAsync();
-        }
 
-        /// <summary>
-        /// Tapping the translucent backdrop closes the popup, the same as the popup's own
-        /// background click.
-        /// </summary>
-        private async void BoxBackgroundClicked(object sender, EventArgs e)
-        {
-            await PopupNavigation.Instance.PopAsync();
-        }
 
         /// <summary>
         /// Styles are added to Resources before any control reads them through GetResource, so this

@@ -7,12 +7,9 @@ using LanvoBex.Mobile.Core.Controls;
 
 namespace LanvoBex.Mobile.Core.Views.Customer
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class CustomerClientFilterPage : LayoutPopupPage
 	{
 		#region Attributes
-		public static readonly BindableProperty SubmitCommandProperty =
-		   BindableProperty.Create("SubmitCommand", typeof(System.Windows.Input.ICommand), typeof(CustomerClientFilterPage), null);
 
 		public static readonly BindableProperty CancelCommandProperty =
 		   BindableProperty.Create("CancelCommand", typeof(System.Windows.Input.ICommand), typeof(CustomerClientFilterPage), null);

@@ -11,7 +11,6 @@ using LanvoBex.Mobile.Core.Extensions;
 
 namespace LanvoBex.Mobile.Core.Views.Customer
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CustomerClientFilterPage : LayoutPopupPage
     {
         /// <summary>

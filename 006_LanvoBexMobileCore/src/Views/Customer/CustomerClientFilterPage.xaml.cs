@@ -13,7 +13,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer
 {
     public partial class CustomerClientFilterPage : LayoutPopupPage
     {
-        public static readonly BindableProperty SubmitCommandProperty = BindableProperty.Create(nameof(SubmitCommand), typeof(ICommand), typeof(LoginPage));
+        public static readonly BindableProperty SubmitCommandProperty = BindableProperty.Create(nameof(SubmitCommand), typeof(ICommand), typeof(CustomerClientFilterPage));
         private bool Initialized { get; set; }
 
         public CustomerClientFilterPage(bool isDalviTor)

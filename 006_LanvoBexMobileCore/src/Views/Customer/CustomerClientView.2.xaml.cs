@@ -10,10 +10,6 @@ namespace LanvoBex.Mobile.Core.Views.Customer
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class CustomerClientView : ContentView
 	{
-		public CustomerClientView()
-		{
-			InitializeComponent();
-		}
 
 		/// <summary>
 		/// Builds the tag for one product line: an outlined frame holding the line's name. Each

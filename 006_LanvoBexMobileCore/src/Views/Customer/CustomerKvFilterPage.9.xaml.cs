@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 namespace LanvoBex.Mobile.Core.Views.Customer;
 
 
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class CustomerKvFilterPage : LayoutPopupPage
 {
 #pragma warning disable CS1591

@@ -7,13 +7,8 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Customer
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CustomerKvView : ContentView
     {
-        public CustomerKvView()
-        {
-            InitializeComponent();
-        }
 
         /// <summary>
         /// Looks up a resource in this view's own dictionary first, then in the application's. The

@@ -7,17 +7,8 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Customer
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DalviTorTerminalListView : ContentView
     {
-        /// <summary>
-        /// Builds the terminal list in code; the empty-state grid is added after the list, so it
-        /// sits over it whenever ItemsSource has no items.
-        /// </summary>
-        public DalviTorTerminalListView()
-        {
-            InitializeComponent();
-        }
 
         /// <summary>
         /// Defined here by hand, so the constructor's call builds the view without generated XAML

@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Customer
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	[XamlFilePath("Views/Customer/DalviTorTerminalListView.xaml")]
 	public partial class DalviTorTerminalListView : ContentView
 	{

@@ -8,14 +8,8 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Customer
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class HighSeasCustomerListView : ContentView
     {
-        public HighSeasCustomerListView()
-        {
-            // Must run before use, since it sets Content and registers the name scope.
-            InitializeComponent();
-        }
 
         /// <summary>
         /// Builds the view in code: the pull-to-refresh list, then an input-transparent empty-state

@@ -4,7 +4,6 @@ using LanvoBex.Mobile.Core.Views.Base;
 using System;
 using System.Collections.Generic;
 using LanvoBex.Mobile.Data.Models;
-using SelectionOptionModel = LanvoBex.Mobile.Data.Models.SelectionOptionModel;
 using LanvoBex.Mobile.Data.Models.Kv;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;

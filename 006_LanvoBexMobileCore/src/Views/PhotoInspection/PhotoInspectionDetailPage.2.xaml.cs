@@ -4,7 +4,6 @@ namespace LanvoBex.Mobile.Core.Views.PhotoInspection
     using LanvoBex.Mobile.Core.ViewModels.PhotoInspection;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PhotoInspectionDetailPage : ContentPage
     {
         /// <summary>

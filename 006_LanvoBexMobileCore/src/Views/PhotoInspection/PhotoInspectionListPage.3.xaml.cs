@@ -4,8 +4,14 @@ namespace LanvoBex.Mobile.Core.Views.PhotoInspection
 {
     public partial class PhotoInspectionListPage : ContentPage
     {
-        private sealed partial class mp
+        // The page itself under the name the code-built InitializeComponent (PhotoInspectionListPage.2) sets.
+        private PhotoInspectionListPage pageRef;
+
+        private sealed partial class ItemTemplateLoader
         {
+            internal object[] parentValues;
+            internal PhotoInspectionListPage root;
+
             /// <summary>
             /// Builds one card of the list; each call returns a new Grid, so every row gets its own
             /// view tree and bindings resolve against that row's item.

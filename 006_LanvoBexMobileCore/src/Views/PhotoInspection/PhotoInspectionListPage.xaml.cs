@@ -45,7 +45,7 @@ namespace LanvoBex.Mobile.Core.Views.PhotoInspection
             {
                 // A Status of 0 starts the filter from pending work; any other value starts it
                 // from skipped work.
-                _moreFilterPopup = new PhotoInscpectionFilterPage(_viewModel.Status == 0 ? ActivityStatusEnum.Todo: ActivityStatusEnum.Skip,
+                _moreFilterPopup = new PhotoInscpectionFilterPage(_viewModel.Status == 0 ? ActivityStatusEnum.Underway: ActivityStatusEnum.End,
                     async (FilterParam obj) =>
                 {
                     _viewModel.FilterParam = obj;

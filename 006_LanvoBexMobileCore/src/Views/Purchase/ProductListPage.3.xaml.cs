@@ -7,7 +7,6 @@ using Xamarin.CommunityToolkit.UI;
 
 namespace LanvoBex.Mobile.Core.Views.Purchase
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProductListPage : ContentPage
     {
         public ProductListPage()

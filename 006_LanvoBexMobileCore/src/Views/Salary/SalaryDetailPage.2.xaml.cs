@@ -16,14 +16,18 @@ namespace LanvoBex.Mobile.Core.Views.Salary
         private void InitializeComponent()
         {
             var showSummaryTipConverter = new EnumToBoolConverter();
-            showSummaryTipConverter.TrueValues.Add(SalaryType.All);
-            showSummaryTipConverter.TrueValues.Add(SalaryType.Commission);
+            showSummaryTipConverter.TrueValues.Add(SalaryType.ALL);
+            showSummaryTipConverter.TrueValues.Add(SalaryType.COMMISSION);
             Resources = new ResourceDictionary
             {
                 { "ShowSummaryTipConverter", showSummaryTipConverter }
             };
 
             viewModel = new SalaryDetailViewModel();
+            // As XAML would: the small-type tabs find the view model by its name "viewModel".
+            var nameScope = new Xamarin.Forms.Internals.NameScope();
+            Xamarin.Forms.Internals.NameScope.SetNameScope(this, nameScope);
+            nameScope.RegisterName("viewModel", viewModel);
 
             Title = "薪资明细";
             BackgroundColor = (Color)Application.Current.Resources["BackgroundF8"];
@@ -179,7 +183,7 @@ namespace LanvoBex.Mobile.Core.Views.Salary
                 Spacing = 0
             };
             smallModelLayout.SetBinding(BindableLayout.ItemsSourceProperty, "SmallModels");
-            var smallModelLoader = new jo { root = this };
+            var smallModelLoader = new SmallTypeTemplate { root = this };
             var smallModelTemplate = new DataTemplate(smallModelLoader.LoadDataTemplate);
             smallModelLoader.parentValues = new object[] { smallModelTemplate, smallModelLayout, smallModelFrame, summaryGrid, contentLayout, this };
             BindableLayout.SetItemTemplate(smallModelLayout, smallModelTemplate);
@@ -239,7 +243,7 @@ namespace LanvoBex.Mobile.Core.Views.Salary
             salaryListView.SetBinding(ListView.ItemsSourceProperty, "ItemsSource");
             salaryListView.SetBinding(ListView.IsRefreshingProperty, "IsRefreshing");
             salaryListView.SetBinding(ListView.RefreshCommandProperty, "RefreshCommand");
-            var salaryItemLoader = new jp { root = this };
+            var salaryItemLoader = new SalaryGroupTemplate { root = this };
             var salaryItemTemplate = new DataTemplate(salaryItemLoader.LoadDataTemplate);
             salaryItemLoader.parentValues = new object[] { salaryItemTemplate, salaryListView, contentLayout, this };
             salaryListView.ItemTemplate = salaryItemTemplate;

@@ -30,7 +30,7 @@ namespace LanvoBex.Mobile.Core.Views.Salary
             }, viewModel.SalaryType);
             // The offset is the filter bar plus its divider height, so the popup opens just below
             // the filters and they stay visible.
-            await this.ShowAsDownAsync(_toolbar, page, true, filterView.Height + FilterBottomDivider.Height);
+            await this.ShowAsDownAsync(Toolbar, page, true, filterView.Height + FilterBottomDivider.Height);
             _isFilterOpen = true;
 
         }
@@ -47,7 +47,7 @@ namespace LanvoBex.Mobile.Core.Views.Salary
                 ContainsStatusBarHeight = false
             };
 
-            await this.ShowAsDownAsync(_toolbar, page, true, filterView.Height + FilterBottomDivider.Height);
+            await this.ShowAsDownAsync(Toolbar, page, true, filterView.Height + FilterBottomDivider.Height);
             _isFilterOpen = true;
 
         }

@@ -1,4 +1,5 @@
 using LanvoBex.Mobile.Core.Controls;
+using LanvoBex.Mobile.Core.Views.Base;
 using LanvoBex.Mobile.Core.ViewModels.Salary;
 using LanvoBex.Mobile.Data.Enums;
 using System;
@@ -13,9 +14,9 @@ namespace LanvoBex.Mobile.Core.Views.Salary
 
         /// <summary>
         /// Both arguments are optional: with no callback a selection only closes the panel, and the
-        /// initial kind defaults to SalaryType.All.
+        /// initial kind defaults to SalaryType.ALL.
         /// </summary>
-        public SalaryTypeFilterPage(Action<(SalaryType Type, string TypeName)> filterCallback = null, SalaryType salaryType = SalaryType.All)
+        public SalaryTypeFilterPage(Action<(SalaryType Type, string TypeName)> filterCallback = null, SalaryType salaryType = SalaryType.ALL)
         {
             _salaryType = salaryType;
             _filterCallback = filterCallback;

@@ -10,7 +10,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Sales
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProductListBasePage : BasePage
     {
         protected DataTemplate CreateSecondaryCategoryTemplate()

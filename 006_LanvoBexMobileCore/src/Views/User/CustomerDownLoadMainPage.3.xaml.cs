@@ -18,6 +18,7 @@ namespace LanvoBex.Mobile.Core.Views.User
         public CustomerDownLoadMainPage()
         {
             InitializeComponent();
+            BindingContext = new CustomerDownLoadMainViewModel();
         }
 
         /// <summary>

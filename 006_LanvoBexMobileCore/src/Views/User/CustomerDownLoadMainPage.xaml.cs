@@ -321,12 +321,6 @@ namespace LanvoBex.Mobile.Core.Views.User
             }
         }
 
-        private static object AutoZoom(string value)
-        {
-            var extension = new AutoZoomExtension { Value = value };
-            return ((IMarkupExtension)extension).ProvideValue(new XamlServiceProvider());
-        }
-
         private static T GetAppResource<T>(string key)
         {
             return (T)Application.Current.Resources[key];

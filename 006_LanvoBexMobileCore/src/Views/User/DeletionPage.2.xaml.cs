@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.User
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DeletionPage : ContentPage
     {
     }

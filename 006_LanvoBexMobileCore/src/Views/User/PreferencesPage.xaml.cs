@@ -9,7 +9,6 @@ using SkiaSharp;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
 using Xamarin.CommunityToolkit.UI.Views;
-using AppSetting = LanvoBex.Mobile.Core.Common.AppSetting;
 using Xamarin.CommunityToolkit.Extensions;
 using LanvoBex.Mobile.Component;
 using LanvoBex.Mobile.Core.Views.Common;

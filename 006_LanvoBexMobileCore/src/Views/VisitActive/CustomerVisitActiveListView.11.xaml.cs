@@ -9,11 +9,6 @@ namespace LanvoBex.Mobile.Core.Views.VisitActive
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CustomerVisitActiveListView : Grid
     {
-        public CustomerVisitActiveListView()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the template for one active visit: name, content, a footer with date and reply
         /// button, then a divider.

@@ -6,14 +6,8 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.VisitActive
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CustomerVisitActiveListView : Grid
     {
-        public CustomerVisitActiveListView()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds one list row top to bottom: the name, the content, the photo grid, then a footer
         /// with the date and the reply button, and last a divider.

@@ -10,7 +10,7 @@ namespace LanvoBex.Mobile.Core.Views.VisitActive
 		/// Builds the row template; the factory runs once per cell the list creates, so every row
 		/// gets its own grid, labels and bindings, all resolved against that row's binding context.
 		/// </summary>
-		private DataTemplate LoadDataTemplate() => new DataTemplate(() => {
+		private DataTemplate LoadKaCustomerHeaderTemplate() => new DataTemplate(() => {
 			var viewcCell = new ViewCell();
 			var grid = new Grid
 			{

@@ -10,7 +10,6 @@ using LanvoBex.Mobile.Core.ViewModels.VisitActive;
 using LanvoBex.Mobile.Core.ViewModels.VisitActive;
 using LanvoBex.Mobile.Core.Localizations;
 using Rg.Plugins.Popup.Extensions;
-using LanvoBex.Mobile.Core.Views.Popup;
 using LanvoBex.Mobile.Core.Models;
 using LanvoBex.Mobile.Core.Views.Base;
 using System.Net.Http;

@@ -7,7 +7,6 @@ using LanvoBex.Mobile.Core.Controls;
 
 namespace LanvoBex.Mobile.Core.Views.VisitActive
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class VisitActiveListFilterPage : LayoutPopupPage
     {
         private VisitActiveFilterListViewModel viewModel;
@@ -16,15 +15,6 @@ namespace LanvoBex.Mobile.Core.Views.VisitActive
         {
             InitializeComponent();
             viewModel = new VisitActiveFilterListViewModel();
-        }
-
-        /// <summary>
-        /// Both the transparent top strip and the translucent area below it call this, so a tap
-        /// anywhere outside the white panel closes the popup.
-        /// </summary>
-        private void LayoutPopupPage_BackgroundClicked(object sender, System.EventArgs e)
-        {
-            this.Close();
         }
 
         private static object GetStaticResource(string key)
@@ -48,6 +38,9 @@ namespace LanvoBex.Mobile.Core.Views.VisitActive
             BackgroundColor = Color.Transparent;
             SetValue(LayoutPopupPage.ContainsStatusBarHeightProperty, false);
             BindingContext = viewModel;
+            // The option templates look the view model up by this name, as x:Name would register it.
+            NameScope.SetNameScope(this, new NameScope());
+            NameScope.GetNameScope(this).RegisterName("viewModel", viewModel);
 
             var rootGrid = new Grid
             {

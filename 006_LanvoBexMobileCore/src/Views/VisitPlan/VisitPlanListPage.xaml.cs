@@ -10,7 +10,6 @@ using System.Threading.Tasks;
 
 namespace LanvoBex.Mobile.Core.Views.VisitPlan
 {
-    [Xamarin.Forms.Xaml.XamlFilePath("Views/VisitPlan/VisitPlanListPage.xaml")]
     public partial class VisitPlanListPage : ContentPage
     {
         VisitPlanDateFiterPage _dateFiterPage;

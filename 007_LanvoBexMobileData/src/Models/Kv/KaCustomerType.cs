@@ -28,6 +28,19 @@ namespace LanvoBex.Mobile.Data.Models.Kv
         /// <summary>
         /// 电商
         /// </summary>
-        ECommerce = 5
+        ECommerce = 5,
+
+        // Names the Core code uses.
+        NotStart = 0,
+        Kv = KeyAccount,
+        KaLikeRoomCard = Condiment,
+        KaHotel = Hotel,
+        HotelAndWestern = Hotel,
+        Commerce = ECommerce,
+        KaTerminal = 6,
+        FoodTerminal = 7,
+        Market = 8,
+        Dealer = 9,
+        Retail = 10
     }
 }

@@ -422,8 +422,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount.KaCondiment
                 var commitCustomer = GenerateCommitCustomer();
                 // Item-specific tasks finish before the photo task and before the create or update
                 // request. Each task may fill in commitCustomer, which is sent afterwards.
-                var taskObjs = AllFillInItems.Where(item => item is ICorComdimentTaskItem)
-                    .Cast<ICorComdimentTaskItem>();
+                var taskObjs = AllFillInItems.Where(item => item is ICreateOrUpdateTaskItem<KaCondimentDto>)
+                    .Cast<ICreateOrUpdateTaskItem<KaCondimentDto>>();
                 //分派执行任务
                 foreach (var corComdimentTaskItem in taskObjs)
                 {

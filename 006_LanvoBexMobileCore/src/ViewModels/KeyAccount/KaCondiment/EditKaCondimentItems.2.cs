@@ -17,7 +17,6 @@ using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Kv;
 using Xamarin.Forms;
-using KaDoubleOptionData = LanvoBex.Mobile.Data.Models.KeyAccount.KaDoubleOptionData;
 using KaCondimentDto = LanvoBex.Mobile.Data.Models.KeyAccount.KaCondiment.KaCondimentDto;
 
 

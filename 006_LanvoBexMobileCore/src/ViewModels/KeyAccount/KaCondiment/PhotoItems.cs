@@ -15,7 +15,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount.KaCondiment
     /// <summary>
     /// 进店拍摄要求
     /// </summary>
-    public class PhotoItems : ObservableRangeCollection<ShowPhoto>,IKvGenerateItem<KaCondimentDto>,ICorComdimentTaskItem,ICreateOrUpdateTaskItem<KaCondimentDto>
+    public class PhotoItems : ObservableRangeCollection<ShowPhoto>,IKvGenerateItem<KaCondimentDto>,ICreateOrUpdateTaskItem<KaCondimentDto>
     {
         private IFileService _fileService;
 

@@ -1,5 +1,4 @@
 using System;
-using AppGlobal = LanvoBex.Mobile.Data.Common.Global;
 using LanvoBex.Mobile.Core.ViewModels.Bills.Common;
 using LanvoBex.Mobile.Core.ViewModels.Bills.Order;
 using Xamarin.Forms;

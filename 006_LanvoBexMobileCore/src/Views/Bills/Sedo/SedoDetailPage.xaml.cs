@@ -9,9 +9,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Bills.Sedo
 {
-    [EventTrack("SedoDetailPage")]
-    [ContentPage("提单明细")]
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SedoDetailPage : ContentPage
     {
         /// <summary>

@@ -9,11 +9,6 @@ namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder
 {
     public partial class PriceAuditListPage : ContentPage
     {
-        public PriceAuditListPage()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Looks in the page's own resources first, then the application's, so a page-level key
         /// overrides an app-wide one. Returns null when neither has the key. Callers that unbox the

@@ -230,7 +230,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder
                     converter: (IValueConverter)FindStaticResource("ValueEqualsConverter"),
                     converterParameter: "0"));
             // A DataTemplate built from a factory method creates a fresh node view for each item.
-            BindableLayout.SetItemTemplate(nodesLayout, new DataTemplate(LoadNodeItemTemplate));
+            BindableLayout.SetItemTemplate(nodesLayout, new DataTemplate(CreateFlowStatusItemView));
             // Shown by BindableLayout when Nodes is empty; each tab has its own empty text.
             BindableLayout.SetEmptyView(nodesLayout, new Grid
             {
@@ -257,7 +257,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder
                 new Binding("TabIndex",
                     converter: (IValueConverter)FindStaticResource("ValueEqualsConverter"),
                     converterParameter: "1"));
-            BindableLayout.SetItemTemplate(productsLayout, new DataTemplate(LoadProductItemTemplate));
+            BindableLayout.SetItemTemplate(productsLayout, new DataTemplate(new DataTemplates.ProductItemTemplate { root = this }.LoadDataTemplate));
             BindableLayout.SetEmptyView(productsLayout, new Grid
             {
                 Children =

@@ -3,15 +3,11 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SedoFlowStatusPage : ContentPage
     {
         public SedoFlowStatusPage()
         {
             InitializeComponent();
-
-            // Anim - Disable back to previous page by swipe & double back click (Important), if it navigates to different page then we need to make it false.
-            CrossNavigation.OnCancel(this, OnCancelBackButtonClicked, false);
         }
 
         /// <summary>
@@ -201,21 +197,6 @@ namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder
             grid.Children.Add(descriptionFrame);
 
             return grid;
-        }
-
-        /// <summary>
-        /// Page resources are checked first, so a page-level key overrides an application-level key
-        /// with the same name. Null is returned when neither dictionary has the key.
-        /// </summary>
-        private object FindStaticResource(string key)
-        {
-            if (Resources != null && Resources.TryGetValue(key, out var value))
-                return value;
-
-            if (Application.Current?.Resources != null && Application.Current.Resources.TryGetValue(key, out value))
-                return value;
-
-            return null;
         }
     }
 }

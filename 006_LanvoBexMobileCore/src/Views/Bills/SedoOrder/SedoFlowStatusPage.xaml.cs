@@ -11,6 +11,37 @@ namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder
     /// </summary>
     public partial class SedoFlowStatusPage : ContentPage
     {
+        private SedoFlowStatusPage pageRef;
+        private SedoFlowStatusViewModel viewmodels;
+
+        /// <summary>
+        /// Opened from a pick-up bill's detail: the flow of the order with its delivery data.
+        /// </summary>
+        public SedoFlowStatusPage(long orderId, string address, string contact, string phone, string deliveryType) : this()
+        {
+            viewmodels.OrderId = orderId;
+            viewmodels.Address = address;
+            viewmodels.Contact = contact;
+            viewmodels.Phone = phone;
+            viewmodels.DeliveryType = deliveryType;
+        }
+
+        private void OnPageLoaded(object sender, System.EventArgs e)
+        {
+            viewmodels.InitializeAsync();
+        }
+
+        /// <summary>
+        /// Loads one order card of the list through LoadOrderItemTemplate.
+        /// </summary>
+        private sealed class ItemTemplateLoader
+        {
+            internal object[] parentValues;
+            internal SedoFlowStatusPage root;
+
+            internal object LoadDataTemplate() => root.LoadOrderItemTemplate();
+        }
+
         /// <summary>
         /// Builds the page in code; the empty panel shows only when Items.Count is 0, and its
         /// spinner only while IsBusy.

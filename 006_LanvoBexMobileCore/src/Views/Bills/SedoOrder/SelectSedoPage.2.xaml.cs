@@ -12,7 +12,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SelectSedoPage : BasePage
     {
         private SelectSedoPage pageRef;
@@ -21,14 +20,6 @@ namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder
         private StackLayout EmptyView;
         private SearchEntry searchEntry;
         private ImageButton FilterButton;
-
-        /// <summary>
-        /// InitializeComponent here is the private method below, which also creates the view model.
-        /// </summary>
-        public SelectSedoPage()
-        {
-            InitializeComponent();
-        }
 
         /// <summary>
         /// Builds the page in code; the view model must be the binding context before the bindings

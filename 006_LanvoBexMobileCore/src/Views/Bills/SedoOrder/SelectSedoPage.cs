@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SelectSedoPage : BasePage
     {
         public SelectSedoPage ()

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Customer.Cp;
 
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class AmapVerifyDialog : PopupPage {
     #region InitializeComponent
 

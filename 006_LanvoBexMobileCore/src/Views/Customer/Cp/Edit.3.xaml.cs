@@ -9,7 +9,6 @@ using Xamarin.Forms.Xaml.Internals;
 namespace LanvoBex.Mobile.Core.Views.Customer.Cp
 {
     [ EventTrack("EditCpCustomerPage")]
-    [XamlCompilation( XamlCompilationOptions.Compile)]
     public partial class Edit : ContentPage
     {
         private DataTemplate CreateAddressItemTemplate()

@@ -98,17 +98,17 @@ namespace LanvoBex.Mobile.Core.Views.Bills.Order.SubViews
             businessLineLabel.SetBinding(IsVisibleProperty, new Binding("CustomerId", converter: GetResource<IValueConverter>("StringNullOrEmptyConverter")));
             contentLayout.Children.Add(businessLineLabel);
 
-            var businessLineGrid = CreateOptionGrid("BusinessLineParam", 1, 2, CreateBusinessLineItem);
+            var businessLineGrid = CreateOptionGrid("BusinessLineParam", 1, 2, CreateFilterOptionButton);
             businessLineGrid.SetBinding(IsVisibleProperty, new Binding("CustomerId", converter: GetResource<IValueConverter>("StringNullOrEmptyConverter")));
             contentLayout.Children.Add(businessLineGrid);
 
             // Order state
             contentLayout.Children.Add(CreateSectionLabel(Localize("OrderBillState")));
-            contentLayout.Children.Add(CreateOptionGrid("OrderStateParam", 2, 3, CreateOrderStateItem));
+            contentLayout.Children.Add(CreateOptionGrid("OrderStateParam", 2, 3, CreateFilterOptionButton));
 
             // Bill type
             contentLayout.Children.Add(CreateSectionLabel(Localize("SalesOrderBillType")));
-            var billTypeGrid = CreateOptionGrid("BillTypeParam", 1, 3, CreateBillTypeItem);
+            var billTypeGrid = CreateOptionGrid("BillTypeParam", 1, 3, CreateFilterOptionButton);
             billTypeGrid.VerticalOptions = LayoutOptions.Center;
             contentLayout.Children.Add(billTypeGrid);
 
@@ -117,7 +117,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.Order.SubViews
             orderSourceLabel.SetBinding(IsVisibleProperty, new Binding("IsSubsidiaryCustomer", converter: GetResource<IValueConverter>("BooleanInverseConverter")));
             contentLayout.Children.Add(orderSourceLabel);
 
-            var orderSourceGrid = CreateOptionGrid("OrderSourceParam", 1, 3, CreateOrderSourceItem);
+            var orderSourceGrid = CreateOptionGrid("OrderSourceParam", 1, 3, CreateFilterOptionButton);
             orderSourceGrid.SetBinding(IsVisibleProperty, new Binding("IsSubsidiaryCustomer", converter: GetResource<IValueConverter>("BooleanInverseConverter")));
             orderSourceGrid.VerticalOptions = LayoutOptions.Center;
             contentLayout.Children.Add(orderSourceGrid);

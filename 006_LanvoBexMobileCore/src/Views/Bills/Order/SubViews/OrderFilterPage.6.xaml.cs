@@ -3,8 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Bills.Order.SubViews
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-
     public partial class OrderFilterPage : LanvoBex.Mobile.Core.Controls.LayoutPopupPage
 
     {

@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Bills.Order.SubViews
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class OrderFilterPage : global::LanvoBex.Mobile.Core.Controls.LayoutPopupPage
 	{
 		/// <summary>

@@ -6,7 +6,6 @@ using LanvoBex.Mobile.Core.Controls;
 
 namespace LanvoBex.Mobile.Core.Views.Bills.Order.SubViews
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SelectOrderFilterPage : LayoutPopupPage
     {
         public SelectOrderFilterPage()

@@ -3,7 +3,7 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-namespace LanvoBex.Mobile.Core.Views.Bills.RalderexOrder.PurchaseOrder
+namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder.PurchaseOrder
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SelectPurchaseOrderPopup : SelectPurchaseOrderPopupBase

@@ -84,14 +84,14 @@ namespace LanvoBex.Mobile.Core.Views.Bills.Sedo.SubViews
 
             var businessLineGrid = CreateOptionGrid("BusinessLineParam", 1, 2);
             businessLineGrid.SetBinding(IsVisibleProperty, new Binding("CustomerId", converter: GetResource<IValueConverter>("StringNullOrEmptyConverter")));
-            BindableLayout.SetItemTemplate(businessLineGrid, new DataTemplate(LoadBusinessLineItem));
+            BindableLayout.SetItemTemplate(businessLineGrid, new DataTemplate(LoadFilterButton));
             rootLayout.Children.Add(businessLineGrid);
 
             // Order state
             rootLayout.Children.Add(CreateSectionLabel(Localize("OrderBillState")));
 
             var orderStateGrid = CreateOptionGrid("OrderStateParam", 2, 4);
-            BindableLayout.SetItemTemplate(orderStateGrid, new DataTemplate(LoadOrderStateItem));
+            BindableLayout.SetItemTemplate(orderStateGrid, new DataTemplate(LoadFilterButton));
             rootLayout.Children.Add(orderStateGrid);
 
             // Bill type
@@ -99,7 +99,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.Sedo.SubViews
 
             var billTypeGrid = CreateOptionGrid("BillTypeParam", 2, 3);
             billTypeGrid.VerticalOptions = LayoutOptions.Center;
-            BindableLayout.SetItemTemplate(billTypeGrid, new DataTemplate(LoadBillTypeItem));
+            BindableLayout.SetItemTemplate(billTypeGrid, new DataTemplate(LoadFilterButton));
             rootLayout.Children.Add(billTypeGrid);
 
             // Order source
@@ -110,7 +110,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.Sedo.SubViews
             var orderSourceGrid = CreateOptionGrid("OrderSourceParam", 1, 3);
             orderSourceGrid.SetBinding(IsVisibleProperty, new Binding("IsSubsidiaryCustomer", converter: GetResource<IValueConverter>("BooleanInverseConverter")));
             orderSourceGrid.VerticalOptions = LayoutOptions.Center;
-            BindableLayout.SetItemTemplate(orderSourceGrid, new DataTemplate(LoadOrderSourceItem));
+            BindableLayout.SetItemTemplate(orderSourceGrid, new DataTemplate(LoadFilterButton));
             rootLayout.Children.Add(orderSourceGrid);
 
             // Buttons

@@ -1,5 +1,4 @@
 using LanvoBex.Mobile.Core.Localizations;
-using Xamarin.CommunityToolkit.Markup;
 using Xamarin.Forms;
 
 namespace LanvoBex.Mobile.Core.Views.Bills.Sedo.SubViews

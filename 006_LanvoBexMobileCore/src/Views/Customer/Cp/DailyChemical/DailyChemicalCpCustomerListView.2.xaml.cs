@@ -12,10 +12,6 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Cp.DailyChemical;
 
 public partial class DailyChemicalCpCustomerListView : ContentView
 {
-    public DailyChemicalCpCustomerListView()
-    {
-        InitializeComponent();
-    }
 
     /// <summary>
     /// Evaluates the AutoZoom markup extension outside XAML.

@@ -10,7 +10,6 @@ using Xamarin.Forms.Xaml;
 namespace LanvoBex.Mobile.Core.Views.Customer.Cp.DailyChemical {
     
     
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DailyChemicalCpCustomerListView : ContentView {
 
         private View CreateCustomerListTemplate() {
