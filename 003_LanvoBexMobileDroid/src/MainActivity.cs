@@ -2,6 +2,11 @@ using Android.App;
 using Android.Content.PM;
 using Android.OS;
 using LanvoBex.Mobile.Core;
+using LanvoBex.Mobile.Core.Helpers;
+using LanvoBex.Mobile.Core.Services;
+using LanvoBex.Mobile.Core.Shared;
+using LanvoBex.Mobile.Droid.Helpers;
+using LanvoBex.Mobile.Droid.Services;
 using LanvoBex.Mobile.Logging;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
@@ -9,7 +14,8 @@ using Xamarin.Forms.Platform.Android;
 namespace LanvoBex.Mobile.Droid
 {
     /// <summary>
-    /// The app's start on Android: sets up Xamarin.Forms and shows the application.
+    /// The app's start on Android: sets up Xamarin.Forms, registers the services only the platform
+    /// implements, and shows the application.
     /// </summary>
     [Activity(Label = "LanvoBex", MainLauncher = true, LaunchMode = LaunchMode.SingleTask,
         ScreenOrientation = ScreenOrientation.Portrait,
@@ -25,11 +31,20 @@ namespace LanvoBex.Mobile.Droid
             Instance = this;
             base.OnCreate(savedInstanceState);
 
-            Forms.Init(this, savedInstanceState);
+            Xamarin.Forms.Forms.Init(this, savedInstanceState);
 
             // The NLog configuration is loaded before the app logs.
             DependencyService.Register<ILoggerFactory, LoggerFactory>();
             DependencyService.Get<ILoggerFactory>().CreateLogger();
+
+            // Platform services Core resolves; the App's constructor already needs the service
+            // factory (view models get their services through it).
+            DependencyService.Register<IServiceFactory, ServiceFactory>();
+            DependencyService.Register<IPlatformService, PlatformService>();
+            DependencyService.Register<IDeviceInfoService, DeviceInfoService>();
+            DependencyService.Register<IToastService, ToastService>();
+            DependencyService.Register<ISettingService, SettingService>();
+            DependencyService.Register<IMediaHelper, MediaHelper>();
 
             LoadApplication(new App());
         }

@@ -89,7 +89,7 @@ public class AddSubsidiaryDistributorViewModel :ViewModelBase
                     }
                     // The salesman list is filtered by the branch's distributor and marks the
                     // salesperson already picked, if any.
-                    await NavigationHelper.PushPageAsync (new SelectSalesmanPage (_distributorBranch.DistributorId ,_employeeIds?.FirstOrDefault (), (salesmans )=>{
+                    await NavigationHelper.PushPageAsync (new SelectSalesmanPage (_distributorBranch.DistributorId ,_employeeIds?.FirstOrDefault () ??0, (salesmans )=>{
 
                         // Only one salesperson is kept; each pick replaces the list.
                         _employeeIds =new List < long >(){salesmans .Id };

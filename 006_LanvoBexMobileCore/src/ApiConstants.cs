@@ -132,6 +132,15 @@ namespace LanvoBex.Mobile.Core
             return $"{DISTRIBUTION_WEB_URL}{DISTRIBUTION_PATH}{path}?{DISTRIBUTION_SUFFIX}";
         }
 
+        /// <summary>
+        /// The same page URL with the options added as query parameters (values URL-encoded).
+        /// </summary>
+        public static string GeneralDistributionPath(string path, System.Collections.Generic.IDictionary<string, object> options)
+        {
+            var query = string.Join("&", System.Linq.Enumerable.Select(options, option => $"{option.Key}={System.Uri.EscapeDataString(option.Value?.ToString() ?? string.Empty)}"));
+            return $"{GeneralDistributionPath(path)}&{query}";
+        }
+
         public static readonly string DistributionMap = GeneralDistributionPath($"/distributorStdMarket/index");
 
         public static readonly string CustomerSkuHistoryPageUrl =

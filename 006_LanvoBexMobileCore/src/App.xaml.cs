@@ -46,6 +46,7 @@ namespace LanvoBex.Mobile.Core
     public partial class App : Application
     {
         private Page _mainTabPage;
+        private MainTab _mainTab;
 
         public App()
         {
@@ -60,6 +61,13 @@ namespace LanvoBex.Mobile.Core
             // raises LoginSucceed; the main tabs then take over.
             EventBus.Current.LoginSucceed += (sender, args) =>
                 Device.BeginInvokeOnMainThread(() => SetupMainPage(TriggerType.Login));
+            EventBus.Current.TabChanged += (sender, index) =>
+            {
+                if (_mainTab != null && index >= 0 && index < _mainTab.TabItems.Count)
+                {
+                    _mainTab.SelectedIndex = index;
+                }
+            };
 
             SetupMainPage(TriggerType.Init);
         }
@@ -79,9 +87,9 @@ namespace LanvoBex.Mobile.Core
         /// Shows the page that belongs to a turn of the sign-in flow. At start a user with a
         /// pattern or biometric sign-in gets that page, everyone else the main tabs (signed-out
         /// users are sent to the login page by the functions that need a sign-in). After a sign-in
-        /// the main tabs come back with a welcome; after a sign-out the main tabs stay, signed out;
-        /// a forced sign-out, a reset password or a fast sign-in given up lead to the password
-        /// login page.
+        /// new main tabs (for the user now signed in) come with a welcome; after a sign-out the
+        /// main tabs stay, signed out; a forced sign-out, a reset password or a fast sign-in given
+        /// up lead to the password login page.
         /// </summary>
         public static void SetupMainPage(TriggerType triggerType)
         {
@@ -103,7 +111,8 @@ namespace LanvoBex.Mobile.Core
                     }
                     break;
                 case TriggerType.Login:
-                    app.ShowMainTab();
+                    app._mainTabPage = CreateMainTabPage();
+                    SetupMainPage(app._mainTabPage);
                     NavigationHelper.PushPopup(new WelcomeLoginPage());
                     break;
                 case TriggerType.Logout:
@@ -155,10 +164,12 @@ namespace LanvoBex.Mobile.Core
 
         /// <summary>
         /// The main tabs: home, customers, bills and "me", each showing its part of MainViewModel.
+        /// A function that moves to another tab (EventBus.SendTabChanged) selects it.
         /// </summary>
         private static Page CreateMainTabPage()
         {
             var mainTab = new MainTab();
+            ((App)Current)._mainTab = mainTab;
             mainTab.TabItems.Add(new TabViewItem { Text = Resource.MainShellTabTitle_Home, Icon = "icon_shell_tab_home", Content = new HomePage() });
             mainTab.TabItems.Add(new TabViewItem { Text = Resource.MainShellTabTitle_Customer, Icon = "icon_shell_tab_customer", Content = new CustomerPage() });
             mainTab.TabItems.Add(new TabViewItem { Text = Resource.Order, Icon = "icon_shell_tab_order", Content = new BillsPage() });
@@ -227,7 +238,9 @@ namespace LanvoBex.Mobile.Core
         }
 
         /// <summary>
-        /// Adds "Authorization: Bearer &lt;token&gt;" while a user is signed in.
+        /// Adds "Authorization: Bearer &lt;token&gt;" while a user is signed in. While the token is
+        /// being refreshed by force, requests other than the sign-in ones wait for the new token
+        /// (TokenManageService.NotWaitForceRefreshToken).
         /// </summary>
         private class TokenHandler : DelegatingHandler
         {
@@ -235,15 +248,20 @@ namespace LanvoBex.Mobile.Core
             {
             }
 
-            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+            protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
             {
+                while (TokenManageService.Instance.IsForceRefreshToken && !TokenManageService.NotWaitForceRefreshToken(request))
+                {
+                    await Task.Delay(100, cancellationToken);
+                }
+
                 var token = PreferenceService.Token;
                 if (!string.IsNullOrEmpty(token) && request.Headers.Authorization == null)
                 {
                     request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token);
                 }
 
-                return base.SendAsync(request, cancellationToken);
+                return await base.SendAsync(request, cancellationToken);
             }
         }
     }

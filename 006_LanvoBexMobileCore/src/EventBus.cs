@@ -50,6 +50,8 @@ namespace LanvoBex.Mobile.Core
         public event EventHandler<AMapLocationInfo> LocationChanged;
         public event EventHandler<CustomerChangeArg> CustomerChanged;
         public event EventHandler DataDownloaded;
+        /// <summary>Offline data of one kind was uploaded: (kind, payload).</summary>
+        public event EventHandler<EventArg<Tuple<string, object>>> DataUploaded;
         public event EventHandler DataDownloading;
         public event EventHandler<OrderChangedEventArgs> SaleOrderChanged;
         public event EventHandler<OrderChangedEventArgs> SedoOrderChanged;
@@ -133,6 +135,11 @@ namespace LanvoBex.Mobile.Core
         public void SendDataDownloaded()
         {
             DataDownloaded?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void SendDataUploaded(string type, object data)
+        {
+            DataUploaded?.Invoke(this, new EventArg<Tuple<string, object>>(Tuple.Create(type, data)));
         }
 
         public void SendDataDownloading()

@@ -37,6 +37,18 @@ namespace LanvoBex.Mobile.Data
             }
 
             var attr = Attribute.GetCustomAttribute(field, typeof(DescriptionAttribute));
+            if (attr == null)
+            {
+                // A value declared under several names: the description sits on one of them.
+                foreach (var other in type.GetFields(BindingFlags.Public | BindingFlags.Static))
+                {
+                    if (Equals(other.GetValue(null), value))
+                    {
+                        attr = Attribute.GetCustomAttribute(other, typeof(DescriptionAttribute));
+                        if (attr != null) break;
+                    }
+                }
+            }
 
             return (attr as DescriptionAttribute)?.Description;
         }

@@ -72,5 +72,14 @@ namespace LanvoBex.Mobile.Data
         New = 0b_10000000000000000,
         GARTEDOR = KDSX,
         Mobile = KDSX_Mobile,
+        // Names the bill screens use.
+        Supplier = SubsidiaryCust,
+        TradeDistributor = SubsidiaryCust,
+        Industry = KDSX_Mobile,
+        // Names the stock-transfer filter uses.
+        SelfSupport = GARTEDOR,
+        Network = LANVOBEX,
+        // Names the customer screens use.
+        GracePredict = 0b_100000000000000000,
     }
 }

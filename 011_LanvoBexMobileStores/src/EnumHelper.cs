@@ -70,5 +70,7 @@ namespace LanvoBex.Mobile.Stores
         Default = Unchanged,
         // Names the Core code uses.
         Update = Modified,
+        // Names the bill screens use.
+        Created = Unchanged,
     }
 }

@@ -10,6 +10,7 @@ using System.Text;
 using System.Threading;
 using Android.App;
 using Android.OS;
+using Environment = System.Environment;
 using Xamarin.Essentials;
 
 namespace AndroidDevice
@@ -51,7 +52,7 @@ namespace AndroidDevice
 
         public Phone(Handler main) => _main = main;
 
-        /// <summary>Starts the launcher activity of the installed app, as the launcher does.</summary>
+        /// <summary>Starts the app's process (its application class) and its launcher activity, as the launcher does.</summary>
         public void Launch()
         {
             var name = typeof(Phone).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "AppAssembly").Value;
@@ -59,6 +60,9 @@ namespace AndroidDevice
             Type[] types;
             try { types = assembly.GetTypes(); }
             catch (ReflectionTypeLoadException ex) { types = ex.Types.Where(t => t != null).ToArray(); }
+            // The app's own application class, if it has one, is created before its first activity.
+            var applicationType = types.FirstOrDefault(t => typeof(Application).IsAssignableFrom(t) && t.GetCustomAttribute<ApplicationAttribute>() != null);
+            if (applicationType != null) Application.Create(applicationType);
             var launcher = types.FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t) && t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true)
                 ?? throw new InvalidOperationException("No activity with MainLauncher = true in " + name);
             var info = launcher.GetCustomAttribute<ActivityAttribute>();
@@ -113,11 +117,23 @@ namespace AndroidDevice
                     _main.Post(Stop);
                     return;
                 }
-                _settled.Reset();
-                _printNext = true;
-                _main.Post(() => _screen.Execute(line));
+                Send(line);
             }
         }
+
+        /// <summary>A command for the screen (tap N, type N text, back), as if typed.</summary>
+        internal void Send(string line)
+        {
+            _settled.Reset();
+            _printNext = true;
+            _main.Post(() => _screen.Execute(line));
+        }
+
+        /// <summary>Waits until the app has gone quiet and the screen is printed; false on time-out.</summary>
+        internal bool WaitSettled(int timeoutMs) => _settled.Wait(timeoutMs);
+
+        /// <summary>The screen as last printed.</summary>
+        internal string CurrentScreen => _lastScreen;
 
         /// <summary>Prints the screen once the app has gone quiet after a change.</summary>
         private void Watch()

@@ -2,6 +2,9 @@
 // turns commands into touches. The pages on top get Appearing/Disappearing as they come and go and are laid out
 // to the screen's size; every visible element is printed with a number; "tap N", "type N text" and "back" act on
 // those numbers. Open dialogs and popups sit on top of the page and take the input while they are open.
+// A web view shows its address: this screen runs no web pages, so the scripts the app runs in one are printed
+// ("[web] ..."), and what a page would call on the app's script bridge (a web view with a NativeEventHandler, as
+// the app's hybrid web view has) is typed into it: "type N native:Method?param", optionally " => callback".
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -31,6 +34,7 @@ namespace AndroidDevice
         private readonly Dictionary<ItemsView, Dictionary<object, View>> _itemViews = new Dictionary<ItemsView, Dictionary<object, View>>();
         private readonly Dictionary<ItemsView, int> _thresholdSentAt = new Dictionary<ItemsView, int>();
         private readonly HashSet<Cell> _appearedCells = new HashSet<Cell>();
+        private readonly HashSet<WebView> _webViews = new HashSet<WebView>();
         private StringBuilder _text;
         private int _count;
         private VisualElement _focused;
@@ -383,7 +387,9 @@ namespace AndroidDevice
                     Line(depth, "progress", (progressBar.Progress * 100).ToString("0", CultureInfo.InvariantCulture) + "%");
                     return;
                 case WebView webView:
-                    Line(depth, "web", webView.Source is UrlWebViewSource url ? url.Url : webView.Source is HtmlWebViewSource ? "(html)" : null);
+                    AttachWebView(webView);
+                    Line(depth, "web", webView.Source is UrlWebViewSource url ? url.Url : webView.Source is HtmlWebViewSource ? "(html)" : null,
+                        null, input => CallBridge(webView, input));
                     return;
                 case Image image:
                     if (gesture != null) Line(depth, "image (tap)", Source(image.Source), tap);
@@ -621,6 +627,51 @@ namespace AndroidDevice
             null => null,
             _ => source.GetType().Name
         };
+
+        // ---- Web views ----
+
+        /// <summary>The scripts the app runs in a web view are printed (no page runs here, so they return nothing).</summary>
+        private void AttachWebView(WebView webView)
+        {
+            if (!_webViews.Add(webView)) return;
+            webView.EvaluateJavaScriptRequested += script =>
+            {
+                PrintScript(script);
+                return System.Threading.Tasks.Task.FromResult<string>(null);
+            };
+            webView.EvalRequested += (sender, args) => PrintScript(args.Script);
+        }
+
+        private static void PrintScript(string script)
+        {
+            script ??= "";
+            Console.WriteLine("[web] " + (script.Length > 4000 ? script.Substring(0, 3997) + "..." : script));
+        }
+
+        /// <summary>What the page would call on the app's script bridge: "native:Method?param [=> callback]".</summary>
+        private static void CallBridge(WebView webView, string input)
+        {
+            var handlerField = webView.GetType().GetField("NativeEventHandler", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+            if (handlerField == null || !input.StartsWith("native:"))
+            {
+                Console.WriteLine("[screen] the page takes calls as: native:Method?param [=> callback]");
+                return;
+            }
+            string callback = null;
+            var arrow = input.LastIndexOf(" => ", StringComparison.Ordinal);
+            if (arrow > 0)
+            {
+                callback = input.Substring(arrow + 4).Trim();
+                input = input.Substring(0, arrow).Trim();
+            }
+            if (!(handlerField.GetValue(webView) is Delegate handler))
+            {
+                Console.WriteLine("[web] the page's bridge is not connected");
+                return;
+            }
+            var argType = handler.Method.GetParameters()[1].ParameterType;
+            handler.DynamicInvoke(webView, Activator.CreateInstance(argType, input, callback));
+        }
 
         // ---- Input ----
 

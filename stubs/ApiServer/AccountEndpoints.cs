@@ -89,18 +89,18 @@ public static class AccountEndpoints
             var token = req.Headers["ResetPassword"].ToString();
             if (ResetUser(req) is not { } user || !Resets[token].Verified) return Db.Error(400, "InvalidRequest", "请先完成短信验证");
             if (string.IsNullOrEmpty(body.S("newPassword"))) return Db.Error(400, "PasswordRequired", "请输入密码");
-            user["passwordSent"] = body.S("newPassword");
+            user["passwordSent"] = Unescape(body.S("newPassword"));
             Resets.TryRemove(token, out _);
             return Db.Json(true);
         });
 
-        // IAccountApi.ChangePasswordAsync: PasswordMessageDto (current and new, as the app sends them)
+        // IAccountApi.ChangePasswordAsync: PasswordMessageDto (current and new, URL-encoded as the app sends them)
         app.MapPost("/api/sso/identity/profile/password", async (HttpContext ctx) =>
         {
             var body = await Db.BodyAsync(ctx.Request);
             var user = ctx.CurrentUser();
             if (!Auth.PasswordMatches(user, body.S("currentPassword"))) return Db.Error(400, "InvalidPassword", "当前密码错误");
-            user["passwordSent"] = body.S("newPassword");
+            user["passwordSent"] = Unescape(body.S("newPassword"));
             return Db.Json(true);
         });
 
@@ -124,6 +124,10 @@ public static class AccountEndpoints
         app.MapGet("/api/sso/identity/users/exist", (HttpContext ctx) =>
             Db.Json(Db.Obj(("isExist", ctx.CurrentUser() != null), ("message", ""))));
     }
+
+    /// <summary>A password the app sends URL-encoded (PasswordHelper.EncryptUserPassword(p, true)):
+    /// the reset, change and deletion requests.</summary>
+    public static string Unescape(string password) => password == null ? null : Uri.UnescapeDataString(password);
 
     /// <summary>request token of a reset -> (user, SMS code checked)</summary>
     static readonly System.Collections.Concurrent.ConcurrentDictionary<string, (long UserId, bool Verified)> Resets = new();

@@ -89,9 +89,10 @@ public static class Auth
     }
 
     /// <summary>A password sent by the app matches the stored one: "passwordSent" (set by a reset
-    /// or change, kept as the app sent it) or else the seeded/registered "password".</summary>
+    /// or change) or else the seeded/registered "password". Some requests send the password
+    /// URL-encoded (PasswordHelper.EncryptUserPassword(p, true)), so it is compared decoded.</summary>
     public static bool PasswordMatches(JsonObject account, string sent) =>
-        sent != null && sent == (account.S("passwordSent") ?? Encode(account.S("password")));
+        sent != null && Uri.UnescapeDataString(sent) == (account.S("passwordSent") ?? Encode(account.S("password")));
 
     // ---- tokens --------------------------------------------------------------------------
 

@@ -1,6 +1,5 @@
 using Android.Content;
 using AndroidX.Activity.Result.Contract;
-using Java.Interop;
 using Java.Lang;
 
 namespace LanvoBex.Mobile.Droid.Contract

@@ -1,7 +1,5 @@
 using Android.Content;
-using Android.Views;
 using Java.Lang;
-using LanvoBex.Mobile.Droid.Renderers;
 
 namespace LanvoBex.Mobile.Droid.Helpers
 {

@@ -55,14 +55,14 @@ namespace LanvoBex.Mobile.Droid.Services
                     {
                         ex.Track();
                         _callback?.Invoke(new ChooseFileResult {
-                            Code = ErrorCode.Error
+                            Code = ErrorCode.Failed
                         });
                     }
                 }
                 else
                 {
                     // A Uri with an empty string form counts as a cancellation, not an error.
-                    _callback?.Invoke(new ChooseFileResult { Code = ErrorCode.Cancel });
+                    _callback?.Invoke(new ChooseFileResult { Code = ErrorCode.Canceled });
                 }
             }
 

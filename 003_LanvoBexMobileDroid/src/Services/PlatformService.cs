@@ -10,6 +10,7 @@ using Android.Util;
 using AndroidX.Activity;
 using AndroidX.Activity.Result.Contract;
 using AndroidX.AppCompat.App;
+using LanvoBex.Mobile.Core;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Data.Web;
 using LanvoBex.Mobile.Droid.Contract;
@@ -24,7 +25,6 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Threading.Tasks;
-using static Android.Media.Image;
 using AppPaint = Android.Graphics.Paint;
 
 namespace LanvoBex.Mobile.Droid.Services
@@ -229,7 +229,7 @@ namespace LanvoBex.Mobile.Droid.Services
             {
                 var currentActivity = MainApplication.CurrentActivity;
                 if (currentActivity == null)
-                    return PageOrientation.None;
+                    return PageOrientation.Unspecified;
 
                 // 获取当前Activity的方向
                 var orientation = currentActivity.RequestedOrientation;
@@ -242,7 +242,7 @@ namespace LanvoBex.Mobile.Droid.Services
                     case global::Android.Content.PM.ScreenOrientation.Landscape:
                         return PageOrientation.Landscape;
                     default:
-                        return PageOrientation.None;
+                        return PageOrientation.Unspecified;
                 }
             }
             // Setting orientation delegates to RequestPageOrientation; None maps to Unspecified,

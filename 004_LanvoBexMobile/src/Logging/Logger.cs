@@ -16,6 +16,8 @@ namespace LanvoBex.Mobile.Logging
 
         public static void Warn(string message, params object[] args) => _logger.Warn(message, args);
 
+        public static void Warn(Exception exception, string message, params object[] args) => _logger.Warn(exception, message, args);
+
         public static void Error(string message, params object[] args) => _logger.Error(message, args);
 
         public static void Error(Exception exception) => _logger.Error(exception, exception?.Message);

@@ -18,5 +18,8 @@ namespace LanvoBex.Mobile.Core.ALocation
         public bool UseCache { get; set; }
 
         public bool RunningBackground { get; set; }
+
+        /// <summary>Whether the platform writes each location fix to the log.</summary>
+        public bool Log { get; set; }
     }
 }

@@ -16,7 +16,13 @@ namespace LanvoBex.Mobile.Core.Controls
         LOADING,
         END,
         FAIL,
-        RELOADING
+        RELOADING,
+        // Names the bill screens use.
+        DONE = IDLE,
+        FINISHED = END,
+        Default = IDLE,
+        // Names the customer screens use.
+        FINISH = END,
     }
 
     /// <summary>

@@ -43,6 +43,13 @@ namespace LanvoBex.Mobile.Core.Controls
         /// <summary>The view the popup was shown under, if any.</summary>
         public View Anchor { get; private set; }
 
+        /// <summary>The animation the drop-down is shown and hidden with; null shows it at once.</summary>
+        public Rg.Plugins.Popup.Interfaces.Animations.IPopupAnimation ViewAnimation
+        {
+            get => Animation;
+            set => Animation = value;
+        }
+
         public async Task ShowAsync(View anchor = null)
         {
             Anchor = anchor;

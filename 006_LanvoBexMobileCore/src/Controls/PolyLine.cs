@@ -22,16 +22,22 @@ namespace LanvoBex.Mobile.Core.Controls
         public bool IsDottedLine { get; set; }
 
         /// <summary>
+        /// Drawn as a closed outline rather than an open route.
+        /// </summary>
+        public bool IsPolygon { get; set; }
+
+        /// <summary>
         /// Stores the caller's list itself. Defaults give a 12-wide solid line.
         /// </summary>
-        public static PolyLine Create(List<Latlng> points, Color color, float width = 12f, bool isDottedLine = false)
+        public static PolyLine Create(List<Latlng> points, Color color, float width = 12f, bool isDottedLine = false, bool isPolygon = false)
         {
             return new PolyLine()
             {
                 Points = points,
                 Color = color,
                 Width = width,
-                IsDottedLine = isDottedLine
+                IsDottedLine = isDottedLine,
+                IsPolygon = isPolygon
             };
         }
     }

@@ -38,6 +38,12 @@ namespace LanvoBex.Mobile.Core.Controls
 
         public View Toolbar => _toolbar;
 
+        public Color ToolbarBackgroundColor
+        {
+            get => _toolbar.BackgroundColor;
+            set => _toolbar.BackgroundColor = value;
+        }
+
         public View SubContent
         {
             get => (View)GetValue(SubContentProperty);

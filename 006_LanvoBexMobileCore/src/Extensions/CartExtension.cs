@@ -81,7 +81,7 @@ namespace LanvoBex.Mobile.Core.Extensions
             var products = await productService
                 .GetProductsAsync(new ProductQueryCondition { Ids = productIds }, 1, productIds.Count)
                 .ContinueWith(task => task.Result.Item2.ToDictionary(r => r.Id))
-                .IgnoreExceptionAsync(throwIfFault: true);
+                .IgnoreExceptionAsync(true);
 
 
             var cartItems = new List<CartItem>();
@@ -92,7 +92,7 @@ namespace LanvoBex.Mobile.Core.Extensions
 
             //获取默认仓库，和库存
             var warehouse = await productService.GetDefaultWareHouseAsync(warehouseService, companyId, distributorId, orderType == OrderTypeEnum.MissSale)
-                .IgnoreExceptionAsync(throwIfFault: true);
+                .IgnoreExceptionAsync(true);
             Dictionary<long, Tuple<long, decimal>> stockDic = null;
             if (warehouse != null)
             {
@@ -101,13 +101,13 @@ namespace LanvoBex.Mobile.Core.Extensions
                 {
                     stockDic = await productService.GetVanSaleStockAsync(distributorId, companyId, warehouse.Id, productIds)
                                                         .ContinueWith(task => task.Result.Select(r => new Tuple<long, decimal>(r.Key, r.Value.UsableQty)).ToDictionary(r => r.Item1))
-                                                        .IgnoreExceptionAsync(throwIfFault: true);
+                                                        .IgnoreExceptionAsync(true);
                 }
                 else
                 {
                     stockDic = await productService.GetProductStockExtAsync(distributorId, companyId, branchId, productIds, warehouse.Id)
                                 .ContinueWith(task => task.Result?.Select(r => new Tuple<long, decimal>(r.Item1, r.Item3.GetValueOrDefault())).ToDictionary(r => r.Item1))
-                                .IgnoreExceptionAsync(throwIfFault: true);
+                                .IgnoreExceptionAsync(true);
                 }
             }
 
@@ -218,9 +218,9 @@ namespace LanvoBex.Mobile.Core.Extensions
              {
                  var productIds = cartItems.Select(c => c.ProductId).ToList();
                  var getBasicInfosTask = sedoService.GetAndCachePromotionsAsync(new PromotionPlanMatchRequest { BillId = billId, CustomerId = customerId, ProductIds = productIds, DistributorId = distributorId })
-                                                       .IgnoreExceptionAsync(throwIfFault: true);
+                                                       .IgnoreExceptionAsync(true);
                  var getProductPriceTask = productService.GetProductPriceAsync(customerId, productIds, default)
-                                                         .IgnoreExceptionAsync(throwIfFault: true);
+                                                         .IgnoreExceptionAsync(true);
                  // This blocks the worker thread until both calls finish. A fault in either one
                  // makes WaitAll throw, and the remaining price setup is skipped.
                  Task.WaitAll(getBasicInfosTask, getProductPriceTask);
@@ -617,7 +617,7 @@ namespace LanvoBex.Mobile.Core.Extensions
                                     DistributorId = order.DistributorId,
                                     ProductIds = order.SaleOrderDetls?.Select(o => o.ProdId).Distinct().ToList()
                                 })
-                                .IgnoreExceptionAsync(throwIfFault: true);
+                                .IgnoreExceptionAsync(true);
 
                 await order.ConstraintProducts();
             }
@@ -690,8 +690,8 @@ namespace LanvoBex.Mobile.Core.Extensions
                     }
                 }
 
-                var totalStock = await productService.GetProductStockAsync(order.DistributorId, order.CompanyId, order.CompBranchId, cartItem.ProductId, cartItem.WarehouseId)
-                                                    .IgnoreExceptionAsync(throwIfFault: true);
+                var totalStock = await productService.GetProductStockAsync(order.DistributorId, order.CompanyId, order.CompBranchId, cartItem.ProductId, cartItem.WarehouseId, false)
+                                                    .IgnoreExceptionAsync(true);
                 // When not editing a draft, this order's own quantity is added back to the fetched
                 // stock, because the stock already excludes what the order holds. For example,
                 // stock 10 plus 3 held gives 13, which is then divided by MinFactor.
@@ -896,7 +896,7 @@ namespace LanvoBex.Mobile.Core.Extensions
                         }
 
                         return results.FirstOrDefault();
-                    }).IgnoreExceptionAsync(throwIfFault: true);
+                    }).IgnoreExceptionAsync(true);
                     if (batchDetail != null)
                     {
                         allBatchDetails.TryAdd(detailProdIds.Key, batchDetail);
@@ -1048,7 +1048,7 @@ namespace LanvoBex.Mobile.Core.Extensions
 
                         var stock = await productService.GetProductStockAsync(order.DistributorId, order.CompanyId, order.CompBranchId,
                             cartItem.ProductId, cartItem.WarehouseId, isAftsal)
-                            .IgnoreExceptionAsync(throwIfFault: true);
+                            .IgnoreExceptionAsync(true);
 
                         //售后单来源且非草稿、非复制时加回本单占用的库存
                         if (isAftsal && !fromDraft && !isCopy)

@@ -27,5 +27,13 @@ namespace LanvoBex.Mobile.Core.Extensions
                 return decimal.Round(stock, SystemParamHelper.QuantityDecimalLength);
             }
         }
+
+        /// <summary>
+        /// The same value without trailing zeros, for display (2.500 shows as 2.5).
+        /// </summary>
+        public static decimal Trim(this decimal value)
+        {
+            return value / 1.000000000000000000000000000000000m;
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -38,6 +39,35 @@ namespace LanvoBex.Mobile.Core
         public static bool IsNullOrEmpty<T>(this IEnumerable<T> source)
         {
             return source == null || !source.Any();
+        }
+
+        /// <summary>Adds the items one by one (for collections such as ObservableCollection that have no AddRange).</summary>
+        public static void AddRange<T>(this ICollection<T> source, IEnumerable<T> items)
+        {
+            foreach (var item in items)
+                source.Add(item);
+        }
+
+        /// <summary>The item at index, or the default value when the list is shorter.</summary>
+        public static T ItemAt<T>(this IList<T> source, int index)
+        {
+            return source != null && index >= 0 && index < source.Count ? source[index] : default;
+        }
+
+        /// <summary>Hands the item at index to action, when the list has one there.</summary>
+        public static void ItemAt<T>(this IList<T> source, int index, Action<T> action)
+        {
+            if (source != null && index >= 0 && index < source.Count)
+            {
+                action(source[index]);
+            }
+        }
+
+        /// <summary>Adds the items one by one to a bag that several tasks fill at once.</summary>
+        public static void AddRange<T>(this System.Collections.Concurrent.ConcurrentBag<T> source, IEnumerable<T> items)
+        {
+            foreach (var item in items)
+                source.Add(item);
         }
     }
 }

@@ -5,6 +5,16 @@ namespace LanvoBex.Mobile.Core.Extensions
     public static class NumberExtensions
     {
         /// <summary>
+        /// The value as a double, e.g. a font size written as a number literal.
+        /// </summary>
+        public static double ToDouble(this double self) => self;
+
+        /// <summary>
+        /// An enum's number, e.g. a business line as the id the bill config stores.
+        /// </summary>
+        public static int ToInt(this Enum self) => Convert.ToInt32(self);
+
+        /// <summary>
         /// Null counts as invalid, and this family also rejects zero. The LessZero family below
         /// accepts zero.
         /// </summary>

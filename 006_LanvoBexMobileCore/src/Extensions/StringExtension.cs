@@ -21,6 +21,11 @@ namespace LanvoBex.Mobile.Core.Extensions
             return sb.ToString();
         }
 
+        /// <summary>
+        /// The MD5 digest of the text (SecurityHelper.Md5), as an extension.
+        /// </summary>
+        public static string Md5(this string original) => Helpers.SecurityHelper.Md5(original);
+
         public static string Mask(this string source, int start, int length, char maskChar = '*')
         {
             var end = start + length;
@@ -44,6 +49,11 @@ namespace LanvoBex.Mobile.Core.Extensions
                    + source.Substring(end);
         }
         
+        public static bool IsNullOrWhiteSpace(this string source)
+        {
+            return string.IsNullOrWhiteSpace(source);
+        }
+
         /// <summary>
         /// Empty strings are treated like null and replaced by the default.
         /// </summary>

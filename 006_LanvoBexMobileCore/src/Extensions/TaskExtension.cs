@@ -39,6 +39,31 @@ namespace LanvoBex.Mobile.Core.Extensions
             return default(T);
         }
 
+        /// <summary>
+        /// As IgnoreExceptionAsync, but with returnDefault a failed task gives a new T instead of
+        /// null, so the caller can read it at once.
+        /// </summary>
+        public static async Task<T> IgnoreExceptionAsync<T>(this Task<T> task, bool returnDefault, bool trackException = true) where T : new()
+        {
+            var result = await task.IgnoreExceptionAsync(trackException);
+            return result == null && returnDefault ? new T() : result;
+        }
+
+        /// <summary>
+        /// Lets the task run on without waiting for it; a failure is tracked rather than lost.
+        /// </summary>
+        public static async void FireAndForget(this Task task)
+        {
+            try
+            {
+                await task;
+            }
+            catch (Exception exception)
+            {
+                exception.Track();
+            }
+        }
+
         public static async Task IgnoreExceptionAsync(this Task task, bool trackException = true)
         {
             try

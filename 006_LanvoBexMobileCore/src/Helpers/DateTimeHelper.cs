@@ -8,7 +8,7 @@ namespace LanvoBex.Mobile.Core.Helpers
         /// Formats a duration as Chinese hours and minutes. For example, 1h30m gives "1小时30分钟" and
         /// 0h45m gives "45分钟".
         /// </summary>
-        public static string GetDuration(TimeSpan? timeSpan)
+        public static string GetDuration(this TimeSpan? timeSpan)
         {
             if (!timeSpan.HasValue) return string.Empty;
             var deliveryDuration = string.Empty;

@@ -289,7 +289,7 @@ namespace LanvoBex.Mobile.Core.Helpers
             return result.ToArray();
         }
 
-        public static string GetRemotePath(string path)
+        public static string GetRemotePath(this string path)
         {
             if (string.IsNullOrWhiteSpace(path))
                 return string.Empty;
@@ -406,6 +406,42 @@ namespace LanvoBex.Mobile.Core.Helpers
                 // the encoded data.
                 return ImageSource.FromStream(() => { return data.AsStream(); });
             }
+        }
+        #endregion
+
+        #region 识别结果标框
+        private static readonly Lazy<System.Net.Http.HttpClient> _imageClient = new Lazy<System.Net.Http.HttpClient>(() => new System.Net.Http.HttpClient());
+
+        /// <summary>
+        /// Draws the box of every recognised product (X1,Y1 to X2,Y2, in image pixels) on the photo
+        /// at url, a local file or a web address.
+        /// </summary>
+        public static Task<ImageSource> GetDrawRectImageAsync(string url, List<LanvoBex.Mobile.Data.Models.Activities.ActivityCheckAiResultProductDto> products)
+        {
+            return Task.Run<ImageSource>(async () =>
+            {
+                var bytes = System.IO.File.Exists(url)
+                    ? await System.IO.File.ReadAllBytesAsync(url)
+                    : await _imageClient.Value.GetByteArrayAsync(url);
+                using var bitmap = SKBitmap.Decode(bytes);
+                using (var canvas = new SKCanvas(bitmap))
+                using (var paint = new SKPaint
+                {
+                    Style = SKPaintStyle.Stroke,
+                    StrokeWidth = Math.Max(2, bitmap.Width / 200f),
+                    Color = Color.Red.ToSKColor(),
+                    IsAntialias = true,
+                })
+                {
+                    foreach (var product in products ?? new List<LanvoBex.Mobile.Data.Models.Activities.ActivityCheckAiResultProductDto>())
+                    {
+                        canvas.DrawRect(SKRect.Create(product.X1, product.Y1, product.X2 - product.X1, product.Y2 - product.Y1), paint);
+                    }
+                    canvas.Flush();
+                }
+                var data = SKImage.FromBitmap(bitmap).Encode(SKEncodedImageFormat.Jpeg, 90);
+                return ImageSource.FromStream(() => data.AsStream());
+            });
         }
         #endregion
     }

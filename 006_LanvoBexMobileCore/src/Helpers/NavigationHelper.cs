@@ -321,6 +321,23 @@ namespace LanvoBex.Mobile.Core.Helpers
 		}
 
 		/// <summary>
+		/// Takes every page of type TPage off the navigation stack (a page closed some other way
+		/// leaves no copy behind); the root page stays.
+		/// </summary>
+		public static Task CloseCustomView<TPage>() where TPage : Page
+		{
+			var navigation = NaviPage.Navigation;
+			foreach (var page in navigation.NavigationStack.OfType<TPage>().ToList())
+			{
+				if (page != navigation.NavigationStack.FirstOrDefault())
+				{
+					navigation.RemovePage(page);
+				}
+			}
+			return Task.CompletedTask;
+		}
+
+		/// <summary>
 		/// Removes the entry just below the top of the stack, so the top page stays visible. It
 		/// needs at least two pages on the stack, or the index goes negative and throws.
 		/// </summary>
@@ -528,8 +545,12 @@ namespace LanvoBex.Mobile.Core.Helpers
 		/// <param name="landscapeControl">是否是横向布局</param>
 		/// <param name="fullScreen">全屏显示（不受横向影响）</param>
 		/// <param name="afterAction">窗口显示后执行的操作</param>
-		public static async Task PushPopupAsync<TPage>(TPage page, bool animated = true, ILandscapeControl landscapeControl = null, bool fullScreen = false, Func<TPage, Task> afterAction = null, [System.Runtime.CompilerServices.CallerMemberName] string sourceMethod = null, [System.Runtime.CompilerServices.CallerFilePath] string sourceFile = null) where TPage : PopupPage =>
+		/// <param name="enableBackgroudClick">false: a tap beside the popup does not close it</param>
+		public static async Task PushPopupAsync<TPage>(TPage page, bool animated = true, ILandscapeControl landscapeControl = null, bool fullScreen = false, Func<TPage, Task> afterAction = null, bool enableBackgroudClick = true, [System.Runtime.CompilerServices.CallerMemberName] string sourceMethod = null, [System.Runtime.CompilerServices.CallerFilePath] string sourceFile = null) where TPage : PopupPage
+		{
+			if (!enableBackgroudClick) page.CloseWhenBackgroundIsClicked = false;
 			await InternalPushPopupAsync(() => Task.FromResult(page), animated, landscapeControl, fullScreen, afterAction, sourceMethod, sourceFile);
+		}
 
 		private static async Task InternalPushPopupAsync<TPage>(Func<Task<TPage>> pageFactory, bool animated = true, ILandscapeControl landscapeControl = null, bool fullScreen = false, Func<TPage, Task> afterAction = null, string sourceMethod = null, string sourceFile = null) where TPage : PopupPage
 		{

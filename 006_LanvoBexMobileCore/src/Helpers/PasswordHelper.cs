@@ -1,12 +1,10 @@
 using System;
-using System.Security.Cryptography;
-using System.Text;
 
 namespace LanvoBex.Mobile.Core.Helpers
 {
     /// <summary>
-    /// The form passwords are sent to the server in: the MD5 digest of the password as lower-case
-    /// hex, so the password itself never leaves the device.
+    /// The form passwords are sent to the server in: as typed (over the encrypted connection);
+    /// with urlEncode the text is URL-encoded, as the reset, change and deletion requests send it.
     /// </summary>
     public static class PasswordHelper
     {
@@ -16,8 +14,7 @@ namespace LanvoBex.Mobile.Core.Helpers
             {
                 return null;
             }
-            var digest = Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(password))).ToLowerInvariant();
-            return urlEncode ? Uri.EscapeDataString(digest) : digest;
+            return urlEncode ? Uri.EscapeDataString(password) : password;
         }
     }
 }

@@ -121,7 +121,7 @@ namespace LanvoBex.Mobile.Core.Helpers
                 await ReleasePrinterAsync();
             }
             // A failed Bluetooth check counts as enabled rather than stopping the flow.
-            bool isenabled = await BLEDeviceHelper.Instance.CheckBLEEnabled().IgnoreExceptionAsync(true);
+            bool isenabled = (await BLEDeviceHelper.Instance.CheckBLEEnabled().IgnoreExceptionAsync(true))?.Item1 ?? true;
             if (!isenabled)
             {
                 await AlertBluetoothNotOpen();

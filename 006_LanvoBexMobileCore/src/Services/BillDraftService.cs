@@ -404,7 +404,7 @@ namespace LanvoBex.Mobile.Core.Services
             // Items whose type is int.MaxValue are excluded before anything else. The filtered
             // list is materialized so the repeated Any checks below never enumerate the caller's
             // sequence again.
-            items = items.Where(item => item.ItemType != (ItemTypeEnum)int.MaxValue).ToList();
+            items = items.Where(item => item.ItemType != (OrderItemType)int.MaxValue).ToList();
             
             await Task.Run(async ()=>
             {

@@ -30,7 +30,7 @@ namespace LanvoBex.Mobile.Core.Services
 
         public string PhotoPath { get; set; }
 
-        public long ExtProdLineId { get; set; }
+        public long? ExtProdLineId { get; set; }
 
         public long CategoryId { get; set; }
 
@@ -138,9 +138,25 @@ namespace LanvoBex.Mobile.Core.Services
 
         public decimal TotalPrice => _units.Sum(unit => unit.TotalPrice);
 
+        public decimal Discounts => _units.Sum(unit => unit.Discounts);
+
         public decimal TotalTon => _units.Sum(unit => unit.TotalTon);
 
         public decimal TotalQuantity => _units.Sum(unit => unit.Quantity);
+
+        /// <summary>The quantity of all units counted in the minimum unit.</summary>
+        public decimal TotalMinQuantity => _units.Sum(unit => unit.MinUnitQuantity * unit.RealQuantity);
+
+        /// <summary>Takes over the purchase order a line was picked from (nothing when null).</summary>
+        public void ApplyPurchase(SedoPurchaseOrderDto purchase)
+        {
+            if (purchase == null) return;
+            PurchaseOrderId = purchase.PoId;
+            PurchaseOrderDetailId = purchase.PoDetailId;
+            PurchaseOrderNumber = purchase.PoBillNo;
+            PurchaseClientCode = purchase.ProductClientCode;
+            PurchasePrice = purchase.PurchasePrice;
+        }
 
         /// <summary>
         /// A cart line for the product with all of its units at quantity 0.

@@ -65,7 +65,23 @@ namespace LanvoBex.Mobile.Core.Services
             }
         }
 
+        /// <summary>The quantity really ordered: the batches' sum when the unit is split over batches.</summary>
+        public decimal RealQuantity => AllSpecialQuantity > 0 ? AllSpecialQuantity : Quantity;
+
         public decimal TotalPrice => Price * Quantity - Discounts;
+
+        /// <summary>The price of one minimum unit.</summary>
+        public decimal MinUnitPrice => MinUnitQuantity == 0 ? Price : Price / MinUnitQuantity;
+
+        /// <summary>The amount of this unit's line (price times quantity less discounts).</summary>
+        public decimal Amount => TotalPrice;
+
+        /// <summary>Sets the price and locks it against changes.</summary>
+        public void LockPrice(decimal price)
+        {
+            Price = price;
+            IsPriceLocked = true;
+        }
 
         /// <summary>Weight in tons of the quantity of this unit.</summary>
         public decimal TotalTon => Factor == 0 ? 0 : Quantity / Factor * WightFactor;

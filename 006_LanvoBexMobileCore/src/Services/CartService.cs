@@ -84,6 +84,14 @@ namespace LanvoBex.Mobile.Core.Services
             }
         }
 
+        public IEnumerable<CartItem> GetAll(OrderItemType itemType)
+        {
+            lock (_locker)
+            {
+                return _items.Where(item => item.ItemType == itemType).ToList();
+            }
+        }
+
         public IEnumerable<CartItem> GetAll(OrderItemType itemType, SedoProductBindType bindType)
         {
             lock (_locker)

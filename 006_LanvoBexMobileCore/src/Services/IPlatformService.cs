@@ -19,5 +19,10 @@ namespace LanvoBex.Mobile.Core.Services
         bool IsLaunchFinished();
 
         void ExitApp();
+
+        /// <summary>
+        /// The orientation the current page asks for.
+        /// </summary>
+        PageOrientation PageOrientation { get; set; }
     }
 }

@@ -22,6 +22,8 @@ namespace LanvoBex.Mobile.Core.Services
         /// 开始自动签出
         /// </summary>
         BEGINING,
+        // The auto sign-out is under way (the sign-out page's name for BEGINING).
+        EXECUTING = BEGINING,
         /// <summary>
         /// 自动签出成功
         /// </summary>

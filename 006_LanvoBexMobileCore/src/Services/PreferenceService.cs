@@ -56,6 +56,7 @@ namespace LanvoBex.Mobile.Core.Services
         const string ProfileEmployeeDetailTypesKey = "Profile.EmployeeDetailTypes";
         const string ProfilesIsEnableDomainLoginKey = "Profile.IsEnableDomainLogin";
         const string ProfileEmployeeNameKey = "Profile.EmployeeName";
+        const string ProfileDefaultBranchIdKey = "Profile.DefaultBranchId";
 
         const string PASSWORD_KEY = "password"; //记住的密码
         const string REMEMBER_KEY = "remember"; //记住密码
@@ -292,6 +293,26 @@ namespace LanvoBex.Mobile.Core.Services
         }
 
         /// <summary>
+        /// 员工的默认户头
+        /// </summary>
+        public static long DefaultBranchId => Preferences.Get(ProfileDefaultBranchIdKey, 0L);
+
+        /// <summary>
+        /// 员工类型含“其他”
+        /// </summary>
+        public static bool IsOtherEmployeeType => EmployeeDetailTypes?.Contains(EmployeeDetailType.Other) == true;
+
+        /// <summary>
+        /// 员工类型含“批发市场”
+        /// </summary>
+        public static bool IsWholesaleMarketEmployeeType => EmployeeDetailTypes?.Contains(EmployeeDetailType.WholesaleMarket) == true;
+
+        /// <summary>
+        /// 员工类型含“产品销售人员”
+        /// </summary>
+        public static bool IsProductSalesStaff => EmployeeDetailTypes?.Contains(EmployeeDetailType.ProductSalesStaff) == true;
+
+        /// <summary>
         /// 记住密码状态
         /// </summary>
         public static bool IsRemberPassword => Preferences.Get(REMEMBER_KEY, false);
@@ -322,6 +343,7 @@ namespace LanvoBex.Mobile.Core.Services
             Preferences.Set(ProfileBelongType, profile.BelongType);
             Preferences.Set(ProfileEmployeeTypeKey, profile.EmployeeType);
             Preferences.Set(ProfileEmployCompanyNameKey, profile.CompanyName);
+            Preferences.Set(ProfileDefaultBranchIdKey, profile.DefaultBranchId);
 
             EmployeeCustomerTypes = profile.AppCustTypeList ?? new List<EmployeeCustomerType>();
             EmployeeDetailTypes = profile.EmployeeTypeList ?? new List<EmployeeDetailType>();

@@ -111,6 +111,8 @@ namespace LanvoBex.Mobile.Core.ViewModels
 
         private AddCustomerImpletation customerImpletation;
 
+        public AddCustomerImpletation CustomerImpletation => customerImpletation;
+
         Acr.UserDialogs.IUserDialogs userDialogs = UserDialogs.Instance;
 
         private readonly ICustomerService customerService;

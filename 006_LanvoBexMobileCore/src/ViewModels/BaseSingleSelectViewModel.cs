@@ -21,6 +21,14 @@ namespace LanvoBex.Mobile.Core.ViewModels
 
         public abstract Task<System.Collections.Generic.IEnumerable<SingleSelectItem>> Refersh();
 
+        private string _selectTitle;
+        /// <summary>The picker's title (the page shows it above the list).</summary>
+        public string SelectTitle
+        {
+            get { return _selectTitle; }
+            set { SetProperty(ref _selectTitle, value); }
+        }
+
         private string _searchPlaceHolder;
         public string SearchPlaceHolder
         {
@@ -182,6 +190,9 @@ namespace LanvoBex.Mobile.Core.ViewModels
         private bool _isSelected;
 
         public string Content { get; set; }
+
+        /// <summary>Id of the record the row stands for, where a picker needs one.</summary>
+        public long Id { get; set; }
 
         public bool IsSelected
         {

@@ -29,6 +29,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
+using DownloadState = LanvoBex.Mobile.Core.DataSync.Down.DownloadState;
 
 namespace LanvoBex.Mobile.Core.ViewModels
 {
@@ -543,6 +544,14 @@ namespace LanvoBex.Mobile.Core.ViewModels
     /// </summary>
     public abstract class OptionPhotoViewModel<Remote> : PhotoViewModel<Remote>
     {
+        protected OptionPhotoViewModel()
+        {
+        }
+
+        protected OptionPhotoViewModel(System.Reactive.Subjects.ISubject<LanvoBex.Mobile.Core.Rx.ViewModelLife> subject) : base(subject)
+        {
+        }
+
         public PhotoOption Option { get; set; }
 
         /// <summary>

@@ -34,6 +34,9 @@ namespace LanvoBex.Mobile.Core.ViewModels
         /// </summary>
         public TData Data { get; set; }
 
+        /// <summary>True for the last item of its list, e.g. so that no divider is drawn under it.</summary>
+        public bool IsLastItem { get; set; }
+
         /// <summary>False for items that may be shown but not selected.</summary>
         public bool IsValid { get; set; } = true;
 

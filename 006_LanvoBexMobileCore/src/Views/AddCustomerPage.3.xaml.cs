@@ -9,7 +9,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     [EventTrack("EditFbCustomerPage")]
     public partial class AddCustomerPage : ContentPage
     {
@@ -85,30 +84,6 @@ namespace LanvoBex.Mobile.Core.Views
             return root;
         }
 
-        /// <summary>
-        /// Calls the markup extension's ProvideValue directly with a null service provider, so the
-        /// extension must not need one; the result is cast to double, so it must yield a number.
-        /// </summary>
-        private static double AutoZoom(string value, bool includeAndroid)
-        {
-            var extension = new AutoZoomExtension { Value = value };
-            if (includeAndroid)
-            {
-                // The Android property is only set when requested, so a false argument keeps the
-                // extension's default.
-                extension.SetValue(AutoZoomExtension.IncludeAndroidProperty, true);
-            }
-            return (double)((IMarkupExtension)extension).ProvideValue(null);
-        }
 
-        /// <summary>
-        /// Resolves the text once, when the row is built, so this button keeps its text if the
-        /// language changes later.
-        /// </summary>
-        private static string Localize(string text)
-        {
-            var extension = new LocalizationExtension { Text = text };
-            return (string)((IMarkupExtension)extension).ProvideValue(null);
-        }
     }
 }

@@ -11,7 +11,6 @@ using Xamarin.Forms.Xaml;
 namespace LanvoBex.Mobile.Core.Views
 {
     [EventTrack("EditFbCustomerPage")]
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AddCustomerPage : ContentPage
     {
         /// <summary>

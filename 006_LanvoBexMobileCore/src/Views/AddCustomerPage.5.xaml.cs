@@ -2,13 +2,12 @@ using Xamarin.CommunityToolkit;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using LanvoBex.Mobile.Common.AttributeTrack; using System.Reactive;
+using System.Reactive;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Localizations;
 
 namespace LanvoBex.Mobile.Core.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     [EventTrack("EditFbCustomerPage")]
     public partial class AddCustomerPage : ContentPage
     {
@@ -114,23 +113,6 @@ namespace LanvoBex.Mobile.Core.Views
             return (double)((IMarkupExtension)extension).ProvideValue(null);
         }
 
-        private static string Localize(string text)
-        {
-            var extension = new LocalizationExtension { Text = text };
-            return (string)((IMarkupExtension)extension).ProvideValue(null);
-        }
 
-        /// <summary>
-        /// Page resources are checked first so a page-level key overrides the application one; a
-        /// key found in neither throws from the Application dictionary indexer.
-        /// </summary>
-        private object FindResource(string key)
-        {
-            if (Resources != null && Resources.TryGetValue(key, out var value))
-            {
-                return value;
-            }
-            return Application.Current.Resources[key];
-        }
     }
 }

@@ -6,32 +6,16 @@ using LanvoBex.Mobile.Core.Views.Base;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using LanvoBex.Mobile.Core.Views.Kv.AddKv;
 
 namespace LanvoBex.Mobile.Core.Views
 {
     [EventTrack("EditFbCustomerPage")]
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AddCustomerPage : ContentPage
     {
         private AddCustomerPage pageRef;
 
-        public AddCustomerPage()
-        {
-            InitializeComponent();
-            var viewModel = new AddCustomerViewModel();
-            // Subscribed before the binding context is set so the view model can request the photo
-            // page at once.
-            viewModel.OpenPhotoPageEvent += OpenPhotoPageEvent;
-            BindingContext = viewModel;
-            pageRef = this;
-        }
 
-        private async void OpenPhotoPageEvent()
-        {
-            // The photo page shares this view model, so photos taken there show in this page's
-            // photo list.
-            await Navigation.PushAsync(new AddCustomerPhotoPage((AddCustomerViewModel)BindingContext));
-        }
 
         private void InitializeComponent()
         {

@@ -1,13 +1,11 @@
 using LanvoBex.Mobile.Core.ViewModels.Customer;
 using LanvoBex.Mobile.Core.Views.Base;
-using Xamarin.CommunityToolkit.Attributes;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views
 {
     [EventTrack("FbCustomerDetailPage")]
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class CustomerDetailPage : BasePage
 	{
 		private DataTemplate CreateOrderItemTemplate()

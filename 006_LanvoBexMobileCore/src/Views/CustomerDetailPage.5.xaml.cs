@@ -14,7 +14,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     [EventTrack("FbCustomerDetailPage")]
     public partial class CustomerDetailPage : BasePage
     {

@@ -15,7 +15,6 @@ namespace LanvoBex.Mobile.Core.Views
     using LanvoBex.Mobile.Core.Views.Base;
 
     [EventTrack("FbCustomerDetailPage")]
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CustomerDetailPage : BasePage
     {
         /// <summary>

@@ -14,6 +14,16 @@ namespace LanvoBex.Mobile.Core.Views
         private BorderlessEntry UsernameEntry;
         private BorderlessEntry PasswordEntry;
         private CustomFrame LoginButton;
+        private ImageButton BackButton;
+
+        /// <summary>
+        /// The login page with or without its back button (hidden by default): shown over the
+        /// main tabs it leads back to them.
+        /// </summary>
+        public LoginPage(bool showBackButton) : this()
+        {
+            BackButton.IsVisible = showBackButton;
+        }
 
         private void HandlePageLoaded(object sender, EventArgs e)
         {

@@ -545,6 +545,7 @@ namespace LanvoBex.Mobile.Core.Views
                 Style = GetApplicationResource<Style>("BackButtonStyle")
             };
             backButton.SetBinding(ImageButton.CommandProperty, new Binding("GobackCommand"));
+            BackButton = backButton;
             headerGrid.Children.Add(backButton);
             rootGrid.Children.Add(headerGrid);
 

@@ -12,6 +12,17 @@ public enum ActiveChannelType
     KA = 2,
     Hotel = 3,
     ECommerce = 4,
-    Market = 5
+    Market = 5,
+    // Names the key account screens use.
+    COMMERCE = ECommerce,
+    Kv = KA,
+
+    // Names the customer screens use.
+
+    Distributor = Distribute,
+
+    Special = 6,
+
+    Terminal = 7,
 
 }

@@ -24,5 +24,8 @@ namespace LanvoBex.Mobile.Data.Enums
         Executing = Underway,
         OverTime = End,
         PRegistered = 4,
+        // Names the shop activity list uses.
+        NotStarted = NotStart,
+        Finished = End,
     }
 }

@@ -136,4 +136,23 @@ public enum BillStatusEnum
     Accepted = 32,
     Gotten = 33,
     Handled = 34,
+    // Names the bill screens use.
+    Created = NewlyBuild,
+    Audited = Check,
+    Running = Execution,
+    Deleted = Abolition,
+    Stopped = ManualClose,
+    Closed = AutomaticClose,
+    Verified = Check,
+    Shenhe = Check,
+    valid = Check,
+    // Names the stock-transfer screens use.
+    新建 = NewlyBuild,
+    已提交 = Check,
+    Auditing = Check,
+    BillApproved = Check,
+    待入库 = DeliveryConf,
+    BillReceiptConfirm = DeliveryConf,
+    已结算 = Posting,
+    Writeoff = WriteOff,
 }

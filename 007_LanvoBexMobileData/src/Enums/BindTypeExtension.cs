@@ -9,5 +9,13 @@ namespace LanvoBex.Mobile.Data.Enums
         {
             return (bindType & type) == bindType;
         }
+
+        /// <summary>
+        /// True when every flag of bindType is within All (no bind, bind, bound, unset).
+        /// </summary>
+        public static bool IsIn(this SedoProductBindType bindType)
+        {
+            return bindType.IsIn(SedoProductBindType.All);
+        }
     }
 }

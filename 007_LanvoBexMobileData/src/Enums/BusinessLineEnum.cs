@@ -41,9 +41,35 @@ namespace LanvoBex.Mobile.Data.Enums
         MisControlCustomerMap = 100000049,
         Pharmacy = 100000050,
         BUSINESS_DELIVERY_PARTNER = 100000051,
+        // Business lines of a store sign-in (the visit screens).
+        Retail = Terminal,
+        MallForms = 100000052,
+        HighSeaDraftShop = 100000053,
+        GARTEDORTempShop = 100000054,
         // No business line given: the lists and pickers then query every line.
         Nothing = None,
         劲兴销售下单 = None,
         分销 = None,
+        // Names the bill screens use.
+        Dp = Fb,
+        BlXXXX_CP = Cp,
+        BlXXXX_FB = Fb,
+        Restaurant = Fb,
+        ConsumerGoods = Cp,
+        LaundryPos = Cp,
+        Generic = None,
+        // Names the sale and purchase screens use.
+        HotelTobC = Cp,
+        Gift = Fb,
+        FbBussLine = Fb,
+        HF = Fb,
+        OutdoorCosmetics = None,
+        // Names the customer screens use.
+        CustomerBusiness = 100000055,
+        CustomerManager = 100000056,
+        GARTEDOR_BL_B2B_V = 100000057,
+        SaleOperation = 100000058,
+        特殊终端 = 100000059,
+        自定义渠道商超 = 100000060,
     }
 }

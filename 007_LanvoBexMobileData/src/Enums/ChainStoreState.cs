@@ -13,5 +13,9 @@ public enum ChainStoreState
     /// <summary>
     /// 非连锁
     /// </summary>
-    NotChainStore = 1
+    NotChainStore = 1,
+    // Names the customer screens use.
+    Chain = ChainStore,
+    NoChainStoreState = NotChainStore,
+    _0 = ChainStore,
 }

@@ -14,6 +14,15 @@ namespace LanvoBex.Mobile.Data.Enums
         [Description("休假")]
         TakeVacation=3,
         [Description("门店拜访")]
-        Visit=4
+        Visit=4,
+        // Names the attendance screens use.
+        [Description("外场活动")]
+        OutField = OutsideActivities,
+        [Description("休假")]
+        Vacation = TakeVacation,
+        [Description("休假")]
+        Vacationing = TakeVacation,
+        [Description("休假")]
+        Holidays = TakeVacation
     }
 }

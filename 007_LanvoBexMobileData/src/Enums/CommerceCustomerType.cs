@@ -8,5 +8,7 @@ namespace LanvoBex.Mobile.Data.Enums
     {
         ElectronicCommerce = 1,
         Terminal = 2,
+        // Names the Core code uses.
+        Commerce = ElectronicCommerce,
     }
 }

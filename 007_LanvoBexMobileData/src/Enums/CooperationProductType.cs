@@ -12,5 +12,9 @@ namespace LanvoBex.Mobile.Data.Enums
         Consume,
         // 现渠宴
         HotelRestruant = 5,
+        // Names the Core code uses.
+        RestaurantType = Restruant,
+        ConsumerGoods = Consume,
+        餐饮店 = Restruant,
     }
 }

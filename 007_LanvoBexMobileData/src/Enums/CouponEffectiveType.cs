@@ -10,6 +10,12 @@ namespace LanvoBex.Mobile.Data.Enums
         // 立即生效
         Immediately = 2,
         // 延时生效
-        Delayed = 3
+        Delayed = 3,
+        // Names the coupon screens use.
+        Period = SpecifiedTime,
+        Fixed = SpecifiedTime,
+        AssignThenX = Immediately,
+        Limited = Immediately,
+        DelayAssign = Delayed,
     }
 }

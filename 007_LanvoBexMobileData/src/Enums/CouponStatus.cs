@@ -10,6 +10,9 @@ namespace LanvoBex.Mobile.Data.Enums
         // 进行中
         InProgress = 2,
         // 已结束
-        Over = 3
+        Over = 3,
+        // Names the coupon screens use.
+        Started = InProgress,
+        Invalid = Over,
     }
 }

@@ -14,6 +14,12 @@ namespace LanvoBex.Mobile.Data.Enums
         // 指定客户
         SpecificCustomer = 4,
         // 活动门店
-        ActivityShop = 5
+        ActivityShop = 5,
+        // Names the bill screens use.
+        SalesMarketingSupport = Employee,
+        RegisterSupport = Registration,
+        StoreChargeCoupons = ActivityShop,
+        AllStoreCoupons = LimitTime,
+        SpecifiedCustomerCoupons = SpecificCustomer,
     }
 }

@@ -13,5 +13,10 @@ namespace LanvoBex.Mobile.Data.Enums
         NoActive = None,
         Yesterday = 4,
         Own = 5,
+        // Names the customer screens use.
+        Default = All,
+        Unset = All,
+        HasChecked = Checked,
+        NotChecked = UnChecked,
     }
 }

@@ -7,6 +7,9 @@ namespace LanvoBex.Mobile.Data.Enums
     {
         Default = 0,
         Add = 1,
-        Update = 2
+        Update = 2,
+        // Names the customer screens use.
+        NoApprove = Default,
+        Business = 3,
     }
 }

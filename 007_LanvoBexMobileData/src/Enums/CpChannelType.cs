@@ -14,5 +14,12 @@ namespace LanvoBex.Mobile.Data.Enums
         Dormancy = 5,
         // Names the Core code uses.
         Pharmacy = 6,
+        // Small shops of the traditional channel (the sign-out photo rule).
+        SmallShop = Trandition,
+        // Names the customer screens use.
+        Transition = Trandition,
+        Bshop = 7,
+        K卖场 = 8,
+        中大卖场 = 9,
     }
 }

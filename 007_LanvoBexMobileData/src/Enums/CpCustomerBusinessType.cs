@@ -13,6 +13,8 @@ namespace LanvoBex.Mobile.Data.Enums
         /// <summary>
         /// 标准渠道客户
         /// </summary>
-        Standard = 2
+        Standard = 2,
+        // Names the customer screens use.
+        SystemCustomer = 3,
     }
 }

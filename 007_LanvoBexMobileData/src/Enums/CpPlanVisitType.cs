@@ -16,5 +16,12 @@ namespace LanvoBex.Mobile.Data.Enums
         DayAfterTomorrowPlan = AfterTomorrowPlan,
         TodayVisit = ToadyVisited,
         Yestoday = ToadyVisited,
+        // Names the customer screens use.
+        TodayVisited = ToadyVisited,
+        TomorrowVisit = TomorrowPlan,
+        AfterTomorrow = AfterTomorrowPlan,
+        AfterTomorrowVisit = AfterTomorrowPlan,
+        Customer = 5,
+        Other = 6,
     }
 }

@@ -13,6 +13,9 @@ namespace LanvoBex.Mobile.Data.Enums
         /// <summary>
         /// 标准客户
         /// </summary>
-        StdCust = 2
+        StdCust = 2,
+        // Names the customer screens use.
+        Customer = Cust,
+        StandardCust = StdCust,
     }
 }

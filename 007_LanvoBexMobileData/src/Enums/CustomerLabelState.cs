@@ -40,5 +40,7 @@ namespace LanvoBex.Mobile.Data.Enums
         Norelated = UnCooperation,
         // Names the Core code uses.
         Incomplete = 10,
+        // Names the customer screens use.
+        NotCoorperation = UnCooperation,
     }
 }

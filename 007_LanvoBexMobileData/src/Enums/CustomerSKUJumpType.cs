@@ -10,6 +10,8 @@ namespace LanvoBex.Mobile.Data.Enums
         /// </summary>
         TargetSkuType = 0,
         RealSkuType =1,
-        TargetFinishRateHistroyType=2
+        TargetFinishRateHistroyType=2,
+        // Names the customer screens use.
+        SKUStandardDetail = 3,
     }
 }

@@ -10,5 +10,7 @@ namespace LanvoBex.Mobile.Data.Enums
         // Names the Core code uses.
         Twenty = 3,
         Wework = 4,
+        // Names the customer screens use.
+        N1N2 = 5,
     }
 }

@@ -40,6 +40,23 @@ namespace LanvoBex.Mobile.Data.Enums
         WholesaleMarket = 8192,
         // Names the Core code uses.
         BrisaRaSubCompanyEmpType = 6,
+        Kv = KA,
+        KaSalesman = Commerce,
+        COMMERCE_CUSTOMER = Commerce,
+        Wholesaler = WholesaleMarket,
+        // Employees of terminal (retail) customers.
+        Terminal = 7,
+        // Names the customer screens use.
+        Condiment = KaCondiment,
+        KaAndGroup = KA,
+        HotelAndWestern = Hotel,
+        ECommerce = Commerce,
+        EC = Commerce,
+        Kdt = 9,
+        OnLine = 10,
+        PC = 11,
+        // Names the customer screens use.
+        Retail = 12,
     }
 
     /// <summary>

@@ -12,6 +12,11 @@ namespace LanvoBex.Mobile.Data.Enums
         /// <summary>
         /// 未关联
         /// </summary>
-        UnRelate = 1
+        UnRelate = 1,
+        // Names the customer screens use.
+        HasClient = Related,
+        _0 = Related,
+        NoRelationState = Related,
+        HasRelationState = UnRelate,
     }
 }

@@ -12,6 +12,11 @@ namespace LanvoBex.Mobile.Data.Enums
         /// <summary>
         /// 已关闭
         /// </summary>
-        Closed = 1
+        Closed = 1,
+        // Names the customer screens use.
+        HasDo = Open,
+        _0 = Open,
+        NoBussinessState = Open,
+        IsBussinessState = Closed,
     }
 }

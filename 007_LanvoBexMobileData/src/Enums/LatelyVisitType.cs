@@ -32,5 +32,11 @@ namespace LanvoBex.Mobile.Data.Enums
         SevenDays = Week,
         ThirtyDays = Month,
         NinetyDays = ThreeMonth,
+        // Names the customer screens use.
+        LatelyVisitDefault = All,
+        Unlimited = All,
+        SevenDaysNotVisit = Week,
+        MonthNotVisit = Month,
+        ThreeMonthNotVisit = ThreeMonth,
     }
 }

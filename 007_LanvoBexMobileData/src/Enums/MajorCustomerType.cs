@@ -34,6 +34,17 @@ namespace LanvoBex.Mobile.Data.Enums
         /// <summary>
         /// N型终端
         /// </summary>
-        DalviTorTerminal = 5
+        DalviTorTerminal = 5,
+        // Names the visit activity suppliers use.
+        KACustomer = KA,
+        HighSeasCustomer = HighSeas,
+        SubsidiaryCustomer = Subsidiary,
+        // Names the key account screens use.
+        KeyAccount = KA,
+        KvChannel = KA,
+        // Names the customer screens use.
+        D = 6,
+        Fb = 7,
+        NKA = 8,
     }
 }

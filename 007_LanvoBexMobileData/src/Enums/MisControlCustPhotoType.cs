@@ -6,6 +6,8 @@ namespace LanvoBex.Mobile.Data.Enums
     public enum MisControlCustPhotoType
     {
         AMap = 1,
-        Local = 2
+        Local = 2,
+        // Names the customer screens use.
+        Missing = 3,
     }
 }

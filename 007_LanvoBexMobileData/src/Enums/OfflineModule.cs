@@ -30,5 +30,9 @@ namespace LanvoBex.Mobile.Data.Enums
         ActivityCheck = Activity,
         // Names the Core code uses.
         CustomerFamily = 5,
+        // Names the bill screens use.
+        Location = Order,
+        // Names the customer screens use.
+        FieldBusiness = 6,
     }
 }

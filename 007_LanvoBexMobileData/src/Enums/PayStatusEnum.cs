@@ -24,6 +24,10 @@ namespace LanvoBex.Mobile.Data.Enums
         PartialPayed = 3,
 
         [Description("已付款")]
-        AllPayed = 4
+        AllPayed = 4,
+        // Names the bill screens use.
+        Settled = AllPayed,
+        Approving = Processing,
+        Reject = 5,
     }
 }

@@ -16,6 +16,16 @@ namespace LanvoBex.Mobile.Data.Enums
         /// <summary>
         /// 200以上
         /// </summary>
-        MoreThanTwoHundred = 2
+        MoreThanTwoHundred = 2,
+        // Names the customer screens use.
+        Low = LessThanFifty,
+        Medium = FiftyToTwoHundred,
+        High = MoreThanTwoHundred,
+        PerConsumptionBelow60 = LessThanFifty,
+        PerConsumptionBelow150 = FiftyToTwoHundred,
+        PerConsumptionUpper150 = MoreThanTwoHundred,
+        _0 = LessThanFifty,
+        _1 = FiftyToTwoHundred,
+        _2 = MoreThanTwoHundred,
     }
 }

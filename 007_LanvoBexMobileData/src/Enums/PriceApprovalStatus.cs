@@ -53,5 +53,13 @@ namespace LanvoBex.Mobile.Data.Enums
         /// </summary>
         [Description("审批中")]
         Approving = Checking,
+        // Names the bill screens use.
+        PENDING_APPROVAL = Checking,
+        APPROVE_PASS = Pass,
+        APPROVE_REFUSE = NoPass,
+        APPROVE_AVOID = NotNeed,
+        Pending = Checking,
+        Approved = Pass,
+        Rejected = NoPass,
     }
 }

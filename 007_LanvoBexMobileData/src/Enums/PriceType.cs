@@ -32,5 +32,10 @@ namespace LanvoBex.Mobile.Data.Enums
         CustomerPrice = Custom,
         ItemSpecial = 6,
         Offline = 7,
+        // Names the sale and purchase screens use.
+        SalePromotionGift = 8,
+        SaleInternalGift = 9,
+        // Name the web product list uses.
+        PricePolicy = 10,
     }
 }

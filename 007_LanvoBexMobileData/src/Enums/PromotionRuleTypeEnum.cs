@@ -6,6 +6,8 @@ namespace LanvoBex.Mobile.Data.Enums
     public enum PromotionRuleTypeEnum
     {
         Step = 1,
-        Loop = 2
+        Loop = 2,
+        // Name the full-gift rules use.
+        Multiple = Loop,
     }
 }

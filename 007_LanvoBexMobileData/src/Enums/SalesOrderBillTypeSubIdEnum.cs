@@ -29,6 +29,13 @@ namespace LanvoBex.Mobile.Data.Enums
         /// 直接调低单价
         /// </summary>
         [Description("销售调价调低")]
-        SalePriceLow = 23
+        SalePriceLow = 23,
+        // Names the bill screens use.
+        SalesOrder = Normal,
+        ReturnOrder = Return,
+        // Names the sale and purchase screens use.
+        ReturnCp = Return,
+        FB = Return,
+        REQUEST_DELIVER_RETURN_SELL = Return,
     }
 }

@@ -21,6 +21,10 @@ namespace LanvoBex.Mobile.Data.Enums
         /// <summary>
         /// 促销改价
         /// </summary>
-        PromotionPrice = 2
+        PromotionPrice = 2,
+        // Names the sale and purchase screens use.
+        SpecialPrice = PromotionPrice,
+        // Name the product row uses.
+        FullGift = PurchaseGift,
     }
 }

@@ -32,6 +32,10 @@ namespace LanvoBex.Mobile.Data.Enums
         /// 等通知送货
         /// </summary>
         [Description("等通知送货")]
-        WaitDeliveryNotice = 4
+        WaitDeliveryNotice = 4,
+        // Names the sale and purchase screens use.
+        Emergency = SameDayExpediting,
+        Important = Expediting,
+        MarketingResearch = Normal,
     }
 }

@@ -51,5 +51,18 @@ namespace LanvoBex.Mobile.Data.Enums
         Barcode = 16384,
         NoShare = NoBind,
         ReturnProduct = 32768,
+        // Names the bill screens use.
+        None = NoBind,
+        // Names the sale and purchase screens use.
+        Included = NoBind,
+        StockApply = NoBind,
+        NotBound = NoBind,
+        Standard = NoBind,
+        Fitting = Bound,
+        PostBound = Bound,
+        Bundle = Bind,
+        OperationBound = 65536,
+        // Name the web product list uses.
+        BindRule = Bind,
     }
 }

@@ -9,6 +9,9 @@ namespace LanvoBex.Mobile.Data.Enums
         /// Values start at 1, so a default of zero matches no transfer type.
         /// </summary>
         Normal = 1,
-        Return = 2
+        Return = 2,
+        // Names the stock-transfer filter uses.
+        StockTransferForCarSales = Normal,
+        CarSalesGoodsReturn = Return,
     }
 }

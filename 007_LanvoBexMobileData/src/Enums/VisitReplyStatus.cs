@@ -27,5 +27,17 @@ namespace LanvoBex.Mobile.Data.Enums
         NoReply = 5,
         // Names the Core code uses.
         Replied = Replyed,
+        Read = Replyed,
+        NotReply = UnReply,
+        NotReplied = UnReply,
+        Unread = UnReply,
+        // The KA visit list filter's default.
+        待回复 = Default,
+        // Names the customer screens use.
+        ALL = All,
+        AllReply = All,
+        REPLIED = Replyed,
+        UNREPLY = UnReply,
+        UnReplied = UnReply,
     }
 }

@@ -12,6 +12,11 @@ namespace LanvoBex.Mobile.Data.Enums
         /// <summary>
         /// 未拜访
         /// </summary>
-        NotVisit=1
+        NotVisit=1,
+        // Names the customer screens use.
+        HasVisit = Visited,
+        IsVisitState = Visited,
+        NoVisitState = NotVisit,
+        _0 = Visited,
     }
 }

@@ -78,5 +78,7 @@ namespace LanvoBex.Mobile.Data.Enums
         ShareWarehouse = 12,
         // Names the Core code uses.
         VanSales = Vansale,
+        // Name the stock query uses when no warehouse is picked.
+        Default = None,
     }
 }

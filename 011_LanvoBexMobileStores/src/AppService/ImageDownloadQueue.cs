@@ -25,6 +25,11 @@ namespace LanvoBex.Mobile.Stores.AppService
         public static ImageDownloadQueue Instance => _instance.Value;
 
         /// <summary>
+        /// 一张图片下载保存后触发，参数为（地址，key）
+        /// </summary>
+        public event EventHandler<Tuple<string, string>> Dequeued;
+
+        /// <summary>
         /// 图片保存目录
         /// </summary>
         public static string ImageDirectory => Path.Combine(FileSystem.AppDataDirectory, "offline", "imgs");
@@ -76,6 +81,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                     Directory.CreateDirectory(Path.GetDirectoryName(path));
                     var bytes = await _httpClient.GetByteArrayAsync(item.Url);
                     await File.WriteAllBytesAsync(path, bytes);
+                    Dequeued?.Invoke(this, Tuple.Create(item.Url, item.Key));
                 }
                 catch (Exception)
                 {

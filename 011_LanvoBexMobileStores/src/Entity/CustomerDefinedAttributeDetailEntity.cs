@@ -9,5 +9,10 @@ namespace LanvoBex.Mobile.Stores.Entity
     [Table("customer_defined_attribute_detail")]
     public class CustomerDefinedAttributeDetailEntity : BaseEntity<long>
     {
+        public long AttributeId { get; set; }
+
+        public string Code { get; set; }
+
+        public string Name { get; set; }
     }
 }

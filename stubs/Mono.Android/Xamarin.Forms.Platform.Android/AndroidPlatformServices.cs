@@ -135,7 +135,7 @@ namespace Xamarin.Forms.Platform.Android
         {
             get
             {
-                var dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "AndroidDevice", "files");
+                var dir = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData, System.Environment.SpecialFolderOption.Create), "AndroidDevice", "files");
                 Directory.CreateDirectory(dir);
                 return dir;
             }

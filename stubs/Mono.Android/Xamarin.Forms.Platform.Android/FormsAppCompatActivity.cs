@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Xamarin.Forms.Platform.Android
 {
-    public class FormsAppCompatActivity : global::AndroidX.Fragment.App.FragmentActivity
+    public class FormsAppCompatActivity : global::AndroidX.AppCompat.App.AppCompatActivity
     {
         Application _application;
         bool _started;

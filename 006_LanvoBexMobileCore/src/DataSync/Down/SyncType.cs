@@ -25,5 +25,9 @@ namespace LanvoBex.Mobile.Core.DataSync.Down
         /// 触发：1.用户新增客户上报成功后会触发 2.有新订单审核时通过服务器推送触发更新
         /// </summary>
         CustomerDataUpdated,
+        // Names the bill screens use.
+        Base,
+        // A sync of all the data (the "me" page then recounts its cache).
+        ALL,
     }
 }

@@ -53,6 +53,18 @@ namespace LanvoBex.Mobile.Core.DataSync.Up
                 await UploadAsync(cancellationToken);
                 Completed();
                 SyncLite.Instance.SendEvent(UploadStep.Completed(_uploadModule));
+                // Open screens showing this data (a customer's detail page) refresh on this news.
+                var uploadedType = _uploadModule switch
+                {
+                    UploadModule.FbUpdate => "customer_fb_update",
+                    UploadModule.Sign => "visit",
+                    UploadModule.Sedo => "sedo_order",
+                    _ => null
+                };
+                if (uploadedType != null)
+                {
+                    EventBus.Current.SendDataUploaded(uploadedType, null);
+                }
             }
             catch (Exception e)
             {

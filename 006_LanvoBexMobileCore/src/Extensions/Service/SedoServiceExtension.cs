@@ -285,7 +285,7 @@ public static class SedoServiceExtension
         {
             // The event is sent without awaiting so the caller gets the saved order without
             // waiting on sync.
-            _ = LanvoBex.Mobile.DataSync.Lite.SyncLite.Instance.SendEvent(new UploadStep(UploadModule.Sedo, UploadAction.Completed));
+            LanvoBex.Mobile.DataSync.Lite.SyncLite.Instance.SendEvent(new UploadStep(UploadModule.Sedo, UploadAction.Completed));
         }
         
         return found;
@@ -306,7 +306,7 @@ public static class SedoServiceExtension
 
         if (forceRemote)
         {
-            _ = LanvoBex.Mobile.DataSync.Lite.SyncLite.Instance.SendEvent(new UploadStep(UploadModule.Sedo, UploadAction.Completed));
+            LanvoBex.Mobile.DataSync.Lite.SyncLite.Instance.SendEvent(new UploadStep(UploadModule.Sedo, UploadAction.Completed));
         }
         
         return found;

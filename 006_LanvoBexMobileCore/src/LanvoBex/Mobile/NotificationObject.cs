@@ -25,6 +25,12 @@ namespace LanvoBex.Mobile
             }
         }
 
+        /// <summary>Raises the change of the property the expression reads, e.g. () => Name.</summary>
+        protected void RaisePropertyChanged<T>(System.Linq.Expressions.Expression<Func<T>> property)
+        {
+            OnPropertyChanged((property.Body as System.Linq.Expressions.MemberExpression)?.Member.Name);
+        }
+
         protected bool SetProperty<T>(ref T storage, T value, [CallerMemberName] string propertyName = null)
         {
             if (EqualityComparer<T>.Default.Equals(storage, value))

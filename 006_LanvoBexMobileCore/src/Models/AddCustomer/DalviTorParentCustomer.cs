@@ -71,7 +71,7 @@ namespace LanvoBex.Mobile.Core.Models.AddCustomer
         async void InitDataListAsync()
         {
             // Failures are ignored, leaving a null list and clearing the selection.
-            var customerList = await _customerService.QueryDalviTorCustomerAbstractListAsync(isTree: true).IgnoreExceptionAsync();
+            var customerList = await _customerService.QueryDalviTorCustomerAbstractListAsync().IgnoreExceptionAsync();
             DalviTorCustomerAbstractDto selectedDalviTorCompany = null;
             if (customerList != null)
             {

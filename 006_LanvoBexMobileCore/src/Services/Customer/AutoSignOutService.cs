@@ -161,7 +161,7 @@ namespace LanvoBex.Mobile.Core.Services.Customer
         private void CustomerSignSucceed(object sender, SignInArg e)
         {
             // Only a pharmacy-chain sign-in resets the back-off interval to its base value.
-            if (e.Type== BusinessCustomerType.PharmacyChain&&e.SignType== CustomerSignInOutType.SignIn)
+            if (e.Type== BusinessCustomerType.PharmacyChain&&e.SignType== SignType.In)
             {
                 VisitMonitorService.Instance.ResetPeriod();
             }

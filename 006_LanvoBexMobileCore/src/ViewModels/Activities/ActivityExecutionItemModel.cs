@@ -9,6 +9,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Activities
     /// </summary>
     public class ActivityExecutionItemModel : NotificationObject
     {
+        public long CheckId { get; set; }
         public string Title { get; set; }
         public string Result { get; set; }
         public string ResultText { get; set; }

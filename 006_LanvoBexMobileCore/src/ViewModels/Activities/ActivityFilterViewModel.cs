@@ -56,7 +56,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Activities
                     _ => null,
                 };
                 if (page != null)
-                    await NavigationHelper.PushPopupAsync(page);
+                    await page.PushPopupAsync();
 
             },
              async exception =>

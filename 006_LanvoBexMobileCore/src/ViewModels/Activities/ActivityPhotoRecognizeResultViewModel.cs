@@ -8,6 +8,7 @@ using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.ViewModels.Activities.Recognition;
+using LanvoBex.Mobile.Data;
 using LanvoBex.Mobile.Data.Models.Activities;
 using LanvoBex.Mobile.Service.Apis;
 using LanvoBex.Mobile.Service.Core;

@@ -10,6 +10,7 @@ using LanvoBex.Mobile.Core.Event;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Views.Activities;
 using LanvoBex.Mobile.Data.Enums;
+using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Sfa;
 using LanvoBex.Mobile.DataSync.Lite;
 using LanvoBex.Mobile.Service.Apis;
@@ -193,7 +194,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Activities
                 // Shop type 1 uses the Cp customer lookup and type 2 the standard one.
                 var customerInfo = ShopType switch
                 {
-                    1 => await Task.Run(async () => await _customerService.GetCpCustomerAsync(CustomerId, false)),
+                    1 => (CustomerBaseInfo)await Task.Run(async () => await _customerService.GetCpCustomerAsync(CustomerId, false)),
                     2 => await Task.Run(async () => await _customerService.GetStandardCustomerAsync(CustomerId)),
                     _ => null,
                 };

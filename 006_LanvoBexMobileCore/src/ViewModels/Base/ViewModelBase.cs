@@ -21,7 +21,7 @@ namespace LanvoBex.Mobile.Core
     /// </summary>
     public abstract class ViewModelBase : NotificationObject, IDisposable, ILandDetailPageControl
     {
-        private readonly Subject<Unit> _lifeSubject = new Subject<Unit>();
+        internal readonly Subject<Rx.ViewModelLife> _lifeSubject = new Subject<Rx.ViewModelLife>();
         private int _locked;
         private bool _disposed;
         private bool _isBusy;
@@ -35,7 +35,7 @@ namespace LanvoBex.Mobile.Core
         public CancellationTokenSource RequestCancellationTokenSource { get; private set; } = new CancellationTokenSource();
 
         /// <summary>Emits once when the view model is disposed; streams bound to it end then.</summary>
-        public IObservable<Unit> LifeObservable => _lifeSubject;
+        public IObservable<Unit> LifeObservable => System.Reactive.Linq.Observable.Select(System.Reactive.Linq.Observable.Where(_lifeSubject, life => life == Rx.ViewModelLife.Dispose), _ => Unit.Default);
 
         public bool IsBusy
         {
@@ -125,6 +125,29 @@ namespace LanvoBex.Mobile.Core
             }
         }
 
+        /// <summary>
+        /// Runs the request as TryRequest does, with the loading dialog (showing loadingMessage)
+        /// while it runs; disableUI masks the page so it takes no input meanwhile.
+        /// </summary>
+        protected async Task TryRequest(Func<Task> request, bool showLoading = true, bool disableUI = false, string loadingMessage = null)
+        {
+            if (showLoading)
+            {
+                DialogService.ShowLoading(loadingMessage, disableUI ? MaskType.Black : MaskType.None);
+            }
+            try
+            {
+                await TryRequest(request);
+            }
+            finally
+            {
+                if (showLoading)
+                {
+                    DialogService.HideLoading();
+                }
+            }
+        }
+
         /// <summary>Takes the view model's lock; false while another flow holds it.</summary>
         protected bool Lock()
         {
@@ -203,7 +226,7 @@ namespace LanvoBex.Mobile.Core
             if (disposing)
             {
                 CancelActivities();
-                _lifeSubject.OnNext(Unit.Default);
+                _lifeSubject.OnNext(Rx.ViewModelLife.Dispose);
                 _lifeSubject.OnCompleted();
                 ReleaseManagedResources();
             }

@@ -8,6 +8,7 @@ using LanvoBex.Mobile.Core.Localizations;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Core.ViewModels.Visit;
+using LanvoBex.Mobile.Data;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.CheckAttendance;
 using Xamarin.CommunityToolkit.ObjectModel;

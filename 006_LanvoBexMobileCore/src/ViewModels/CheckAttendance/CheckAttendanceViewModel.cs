@@ -60,7 +60,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.CheckAttendance
             {
                 await DialogService.AlertAsync(ex.GetPromptMessage());
             }
-        }, null);
+        });
 
         private async Task GetAdditionalInfoAsync()
         {

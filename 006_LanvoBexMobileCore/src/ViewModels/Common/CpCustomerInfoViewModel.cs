@@ -17,6 +17,7 @@ using LanvoBex.Mobile.Data.Models.Sedo;
 using LanvoBex.Mobile.Service.Interfaces;
 using Xamarin.Forms;
 using Xamarin.Essentials;
+using LanvoBex.Mobile.Core.Extensions;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Common
 {

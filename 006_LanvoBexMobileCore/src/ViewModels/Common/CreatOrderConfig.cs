@@ -17,6 +17,10 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
 
         public string CustomerName{ get; set; }
 
+        public long DistributorId { get; set; }
+
+        public long CompanyId { get; set; }
+
         /// <summary>
         /// 客户类型
         /// </summary>

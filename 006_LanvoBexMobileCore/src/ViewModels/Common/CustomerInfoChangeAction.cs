@@ -19,6 +19,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
 
         DeliveryAddress = 6,
 
-        BillType = 7
+        BillType = 7,
+        // Names the sale and purchase screens use.
+        CustomerInfo = Customer,
+        Select = Customer,
     }
 }

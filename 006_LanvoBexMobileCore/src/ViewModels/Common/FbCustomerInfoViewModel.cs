@@ -22,6 +22,7 @@ using System.Windows.Input;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.CommunityToolkit.ObjectModel;
+using LanvoBex.Mobile.Core.Extensions;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Common
 {

@@ -63,7 +63,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
     /// </summary>
     public abstract class PhotoViewModel<Remote> : ViewModelBase
     {
-        private const int MAX_SELECT_PHOTO = 4;
+        public int MAX_SELECT_PHOTO { get; set; } = 4;
         protected abstract Remote CreatePhotoItemFromUploadResult(CustomerImageResultDto uploadResult);
 
         protected abstract string GetRemoteDeletePath(Remote remote);
@@ -94,6 +94,15 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
                     IsNeedAddress = true
                 }
             };
+        }
+
+        /// <summary>
+        /// Tied to the owning view model's life: the location client stops when it is disposed.
+        /// </summary>
+        public PhotoViewModel(System.Reactive.Subjects.ISubject<LanvoBex.Mobile.Core.Rx.ViewModelLife> subject, bool location = false) : this()
+        {
+            subject.Where(life => life == LanvoBex.Mobile.Core.Rx.ViewModelLife.Dispose).Subscribe(_ => _locationClient?.Dispose());
+            Location = location;
         }
 
         private bool _location;

@@ -27,6 +27,7 @@ using Xamarin.CommunityToolkit.ObjectModel;
 using LanvoBex.Mobile.Data.Models.Bill;
 using LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder.PurchaseOrder;
 using LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder;
+using Xamarin.Forms.Internals;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Common
 {
@@ -534,7 +535,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
         /// <returns></returns>
         internal async Task SumStock()
         {
-            var stock = await _productService.GetProductSumStockAsync(_distributorId, _companyId, _branchId, Id, isVanSale: IsVanSale)
+            var stock = await _productService.GetProductSumStockAsync(_distributorId, _companyId, _branchId, Id, onlyVanSale: IsVanSale)
                 .IgnoreExceptionAsync();
             // The bill's own quantity is added back before converting to the display unit, so the
             // line can reuse stock it already holds.
@@ -878,7 +879,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
             try
             {
                 var stock = await _productService.GetProductStockAsync(_distributorId, _companyId, _branchId, Id, WarehouseId,
-                    isIncludeIn: OrderType.IsIncludeIn(OrderTypeEnum.SA, OrderTypeEnum.SR));
+                    IsVanSale == true);
                 //检查单据的情况下，添加单据使用的数量作为留存库存使用
                 stock += HasUsedByOrderStock;
                 Stock = stock / (CartItem?.MinFactor ?? 1);

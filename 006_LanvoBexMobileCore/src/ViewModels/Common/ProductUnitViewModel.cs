@@ -110,8 +110,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
             PickPriceItems = new Dictionary<PriceType, string>
             {
                 [PriceType.Promotion] = "促销价",
-                [PriceType.Bargain] = "价策价格",
-                [PriceType.SoldPrice] = "历史价格",
+                [PriceType.PriceSet] = "价策价格",
+                [PriceType.History] = "历史价格",
                 [PriceType.Custom] = "自定义价格"
             };
 
@@ -298,8 +298,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
                 if (_price != decimal.Zero)
                 {
                     PriceText =
-                        SystemParamHelper.Instance.ConvertToString(_price, isConsiderMultiply: false,
-                            isGreaterThanZero: false);
+                        SystemParamHelper.Instance.ConvertToString(_price);
                 }
                 else
                 {
@@ -433,7 +432,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
         public bool IsChangePriceEnabled =>
             !IsPriceLocked &&
             (SystemParamHelper.Instance.IsAllowMobileSetPrice ||
-             PriceType != PriceType.Bargain && PriceType != PriceType.Promotion);
+             PriceType != PriceType.PriceSet && PriceType != PriceType.Promotion);
 
         public Action<ProductUnitViewModel, ChangeType> ChangeAction { get; set; }
 
@@ -593,7 +592,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
 
             // A cart line with its own price keeps it and only gets its type recomputed; otherwise
             // the first active item is applied.
-            if (IsFromCart && (Price > decimal.Zero || PriceType != PriceType.CostPrice))
+            if (IsFromCart && (Price > decimal.Zero || PriceType != PriceType.None))
             {
                 // 价格从外部设置，特殊处理
                 CheckPriceType();

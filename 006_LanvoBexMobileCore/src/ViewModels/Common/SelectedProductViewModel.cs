@@ -133,7 +133,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
         {
            // If the query returns null or no match, Product stays null and the cart values keep
            // being shown.
-           var product=await _productService.GetProductsAsync(new Data.Request.Product.ProductQueryCondition() {Ids=new List<long>(){CartItem.ProductId} }).ContinueWith(task=> task.Result?.Item2?.FirstOrDefault());
+           var product=await _productService.GetProductsAsync(new Data.Request.Product.ProductQueryCondition() {Ids=new List<long>(){CartItem.ProductId} }, 1, 1).ContinueWith(task=> task.Result?.Item2?.FirstOrDefault());
            Product = product;
            RaisePropertyChanged(nameof(ProductName));
            RaisePropertyChanged(nameof(BarCode));

@@ -517,7 +517,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
                                 }
                             }
 
-                            items.Add(new DividerItem());
+                            items.Add(new Models.VisitActive.DividerItem());
                         }
 
                         if (activeHeader != null)
@@ -531,7 +531,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
                                 }
                             }
 
-                            items.Add(new DividerItem());
+                            items.Add(new Models.VisitActive.DividerItem());
                         }
                     }
                 }

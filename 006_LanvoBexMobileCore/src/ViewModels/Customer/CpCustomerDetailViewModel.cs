@@ -63,6 +63,7 @@ using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using CaltaRo1Exception = LanvoBex.Mobile.CaltaRo1Exception;
+using LanvoBex.Mobile.Component.Enums;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Customer
 {

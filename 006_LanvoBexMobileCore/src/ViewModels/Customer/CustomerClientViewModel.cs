@@ -151,7 +151,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
 
                         // Any modal or a pushed page means the list is not visible, so the flag
                         // update waits in the queue until OnDetailItemBack replays it.
-                        var stackLength = NavigationHelper.GetNavigation().ModalStack.Any() || NavigationHelper.GetNavigation().NavigationStack.Count > 1;
+                        var stackLength = NavigationHelper.GetNavigation(false).ModalStack.Any() || NavigationHelper.GetNavigation(false).NavigationStack.Count > 1;
                         //如果正在数据同步过程中 页面被push了，就先入队等一会儿执行
                         if (stackLength)
                         {
@@ -193,7 +193,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
         private void OnLocationChanged(object sender, AMapLocationInfo e)
         {
             // Failed location fixes are ignored, so the last good position is kept.
-            if (e.ErrorCode == LocationError.None)
+            if (e.ErrorCode == LocationErrorCode.Success)
             {
                 _currentLocation = e;
             }
@@ -710,7 +710,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
                                customerQueryRet.IsShowReply = false;
                                customerQueryRet.RaisePropertyChanged(nameof(customerQueryRet.IsShowReply));
                            }
-                   }, true, presenter: _customerListPresenter);
+                   }, true, landscapeControl: _customerListPresenter as ILandscapeControl);
 
                    IsItemRunning = false;
                }

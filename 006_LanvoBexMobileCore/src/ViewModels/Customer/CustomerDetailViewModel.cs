@@ -543,7 +543,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
 				}
 
                 // After an edit saves, the detail is reloaded so the screen shows the changes.
-                var customerEditPage = new AddCustomerPage(this.CustomerDetail, this._customerId, null, businessType: this.BusinessCustomerType)
+                var customerEditPage = new AddCustomerPage(this.CustomerDetail, this._customerId, null, customerType: this.BusinessCustomerType)
                 {
                     Title = this.IsDalviTorTerminal ? "N型终端" : Resource.AddCutomer_Info_Title
                 };
@@ -2042,7 +2042,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
                     config.Address = this._detail.AddressInfo?.Address;
                 }
 
-                await NavigationHelper.PushPageAsync(new SubmitConfirmPage(true, config.CustomerId, config: config, distributorId: this._detail.DistributorId));
+                await NavigationHelper.PushPageAsync(new SubmitConfirmPage(true, config.CustomerId, billConfig: config, distributorId: this._detail.DistributorId));
             }
             catch (Exception exception)
             {
@@ -2103,7 +2103,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
                     config.Address = this._detail.AddressInfo?.Address;
                 }
 
-                await NavigationHelper.PushPageAsync(Views.Sales.SubmitConfirmPage.WithConfig(true, config: config));
+                await NavigationHelper.PushPageAsync(Views.Sales.SubmitConfirmPage.WithConfig(true, billConfig: config));
             }
             catch (Exception exception)
             {

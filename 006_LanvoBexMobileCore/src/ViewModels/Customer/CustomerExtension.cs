@@ -20,6 +20,17 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
     /// </summary>
     public static class CustomerExtension
     {
+        /// <summary>
+        /// The employee an order of the customer is placed for: its valid salesman, the default one
+        /// first; 0 when it has none.
+        /// </summary>
+        public static long GetPlaceBillEmpId(this CustomerDetailDto customerDetail)
+        {
+            return customerDetail?.CustomerEmployeesRel?.OrderByDescending(t => t.IsValid)
+                .ThenByDescending(t => t.IsDefault)
+                .FirstOrDefault(t => t.IsValid)?.EmpId ?? 0;
+        }
+
         public static AddressInfo GetCustomerAddressInfo(this CustomerDetailDto customerDetail)
         {
             return customerDetail.AddressInfo;
@@ -417,6 +428,21 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
         /// <summary>
         /// Maps a list row into an item model for the given parent list.
         /// </summary>
+        /// <summary>
+        /// The customer as a map marker, titled with its id; one without coordinates sits at 0,0,
+        /// and the icon tells whether it has placed an order.
+        /// </summary>
+        public static MarkerInfo ToMapMarker(this ListItemDto item)
+        {
+            return new MarkerInfo
+            {
+                Latitude = item.Latitude ?? 0,
+                Longitude = item.Longitude ?? 0,
+                Title = $"{item.Id}",
+                AssetIconFileName = item.DoBillDate != null && item.DoBillDate != DateTime.MinValue ? "ICON_MARKER_HASBILL.png" : "ICON_MARKER_NOBILL.png",
+            };
+        }
+
         public static CpCustomerItemModel CreateModel(this ListItemDto item, CpCustomerListViewModelX parent)
         {
             return new CpCustomerItemModel(parent)

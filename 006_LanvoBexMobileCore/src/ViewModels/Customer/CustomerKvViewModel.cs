@@ -24,6 +24,7 @@ using LanvoBex.Mobile.Service.Interfaces;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Latlng = LanvoBex.Mobile.Core.Models.Map.Latlng;
+using LanvoBex.Mobile.Core.Views.Customer;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Customer
 {
@@ -147,35 +148,35 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
                 if (!CustomerItem.BusinessDept.HasValue || CustomerItem.BusinessDept == EmployeeCustomerType.PC)
                 {
 
-                    await NavigationHelper.PushPageAsync(new CustomerKvDetailPage(KvCustomerId: CustomerItem.Id, hasBilled: CustomerItem.IsConsociation, showReply: CustomerItem.IsShowReply, CustomerItem.ShowCustomerName, OnDetailItemBack)
+                    await NavigationHelper.PushPageAsync(new CustomerKvDetailPage(CustomerItem.Id, CustomerItem.IsConsociation, CustomerItem.IsShowReply, CustomerItem.ShowCustomerName, OnDetailItemBack)
                     { ReplyReadedCallback = id =>
                     {
                         CustomerItem.IsShowReply = false;
                         //隐藏回复状态
                         CustomerItem.RaisPropertyChanged(nameof(CustomerKvListItemDto.IsShowReply));
-                    } }, obj: _customerListPreseneter as ILandscapeControl);
+                    } }, landscapeControl: _customerListPreseneter as ILandscapeControl);
                 }
                 //电商
                 else if (CustomerItem.BusinessDept == EmployeeCustomerType.EC)
                 {
-                    await NavigationHelper.PushPageAsync(new CommerceCustomerDetailPage(CustomerId: CustomerItem.Id, showReply: CustomerItem.IsShowReply ? 1 : 0, () =>
+                    await NavigationHelper.PushPageAsync(new CommerceCustomerDetailPage(CustomerItem.Id, CustomerItem.IsShowReply ? 1 : 0, () =>
                     {
                         CustomerItem.IsShowReply = false;
                         //隐藏回复状态
                         CustomerItem.RaisPropertyChanged(nameof(CustomerKvListItemDto.IsShowReply));
-                    }), obj: _customerListPreseneter as ILandscapeControl);
+                    }), landscapeControl: _customerListPreseneter as ILandscapeControl);
                 }
                 //加工件
                 else
                 {
 
-                    await NavigationHelper.PushPageAsync(new KaCondimentDetailPage(CustomerItem.BusinessDept.Value, CustomerItem.Id, CustomerItem.IsConsociation, CustomerItem.IsShowReply, CustomerItem.ShowCustomerName, OnDetailItemBack)
+                    await NavigationHelper.PushPageAsync(new KaCondimentDetailPage((KaCustomerType)CustomerItem.BusinessDept.Value, CustomerItem.Id, CustomerItem.IsConsociation, CustomerItem.IsShowReply, CustomerItem.ShowCustomerName, OnDetailItemBack)
                     { ReplyReadedCallback = id =>
                     {
                         CustomerItem.IsShowReply = false;
                         //隐藏回复状态
                         CustomerItem.RaisPropertyChanged(nameof(CustomerKvListItemDto.IsShowReply));
-                    } }, obj: _customerListPreseneter as ILandscapeControl);
+                    } }, landscapeControl: _customerListPreseneter as ILandscapeControl);
                 }
                 IsItemRunning = false;
             }, arg => !IsItemRunning);
@@ -232,7 +233,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
             {
                 if (e.FilterParameter.CooperationState != null)
                 {
-                    switch (e.FilterParameter.CooperationState)
+                    switch (e.FilterParameter.CooperationState.Value)
                     {
                         case CooperationType.Coorperation:
                             queryCondition.IsConsociation = true;
@@ -540,7 +541,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
                     {
                         ClickedMarkerIcon = item.IsConsociation ? "ICON_MARKER_HASBILL.png" : "ICON_MARKER_NOBILL.png";
                         //隐藏Marker选中
-                    }), obj: _customerListPreseneter as ILandscapeControl);
+                    }), landscapeControl: _customerListPreseneter as ILandscapeControl);
             }
         }
     }

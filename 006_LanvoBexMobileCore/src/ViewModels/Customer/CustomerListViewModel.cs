@@ -34,6 +34,7 @@ using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
+using static LanvoBex.Mobile.Component.Enums.MoudleDefine.Customer.Rest;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Customer
 {
@@ -139,7 +140,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
             || ShowKaCustomer
             || (ShowPotentialCustomer && !PreferenceService.IsBussinessDistributor)
             || (ShowSubsidiaryCustomer && PreferenceService.IsSubsidiaryEmployeeType)
-            || (ShowDalviTorTerminal && PreferenceService.IsBussinessDistributor && FunctionalAuthHelper.Instance.FindAuth(DalviTorTerminal.Function.CreateEnabled)));
+            || (ShowDalviTorTerminal && PreferenceService.IsBussinessDistributor && FunctionalAuthHelper.Instance.FindAuth(LanvoBex.Mobile.Component.Enums.MoudleDefine.Customer.Rest.DalviTorTerminal.Function.CreateEnabled)));
 
         protected long RegionId { set; get; }
 
@@ -562,7 +563,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
         private void OnClientCustomerChanged(object sender, CustomerChangeArgs customerArg)
         {
             // Only create or update changes trigger a retail requery.
-            if (customerArg.ChangeType == CustomerChangeType.CreateOrUpdate)
+            if (customerArg.ChangeType == Views.ChangeType.ADD || customerArg.ChangeType == Views.ChangeType.EDIT)
             {
                 NotifyCustomerClientQueryChanged();
                 // Creating a retail customer can make the first N-type entry appear, so the check
@@ -710,7 +711,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
 
         public bool HasSubsidiaryListPermission => FunctionalAuthHelper.Instance.FindAuth(LanvoBex.Mobile.Component.Enums.MoudleDefine.Customer.Rest.Subsidiary.List);
 
-        public bool HasDalviTorTerminalListPermission => FunctionalAuthHelper.Instance.FindAuth(DalviTorTerminal.List);
+        public bool HasDalviTorTerminalListPermission => FunctionalAuthHelper.Instance.FindAuth(LanvoBex.Mobile.Component.Enums.MoudleDefine.Customer.Rest.DalviTorTerminal.List);
 
         /// <summary>
         /// Markers come from the selected tab, and an empty list is returned when there are no

@@ -28,6 +28,7 @@ using LanvoBex.Mobile.Data.Request.Kv;
 using LanvoBex.Mobile.Data.Request.Query;
 using LanvoBex.Mobile.Service.Interfaces;
 using Xamarin.Essentials;
+using static LanvoBex.Mobile.Core.Controls.AMapView;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Customer
 {

@@ -11,6 +11,7 @@ using LanvoBex.Mobile.Data.Models.DaliyChemical;
 using LanvoBex.Mobile.Service.Core;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
+using LanvoBex.Mobile.Core.Services;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Customer
 {
@@ -144,6 +145,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
         #region Overrides
 
         public override string IconSource => "ICON_AI_ORDER";
+
+        public override string Text { get; }
 
         #endregion
 

@@ -40,7 +40,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
         {
             // The permission check runs before the tapped item is inspected, so a user without the
             // edit-detail right gets only the toast.
-            if (!FunctionalAuthHelper.Instance.FindAuth(DalviTorTerminal.Info.EditDetail))
+            if (!FunctionalAuthHelper.Instance.FindAuth(LanvoBex.Mobile.Component.Enums.MoudleDefine.Customer.Rest.DalviTorTerminal.Info.EditDetail))
             {
                 DialogService.Toast("当前角色没有权限查看");
                 return;
@@ -53,7 +53,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
                 // while the detail page is being pushed.
                 IsItemRunning = true;
                 await NavigationHelper.PushPageAsync(
-                    new CustomerDetailPage(customerQueryRet.Id, false,  customerQueryRet.IsShowReply ? 1 :0, OnDetailItemBack, businessCustomerType: Data.Models.Customer.BusinessCustomerType.DalviTor)
+                    new CustomerDetailPage(customerQueryRet.Id, false,  customerQueryRet.IsShowReply ? 1 :0, OnDetailItemBack, customerType: Data.Models.Customer.BusinessCustomerType.DalviTor)
                     {
                         ClearUnreadCallback = () =>
                         {
@@ -62,7 +62,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
                             customerQueryRet.IsShowReply = false;
                             customerQueryRet.RaisePropertyChanged(nameof(customerQueryRet.IsShowReply));
                         }
-                    }, isShowInMainFrame: true, parent: _customerListPresenter as ILandscapeControl);
+                    }, forceMain: true, landscapeControl: _customerListPresenter as ILandscapeControl);
                 IsItemRunning = false;
             }
         }, arg => !IsItemRunning);

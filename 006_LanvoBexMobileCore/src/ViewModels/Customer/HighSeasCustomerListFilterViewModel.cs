@@ -82,7 +82,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
 
             List<ChainStoreItem> ChainStoreItem = new List<ChainStoreItem>
             {
-                new ChainStoreItem(ChainStoreItems, "连锁", ChainStoreState.ChainStoreState),
+                new ChainStoreItem(ChainStoreItems, "连锁", ChainStoreState.ChainStore),
                 new ChainStoreItem(ChainStoreItems, "非连锁", ChainStoreState.NoChainStoreState),
             };
             ChainStoreItems.AddRange(ChainStoreItem, NotifyCollectionChangedAction.Add);

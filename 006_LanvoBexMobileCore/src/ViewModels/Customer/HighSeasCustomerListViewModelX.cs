@@ -99,7 +99,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
             if (arg.Item is HighSeasCustomerItemDto item)
             {
                 IsItemRunning = true;
-                await NavigationHelper.PushPageAsync(new HighSeasCustomerDetailPage(item.Id), logActionName: nameof(ItemClickCommand));
+                await NavigationHelper.PushPageAsync(new HighSeasCustomerDetailPage(item.Id), sourceMethod: nameof(ItemClickCommand));
                 IsItemRunning = false;
             }
         }, (_) => !IsItemRunning);
@@ -120,7 +120,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
                 await NavigationHelper.PushPopupAsync(new CommonBottomSheetPage("拨打电话", phoneList, (index) =>
                 {
                     PhoneDialer.Open(phoneList[index]);
-                }), logActionName: nameof(CallTelephoneCommand));
+                }), sourceMethod: nameof(CallTelephoneCommand));
             }
             else
             {

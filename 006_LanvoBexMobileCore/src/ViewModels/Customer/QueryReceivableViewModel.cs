@@ -101,7 +101,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
         {
             get => new QueryReceivableCondition
             {
-                CustName = SearchText
+                StoreOrSalesman = SearchText
             };
         }
 

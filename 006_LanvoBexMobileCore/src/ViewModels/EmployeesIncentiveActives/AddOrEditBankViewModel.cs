@@ -369,7 +369,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.EmployeesIncentiveActives
                     if (success)
                     {
                         //如果是进来补充签署的 要特殊处理退出
-                        var pages = NavigationHelper.GetNavigation().NavigationStack;
+                        var pages = NavigationHelper.GetNavigation(false).NavigationStack;
                         // The top of the stack is inspected. When a supplementary signing flow
                         // pushed pages over this one, the stack is cut back to the root. When this
                         // page is on top, nothing is popped here.

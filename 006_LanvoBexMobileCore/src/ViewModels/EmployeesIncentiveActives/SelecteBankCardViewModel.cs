@@ -107,7 +107,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.EmployeesIncentiveActives
                 var list = await _baseService.SearchBankAsync(SearchText, 20, pageNumber).ContinueWith(task =>
                 {
                     LoadMoreEnable = task.Result.Count >= 20;
-                    LoadMoreStatus = task.Result.Count >= 20 ? LoadMoreStatus.Normal : LoadMoreStatus.End;
+                    LoadMoreStatus = task.Result.Count >= 20 ? LoadMoreStatus.IDLE : LoadMoreStatus.END;
                     return task.Result;
                 });
 
@@ -141,7 +141,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.EmployeesIncentiveActives
                 var list = await _baseService.SearchBankAsync(SearchText, 20, pageNumber).ContinueWith(task =>
                 {
                     LoadMoreEnable = task.Result.Count >= 20;
-                    LoadMoreStatus = task.Result.Count >= 20 ? LoadMoreStatus.Normal : LoadMoreStatus.End;
+                    LoadMoreStatus = task.Result.Count >= 20 ? LoadMoreStatus.IDLE : LoadMoreStatus.END;
                     return task.Result;
                 });
                 // Items here set Id, while refreshed items set Content, so the two kinds of pages
@@ -237,7 +237,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.EmployeesIncentiveActives
                       this.Banks.Clear();
                       this.Banks.AddRange(task.Result);
                       LoadMoreEnable = task.Result.Count >= 20;
-                      LoadMoreStatus = task.Result.Count >= 20 ? LoadMoreStatus.Normal : LoadMoreStatus.End;
+                      LoadMoreStatus = task.Result.Count >= 20 ? LoadMoreStatus.IDLE : LoadMoreStatus.END;
                       return task.Result;
                   });
                   // reqSuccessAction is invoked without a null check, so it must be set before the
@@ -273,7 +273,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.EmployeesIncentiveActives
                 {
                     this.Banks.AddRange(task.Result);
                     LoadMoreEnable = task.Result.Count >= 20;
-                    LoadMoreStatus = task.Result.Count >= 20 ? LoadMoreStatus.Normal : LoadMoreStatus.End;
+                    LoadMoreStatus = task.Result.Count >= 20 ? LoadMoreStatus.IDLE : LoadMoreStatus.END;
                     return task.Result;
                 });
                 return list?.Select(item =>

@@ -50,7 +50,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.GoalAchieved
         {
             // Opens the visited-customer list for this customer type; a null CustTypeId is passed
             // as 0.
-            await NavigationHelper.PushPageAsync<AlreadyVisitedCustomerPage>(new AlreadyVisitedCustomerPage(item.CustTypeId ?? 0), callerName: nameof(ItemClickCommand));
+            await NavigationHelper.PushPageAsync<AlreadyVisitedCustomerPage>(new AlreadyVisitedCustomerPage(item.CustTypeId ?? 0), sourceMethod: nameof(ItemClickCommand));
         });
 
         public void Init()

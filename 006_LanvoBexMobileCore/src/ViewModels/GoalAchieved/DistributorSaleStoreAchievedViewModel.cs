@@ -33,7 +33,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.GoalAchieved
         {
             // Passes the current month on, so the product-line page opens filtered to the same
             // month; it is null when no filter is set.
-            await NavigationHelper.PushPageAsync<ProductLineSaleStoreAchievedPage>(new ProductLineSaleStoreAchievedPage(item.MCustName, item.SubsidiaryName, QueryParam?.SelectDate), callerName: nameof(ItemClickCommand));
+            await NavigationHelper.PushPageAsync<ProductLineSaleStoreAchievedPage>(new ProductLineSaleStoreAchievedPage(item.MCustName, item.SubsidiaryName, QueryParam?.SelectDate), sourceMethod: nameof(ItemClickCommand));
         });
         public AlreadyVisitFilterParam QueryParam
         {

@@ -310,7 +310,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Home
             var page = new CommonBottomSheetPage(null, titles, position =>
             {
                 options[position]?.Invoke();
-            }, defaultSelectedIndex: -1);
+            }, selectedIndex: -1);
 
             // The sheet is shown only when both order types are allowed. With one type, that order
             // opens directly. With none, a toast is shown.
@@ -324,18 +324,18 @@ namespace LanvoBex.Mobile.Core.ViewModels.Home
             }
             else
             {
-                DialogService?.Toast("当前角色没有下单权限，请联系管理员设置", toastPosition: ToastPosition.Bottom);
+                DialogService?.Toast("当前角色没有下单权限，请联系管理员设置", position: ToastPosition.Bottom);
             }
         }
 
         private static async void ConsumerGoodsOrder()
         {
-            await NavigationHelper.PushPageAsync<SubmitConfirmPage>(() => SubmitConfirmPage.New(false, BusinessLineEnum.Consumer));
+            await NavigationHelper.PushPageAsync<SubmitConfirmPage>(() => SubmitConfirmPage.New(false, BusinessLineEnum.Cp));
         }
 
         private static async void FoodAndBeverageOrder()
         {
-            await NavigationHelper.PushPageAsync<SubmitConfirmPage>(() => SubmitConfirmPage.New(false, BusinessLineEnum.FoodDrink));
+            await NavigationHelper.PushPageAsync<SubmitConfirmPage>(() => SubmitConfirmPage.New(false, BusinessLineEnum.Fb));
         }
 
         /// <summary>
@@ -443,7 +443,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Home
 
             if (param == null)
             {
-                UserDialogService?.Toast("输入参数错误。");
+                DialogService?.Toast("输入参数错误。");
                 return;
             }
 
@@ -602,7 +602,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Home
             {
                 return;
             }
-            await NavigationHelper.PushPageAsync<QuestionnaireListPage>(new QuestionnaireListPage(status: 1));
+            await NavigationHelper.PushPageAsync<QuestionnaireListPage>(new QuestionnaireListPage(1));
         }
 
         /// <summary>

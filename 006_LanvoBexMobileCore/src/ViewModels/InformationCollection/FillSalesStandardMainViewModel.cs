@@ -100,6 +100,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.InformationCollection
 
         private List<string> _waterContent = new List<string>();
 
+        /// <summary>The watermark lines; photo view models stamp them on their photos.</summary>
+        public List<string> WarterContent => _waterContent;
+
         public SaleStandardDto StandarDto { get; set; } = new SaleStandardDto();
         private int _currentIndex = -1;
 
@@ -214,7 +217,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.InformationCollection
             ChangeTabDataAsync(currentIndex, _changeTokenSource.Token);
         }
 
-        public async Task ChangeTabDataAsync(int currentIndex,CancellationToken cancellationToken)
+        public async Task ChangeTabDataAsync(int currentIndex,CancellationToken cancellationToken = default)
         {
             if (CurrentIndex == currentIndex)
             {
@@ -369,7 +372,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.InformationCollection
                     // by a tab switch while the request is running, cannot overwrite the committed
                     // record. It is not reset if the save fails.
                     IsCommited = true;
-                    var result = await _saleStandardService.SaveFillInfoAsync(commitDto);
+                    var result = await _saleStandardService.SaveFillInfoAsync(commitDto, false);
                     // A false result is turned into an exception so that it reaches the same toast
                     // as other failures.
                     if (!result) throw new CaltaRo1Exception("保存失败");

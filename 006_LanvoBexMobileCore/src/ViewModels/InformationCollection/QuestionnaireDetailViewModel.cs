@@ -74,7 +74,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.InformationCollection
         /// </summary>
         public async Task<QuestionnaireDesignDetlDto> GetDetail(QuestionnaireDetailQueryCondition condition)
         {
-            return await Proxy.GuardAsync(async () => await _sfaService.GetAsync(condition.Id));
+            return await Proxy.GuardAsync(async () => await _sfaService.GetAsync(condition.Id), fallbackResult: default(QuestionnaireDesignDetlDto));
         }
         /// <summary>
         /// 保存问卷调查草稿
@@ -93,7 +93,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.InformationCollection
             {
                 // The catch only sees exceptions thrown synchronously while the task is being
                 // created. Faults inside the returned task reach the caller untracked.
-                var b = _sfaService.SaveInfoAsync(dto, isDrpt: true);
+                var b = _sfaService.SaveInfoAsync(dto, isDraft: true);
                 return b;
             }
             catch (Exception e)
@@ -113,7 +113,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.InformationCollection
             try
             {
                 Logger.Debug("提交问卷填写，Network：{NetworkAccess}", Connectivity.NetworkAccess);
-                return _sfaService.SaveInfoAsync(dto, isDrpt: false);
+                return _sfaService.SaveInfoAsync(dto, isDraft: false);
             }
             catch (Exception e)
             {
@@ -159,7 +159,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.InformationCollection
                 {
                     return await _sfaService.GetDraftAsync(condition.QuestionnaireId, condition.StandardCustId, condition.CustId);
                 }
-            });
+            }, fallbackResult: default(QuestionnaireSubmitRecordDto));
         }
         /// <summary>
         /// 获取上传的图片

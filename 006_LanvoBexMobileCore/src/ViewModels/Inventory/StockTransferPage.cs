@@ -6,6 +6,7 @@ using Acr.UserDialogs;
 using ESCPOS_NET.Emitters;
 using LanvoBex.Mobile.Common;
 using LanvoBex.Mobile.Core.Helpers;
+using LanvoBex.Mobile.Data;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Inventory;
 using LanvoBex.Mobile.Service.Interfaces;

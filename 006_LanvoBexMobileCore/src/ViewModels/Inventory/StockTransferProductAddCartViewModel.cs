@@ -163,7 +163,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Inventory
             // for this product or the indexer throws.
             IsFavorite = favoriteResult[Id];
             //产品库存表
-            var stock = await _productService.GetProductStockAsync(DistributorId, CompanyId, 0, Id, WarehouseId);
+            var stock = await _productService.GetProductStockAsync(DistributorId, CompanyId, 0, Id, WarehouseId, false);
             MinUnitStock = stock;
             //基础单位库存
             Stock = MinUnitStock / Product.MinFactor;

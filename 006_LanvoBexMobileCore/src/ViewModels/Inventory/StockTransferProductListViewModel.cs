@@ -14,6 +14,7 @@ using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Core.Views;
 using LanvoBex.Mobile.Core.Models;
 using LanvoBex.Mobile.Core.ViewModels.Bills;
+using LanvoBex.Mobile.Data;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Product;
 using LanvoBex.Mobile.Data.Models.Sedo;

@@ -1,3 +1,4 @@
+using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Core.ViewModels.Common;
@@ -133,7 +134,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Inventory
             // shown, e.g. 240 minimum units with MinFactor 12 shows 20.
             MinUnitStock = stock;
             Stock = MinUnitStock / Product.MinFactor;
-            CartItem = Cart.Find(Id, OrderItemType.StockTransferProduct);
+            CartItem = Cart.Find(Id, OrderItemType.StockTransferProduct, Data.Enums.SedoProductBindType.All);
 
             if (CartItem != null)
             {

@@ -91,7 +91,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Kv
                 await NavigationHelper.PushPageAsync(new VisitInfoWritePage(this._customerId, () =>
                 {
                     _feedback?.RefreshVisitAndActivities();
-                }));
+                }, isCooperation: IsCooperated));
             }
         }
     }
@@ -430,7 +430,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Kv
                          {
                              FieldName = one.Code,
                              FieldTitle = one.Name,
-                             SalesVolume = one.SalesVolume,
+                             SalesVolume = one.SalesVolume ?? 0,
                              UnitName = one.UnitName,
                          });
                      }

@@ -123,7 +123,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Main
                 await Task.Run(async () =>
                 {
                     var userFunctions = await FunctionalAuthHelper.Instance.GetHomeFastNaviFunctionsAsync();
-                    var allFunctions = FunctionalAuthHelper.Instance.FindFunction(Home.FastNavi.Value).Children;
+                    var allFunctions = FunctionalAuthHelper.Instance.FindFunction(MoudleDefine.Home.FastNavi.Value).Children;
                     // The pool holds only the functions the user has not already picked, so no
                     // function appears in both lists.
                     allFunctions = allFunctions.Except(userFunctions).ToList();

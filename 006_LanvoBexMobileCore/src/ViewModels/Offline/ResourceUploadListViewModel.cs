@@ -126,7 +126,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Offline
         {
             // Loads every entry that is neither uploaded nor deleted, ordered by upload state and
             // then by creation time, so the list starts in a stable order.
-            var objectlist = await _service.GetEntitiesAsync(query => query.Where(t => t.UploadState != UploadedState.OK && t.State != DisplayState.Delete).OrderBy(t => t.UploadState).ThenBy(x => x.CreateTime));
+            var objectlist = await _service.GetEntitiesAsync(query => query.Where(t => t.UploadState != UploadedState.Uploaded && t.State != EntityState.Deleted).OrderBy(t => t.UploadState).ThenBy(x => x.CreateTime));
             Device.BeginInvokeOnMainThread(() =>
             {
                 foreach (var item in objectlist)

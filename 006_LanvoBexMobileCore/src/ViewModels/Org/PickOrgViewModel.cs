@@ -29,7 +29,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Org
             Title = "选择分公司";
             // Loading starts in the constructor without an await, after the service and texts are
             // set.
-            _ = RefreshAsync();
+            RefreshAsync();
         }
         
         protected override string GetText(OrgDto dto) => dto.Name;

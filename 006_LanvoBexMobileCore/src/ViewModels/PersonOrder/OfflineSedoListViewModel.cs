@@ -58,7 +58,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.PersonOrder
             catch (Exception e)
             {
                 // Toast appears right away with the exception's HTTP message.
-                DialogService.Toast("操作失败：" + e.GetMessageForHttpException());
+                DialogService.Toast("操作失败：" + GetMessageForHttpException(e));
             }
         }
 

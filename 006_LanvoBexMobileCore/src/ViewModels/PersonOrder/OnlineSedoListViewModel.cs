@@ -71,7 +71,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.PersonOrder
             {
                 // Short pause before the toast on failure.
                 await Task.Delay(300);
-                DialogService.Toast("操作失败：" + e.GetMessageForHttpException());
+                DialogService.Toast("操作失败：" + GetMessageForHttpException(e));
             }
         }
     }

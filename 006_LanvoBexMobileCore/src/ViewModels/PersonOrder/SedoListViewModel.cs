@@ -482,7 +482,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.PersonOrder
                     {
                         await NavigationHelper.PushPageAsync(() =>
                         {
-                            return SubmitConfirmPage.Edit(IsLocal, args.Id, args.CustBussLineEnum, isFromHistory: false, new Action<long>(orderId =>
+                            return SubmitConfirmPage.Edit(IsLocal, args.Id, args.CustBussLineEnum, gobackOnCompleted: false, new Action<long>(orderId =>
                             {
                                 if (orderId == args.Id)
                                 {
@@ -778,7 +778,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.PersonOrder
 
                 await NavigationHelper.PushPageAsync(() =>
                 {
-                    return SubmitConfirmPage.CopyOrder(IsLocal, customerConfig, isFromCart: false);
+                    return SubmitConfirmPage.CopyOrder(IsLocal, customerConfig, gobackOnCompleted: false);
                 });
             }
             catch (Exception e)
@@ -1046,7 +1046,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.PersonOrder
             {
                 await NavigationHelper.PushPageAsync(() =>
                 {
-                    return new CreatePage(IsLocal, businessType: BusinessCustomerType.Consume_Goods);
+                    return new CreatePage(IsLocal, customerType: BusinessCustomerType.Consume_Goods);
                 }, landscapeControl: LandscapeControl);
             }
         }
@@ -1057,14 +1057,14 @@ namespace LanvoBex.Mobile.Core.ViewModels.PersonOrder
             {
                 await NavigationHelper.PushPageAsync(() =>
                 {
-                    return new CreatePage(IsLocal, CustomerId, IsSubsidiaryCustomer, businessType: BusinessCustomerType.Dining);
+                    return new CreatePage(IsLocal, CustomerId, IsSubsidiaryCustomer, customerType: BusinessCustomerType.Dining);
                 }, landscapeControl: LandscapeControl);
             }
             else
             {
                 await NavigationHelper.PushPageAsync(() =>
                 {
-                    return new CreatePage(IsLocal, businessType: BusinessCustomerType.Dining);
+                    return new CreatePage(IsLocal, customerType: BusinessCustomerType.Dining);
                 }, landscapeControl: LandscapeControl);
             }
         }

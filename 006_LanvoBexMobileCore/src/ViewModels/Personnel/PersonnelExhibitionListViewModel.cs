@@ -24,7 +24,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Personnel
             _kaService = GetService<IKaService>();
             // The first page loads from the constructor without being awaited; errors are left to
             // RefreshAsync in the base class.
-            _ = RefreshAsync();
+            RefreshAsync();
         }
 
         public string SearchText { get; set; }
@@ -48,7 +48,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Personnel
         public ICommand SearchCommand => new Command(() =>
         {
             // Every search restarts paging from the first page with the current SearchText.
-            _ = RefreshAsync();
+            RefreshAsync();
         });
         /// <summary>
         /// Opens the profile page for the tapped person's Id.

@@ -17,6 +17,7 @@ using Xamarin.Forms;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Sfa;
 using LanvoBex.Mobile.Data.Models.Activities;
+using Active = LanvoBex.Mobile.Component.Enums.MoudleDefine.Customer.Goods.List.Info.Function.Active;
 
 namespace LanvoBex.Mobile.Core.ViewModels.PhotoInspection
 {

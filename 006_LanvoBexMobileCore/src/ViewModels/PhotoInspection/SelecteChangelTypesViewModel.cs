@@ -32,7 +32,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.PhotoInspection
                  // The list is fetched only once; later refreshes reuse the cached result unless
                  // that result was null or empty.
                  if (_changelTypes == null || !_changelTypes.Any())
-                     channelTypeLookupDtos = await _baseService.LookupPhotoChuckCustomerChannelTypeAsync(buslineId: 100000041).ContinueWith(task =>
+                     channelTypeLookupDtos = await _baseService.LookupPhotoChuckCustomerChannelTypeAsync(bussLineId: 100000041).ContinueWith(task =>
                         {
                             // Caches the fetched list so GetSelectItem can map a tapped position
                             // back to its DTO.

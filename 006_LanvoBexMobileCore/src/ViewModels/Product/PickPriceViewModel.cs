@@ -1,6 +1,7 @@
 using LanvoBex.Mobile.Data.Models.Product;
 using System.Collections.Generic;
 using System.Windows.Input;
+using PriceItem = LanvoBex.Mobile.Core.Views.Product.PickPricePopup.PriceItem;
 using Xamarin.Forms;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Product

@@ -117,12 +117,12 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
         public ICommand GotoRecipientPageCommand => new AsyncCommand<CouponItemDataModel>(async args =>
         {
             await NavigationHelper.PushPageAsync(() =>
-                new CouponRecipientPage(args.Id, args.Type.ToString()), ignore: false);
+                new CouponRecipientPage(args.Id, args.Type.ToString()));
         });
 
         public ICommand GotoInvalidCouponPageCommand => new AsyncCommand(async () =>
         {
-            await NavigationHelper.PushPageAsync(() => new CouponInvalidPage(CustomerId), ignore: false);
+            await NavigationHelper.PushPageAsync(() => new CouponInvalidPage(CustomerId));
         });
 
 
@@ -200,8 +200,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
             }
             else
             {
-                await NavigationHelper.PushPageAsync(() => new CouponIssuePage(model.Id, model.Type, maximum),
-                    ignore: false);
+                await NavigationHelper.PushPageAsync(() => new CouponIssuePage(model.Id, model.Type, maximum));
             }
         }
 

@@ -179,7 +179,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
         {
             get
             {
-                return new Command(delegate
+                return new Command(delegate()
                 {
                 });
             }
@@ -189,10 +189,10 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
         {
             get
             {
-                return new Command(async delegate
+                return new Command(async delegate()
                 {
                     BranchPickPage branchPickPage = new BranchPickPage();
-                    branchPickPage.SetValue(CompanyId, 0L);
+                    branchPickPage.SetValue(CompanyId);
                     branchPickPage.Selected += async delegate(object sender, DataPickResult args)
                     {
                         CompanyBranchId = args.Id;
@@ -249,7 +249,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
         {
             get
             {
-                return new Command(async delegate
+                return new Command(async delegate()
                 {
                     // The checks run in this order, and only the first missing field is reported.
                     // Bill type and sale type are not required here.
@@ -327,7 +327,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
         {
             get
             {
-                return new Command(delegate
+                return new Command(delegate()
                 {
                     // Does nothing until a customer is loaded and that customer has at least one
                     // contact.
@@ -357,7 +357,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
         {
             get
             {
-                return new Command(delegate
+                return new Command(delegate()
                 {
                     Device.BeginInvokeOnMainThread(async delegate
                     {

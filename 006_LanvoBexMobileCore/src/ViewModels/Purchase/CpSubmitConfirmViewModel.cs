@@ -5,6 +5,7 @@ using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Core.Views.Common;
 using LanvoBex.Mobile.Core.Views.Purchase;
 using LanvoBex.Mobile.Core.Views.RedPack;
+using LanvoBex.Mobile.Data;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Sedo;
 using LanvoBex.Mobile.Data.Models.SaleOrder;
@@ -24,6 +25,7 @@ using Xamarin.CommunityToolkit.ObjectModel;
 using CaltaRo1Exception = LanvoBex.Mobile.CaltaRo1Exception;
 using LanvoBex.Mobile.Core.ViewModels.Bills.SaleOrder;
 using LanvoBex.Mobile.Data.Models.Customer;
+using LanvoBex.Mobile.Core.Extensions;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Purchase
 {
@@ -348,7 +350,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
                 }
                 else
                 {
-                    dto.SourceSysTypeId = (long)SourceSystemTypeEnum.MOBILE;
+                    dto.SourceSysTypeId = (long)SourceSysTypeEnum.Mobile;
                 }
 
                 // An employee id of zero means none was set on the overview, the screen or the
@@ -405,7 +407,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
 
                 if (Order == null)
                 {
-                    result = await _orderService.CreateAsync(dto);
+                    result = await _orderService.CreateAsync(dto, false);
                 }
                 else
                 {
@@ -478,7 +480,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
                 // The reward popup appears only for a positive reward amount.
                 if (result.WageAmount != null && result.WageAmount.Value > 0)
                 {
-                    await NavigationHelper.PushPopupAsync(new RedPackPage((decimal)result.WageAmount.Value,
+                    await NavigationHelper.PushPopupAsync(new ReceiveCashRewardPage((decimal)result.WageAmount.Value,
                         $"奖励金额包含{result.WageRuleCount.Value:#0}笔收入"));
                 }
             }

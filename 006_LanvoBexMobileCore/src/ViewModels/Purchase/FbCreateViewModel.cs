@@ -27,6 +27,7 @@ using Xamarin.Forms;
 using LanvoBex.Mobile.Core.Localizations;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Data.Models.SaleOrder;
+using LanvoBex.Mobile.Core.Extensions;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Purchase
 {
@@ -312,7 +313,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
                 await BillDraftService.Current.LoadSaleOrderToCartAsync(config.CustomerId, config.ChannelTypeId, config.DistributorId, BusinessLineEnum.Gift);
             }
 
-            await NavigationHelper.PushPageAsync(() => new ProductListPage(IsLocal, config.CustomerId, DistributorId, CompanyBranchId, false, OrderItemType.GiftProduct, null, config));
+            await NavigationHelper.PushPageAsync(() => new ProductListPage(IsLocal, config.CustomerId, DistributorId, CompanyBranchId, false, OrderItemType.Sales, null, config));
 
         });
 
@@ -379,7 +380,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
         /// </summary>
         private async void GetSaleOrderDraftAsync(long customerId)
         {
-            var response = await BillDraftService.Current.GetSaleOrderDraftInfoAsync(customerId,DistributorId:DistributorId, businessLine: (long)BusinessLineEnum.Gift);
+            var response = await BillDraftService.Current.GetSaleOrderDraftInfoAsync(customerId, null, DistributorId, (long)BusinessLineEnum.Gift);
             // A draft missing its customer, id or customer name is ignored as a whole. In that
             // case no field is touched.
             if (response == null || response.CustId <= 0 || response.Id <= 0 || string.IsNullOrEmpty(response.CustName))

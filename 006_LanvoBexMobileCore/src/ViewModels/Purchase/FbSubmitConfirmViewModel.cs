@@ -16,6 +16,7 @@ using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Data.Models.BaseData;
 using LanvoBex.Mobile.Data.Enums;
 using Acr.UserDialogs;
+using LanvoBex.Mobile.Core.Extensions;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Purchase
 {
@@ -35,7 +36,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
         /// Cancel is allowed only for a loaded order that is still unsubmitted and only when the
         /// user has the destroy function right.
         /// </summary>
-        public override bool IsCancelEnabled => Order != null && Order.StatusId == (long)Data.Shared.OrderStatus.Unsubmit && FunctionalAuthHelper.Instance.FindAuth(Component.Enums.MoudleDefine.BillOrder.Bill.Function.Destroy);
+        public override bool IsCancelEnabled => Order != null && Order.StatusId == (long)Data.Enums.BillStatusEnum.NewlyBuild && FunctionalAuthHelper.Instance.FindAuth(Component.Enums.MoudleDefine.BillOrder.Bill.Function.Destroy);
 
         public override bool IsCpTerminalCustomer => false;
 
@@ -322,7 +323,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
 
                 if (Order == null)
                 {
-                    result = await _orderService.CreateAsync(saleOrder);
+                    result = await _orderService.CreateAsync(saleOrder, false);
                 }
                 else
                 {
@@ -385,7 +386,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
                 // WageRuleCount.Value, which throws if the server sends an amount without a count.
                 if (!GobackOnCompleted && result.WageAmount.HasValue && result.WageAmount.Value > 0)
                 {
-                    await NavigationHelper.PushPopupAsync(new Views.RedPack.RedPackPage((decimal)result.WageAmount.Value, $"奖励金额包含{result.WageRuleCount.Value:#0}笔收入"));
+                    await NavigationHelper.PushPopupAsync(new Views.RedPack.ReceiveCashRewardPage((decimal)result.WageAmount.Value, $"奖励金额包含{result.WageRuleCount.Value:#0}笔收入"));
                 }
             }
             catch (RequestFailedException exception)

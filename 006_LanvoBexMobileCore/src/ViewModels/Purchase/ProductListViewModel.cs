@@ -46,7 +46,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
         {
             // Opens a second modal list restricted to gifts, reusing this list's customer,
             // distributor, branch and bill config; being modal, its submit just pops back here.
-            await NavigationHelper.PushPageAsync(new ProductListPage(IsLocal, CustomerId, DistributorId, BranchId, isModal: true, orderItemType: OrderItemType.GiftOut, isRedirect: null, BillConfig));
+            await NavigationHelper.PushPageAsync(new ProductListPage(IsLocal, CustomerId, DistributorId, BranchId, isModal: true, type: OrderItemType.GiftOut, backCallback: null, billConfig: BillConfig));
         });
 
         protected override async Task AfterSearchAsync(List<long> productIds, CancellationToken cancellationToken)

@@ -31,6 +31,7 @@ using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using Acr.UserDialogs;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Purchase
 {
@@ -71,7 +72,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
 			else
 			{
 				_customerService = new LocalCustomerService();
-				_orderService = new AppOrderService();
+				_orderService = new LocalSaleOrderService();
 			}
 
 			_baseDataService = GetService<IBaseDataService>();
@@ -246,7 +247,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
 				{
 					// Resolves the id again right before submitting, so SubmitAsync works with the
 					// latest id rather than the one loaded with the screen.
-					var latestId = await OrderId.GetLatestIdAsync(cancellationToken: CancellationToken.None)
+					var latestId = await OrderId.GetLatestIdAsync(OfflineModule.Order, cancellationToken: CancellationToken.None)
 						.ConfigureAwait(false);
 					OrderId = latestId;
 					await SubmitAsync();
@@ -281,14 +282,14 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
 				if (OrderId > 0 || type == OrderItemType.ProductGift)
 				{
 					var giftPage = new ProductListPage(_isLocal, CustomerId, DistributorId, BranchId,
-						shouldInventory: true, type: type, billConfig: BillConfig);
+						isModal: true, type: type, billConfig: BillConfig);
 					giftPage.Unloaded += (_, _) => ProductPagePoppedCallback?.Invoke(type);
 					await NavigationHelper.PushPageAsync(giftPage);
 					return;
 				}
 				
 				var page = new ProductListPage(_isLocal, CustomerId, DistributorId, BranchId,
-					shouldInventory: true, type: type, billConfig: BillConfig);
+					isModal: true, type: type, billConfig: BillConfig);
 				page.Unloaded += (_, _) => ProductPagePoppedCallback?.Invoke(type);
 				await NavigationHelper.PushPageAsync(page);
 			}
@@ -345,7 +346,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
 					}
 
 					await NavigationHelper.PushPopupAsync(
-						new OrderDestroyPopupPage(customerName: Order?.CustName)
+						new OrderDestroyPopupPage(Order?.CustName)
 						{
 							CommitCallback = async () =>
 							{
@@ -460,7 +461,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
 
 		public async void Initialize()
 		{
-			var latestId = await OrderId.GetLatestIdAsync(cancellationToken: CancellationToken.None)
+			var latestId = await OrderId.GetLatestIdAsync(OfflineModule.Order, cancellationToken: CancellationToken.None)
 				.ConfigureAwait(false);
 			OrderId = latestId;
 			// The button caption reads save for an existing order and place order for a new one.

@@ -32,6 +32,7 @@ using LanvoBex.Mobile.Data.Request.PersonOrder;
 using Microsoft.AppCenter.Analytics;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
+using LanvoBex.Mobile.Core.Extensions;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Sales
 {
@@ -251,7 +252,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Sales
                         {
                             SetEmployee(item.EmpId, item.EmpName);
                         }
-                    }, autoDiss: false));
+                    }, false));
             });
 
         /// <summary>
@@ -274,7 +275,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Sales
                 }
 
                 var page = new BranchPickPage();
-                page.SetValue(CompanyId, 0);
+                page.SetValue(CompanyId);
                 page.Selected += async (object sender, DataPickResult args) =>
                 {
                     CompanyBranchId = args.Id;
@@ -299,20 +300,20 @@ namespace LanvoBex.Mobile.Core.ViewModels.Sales
                 }
 
                 _saleTypesViewModel.SelectCode = SaleType;
-                await NavigationHelper.PushPopupAsync(new BaseSingleSelectPage(_saleTypesViewModel, autoDiss: false));
+                await NavigationHelper.PushPopupAsync(new BaseSingleSelectPage(_saleTypesViewModel, false));
             });
 
         public override ICommand ChooseBillTypeCommand => new AsyncCommand(async () =>
         {
             _billTypesViewModel.SelectCode = BillType;
-            await NavigationHelper.PushPopupAsync(new BaseSingleSelectPage(_billTypesViewModel, autoDiss: false));
+            await NavigationHelper.PushPopupAsync(new BaseSingleSelectPage(_billTypesViewModel, false));
         });
 
         public override ICommand ChooseDeliveryTypeCommand => new AsyncCommand(async () =>
         {
             _pickDeliveryTypesViewModel.SelectCode = DeliveryType;
             await NavigationHelper.PushPopupAsync(new BaseSingleSelectPage(_pickDeliveryTypesViewModel,
-                autoDiss: false));
+                false));
         });
 
         public ICommand ConfirmCommand =>
@@ -547,7 +548,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Sales
             {
                 // Use the customer's credit sale type when it is present and non-empty. Otherwise
                 // fall back to SellNow. This runs only when no sale order is linked.
-                SaleType = Ensure<string>(Customer.CustomerCredit?.SaleType, v => !string.IsNullOrEmpty(v),
+                SaleType = Check.Ensure<string>(Customer.CustomerCredit?.SaleType, v => !string.IsNullOrEmpty(v),
                     SaleTypeCodeEnum.SellNow);
                 SaleTypeName = await LovHelper.Instance.GetLovNamAsync(SaleType);
             }

@@ -38,7 +38,7 @@ using LanvoBex.Mobile.Core.Services;
 using Acr.UserDialogs;
 using LanvoBex.Mobile.Core.ViewModels.Bills.Order;
 using LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder;
-using ProductListPage = LanvoBex.Mobile.Core.Views.Bills.SedoOrder.ProductListPage;
+using LanvoBex.Mobile.Core.Extensions;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Sales
 {

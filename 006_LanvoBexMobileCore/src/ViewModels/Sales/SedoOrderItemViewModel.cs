@@ -8,6 +8,7 @@ using LanvoBex.Mobile.Core.ViewModels.Bills.Common;
 using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Sedo;
+using LanvoBex.Mobile.Data;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Sales
 {

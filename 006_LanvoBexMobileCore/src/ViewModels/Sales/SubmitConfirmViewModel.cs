@@ -47,6 +47,7 @@ using LanvoBex.Mobile.Logging;
 using LanvoBex.Mobile.Service.Apis;
 using LanvoBex.Mobile.Service.Interfaces;
 using LanvoBex.Mobile.Service.Implements.Remote;
+using LanvoBex.Mobile.Service.Implements.Local;
 using LanvoBex.Mobile.Stores.Entity;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.CommunityToolkit.UI.Views;
@@ -111,7 +112,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Sales
                 SedoOrderPriority.Emergency,
                 SedoOrderPriority.Important,
                 SedoOrderPriority.MarketingResearch,
-                SedoOrderPriority.Normal
+                SedoOrderPriority.WaitDeliveryNotice
             });
             Items = new ObservableRangeCollection<object>();
             _billConfig = BillConfig.Empty;
@@ -123,7 +124,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Sales
             _isLocal = isLocal;
             BusinessLine = businessLineEnum;
             _sedoService = isLocal ? new AppSedoService() : new SedoOrderService();
-            _customerService = isLocal ? new AppCustomerService() : new CustomerService();
+            _customerService = isLocal ? new LocalCustomerService() : new CustomerService();
             _baseDataService = this.GetService<IBaseDataService>();
             switch (businessLineEnum)
             {
@@ -1344,7 +1345,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Sales
             var result =await priceApprovalPage.PriceApprovalAsync();
             // The chosen approval info is remembered, so reopening the page during the same
             // session preselects it.
-            _selectedApprovalInfo = result.info;
+            _selectedApprovalInfo = result.Info;
             return result;
         }
 
@@ -1631,7 +1632,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Sales
             {
                 var sedo = await _sedoService.GetFromRemoteAsync(sedoId);
                 PickSedo = sedo;
-                BillConfig = await BillConfig.Apply(sedo, queryReason: true);
+                BillConfig = await BillConfig.Apply(sedo, isPickSedo: true);
 
                 await sedo.LoadStockAsync();
                 await sedo.UpdateCurrentCartAsync(false, false, true, false);
@@ -2145,8 +2146,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Sales
             result.Priority = Priority;
             result.PriceApprovalContent = priceApprovalInfo?.Reason;
             result.PriceApprovalType = priceApprovalInfo is { Approvers.Count: > 0 }
-                ? PriceApprovalType.XiApproval
-                : PriceApprovalType.None;
+                ? Data.Models.Sedo.PriceApprovalType.XiApproval
+                : Data.Models.Sedo.PriceApprovalType.None;
             result.PriceApprovalUserIds = priceApprovalInfo?.Approvers?.Select(approver => approver.Id).ToList();
 
             if (BillConfig.PickOrderId is > 0)
@@ -2527,7 +2528,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Sales
 
                     if (result!.WageAmount > 0)
                     {
-                        await NavigationHelper.PushPopupAsync(new RedPackPage((decimal)result.WageAmount!,
+                        await NavigationHelper.PushPopupAsync(new ReceiveCashRewardPage((decimal)result.WageAmount!,
                             $"奖励金额包含{result!.WageRuleCount:#0}笔收入"));
                     }
                 }

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Input;
 using LanvoBex.Mobile.Common;
+using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Shared;
 using LanvoBex.Mobile.Data.Request.Account;
 using LanvoBex.Mobile.Service.Interfaces;
@@ -79,12 +80,12 @@ namespace LanvoBex.Mobile.Core.ViewModels.Security
             };
 
             // If this throws, CommitSucceed is skipped and the error handler runs instead.
-            await _accountService.GetTokenAsync(request, true, true);
+            await _accountService.GetTokenAsync(request, null, true, true);
 
             CommitSucceed?.Invoke();
 
             IsLoading = false;
-        }, exception =>
+        }, onException: exception =>
         {
             ErrorMessage = "验证失败，请重试";
             IsLoading = false;

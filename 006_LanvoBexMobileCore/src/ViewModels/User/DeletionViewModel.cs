@@ -115,7 +115,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
                 };
                 // A token request with the entered password confirms it before deregistering; a
                 // null result counts as a wrong password.
-                var r = await _service.GetTokenAsync(request, refreshToken: true);
+                var r = await _service.GetTokenAsync(request, null, true);
                 if (r == null)
                 {
                     throw new CaltaRo1Exception("密码验证失败，请重新输入");

@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Views;
 using LanvoBex.Mobile.Data.Models.User;
 using LanvoBex.Mobile.Data.Request.Query;
@@ -53,7 +54,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
                  .Where(x => x.StartsWith("http"))
                 .FirstOrDefault();
 
-            await App.Core.NavigatePushAsync(() => new WebContentPage(url));
+            await NavigationHelper.PushPageAsync(() => new WebContentPage(url));
         }
     }
 }

@@ -1,5 +1,6 @@
 using Acr.UserDialogs;
 using LanvoBex.Mobile.Core.ViewModels.Common;
+using LanvoBex.Mobile.Data;
 using LanvoBex.Mobile.Data.Request.User;
 using LanvoBex.Mobile.Service.Interfaces;
 using System;
@@ -56,9 +57,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
 
         public List<TabData> OperationTypes { get; } = new List<TabData>
         {
-            new TabData(IntegralOperationType.Result) { Selected = true, Text = IntegralOperationType.Result.GetDescription() },
-            new TabData(IntegralOperationType.Earned) {Text = IntegralOperationType.Earned.GetDescription()},
-            new TabData(IntegralOperationType.Consume) { Text = IntegralOperationType.Consume.GetDescription() },
+            new TabData(IntegralOperationType.All) { Selected = true, Text = IntegralOperationType.All.GetDescription() },
+            new TabData(IntegralOperationType.Increase) {Text = IntegralOperationType.Increase.GetDescription()},
+            new TabData(IntegralOperationType.Decrease) { Text = IntegralOperationType.Decrease.GetDescription() },
         };
 
         public ObservableRangeCollection<IntegralDetailGroupViewModel> Groups { get; } = new ObservableRangeCollection<IntegralDetailGroupViewModel>();

@@ -53,7 +53,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
                         Device.RuntimePlatform == "Android" ? PlatformType.Android.GetHashCode() : PlatformType.iOS.GetHashCode(),
                     },
                 };
-                var result = await versionService.GetHistoryVersionsAsync(condition, pageNum: pageNum);
+                var result = await versionService.GetHistoryVersionsAsync(condition, 10, pageNum);
 
                 var vmList = result.Select(r => new VersionDetailViewModel(r)).ToArray();
 

@@ -87,7 +87,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
                 }
 
                 using var stream = File.OpenRead(model.File);
-                await _amazonStorageService.UploadFileAsync(model.Name, stream, progressCallback: (total, transferred) =>
+                await _amazonStorageService.UploadFileAsync(model.Name, stream, null, progressAction: (total, transferred) =>
                 {
                     // Progress text is cleared at the start and end. For example 512 of 2048 bytes
                     // shows "25%", with integer division truncating the percentage.

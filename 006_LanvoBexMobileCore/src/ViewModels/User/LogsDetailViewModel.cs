@@ -56,7 +56,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
                 {
                     Content = System.Text.Encoding.UTF8.GetString(content);
                 });
-            }, finallyAction: async () =>
+            }, completedAction: async () =>
             {
                 IsBusy = false;
                 await Task.CompletedTask;

@@ -117,7 +117,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
                                      Source = "remote",
                                      Name = file.Key.Replace(prefix, ""),
                                      Path = file.Key,
-                                     LastModify = file.LastModified
+                                     LastModify = file.LastModified.GetValueOrDefault()
                                  };
 
                     var results = from t in source
@@ -125,7 +125,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
                                   select t;
                     Items.AddRange(results);
                 }
-            }, finallyAction: async () =>
+            }, completedAction: async () =>
             {
                 IsBusy = false;
                 await Task.CompletedTask;

@@ -38,6 +38,8 @@ using Refit;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using LanvoBex.Mobile.Core.DataSync.Down;
+using Function = LanvoBex.Mobile.Component.Enums.MoudleDefine.Mine.Navi.Function;
 using static LanvoBex.Mobile.Core.Seedwork.Msg;
 
 namespace LanvoBex.Mobile.Core.ViewModels.User
@@ -268,7 +270,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
                             {
                                 // The file stream is disposed after each upload, before the next
                                 // file is opened.
-                                await _amazonStorageService.UploadFileAsync($"{TokenHelper.GetSubject(PreferenceService.Token)}.{Path.GetFileName(file)}", stream, file.GetContentTypeByFileName(), "logs");
+                                await _amazonStorageService.UploadFileAsync($"{TokenHelper.GetSubject(PreferenceService.Token)}.{Path.GetFileName(file)}", stream, FileHelper.GetContentTypeByFileName(file), "logs");
                             }
                         }
 
@@ -412,7 +414,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
                 {
                     if (!await CheckIsLogin()) return;
                     CurrentCheckItem = MeCheckItem.ReceiveCheck;
-                    await NavigationHelper.PushPageAsync<QueryReceivablePage>(() => new QueryReceivablePage(OnDetailItemBack), isLandscapeStyle: this);
+                    await NavigationHelper.PushPageAsync<QueryReceivablePage>(() => new QueryReceivablePage(OnDetailItemBack), landscapeControl: this);
                 });
             }
         }
@@ -428,7 +430,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
                     if (!IsActionLogin)
                     {
                         _cacheService.Clear();
-                        await NavigationHelper.PushPageAsync<LoginPage>(new LoginPage(false), showNavigationBar: false);
+                        await NavigationHelper.PushPageAsync<LoginPage>(new LoginPage(false));
                     }
                 });
             }
@@ -442,7 +444,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
                 return new Command(async () =>
                 {
                     if (!await CheckIsLogin()) return;
-                    await NavigationHelper.PushPageAsync<IntegralDetailPage>(() => new IntegralDetailPage(OnDetailItemBack), isLandscapeStyle: this);
+                    await NavigationHelper.PushPageAsync<IntegralDetailPage>(() => new IntegralDetailPage(OnDetailItemBack), landscapeControl: this);
                 });
             }
         }
@@ -454,7 +456,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
                 return new Command(async () =>
                 {
                     if (!await CheckIsLogin()) return;
-                    await NavigationHelper.PushPageAsync<IntegralRulePage>(() => new IntegralRulePage(null), isLandscapeStyle: this);
+                    await NavigationHelper.PushPageAsync<IntegralRulePage>(() => new IntegralRulePage(null), landscapeControl: this);
                 });
             }
         }
@@ -470,7 +472,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
                 {
                     if (!await CheckIsLogin()) return;
                     CurrentCheckItem = MeCheckItem.UserInfo;
-                    await NavigationHelper.PushPageAsync(() => new PersonalInfoPage(OnDetailItemBack), isLandscapeStyle: this);
+                    await NavigationHelper.PushPageAsync(() => new PersonalInfoPage(OnDetailItemBack), landscapeControl: this);
                 });
             }
         }
@@ -483,7 +485,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
                 return new Command(async () =>
                 {
                     if (!await CheckIsLogin()) return;
-                    await NavigationHelper.PushPageAsync<ChefListPage>(() => new ChefListPage(), isLandscapeStyle: this);
+                    await NavigationHelper.PushPageAsync<ChefListPage>(() => new ChefListPage(), landscapeControl: this);
                 });
             }
         }
@@ -498,7 +500,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
                 return new Command(async () =>
                 {
                     CurrentCheckItem = MeCheckItem.VersionInfo;
-                    await NavigationHelper.PushPageAsync(() => new VersionPage(OnDetailItemBack), isLandscapeStyle: this);
+                    await NavigationHelper.PushPageAsync(() => new VersionPage(OnDetailItemBack), landscapeControl: this);
                 });
             }
         }
@@ -513,7 +515,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
                 return new Command(async () =>
                 {
                     CurrentCheckItem = MeCheckItem.AboutUs;
-                    await NavigationHelper.PushPageAsync(() => new AboutPage(OnDetailItemBack), isLandscapeStyle: this);
+                    await NavigationHelper.PushPageAsync(() => new AboutPage(OnDetailItemBack), landscapeControl: this);
                 });
             }
         }
@@ -524,7 +526,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
             {
                 return new Command(async () =>
                 {
-                    await NavigationHelper.PushPageAsync(() => new LocationLogPage(), isLandscapeStyle: this);
+                    await NavigationHelper.PushPageAsync(() => new LocationLogPage(), landscapeControl: this);
                 });
             }
         }
@@ -541,7 +543,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
                     if (!await CheckIsLogin()) return;
 
                     CurrentCheckItem = MeCheckItem.VisitCheck;
-                    await NavigationHelper.PushPageAsync(() => new AllCustomerVisitActivePage(OnDetailItemBack), isLandscapeStyle: this);
+                    await NavigationHelper.PushPageAsync(() => new AllCustomerVisitActivePage(OnDetailItemBack), landscapeControl: this);
                 });
             }
         }
@@ -573,7 +575,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
                 {
                     if (!IsActionLogin) return;
                     CurrentCheckItem = MeCheckItem.Preference;
-                    await NavigationHelper.PushPageAsync(() => new PreferencesPage(), isLandscapeStyle: this);
+                    await NavigationHelper.PushPageAsync(() => new PreferencesPage(), landscapeControl: this);
 
                 });
             }
@@ -644,7 +646,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
                 return new Command(async () =>
                 {
                     if (!await CheckIsLogin()) return;
-                    await NavigationHelper.PushPageAsync<AchivementBoardPage>(() => new AchivementBoardPage(), isLandscapeStyle: this);
+                    await NavigationHelper.PushPageAsync<AchivementBoardPage>(() => new AchivementBoardPage(), landscapeControl: this);
                 });
             }
         }
@@ -683,7 +685,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
         {
             if (!IsActionLogin)
             {
-                await NavigationHelper.PushPageAsync<LoginPage>(new LoginPage(false), showNavigationBar: false);
+                await NavigationHelper.PushPageAsync<LoginPage>(new LoginPage(false));
                 return false;
             }
             return true;

@@ -34,7 +34,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
         public bool IsNew
         {
             get => _isNew;
-            set => this.SetPropertyIfDifferent(ref _isNew, value);
+            set => this.SetProperty(ref _isNew, value);
         }
 
         /// <summary>

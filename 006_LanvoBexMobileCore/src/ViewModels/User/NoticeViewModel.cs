@@ -25,7 +25,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
 
             // Both loads start without being awaited, so they run concurrently and any exception
             // is not observed here.
-            NoticeListViewModel.RefreshAsync();
+            NoticeListViewModel.InitializeAsync();
             InboxListViewModel.RefreshAsync();
         }
     }

@@ -76,7 +76,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
                 if (showLoading)
                     DialogService.ShowLoading("检查中...");
 
-                var platform = Device.RuntimePlatform == "Android" ? PlatformType.Android : PlatformType.IOS;
+                var platform = Device.RuntimePlatform == "Android" ? PlatformType.Android : PlatformType.iOS;
                 var model = await _versionService.CheckUpdateAsync(platform, Constants.VersionCode);
                 Constants.NewVersionCode = model.Version;
                 RaisePropertyChanged(nameof(HasNewVersion));
@@ -92,7 +92,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
                         DialogService.Toast("已经是最新版本了");
                     }
                 }
-            }, finallyAction: async () =>
+            }, completedAction: async () =>
             {
                 DialogService.HideLoading();
                 await Task.CompletedTask;

@@ -414,6 +414,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Visit
             {
                 CustId = customer.CustomerId,
                 EmpId = EmployeeId,
+                SignInTime = DateTime.Now,
                 SignInLatitude = Location.Latitude,
                 SignInLongitude = Location.Longitude,
                 SignInRemark = string.Empty,

@@ -152,7 +152,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Visit
                     PhotoPath = file.Path,
                     IsRemotePath = false
                 });
-            }, finallyFunc: async () =>
+            }, completedAction: async () =>
             {
                 // The flag is reset in the finally step, so a failed or cancelled capture does not
                 // block the button.

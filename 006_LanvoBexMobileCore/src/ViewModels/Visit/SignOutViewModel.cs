@@ -372,6 +372,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Visit
                 MobileVisitSignInId = _signInId,
                 CustId = customer.CustomerId,
                 EmpId = EmployeeId,
+                SignOutTime = DateTime.Now,
                 SignOutLatitude = Location.Latitude,
                 SignOutLongitude = Location.Longitude,
                 SignOutLocation=Location.PoiName,

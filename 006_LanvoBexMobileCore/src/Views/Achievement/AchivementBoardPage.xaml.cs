@@ -38,7 +38,7 @@ namespace LanvoBex.Mobile.Core.Views.Achievement
 					});
 				}
 
-				await this.ShowAsDownAsync(ViewFilter, pickMonthOrDatePopPage, height: SearchEntry.Height + ViewFilter.Height + ContainerLayout.RowSpacing);
+				await this.ShowAsDownAsync(ViewFilter, pickMonthOrDatePopPage, paddAnchorTop: SearchEntry.Height + ViewFilter.Height + ContainerLayout.RowSpacing);
 			};
 
 			_viewmodel.SearchRequested += async (_, args) =>

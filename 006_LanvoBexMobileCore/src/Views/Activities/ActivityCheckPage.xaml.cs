@@ -1,9 +1,6 @@
 using System;
-using LanvoBex.Mobile.Common.Log;
-using LanvoBex.Mobile.Core.Localization;
 using LanvoBex.Mobile.Core.ViewModels.Activities;
 using LanvoBex.Mobile.Data.Enums;
-using LanvoBex.Mobile.Data.Response.Activities;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -18,6 +15,26 @@ namespace LanvoBex.Mobile.Core.Views.Activities
             // Builds the compiled XAML tree, so it must run before anything touches the page's
             // elements.
             InitializeComponent();
+        }
+
+        public ActivityCheckPage(bool isLocal, long id, long billTypeId, int checkCount, decimal applyCount, bool isToStore,
+            DateTime startTime, DateTime finishTime, long customerId, int shopType = 0) : this()
+        {
+            var viewModel = new ActivityCheckViewModel(new ActivityCheckPageArgs
+            {
+                IsLocal = isLocal,
+                Id = id,
+                BillTypeId = billTypeId,
+                CheckCount = checkCount,
+                ApplyCount = applyCount,
+                IsToStore = isToStore,
+                StartTime = startTime,
+                FinishTime = finishTime,
+                CustomerId = customerId,
+                ShopType = shopType,
+            });
+            BindingContext = viewModel;
+            _ = viewModel.InitializeAsync();
         }
         
         /// <summary>

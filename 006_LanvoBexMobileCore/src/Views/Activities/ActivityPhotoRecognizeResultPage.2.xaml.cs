@@ -1,7 +1,4 @@
 using Refit;
-using LanvoBex.Mobile.Common.Consts;
-using LanvoBex.Mobile.Core.Enums;
-using LanvoBex.Mobile.Component.Controls;
 using LanvoBex.Mobile.Core.ViewModels;
 using LanvoBex.Mobile.Core.ViewModels.Activities;
 using LanvoBex.Mobile.Core.ViewModels.Activities.Recognition;

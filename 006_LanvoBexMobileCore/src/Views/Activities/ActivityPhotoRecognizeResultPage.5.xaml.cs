@@ -9,7 +9,6 @@ using XCT = Xamarin.CommunityToolkit.UI.Views;
 
 namespace LanvoBex.Mobile.Core.Views.Activities
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ActivityPhotoRecognizeResultPage : ContentPage
     {
         /// <summary>

@@ -83,7 +83,7 @@ namespace LanvoBex.Mobile.Core.Views.Activities
 				trigger.Setters.Add(new Setter
 				{
 					Property = Image.SourceProperty,
-					Value = new ImageSourceConverter().ConvertFromInvariantString(icon)
+					Value = new Xamarin.Forms.ImageSourceConverter().ConvertFromInvariantString(icon)
 				});
 				return trigger;
 			}

@@ -141,16 +141,5 @@ namespace LanvoBex.Mobile.Core.Views.Activities
                 Children = { card }
             };
         }
-
-        /// <summary>
-        /// Page resources take precedence over application resources; a key missing from both
-        /// throws from the application dictionary lookup.
-        /// </summary>
-        private object FindStaticResource(string key)
-        {
-            if (Resources.TryGetValue(key, out var value))
-                return value;
-            return Application.Current.Resources[key];
-        }
     }
 }

@@ -1,4 +1,3 @@
-using LanvoBex.Mobile.Core.Attributes;
 using LanvoBex.Mobile.Core.ViewModels.Activities;
 using System;
 using LanvoBex.Mobile.Core.ViewModels;
@@ -7,15 +6,8 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Activities
 {
-    [EventTrack("ShopActivityListPage")]
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ShopActivityListPage : ContentPage
     {
-        public ShopActivityListPage()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the template for one promoter entry: a tappable heading over a list of detail
         /// rows, both driven by the bound entry's properties.

@@ -3,26 +3,20 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using LanvoBex.Mobile.Core.Popups;
 using LanvoBex.Mobile.Core.ViewModels.Activities;
-using LanvoBex.Mobile.Data.Responses.Activities;
 using LanvoBex.Mobile.DataSync;
 
 namespace LanvoBex.Mobile.Core.Views.Activities
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    [EventTrack("ShopActivityListPage")]
     public partial class ShopActivityListPage : ContentPage
     {
-        public ShopActivityListPage()
+        private DataTemplate CreateOtherItemTemplate()
         {
-            InitializeComponent();
-
             // The template is built in code, so every binding path here resolves against the row's
-            // item, which is an Activity (ShowDetail, Items) and must also expose
+            // item, which is a ShopActivityGroupModel (ShowDetail, Items) and must also expose
             // ChangeDetailVisibilityCommand, ActivityCount, HideAmount and Amount. A missing path
             // shows nothing and raises no error.
-            ActivityListView.ItemTemplate = new DataTemplate(() =>
+            return new DataTemplate(() =>
             {
                 var acitivyTemplate = new StackLayout();
 
@@ -144,7 +138,7 @@ namespace LanvoBex.Mobile.Core.Views.Activities
                     // either trigger matches, the image has no source.
                     activityDetailShowImage.Triggers.Add(new DataTrigger(typeof(Image))
                     {
-                        Binding = new Binding(nameof(Activity.ShowDetail)),
+                        Binding = new Binding(nameof(ShopActivityGroupModel.ShowDetail)),
                         Value = "True",
                         Setters =
                     {
@@ -157,7 +151,7 @@ namespace LanvoBex.Mobile.Core.Views.Activities
                     });
                     activityDetailShowImage.Triggers.Add(new DataTrigger(typeof(Image))
                     {
-                        Binding = new Binding(nameof(Activity.ShowDetail)),
+                        Binding = new Binding(nameof(ShopActivityGroupModel.ShowDetail)),
                         Value = "False",
                         Setters =
                     {
@@ -176,11 +170,11 @@ namespace LanvoBex.Mobile.Core.Views.Activities
                 // 时段列表.
                 {
                     var activityTimeFrameList = new StackLayout();
-                    // The rows come from Activity.Items through BindableLayout. They are created
+                    // The rows come from ShopActivityGroupModel.Items through BindableLayout. They are created
                     // only when the source is set or changes, and the list shows while ShowDetail
                     // is true.
-                    activityTimeFrameList.SetBinding(BindableLayout.ItemsSourceProperty, new Binding(nameof(Activity.Items)));
-                    activityTimeFrameList.SetBinding(IsVisibleProperty, new Binding(nameof(Activity.ShowDetail)));
+                    activityTimeFrameList.SetBinding(BindableLayout.ItemsSourceProperty, new Binding(nameof(ShopActivityGroupModel.Items)));
+                    activityTimeFrameList.SetBinding(IsVisibleProperty, new Binding(nameof(ShopActivityGroupModel.ShowDetail)));
 
                     // 时段项目模板.
                     BindableLayout.SetItemTemplate(activityTimeFrameList, new DataTemplate(() =>

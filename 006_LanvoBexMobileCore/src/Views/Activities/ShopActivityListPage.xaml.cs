@@ -317,5 +317,28 @@ namespace LanvoBex.Mobile.Core.Views.Activities
 
             Content = mainGrid;
         }
+
+        public ShopActivityListPage(long customerId) : this()
+        {
+            ((ShopActivityListViewModel)BindingContext).CustomerId = customerId;
+        }
+
+        private async void OnLoaded(object sender, System.EventArgs e)
+        {
+            await ((ShopActivityListViewModel)BindingContext).Initialize();
+        }
+
+        private void OnUnloaded(object sender, System.EventArgs e)
+        {
+            ((ShopActivityListViewModel)BindingContext).CancelActivities();
+        }
+
+        private object CreateDefaultItemView() => CreateProductLineView();
+
+        private object CreatePromotionItemView() => CreateShopActivityTemplate().CreateContent();
+
+        private object CreateOtherItemView() => CreateOtherItemTemplate().CreateContent();
+
+        private DataTemplate CreateActivityItemTemplate() => new DataTemplate(CreateActivityItemView);
     }
 }

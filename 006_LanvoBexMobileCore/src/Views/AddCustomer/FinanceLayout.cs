@@ -8,6 +8,10 @@ namespace LanvoBex.Mobile.Core.Views.AddCustomer {
 	[global::Xamarin.Forms.Xaml.XamlFilePathAttribute("Views/AddCustomer/FinanceLayout.xaml")]
 	[global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
 	public partial class FinanceLayout : global::Xamarin.Forms.ContentView {
+
+		private FinanceLayout viewRef;
+
+		private global::LanvoBex.Mobile.Core.Controls.BorderlessEditor Editor;
 		
 		/// <summary>
 		/// Builds the view in code; viewRef and Editor are assigned only at the end, after the

@@ -101,8 +101,12 @@ namespace LanvoBex.Mobile.Core.Views.Base
                 }                
                 // Runs whether or not the command ran.
                 OnDestroy();
+                PageDestroyed?.Invoke(this, EventArgs.Empty);
             }
         }
+
+        /// <summary>Raised when the page has been removed from its parent and destroyed.</summary>
+        public event EventHandler PageDestroyed;
 
         protected virtual void OnCreate()
         {

@@ -17,6 +17,7 @@ namespace LanvoBex.Mobile.Core.Views.Base
         public async Task<ResultPopup<T>> ExecuteAsync()
         {
             ResultData = default(T);
+            IsCancel = false;
             _completionSource = new TaskCompletionSource<ResultPopup<T>>();
             await PopupNavigation.Instance.PushAsync(this);
             return await _completionSource.Task;
@@ -30,6 +31,26 @@ namespace LanvoBex.Mobile.Core.Views.Base
                 await PopupNavigation.Instance.RemovePageAsync(this);
             }
             _completionSource?.TrySetResult(this);
+        }
+
+        /// <summary>
+        /// Set when the popup was closed through Cancel, the way out without a choice.
+        /// </summary>
+        public bool IsCancel { get; private set; }
+
+        public void Cancel()
+        {
+            IsCancel = true;
+            Dismiss(default(T));
+        }
+
+        /// <summary>
+        /// Closes the popup with ResultData as it stands.
+        /// </summary>
+        public Task PopAsync()
+        {
+            Dismiss(ResultData);
+            return Task.CompletedTask;
         }
 
         protected override void OnDisappearing()

@@ -30,6 +30,22 @@ namespace LanvoBex.Mobile.Core.Views.Bills
         List<long> _pickIds;
 
         /// <summary>
+        /// Lists the company's and distributor's products to pick from; the ids in the condition
+        /// start out picked.
+        /// </summary>
+        public PickOnlyProductListPage(PickProductCondition condition, Action<List<PickProductDto>> pickResultAction)
+            : base(false, false, OrderItemType.OnlyPick, new ViewModels.Common.BillConfig
+            {
+                CompanyId = condition?.CompanyId ?? 0,
+                DistributorId = condition?.DistributorId ?? 0
+            })
+        {
+            _pickIds = condition?.PickedIds;
+            _pickResultAction = pickResultAction;
+            ViewModel = new PickOnlyProductListViewModel();
+        }
+
+        /// <summary>
         /// Ids to preselect must be set before base setup runs, which may use them.
         /// </summary>
         protected override void OnViewModelSet()

@@ -19,6 +19,11 @@ namespace LanvoBex.Mobile.Core.Views.Common
         public object Original { get; }
 
         public string Text { get; }
+
+        /// <summary>
+        /// The entry already picked.
+        /// </summary>
+        public bool IsSelected { get; set; }
     }
 
     /// <summary>

@@ -40,6 +40,14 @@ namespace LanvoBex.Mobile.Core.Views.Common
         }
 
 
+        /// <summary>
+        /// showSearchBox shows or hides the keyword search above the list.
+        /// </summary>
+        public GeneralDataPickPage(string title, GeneralPickDataDelegate @delegate, int pageSize, bool showSearchBox) : this(title, @delegate, pageSize)
+        {
+            _viewmodel.ShowSearchBox = showSearchBox;
+        }
+
         public override DataPickBaseViewModel Viewmodel => _viewmodel;
 
     }

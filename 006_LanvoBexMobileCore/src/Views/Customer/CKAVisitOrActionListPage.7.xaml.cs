@@ -3,6 +3,7 @@ using System.Linq;
 using LanvoBex.Mobile.Core.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
+using LanvoBex.Mobile.Forms.PlatformConfiguration.iOS;
 
 namespace LanvoBex.Mobile.Core.Views.Customer
 {

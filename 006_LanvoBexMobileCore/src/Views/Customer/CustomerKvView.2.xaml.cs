@@ -5,6 +5,7 @@ using LanvoBex.Mobile.Component.Behaviors;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Xamarin.Forms.Internals;
 
 namespace LanvoBex.Mobile.Core.Views.Customer
 {
@@ -58,7 +59,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer
             var itemTemplateLoader = new CustomerItemTemplate();
             itemTemplateLoader.parentValues = new object[] { itemTemplate, customerListView, rootGrid, this };
             itemTemplateLoader.root = this;
-            itemTemplate.LoadTemplate = itemTemplateLoader.LoadDataTemplate;
+            ((IDataTemplate)itemTemplate).LoadTemplate = itemTemplateLoader.LoadDataTemplate;
             customerListView.ItemTemplate = itemTemplate;
             rootGrid.Children.Add(customerListView);
 

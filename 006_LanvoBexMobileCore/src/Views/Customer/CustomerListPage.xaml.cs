@@ -59,7 +59,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer
             var page = Application.Current.MainPage;
             switch (e.CurrentTab)
             {
-                case Fb.CustomerListTab.CustomerClient:
+                case ViewModels.Customer.Fb.CustomerListTab.CustomerClient:
                     // This page is built once and reused. Load(true) runs only on first creation
                     // and Load(false) on each later open, so Load can tell a fresh page from a
                     // reused one.
@@ -84,7 +84,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer
 
                     break;
 
-                case Fb.CustomerListTab.DalviTorTerminal:
+                case ViewModels.Customer.Fb.CustomerListTab.DalviTorTerminal:
 
                     if (_customerDalviTorFilterPage == null)
                     {
@@ -103,7 +103,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer
 
                     break;
 
-                case Fb.CustomerListTab.CustomerKv:
+                case ViewModels.Customer.Fb.CustomerListTab.CustomerKv:
                     if (_customerKvFilterPage == null)
                     {
                         // The key-account page is cached and gets CustomerKvFilterParam only here
@@ -118,7 +118,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer
                         CotainerLayout.Bounds.Top, _viewModel);
                     break;
 
-                case Fb.CustomerListTab.HighSeasCustomer:
+                case ViewModels.Customer.Fb.CustomerListTab.HighSeasCustomer:
                     // The public-pool, potential and subsidiary pages are built anew on every
                     // open, each from the view model's current filter parameter where one is
                     // passed.
@@ -128,7 +128,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer
                     await page.ShowAsDownAsync(shadowDivider, page1, true,
                         CotainerLayout.Bounds.Top, _viewModel);
                     break;
-                case Fb.CustomerListTab.CustomerPotinal:
+                case ViewModels.Customer.Fb.CustomerListTab.CustomerPotinal:
                     var page2 = new PotentialCustomerFilterPage(
                         result => { _viewModel.QueryPotentialCustomerFilterCommand?.Execute(result); },
                         () => { _viewModel.CancelFilterCommand?.Execute(null); },
@@ -136,7 +136,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer
                     await page.ShowAsDownAsync(shadowDivider, page2, true,
                         CotainerLayout.Bounds.Top, _viewModel);
                     break;
-                case Fb.CustomerListTab.SubsidiaryCustomer:
+                case ViewModels.Customer.Fb.CustomerListTab.SubsidiaryCustomer:
                     var page3 = new SubsidiaryCustomerListFilterPage()
                     {
                         SubmitCommand = _viewModel.QuerySubsidiaryCustomerFilterCommand,
@@ -146,7 +146,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer
                         CotainerLayout.Bounds.Top, _viewModel);
                     break;
                 // With no tab selected, no filter page is shown.
-                case Fb.CustomerListTab.None:
+                case ViewModels.Customer.Fb.CustomerListTab.None:
                     break;
             }
         }

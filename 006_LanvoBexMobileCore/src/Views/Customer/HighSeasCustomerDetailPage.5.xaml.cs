@@ -8,13 +8,13 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 using Xamarin.Forms.Xaml;
+using Application = Xamarin.Forms.Application;
 
 namespace LanvoBex.Mobile.Core.Views.Customer
 {
     /// <summary>
     /// 大海渐台客戶資料檢視
     /// </summary>
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class HighSeasCustomerDetailPage : ToolbarPage
     {
         /// <summary>

@@ -1,6 +1,7 @@
 using FFImageLoading.Forms;
 using LanvoBex.Mobile.Core.Views.Base;
 using Xamarin.Forms;
+using ImageSourceConverter = Xamarin.Forms.ImageSourceConverter;
 
 namespace LanvoBex.Mobile.Core.Views.Customer
 {
@@ -40,7 +41,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer
                     tap.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
                     image.GestureRecognizers.Add(tap);
 
-                    layout.Children.Add(image);
+                    ((System.Collections.Generic.IList<View>)layout.Children).Add(image);
                     return layout;
                 }
             }

@@ -34,7 +34,7 @@ namespace LanvoBex.Mobile.Core.Views.GloalAchieved
             // This switches the toolbar filter icon to FILTER_ON through its DataTrigger, before
             // the panel is shown.
             viewModel.IsFilterOpen = true;
-            await this.ShowAsDownAsync(_toolbar, page, true);
+            await this.ShowAsDownAsync(Toolbar, page, true);
         }
 
         private void FilterPage_BackgroundClicked(object sender, EventArgs e)

@@ -28,7 +28,7 @@ namespace LanvoBex.Mobile.Core.Views.GloalAchieved
             // Switches the toolbar icon to FILTER_ON; only a background click on the filter page
             // sets it back.
             viewModel.IsFilterOpen = true;
-            await this.ShowAsDownAsync(_toolbar, filterPage);
+            await this.ShowAsDownAsync(Toolbar, filterPage);
         }
 
         void FilterPage_BackgroundClicked(object sender, System.EventArgs e)

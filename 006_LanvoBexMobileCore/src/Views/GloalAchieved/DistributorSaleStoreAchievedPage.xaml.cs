@@ -43,7 +43,7 @@ namespace LanvoBex.Mobile.Core.Views.GloalAchieved
             // back to FILTER_OFF.
             filter.BackgroundClicked += this.FilterPage_BackgroundClicked;
             this.viewModel.IsFilterOpen = true;
-            await this.ShowAsDownAsync(this._toolbar, filter);
+            await this.ShowAsDownAsync(this.Toolbar, filter);
         }
 
         private void FilterPage_BackgroundClicked(object sender, EventArgs e)

@@ -41,7 +41,7 @@ namespace LanvoBex.Mobile.Core.Views.GloalAchieved
 
             filterPage.BackgroundClicked += FilterPage_BackgroundClicked;
             viewModel.IsFilterOpen = true;
-            await this.ShowAsDownAsync(_toolbar, filterPage);
+            await this.ShowAsDownAsync(Toolbar, filterPage);
         }
 
         private void FilterPage_BackgroundClicked(object sender, EventArgs e)

@@ -39,7 +39,7 @@ namespace LanvoBex.Mobile.Core.Views.GloalAchieved
             // to FILTER_OFF.
             popup.BackgroundClicked += FilterPage_BackgroundClicked;
             viewModel.IsFilterOpen = true;
-            await this.ShowAsDownAsync(_toolbar, popup);
+            await this.ShowAsDownAsync(Toolbar, popup);
         }
 
         private void FilterPage_BackgroundClicked(object sender, EventArgs e)

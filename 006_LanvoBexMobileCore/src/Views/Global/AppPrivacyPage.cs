@@ -66,7 +66,7 @@ namespace LanvoBex.Mobile.Core.Views.Global
             {
                 Command = new Command(async () =>
                 {
-                    var page = new TermPage(AgreementType.用户协议);
+                    var page = new TermPage(AgreementType.UserAgreement);
                     page.backAction = async () =>
                     {
                         // Shows this same instance again on return, so its completion source and

@@ -31,7 +31,7 @@ namespace LanvoBex.Mobile.Core.Views.InformationCollection
             parameters = parameters ?? new Dictionary<string, object>();
             // A missing "RecordId" falls back to a boxed long 0, so the unboxing cast to long
             // still succeeds.
-            return new QuestionnaireDetailViewModel((long)DictionaryExtensions.TryGetValue<string, object>(parameters, "RecordId", (object)0L))
+            return new QuestionnaireDetailViewModel((long)EnumerableExtensions.TryGetValue<string, object>(parameters, "RecordId", (object)0L))
             {
                 PageTitle = Title
             };

@@ -33,7 +33,7 @@ namespace LanvoBex.Mobile.Core.Views.Integral
             }
             catch (System.Exception e)
             {
-                _userDialog.Toast(e.ConvertMessageForHttpException());
+                _userDialog.Toast(HttpHelper.ConvertMessageForHttpException(e));
             }
 
             // Reached after success or a caught error, so the indicator is always hidden.

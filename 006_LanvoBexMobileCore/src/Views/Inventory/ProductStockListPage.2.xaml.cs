@@ -9,7 +9,6 @@ using Xamarin.CommunityToolkit.Effects;
 
 namespace LanvoBex.Mobile.Core.Views.Inventory
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProductStockListPage : Base.BasePage
     {
         /// <summary>
@@ -17,11 +16,6 @@ namespace LanvoBex.Mobile.Core.Views.Inventory
         /// users for whom "IsDistributorUser" is true.
         /// </summary>
         private const string AvailableStockTips = "ㆍ当选择的仓库是车销仓时，可用库存不含新建和审核中的单据。\nㆍ当选择的仓库是非车销仓时，可用库存含新建和审核中的单据。";
-
-        public ProductStockListPage()
-        {
-            InitializeComponent();
-        }
 
         /// <summary>
         /// Builds the whole page in code. The binding context is set before any child is created,
@@ -131,7 +125,7 @@ namespace LanvoBex.Mobile.Core.Views.Inventory
                 PlaceholderColor = Color.FromHex("#CCCCCC")
             };
             distributorEntry.SetBinding(Entry.TextProperty, "DistributorName");
-            distributorEntry.Effects.Add(new RemoveBorderEffect());
+            distributorEntry.Effects.Add(new LanvoBex.Mobile.Core.Effects.RemoveBorderEffect());
             distributorRow.Children.Add(distributorEntry);
 
             header.Children.Add(distributorRow);

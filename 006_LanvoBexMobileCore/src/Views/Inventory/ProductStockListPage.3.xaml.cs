@@ -12,61 +12,13 @@ namespace LanvoBex.Mobile.Core.Views.Inventory
     /// <summary>
     /// 库存列表页面
     /// </summary>
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     [XamlFilePath("Views/Inventory/ProductStockListPage.xaml")]
     public partial class ProductStockListPage : BasePage
     {
-        public ProductStockListPage()
-        {
-            InitializeComponent();
-        }
-
-        protected override void OnAppearing()
-        {
-            base.OnAppearing();
-            var viewModel = this.BindingContext as ProductStockListViewModel;
-            // PageRetryAsync is reassigned on every appearance so a retry always reloads through
-            // this page with the current view model. The cast gives null if the binding context is
-            // not a ProductStockListViewModel, and this line would then throw.
-            viewModel.PageRetryAsync = async () => { await Initialize(viewModel); };
-
-            // 只有当库存数据为空时才重新加载，避免频繁刷新
-            if (viewModel.IsStockEmpty)
-            {
-                // The reload is fire-and-forget so OnAppearing returns at once. Errors are still
-                // caught inside Initialize, so none are lost unobserved.
-                _ = Initialize(viewModel);
-            }
-        }
-
         /// <summary>
-        /// Loads the stock of the configured work station. Any exception, including one from
-        /// reading storage, is shown in full in a warning dialog rather than thrown to the caller.
-        /// The list scrolls to the top whether or not loading succeeded.
+        /// One row of the stock list.
         /// </summary>
-        private async Task Initialize(ProductStockListViewModel viewModel)
-        {
-            try
-            {
-                // Without a stored general configuration nothing is loaded. The list then stays
-                // empty and the page reloads on its next appearance.
-                var setting = await this.storageService.GetGeneralConfiguration(CommonStaticStrings.GeneralConfiguration);
-                if (setting != null)
-                {
-                    // 获取产品库存数据并填充到视图模型的混合集合中
-                    await viewModel.GetProductStock(setting.WorkingStation.id);
-                }
-            }
-            catch (Exception ex)
-            {
-                // 显示初始化异常
-                var tips = await dialogService.ShowDialog(ex.ToString(), "警告", CommonStaticStrings.DialogConfirm);
-            } finally
-            {
-                // 加载结束后滚动到顶部
-                ListViewHelper.ScrollToTop(this.mainListview);
-            }
-        }
+        private object LoadItemTemplate() => new StockItemTemplate().LoadDataTemplate();
 
         /// <summary>
         /// 库存列表项模板

@@ -51,7 +51,7 @@ namespace LanvoBex.Mobile.Core.Views.Inventory
         private bool DetectScrollNeeded(double offset)
         {
             // Within 10 units of the bottom, content growth always scrolls down.
-            if (ScrollView.Children[0].Height - ScrollView.ScrollY - ScrollView.Height < 10) return true;
+            if (ScrollView.Content.Height - ScrollView.ScrollY - ScrollView.Height < 10) return true;
             if (offset < ScrollView.ScrollY + ScrollView.Height) return false;
 
             return offset < ScrollView.ScrollY || offset > ScrollView.ScrollY + ScrollView.Height;

@@ -170,7 +170,7 @@ namespace LanvoBex.Mobile.Core.Views.Inventory
             statusGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
             AddStarColumns(statusGrid, 4);
             var statusTemplate = new DataTemplate();
-            var statusTemplateLoader = new qn
+            var statusTemplateLoader = new FilterButtonTemplate
             {
                 parentValues = new object[] { statusTemplate, statusGrid, content, scrollView, this },
                 root = this
@@ -199,7 +199,7 @@ namespace LanvoBex.Mobile.Core.Views.Inventory
             typeGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
             AddStarColumns(typeGrid, 3);
             var typeTemplate = new DataTemplate();
-            var typeTemplateLoader = new qo
+            var typeTemplateLoader = new FilterButtonTemplate
             {
                 parentValues = new object[] { typeTemplate, typeGrid, content, scrollView, this },
                 root = this
@@ -228,7 +228,7 @@ namespace LanvoBex.Mobile.Core.Views.Inventory
             sourceGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
             AddStarColumns(sourceGrid, 3);
             var sourceTemplate = new DataTemplate();
-            var sourceTemplateLoader = new qp
+            var sourceTemplateLoader = new FilterButtonTemplate
             {
                 parentValues = new object[] { sourceTemplate, sourceGrid, content, scrollView, this },
                 root = this

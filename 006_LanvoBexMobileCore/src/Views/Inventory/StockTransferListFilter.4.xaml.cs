@@ -7,6 +7,10 @@ namespace LanvoBex.Mobile.Core.Views.Inventory
 	{
 		private sealed partial class FilterButtonTemplate
 		{
+			internal object[] parentValues;
+
+			internal StockTransferListFilter root;
+
 			/// <summary>
 			/// Builds a fresh filter button each time the template is applied; appearance depends
 			/// on the bound item's Text, SelectedCommand and IsSelected.
@@ -67,12 +71,12 @@ namespace LanvoBex.Mobile.Core.Views.Inventory
 					foreach (var parent in parentValues) {
 						if (parent is ResourceDictionary dictionary && dictionary.TryGetValue (key, out var dictionaryValue))
 							return dictionaryValue;
-						if (parent is IResourcesProvider provider && provider.IsResourcesCreated && provider.Resources.TryGetValue (key, out var providerValue))
+						if (parent is VisualElement provider && provider.Resources.TryGetValue (key, out var providerValue))
 							return providerValue;
 					}
 				}
 				var application = Application.Current;
-				if (application != null && ((IResourcesProvider)application).IsResourcesCreated && application.Resources.TryGetValue (key, out var applicationValue))
+				if (application != null && application.Resources.TryGetValue (key, out var applicationValue))
 					return applicationValue;
 				// A missing key throws rather than returning null, so every key used above must be
 				// defined somewhere in the chain.

@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 namespace LanvoBex.Mobile.Core.Views.Kv
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AddKvCustomerPage : ToolbarPage
     {
         /// <summary>

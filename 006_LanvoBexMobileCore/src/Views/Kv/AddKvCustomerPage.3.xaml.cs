@@ -1,6 +1,7 @@
 using Xamarin.Forms;
 using LanvoBex.Mobile.Core.ViewModels.Kv;
 using Xamarin.Forms.Xaml;
+using Xamarin.Forms.Internals;
 using LanvoBex.Mobile.Component.Behaviors;
 using LanvoBex.Mobile.Core.Localizations;
 using LanvoBex.Mobile.Core.Views.Kv.AddKv;
@@ -74,9 +75,9 @@ namespace LanvoBex.Mobile.Core.Views.Kv
             view.Tip = (string)((IMarkupExtension)tip).ProvideValue(null);
 
             view.SetBinding(FlowItemView.FlowItemsSourceProperty, "FlowItems");
-            // The nested template builds each option item with CreateFlowOptionItemView, one view
-            // per entry in FlowItems.
-            view.SetValue(FlowItemView.FlowTemplateProperty, new DataTemplate(CreateFlowOptionItemView));
+            // The nested template builds each option item with CreateSelectableItemTemplate, one
+            // view per entry in FlowItems.
+            view.SetValue(FlowItemView.FlowTemplateProperty, CreateSelectableItemTemplate());
             return view;
         }
     }

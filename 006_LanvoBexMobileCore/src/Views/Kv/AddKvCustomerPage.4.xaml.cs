@@ -4,14 +4,8 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Kv;
 
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class AddKvCustomerPage : ToolbarPage
 {
-    public AddKvCustomerPage()
-    {
-
-    }
-
     /// <summary>
     /// Builds a fresh row per item: icon and caption bound to the item's IsChecked and Text.
     /// </summary>

@@ -45,18 +45,11 @@ namespace LanvoBex.Mobile.Core.Views.Kv
                 Orientation = StackOrientation.Vertical,
                 Spacing = 0,
             };
-            // Creates one AddCustomerCell per item in Contactors, with no gap between cells.
+            // Creates one contactor row per item in Contactors, with no gap between cells.
             stacklayout.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("Contactors"));
-            stacklayout.SetValue(BindableLayout.ItemTemplateProperty, new DataTemplate(() => new AddCustomer.AddCustomerCell() { HorizontalOptions = LayoutOptions.Center, }));
+            stacklayout.SetValue(BindableLayout.ItemTemplateProperty, contactorTemplate);
             contactors.ChildView = stacklayout;
             return contactors;
-        }
-
-        static string Localize(string key)
-        {
-            // Calls the XAML localization extension directly so text built in code uses the same
-            // lookup as markup. No XAML context exists here, so the service provider is null.
-            return (string)((IMarkupExtension)new LocalizationExtension { Text = key }).ProvideValue(null);
         }
     }
 }

@@ -6,7 +6,6 @@ using LanvoBex.Mobile.Core.Localizations;
 
 namespace LanvoBex.Mobile.Core.Views.Kv
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AddKvCustomerPage : LanvoBex.Mobile.Core.Controls.ToolbarPage
     {
         /// <summary>

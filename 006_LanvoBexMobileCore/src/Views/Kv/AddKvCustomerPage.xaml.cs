@@ -1,4 +1,10 @@
+using System;
+using LanvoBex.Mobile.Core.ViewModels;
+using LanvoBex.Mobile.Core.ViewModels.KeyAccount.KaCondiment;
+using LanvoBex.Mobile.Core.ViewModels.Kv;
 using LanvoBex.Mobile.Core.Views.Base;
+using LanvoBex.Mobile.Data.Models.KeyAccount.KaCondiment;
+using LanvoBex.Mobile.Data.Models.Kv;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using LanvoBex.Mobile.Core.Controls;
@@ -12,8 +18,24 @@ namespace LanvoBex.Mobile.Core.Views.Kv {
 	public partial class AddKvCustomerPage : ToolbarPage {
 		AddKvCustomerPage pageRef;
 
-		public AddKvCustomerPage () {
-			InitializeComponent ();
+		/// <summary>
+		/// Form of a KA customer; updateCustomer null creates one. The customer is handed to the
+		/// view model's OnPageAddedCommand when the page is added.
+		/// </summary>
+		public AddKvCustomerPage (AddKvCustomerViewModel viewModel, CustomerKvDto updateCustomer, Action backCallback = null) : this () {
+			Init (viewModel, updateCustomer, backCallback);
+		}
+
+		public AddKvCustomerPage (CreateOrUpdateKaCondimentViewModel viewModel, KaCondimentDto updateCustomer, Action backCallback = null) : this () {
+			Init (viewModel, updateCustomer, backCallback);
+		}
+
+		void Init (ViewModelBase viewModel, object updateCustomer, Action backCallback) {
+			OnPageCreateCommandParameter = updateCustomer;
+			BindingContext = viewModel;
+			if (backCallback != null) {
+				viewModel.DetailPagePoped += (sender, arg) => backCallback.Invoke ();
+			}
 		}
 
 		void InitializeComponent () {
@@ -80,16 +102,16 @@ namespace LanvoBex.Mobile.Core.Views.Kv {
 			itemsLayout.SetBinding (BindableLayout.ItemsSourceProperty, new Binding ("AllFillInItems"));
 
 			var templateSelector = new AddKvCustomerTemplate {
-				TitleTemplate = new DataTemplate (new TitleTemplateLoader { root = this }.LoadDataTemplate),
-				InputEntryTemplate = new DataTemplate (new InputEntryTemplateLoader { root = this }.LoadDataTemplate),
-				InputEditorTemplate = new DataTemplate (new InputEditorTemplateLoader { root = this }.LoadDataTemplate),
-				VerticalEditorTemplate = new DataTemplate (new VerticalEditorTemplateLoader { root = this }.LoadDataTemplate),
-				SelectItemTemplate = new DataTemplate (new SelectItemTemplateLoader { root = this }.LoadDataTemplate),
-				DoubleOptionsTemplate = new DataTemplate (new DoubleOptionsTemplateLoader { root = this }.LoadDataTemplate),
-				TribleOptionsTemplate = new DataTemplate (new TribleOptionsTemplateLoader { root = this }.LoadDataTemplate),
-				FlowSelectionTemplate = new DataTemplate (new FlowSelectionTemplateLoader { root = this }.LoadDataTemplate),
-				AddPrimaryContactorTemplate = new DataTemplate (new AddPrimaryContactorTemplateLoader { root = this }.LoadDataTemplate),
-				DividerTemplate = new DataTemplate (new DividerTemplateLoader { root = this }.LoadDataTemplate)
+				TitleTemplate = TitleTemplate,
+				InputEntryTemplate = InputEntryTemplate,
+				InputEditorTemplate = InputEditorTemplate,
+				VerticalEditorTemplate = InputEditorVerticalTemplate,
+				SelectItemTemplate = SelectItemTemplate,
+				DoubleOptionsTemplate = new DataTemplate (CreateDoubleOptionItemView),
+				TribleOptionsTemplate = new DataTemplate (CreateTribleOptionsItemView),
+				FlowSelectionTemplate = new DataTemplate (CreateFlowItemView),
+				AddPrimaryContactorTemplate = new DataTemplate (LoadContactorsView),
+				DividerTemplate = new DataTemplate (() => new BoxView { Style = (Style) Application.Current.Resources ["StyleDivider"] })
 			};
 			// Each entry in AllFillInItems gets its view from the selector, which chooses among
 			// the templates set above. An empty collection shows no form rows, but the photo area,

@@ -7,6 +7,8 @@ namespace LanvoBex.Mobile.Core.Views.Kv
     {
         private sealed partial class pi
         {
+            internal object[] parentValues;
+
             /// <summary>
             /// Builds one list row as a vertical stack: respondent line, visit text, activity row
             /// with thumbnail, then divider. Every value comes from bindings, so one template

@@ -8,7 +8,6 @@ using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 
 namespace LanvoBex.Mobile.Core.Views.Kv
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CustomerKvDetailPage : BasePage
     {
         private DataTemplate CreatePhotoItemTemplate()

@@ -26,6 +26,8 @@ namespace LanvoBex.Mobile.Core.Views.Kv
             _viewModel.PropertyChanged += ViewModel_PropertyChanged;
 
             InitializeComponent();
+            BindableLayout.SetItemTemplate(PhotoLayout, CreatePhotoItemTemplate());
+            BindableLayout.SetItemTemplate(VisitInfoLayout, new DataTemplate(new pi { parentValues = new object[] { VisitInfoLayout, this } }.LoadDataTemplate));
 
             if (backCallback!=null)
             {

@@ -11,7 +11,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Kv
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class VisitOrActionListPage : ContentPage
     {
         private DataTemplate CreatePhotoTemplate()

@@ -2,6 +2,7 @@ using System;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Views.Base;
@@ -70,50 +71,6 @@ namespace LanvoBex.Mobile.Core.Views.Potential {
 			// otherwise carry over to other pages.
 			Xamarin.Forms.PlatformConfiguration.AndroidSpecific.Application.UseWindowSoftInputModeAdjust (Xamarin.Forms.Application.Current.On<Xamarin.Forms.PlatformConfiguration.Android> (), Xamarin.Forms.PlatformConfiguration.AndroidSpecific.WindowSoftInputModeAdjust.Pan);
         }
-	}
-
-	internal class CreateOrUpdatePotTemplateSelector : DataTemplateSelector
-    {
-        public DataTemplate AddPhotoDescTemplate { get; set; }
-		public DataTemplate AddPhotoTemplate { get; set; }
-		public DataTemplate HeaderTemplate { get; set; }
-		public DataTemplate InputEntryTemplate { get; set; }
-		public DataTemplate InputEditorTemplate { get; set; }
-		public DataTemplate DividerTemplate { get; set; }
-		public DataTemplate SelectTempate { get; set; }
-		public DataTemplate DoubleCheckOptionTemplate { get; set; }
-		public DataTemplate InputVisitTemplate { get; set; }
-
-		protected override DataTemplate OnSelectTemplate(object item, BindableObject container)
-		{
-			var viewModel = (item) as CreateOrUpdatePotentialCustomerItemViewModel;
-			if (viewModel != null)
-			{
-				switch (viewModel.ItemType)
-				{
-					case CreateOrUpdatePotentialCustomerItemType.PhotoDesc:
-						return AddPhotoDescTemplate;
-					case CreateOrUpdatePotentialCustomerItemType.PhotoView:
-						return AddPhotoTemplate;
-					case CreateOrUpdatePotentialCustomerItemType.Label:
-						return HeaderTemplate;
-					case CreateOrUpdatePotentialCustomerItemType.InputEntry:
-						return InputEntryTemplate;
-					case CreateOrUpdatePotentialCustomerItemType.InputEditor:
-						return InputEditorTemplate;
-					case CreateOrUpdatePotentialCustomerItemType.Divider:
-						return DividerTemplate;
-					case CreateOrUpdatePotentialCustomerItemType.Select:
-						return SelectTempate;
-					case CreateOrUpdatePotentialCustomerItemType.DoubleCheckOption:
-						return DoubleCheckOptionTemplate;
-					case CreateOrUpdatePotentialCustomerItemType.Visit:
-						return InputVisitTemplate;
-				}
-			}
-			// Items that are not row view models, or have an unlisted ItemType, get no template.
-			return null;
-		}
 	}
 
 }

@@ -2,8 +2,6 @@ using Xamarin.Forms;
 
 namespace LanvoBex.Mobile.Core.Views.Product {
     public partial class ProductItemSpecialView : ContentView {
-        public static readonly BindableProperty IsQuantityChangeEnabledProperty = BindableProperty.Create("IsQuantityChangeEnabled", typeof(bool), typeof(ProductItemSpecialView), true);
-
         /// <summary>
         /// Builds one batch tile whose bindings resolve against the BindingContext it inherits,
         /// which must expose BatchNo, IsSelected, SelectCommand and DeleteCommand.

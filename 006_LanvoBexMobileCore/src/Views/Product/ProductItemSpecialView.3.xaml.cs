@@ -9,7 +9,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Product
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProductItemSpecialView : ContentView
     {
         private View LoadItemTemplate()

@@ -11,21 +11,8 @@ namespace LanvoBex.Mobile.Core.Views.Promotion
 	using Xamarin.Forms;
 	using Xamarin.Forms.Xaml;
 
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CouponListPage : ContentPage, IHasStatusBarEffect
     {  
-
-		public CouponListPage()
-		{
-			InitializeComponent();
-            // The iOS safe-area call and the view-model assignment repeat what InitializeComponent
-            // already did, so the page ends up bound to this second CouponListViewModel instance.
-            On<Xamarin.Forms.PlatformConfiguration.iOS>().SetUseSafeArea(true);
-
-            this.BindingContext = new CouponListViewModel();
-         
-
-        }
 
         private void InitializeComponent()
         {
@@ -209,17 +196,6 @@ namespace LanvoBex.Mobile.Core.Views.Promotion
             };
             trigger.Setters.Add(new Setter { Property = VisualElement.StyleProperty, Value = FindStaticResource(styleKey) });
             return trigger;
-        }
-
-        /// <summary>
-        /// Page resources are checked first so the tab styles added in InitializeComponent are
-        /// found before the application-wide dictionary is consulted.
-        /// </summary>
-        private object FindStaticResource(string key)
-        {
-            if (Resources.TryGetValue(key, out var value))
-                return value;
-            return Application.Current.Resources[key];
         }
     }
 }

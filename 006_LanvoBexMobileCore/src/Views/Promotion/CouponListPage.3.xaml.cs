@@ -5,8 +5,18 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Promotion
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CouponListPage : ContentPage, IHasStatusBarEffect
     {
+        /// <summary>
+        /// Loads the coupon list's rows: each row is the card CreateCouponItemCell builds.
+        /// </summary>
+        private sealed class ItemTemplateLoader
+        {
+            internal CouponListPage root;
+
+            internal object[] parentValues;
+
+            internal object LoadDataTemplate() => root.CreateCouponItemCell();
+        }
     }
 }

@@ -1,28 +1,9 @@
 using Xamarin.Forms;
-using Xamarin.Forms.PlatformConfiguration;
-using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 
 namespace LanvoBex.Mobile.Core.Views.Promotion
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CouponListPage : ContentPage, IHasStatusBarEffect
     {
-        public CouponListPage()
-        {
-            InitializeComponent();
-
-            Title = "最新优惠券";
-            IconImageSource = "ic_yhq_tabbar_normal";
-
-            // Safe-area insets are requested only on iOS, keeping content clear of the notch and
-            // home indicator.
-            if (Device.RuntimePlatform == Device.iOS)
-            {
-                this.On<Xamarin.Forms.PlatformConfiguration.iOS>().SetUseSafeArea(true);
-            }
-
-        }
-
         /// <summary>
         /// Builds one coupon card as a ViewCell. Every binding is relative to the coupon item set
         /// as the cell's BindingContext, except the store command, which reaches the page.

@@ -5,6 +5,16 @@ namespace LanvoBex.Mobile.Core.Views.Promotion
 {
 	public partial class SpecialPriceAndGiftPage
 	{
+		private SpecialPriceAndGiftPage pageRef;
+
+		private object LoadActivityTemplate() => CreateActivityItemTemplate().CreateContent();
+
+		private object LoadTimesTemplate() => CreateTimeItemTemplate().CreateContent();
+
+		private object LoadSpecialPriceTemplate() => CreateSpecialPriceProductTemplate().CreateContent();
+
+		private object LoadGiftTemplate() => CreateGiftProductTemplate().CreateContent();
+
 		private DataTemplate CreateActivityItemTemplate()
 		{
 			// The factory runs once per item, so every row gets its own label, gesture and trigger

@@ -46,7 +46,7 @@ namespace LanvoBex.Mobile.Core.Views.Promotion
             Title = "TimeLimitKillPage";
 
             var itemFrameStyle = new Style(typeof(Frame));
-            itemFrameStyle.Setters.Add(MakeSetter(Layout.PaddingProperty, new Thickness(0)));
+            itemFrameStyle.Setters.Add(MakeSetter(Xamarin.Forms.Layout.PaddingProperty, new Thickness(0)));
             itemFrameStyle.Setters.Add(MakeSetter(VisualElement.BackgroundColorProperty, Color.White));
             itemFrameStyle.Setters.Add(MakeSetter(Frame.BorderColorProperty, Color.White));
             itemFrameStyle.Setters.Add(MakeSetter(Frame.CornerRadiusProperty, 20f));

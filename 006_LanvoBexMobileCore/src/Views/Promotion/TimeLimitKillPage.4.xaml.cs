@@ -8,6 +8,8 @@ namespace LanvoBex.Mobile.Core.Views.Promotion
     {
         private sealed partial class kp
         {
+            internal object[] parentValues;
+
             #region Methods
             /// <summary>
             /// Builds the ViewCell used for each flash-sale row; the returned tree is bound per row

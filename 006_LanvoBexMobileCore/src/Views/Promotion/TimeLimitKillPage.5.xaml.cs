@@ -7,6 +7,14 @@ namespace LanvoBex.Mobile.Core.Views.Promotion
     [XamlFilePath("Views/Promotion/TimeLimitKillPage.xaml")]
     public partial class TimeLimitKillPage : ContentPage
 	{
+        private TimeLimitKillPage pageRef;
+
+        private object LoadOnSaleTimeItemTemplate() => CreateTimeSlotTemplate().CreateContent();
+
+        private object LoadWillStartTimeItemTemplate() => CreateGreenTimeSlotTemplate().CreateContent();
+
+        private object LoadProductItemTemplate() => new kp { parentValues = new object[] { this } }.LoadDataTemplate();
+
         /// <summary>
         /// Builds the item template for the time-slot list: each TimerItemView binds to one slot
         /// item, so the slot item must expose IsSelected, Hour, Minute, Second, Title and

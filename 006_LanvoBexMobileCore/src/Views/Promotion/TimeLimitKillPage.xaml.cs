@@ -1,4 +1,5 @@
 using System;
+using LanvoBex.Mobile.Core.ViewModels.Promotion;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -125,7 +125,7 @@ namespace LanvoBex.Mobile.Core.Views.Purchase
             };
             subordinates.SetBinding(BindableLayout.ItemsSourceProperty, "Children");
             subordinates.SetBinding(VisualElement.IsVisibleProperty, "ShowSubordinates");
-            BindableLayout.SetItemTemplate(subordinates, new DataTemplate(CreateSubordinateItemView));
+            BindableLayout.SetItemTemplate(subordinates, CreateSecondaryCategoryItemTemplate());
 
             // Zero spacing keeps the sub-category list flush against its header.
             var root = new StackLayout { Spacing = 0 };

@@ -41,7 +41,7 @@ namespace LanvoBex.Mobile.Core.Views.Purchase
         private bool ShouldScrollTo(ref double offset)
         {
             // Distance in pixels between the bottom of the viewport and the end of the content.
-            var currPos = ScrollView.Children[0].Height - ScrollView.ScrollY - ScrollView.Height ;
+            var currPos = ScrollView.Content.Height - ScrollView.ScrollY - ScrollView.Height ;
             // Within 10 pixels of the bottom, always scroll, whatever the offset.
             if (currPos < 10) 
             {

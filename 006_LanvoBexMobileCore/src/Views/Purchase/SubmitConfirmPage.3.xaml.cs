@@ -79,7 +79,7 @@ namespace LanvoBex.Mobile.Core.Views.Purchase
                 // The name is registered so the element can be found by name inside this item's
                 // scope. The reserve span below binds to the frame by direct reference, not by
                 // this name.
-                nameScope.RegisterName("FramePromotion", framePromotion);
+                ((INameScope)nameScope).RegisterName("FramePromotion", framePromotion);
 
                 // The tag shows only when every inner binding gives the same result
                 // (AllEqualConverter). The order type must not be ReturnOrder, and

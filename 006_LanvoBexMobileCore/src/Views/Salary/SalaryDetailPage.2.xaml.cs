@@ -27,7 +27,7 @@ namespace LanvoBex.Mobile.Core.Views.Salary
             // As XAML would: the small-type tabs find the view model by its name "viewModel".
             var nameScope = new Xamarin.Forms.Internals.NameScope();
             Xamarin.Forms.Internals.NameScope.SetNameScope(this, nameScope);
-            nameScope.RegisterName("viewModel", viewModel);
+            ((Xamarin.Forms.Internals.INameScope)nameScope).RegisterName("viewModel", viewModel);
 
             Title = "薪资明细";
             BackgroundColor = (Color)Application.Current.Resources["BackgroundF8"];

@@ -70,7 +70,7 @@ namespace LanvoBex.Mobile.Core.Views.Sales
         {
             // Less than 10 of the content remains below the viewport, so the view is treated as at
             // the bottom and always scrolls.
-            if ((this.ScrollView.Children[0].Height - ScrollView.ScrollY) - this.ScrollView.Height < 10)
+            if ((this.ScrollView.Content.Height - ScrollView.ScrollY) - this.ScrollView.Height < 10)
                 return true;//表示已經在最底端
 
             // Offsets above the viewport's bottom edge, including those above its top, never

@@ -14,6 +14,7 @@ using LanvoBex.Mobile.Stores.Extensions;
 using Microsoft.AppCenter.Analytics;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using LanvoBex.Mobile.Data;
 
 namespace LanvoBex.Mobile.Core.Views.Sales
 {

@@ -54,7 +54,7 @@ namespace LanvoBex.Mobile.Core.Views.Security
             // A null return is what CheckBiometricSupported treats as a pass; an override must
             // return null or empty for success, and any other text makes the page toast it and go
             // back.
-            if (state == BiometricState.Success) return null;
+            if (state == BiometricState.Normal) return null;
 
             var name = _biometricAuth.Type.GetTypeName();
             string message;

@@ -1,4 +1,5 @@
 using LanvoBex.Mobile.Core.LocalAuthentication;
+using LanvoBex.Mobile.Data;
 using LanvoBex.Mobile.Core.Platform;
 
 namespace LanvoBex.Mobile.Core.Views.Security

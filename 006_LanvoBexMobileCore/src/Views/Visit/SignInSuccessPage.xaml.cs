@@ -3,6 +3,7 @@ using LanvoBex.Mobile.Core.ViewModels.CheckAttendance;
 using LanvoBex.Mobile.Core.ViewModels.Visit;
 using LanvoBex.Mobile.Core.Views.CheckAttendance;
 using System;
+using LanvoBex.Mobile.Data;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

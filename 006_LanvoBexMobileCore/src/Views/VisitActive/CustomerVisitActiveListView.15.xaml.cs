@@ -1,5 +1,6 @@
 using Xamarin.Forms;
 using LanvoBex.Mobile.Core.Controls;
+using LanvoBex.Mobile.Forms.PlatformConfiguration.iOS;
 
 namespace LanvoBex.Mobile.Core.Views.VisitActive
 {

@@ -22,7 +22,7 @@ namespace LanvoBex.Mobile.Core.Views.VisitActive {
                 stackLayout.SetValue(View.HorizontalOptionsProperty, LayoutOptions.FillAndExpand);
                 stackLayout.SetValue(StackLayout.OrientationProperty, StackOrientation.Horizontal);
                 stackLayout.SetValue(StackLayout.SpacingProperty, 5D);
-                stackLayout.SetValue(Layout.PaddingProperty, new Thickness(12, 0));
+                stackLayout.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(12, 0));
 
                 var tapGestureRecognizer = new TapGestureRecognizer();
                 tapGestureRecognizer.SetValue(TapGestureRecognizer.NumberOfTapsRequiredProperty, 1);

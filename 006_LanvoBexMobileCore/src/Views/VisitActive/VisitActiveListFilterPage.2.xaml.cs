@@ -39,8 +39,8 @@ namespace LanvoBex.Mobile.Core.Views.VisitActive
             SetValue(LayoutPopupPage.ContainsStatusBarHeightProperty, false);
             BindingContext = viewModel;
             // The option templates look the view model up by this name, as x:Name would register it.
-            NameScope.SetNameScope(this, new NameScope());
-            NameScope.GetNameScope(this).RegisterName("viewModel", viewModel);
+            Xamarin.Forms.Internals.NameScope.SetNameScope(this, new Xamarin.Forms.Internals.NameScope());
+            Xamarin.Forms.Internals.NameScope.GetNameScope(this).RegisterName("viewModel", viewModel);
 
             var rootGrid = new Grid
             {

@@ -28,5 +28,6 @@ namespace LanvoBex.Mobile.Data.Models.Account
         public string OrgName { get; set; }
         public long OrgDistributorId { get; set; }
         public string OrgDistributorName { get; set; }
+        public long DefaultBranchId { get; set; }
     }
 }

@@ -31,6 +31,18 @@ namespace LanvoBex.Mobile.Data.Models.Activities
         public string AiExecStatusDesc { get; set; }
 
         /// <summary>
+        /// Values of AiExecStatus: recognition ran (1), was not run for this customer (2), failed
+        /// (3); anything else is unknown.
+        /// </summary>
+        public static class AiResultExecStatus
+        {
+            public const int AiExecStatusUnknown = 0;
+            public const int AiExecStatusApprove = 1;
+            public const int AiExecStatusNone = 2;
+            public const int AiExecStatusFailure = 3;
+        }
+
+        /// <summary>
         /// 是否显示匹配结果
         /// </summary>
         public bool IsShowMatchResult { get; set; }

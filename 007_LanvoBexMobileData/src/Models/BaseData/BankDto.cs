@@ -5,6 +5,7 @@ namespace LanvoBex.Mobile.Data.Models.BaseData
     /// </summary>
     public class BankDto
     {
+        public long Id { get; set; }
         public string Code { get; set; }
         public string Name { get; set; }
         public string Branch { get; set; }

@@ -20,6 +20,11 @@ namespace LanvoBex.Mobile.Data.Models.BaseData
         public bool IsTob { get; set; }
 
         public bool IsOms { get; set; }
+
+        /// <summary>
+        /// 是否批次管理
+        /// </summary>
+        public bool IsBatch { get; set; }
     
         /// <summary>
         /// 是否餐饮业务

@@ -17,6 +17,13 @@ namespace LanvoBex.Mobile.Data.Models.Kv
         /// <summary>
         /// 未合作
         /// </summary>
-        UnCoorprate = 2
+        UnCoorprate = 2,
+        // Names the customer screens use.
+        Coorperation = Coorperated,
+        Yes = Coorperated,
+        No = UnCoorprate,
+        NotCooperation = UnCoorprate,
+        UnCoorperated = UnCoorprate,
+        None = All,
     }
 }

@@ -29,6 +29,12 @@ namespace LanvoBex.Mobile.Data.Models.Kv
         /// <summary>
         /// 策略
         /// </summary>
-        DirectlyStrategy
+        DirectlyStrategy,
+        // Names the customer screens use.
+        None = All,
+        Cash = DirectlyCash,
+        Credit = DirectlyCredit,
+        Service = DirectlyService,
+        Strategy = DirectlyStrategy,
     }
 }

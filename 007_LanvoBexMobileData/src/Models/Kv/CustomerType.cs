@@ -32,6 +32,13 @@ namespace LanvoBex.Mobile.Data.Models.Kv
         /// <summary>
         /// 供应链
         /// </summary>
-        SupplyChain
+        SupplyChain,
+        // Names the Core code uses.
+        DinnerMeal = Dinner,
+        GroupMeal = Group,
+        FastMeal = Fast,
+        SpecialMeal = Special,
+        // Names the customer screens use.
+        None = All,
     }
 }

@@ -45,5 +45,12 @@ namespace LanvoBex.Mobile.Data.Models.Product
         StorageUnit = BaseUnit,
         Small = MinUnit,
         Weight = WgtUnit,
+        // Names the bill screens use.
+        Purchase = BaseUnit,
+        // Names the sale and purchase screens use.
+        MainUnit = BaseUnit,
+        // Names the web product list uses.
+        Big = BaseUnit,
+        Smallest = MinUnit,
     }
 }

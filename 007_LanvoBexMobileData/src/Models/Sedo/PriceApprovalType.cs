@@ -18,6 +18,9 @@ namespace LanvoBex.Mobile.Data.Models.Sedo
         /// <summary>
         /// 废止
         /// </summary>
-        Abolition
+        Abolition,
+        // Names the sale and purchase screens use.
+        None = Null,
+        XiApproval = Add,
     }
 }

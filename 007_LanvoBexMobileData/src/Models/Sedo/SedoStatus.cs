@@ -68,6 +68,21 @@ namespace LanvoBex.Mobile.Data.Models.Sedo
         /// <summary>
         /// 被拒绝
         /// </summary>
-        AlreadyRefuse = 13
+        AlreadyRefuse = 13,
+        // Names the bill screens use.
+        Created = Create,
+        Apply = Create,
+        Approved = Examine,
+        Posted = Posting,
+        GoOut = Posting,
+        VerificateDoing = WriteOff,
+        Verificated = AlreadyWriteOff,
+        Deleted = Destroy,
+        Cancel = Destroy,
+        // Names the stock-transfer filter uses.
+        Publish = Posting,
+        Green = WriteOff,
+        Write = AlreadyWriteOff,
+        Invalid = Destroy,
     }
 }

@@ -19,6 +19,18 @@ namespace LanvoBex.Mobile.Data.Models.VisitActive
         /// <summary>
         /// 全部回复
         /// </summary>
-        All = 2
+        All = 2,
+        // Names the visit activity lists use.
+        Replied = HasReply,
+        HasReplied = HasReply,
+        Read = HasReply,
+        NotReply = NoReply,
+        HasNotReplied = NoReply,
+        Unread = NoReply,
+        // Names the customer screens use.
+        ALREADY_REPLY = HasReply,
+        WAITING_REPLY = NoReply,
+        UnReplied = NoReply,
+        AllReply = All,
     }
 }

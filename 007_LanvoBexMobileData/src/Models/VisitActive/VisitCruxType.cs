@@ -16,6 +16,14 @@ namespace LanvoBex.Mobile.Data.Models.VisitActive
         /// <summary>
         /// 全部拜访
         /// </summary>
-        All = 2
+        All = 2,
+        // Names the visit activity lists use.
+        Yes = IsCrux,
+        Crux = IsCrux,
+        Hard = IsCrux,
+        No = NotCrux,
+        NoCrux = NotCrux,
+        NonCrux = NotCrux,
+        Soft = NotCrux
     }
 }

@@ -16,6 +16,13 @@ namespace LanvoBex.Mobile.Data.Models.VisitActive
         /// <summary>
         /// 全部拜访
         /// </summary>
-        All = 2
+        All = 2,
+        // Names the customer screens use.
+        VISIT = Visit,
+        ACTIVE = Active,
+        VisitList = Visit,
+        VisitIndependenceActionList = Active,
+        AllList = All,
+        VisitAndActive = All,
     }
 }

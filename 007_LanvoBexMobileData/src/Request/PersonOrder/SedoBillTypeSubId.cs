@@ -29,6 +29,20 @@ namespace LanvoBex.Mobile.Data.Request.PersonOrder
         /// <summary>
         /// 赠品退货
         /// </summary>
-        SalesGiftReturn = 30
+        SalesGiftReturn = 30,
+        // Names the bill screens use.
+        销售发货单 = Normal,
+        赠送发货单 = SalesGift,
+        销售退货单 = Return,
+        赠回发货单 = SalesGiftReturn,
+        退货 = Return,
+        补差价 = Normal,
+        置换 = SalesGiftReturn,
+        置入 = SalesGift,
+        SubS = Normal,
+        SubR = Return,
+        // Names the sale and purchase screens use.
+        SaleOrderForCustomerPickup = Normal,
+        SaleOrderForCupboard = SalesGift,
     }
 }

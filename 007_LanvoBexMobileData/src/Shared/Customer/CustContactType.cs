@@ -36,5 +36,22 @@ namespace LanvoBex.Mobile.Data.Shared.Customer
         OtherContact = 4,
         Owner = 5,
         CustomerRegisterAddress = 6,
+        // Names the bill screens use.
+        Delivery_Addr = DeliveryContact,
+        Registered = CustomerRegisterAddress,
+        BillAddr = StoreMailing,
+        // Names the sale and purchase screens use.
+        DELIVERY = DeliveryContact,
+        嘉鸿 = DeliveryContact,
+        StoreAddress = StorePrimary,
+        // Names the customer screens use.
+        Main = MainContact,
+        DeliveryAddress = DeliveryContact,
+        Dispatch = DeliveryContact,
+        Shipping = DeliveryContact,
+        DetailAddress = 7,
+        Express = 8,
+        LegalPersonContactTelephone = 9,
+        StoreContactTelephone = 10,
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the system's own screens that an app starts for a result: the permission prompt and the prompt to
-// turn Bluetooth on. Each shows a dialog (Android.App.AlertDialog, answered on the text screen) and hands the
-// answer back. The permissions granted are kept for as long as the app runs.
+// turn Bluetooth on; and the one it starts on its own: the dialer. Each shows a dialog (Android.App.AlertDialog,
+// answered on the text screen) and hands the answer back. The permissions granted are kept for as long as the app
+// runs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -46,11 +47,32 @@ namespace Android.App
             dialog.Show();
         }
 
+        /// <summary>The system screen that handles the intent, or null.</summary>
+        internal static ComponentName Resolve(Intent intent)
+        {
+            switch (intent?.Action)
+            {
+                case Intent.ActionDial: return new ComponentName("com.android.dialer", "com.android.dialer.DialtactsActivity");
+                case BluetoothAdapter.ActionRequestEnable: return new ComponentName("com.android.settings", "com.android.settings.bluetooth.RequestPermissionActivity");
+                default: return null;
+            }
+        }
+
+        /// <summary>Starts the system screen that handles the intent: the dialer shows the number it was given.</summary>
+        internal static void StartActivity(Intent intent)
+        {
+            if (intent?.Action != Intent.ActionDial)
+                throw new ActivityNotFoundException("No Activity found to handle Intent { act=" + intent?.Action + " }");
+            var number = intent.Data?.ToString() ?? "";
+            if (number.StartsWith("tel:")) number = System.Uri.UnescapeDataString(number.Substring(4));
+            new AlertDialog { Title = "Phone", Message = number, PositiveText = "Close" }.Show();
+        }
+
         /// <summary>Starts the system screen that handles the intent; done gets its result code and data.</summary>
         internal static void StartActivityForResult(Intent intent, Action<Result, Intent> done)
         {
             if (intent?.Action != BluetoothAdapter.ActionRequestEnable)
-                throw new InvalidOperationException("No Activity found to handle Intent { act=" + intent?.Action + " }");
+                throw new ActivityNotFoundException("No Activity found to handle Intent { act=" + intent?.Action + " }");
             var adapter = BluetoothAdapter.DefaultAdapter;
             if (adapter.IsEnabled)
             {

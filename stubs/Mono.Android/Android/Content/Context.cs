@@ -1,10 +1,14 @@
 // Stand-in for Android.Content.Context: what an activity is to the platform (Forms.Init takes one). Through it the
 // app registers broadcast receivers, which the system calls on the main thread when a matching broadcast is sent
-// (e.g. a Bluetooth device found), and checks the permissions it holds.
+// (e.g. a Bluetooth device found), checks the permissions it holds, finds its folders (under the device's storage:
+// the folder LANVOBEX_APPDATA names, as Xamarin.Essentials' FileSystem), its resources, its shared preferences,
+// the content resolver and the package manager, and starts system screens.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Android.Content.PM;
+using Android.Content.Res;
 using Android.OS;
 
 namespace Android.Content
@@ -29,6 +33,52 @@ namespace Android.Content
                     throw new ArgumentException("Receiver not registered: " + receiver);
             }
         }
+
+        /// <summary>The device's storage for this app: the folder LANVOBEX_APPDATA names, else one under the
+        /// user's local application data (the same folder Xamarin.Essentials' FileSystem.AppDataDirectory uses).</summary>
+        internal static string StorageRoot
+        {
+            get
+            {
+                var dir = System.Environment.GetEnvironmentVariable("LANVOBEX_APPDATA");
+                if (string.IsNullOrEmpty(dir))
+                    dir = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData, System.Environment.SpecialFolderOption.Create), "LanvoBex");
+                Directory.CreateDirectory(dir);
+                return dir;
+            }
+        }
+
+        internal static Java.IO.File Folder(params string[] parts)
+        {
+            var path = Path.Combine(new[] { StorageRoot }.Concat(parts.Where(p => !string.IsNullOrEmpty(p))).ToArray());
+            Directory.CreateDirectory(path);
+            return new Java.IO.File(path);
+        }
+
+        public virtual Context ApplicationContext => Android.App.Application.Context;
+
+        public virtual Resources Resources => Resources.System;
+
+        /// <summary>The app's package: the name of the assembly that holds its application (or this context).</summary>
+        public virtual string PackageName => Android.App.Application.Context.GetType().Assembly.GetName().Name.ToLowerInvariant();
+
+        public virtual PackageManager PackageManager => PackageManager.Instance;
+
+        public virtual ContentResolver ContentResolver => ContentResolver.Instance;
+
+        public virtual Java.IO.File FilesDir => Folder();
+
+        public virtual Java.IO.File CacheDir => Folder("cache");
+
+        public virtual Java.IO.File ExternalCacheDir => Folder("external", "cache");
+
+        /// <summary>The app's folder on the shared storage, for files of a type (e.g. Environment.DirectoryPictures).</summary>
+        public virtual Java.IO.File GetExternalFilesDir(string type) => Folder("external", "files", type);
+
+        public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Open(name);
+
+        /// <summary>Starts the screen that handles the intent (a system screen on this device).</summary>
+        public virtual void StartActivity(Intent intent) => Android.App.SystemActivities.StartActivity(intent);
 
         public virtual Permission CheckSelfPermission(string permission) =>
             Android.App.SystemActivities.IsGranted(permission) ? Permission.Granted : Permission.Denied;

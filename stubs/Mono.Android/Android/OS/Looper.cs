@@ -141,7 +141,7 @@ namespace Android.OS
     public static class SystemClock
     {
         /// <summary>Milliseconds since the device started.</summary>
-        public static long UptimeMillis() => Environment.TickCount64;
+        public static long UptimeMillis() => System.Environment.TickCount64;
     }
 
     /// <summary>The main thread's SynchronizationContext: awaits that start on the main thread resume there.</summary>

@@ -23,6 +23,21 @@ namespace Java.Lang
 
         public static implicit operator Object(string[] value) => value == null ? null : new Object(value);
 
+        /// <summary>A Java array seen as one: a carried string array comes out as Java strings.</summary>
+        public static explicit operator Object[](Object value)
+        {
+            switch (value?.Value)
+            {
+                case null: return null;
+                case string[] strings:
+                    var array = new String[strings.Length];
+                    for (var i = 0; i < strings.Length; i++) array[i] = new String(strings[i]);
+                    return array;
+                case Object[] objects: return objects;
+                default: throw new System.InvalidCastException("Not a Java array: " + value);
+            }
+        }
+
         public override bool Equals(object obj) =>
             Value != null ? obj is Object other && Equals(Value, other.Value) : base.Equals(obj);
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Data.Models.Product;
 using LanvoBex.Mobile.Data.Request.Product;

@@ -8,6 +8,7 @@ using System.Windows.Input;
 using Acr.UserDialogs;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Extensions;
+using LanvoBex.Mobile.Data;
 using LanvoBex.Mobile.Core.Extensions.Service;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Services;
@@ -511,6 +512,28 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.Common
         }
 
         protected virtual ProductCategoryDto[] GetPresetCategory() => Preset;
+
+        /// <summary>
+        /// Keeps the draft of a new pick-up bill or sale order in step with the cart after each
+        /// change; pick-only lists, bills being edited and other bill kinds keep no draft.
+        /// </summary>
+        private void UpdateCartIntoDraft()
+        {
+            if (IsPickOnly || !IsCreateMode || BillConfig == null)
+            {
+                return;
+            }
+
+            if (OrderType == OrderTypeEnum.SaleOrder)
+            {
+                _ = DraftService.UpdateSaleOrderDraftAsync(Cart.Items, CustomerId, DistributorId, BillConfig.BusinessLine, true);
+            }
+            else if (OrderType == OrderTypeEnum.SedoOrder)
+            {
+                _ = DraftService.UpdateSedoOrderDraftAsync(Cart.Items, CustomerId, DistributorId, CompanyId, OrderType,
+                    BillConfig.BusinessLine, BillConfig.SaleType, BillConfig.BillType, true);
+            }
+        }
 
         private async void CartOnItemsChanged(object sender, CartItemChangedEventArgs e)
         {

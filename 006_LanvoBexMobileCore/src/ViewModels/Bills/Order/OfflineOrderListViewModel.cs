@@ -24,7 +24,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.Order
         /// <summary>
         /// A new service instance is created on every access, so no state is kept between calls.
         /// </summary>
-        private ISaleOrderService SaleOrderService => new AppOrderService();
+        private ISaleOrderService SaleOrderService => new LocalSaleOrderService();
         private ICustomerService CustomerService => new LocalCustomerService();
         public OfflineOrderListViewModel(long? customerId = null, 
             bool isSubsidiaryCustomer = false,CreatOrderConfig config=null)

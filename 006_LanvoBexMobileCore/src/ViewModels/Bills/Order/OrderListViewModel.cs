@@ -35,6 +35,7 @@ using LanvoBex.Mobile.Data.Request.Bills.Order;
 using LanvoBex.Mobile.DataSync.Lite;
 using LanvoBex.Mobile.Service.Interfaces;
 using Xamarin.Forms;
+using Function = LanvoBex.Mobile.Component.Enums.MoudleDefine.BillOrder.Order.Function;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Bills.Order
 {
@@ -314,7 +315,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.Order
                     // For company 1, generic customers and customers that are not subsidiaries go
                     // to the detail page. All other cases open the submit confirm page, which can
                     // cancel the order.
-                    if (PreferenceService.CompanyId != 1 || (order.CustBussLineEnum != BusinessCustomerType.Generic && order.IsSubsidiaryCust))
+                    if (PreferenceService.CompanyId != 1 || (order.CustBussLineEnum != LanvoBex.Mobile.Data.Enums.BusinessLineEnum.Generic && order.IsSubsidiaryCust))
                     {
                         await NavigationHelper.PushPageAsync(() => new SubmitConfirmPage(this.IsLocal, order.Id, order.CustBussLineEnum, false)
                         {
@@ -367,7 +368,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.Order
         {
             // Only a completed order upload triggers a reload. Other modules and intermediate
             // steps are ignored.
-            if (step.UploadModule == UploadModule.Order && step.UploadAction == Costant.UploadAction.Completed)
+            if (step.UploadModule == UploadModule.Order && step.UploadAction == DataSync.Costant.UploadAction.Completed)
             {
                 Refresh();
             }

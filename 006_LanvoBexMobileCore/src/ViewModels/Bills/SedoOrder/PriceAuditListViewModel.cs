@@ -19,6 +19,7 @@ using LanvoBex.Mobile.Data.Request.Query;
 using LanvoBex.Mobile.Service.Apis;
 using LanvoBex.Mobile.Service.Core;
 using LanvoBex.Mobile.Core.Controls;
+using PriceApprovalStatus = LanvoBex.Mobile.Data.Enums.PriceApprovalStatus;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder
 {
@@ -464,7 +465,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder
         {
             var submitAlert = new AlertApprovalPage(
                 title: "审批意见",
-                editTitle: "原因",
+                message: "原因",
                 ApprovalAlertType.Agree
             );
             submitAlert.CommitCallback = () => CommitApprovalAsync(id, submitAlert);
@@ -475,7 +476,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder
         {
             var submitAlert = new AlertApprovalPage(
                 title: "审批意见",
-                editTitle: "原因",
+                message: "原因",
                 ApprovalAlertType.Refused
             );
             // Rejecting requires a reason; approving does not check it.

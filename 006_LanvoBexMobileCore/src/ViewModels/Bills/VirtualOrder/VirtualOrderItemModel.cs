@@ -311,7 +311,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.VirtualOrder
                 // The delivery contact is split into name and phone, and both are used below to
                 // match a saved contact.
                 var (name, phone) = DeliveryContactHelper.Split(sedoDetail.DeliverContact);
-                var customerConfig = new Common.BillConfig()
+                var customerConfig = new ViewModels.Common.BillConfig()
                 {
                     OrderType = OrderTypeEnum.提单订单,
                     CustomerId = sedoDetail.CustId,
@@ -344,7 +344,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.VirtualOrder
                     }).ToList(),
                     ContactId = sedoDetail.CustContacts.FirstOrDefault(t =>
                         t.Address == sedoDetail.DeliverAddr && t.ContactTel == phone && t.CustContactor == name)?.Id ?? 0,
-                    Extra = new Common.Extra()
+                    Extra = new ViewModels.Common.Extra()
                     {
                         Discounts = sedoDetail.CostDiscountAmount,
                         DiscountsDesc = sedoDetail.CostDiscountRemark,
@@ -356,7 +356,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.VirtualOrder
                 // Stock and the current cart are loaded before the copy page is pushed, so that
                 // page opens with them in place.
                 await sedoDetail.LoadStockAsync();
-                await sedoDetail.UpdateCurrentCartAsync(contactImport: true);
+                await sedoDetail.UpdateCurrentCartAsync(isCopy: true);
                 await NavigationHelper.PushPageAsync(() => SubmitConfirmPage.CopyOrder(false, customerConfig));
             }
             catch (Exception e)

@@ -23,6 +23,14 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Common
 
         public bool? IsECommerce { get; set; }
 
+        public long BussLineId { get; set; }
+
+        public long BranchId { get; set; }
+
+        public string SourceSysType { get; set; }
+
+        public long CustTypeId { get; set; }
+
         public string Keyword
         {
             get => _keyword;
@@ -48,7 +56,13 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Common
             Items.Clear();
             await RequestAsync(async () =>
             {
-                var queryDto = new CustomerSystemQueryDto();
+                var queryDto = new CustomerSystemQueryDto
+                {
+                    BussLineId = BussLineId,
+                    BranchId = BranchId,
+                    SourceSysType = string.IsNullOrEmpty(SourceSysType) ? null : SourceSysType,
+                    CustTypeId = CustTypeId
+                };
                 // A blank keyword is left out so the query is not narrowed.
                 if (!string.IsNullOrWhiteSpace(Keyword))
                 {

@@ -63,7 +63,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Common
 
             // Landline numbers are accepted as well as mobile numbers.
             if (string.IsNullOrWhiteSpace(Telephone) ||
-                !RegexHelper.CheckPhoneNumber(Telephone, landPhone: true))
+                !RegexHelper.CheckPhoneNumber(Telephone, includeFixedLine: true))
             {
                 DialogService.Alert("请输入正确的联系电话");
                 return;

@@ -28,7 +28,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Common
         private int _currentLevel;
         readonly Dictionary<int, RegionPickItemModel> _selectedRegions = new Dictionary<int, RegionPickItemModel>();
 
-        public override ObservableCollection<RegionPickItemModel> Items { get; } = new ObservableCollection<RegionPickItemModel>();
+        public override ObservableRangeCollection<RegionPickItemModel> Items { get; } = new ObservableRangeCollection<RegionPickItemModel>();
 
         private bool _wholeLevel = true;
         public RegionPickViewModel()

@@ -15,6 +15,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Xamarin.Forms;
+using static LanvoBex.Mobile.Component.Enums.MoudleDefine.Customer.Goods;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
 {
@@ -31,8 +32,10 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
         {
             ParentViewModel = parent;
 
-            ModelX = new CpCustomerListViewModelX(this, parent);
+            ModelX = CreateModelX();
         }
+
+        protected virtual CpCustomerListViewModelX CreateModelX() => new CpCustomerListViewModelX(this, ParentViewModel);
 
         private void Parent_AddButtonClicked(object sender, CustomerArgs e)
         {

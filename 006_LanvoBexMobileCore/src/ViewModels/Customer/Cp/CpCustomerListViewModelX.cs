@@ -49,7 +49,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
 
         private bool IsItemRunning { get; set; }
 
-        public bool IsMisControlSwitchEnabled => FunctionalAuthHelper.Instance.FindAuth(MoudleDefine.Customer.Goods.MisControlList.MisControlListView);
+        public virtual bool IsMisControlSwitchEnabled => FunctionalAuthHelper.Instance.FindAuth(MoudleDefine.Customer.Goods.MisControlList.MisControlListView);
 
         /// <summary>
         /// Fast billing also needs a CompanyId greater than 1.
@@ -217,7 +217,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
             // 本地客户且已获取客户详情的情况下全部本地化
             if (CustomerConstants.IsTerminalCustomerId(item.Id) && item.IsDetailDownloaded)
             {
-                var detail = await _customerService.GetCpCustomerAsync(item.Id, reload: false);
+                var detail = await _customerService.GetCpCustomerAsync(item.Id);
                 return (detail, true);
             }
             else
@@ -250,7 +250,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
                         ttid = item.Id;
                     }
 
-                    var detail = await service.GetCpCustomerAsync(ttid, reload: false);
+                    var detail = await service.GetCpCustomerAsync(ttid);
 
                     return (detail, false);
                 }
@@ -661,7 +661,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
                 GrandViewModel.CurrentLocationInfo.Longitude, lat.Value, lng.Value);
         }
 
-        private ListQueryCondition GenerateQueryCondition(double? lat, double? lng, int pageNumber, int pageSize)
+        protected virtual ListQueryCondition GenerateQueryCondition(double? lat, double? lng, int pageNumber, int pageSize)
             => new ListQueryCondition
             {
                 PageNum = pageNumber,

@@ -344,11 +344,11 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
                 // The startup popup is closed before the edit page is pushed, without waiting.
                 NavigationHelper.PopPopupAsync();
 
-                NavigationHelper.PushPageAsync(new Views.Customer.Cp.Edit(args, convertCallback: async (id) =>
+                NavigationHelper.PushPageAsync(new Views.Customer.Cp.Edit(args, completeAction: async (id) =>
                 {
                     // After conversion, the new customer's detail page is opened first and the
                     // stack is then trimmed to the root, so back does not return here.
-                    await NavigationHelper.PushPageAsync(new ConsumerGoodsCustomerDetailPage(id));
+                    await NavigationHelper.PushPageAsync(new ConsumerGoodsCustomerDetailPage(id, false));
                     NavigationHelper.RemovePageToRoot();
                 }));
             }

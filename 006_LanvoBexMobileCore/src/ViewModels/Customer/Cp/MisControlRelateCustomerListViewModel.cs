@@ -127,7 +127,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
                         {
                             SrcMisControlCustId = AMapCustId,
                             TargetStdCustId = param.StdCustId
-                        }, "");
+                        }, MessageContants.MisControlRelationMsg);
 
                         // Runs after navigation; its errors are ignored so they never surface as a
                         // "relate failed" toast once the link has already succeeded.

@@ -1,7 +1,12 @@
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
 using LanvoBex.Mobile.Core.Models.Common;
 using LanvoBex.Mobile.Data.Models.Customer.DalviTorTerminal;
 using LanvoBex.Mobile.Data.Request.Customer.DalviTorTerminal;
 using LanvoBex.Mobile.Service.Interfaces;
+using System.Linq;
+using System;
 namespace LanvoBex.Mobile.Core.ViewModels.Customer.DalviTorTerminal
 {
     /// <summary>

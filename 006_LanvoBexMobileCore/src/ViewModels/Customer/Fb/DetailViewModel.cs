@@ -160,6 +160,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Fb
             await EvaluateJavaScriptDelegate.Invoke(acript);
         }));
 
+        /// <summary>Runs a script in the page's web view (set by the page).</summary>
+        internal Func<string, Task> EvaluateJavaScriptDelegate { get; set; }
+
         private CustomerDetailDto Customer { get; set; }
 
         private SignInQueryRetDto CustomerSignInfo { get; set; }
@@ -227,7 +230,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Fb
             CustomerSignInfo = await GetLastVisitInfoAsync(CustomerId);
         }
 
-        public override async Task GotoSignIn(IDictionary<string, string> args)
+        public async Task GotoSignIn(IDictionary<string, string> args)
         {
             var customerId = GetArgument<long>(args, "CustId");
             if (customerId <= 0)
@@ -256,20 +259,15 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Fb
             }
 
             await NavigationHelper.PushPageAsync(new SignInPage(Customer, BusinessCustomerType.Primary,
-                s =>
+                () =>
             {
-                if (!s)
-                {
-                    return;
-                }
-
                 // This runs only when the sign-in page reports success. A cancelled or failed
                 // sign-in does not record the customer as the last signed-in one.
                 CustomerSignService.Instance.SetLastSignInCustomer(customerId);
             }));
         }
 
-        public override async Task GotoSignOut(IDictionary<string, string> args)
+        public async Task GotoSignOut(IDictionary<string, string> args)
         {
             var customerId = GetArgument<long>(args, "CustId");
             if (customerId <= 0)
@@ -322,7 +320,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Fb
                     IsSubsidiaryCustomer = false,
                     EmpId = Customer.GetPlaceBillEmpId(),
                     BusinessLine = global::LanvoBex.Mobile.Data.Enums.BusinessLineEnum.Fb,
-                    BusinessLineId = (long)global::LanvoBex.Mobile.Data.Enums.BusinessLineEnum.Fb
+                    BussinessLineId = (long)global::LanvoBex.Mobile.Data.Enums.BusinessLineEnum.Fb
                 };
 
                 config.SaleTypeName = await LovHelper.Instance.GetLovNamAsync(config.SaleType);
@@ -376,7 +374,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Fb
             }
         }
 
-        public override async Task CreateSedo(IDictionary<string, string> args)
+        public async Task CreateSedo(IDictionary<string, string> args)
         {
             try
             {
@@ -403,7 +401,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Fb
             if (await StoreRoom.Default.GetService<SedoOrderAppService>().IsDraftExistsAsync(new BillDraftQueryDto
             {
                 CustId = config.CustomerId,
-                BussLineId = config.BusinessLineId,
+                BussLineId = config.BussinessLineId,
                 ChannelTypeId = config.ChannelTypeId,
                 DistributionId = config.DistributorId,
                 SourceType = SourceSysTypeEnum.GracePredict
@@ -446,7 +444,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Fb
                     IsSubsidiaryCustomer = false,
                     EmpId = Customer.GetPlaceBillEmpId(),
                     BusinessLine = global::LanvoBex.Mobile.Data.Enums.BusinessLineEnum.Fb,
-                    BusinessLineId = (long)global::LanvoBex.Mobile.Data.Enums.BusinessLineEnum.Fb
+                    BussinessLineId = (long)global::LanvoBex.Mobile.Data.Enums.BusinessLineEnum.Fb
                 };
 
                 config.SaleTypeName = await LovHelper.Instance.GetLovNamAsync(config.SaleType);
@@ -477,7 +475,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Fb
         /// </summary>
         /// <param name="args"></param>
         /// <returns></returns>
-        public override async Task GotoOrderList(IDictionary<string, string> args)
+        public async Task GotoOrderList(IDictionary<string, string> args)
         {
             await NavigationHelper.PushPageAsync(new CustomerBillsPage(new CreatOrderConfig
             {
@@ -709,7 +707,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Fb
                     MajorCustomerType.Fb,
                     ActiveChannelType.Terminal,
                     customerCode: Customer?.CustomerCode,
-                    signKey: CustomerSignInfo?.SignInKey),
+                    signinKey: CustomerSignInfo?.SignInKey),
                 true);
         }
 
@@ -863,6 +861,27 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Fb
         }
 
         private IAMapService MapService => _mapService.Value;
+
+        private IBaseDataService BaseDataService => DependencyService.Resolve<IBaseDataService>();
+
+        /// <summary>
+        /// Whether the company shares customers between its distributors (system parameter
+        /// IsEnableCustomerShare, on unless it is "0").
+        /// </summary>
+        private async Task<bool> CheckCustomerSharingAsync(long companyId)
+        {
+            var parameters = await BaseDataService.GetSystemParametersCustomerSharingAsync(new SysParamQueryCondition
+            {
+                CompanyId = companyId,
+                KeyNames = new List<string> { "IsEnableCustomerShare" }
+            });
+            return parameters?.Count > 0 && parameters[0].KeyValue != "0";
+        }
+
+        private Task<List<BranchLookupDto>> LookupBranchAsync(BranchQueryDto condition, int size)
+        {
+            return BaseDataService.LookupBranchAsync(condition, 1, size);
+        }
 
         private readonly Lazy<IAMapService>
             _mapService = new Lazy<IAMapService>(() => DependencyService.Resolve<IAMapService>());

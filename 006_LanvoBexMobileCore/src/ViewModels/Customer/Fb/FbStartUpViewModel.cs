@@ -103,7 +103,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Fb
                     && args.AmapPoiCustomer.BranchRelCustId > 0
                     && args.AmapPoiCustomer.BranchRelCustId == branchId)
                     {
-                        await NavigationHelper.PushPageAsync(new CustomerDetailPage(args.AmapPoiCustomer.BranchRelCustId.Value),
+                        await NavigationHelper.PushPageAsync(new CustomerDetailPage(args.AmapPoiCustomer.BranchRelCustId.Value, false),
                             true);
                         // Drops the pages between the root and the newly pushed page, so Back
                         // returns to the root.
@@ -114,13 +114,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Fb
                     await NavigationHelper.PushPageAsync(
                            new AddCustomerPage(null, -1, null,
                                                Data.Models.Customer.BusinessCustomerType.FbCustomer,
-                                               null,
-                                               args.AmapPoiCustomer?.StdCustId,
-                                               branchId,
-                                               args.UnAssReason,
-                                               args.UnAssRemark,
-                                               args.AmapPoiCustomer
-                                               ),
+                                               null),
                            true);
                     NavigationHelper.RemovePageToRoot(1);
                 }

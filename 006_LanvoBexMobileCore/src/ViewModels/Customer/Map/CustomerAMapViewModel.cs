@@ -1,3 +1,9 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Threading;
+using System.Threading.Tasks;
+using static LanvoBex.Mobile.Core.Controls.AMapView;
 using Acr.UserDialogs;
 using LanvoBex.Mobile.Core.Models.Map;
 using System.Net.Http;

@@ -204,7 +204,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Potential
                 // Marks this as the first-page query. LoadMoreAsync clears the flag for later
                 // pages.
                 _queryCondition.IsResetSelect = true;
-                var result = await _kaService.QueryKvCustomerListAsync(_queryCondition, queryPageParams: new Data.Request.Query.QueryPageParams()
+                var result = await _kaService.QueryKvCustomerListAsync(_queryCondition, pageParams: new Data.Request.Query.QueryPageParams()
                 {
                     PageNum = _pageIndex,
                     PageSize = PAGE_SIZE
@@ -247,7 +247,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Potential
                     _pageIndex++;
                 }
                 _queryCondition.IsResetSelect = false;
-                var result = await _kaService.QueryKvCustomerListAsync(_queryCondition, queryPageParams: new Data.Request.Query.QueryPageParams()
+                var result = await _kaService.QueryKvCustomerListAsync(_queryCondition, pageParams: new Data.Request.Query.QueryPageParams()
                 {
                     PageNum = _pageIndex,
                     PageSize = PAGE_SIZE

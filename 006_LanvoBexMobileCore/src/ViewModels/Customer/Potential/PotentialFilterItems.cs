@@ -1,6 +1,7 @@
 using LanvoBex.Mobile.Core.Localizations;
 using LanvoBex.Mobile.Data.Models.Customer.Potential;
 using LanvoBex.Mobile.Data.Models.Kv;
+using CustomerType = LanvoBex.Mobile.Data.Models.Customer.Potential.CustomerType;
 using Xamarin.Forms;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Customer.Potential

@@ -7,27 +7,7 @@ using LanvoBex.Mobile.Data.Models.Kv;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Customer.Potential
 {
-    /// <summary>
-    /// Contract for a required-field check: CheckEmpty returns true when the row is acceptable.
-    /// </summary>
-    public interface IFillinItem
-    {
-        string CheckEmptyErrorMessage { get; }
 
-        bool CheckEmpty();
-    }
-
-    public interface IPotentialCustomerItem : IFillinItem
-    {
-        void BackFillContent(PotentialCustomerUpdateDto updateCustome);
-
-        Task CreateCustomer(PotentialCustomerDto createCustomer);
-
-        /// <summary>
-        /// May return null when there is nothing to load; callers must skip null.
-        /// </summary>
-        Task InitAsync();
-    }
 
     /// <summary>
     /// Base for a text-valued row; it is required by default.

@@ -1,9 +1,13 @@
+using System.Threading.Tasks;
 using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.BaseData;
 using LanvoBex.Mobile.Data.Request.BaseData;
 using LanvoBex.Mobile.Service.Interfaces;
 using Xamarin.Forms.Internals;
+using System.Collections.Specialized;
+using System.Linq;
+using LanvoBex.Mobile.Core.Extensions;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Customer.Review;
 

@@ -22,6 +22,8 @@ using LanvoBex.Mobile.Service.Apis;
 using LanvoBex.Mobile.Service.Core;
 using LanvoBex.Mobile.Service.Interfaces;
 using Xamarin.Forms;
+using LanvoBex.Mobile.Data.Enums;
+using LanvoBex.Mobile.Data.Shared.Customer;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
 {

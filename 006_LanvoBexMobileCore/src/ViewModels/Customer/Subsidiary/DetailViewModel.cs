@@ -68,10 +68,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
 
                 var customer = await _customerService.GetSubsidiaryCustomerAsync(CustomerId);
 
-                await NavigationHelper.PushPageAsync(new SignInPage(customer, BusinessCustomerType.Subsidiary, (result) =>
+                await NavigationHelper.PushPageAsync(new SignInPage(customer, BusinessCustomerType.Subsidiary, () =>
                 {
                     // The sign-in callback fires only when the page reports success.
-                    if (!result) return;
                     OnSignedIn?.Invoke();
                 }));
             }

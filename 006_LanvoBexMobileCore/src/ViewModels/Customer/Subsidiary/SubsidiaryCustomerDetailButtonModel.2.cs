@@ -9,7 +9,6 @@ using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Customer.Subsidiary;
 using LanvoBex.Mobile.Data.Models.Visit;
 using Xamarin.Forms;
-using Xamarin.CommunityToolkit.Markup;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
 {

@@ -88,12 +88,12 @@ internal class FastCreateSedoModel : SubsidiaryCustomerDetailButtonModel
             var option = options[position];
             option?.Invoke();
         }
-        await NavigationHelper.PushPopupAsync(new CommonBottomSheetPage(null, items, itemClick: ItemClick));
+        await NavigationHelper.PushPopupAsync(new CommonBottomSheetPage(null, items, callback: ItemClick));
     }
 
     private async void ToVirtualOrderAsync()
     {
-        await VirtualOrderPage.Create(ParentViewModel.CustomerId, ParentViewModel.SubsidiaryCustomer?.CustomerName, BusinessLineEnum.GARTEDOR_BL_B2B_V);
+        await VirtualOrderPage.Create(ParentViewModel.CustomerId, ParentViewModel.SubsidiaryCustomer?.CustomerName, BusinessLineEnum.GARTEDOR_BL_B2B_V, null);
     }
 
     private async void ToSedoBillAsync()
@@ -105,7 +105,7 @@ internal class FastCreateSedoModel : SubsidiaryCustomerDetailButtonModel
             DialogService.Toast("未分配客户，请先分配客户");
             return;
         }
-        await NavigationHelper.PushPageAsync(new SalesCreatePage(excludeCustId: ParentViewModel.CustomerId, isSubsidiaryCustomer: true));
+        await NavigationHelper.PushPageAsync(new SalesCreatePage(false, customerId: ParentViewModel.CustomerId, isSubsidiaryCustomer: true));
     }
 }
 
@@ -131,7 +131,7 @@ internal class FastCreateOrderModel : SubsidiaryCustomerDetailButtonModel
             DialogService.Toast("未分配客户，请先分配客户");
             return;
         }
-        await NavigationHelper.PushPageAsync(new PurchaseCreatePage(excludeCustId: ParentViewModel.CustomerId, isSubsidiaryCustomer: true));
+        await NavigationHelper.PushPageAsync(new PurchaseCreatePage(false, customerId: ParentViewModel.CustomerId, isSubsidiaryCusotmer: true));
     }
 }
 

@@ -482,7 +482,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
                                     }
                                 }
 
-                                temp.Add(new DividerItem());
+                                temp.Add(new Models.VisitActive.DividerItem());
                             }
                             if (activeHeader != null)
                             {
@@ -496,7 +496,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
                                     }
                                 }
 
-                                temp.Add(new DividerItem());
+                                temp.Add(new Models.VisitActive.DividerItem());
                             }
                         }
                     }

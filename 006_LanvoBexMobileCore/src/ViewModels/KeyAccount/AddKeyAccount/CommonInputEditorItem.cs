@@ -24,7 +24,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount.AddKeyAccount
             // Convert.ChangeType throws on text that cannot convert to TValue, and it cannot
             // target nullable types. Empty or null Content for a value type also fails.
             var value = Convert.ChangeType(Content, typeof(TValue));
-            customer.SetValue((TValue)value, _expression);
+            ExpressionHelper.SetValue(customer, (TValue)value, _expression);
         }
 
         /// <summary>
@@ -38,7 +38,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount.AddKeyAccount
             }
 
             // A null value leaves Content null, so the field shows empty.
-            var value = customer.GetValue<TCustomer, TValue>(_expression);
+            var value = ExpressionHelper.GetValue<TCustomer, TValue>(customer, _expression);
 
             Content = value?.ToString();
         }

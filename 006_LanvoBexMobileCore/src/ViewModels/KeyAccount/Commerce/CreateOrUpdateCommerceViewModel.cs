@@ -53,9 +53,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount.Commerce
         public CustomerAddressModel AddressModel { get; } = new CustomerAddressModel();
         public CustomerAdminRegionModel RegionModel { get; } = new CustomerAdminRegionModel();
         public ObservableRangeCollection<MultiOptionsItem> RestruantTypes { get; } = new ObservableRangeCollection<MultiOptionsItem>();
-        public KaCooperateProductItem RestruantOther { get; } = new KaCooperateProductItem(KAcustomerconsprodModels.ECommerceRestOther());
+        public KaCooperateProductItem RestruantOther { get; } = new KaCooperateProductItem(KAcustomerconsprodModels.ECommerceRestOther(null));
         public ObservableRangeCollection<MultiOptionsItem> ConsumerTypes { get; } = new ObservableRangeCollection<MultiOptionsItem>();
-        public KaCooperateProductItem ConsumerOther { get; } = new KaCooperateProductItem(KAcustomerconsprodModels.ECommerceConsumeOther());
+        public KaCooperateProductItem ConsumerOther { get; } = new KaCooperateProductItem(KAcustomerconsprodModels.ECommerceConsumeOther(null));
         public KaEmployeeModel EmployeeModel { get; } = new KaEmployeeModel();
 
         public CodeNameEntry CustomerTypeItem { get; } = new CodeNameEntry();

@@ -213,7 +213,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount.KaCondiment
             // A latitude of zero or below counts as no saved point, so the picker opens without a
             // starting position; a real point in the southern hemisphere is treated the same way.
             var addressLocationInfo = _currentAddressInfo == null || _currentAddressInfo.Latitude <= 0d ? null : new Latlng(_currentAddressInfo.Latitude, _currentAddressInfo.Longitude);
-            await NavigationHelper.PushModalAsync(new CustomerAddressPickPage(AddressSelected, addressLocationInfo, locationMarkerResourceName: "ICON_MARKER_HASBILL.png"));
+            await NavigationHelper.PushModalAsync(new CustomerAddressPickPage(AddressSelected, addressLocationInfo, initLocationMakerFileName: "ICON_MARKER_HASBILL.png"));
         });
 
         private async void AddressSelected(AMapLocationInfo location)

@@ -21,7 +21,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount.KaCondiment
         {
             // The same accessor expression serves both reading and writing, so one property is
             // filled and saved.
-            customer.SetValue(Content, _expression);
+            ExpressionHelper.SetValue(customer, Content, _expression);
         }
 
         public override void BackFillContentWithCustomerKv(TCustomer customer)
@@ -29,7 +29,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount.KaCondiment
             // With no record, Content keeps whatever it already held instead of being cleared.
             if (customer == null)
                 return;
-            Content = customer.GetValue(_expression);
+            Content = ExpressionHelper.GetValue(customer, _expression);
         }
     }
 }

@@ -45,7 +45,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Kv.AddKv
                     Content = lovType.Name;
                 },
                 SelectTitle = Localizations.Resource.CustomerSitautionBelong
-            }, show_SaveBtn: false)
+            }, false)
             {
                 Title = Localizations.Resource.CustomerSitautionBelong
             };
@@ -119,7 +119,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Kv.AddKv
                     _customerAssist?.OnChangeCooperationSituation(!string.Equals(lovType.Code, NO_COOPERATION_CODE));
                 },
                 SelectTitle = Localizations.Resource.CoorperationWay
-            }, show_SaveBtn: false)
+            }, false)
             {
                 Title = Localizations.Resource.CoorperationWay
             };

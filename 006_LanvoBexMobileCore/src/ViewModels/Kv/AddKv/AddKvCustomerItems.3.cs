@@ -134,7 +134,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Kv.AddKv
                     }, new List<EmployeeCustomerType>
                     {
                         EmployeeCustomerType.Kv
-                    }, haveSalesman), isSubmitRequired : true, isLandscape: false);
+                    }, haveSalesman));
                 });
 
             }

@@ -10,6 +10,7 @@ using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Core.ViewModels;
 using LanvoBex.Mobile.Core.Views;
 using LanvoBex.Mobile.Core.Views.Kv.AddKv;
+using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.Kv;
 using Xamarin.Forms;
@@ -179,12 +180,12 @@ namespace LanvoBex.Mobile.Core.ViewModels.Kv.AddKv
         /// </summary>
         public static Kacustomerconsprod RestOther(string text)
         {
-            return new Kacustomerconsprod { ConsProdCode = RestOtherProdCode, ConsProdName = "餐饮/其他", Value = text, ProdType = "Other", ProdChannelType = ((int)ProductChannelType.Cater).ToString(), IsOther = true, Sort = 4 };
+            return new Kacustomerconsprod { ConsProdCode = RestOtherProdCode, ConsProdName = "餐饮/其他", Value = text, ProdType = "Other", ProdChannelType = ((int)CooperationProductType.Restruant).ToString(), IsOther = true, Sort = 4 };
         }
 
         public static Kacustomerconsprod ConsumeOther(string text)
         {
-            return new Kacustomerconsprod { ConsProdCode = ConsumeOtherProdCode, ConsProdName = "消费品/其他", Value = text, ProdType = "Other", ProdChannelType = ((int)ProductChannelType.Consume).ToString(), IsOther = true, Sort = 8 };
+            return new Kacustomerconsprod { ConsProdCode = ConsumeOtherProdCode, ConsProdName = "消费品/其他", Value = text, ProdType = "Other", ProdChannelType = ((int)CooperationProductType.Consume).ToString(), IsOther = true, Sort = 8 };
         }
         /// <summary>
         /// No ProdChannelType is set here, unlike the catering and consume variants.
@@ -200,25 +201,25 @@ namespace LanvoBex.Mobile.Core.ViewModels.Kv.AddKv
         /// </summary>
         public static Kacustomerconsprod ECommerceRestOther(string text)
         {
-            return new Kacustomerconsprod { ConsProdCode = ECommerceRestOtherProdCode, ConsProdName = "餐饮/其他", Value = text, ProdType = "Other", ProdChannelType = ((int)ProductChannelType.Cater).ToString(), IsOther = true, Sort = 4 };
+            return new Kacustomerconsprod { ConsProdCode = ECommerceRestOtherProdCode, ConsProdName = "餐饮/其他", Value = text, ProdType = "Other", ProdChannelType = ((int)CooperationProductType.Restruant).ToString(), IsOther = true, Sort = 4 };
         }
 
         public static Kacustomerconsprod ECommerceConsumeOther(string text)
         {
-            return new Kacustomerconsprod { ConsProdCode = ECommerceConsumeOtherProdCode, ConsProdName = "消费品/其他", Value = text, ProdType = "Other", ProdChannelType = ((int)ProductChannelType.Consume).ToString(), IsOther = true, Sort = 8 };
+            return new Kacustomerconsprod { ConsProdCode = ECommerceConsumeOtherProdCode, ConsProdName = "消费品/其他", Value = text, ProdType = "Other", ProdChannelType = ((int)CooperationProductType.Consume).ToString(), IsOther = true, Sort = 8 };
         }
 
         /// <summary>
         /// These instances are static and shared, so changing a property on one changes it for
         /// every form that uses it.
         /// </summary>
-        public static readonly Kacustomerconsprod RestRice = new Kacustomerconsprod { ConsProdCode = "CaterRice", ConsProdName = "餐饮/大米", Value = "1", ProdType = "Rice", IsOther = false, ProdChannelType = ((int)ProductChannelType.Cater).ToString(), Sort = 1 };
-        public static readonly Kacustomerconsprod RestNoodles = new Kacustomerconsprod { ConsProdCode = "CaterFlour", ConsProdName = "餐饮/面粉", Value = "1", ProdType = "Flour", ProdChannelType = ((int)ProductChannelType.Cater).ToString(), IsOther = false, Sort = 2 };
-        public static readonly Kacustomerconsprod RestOil = new Kacustomerconsprod { ConsProdCode = "CaterOil", ConsProdName = "餐饮/植物油", Value = "1", ProdType = "Oil", ProdChannelType = ((int)ProductChannelType.Cater).ToString(), IsOther = false, Sort = 3 };
+        public static readonly Kacustomerconsprod RestRice = new Kacustomerconsprod { ConsProdCode = "CaterRice", ConsProdName = "餐饮/大米", Value = "1", ProdType = "Rice", IsOther = false, ProdChannelType = ((int)CooperationProductType.Restruant).ToString(), Sort = 1 };
+        public static readonly Kacustomerconsprod RestNoodles = new Kacustomerconsprod { ConsProdCode = "CaterFlour", ConsProdName = "餐饮/面粉", Value = "1", ProdType = "Flour", ProdChannelType = ((int)CooperationProductType.Restruant).ToString(), IsOther = false, Sort = 2 };
+        public static readonly Kacustomerconsprod RestOil = new Kacustomerconsprod { ConsProdCode = "CaterOil", ConsProdName = "餐饮/植物油", Value = "1", ProdType = "Oil", ProdChannelType = ((int)CooperationProductType.Restruant).ToString(), IsOther = false, Sort = 3 };
 
-        public static readonly Kacustomerconsprod ConsumeRice = new Kacustomerconsprod { ConsProdCode = "ConsumeRice", ConsProdName = "消费品/大米", Value = "1", ProdType = "Rice", ProdChannelType = ((int)ProductChannelType.Consume).ToString(), IsOther = false, Sort = 5 };
-        public static readonly Kacustomerconsprod ConsumeNoodles = new Kacustomerconsprod { ConsProdCode = "ConsumeFlour", ConsProdName = "消费品/面粉", Value = "1", ProdType = "Flour", ProdChannelType = ((int)ProductChannelType.Consume).ToString(), IsOther = false, Sort = 6 };
-        public static readonly Kacustomerconsprod ConsumeOil = new Kacustomerconsprod { ConsProdCode = "ConsumeOil", ConsProdName = "消费品/植物油", Value = "1", ProdType = "Oil", ProdChannelType = ((int)ProductChannelType.Consume).ToString(), IsOther = false, Sort = 7 };
+        public static readonly Kacustomerconsprod ConsumeRice = new Kacustomerconsprod { ConsProdCode = "ConsumeRice", ConsProdName = "消费品/大米", Value = "1", ProdType = "Rice", ProdChannelType = ((int)CooperationProductType.Consume).ToString(), IsOther = false, Sort = 5 };
+        public static readonly Kacustomerconsprod ConsumeNoodles = new Kacustomerconsprod { ConsProdCode = "ConsumeFlour", ConsProdName = "消费品/面粉", Value = "1", ProdType = "Flour", ProdChannelType = ((int)CooperationProductType.Consume).ToString(), IsOther = false, Sort = 6 };
+        public static readonly Kacustomerconsprod ConsumeOil = new Kacustomerconsprod { ConsProdCode = "ConsumeOil", ConsProdName = "消费品/植物油", Value = "1", ProdType = "Oil", ProdChannelType = ((int)CooperationProductType.Consume).ToString(), IsOther = false, Sort = 7 };
     }
 
     /// <summary>

@@ -112,7 +112,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Product.Web
         public async Task<AiOrderCustomerInfoResDto> GetCustomerInfo()
         {
             AiOrderCustomerInfoResDto dto;
-            if (BillConfig.BusinessLine == BusinessLineType.FB)
+            if (BillConfig.BusinessLine == BusinessLineEnum.FB)
             {
                 // The continuation runs only when the fetch completes; if it faults, the
                 // continuation is cancelled and this await throws a cancellation rather than the
@@ -165,7 +165,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Product.Web
         [JsInterface]
         public Task<System.Collections.Generic.List<AIOrderCustomerAddressDto>> GetDeliveryAddresses()
         {
-            if (BillConfig.BusinessLine == BusinessLineType.FB)
+            if (BillConfig.BusinessLine == BusinessLineEnum.FB)
             {
                 // Delivery addresses come from the same cached customer request as
                 // GetCustomerInfo, so both calls share one network fetch per customer.
@@ -285,7 +285,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Product.Web
                 // instead of stacking a second confirmation page.
                 if (lastPage is SubmitConfirmPage)
                 {
-                    NavigationHelper.PopPageAsync(animate: true).FireAndForget();
+                    NavigationHelper.PopPageAsync(animated: true).FireAndForget();
                 }
                 else
                 {

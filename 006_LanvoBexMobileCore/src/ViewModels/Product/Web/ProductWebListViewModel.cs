@@ -15,6 +15,7 @@ using LanvoBex.Mobile.Core.Controls.HyBrid;
 using LanvoBex.Mobile.Core.Converter;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Extensions.Bill;
+using LanvoBex.Mobile.Core.Extensions.Service;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Helpers.Web;
 using LanvoBex.Mobile.Core.Models.Sedo;
@@ -83,7 +84,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Product.Web
             Init();
         }
 
-        public override bool AllowCrossOriginRequests => true;
+        public bool AllowCrossOriginRequests => true;
 
         public BillConfig BillConfig { get; }
 
@@ -766,7 +767,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Product.Web
         }
 
         [JsInterface]
-        public Task<BindRuleInfo> QueryBindRule([JsParam] long prodId)
+        public Task<Models.Sedo.BindRuleInfo> QueryBindRule([JsParam] long prodId)
         {
             return _sedoOrderService.QueryBindRuleAsync(new BindRuleQuery
             {

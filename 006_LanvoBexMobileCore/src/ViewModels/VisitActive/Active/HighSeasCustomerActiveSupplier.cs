@@ -68,7 +68,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.VisitActive.Active
         /// </summary>
         public async Task<ITerminalActiveInformation> LoadActiveInformationFromRemoteAsync()
         {
-            var result = await _customerService.GetHighSeasVisitActiveDetailAsync(_customerId, (long)CustomerVisitType.Active);
+            var result = await _customerService.GetHighSeasVisitActiveDetailAsync(_customerId, (int)CustomerVisitType.Active);
             // No result, or a result with no id, leaves ActiveId null, so the next save creates a
             // record.
             ActiveId = result?.Id;

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Activities.SubViews
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ActivityListFilterPage : LayoutPopupPage
     {
         //------------------------------------------------------------

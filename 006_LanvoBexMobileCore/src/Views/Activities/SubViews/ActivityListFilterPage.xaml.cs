@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using LanvoBex.Mobile.Core.ViewModels.Activities.SubViewModels;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.Localizations;
 

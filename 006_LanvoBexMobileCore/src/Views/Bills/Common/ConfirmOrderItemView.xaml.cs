@@ -174,7 +174,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.Common
 		/// <param name="newValue">The new value.</param>
 		private static void HandleTotalAmountChanged(BindableObject bindable, object oldValue, object newValue)
 		{
-			(bindable as ConfirmOrderItemView).LabelTotalAmount.Text = new CurrencyConverter().Convert(
+			(bindable as ConfirmOrderItemView).LabelTotalAmount.Text = new ControlCurrencyConverter().Convert(
 				newValue, typeof(decimal), null, System.Globalization.CultureInfo.CurrentCulture).ToString();
 		}
 

@@ -8,6 +8,12 @@ namespace LanvoBex.Mobile.Core.Views.Bills.Common
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SedoListItemTemplate : BaseBillListTemplate
     {
+        public SedoListItemTemplate()
+        {
+            InitializeComponent();
+            LoadMoreTemplate = CreateLoadMoreTemplate();
+        }
+
         private static DataTemplate CreateLoadMoreTemplate()
         {
             // The factory runs once per realized cell, so each row gets its own view and behavior.

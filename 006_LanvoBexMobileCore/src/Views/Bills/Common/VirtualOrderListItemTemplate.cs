@@ -6,6 +6,12 @@ namespace LanvoBex.Mobile.Core.Views.Bills.Common
 {
     public partial class VirtualOrderListItemTemplate : global::LanvoBex.Mobile.Core.Views.Bills.Common.BaseBillListTemplate
     {
+        public VirtualOrderListItemTemplate()
+        {
+            InitializeComponent();
+            LoadMoreTemplate = new DataTemplate(new LoadMoreFooterTemplate { root = this }.LoadDataTemplate);
+        }
+
         private sealed class LoadMoreFooterTemplate
         {
             internal object[] parentValues;

@@ -1,5 +1,6 @@
 using LanvoBex.Mobile.Core.Views.Base;
 using LanvoBex.Mobile.Core.Views.Bills.Order.SubViews;
+using LanvoBex.Mobile.Core.Views.Bills.Sedo.SubViews;
 using Xamarin.Forms;
 
 namespace LanvoBex.Mobile.Core.Views.Bills.Order

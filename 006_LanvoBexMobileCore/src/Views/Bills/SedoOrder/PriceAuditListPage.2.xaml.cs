@@ -2,6 +2,7 @@ using System;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Forms;
+using LanvoBex.Mobile.Core.Extensions;
 using Xamarin.Forms.Xaml;
 using Acr.UserDialogs;
 using LanvoBex.Mobile.Common;

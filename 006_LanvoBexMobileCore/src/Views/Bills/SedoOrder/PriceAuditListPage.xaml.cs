@@ -22,6 +22,23 @@ namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder
         }
 
         /// <summary>
+        /// Opened from the home page's web functions: backAction tells the web page when the list
+        /// is left.
+        /// </summary>
+        public PriceAuditListPage(System.Action backAction) : this()
+        {
+            ((PriceAuditListViewModel)BindingContext).backAction = backAction;
+        }
+
+        /// <summary>
+        /// Loads the first tab (pending approvals) when the page is shown.
+        /// </summary>
+        private void OnPageLoaded(object sender, System.EventArgs e)
+        {
+            ((PriceAuditListViewModel)BindingContext).TabChangedCommand.Execute(new TabSelectionChangedEventArgs { NewPosition = 0 });
+        }
+
+        /// <summary>
         /// Resources must be added before the views that look them up; the DataTrigger compares
         /// TabIndex to the column number as a string.
         /// </summary>
@@ -89,10 +106,10 @@ namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder
             listViewStyle.Setters.Add(new Setter { Property = ListView.IsPullToRefreshEnabledProperty, Value = true });
             Resources.Add("ListViewStyle", listViewStyle);
 
-            var productItemTemplate = new DataTemplate(CreateProductItemView);
+            var productItemTemplate = LoadDataTemplate();
             Resources.Add("ProductItemDataTemplate", productItemTemplate);
 
-            var priceAuditItemTemplate = new DataTemplate(CreatePriceAuditItemView);
+            var priceAuditItemTemplate = CreateAuditItemTemplate();
             Resources.Add("PriceAuditItemDataTemplate", priceAuditItemTemplate);
 
             var rootGrid = new Grid { RowSpacing = 0 };

@@ -74,7 +74,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder
                     new Setter { Property = Frame.CornerRadiusProperty, Value = 8f },
                     new Setter { Property = VisualElement.BackgroundColorProperty, Value = Color.White },
                     new Setter { Property = Frame.HasShadowProperty, Value = true },
-                    new Setter { Property = Layout.PaddingProperty, Value = new Thickness(12, 16, 12, 20) },
+                    new Setter { Property = Xamarin.Forms.Layout.PaddingProperty, Value = new Thickness(12, 16, 12, 20) },
                     new Setter { Property = View.MarginProperty, Value = new Thickness(3) }
                 }
             });
@@ -115,7 +115,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder
             ListView.SeparatorColor = Color.FromHex("#F2F2F2");
             ListView.SetBinding(LoadMoreListView.LoadMoreStatusProperty, "LoadMoreStatus", BindingMode.TwoWay);
             ListView.SetBinding(LoadMoreListView.LoadMoreEnableProperty, "LoadMoreEnable");
-            ListView.ItemTemplate = new DataTemplate(CreateItemTemplateContent);
+            ListView.ItemTemplate = new DataTemplate(new OrderItemTemplate { root = this }.LoadDataTemplate);
             listGrid.Children.Add(ListView);
 
             EmptyView.Spacing = 10;
@@ -197,7 +197,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder
             filterLayout.SetBinding(FilterMaskLayout.IsOpenProperty, "IsFilterOpen");
             filterLayout.SetValue(VisualElement.BackgroundColorProperty, Color.Transparent);
             Grid.SetRow(filterLayout, 1);
-            filterLayout.SetValue(FilterContentLayout.ContentTemplateProperty, new DataTemplate(CreateFilterTemplateContent));
+            filterLayout.SetValue(FilterContentLayout.ContentTemplateProperty, new DataTemplate(new acs().LoadDataTemplate));
             rootGrid.Children.Add(filterLayout);
 
             Content = rootGrid;

@@ -13,7 +13,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder
         public SelectSedoPage ()
         {
             InitializeComponent ();
-            this.Title=GlobalResource.SelectSedoOrder;
+            this.Title=Resource.SelectSedoOrder;
         }
 
         private sealed partial class OrderItemTemplate

@@ -47,6 +47,21 @@ namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder
             }
         }
 
+        private sealed partial class OrderItemTemplate
+        {
+            internal SelectSedoPage root;
+
+            /// <summary>
+            /// The photo of one product in an order card.
+            /// </summary>
+            private sealed class ProductItemTemplate
+            {
+                internal SelectSedoPage root;
+
+                internal object LoadDataTemplate() => root.LoadSedoImageTemplate();
+            }
+        }
+
         void FilterClicked(object sender, EventArgs e)
         {
             viewModel.IsFilterOpen = !viewModel.IsFilterOpen;

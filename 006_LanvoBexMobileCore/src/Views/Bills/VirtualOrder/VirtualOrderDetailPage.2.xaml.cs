@@ -3,6 +3,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.VirtualOrder {
     using LanvoBex.Mobile.Core.ViewModels.Bills.VirtualOrder;
     using LanvoBex.Mobile.Core.Views.Base;
     using LanvoBex.Mobile.Core.Views.Bills.VirtualOrder.SubViews;
+    using LanvoBex.Mobile.Core.Views.Bills.Sedo.SubViews;
     using LanvoBex.Mobile.DataSync;
     using Xamarin.CommunityToolkit.Converters;
     using Xamarin.CommunityToolkit.UI.Views;

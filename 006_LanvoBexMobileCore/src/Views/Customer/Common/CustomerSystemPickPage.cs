@@ -47,6 +47,18 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Common
 
         public override DataPickBaseViewModel Viewmodel => _viewmodel;
 
+        /// <summary>
+        /// Narrows the systems offered to the business line, branch, source system and customer
+        /// type of the customer being edited; zero and empty values set no filter.
+        /// </summary>
+        public void SetValue(long bussLineId, long branchId, string sourceSysType, long custTypeId)
+        {
+            _viewmodel.BussLineId = bussLineId;
+            _viewmodel.BranchId = branchId;
+            _viewmodel.SourceSysType = sourceSysType;
+            _viewmodel.CustTypeId = custTypeId;
+        }
+
         protected override void OnAppearing()
         {
             base.OnAppearing();

@@ -214,7 +214,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Cp
                 MisControlFilterParam param = await this._misControlFilter.Value.ExecuteResultAsync(this.FilterView);
                 if (param != null)
                 {
-                    MisControlViewModel value = this._viewModel.MisControlViewModel;
+                    MisControlCustomerListViewModel value = this._viewModel.MisControlViewModel;
                     // A null result means no filter was chosen, and nothing is applied.
                     value?.StartFilter(param);
                 }

@@ -29,14 +29,14 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Fb
 			// The id and token go in as options to GeneralDistributionPath instead of being put
 			// into the string as on the subsidiary pages.
 			var url = ApiConstants.GeneralDistributionPath("/appWeb/pages/terminalCustomerForCatering/index", options);
-			_viewmodel.InitSource(url, autoHideLoading: true, navigateLoadEnabled: true);
+			_viewmodel.InitSource(url);
 			// The view model reaches the web view only through these delegates, so it can run
 			// script or reload without holding the view.
 			_viewmodel.EvaluateJavaScriptDelegate = async (js) => await WebContentView.WebView.EvaluateJavaScriptAsync(js);
 			_viewmodel.ReloadWebView = () => WebContentView.WebView.Reload();
 		}
 
-		internal Common.WebContentView WebContentView => webContentView;
+		internal Views.Common.WebContentView WebContentView => webContentView;
 
 		/// <summary>显示的回调</summary>
 		internal Action AppearingCallback { get; set; }

@@ -11,7 +11,6 @@ using LanvoBex.Mobile.Core.Views.Base;
 
 namespace LanvoBex.Mobile.Core.Views.Customer.Subsidiary
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CreateOrUpdateSubsidiaryCustomerPage : ToolbarPage
     {
         private DataTemplate CreateEmployeeItemTemplate()

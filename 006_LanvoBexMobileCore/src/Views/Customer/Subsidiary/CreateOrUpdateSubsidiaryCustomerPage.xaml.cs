@@ -8,7 +8,6 @@ using LanvoBex.Mobile.Data.Models.Customer.Subsidiary;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-[XamlFilePath("Views/Customer/Subsidiary/CreateOrUpdateSubsidiaryCustomerPage.xaml")]
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class CreateOrUpdateSubsidiaryCustomerPage : ToolbarPage
 {

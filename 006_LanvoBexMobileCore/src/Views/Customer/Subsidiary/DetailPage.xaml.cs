@@ -32,7 +32,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Subsidiary
 			_viewmodel.OnSignedOut = async () => await WebContentView.WebView.EvaluateJavaScriptAsync("window:getSignInfo()");
 		}
 
-		internal Common.WebContentView WebContentView => webContentView;
+		internal Views.Common.WebContentView WebContentView => webContentView;
 
 		/// <summary>显示的回调</summary>
 		internal Action AppearingCallback { get; set; }

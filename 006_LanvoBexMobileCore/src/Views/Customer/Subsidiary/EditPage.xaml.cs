@@ -33,7 +33,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Subsidiary
 			{
 				url = $"{ApiConstants.SubsidiaryPageUrl}/add/selectPoi/index?token={Services.PreferenceService.Token}";
 			}
-			_viewmodel.InitSource(url, autoHideLoading: true, navigateLoadEnabled: true);
+			_viewmodel.InitSource(url);
 			// The caller's callback runs before the page is popped, so it can refresh its own data
 			// while this page is still on the stack.
 			_viewmodel.CommitSucceedAction = async () =>
@@ -42,7 +42,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Subsidiary
 				await NavigationHelper.PopPageAsync();
 			};
 		}
-		internal Common.WebContentView WebContentView => webContentView;
+		internal Views.Common.WebContentView WebContentView => webContentView;
 
 		/// <summary>显示的回调</summary>
 		internal Action AppearingCallback { get; set; }

@@ -6,17 +6,15 @@ using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Xamarin.Forms.Xaml;
+using Application = Xamarin.Forms.Application;
+using ListView = Xamarin.Forms.ListView;
+using VisualElement = Xamarin.Forms.VisualElement;
 
 
 namespace LanvoBex.Mobile.Core.Views.Customer.Subsidiary
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SubsidiaryCustomerListView : ContentView
     {
-        public SubsidiaryCustomerListView()
-        {
-            InitializeComponent();
-        }
 
         private void InitializeComponent()
         {

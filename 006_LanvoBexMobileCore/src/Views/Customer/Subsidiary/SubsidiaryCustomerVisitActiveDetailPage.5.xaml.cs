@@ -15,7 +15,6 @@ using LanvoBex.Mobile.Core.Views.VisitActive;
 
 namespace LanvoBex.Mobile.Core.Views.Customer.Subsidiary
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class SubsidiaryCustomerVisitActiveDetailPage : BasePage
 	{
 		public SubsidiaryCustomerVisitActiveDetailPage ()

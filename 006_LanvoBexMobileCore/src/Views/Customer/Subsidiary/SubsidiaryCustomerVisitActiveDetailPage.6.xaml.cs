@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Customer.Subsidiary
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SubsidiaryCustomerVisitActiveDetailPage : BasePage
     {
         #region LoadDataTemplate

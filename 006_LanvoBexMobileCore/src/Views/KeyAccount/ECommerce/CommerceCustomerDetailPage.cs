@@ -15,6 +15,21 @@ namespace LanvoBex.Mobile.Core.Views.KeyAccount.ECommerce
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class CommerceCustomerDetailPage : ToolbarPage
 	{
+		private CommerceCustomerDetailViewModel viewModel;
+		private StackLayout VisitInfoLayout;
+		private Grid VisitEmptyLayout;
+
+		/// <summary>
+		/// Detail of an e-commerce customer; showReply is the count of unread replies, and the
+		/// callback runs once they are read.
+		/// </summary>
+		public CommerceCustomerDetailPage(long CustomerId, int showReply, Action clearUnreadCallback = null)
+		{
+			InitializeComponent();
+			viewModel.ClearUnreadCallback = clearUnreadCallback;
+			viewModel.InitAsync(CustomerId, showReply);
+		}
+
 		/// <summary>
 		/// Builds the page in code; the view model must be bound before any SetBinding so paths
 		/// like "Photos.Count" and "CurrentVisitList" resolve.
@@ -26,7 +41,7 @@ namespace LanvoBex.Mobile.Core.Views.KeyAccount.ECommerce
 			frameStatisticCardStyle.Setters.Add(new Setter { Property = CustomFrame.ShadowColorProperty, Value = Color.FromHex("#0C000000") });
 			frameStatisticCardStyle.Setters.Add(new Setter { Property = CustomFrame.ShadowSizeProperty, Value = 5f });
 			frameStatisticCardStyle.Setters.Add(new Setter { Property = CustomFrame.ShadowDyProperty, Value = 2f });
-			frameStatisticCardStyle.Setters.Add(new Setter { Property = Layout.PaddingProperty, Value = new Thickness(12, 15) });
+			frameStatisticCardStyle.Setters.Add(new Setter { Property = Xamarin.Forms.Layout.PaddingProperty, Value = new Thickness(12, 15) });
 			frameStatisticCardStyle.Setters.Add(new Setter { Property = Frame.CornerRadiusProperty, Value = 4f });
 
 			var resources = new ResourceDictionary();
@@ -93,10 +108,7 @@ namespace LanvoBex.Mobile.Core.Views.KeyAccount.ECommerce
 				HorizontalOptions = LayoutOptions.FillAndExpand
 			};
 			photoLayout.SetBinding(BindableLayout.ItemsSourceProperty, "Photos");
-			var photoTemplateLoader = new PhotoItemTemplateLoader();
-			var photoTemplate = new DataTemplate(photoTemplateLoader.LoadDataTemplate);
-			photoTemplateLoader.parentValues = new object[] { photoTemplate, photoLayout, photoScroll, headerLayout, mainLayout, scrollView, this };
-			photoTemplateLoader.root = this;
+			var photoTemplate = CreatePhotoItemTemplate();
 			BindableLayout.SetItemTemplate(photoLayout, photoTemplate);
 			photoScroll.Content = photoLayout;
 			headerLayout.Children.Add(photoScroll);
@@ -323,10 +335,7 @@ namespace LanvoBex.Mobile.Core.Views.KeyAccount.ECommerce
 			};
 			Grid.SetRow(VisitInfoLayout, 1);
 			VisitInfoLayout.SetBinding(BindableLayout.ItemsSourceProperty, "CurrentVisitList");
-			var visitTemplateLoader = new VisitItemTemplateLoader();
-			var visitTemplate = new DataTemplate(visitTemplateLoader.LoadDataTemplate);
-			visitTemplateLoader.parentValues = new object[] { visitTemplate, VisitInfoLayout, visitGrid, statisticsLayout, mainLayout, scrollView, this };
-			visitTemplateLoader.root = this;
+			var visitTemplate = new DataTemplate(new VisitRecordTemplate().LoadDataTemplate);
 			BindableLayout.SetItemTemplate(VisitInfoLayout, visitTemplate);
 			visitGrid.Children.Add(VisitInfoLayout);
 

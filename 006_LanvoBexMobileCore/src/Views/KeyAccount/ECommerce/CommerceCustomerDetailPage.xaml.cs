@@ -1,4 +1,5 @@
 #pragma warning disable
+using Xamarin.Forms;
 namespace LanvoBex.Mobile.Core.Views.KeyAccount.ECommerce
 {
 	public partial class CommerceCustomerDetailPage : global::LanvoBex.Mobile.Core.Controls.ToolbarPage

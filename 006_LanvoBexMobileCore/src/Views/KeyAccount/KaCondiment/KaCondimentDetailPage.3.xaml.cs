@@ -10,6 +10,8 @@ namespace LanvoBex.Mobile.Core.Views.KeyAccount.KaCondiment
 	{
 		private sealed partial class od
 		{
+			internal object[] parentValues;
+
 			/// <summary>
 			/// Builds one row: respondent header, visit notes, activity notes with a photo
 			/// thumbnail, and a divider, stacked with no spacing between children.
@@ -117,7 +119,7 @@ namespace LanvoBex.Mobile.Core.Views.KeyAccount.KaCondiment
 				// Decodes the photo at its 30x30 display size, so each row keeps only a small
 				// bitmap in memory.
 				image.DownsampleToViewSize = true;
-				image.LoadingPlaceholder = (ImageSource)new ImageSourceConverter ().ConvertFromInvariantString ("IMAGE_PLACEHOLDER");
+				image.LoadingPlaceholder = (ImageSource)new FFImageLoading.Forms.ImageSourceConverter ().ConvertFromInvariantString ("IMAGE_PLACEHOLDER");
 				image.WidthRequest = 30;
 				image.HeightRequest = 30;
 				image.HorizontalOptions = LayoutOptions.End;

@@ -13,7 +13,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.KeyAccount.KaCondiment
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class KaCondimentDetailPage : BasePage
     {
 		#region Private method

@@ -1,3 +1,4 @@
+using LanvoBex.Mobile.Core.ViewModels.Kv;
 using LanvoBex.Mobile.Core.Views.Base;
 using System;
 using Xamarin.Forms;
@@ -26,7 +27,7 @@ namespace LanvoBex.Mobile.Core.Views.KeyAccount.KaCondiment
                 // empty, the label otherwise.
                 iconImage.SetBinding(VisualElement.IsVisibleProperty, new Binding
                 {
-                    Path = nameof(CondimentModel.SelectionText),
+                    Path = nameof(AbstractKvSelectionItem.SelectionText),
                     Converter = Application.Current.Resources["StringNullOrEmptyConverter"] as IValueConverter,
                 });
 
@@ -43,7 +44,7 @@ namespace LanvoBex.Mobile.Core.Views.KeyAccount.KaCondiment
                 selectionLabel.SetBinding(Label.TextProperty, "SelectionText");
                 selectionLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding
                 {
-                    Path = nameof(CondimentModel.SelectionText),
+                    Path = nameof(AbstractKvSelectionItem.SelectionText),
                     Converter = Application.Current.Resources["StringNotNullOrEmptyConverter"] as IValueConverter,
                 });
 
@@ -55,8 +56,8 @@ namespace LanvoBex.Mobile.Core.Views.KeyAccount.KaCondiment
                     Aspect = Aspect.Fill,
                 };
                 Grid.SetColumn(checkImage, 1);
-                checkImage.SetBinding(Image.SourceProperty, nameof(CondimentModel.CheckIconSource));
-                checkImage.SetBinding(VisualElement.IsVisibleProperty, nameof(CondimentModel.ShowCheckMark));
+                checkImage.SetBinding(Image.SourceProperty, nameof(AbstractKvSelectionItem.CheckIconSource));
+                checkImage.SetBinding(VisualElement.IsVisibleProperty, nameof(AbstractKvSelectionItem.ShowCheckMark));
 
                 // Both columns are Auto with no spacing, so the check mark sits right against the
                 // icon or label and the pair stays centred as one unit.
@@ -94,7 +95,7 @@ namespace LanvoBex.Mobile.Core.Views.KeyAccount.KaCondiment
                     TextColor = Color.Black,
                     HorizontalOptions = LayoutOptions.Center,
                 };
-                textLabel.SetBinding(Label.TextProperty, nameof(CondimentModel.Text));
+                textLabel.SetBinding(Label.TextProperty, nameof(AbstractKvSelectionItem.Text));
 
                 // The tap recognizer sits on the outer StackLayout so a tap anywhere on the tile,
                 // icon or name, fires the command.

@@ -23,6 +23,9 @@ namespace LanvoBex.Mobile.Core.Views.KeyAccount.KaCondiment
             _viewModel.PropertyChanged += ViewModel_PropertyChanged;
 
             InitializeComponent();
+            BindableLayout.SetItemTemplate(PhotoLayout, CreateProductPhotoTemplate());
+            BindableLayout.SetItemTemplate(TabProductCollage, LoadDataTemplate());
+            BindableLayout.SetItemTemplate(VisitInfoLayout, new DataTemplate(new od { parentValues = new object[] { VisitInfoLayout, this } }.LoadDataTemplate));
 
             if (backCallback != null)
             {

@@ -10,6 +10,10 @@ namespace LanvoBex.Mobile.Core.Views.Product.Batch
     {
         private sealed partial class BatchItemTemplate
         {
+            internal object[] parentValues;
+
+            internal SelectBatchesPage root;
+
             /// <summary>
             /// Builds one batch row: a Frame holding a three-column Grid of name, currency sign and
             /// price entry. Each style, color and converter is looked up when the row is built, so

@@ -5,9 +5,20 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Product.Batch
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SelectBatchesPage : PopupPage
     {
+        /// <summary>
+        /// Loads one row of the batch list: the cell CreateBatchCell builds.
+        /// </summary>
+        private sealed class BatchCellTemplate
+        {
+            internal object[] parentValues;
+
+            internal SelectBatchesPage root;
+
+            internal object LoadDataTemplate() => root.CreateBatchCell();
+        }
+
         /// <summary>
         /// Builds one batch row as a ViewCell, so it is meant to serve as a list item template;
         /// every binding path resolves against that row's binding context.

@@ -5,9 +5,13 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Product.Batch
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SelectBatchesPage : PopupPage
     {
+        /// <summary>
+        /// One special-price quantity of a batch row (see CreateQuantityTemplate).
+        /// </summary>
+        private object CreateSpecialItem() => CreateQuantityTemplate().CreateContent();
+
         public SelectBatchesPage()
         {
             InitializeComponent();

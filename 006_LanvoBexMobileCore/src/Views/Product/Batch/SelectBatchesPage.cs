@@ -9,6 +9,8 @@ namespace LanvoBex.Mobile.Core.Views.Product.Batch
 
     public partial class SelectBatchesPage : PopupPage
     {
+        private SelectBatchesViewModel ViewModel;
+
         /// <summary>
         /// Page-local resources such as "Style.Input.Frame" must be added to Resources before any
         /// lookup of them, and BindingContext is set before the bindings are created.
@@ -30,7 +32,7 @@ namespace LanvoBex.Mobile.Core.Views.Product.Batch
             inputFrameStyle.Setters.Add(new Setter { Property = VisualElement.BackgroundColorProperty, Value = Color.FromHex("#f6f6f8") });
             inputFrameStyle.Setters.Add(new Setter { Property = Frame.CornerRadiusProperty, Value = 8f });
             inputFrameStyle.Setters.Add(new Setter { Property = VisualElement.HeightRequestProperty, Value = 44d });
-            inputFrameStyle.Setters.Add(new Setter { Property = Layout.PaddingProperty, Value = new Thickness(12d, 0d) });
+            inputFrameStyle.Setters.Add(new Setter { Property = Xamarin.Forms.Layout.PaddingProperty, Value = new Thickness(12d, 0d) });
             inputFrameStyle.Setters.Add(new Setter { Property = View.HorizontalOptionsProperty, Value = LayoutOptions.FillAndExpand });
             inputFrameStyle.Setters.Add(new Setter { Property = Frame.HasShadowProperty, Value = false });
             Resources.Add("Style.Input.Frame", inputFrameStyle);
@@ -141,7 +143,7 @@ namespace LanvoBex.Mobile.Core.Views.Product.Batch
             Grid.SetRow(unitsGrid, 1);
             unitsGrid.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("ItemModel.Units"));
             var unitTemplate = new DataTemplate();
-            var unitTemplateLoader = new lc();
+            var unitTemplateLoader = new BatchItemTemplate();
             unitTemplateLoader.parentValues = new object[] { unitTemplate, unitsGrid, detailGrid, rootGrid, this };
             unitTemplateLoader.root = this;
             ((IDataTemplate)unitTemplate).LoadTemplate = unitTemplateLoader.LoadDataTemplate;
@@ -257,7 +259,7 @@ namespace LanvoBex.Mobile.Core.Views.Product.Batch
             batchesList.SetBinding(VisualElement.IsVisibleProperty, new Binding("ItemModel.IsExistsLegalBatches"));
             batchesList.SetBinding(ItemsView<Cell>.ItemsSourceProperty, new Binding("ItemModel.Batches"));
             var batchTemplate = new DataTemplate();
-            var batchTemplateLoader = new ld();
+            var batchTemplateLoader = new BatchCellTemplate();
             batchTemplateLoader.parentValues = new object[] { batchTemplate, batchesList, rootGrid, this };
             batchTemplateLoader.root = this;
             ((IDataTemplate)batchTemplate).LoadTemplate = batchTemplateLoader.LoadDataTemplate;

@@ -34,6 +34,11 @@ namespace LanvoBex.Mobile.Data.Models.Customer.Potential
         /// <summary>
         /// 供应链
         /// </summary>
-        SupplyChain
+        SupplyChain,
+        // Names the Core code uses.
+        DinnerMeal = Dinner,
+        GroupMeal = Group,
+        FastMeal = Fast,
+        SpecialMeal = Special
     }
 }

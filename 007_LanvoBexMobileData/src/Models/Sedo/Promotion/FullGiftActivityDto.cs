@@ -18,5 +18,10 @@ namespace LanvoBex.Mobile.Data.Models.Sedo.Promotion
         public DateTime EndTime { get; set; }
 
         public List<string> Desc { get; set; }
+
+        /// <summary>
+        /// 活动规则
+        /// </summary>
+        public List<PromotionRuleDto> Rules { get; set; }
     }
 }

@@ -27,6 +27,11 @@ namespace LanvoBex.Mobile.Data.Request.Customer.Cp
 
         public DateTime? CreateTimeEnd { get; set; }
 
+        /// <summary>
+        /// 是否已核实
+        /// </summary>
+        public bool? IsChecked { get; set; }
+
         public double? Longitude { get; set; }
 
         public double? Latitude { get; set; }

@@ -1,13 +1,11 @@
-// Stand-in for AndroidX.Fragment.App.FragmentActivity: an activity with a lifecycle that others can observe and
-// with activity-result launchers.
+// Stand-in for AndroidX.Fragment.App.FragmentActivity: an activity with a lifecycle that others can observe (and,
+// as a ComponentActivity, activity-result launchers).
 using Android.OS;
-using AndroidX.Activity.Result;
-using AndroidX.Activity.Result.Contract;
 using AndroidX.Lifecycle;
 
 namespace AndroidX.Fragment.App
 {
-    public class FragmentActivity : global::Android.App.Activity, ILifecycleOwner
+    public class FragmentActivity : global::AndroidX.Activity.ComponentActivity, ILifecycleOwner
     {
         public FragmentActivity()
         {
@@ -15,9 +13,6 @@ namespace AndroidX.Fragment.App
         }
 
         public global::AndroidX.Lifecycle.Lifecycle Lifecycle { get; }
-
-        public ActivityResultLauncher RegisterForActivityResult(ActivityResultContract contract, IActivityResultCallback callback) =>
-            new ContractLauncher(this, contract, callback);
 
         protected override void OnCreate(Bundle savedInstanceState)
         {

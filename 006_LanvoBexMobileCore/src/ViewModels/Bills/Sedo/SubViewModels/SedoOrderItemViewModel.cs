@@ -94,5 +94,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.Sedo.SubViewModels
         public ICommand DestroyOrderCommand => _parentViewModel?.DestroyOrderCommand;
 
         public ICommand PrintBillCommand => _parentViewModel?.PrintBillCommand;
+
+        public bool IsDestroyGranted => _parentViewModel?.IsDestroyGranted ?? false;
+
+        public bool IsPrintGranted => _parentViewModel?.IsPrintGranted ?? false;
     }
 }

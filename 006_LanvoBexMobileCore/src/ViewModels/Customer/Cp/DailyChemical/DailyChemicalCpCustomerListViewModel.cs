@@ -13,6 +13,7 @@ using LanvoBex.Mobile.Data.Request.Customer.Cp;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Service.Implements.Remote;
 using Xamarin.Forms;
+using LanvoBex.Mobile.Service.Interfaces;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp.DailyChemical
 {
@@ -23,6 +24,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp.DailyChemical
     public class DailyChemicalCpCustomerListViewModel : CpCustomerListViewModel
     {
         public List<DailyChemicalCpCustomerListViewModelX> Tabs { get; } = new List<DailyChemicalCpCustomerListViewModelX>();
+
+        private readonly ICustomerService _customerService = DependencyService.Resolve<ICustomerService>();
 
         public DailyChemicalCpCustomerListViewModel(CustomerViewModel parent, string tabTitle, ImageSource normalIcon, ImageSource selectedIcon)
             : base(parent, tabTitle, normalIcon, selectedIcon)

@@ -10,6 +10,7 @@ using LanvoBex.Mobile.Data.Models.Customer.Cp;
 using LanvoBex.Mobile.Data.Request.Customer.Cp;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Service.Implements.Remote;
+using LanvoBex.Mobile.Data;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp.DailyChemical
 {

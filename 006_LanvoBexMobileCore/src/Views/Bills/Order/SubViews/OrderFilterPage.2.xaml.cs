@@ -9,6 +9,9 @@ namespace LanvoBex.Mobile.Core.Views.Bills.Order.SubViews
 {
     public partial class OrderFilterPage : Controls.LayoutPopupPage
     {
+        private View bgView;
+        private View layout;
+
         /// <summary>
         /// Background taps are handled by the page's own handler rather than the popup's built-in
         /// close, so both the dimmed view and the popup event route through one method.

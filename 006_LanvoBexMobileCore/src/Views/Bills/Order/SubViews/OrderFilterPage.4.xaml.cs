@@ -5,6 +5,7 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Bills.Order.SubViews
 {
+	[XamlCompilation (XamlCompilationOptions.Compile)]
 	public partial class OrderFilterPage : LayoutPopupPage
     {
         public OrderFilterPage()

@@ -3,6 +3,8 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Bills.Order.SubViews
 {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+
     public partial class OrderFilterPage : LanvoBex.Mobile.Core.Controls.LayoutPopupPage
 
     {

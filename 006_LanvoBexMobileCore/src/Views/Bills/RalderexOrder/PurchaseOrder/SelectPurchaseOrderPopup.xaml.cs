@@ -1,3 +1,4 @@
+using LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder.PurchaseOrder;
 using Rg.Plugins.Popup.Pages;
 using System;
 using Xamarin.Forms;

@@ -2,6 +2,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.VirtualOrder.SubViews
 {
     using System;
     using Xamarin.Forms;
+    using Xamarin.Forms.Internals;
 
     public partial class VirtualOrderFilterPage
     {

@@ -1,5 +1,6 @@
 using Acr.UserDialogs;
 using LanvoBex.Mobile.Core.Controls;
+using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Localizations;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
@@ -10,6 +11,51 @@ namespace LanvoBex.Mobile.Core.Views.Bills.VirtualOrder.SubViews
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class VirtualOrderFilterPage: Controls.LayoutPopupPage
     {
+        private readonly ViewModels.Bills.VirtualOrder.VirtualOrderListViewModel ViewModel;
+        private View bgView;
+        private View layout;
+
+        public VirtualOrderFilterPage(ViewModels.Bills.VirtualOrder.VirtualOrderListViewModel viewModel)
+        {
+            BindingContext = ViewModel = viewModel;
+            InitializeComponent();
+        }
+
+        private void LayoutPopupPage_BackgroundClicked(object sender, System.EventArgs e)
+        {
+            ViewModel.IsFilterOpen = false;
+            this.PopPopupAsync();
+        }
+
+        /// <summary>
+        /// Closes the panel and loads the list with the chosen filters.
+        /// </summary>
+        private void QueryClicked(object sender, System.EventArgs e)
+        {
+            ViewModel.IsFilterOpen = false;
+            this.PopPopupAsync();
+            ViewModel.RefreshCommand.Execute(null);
+        }
+
+        /// <summary>
+        /// The status and bill-type option buttons, built by the shared option template.
+        /// </summary>
+        private sealed class StatusItemTemplateLoader
+        {
+            internal object[] parentValues;
+            internal VirtualOrderFilterPage root;
+
+            internal object LoadDataTemplate() => new abv { parentValues = parentValues }.LoadDataTemplate();
+        }
+
+        private sealed class BillTypeItemTemplateLoader
+        {
+            internal object[] parentValues;
+            internal VirtualOrderFilterPage root;
+
+            internal object LoadDataTemplate() => new abv { parentValues = parentValues }.LoadDataTemplate();
+        }
+
         /// <summary>
         /// The cast throws if the key is missing or holds a different type; value types such as
         /// Color and double cannot be unboxed from null.

@@ -100,7 +100,7 @@ public partial class DailyChemicalCpCustomerListView : ContentView
 
         TopTab = new EzTab();
         Grid.SetColumn(TopTab, 0);
-        TopTab.SetValue(Layout.PaddingProperty, new Thickness(16, 0));
+        TopTab.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(16, 0));
         TopTab.HorizontalOptions = LayoutOptions.FillAndExpand;
         TopTab.SetBinding(EzTab.SelectIndexProperty, new Binding("TabIndex"));
         TopTab.SetValue(EzTab.SpacingProperty, 24d);

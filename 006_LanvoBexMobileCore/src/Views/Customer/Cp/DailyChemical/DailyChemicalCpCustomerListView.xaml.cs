@@ -138,7 +138,7 @@ public partial class DailyChemicalCpCustomerListView : ContentView
         // Dismissed handler is attached only when the popup is first created.
         if (!_moreFilterPopups.TryGetValue(_viewModel.CurrTabCode, out var filterPopup))
         {
-            filterPopup = new MoreFilterPopup(true);
+            filterPopup = new MoreFilterPopup();
             filterPopup.Dismissed += MoreFilterPopup_Dismissed;  //添加事件
 
             _moreFilterPopups.TryAdd(_viewModel.CurrTabCode, filterPopup);

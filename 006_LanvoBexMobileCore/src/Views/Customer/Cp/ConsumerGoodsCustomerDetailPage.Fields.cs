@@ -1,0 +1,14 @@
+namespace LanvoBex.Mobile.Core.Views.Customer.Cp
+{
+    /// <summary>
+    /// The loader of the order product row (ConsumerGoodsCustomerDetailPage.4): the elements whose resources it looks up.
+    /// </summary>
+    public partial class ConsumerGoodsCustomerDetailPage
+    {
+        private sealed partial class wu
+        {
+            internal object[] parentValues;
+            internal ConsumerGoodsCustomerDetailPage root;
+        }
+    }
+}

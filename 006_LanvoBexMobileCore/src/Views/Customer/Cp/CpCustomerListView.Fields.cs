@@ -1,0 +1,14 @@
+namespace LanvoBex.Mobile.Core.Views.Customer.Cp
+{
+    /// <summary>
+    /// The loader of the customer row (CpCustomerListView.3): the elements whose resources it looks up.
+    /// </summary>
+    public partial class CpCustomerListView
+    {
+        private sealed partial class xd
+        {
+            internal object[] parentValues;
+            internal CpCustomerListView root;
+        }
+    }
+}

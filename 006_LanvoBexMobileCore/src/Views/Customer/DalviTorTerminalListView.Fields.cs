@@ -1,0 +1,11 @@
+namespace LanvoBex.Mobile.Core.Views.Customer
+{
+    /// <summary>
+    /// The row of the N-type terminal list (InitializeComponent in DalviTorTerminalListView.2):
+    /// the same customer row as the customer list.
+    /// </summary>
+    public partial class DalviTorTerminalListView
+    {
+        private object LoadItemTemplate() => CustomerClientView.CreateCustomerCell();
+    }
+}

@@ -1,0 +1,14 @@
+namespace LanvoBex.Mobile.Core.Views.Customer.Std
+{
+    /// <summary>
+    /// The loader of the customer summary card (Edit.2): the elements whose resources it looks up.
+    /// </summary>
+    public partial class Edit
+    {
+        private sealed partial class wf
+        {
+            internal object[] parentValues;
+            internal Edit root;
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace LanvoBex.Mobile.Core.Views.Customer.Subsidiary
+{
+    /// <summary>
+    /// The loader of the row template in CreateOrUpdateSubsidiaryCustomerPage.xaml.g.cs: the elements whose resources it looks up.
+    /// </summary>
+    public partial class CreateOrUpdateSubsidiaryCustomerPage
+    {
+        private sealed partial class vt
+        {
+            internal object[] parentValues;
+            internal CreateOrUpdateSubsidiaryCustomerPage root;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace LanvoBex.Mobile.Core.Views.Customer.Subsidiary
+{
+    /// <summary>
+    /// The photo cell of an activity (SubsidiaryCustomerVisitActiveDetailPage.5): the photo
+    /// template of SubsidiaryCustomerVisitActiveDetailPage.g.cs.
+    /// </summary>
+    public partial class SubsidiaryCustomerVisitActiveDetailPage
+    {
+        private object CreatePhotoItemView() => CreatePhotoItemTemplate().CreateContent();
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+using LanvoBex.Mobile.Core.ViewModels;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace LanvoBex.Mobile.Core.Views.User
+{
+    /// <summary>
+    /// The signed-in user's profile.
+    /// </summary>
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class PersonalInfoPage : ContentPage
+    {
+        public PersonalInfoPage(Action backCallback = null)
+        {
+            InitializeComponent();
+
+            // In landscape the page is a detail beside the list; going back tells the list.
+            if (backCallback != null && BindingContext is ViewModelBase viewModel)
+            {
+                viewModel.DetailPagePoped += (sender, args) => backCallback.Invoke();
+            }
+        }
+    }
+}

@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using LanvoBex.Mobile.Core;
+using LanvoBex.Mobile.Core.Extensions;
+using LanvoBex.Mobile.Core.Services;
+using LanvoBex.Mobile.Core.ViewModels.PhotoInspection;
+using LanvoBex.Mobile.Core.ViewModels.Salary;
+using LanvoBex.Mobile.Core.ViewModels.Web;
+using LanvoBex.Mobile.Data.Enums;
+using LanvoBex.Mobile.Data.Models.Bill;
+using LanvoBex.Mobile.Data.Models.DaliyChemical;
+using LanvoBex.Mobile.Data.Models.GoalAchieved;
+using LanvoBex.Mobile.Data.Models.Sedo;
+using LanvoBex.Mobile.Service.Interfaces;
+using Xamarin.Forms;
+using Xunit;
+
+namespace CoreTests
+{
+    /// <summary>
+    /// Jobs 10-13, 15 and 16 (information collection, performance, salary, daily-chemical routes,
+    /// web pages, printing), on the Android stand-in's platform services as the start uses them.
+    /// </summary>
+    [Collection("XamarinForms")]
+    public class MiscJobTests
+    {
+        static MiscJobTests()
+        {
+            // As the device does: a main thread running Android's looper, then the platform's Forms.Init.
+            if (Android.OS.Looper.MainLooper == null)
+            {
+                var prepared = new ManualResetEventSlim();
+                new Thread(() => { Android.OS.Looper.PrepareMainLooper(); prepared.Set(); Android.OS.Looper.Loop(); }) { IsBackground = true }.Start();
+                prepared.Wait();
+            }
+            Xamarin.Forms.Forms.Init(null, null);
+            // The platform registers the service factory; here it hands out what DependencyService holds.
+            DependencyService.RegisterSingleton<IServiceFactory>(new DependencyServiceFactory());
+        }
+
+        /// <summary>Job 10: the photo-inspection filter offers the three execution results, pre-ticks the given ones and returns the ticked ones.</summary>
+        [Fact]
+        public void Photo_inspection_filter_returns_the_ticked_execution_results()
+        {
+            var statuses = new PhotoCheckStatusViewModel(new List<ActivityCheckStatusEnum> { ActivityCheckStatusEnum.Reached, ActivityCheckStatusEnum.NotReached });
+            statuses.InitItems();
+            Assert.Equal(new[] { "已执行达标", "未执行", "已执行未达标" }, statuses.Items.Select(i => i.Content));
+            Assert.Equal(new[] { true, false, true }, statuses.Items.Select(i => i.IsSelected));
+
+            statuses.ItemClickCommand.Execute(statuses.Items[0]);
+            statuses.ItemClickCommand.Execute(statuses.Items[1]);
+            Assert.Equal(new[] { ActivityCheckStatusEnum.NotExecute, ActivityCheckStatusEnum.NotReached },
+                statuses.GetSelectedItems().Select(s => s.photoCheckStatusEnum));
+        }
+
+        /// <summary>Job 11: the achievement bar fills up to the target, the rest shows as overflow (at most one more bar).</summary>
+        [Theory]
+        [InlineData(0.6, 0.6, 0, "60.0%")]
+        [InlineData(1.35, 1, 0.35, "135.0%")]
+        [InlineData(2.5, 1, 1, "250.0%")]
+        public void Achievement_rate_splits_into_reached_and_overflow(double rate, double normal, double overflow, string text)
+        {
+            var result = new SaleStoreResultDto { MonthSalePercentage = rate };
+            Assert.Equal(normal, result.NormalPercentage, 6);
+            Assert.Equal(overflow, result.OverflowPercentage, 6);
+            Assert.Equal(text, result.ReachPercentStr);
+        }
+
+        /// <summary>Job 12: the salary password is taken once both entries have four digits, and only when they match.</summary>
+        [Fact]
+        public void Salary_password_setup_refuses_two_different_entries()
+        {
+            var setting = new SettingSalaryPasswordViewModel { Password = "1234", ConfirmPassword = "123" };
+            Assert.False(setting.IsPasswordInputCompleted);
+
+            setting.ConfirmPassword = "1235";
+            Assert.True(setting.IsPasswordInputCompleted);
+            setting.ConfirmCommand.Execute(null);
+            Assert.Equal("两次密码输入不一致，请检查重新输入", setting.ErrorMessage);
+        }
+
+        /// <summary>Job 13: a daily-chemical employee's chosen route comes from the server with the customers on it.</summary>
+        [Fact]
+        public async Task Daily_chemical_route_is_read_with_its_customers()
+        {
+            var sfa = DispatchProxy.Create<ISfaService, RouteServer>();
+            DependencyService.RegisterSingleton(sfa);
+            var routes = new DailyChemicalCheckService();
+
+            RouteServer.Routes = new List<DailyChemicalRouteResDto>();
+            Assert.False(await routes.IsRouteSelectedAsync());
+
+            RouteServer.Routes = new List<DailyChemicalRouteResDto>
+            {
+                new DailyChemicalRouteResDto { Id = 5, Name = "周一线路", Details = new List<RouteDetail> { new RouteDetail { StandardShopID = 11 }, new RouteDetail { StandardShopID = 12 } } }
+            };
+            Assert.True(await routes.IsRouteSelectedAsync());
+            Assert.Equal("周一线路", routes.CurrentVisitRoute.Name);
+            Assert.Equal(new List<long> { 11, 12 }, routes.CurrentVisitRoute.StdCustIds);
+        }
+
+        /// <summary>Job 15: the sales-volume web page switches the native query button on and off.</summary>
+        [Fact]
+        public void Sales_volume_page_lets_the_web_page_disable_the_query()
+        {
+            var page = new SalesVolumeViewModel();
+            page.ChangeQueryEnabled(new Dictionary<string, object> { ["IsEnabled"] = false });
+            Assert.False(page.IsQueryEnabled);
+            page.ChangeQueryEnabled(new Dictionary<string, object> { ["IsEnabled"] = "true" });
+            Assert.False(page.IsQueryEnabled);
+        }
+
+        /// <summary>Job 16: a bill's print data lists the sales, then the set-menu items as gifts at ￥0, then the total.</summary>
+        [Fact]
+        public async Task Bill_print_data_lists_sales_then_gifts()
+        {
+            var bill = new PrintBillDto
+            {
+                BillTypeSubName = "车销",
+                CustomerName = "西街超市",
+                TotalMoeny = "30",
+                Products = new List<PrintProductDto>
+                {
+                    new PrintProductDto { BarCode = "690001", Name = "菜籽油", Quantity = "2", UnitName = "瓶", UnitPrice = "15", SubtotalMoney = "30", OrderItemType = OrderItemType.Bill },
+                    new PrintProductDto { BarCode = "690002", Name = "挂面", Quantity = "1", UnitName = "袋", UnitPrice = "5", SubtotalMoney = "5", OrderItemType = OrderItemType.SetMenu },
+                }
+            };
+
+            var bytes = await bill.GeneratePrintDataAsync("销售订单");
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+            var text = Encoding.GetEncoding("GBK").GetString(bytes);
+
+            Assert.Contains("销售订单(车销)", text);
+            var sale = text.IndexOf("菜籽油", StringComparison.Ordinal);
+            var gifts = text.IndexOf("【赠品】", StringComparison.Ordinal);
+            Assert.True(sale > 0 && gifts > sale);
+            Assert.Contains("挂面\n    1袋  ￥5元  ￥0元", text.Substring(gifts));
+            Assert.Contains("合计：￥30元", text);
+        }
+
+        private class DependencyServiceFactory : IServiceFactory
+        {
+            public TService GetService<TService>() where TService : class => DependencyService.Get<TService>();
+            public TService GetService<TService>(object[] parameters) where TService : class => DependencyService.Get<TService>();
+            public TService GetService<TService>(TService target) where TService : class => target;
+            public TService GetService<TService>(Func<TService> factory) where TService : class => factory();
+        }
+
+        /// <summary>The sales service's answer for the chosen routes; other calls are not made here.</summary>
+        public class RouteServer : DispatchProxy
+        {
+            public static List<DailyChemicalRouteResDto> Routes;
+
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                if (targetMethod.Name == nameof(ISfaService.GetSelectedDailyChemicalRoutesAsync))
+                {
+                    return Task.FromResult(Routes);
+                }
+                throw new NotSupportedException(targetMethod.Name);
+            }
+        }
+    }
+}

@@ -1,0 +1,66 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using LanvoBex.Mobile.Data.Models.Visit;
+using LanvoBex.Mobile.Service.Implements.Local;
+using LanvoBex.Mobile.Stores;
+using LanvoBex.Mobile.Stores.Entity;
+using LanvoBex.Mobile.Stores.Service;
+using Xunit;
+
+namespace CoreTests
+{
+    /// <summary>
+    /// Job 6, visits: signing in at a customer and out again through the visit service the app
+    /// registers (AppVisitService stands on LocalVisitService), over the local store on a temp file.
+    /// </summary>
+    [Collection("LocalStore")]
+    public class VisitsJobTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "visits-tests-" + Guid.NewGuid().ToString("N"));
+
+        public VisitsJobTests()
+        {
+            Directory.CreateDirectory(_folder);
+            Environment.SetEnvironmentVariable("LANVOBEX_APPDATA", _folder);
+            StoreRoom.Init(new Configraution().DBPath(Path.Combine(_folder, "store.db3")).AppScaffold(new Scaffold()));
+        }
+
+        public void Dispose()
+        {
+            StoreRoom.Default.DbContext.CloseAsync().Wait();
+        }
+
+        /// <summary>
+        /// The customer's last visit stays open (no sign-out time) until it is signed out; the
+        /// customer page, the sign-out page and the automatic sign-out read it that way.
+        /// </summary>
+        [Fact]
+        public async Task Visit_at_a_customer_is_open_from_sign_in_until_sign_out()
+        {
+            await StoreRoom.Default.GetService<CustomerService>().CreateAsync(new CustomerEntity { Id = 7, Name = "西街超市" });
+            var visits = new LocalVisitService();
+
+            var signIn = await visits.SignInAsync(new SignInDto { CustId = 7, EmpId = 9, SignInTime = DateTime.Now, SignInKey = "in-1" });
+            var open = await visits.GetLastVisitInfoAsync(9, 7);
+            Assert.Equal(signIn.Id, open.Id);
+            Assert.Null(open.SignOutTime);
+
+            await visits.SignOutAsync(new SignOutDto { MobileVisitSignInId = signIn.Id, CustId = 7, EmpId = 9, SignOutTime = DateTime.Now.AddMinutes(20) });
+            var closed = await visits.GetLastVisitInfoAsync(9, 7);
+            Assert.True(closed.SignOutTime > closed.SignInTime);
+        }
+
+        private class Scaffold : IAppScaffold
+        {
+            public double CalculateDistance(double sourceLat, double sourceLng, double destLat, double destLng) => 0;
+            public long EmpId => 9;
+            public string EmpName => "测试员";
+            public string UserName => "tester";
+            public long UserId => 1;
+            public int BelongType => 1;
+            public long CompanyId => 1;
+            public bool IsAdmin => false;
+        }
+    }
+}
