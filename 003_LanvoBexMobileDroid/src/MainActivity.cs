@@ -4,7 +4,9 @@ using Android.OS;
 using LanvoBex.Mobile.Core;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Services;
+using LanvoBex.Mobile.Core.Services.App;
 using LanvoBex.Mobile.Core.Shared;
+using LanvoBex.Mobile.Droid.ALocation;
 using LanvoBex.Mobile.Droid.Helpers;
 using LanvoBex.Mobile.Droid.Services;
 using LanvoBex.Mobile.Logging;
@@ -45,6 +47,11 @@ namespace LanvoBex.Mobile.Droid
             DependencyService.Register<IToastService, ToastService>();
             DependencyService.Register<ISettingService, SettingService>();
             DependencyService.Register<IMediaHelper, MediaHelper>();
+            WPlatform.Init(new WPlatform.Configraution
+            {
+                LocationFactory = new LocationFactory(),
+                AppServiceFactory = new CrossPlatformAppServiceFactory()
+            });
 
             LoadApplication(new App());
         }

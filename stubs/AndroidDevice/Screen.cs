@@ -107,6 +107,7 @@ namespace AndroidDevice
             {
                 _attached.Add(page);
                 page.IsPlatformEnabled = true;
+                TextRenderer.Attach(page);
                 page.SendAppearing();
                 changed = true;
             }
@@ -300,6 +301,7 @@ namespace AndroidDevice
             {
                 if (!visual.IsVisible) return;
                 visual.IsPlatformEnabled = true;
+                TextRenderer.Attach(visual);
             }
             var gesture = element is View view ? GestureTap(view) : null;
             var tap = gesture ?? inherited;
@@ -783,6 +785,20 @@ namespace AndroidDevice
                 return;
             }
             _activity.OnBackPressed();
+        }
+    }
+
+    /// <summary>The renderer of an element shown on the text screen (the platform's Renderer property).</summary>
+    internal sealed class TextRenderer : Xamarin.Forms.Platform.Android.IVisualElementRenderer
+    {
+        private TextRenderer(VisualElement element) => Element = element;
+
+        public VisualElement Element { get; }
+
+        public static void Attach(VisualElement element)
+        {
+            if (Xamarin.Forms.Platform.Android.Platform.GetRenderer(element) == null)
+                Xamarin.Forms.Platform.Android.Platform.SetRenderer(element, new TextRenderer(element));
         }
     }
 }

@@ -56,6 +56,22 @@ public static class AppEndpoints
             return Db.Json(true);
         });
 
+        // ---- IUserApi: the user's points: the balance (MemberIntegralDto) and the history, newest
+        // first (IntegralHistoryQueryCondition: integralOperationType 1 earned, -1 spent, 0 all)
+        app.MapGet("/mobile/api/sale/integral/member", (HttpContext ctx) =>
+        {
+            var user = ctx.CurrentUser();
+            var history = IntegralHistory(user);
+            var total = history.Where(h => h.L("integral") > 0).Sum(h => h.L("integral"));
+            var spent = -history.Where(h => h.L("integral") < 0).Sum(h => h.L("integral"));
+            return Db.Json(Db.Obj(("id", user.L("id").ToString()), ("memberId", user.L("id").ToString()), ("memberName", user.S("name")),
+                ("memberAccount", user.S("userName")), ("totalIntegral", total), ("consumptionIntegral", spent), ("expireIntegral", 0),
+                ("remainIntegral", total - spent)));
+        });
+        app.MapPost("/mobile/api/sale/integral/_search", async (HttpContext ctx) =>
+            Db.Paged(Db.Page(Db.Where(IntegralHistory(ctx.CurrentUser()), await Db.BodyAsync(ctx.Request))
+                .OrderByDescending(h => h.S("operationTime")).ToList(), ctx.Request)));
+
         // ---- IBaseDataApi: system parameters -> List<Dictionary<string,string>>
         app.MapPost("/mobile/api/basedata/sysparam/query", async (HttpRequest req) => Db.Json(SystemParameters(await Db.BodyAsync(req))));
 
@@ -147,6 +163,17 @@ public static class AppEndpoints
         Agreement(identity) is { } a ? Db.Text($"{BaseUrl(req)}/files/agreements/{a.S("identity")}.pdf") : Db.Error(400, "InvalidAgreement", "协议不存在");
 
     // ---- notices, parameters -------------------------------------------------------------
+
+    /// <summary>The user's point changes (seed "integralHistory"), as IntegralHistoryQueryResultDto.</summary>
+    static List<JsonObject> IntegralHistory(JsonObject user) =>
+        Db.List("integralHistory").Rows().Where(h => h.L("memberId") == user.L("id")).Select(h =>
+        {
+            var row = h.Clone();
+            row["integralOperationType"] = h.L("integral") >= 0 ? 1 : -1;
+            row["operationType"] = row["integralOperationType"]!.DeepClone();
+            row["memberName"] = user.S("name");
+            return row;
+        }).ToList();
 
     static async Task<IResult> Notices(HttpRequest req)
     {

@@ -10,7 +10,8 @@ namespace Plugin.Permissions.Abstractions
     {
         Unknown,
         Camera,
-        Storage
+        Storage,
+        Microphone
     }
 
     public enum PermissionStatus

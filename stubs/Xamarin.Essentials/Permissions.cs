@@ -64,5 +64,9 @@ namespace Xamarin.Essentials
         public class LocationWhenInUse : BasePlatformPermission
         {
         }
+
+        public class Microphone : BasePlatformPermission
+        {
+        }
     }
 }

@@ -184,7 +184,7 @@ namespace LanvoBex.Mobile.Droid.ALocation
         internal async void Result(AMapLocation location)
         {
             var info = new AMapLocationInfo();
-            await info.ApplyFromNativeLocationAsync(location);
+            await info.ApplyFromNativeLocationAsync(location, _option?.IsNeedAddress ?? false);
             LocationResult(info);
         }
 

@@ -39,7 +39,7 @@ namespace LanvoBex.Mobile.Droid.Extension
             }
             // A null location only sets the error code; all other fields keep their previous
             // values.
-            locationInfo.ErrorCode = LocationErrorCode.GetAMapLocationFailure;    
+            locationInfo.ErrorCode = LocationErrorCode.NativeLocationNull;    
         }
 
         private static LocationErrorCode ConvertErrorCodeWithNativeErrorCode(Com.Amap.Api.Location.AMapLocation nativeLocation)
@@ -49,8 +49,8 @@ namespace LanvoBex.Mobile.Droid.Extension
             return nativeLocation.ErrorCode switch
             {
                 0 => LocationErrorCode.Success,
-                4 => LocationErrorCode.LocationPermissionDidNotAllow,
-                _ => LocationErrorCode.UnknownError
+                4 => LocationErrorCode.OtherError,
+                _ => LocationErrorCode.OtherError
             };
         }
 
@@ -65,7 +65,7 @@ namespace LanvoBex.Mobile.Droid.Extension
                 Province = self.Province,
                 City = self.City,
                 District = self.District,
-                ErrorCode = SearchErrorCode.GotLocationSuccessful
+                ErrorCode = SearchErrorCode.Success
             };
         }
 
@@ -74,8 +74,8 @@ namespace LanvoBex.Mobile.Droid.Extension
             // Same mapping as location errors: 0 success, 4 permission, anything else Unknown.
             return exception.ErrorCode switch
             {
-                0 => SearchErrorCode.GotLocationSuccessful,
-                4 => SearchErrorCode.PermissionDidNotAllow,
+                0 => SearchErrorCode.Success,
+                4 => SearchErrorCode.Unknown,
                 _ => SearchErrorCode.Unknown
             };
         }

@@ -2,7 +2,6 @@ using Android.Content;
 using Android.Locations;
 using Com.Amap.Api.Location;
 using Android.OS;
-using LanvoBex.Mobile.Core.Extension;
 using LanvoBex.Mobile.Core.ALocation;
 using LanvoBex.Mobile.Core.Models.Map;
 using System;
@@ -31,8 +30,8 @@ namespace LanvoBex.Mobile.Droid.Extension
         {
             return mode switch
             {
-                LocationMode.BatterySaving => AMapLocationClientOption.AMapLocationMode.BatterySaving,
-                LocationMode.DeviceSensors => AMapLocationClientOption.AMapLocationMode.DeviceSensors,
+                LocationMode.LowPower => AMapLocationClientOption.AMapLocationMode.BatterySaving,
+                LocationMode.Normal => AMapLocationClientOption.AMapLocationMode.DeviceSensors,
                 _ => AMapLocationClientOption.AMapLocationMode.HightAccuracy,
             };
         }
@@ -42,5 +41,22 @@ namespace LanvoBex.Mobile.Droid.Extension
         /// </summary>
         private static readonly TimeSpan DefaultTimeout = TimeSpan.FromSeconds(10);
         private static readonly TimeSpan DefaultInterval = TimeSpan.FromSeconds(10);
+
+        /// <summary>
+        /// The AMap client option for the app's location option; an option without an interval
+        /// uses the default.
+        /// </summary>
+        public static AMapLocationClientOption ToNative(this LocationOption option)
+        {
+            return new AMapLocationClientOption
+            {
+                LocationMode = option.Mode.ConvertMode(),
+                OnceLocation = option.IsLocationOnce,
+                Interval = (long)(option.Interval ?? DefaultInterval).TotalMilliseconds,
+                NeedAddress = option.IsNeedAddress,
+                LocationCacheEnable = option.UseCache,
+                HttpTimeOut = (long)DefaultTimeout.TotalMilliseconds
+            };
+        }
     }
 }

@@ -20,8 +20,8 @@ namespace LanvoBex.Mobile.Core.Controls
 
     /// <summary>
     /// A content area (FillContent) with a floating action button above its lower right corner. The
-    /// button runs the only menu entry at once, or lets the user pick one of several; without
-    /// entries it is hidden.
+    /// button lets the user pick one of the menu entries, or runs the only entry at once when
+    /// HideMenusWhenSingle is set; without entries it is hidden.
     /// </summary>
     public class FloatingActionLayout : ContentView
     {
@@ -36,6 +36,8 @@ namespace LanvoBex.Mobile.Core.Controls
 
         public static readonly BindableProperty MenusProperty = BindableProperty.Create(nameof(Menus), typeof(ObservableCollection<MenuItem>), typeof(FloatingActionLayout), null,
             propertyChanged: (bindable, oldValue, newValue) => ((FloatingActionLayout)bindable).UpdateFab());
+
+        public static readonly BindableProperty HideMenusWhenSingleProperty = BindableProperty.Create(nameof(HideMenusWhenSingle), typeof(bool), typeof(FloatingActionLayout), false);
 
         private readonly Grid _root;
         private readonly Button _fab;
@@ -78,6 +80,12 @@ namespace LanvoBex.Mobile.Core.Controls
             set => SetValue(FabTextProperty, value);
         }
 
+        public bool HideMenusWhenSingle
+        {
+            get => (bool)GetValue(HideMenusWhenSingleProperty);
+            set => SetValue(HideMenusWhenSingleProperty, value);
+        }
+
         public ObservableCollection<MenuItem> Menus
         {
             get => (ObservableCollection<MenuItem>)GetValue(MenusProperty);
@@ -111,7 +119,7 @@ namespace LanvoBex.Mobile.Core.Controls
             }
 
             var menu = menus[0];
-            if (menus.Count > 1)
+            if (menus.Count > 1 || !HideMenusWhenSingle)
             {
                 var page = Application.Current?.MainPage;
                 if (page == null)

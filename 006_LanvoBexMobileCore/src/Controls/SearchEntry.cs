@@ -64,6 +64,9 @@ namespace LanvoBex.Mobile.Core.Controls
         /// <summary>Raised when the clear button empties the text.</summary>
         public event EventHandler TextCleared;
 
+        /// <summary>Raised when a search is asked for (the search key or button), with the text and type.</summary>
+        public event EventHandler<SearchArg> Searched;
+
         public SearchEntry()
         {
             _entry = new Entry
@@ -188,6 +191,7 @@ namespace LanvoBex.Mobile.Core.Controls
             {
                 SearchCommand.Execute(arg);
             }
+            Searched?.Invoke(this, arg);
         }
 
         private void OnTextChanged(string oldValue, string newValue)

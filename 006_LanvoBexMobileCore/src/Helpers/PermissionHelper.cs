@@ -118,6 +118,35 @@ namespace LanvoBex.Mobile.Core.Helpers
         }
 
         /// <summary>
+        /// 检测录音权限
+        /// </summary>
+        /// <param name="sendRequest">是否发送授权请求</param>
+        /// <param name="gotoSettingIfNeverShow">从未授权情况获取重新提醒在设置页面设置权限</param>
+        public static async Task<bool> CheckAudioRecordPermission(bool sendRequest = true, bool gotoSettingIfNeverShow = false)
+        {
+            if (await Xamarin.Essentials.Permissions.CheckStatusAsync<Xamarin.Essentials.Permissions.Microphone>() !=
+                PermissionStatus.Granted)
+            {
+                if (sendRequest)
+                {
+                    await Xamarin.Essentials.Permissions.RequestAsync<Xamarin.Essentials.Permissions.Microphone>();
+                    if (await CheckAudioRecordPermission(false, false))
+                        return true;
+
+                    if (gotoSettingIfNeverShow &&
+                        !await CrossPermissions.Current.ShouldShowRequestPermissionRationaleAsync(Permission.Microphone))
+                    {
+                        return await AlertPermissionDialog(() => CheckAudioRecordPermission(false, false));
+                    }
+                }
+
+                return false;
+            }
+
+            return true;
+        }
+
+        /// <summary>
         /// 检测存储权限
         /// </summary>
         /// <param name="sendRequest">是否发送授权请求</param>

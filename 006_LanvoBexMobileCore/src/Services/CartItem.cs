@@ -107,6 +107,21 @@ namespace LanvoBex.Mobile.Core.Services
 
         public bool IsNonePickPurchase { get; set; }
 
+        /// <summary>
+        /// The customer's purchase price before a purchase order fixes one; an auto-match that
+        /// finds no order falls back to it.
+        /// </summary>
+        public decimal UnlockPurchasePrice { get; set; }
+
+        /// <summary>The purchase order an automatic match picked (0 when none).</summary>
+        public long AutoMatchPurchaseOrderId { get; set; }
+
+        /// <summary>Minimum units per purchase unit (1 when the line has no purchase unit).</summary>
+        public decimal PurchaseUnitFactor { get; set; } = 1m;
+
+        /// <summary>The id of the product's minimum unit (0 when it has none).</summary>
+        public long MinUnitId => _units.FirstOrDefault(unit => unit.UnitType == UnitTypeEnum.MinUnit)?.UnitId ?? 0;
+
         public List<ProductBatch> Batches { get; set; } = new List<ProductBatch>();
 
         /// <summary>The lot used when no lot is chosen.</summary>

@@ -234,6 +234,16 @@ namespace LanvoBex.Mobile.Core.Services
         /// </summary>
         public static bool IsBussinessDistributor => BelongType == 2;
 
+        const string CompositeFurNetKey = "Profile.IsCompositeFurNet";
+
+        /// <summary>
+        /// Whether the user's region runs the composite store network, as last fetched (false
+        /// until it is saved as true).
+        /// </summary>
+        public static bool IsCompositeFurNetExists => Preferences.Get(CompositeFurNetKey, false);
+
+        public static void SaveIsCompositeFurNet(bool isCompositeFurNet) => Preferences.Set(CompositeFurNetKey, isCompositeFurNet);
+
         /// <summary>
         /// 是否是经销商员工
         /// </summary>

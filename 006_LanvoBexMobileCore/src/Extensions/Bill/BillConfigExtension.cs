@@ -186,5 +186,41 @@ namespace LanvoBex.Mobile.Core.Extensions.Bill
             }
             return config;
         }
+
+        /// <summary>
+        /// The bill's customer, distributor and product limits as the web product list takes
+        /// them.
+        /// </summary>
+        public static LanvoBex.Mobile.Data.Web.ProductOptParam ToOptParam(this BillConfig config)
+        {
+            return new LanvoBex.Mobile.Data.Web.ProductOptParam
+            {
+                CompanyId = config.CompanyId,
+                CustomerId = config.CustomerId,
+                DistributorId = config.DistributorId,
+                BusinessLineId = config.BussinessLineId,
+                ChannelTypeId = config.ChannelTypeId,
+                CustTypeId = config.CustTypeId,
+                StandardMarketId = config.StandardMarketId,
+                RegionTypeId = config.RegionType,
+                UserId = Services.PreferenceService.UserId,
+                BranchId = config.BranchId,
+                BarCode = config.BarCode,
+            };
+        }
+
+        /// <summary>
+        /// Takes the delivery, address and contact the AI order was saved with.
+        /// </summary>
+        public static void ApplyFromAiSaveDto(this BillConfig config, LanvoBex.Mobile.Data.Web.Request.AiOrderSaveBillReqDto dto)
+        {
+            if (dto == null) return;
+            config.DeliveryType = dto.DeliveryType;
+            config.DeliveryTypeName = dto.DeliveryTypeName;
+            config.Address = dto.AddressName;
+            config.ContactId = dto.ContactId;
+            config.Contact = dto.Contactor;
+            config.PhoneNumber = dto.ContactTel;
+        }
     }
 }

@@ -100,6 +100,29 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
         public bool IsBatch { get; set; }
 
         public SedoOrderPriority? Priority { get; set; }
+
+        /// <summary>
+        /// The customer's type, standard market and region type, which limit the products a
+        /// distributing store may order.
+        /// </summary>
+        public long? CustTypeId { get; set; }
+
+        public long? StandardMarketId { get; set; }
+
+        public string RegionType { get; set; }
+
+        /// <summary>
+        /// Purchase orders are picked first in first out / the matched purchase order's price is
+        /// locked.
+        /// </summary>
+        public bool IsPurchaseFifo { get; set; }
+
+        public bool IsForceLockPriceOrder { get; set; }
+
+        /// <summary>
+        /// The bill is ordered from an incentive (motivation) activity.
+        /// </summary>
+        public bool IsFromMotivation { get; set; }
         /// <summary>
         /// 额外信息
         /// </summary>
@@ -149,6 +172,12 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
             BarCode = config.BarCode;
             IsBatch= config.IsBatch;
             SedoExtDto= config.SedoExtDto;
+            CustTypeId = config.CustTypeId;
+            StandardMarketId = config.StandardMarketId;
+            RegionType = config.RegionType;
+            IsPurchaseFifo = config.IsPurchaseFifo;
+            IsForceLockPriceOrder = config.IsForceLockPriceOrder;
+            IsFromMotivation = config.IsFromMotivation;
         }
     }
 }

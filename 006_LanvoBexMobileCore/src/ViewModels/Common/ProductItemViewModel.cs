@@ -104,6 +104,31 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
             InitAsync(dto.Id, dto);
         }
 
+        /// <summary>
+        /// 构造网页商品列表的商品（由单据配置代替列表页）
+        /// </summary>
+        public ProductItemViewModel(BillConfig billConfig, ProductDto dto, OrderItemType orderItemType) : this(billConfig.OrderType, orderItemType)
+        {
+            IsListItem = true;
+            _customerId = billConfig.CustomerId;
+            _distributorId = billConfig.DistributorId;
+            _companyId = billConfig.CompanyId;
+            _branchId = billConfig.BranchId;
+            IsFromBill = billConfig.BillId is not null && billConfig.BillId != 0;
+            BillId = billConfig.BillId;
+            IsSaleReturn = billConfig.IsSalesReturn;
+            IsDistributorBatch = billConfig.IsBatch;
+            ChannelTypeId = billConfig.ChannelTypeId;
+            BusinessLine = billConfig.BusinessLine;
+
+            InitAsync(dto.Id, dto);
+        }
+
+        /// <summary>
+        /// Told when the batches picked for the product were submitted (true).
+        /// </summary>
+        public Action<bool> BatchUpdated { get; set; }
+
 
 
         public ProductItemViewModel Clone()

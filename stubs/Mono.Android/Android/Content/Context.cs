@@ -55,7 +55,13 @@ namespace Android.Content
             return new Java.IO.File(path);
         }
 
+        public const string LocationService = "location";
+
         public virtual Context ApplicationContext => Android.App.Application.Context;
+
+        /// <summary>A system service by name (the location service), or null.</summary>
+        public virtual Java.Lang.Object GetSystemService(string name) =>
+            name == LocationService ? Android.Locations.LocationManager.Instance : null;
 
         public virtual Resources Resources => Resources.System;
 

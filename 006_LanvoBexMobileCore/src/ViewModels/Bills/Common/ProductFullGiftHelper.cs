@@ -33,6 +33,14 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.Common
         }
 
         /// <summary>
+        /// CacheOnly reads only what is cached already and fetches nothing.
+        /// </summary>
+        public Task RequestFullGiftAsync(PurchaseGiftRequestDto request, CacheMode cacheMode)
+        {
+            return cacheMode == CacheMode.CacheOnly ? Task.CompletedTask : RequestFullGiftAsync(request);
+        }
+
+        /// <summary>
         /// 拉取数据
         /// </summary>
         async Task FetchFullGiftAsync(PurchaseGiftRequestDto request, int pageNumber = 1)
@@ -181,6 +189,26 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.Common
         }
 
         /// <summary>
+        /// 是否满减
+        /// </summary>
+        public bool IsFullReduction(long companyId, long distributorId, long customerId, long productId)
+        {
+            return PurchaseGift(companyId, distributorId, customerId, productId)?.IsFullReduction ?? false;
+        }
+
+        /// <summary>
+        /// 产品的促销（赠品、特价、满减）；未缓存时为 null
+        /// </summary>
+        public PurchaseGiftDto PurchaseGift(long companyId, long distributorId, long customerId, long productId)
+        {
+            if (!_dictionary.TryGetValue(Extension.Key(companyId, distributorId, customerId), out var dictionary))
+            {
+                return null;
+            }
+            return dictionary.TryGetValue(productId, out var model) ? model : null;
+        }
+
+        /// <summary>
         /// 关联的促销活动
         /// </summary>
         public List<long> PromotionIds(long companyId, long distributorId, long customerId, long productId)
@@ -246,5 +274,13 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.Common
         private static Lazy<ProductFullGiftHelper> _helperLazy = new Lazy<ProductFullGiftHelper>(() => new ProductFullGiftHelper(), true);
 
         #endregion
+    }
+
+    /// <summary>
+    /// Where the promotion lookups may take their data from.
+    /// </summary>
+    public enum CacheMode
+    {
+        CacheOnly,
     }
 }

@@ -25,6 +25,14 @@ public class ProductModifyViewModel : ProductModifyBaseViewModel
         IsOpenPurchaseOrder = true;
     }
 
+    /// <summary>
+    /// Opened from a product's detail page: the product, customer and bill come from the argument.
+    /// </summary>
+    public ProductModifyViewModel(ProductArgument arg) : base(arg)
+    {
+        IsOpenPurchaseOrder = true;
+    }
+
     public bool IsPurchaseGift
     {
         get => _isPurchaseGift;

@@ -421,7 +421,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.VirtualOrder
                 Item.SelectCommand.Execute(null);
             }
 
-            var popup = new ProductModifyPage(subSidiaryCustId: 0L, productId: Id, mainProductId: 0L, goodsBindId: 0L, customerId: 0L, orderType: OrderTypeEnum.SubsidiaryOrder, OrderItemType, BusinessLine);
+            var popup = new ProductModifyPage(customerId: 0L, productId: Id, distributorId: 0L, companyId: 0L, branchId: 0L, orderType: OrderTypeEnum.SubsidiaryOrder, OrderItemType, BusinessLine);
             popup.Submitted += (sender, args) =>
             {
                 // A submit keeps the selection, so closing the popup afterwards must not toggle it

@@ -74,6 +74,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Product.Batch
              * 2. 可使用 IMessagingCenter 实现反馈，但为求简单而直接使用数据传递。
              */
             _originalItemViewModel.CartItem = ItemModel.CartItem;
+            _originalItemViewModel.BatchUpdated?.Invoke(true);
 
             // Re-activates the active batch at its index in the original item so its view shows
             // the new cart state.

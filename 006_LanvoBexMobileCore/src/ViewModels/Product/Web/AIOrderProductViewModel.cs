@@ -250,7 +250,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Product.Web
                 }
 
                 // 批量添加
-                CartService.Current.AddOrUpdateItems(cartItems, BillConfig.CustomerId, BillConfig.DistributorId, _orderItemType, BillConfig.ChannelTypeId, BillConfig.BranchId, BillConfig.CompanyId);
+                CartService.Current.AddOrUpdateItems(cartItems, BillConfig.CustomerId, BillConfig.DistributorId, _orderItemType, BillConfig.ChannelTypeId, BillConfig.BranchId, BillConfig.CompanyId, true);
                 // The follow-up adjustments are not awaited; navigation below can happen before
                 // bind rules, promotions or purchase clients are applied.
                 AmendCartItemsFromAiOrderAsync(cartItems).FireAndForget();
@@ -273,8 +273,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Product.Web
                     BillConfig.OrderType,
                     BillConfig.BusinessLine,
                     BillConfig.SaleType,
-                    BillConfig.BillType,
-                    BillConfig.CompanyBranchId
+                    BillConfig.BillType
                 ).IgnoreExceptionAsync();
 
 
@@ -408,7 +407,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Product.Web
                     // 在主线程更新购物车中 ToB 商品的采购客户与价格
                     Device.BeginInvokeOnMainThread(() =>
                     {
-                        CartService.Current.AddOrUpdateItems(isToBCartItems, BillConfig.CustomerId, BillConfig.DistributorId, _orderItemType, BillConfig.ChannelTypeId, BillConfig.BranchId, BillConfig.CompanyId);
+                        CartService.Current.AddOrUpdateItems(isToBCartItems, BillConfig.CustomerId, BillConfig.DistributorId, _orderItemType, BillConfig.ChannelTypeId, BillConfig.BranchId, BillConfig.CompanyId, true);
                     });
                 }
 

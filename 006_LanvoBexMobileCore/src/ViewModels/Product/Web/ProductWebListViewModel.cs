@@ -120,7 +120,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Product.Web
         [JsInterface]
         public async Task<List<FirstLevelCategoryDto>> GetProductCategories([JsParam] ProductLineQueryCondition condition)
         {
-            var categoryTask = _productService.GetProductExtLineAsync(condition);
+            var categoryTask = _productService.GetProductExtLinesAsync(condition);
 
             // Only reads the promotion cache, and the result is not awaited. Category loading
             // never waits on the network for promotions.
@@ -739,7 +739,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Product.Web
             page.SetProductInfo(dto.ProductId,
                 dto.MinFactor <= 0 ? 1 : dto.MinFactor,
                 dto.BaseUnitName, 0,
-                dto.MinUnitName, 0);
+                0);
 
             page.SelectCallback = (DataPickResult result) =>
             {
@@ -820,15 +820,15 @@ namespace LanvoBex.Mobile.Core.ViewModels.Product.Web
             //b.如果【客户】的“条码仓营销中心”有值，且【客户类型】 在【20003门店(客户类型配置)】中存在，且当前APP大区包含【客户】的“条码仓营销中心”，则控制开启。
             //c.如果【客户】的“条码仓营销中心”有值，且【客户类型】 在【20003门店(客户类型配置)】中存在，且当前APP大区不包含【客户】的“条码仓营销中心”，则放开控制。
             //d.如果【客户】的“条码仓营销中心”有值，且【客户类型】 不在【20003门店(客户类型配置)】中存在，则放开控制。
-            var compositeEnabled = await BranchHelper.CheckBranchIsCompositeAsync(BillConfig.BranchId).IgnoreExceptionAsync();// 检测当前大区是否为
+            var compositeEnabled = await GetService<IBaseDataService>().CheckBranchIsCompositeAsync(BillConfig.BranchId).IgnoreExceptionAsync();// 检测当前大区是否为
    
             // The stock-distribution control is on only when the branch is composite, the customer
             // type is in the listed store types, the channel is 1, the user is a business
             // distributor, and a standard market is set.
             var ret = compositeEnabled &&
-                      BillConfig.CustTypeId?.ToString() is CpCustomerType.A or CpCustomerType.B or CpCustomerType.C
-                          or CpCustomerType.L or CpCustomerType.WholeSaleInner or CpCustomerType.GrainOilShop or
-                          CpCustomerType.FreshShop or CpCustomerType.ConvenienceShop or CpCustomerType.FarmersMarket
+                      new string[] { CpCustomerType.A, CpCustomerType.B, CpCustomerType.C,
+                          CpCustomerType.L, CpCustomerType.WholeSaleInner, CpCustomerType.GrainOilShop,
+                          CpCustomerType.FreshShop, CpCustomerType.ConvenienceShop, CpCustomerType.FarmersMarket }.Contains(BillConfig.CustTypeId?.ToString())
                       && BillConfig.ChannelTypeId == 1
                       && PreferenceService.IsBussinessDistributor
                       && BillConfig.StandardMarketId > 0;
@@ -917,9 +917,13 @@ namespace LanvoBex.Mobile.Core.ViewModels.Product.Web
         [JsInterface]
         public Task OpenSelectedPage()
         {
-            return NavigationHelper.PushPopupAsync(new SelectedProductsList(_orderItemType, false, BillConfig,
-                arg =>
+            // The list reports only that products were removed; which ones follows from the cart.
+            var before = CartService.Current.Items.Where(item => item.ItemType == _orderItemType).Select(item => item.ProductId).Distinct().ToList();
+            return NavigationHelper.PushPopupAsync(new SelectedProductsList(_orderItemType, false,
+                () =>
                 {
+                    var left = CartService.Current.Items.Where(item => item.ItemType == _orderItemType).Select(item => item.ProductId).ToList();
+                    var arg = (ProductIds: before.Except(left).ToList(), RemoveAll: left.Count == 0);
                     var idString = arg.ProductIds?.Select(id => id.ToString());
                     // The page removes products by id, so an empty JSON array is sent instead of
                     // null.
@@ -1057,7 +1061,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Product.Web
                     .Take(3)
                     .Select(t => new ProductHistoryPriceItemModel(t.BillCreateTime, t.Price, t.Unit)).ToList();
 
-                await NavigationHelper.PushPopupAsync(() => new ProductHistoryPricePopup(items));
+                await NavigationHelper.PushPopupAsync(new ProductHistoryPricePopup(items));
             }
             catch (Exception e)
             {

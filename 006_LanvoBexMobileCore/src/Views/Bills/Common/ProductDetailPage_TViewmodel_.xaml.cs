@@ -25,6 +25,18 @@ namespace LanvoBex.Mobile.Core.Views.Bills.Common
             action?.Invoke((TViewmodel)this.BindingContext);
         }
 
+        /// <summary>
+        /// Called when the page closes, so the caller reads the product's cart line again (none
+        /// when it was not bought).
+        /// </summary>
+        public Action<bool> BuyCallback { get; set; }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            BuyCallback?.Invoke(true);
+        }
+
         private TViewmodel CreateViewModel()
         {
             // Looks up a parameterless constructor, public or non-public, so view models with

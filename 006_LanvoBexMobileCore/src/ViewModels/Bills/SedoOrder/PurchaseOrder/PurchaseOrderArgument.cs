@@ -31,6 +31,16 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder.PurchaseOrder
         public BusinessLineEnum BusinessLine { get; set; }
 
         /// <summary>
+        /// Purchase orders first in first out, the order's price locked, and the order an
+        /// automatic match already picked, as the web product list asks for them.
+        /// </summary>
+        public bool IsFifo { get; set; }
+
+        public bool IsForceLockPriceOrder { get; set; }
+
+        public long AutoMatchId { get; set; }
+
+        /// <summary>
         /// Built once on first read and cached, so setting ProdId, Qty or the other inputs
         /// afterwards does not change the returned query.
         /// </summary>

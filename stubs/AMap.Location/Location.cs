@@ -1,0 +1,151 @@
+// Stand-in for the AMap location SDK (Com.Amap.Api.Location): a client that reports the device's position to its
+// listener on the main thread, once or every Interval milliseconds until stopped. The position is the device's
+// (LANVOBEX_LOCATION "lat,lng", else the same default as Xamarin.Essentials' Geolocation stand-in); this device has
+// no address lookup, so the address fields stay empty.
+using System;
+using System.Globalization;
+using Android.Content;
+using Android.OS;
+
+namespace Com.Amap.Api.Location
+{
+    public interface IAMapLocationListener
+    {
+        void OnLocationChanged(AMapLocation location);
+    }
+
+    public class AMapLocation : Java.Lang.Object
+    {
+        public double Latitude { get; set; }
+        public double Longitude { get; set; }
+        public string Province { get; set; } = "";
+        public string City { get; set; } = "";
+        public string District { get; set; } = "";
+        public string Street { get; set; } = "";
+        public string StreetNum { get; set; } = "";
+        public string Address { get; set; } = "";
+        public string PoiName { get; set; } = "";
+        /// <summary>0 on success.</summary>
+        public int ErrorCode { get; set; }
+        public string ErrorInfo { get; set; } = "success";
+        public string LocationDetail { get; set; } = "";
+        public long Time { get; set; }
+    }
+
+    public class AMapLocationClientOption : Java.Lang.Object
+    {
+        public enum AMapLocationMode
+        {
+            BatterySaving,
+            DeviceSensors,
+            HightAccuracy
+        }
+
+        public enum AMapLocationPurpose
+        {
+            SignIn,
+            Sport,
+            Transport
+        }
+
+        public AMapLocationMode LocationMode { get; set; } = AMapLocationMode.HightAccuracy;
+        public AMapLocationPurpose? LocationPurpose { get; set; }
+        public bool OnceLocation { get; set; }
+        /// <summary>Milliseconds between two positions when not once.</summary>
+        public long Interval { get; set; } = 2000;
+        public bool NeedAddress { get; set; } = true;
+        public bool LocationCacheEnable { get; set; } = true;
+        public long HttpTimeOut { get; set; } = 30000;
+    }
+
+    public class AMapLocationClient : Java.Lang.Object
+    {
+        private const double DefaultLatitude = 31.2304, DefaultLongitude = 121.4737;
+        private readonly Handler _handler = new Handler(Looper.MainLooper);
+        private IAMapLocationListener _listener;
+        private AMapLocationClientOption _option = new AMapLocationClientOption();
+        private bool _started;
+        private bool _destroyed;
+
+        public AMapLocationClient(Context context)
+        {
+        }
+
+        public void SetLocationListener(IAMapLocationListener listener) => _listener = listener;
+
+        public void SetLocationOption(AMapLocationClientOption option) => _option = option ?? new AMapLocationClientOption();
+
+        public bool IsStarted => _started;
+
+        public void StartLocation()
+        {
+            if (_destroyed || _started) return;
+            _started = true;
+            _handler.Post(Report);
+        }
+
+        public void StopLocation()
+        {
+            _started = false;
+            _handler.RemoveCallbacks(Report);
+        }
+
+        public void OnDestroy()
+        {
+            StopLocation();
+            _destroyed = true;
+            _listener = null;
+        }
+
+        private void Report()
+        {
+            if (!_started) return;
+            var (lat, lng) = Position();
+            _listener?.OnLocationChanged(new AMapLocation
+            {
+                Latitude = lat,
+                Longitude = lng,
+                Time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()
+            });
+            if (_option.OnceLocation) _started = false;
+            else _handler.PostDelayed(Report, Math.Max(1000, _option.Interval));
+        }
+
+        private static (double, double) Position()
+        {
+            var setting = System.Environment.GetEnvironmentVariable("LANVOBEX_LOCATION");
+            var parts = (setting ?? "").Split(',');
+            if (parts.Length == 2 &&
+                double.TryParse(parts[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out var lat) &&
+                double.TryParse(parts[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out var lng))
+                return (lat, lng);
+            return (DefaultLatitude, DefaultLongitude);
+        }
+    }
+}
+
+namespace Com.Amap.Api.Services.Geocoder
+{
+    /// <summary>The address of a position as the AMap geocoder gives it.</summary>
+    public class RegeocodeAddress : Java.Lang.Object
+    {
+        public string FormatAddress { get; set; }
+        public string Province { get; set; }
+        public string City { get; set; }
+        public string District { get; set; }
+    }
+}
+
+namespace Com.Amap.Api.Services.Core
+{
+    /// <summary>An AMap search failure with its error code.</summary>
+    public class AMapException : Exception
+    {
+        public AMapException(string message, int errorCode) : base(message)
+        {
+            ErrorCode = errorCode;
+        }
+
+        public int ErrorCode { get; }
+    }
+}

@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using Acr.UserDialogs;
+using LanvoBex.Mobile.Core.Services;
+using LanvoBex.Mobile.Core.ViewModels.Purchase;
+using LanvoBex.Mobile.Data.Models.Sedo;
+using LanvoBex.Mobile.Core;
+using Xamarin.CommunityToolkit.ObjectModel;
+using Xamarin.Forms;
+using Xunit;
+
+namespace CoreTests
+{
+    /// <summary>
+    /// Job 7, creating a sale order: the cart that the product list fills and the confirm screen
+    /// reads, and the checks the confirm screen runs before it submits.
+    /// </summary>
+    [Collection("XamarinForms")]
+    public class SalesJobTests
+    {
+        static SalesJobTests()
+        {
+            // As the device does: a main thread running Android's looper, then the platform's Forms.Init.
+            if (Android.OS.Looper.MainLooper == null)
+            {
+                var prepared = new ManualResetEventSlim();
+                new Thread(() => { Android.OS.Looper.PrepareMainLooper(); prepared.Set(); Android.OS.Looper.Loop(); }) { IsBackground = true }.Start();
+                prepared.Wait();
+            }
+            Xamarin.Forms.Forms.Init(null, null);
+            DependencyService.RegisterSingleton<IServiceFactory>(new DependencyServiceFactory());
+        }
+
+        private static CartItem Line(long productId, OrderItemType itemType, params (string Unit, decimal Quantity, decimal Price, decimal Discounts)[] units)
+        {
+            var item = new CartItem { ProductId = productId, ProductName = "菜籽油", ItemType = itemType, WarehouseId = 7 };
+            var unitId = 1;
+            foreach (var (unit, quantity, price, discounts) in units)
+            {
+                item[unitId] = new CartItemUnit { UnitId = unitId++, UnitName = unit, Quantity = quantity, Price = price, Discounts = discounts };
+            }
+            return item;
+        }
+
+        /// <summary>
+        /// The cart keeps one line per product and item type (a gift line beside the sold one), a
+        /// line added again replaces the old one, and the totals sum price × quantity less the
+        /// discount of every unit.
+        /// </summary>
+        [Fact]
+        public void Cart_totals_sum_every_unit_and_keep_gift_lines_apart()
+        {
+            var cart = new CartService();
+            var changes = new List<CartItemChangeType>();
+            cart.ItemsChanged += (_, args) => changes.Add(args.ChangeType);
+
+            cart.AddOrUpdateItem(Line(1, OrderItemType.Bill, ("箱", 2, 10, 5), ("瓶", 3, 2, 0)), customerId: 3, distributorId: 4);
+            cart.AddOrUpdateItem(Line(1, OrderItemType.Gift, ("瓶", 1, 0, 0)), customerId: 3, distributorId: 4);
+            Assert.Equal(2, cart.Count);
+            Assert.Equal(21m, cart.TotalPrice);
+            Assert.Equal(5m, cart.Find(1, OrderItemType.Bill, default).TotalQuantity);
+
+            cart.AddOrUpdateItem(Line(1, OrderItemType.Bill, ("箱", 1, 10, 0)), customerId: 3, distributorId: 4);
+            Assert.Equal(2, cart.Count);
+            Assert.Equal(10m, cart.TotalPrice);
+            Assert.Equal(new[] { CartItemChangeType.Added, CartItemChangeType.Added, CartItemChangeType.Modified }, changes);
+        }
+
+        /// <summary>
+        /// The confirm screen refuses an empty cart and a line whose unit has a quantity but no
+        /// price; its order discount never exceeds the goods total.
+        /// </summary>
+        [Fact]
+        public async Task Confirming_an_order_needs_products_with_priced_units()
+        {
+            var dialogs = DispatchProxy.Create<IUserDialogs, DialogRecorder>();
+            UserDialogs.Instance = dialogs;
+            try
+            {
+                CartService.Current.Reset();
+                var confirm = new FbSubmitConfirmViewModel(false);
+
+                await ((AsyncCommand)confirm.SubmitCommand).ExecuteAsync();
+                Assert.Equal("请选择要下单的产品", DialogRecorder.Messages[^1]);
+
+                CartService.Current.AddOrUpdateItem(Line(1, OrderItemType.Sales, ("箱", 1, 10, 0), ("瓶", 2, 0, 0)));
+                await ((AsyncCommand)confirm.SubmitCommand).ExecuteAsync();
+                Assert.Equal("验证时发现以下产品错误:菜籽油:单位：瓶没有填写价格，请输入\n", DialogRecorder.Messages[^1]);
+
+                confirm.Discounts = 100;
+                Assert.Equal(10m, confirm.Discounts);
+                Assert.Equal(0m, confirm.TotalAmount);
+            }
+            finally
+            {
+                CartService.Current.Reset();
+                UserDialogs.Instance = null;
+            }
+        }
+
+        /// <summary>Records the messages that the screens show, and answers every dialog.</summary>
+        public class DialogRecorder : DispatchProxy
+        {
+            public static readonly List<string> Messages = new List<string>();
+
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                if (targetMethod.Name.StartsWith("Alert") && args[0] is string message)
+                {
+                    Messages.Add(message);
+                }
+                if (targetMethod.ReturnType == typeof(Task)) return Task.CompletedTask;
+                if (targetMethod.ReturnType == typeof(Task<bool>)) return Task.FromResult(true);
+                return null;
+            }
+        }
+
+        private class DependencyServiceFactory : IServiceFactory
+        {
+            public TService GetService<TService>() where TService : class => DependencyService.Get<TService>();
+            public TService GetService<TService>(object[] parameters) where TService : class => DependencyService.Get<TService>();
+            public TService GetService<TService>(TService target) where TService : class => target;
+            public TService GetService<TService>(Func<TService> factory) where TService : class => factory();
+        }
+    }
+}
