@@ -53,6 +53,9 @@ namespace LanvoBex.Mobile.Droid
                 AppServiceFactory = new CrossPlatformAppServiceFactory()
             });
 
+            // The Bluetooth printer's helper works through this activity (permissions, discovery).
+            LanvoBex.Mobile.Printer.Droid.BLEDeviceHelper.Init(this);
+
             LoadApplication(new App());
         }
     }

@@ -68,9 +68,9 @@ public static class AppEndpoints
                 ("memberAccount", user.S("userName")), ("totalIntegral", total), ("consumptionIntegral", spent), ("expireIntegral", 0),
                 ("remainIntegral", total - spent)));
         });
-        app.MapPost("/mobile/api/sale/integral/_search", async (HttpContext ctx) =>
+        app.MapPost("/mobile/api/sale/integral/_search", (Delegate)(async (HttpContext ctx) =>
             Db.Paged(Db.Page(Db.Where(IntegralHistory(ctx.CurrentUser()), await Db.BodyAsync(ctx.Request))
-                .OrderByDescending(h => h.S("operationTime")).ToList(), ctx.Request)));
+                .OrderByDescending(h => h.S("operationTime")).ToList(), ctx.Request))));
 
         // ---- IBaseDataApi: system parameters -> List<Dictionary<string,string>>
         app.MapPost("/mobile/api/basedata/sysparam/query", async (HttpRequest req) => Db.Json(SystemParameters(await Db.BodyAsync(req))));

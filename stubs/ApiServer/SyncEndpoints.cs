@@ -105,7 +105,8 @@ public static class SyncEndpoints
 
     /// <summary>
     /// DataTransferQueryDto -> the URL of a zip of the module's tables (seed "modules") as plain
-    /// text, with headers PullTime (now) and IsWhole (no LastPullTime). CustomerIds,
+    /// text, with headers PullTime (now) and IsWhole (no LastPullTime); a full pull holds every
+    /// table of the module, an empty one as []. CustomerIds,
     /// RegionFullPath or OrgId narrow the customers and the rows that belong to them;
     /// LastPullTime keeps the rows modified since. An incremental pull with nothing new answers "".
     /// </summary>
@@ -131,7 +132,9 @@ public static class SyncEndpoints
                 if (since != null)
                     rows = rows.Where(r => DateTime.TryParse(r.S("modifyTime"), out var m) && m >= since);
                 var list = rows.ToList();
-                if (list.Count == 0) continue;
+                // A full pull carries every table of the module, empty ones too (the app replaces
+                // its tables with them); an incremental one only the tables with changes.
+                if (list.Count == 0 && since != null) continue;
                 await using var entry = zip.CreateEntry(name + ".json").Open();
                 await entry.WriteAsync(Encoding.UTF8.GetBytes(Db.Arr(list).ToJsonString()));
                 files++;

@@ -11,6 +11,7 @@ using Android.OS;
 using AndroidDevice;
 using Xamarin.Essentials;
 using Xunit;
+using Environment = System.Environment;
 
 namespace LanvoBex.Mobile.Droid.Tests
 {
@@ -37,24 +38,30 @@ namespace LanvoBex.Mobile.Droid.Tests
             // First page: the privacy consent over the main tabs.
             WaitFor("用户隐私政策保护");
             Tap("同意");
-            WaitFor("[tab]", "我的");
+            WaitFor("web:", "我的");
             Tap("我的");
             Tap("未登录");
             WaitFor("请输入用户名");
 
-            Tap("我已阅读并同意");
+            // The terms agreed to, a user name but no password: signing in is refused (the
+            // button is off until both are given).
+            Tap("ICON_UNCHECK", "image button");
+            WaitFor("image button: ICON_CHECKED");
             Type("请输入用户名", "sales01");
-            Assert.Contains("登 录 (disabled)", WaitFor("登 录"));
+            WaitFor("\"sales01\"", "登 录 (disabled)");
 
             Type("请输入密码", "wrong-password");
+            WaitFor("button: 登 录\n");
             Tap("登 录");
             WaitForOutput("[toast] 登录失败，用户名或密码错误");
 
+            // Signed in: new main tabs (the home page carries the token), whose "me" tab shows the user.
             Type("请输入密码", "Sales@123");
+            WaitFor("\"*********\"");
             Tap("登 录");
-            WaitFor("--- popup");
-            var tabs = WaitFor("首页", "王明");
-            Assert.DoesNotContain("请输入用户名", tabs);
+            WaitFor("token=Bearer", "我的");
+            Tap("我的");
+            Assert.DoesNotContain("请输入用户名", WaitFor("王明", "退出登录"));
         }
 
         // ---- The server and the device ----
@@ -127,15 +134,20 @@ namespace LanvoBex.Mobile.Droid.Tests
             throw new TimeoutException("not printed: " + text);
         }
 
-        /// <summary>The number of the first line on the screen that holds the text.</summary>
-        private int Find(string text)
+        /// <summary>The number of the line on the screen (of that kind) that shows the text (exactly,
+        /// else as a part).</summary>
+        private int Find(string text, string kind = null)
         {
-            var screen = WaitFor(text);
-            var line = screen.Split('\n').First(l => l.Contains(text) && l.TrimStart().StartsWith("["));
-            return int.Parse(Regex.Match(line, @"\[(\d+)\]").Groups[1].Value);
+            var lines = WaitFor(text).Split('\n')
+                .Select(l => Regex.Match(l, @"^\s*\[(\d+)\] ([^:]+): (.*)$"))
+                .Where(m => m.Success && (kind == null || m.Groups[2].Value == kind))
+                .Select(m => (Number: m.Groups[1].Value, Text: m.Groups[3].Value))
+                .Where(l => l.Text.Contains(text)).ToList();
+            var line = lines.Any(l => l.Text.Trim() == text) ? lines.First(l => l.Text.Trim() == text) : lines.First();
+            return int.Parse(line.Number);
         }
 
-        private void Tap(string text) => _phone.Send("tap " + Find(text));
+        private void Tap(string text, string kind = null) => _phone.Send("tap " + Find(text, kind));
 
         private void Type(string hint, string value) => _phone.Send($"type {Find(hint)} {value}");
 

@@ -67,6 +67,9 @@ namespace LanvoBex.Mobile.Core.Controls
         /// <summary>Raised when a search is asked for (the search key or button), with the text and type.</summary>
         public event EventHandler<SearchArg> Searched;
 
+        /// <summary>Raised when the typed text changes.</summary>
+        public event EventHandler<TextChangedEventArgs> TextChanged;
+
         public SearchEntry()
         {
             _entry = new Entry
@@ -76,7 +79,11 @@ namespace LanvoBex.Mobile.Core.Controls
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.Center
             };
-            _entry.TextChanged += (sender, args) => Text = args.NewTextValue;
+            _entry.TextChanged += (sender, args) =>
+            {
+                Text = args.NewTextValue;
+                TextChanged?.Invoke(this, args);
+            };
             _entry.Completed += (sender, args) => ExecuteSearch();
 
             _typeButton = new Button { IsVisible = false, BackgroundColor = Color.Transparent, Padding = new Thickness(8, 0) };

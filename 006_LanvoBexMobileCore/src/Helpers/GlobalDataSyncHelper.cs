@@ -49,7 +49,7 @@ namespace LanvoBex.Mobile.Core.Helpers
         public event EventHandler<DataSyncFailureEventArgs> OtherErrorHandle;
 
         /// <summary>
-        /// Downloads every base module; a full pull asks for all data again, otherwise only what
+        /// Downloads the base and product data; a full pull asks for all data again, otherwise only what
         /// changed since each module's last pull.
         /// </summary>
         public void ExecuteSyncBg(bool isPullFullData = false)
@@ -69,7 +69,9 @@ namespace LanvoBex.Mobile.Core.Helpers
 
         private static async Task<IList<SyncDownToStoreDBManager>> CreateBaseManagersAsync(bool isPullFullData)
         {
-            var modules = new[] { DownloadModule.BaseData, DownloadModule.Product, DownloadModule.Activity, DownloadModule.SaleStandard };
+            // The base and product data ("正在同步基础和产品数据"); activities and sale standards
+            // are downloaded for the customers a page names (they need the customer ids).
+            var modules = new[] { DownloadModule.BaseData, DownloadModule.Product };
             var records = isPullFullData
                 ? new List<Stores.Entity.PullRecordEntity>()
                 : await StoreRoom.Default.GetService<PullRecordService>().GetAsync(modules.Select(m => m.ToString().ToLowerInvariant()).ToArray());
@@ -83,8 +85,6 @@ namespace LanvoBex.Mobile.Core.Helpers
             {
                 new SyncDownBaseDataManager(Query(DownloadModule.BaseData)),
                 new SyncDownProductInfoManager(Query(DownloadModule.Product)),
-                new SyncDownActivitiesDataManager(Query(DownloadModule.Activity)),
-                new SyncDownSaleStandardManager(Query(DownloadModule.SaleStandard)),
             };
         }
 

@@ -577,6 +577,8 @@ namespace LanvoBex.Mobile.Core.Services
             //退出移除记住密码
             Preferences.Remove(REMEMBER_KEY);
             Preferences.Remove(PASSWORD_KEY);
+            // The sign-in page keeps the remembered password in SecureStorage (LoginViewModel).
+            SecureStorage.Remove(PASSWORD_KEY);
         }
 
         public static void CloseGesturePassword()
