@@ -47,11 +47,19 @@ namespace LanvoBex.Mobile.Droid
             DependencyService.Register<IToastService, ToastService>();
             DependencyService.Register<ISettingService, SettingService>();
             DependencyService.Register<IMediaHelper, MediaHelper>();
+            DependencyService.Register<IScanCodeService, ScanCodeService>();
+            DependencyService.Register<IKxMediaService, KxMediaService>();
+            DependencyService.Register<IWechatService, WechatService>();
+            DependencyService.Register<IKeyboardService, KeyboardService>();
+            DependencyService.Register<IUpdateService, UpdateService>();
+            DependencyService.Register<LanvoBex.Mobile.Core.Widget.ICustServiceFloatingButton, CustServiceFloatingButton>();
             WPlatform.Init(new WPlatform.Configraution
             {
                 LocationFactory = new LocationFactory(),
                 AppServiceFactory = new CrossPlatformAppServiceFactory()
             });
+
+            LanvoBex.Mobile.Core.Platform.A1Platform.Register(() => new LanvoBex.Mobile.Droid.Authentication.BiometricAuth(this));
 
             // The Bluetooth printer's helper works through this activity (permissions, discovery).
             LanvoBex.Mobile.Printer.Droid.BLEDeviceHelper.Init(this);

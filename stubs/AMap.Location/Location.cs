@@ -1,5 +1,5 @@
 // Stand-in for the AMap location SDK (Com.Amap.Api.Location): a client that reports the device's position to its
-// listener on the main thread, once or every Interval milliseconds until stopped. The position is the device's
+// listener (the map binding's IAMapLocationListener, with the binding's AMapLocation) on the main thread, once or every Interval milliseconds until stopped. The position is the device's
 // (LANVOBEX_LOCATION "lat,lng", else the same default as Xamarin.Essentials' Geolocation stand-in); this device has
 // no address lookup, so the address fields stay empty.
 using System;
@@ -9,29 +9,6 @@ using Android.OS;
 
 namespace Com.Amap.Api.Location
 {
-    public interface IAMapLocationListener
-    {
-        void OnLocationChanged(AMapLocation location);
-    }
-
-    public class AMapLocation : Java.Lang.Object
-    {
-        public double Latitude { get; set; }
-        public double Longitude { get; set; }
-        public string Province { get; set; } = "";
-        public string City { get; set; } = "";
-        public string District { get; set; } = "";
-        public string Street { get; set; } = "";
-        public string StreetNum { get; set; } = "";
-        public string Address { get; set; } = "";
-        public string PoiName { get; set; } = "";
-        /// <summary>0 on success.</summary>
-        public int ErrorCode { get; set; }
-        public string ErrorInfo { get; set; } = "success";
-        public string LocationDetail { get; set; } = "";
-        public long Time { get; set; }
-    }
-
     public class AMapLocationClientOption : Java.Lang.Object
     {
         public enum AMapLocationMode
@@ -121,31 +98,5 @@ namespace Com.Amap.Api.Location
                 return (lat, lng);
             return (DefaultLatitude, DefaultLongitude);
         }
-    }
-}
-
-namespace Com.Amap.Api.Services.Geocoder
-{
-    /// <summary>The address of a position as the AMap geocoder gives it.</summary>
-    public class RegeocodeAddress : Java.Lang.Object
-    {
-        public string FormatAddress { get; set; }
-        public string Province { get; set; }
-        public string City { get; set; }
-        public string District { get; set; }
-    }
-}
-
-namespace Com.Amap.Api.Services.Core
-{
-    /// <summary>An AMap search failure with its error code.</summary>
-    public class AMapException : Exception
-    {
-        public AMapException(string message, int errorCode) : base(message)
-        {
-            ErrorCode = errorCode;
-        }
-
-        public int ErrorCode { get; }
     }
 }

@@ -5,6 +5,9 @@
 // A web view shows its address: this screen runs no web pages, so the scripts the app runs in one are printed
 // ("[web] ..."), and what a page would call on the app's script bridge (a web view with a NativeEventHandler, as
 // the app's hybrid web view has) is typed into it: "type N native:Method?param", optionally " => callback".
+// An element gets the renderer the app exports for it, if any; a native view that renderer shows is read as an
+// accessibility service reads it: its texts, and views that describe themselves ("tap N" clicks one, "type N text"
+// sets its text, e.g. the points of a pattern lock).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -404,6 +407,10 @@ namespace AndroidDevice
                     return;
             }
 
+            // An element that the app's own renderer shows as a native view.
+            if (element is VisualElement rendered && Xamarin.Forms.Platform.Android.Platform.GetRenderer(rendered) is Xamarin.Forms.Platform.Android.INativeElementRenderer { NativeControl: { } control })
+                RenderNative(control, depth);
+
             var children = ((IElementController)element).LogicalChildren;
             if (gesture != null)
             {
@@ -412,6 +419,31 @@ namespace AndroidDevice
             }
             foreach (var child in children.ToList())
                 Walk(child, depth, tap);
+        }
+
+        /// <summary>A native view, read as an accessibility service reads it: its texts, and the views that describe
+        /// themselves (a tap clicks one; typed text is given to it through the "set text" action).</summary>
+        private void RenderNative(Android.Views.View view, int depth)
+        {
+            if (view.Visibility != Android.Views.ViewStates.Visible) return;
+            switch (view)
+            {
+                case Android.Widget.TextView textView:
+                    if (!string.IsNullOrEmpty(textView.Text)) Line(depth, "label", textView.Text);
+                    return;
+                case Android.Views.ViewGroup group:
+                    for (var index = 0; index < group.ChildCount; index++)
+                        RenderNative(group.GetChildAt(index), depth);
+                    return;
+            }
+            if (string.IsNullOrEmpty(view.ContentDescription)) return;
+            Line(depth, "view", view.ContentDescription, () => view.PerformAccessibilityAction(Android.Views.Accessibility.Action.Click, null), text =>
+            {
+                var arguments = new Android.OS.Bundle();
+                arguments.PutCharSequence(Android.Views.Accessibility.AccessibilityNodeInfo.ActionArgumentSetTextCharsequence, new Java.Lang.String(text));
+                if (!view.PerformAccessibilityAction(Android.Views.Accessibility.Action.SetText, arguments))
+                    Console.WriteLine("[screen] that view doesn't take that text");
+            });
         }
 
         private static Action GestureTap(View view)
@@ -795,10 +827,24 @@ namespace AndroidDevice
 
         public VisualElement Element { get; }
 
+        /// <summary>Gives the element its renderer: the one the app exports for its type, else the text screen's.</summary>
         public static void Attach(VisualElement element)
         {
             if (Xamarin.Forms.Platform.Android.Platform.GetRenderer(element) == null)
-                Xamarin.Forms.Platform.Android.Platform.SetRenderer(element, new TextRenderer(element));
+                Xamarin.Forms.Platform.Android.Platform.SetRenderer(element, Exported(element) ?? new TextRenderer(element));
+        }
+
+        private static Xamarin.Forms.Platform.Android.IVisualElementRenderer Exported(VisualElement element)
+        {
+            try
+            {
+                return Xamarin.Forms.Platform.Android.Platform.CreateRendererWithContext(element, Forms.Context);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine($"[screen] the renderer of {element.GetType().Name} failed: {e.GetBaseException().Message}");
+                return null;
+            }
         }
     }
 }

@@ -36,6 +36,7 @@ app.Use(async (context, next) =>
 AccountEndpoints.Map(app);
 AppEndpoints.Map(app);
 SyncEndpoints.Map(app);
+AmapEndpoints.Map(app);
 app.MapFallback((HttpRequest req) => Db.Error(404, "NotFound", $"{req.Method} {req.Path} is not served by the stand-in server"));
 
 app.Run();

@@ -304,7 +304,15 @@ namespace MvvmCross.Binding.BindingContext
                 value = _description.Converter.Convert(value, targetType, _description.ConverterParameter, CultureInfo.CurrentUICulture);
             if (property != null && property.CanWrite)
             {
-                property.SetValue(target, ChangeType(value, targetType));
+                // A value the target can't take is reported, as MvvmCross reports a failed binding, and not set.
+                try
+                {
+                    property.SetValue(target, ChangeType(value, targetType));
+                }
+                catch (Exception e) when (e is InvalidCastException || e is ArgumentException || e is FormatException)
+                {
+                    Console.WriteLine($"[mvx] {target.GetType().Name}.{_description.TargetName} can't take {value}");
+                }
                 return;
             }
             var setter = MvxCustomBindingRegistry.Find(target.GetType(), _description.TargetName);

@@ -21,6 +21,7 @@ namespace LanvoBex.Mobile.Droid.Tests
     /// The app runs on the device stand-in as stubs/AndroidDevice runs it, against the server
     /// stand-in on 127.0.0.1.
     /// </summary>
+    [Collection("Device")]
     public sealed class StartTests
     {
         private static readonly StringBuilder Output = new StringBuilder();
@@ -91,22 +92,21 @@ namespace LanvoBex.Mobile.Droid.Tests
             throw new TimeoutException("the server stand-in did not start");
         }
 
-        /// <summary>As AndroidDevice's Main: the main looper on its own thread, the launcher started on it.</summary>
+        /// <summary>As AndroidDevice's Main: the main looper on its own thread (or the one another test
+        /// has prepared), the launcher started on it.</summary>
         private void StartDevice()
         {
-            var ready = new ManualResetEventSlim();
-            new Thread(() =>
+            if (Looper.MainLooper == null)
             {
-                Looper.PrepareMainLooper();
-                var main = new Handler(Looper.MainLooper);
-                MainThread.Dispatcher = action => main.Post(action);
-                MainThread.IsMainThreadCheck = () => Looper.MainLooper.IsCurrentThread;
-                _phone = new Phone(main);
-                main.Post(_phone.Launch);
-                ready.Set();
-                Looper.Loop();
-            }) { IsBackground = true, Name = "main" }.Start();
-            ready.Wait();
+                var prepared = new ManualResetEventSlim();
+                new Thread(() => { Looper.PrepareMainLooper(); prepared.Set(); Looper.Loop(); }) { IsBackground = true, Name = "main" }.Start();
+                prepared.Wait();
+            }
+            var main = new Handler(Looper.MainLooper);
+            MainThread.Dispatcher = action => main.Post(action);
+            MainThread.IsMainThreadCheck = () => Looper.MainLooper.IsCurrentThread;
+            _phone = new Phone(main);
+            main.Post(_phone.Launch);
         }
 
         // ---- The screen ----

@@ -32,20 +32,20 @@ namespace LanvoBex.Mobile.Droid.Authentication
 
         public string DomainState => "";
 
-        public BiometricType Type => BiometricType.Fingerprint;
+        public BiometricType Type => BiometricType.Touch;
 
         private BiometricState IsSupportF()
         {
-            // Missing or unavailable hardware maps to DisAllow, no enrolment maps to NotEnrolled,
-            // and any other code maps to UnSupport.
+            // Missing or unavailable hardware maps to HardwareError, no enrolment maps to NoEnrolled,
+            // and any other code maps to OtherError.
             return _biometricManager.CanAuthenticate(BiometricManager.Authenticators.BiometricStrong |
                                                      BiometricManager.Authenticators.BiometricWeak) switch
             {
-                BiometricManager.BiometricSuccess => BiometricState.Allow,
+                BiometricManager.BiometricSuccess => BiometricState.Normal,
                 BiometricManager.BiometricErrorNoHardware or BiometricManager.BiometricErrorHwUnavailable =>
-                    BiometricState.DisAllow,
-                BiometricManager.BiometricErrorNoneEnrolled => BiometricState.NotEnrolled,
-                _ => BiometricState.UnSupport
+                    BiometricState.HardwareError,
+                BiometricManager.BiometricErrorNoneEnrolled => BiometricState.NoEnrolled,
+                _ => BiometricState.OtherError
             };
         }
 
@@ -88,11 +88,11 @@ namespace LanvoBex.Mobile.Droid.Authentication
         {
             var errorCodeEnum = errorCode switch
             {
-                BiometricPrompt.ErrorUserCanceled => AuthErrorCode.BtnCancel,
-                BiometricPrompt.ErrorNegativeButton => AuthErrorCode.BtnConfirm,
-                BiometricPrompt.ErrorLockout or BiometricPrompt.ErrorLockoutPermanent => AuthErrorCode.Locked,
-                BiometricPrompt.ErrorCanceled => AuthErrorCode.PermanentlyLocked,
-                _ => AuthErrorCode.Fail
+                BiometricPrompt.ErrorUserCanceled => AuthErrorCode.ErrorUserPressCancelButton,
+                BiometricPrompt.ErrorNegativeButton => AuthErrorCode.ErrorUserPressCancelButton,
+                BiometricPrompt.ErrorLockout or BiometricPrompt.ErrorLockoutPermanent => AuthErrorCode.ErrorLockout,
+                BiometricPrompt.ErrorCanceled => AuthErrorCode.ErrorAppCanceled,
+                _ => AuthErrorCode.ErrorOther
             };
             // errString is dereferenced here without a null check.
             _resultAction?.Invoke(new AuthResult(false, errorCodeEnum, errString.ToString()));
@@ -102,7 +102,7 @@ namespace LanvoBex.Mobile.Droid.Authentication
         {
             // Called for each unrecognised biometric attempt while the prompt stays open, so this
             // callback may fire more than once.
-            _resultAction?.Invoke(new AuthResult(false, AuthErrorCode.UserCanceled, "验证失败！"));
+            _resultAction?.Invoke(new AuthResult(false, AuthErrorCode.ErrorAuthFailed, "验证失败！"));
         }
 
         public override void OnAuthenticationSucceeded(BiometricPrompt.AuthenticationResult result)

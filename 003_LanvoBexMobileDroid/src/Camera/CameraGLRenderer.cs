@@ -1,6 +1,5 @@
 using System;
 using Android.Graphics;
-using Android.Hardware.Display;
 using Android.Opengl;
 using Android.Views;
 using AndroidX.Camera.Core;

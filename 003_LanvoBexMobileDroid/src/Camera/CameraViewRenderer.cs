@@ -16,6 +16,7 @@ using LanvoBex.Mobile.Droid.Renderers;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(CameraView), typeof(LanvoBex.Mobile.Droid.Camera.CameraViewRenderer))]
 namespace LanvoBex.Mobile.Droid.Camera
 {
     using System;

@@ -14,7 +14,6 @@ namespace LanvoBex.Mobile.Droid.Camera
     using Core;
     using Droid.Extension;
     using Java.Lang;
-    using Java.Lang.Reflect;
     using Java.Util.Concurrent;
 
     /// <summary>

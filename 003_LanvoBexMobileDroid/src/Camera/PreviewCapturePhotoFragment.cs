@@ -7,7 +7,6 @@ using AndroidX.Fragment.App;
 using Bumptech.Glide;
 using Bumptech.Glide.Load.Engine;
 using Bumptech.Glide.Request;
-using LanvoBex.Mobile.Core.Exceptions;
 using LanvoBex.Mobile.Droid.Extension;
 using LanvoBex.Mobile.Droid.Helpers;
 using Xamarin.Essentials;

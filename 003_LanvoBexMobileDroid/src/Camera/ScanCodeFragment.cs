@@ -4,7 +4,6 @@ using Android.Hardware.Camera2;
 using AndroidX.Fragment.App;
 using Com.Renvedex.Scancodelib;
 using Com.Renvedex.Scancodelib.Camera;
-using LanvoBex.Mobile.Core.Exceptions;
 using LanvoBex.Mobile.Droid.Extension;
 using Java.Lang;
 using LanvoBex.Mobile.Droid.Helpers;

@@ -3,7 +3,6 @@ using Android.Runtime;
 using Android.Util;
 using System;
 using LanvoBex.Mobile.Core.Controls;
-using MvvmCross.Platforms.Android.Presenters.Attributes;
 
 namespace LanvoBex.Mobile.Droid.Control
 {

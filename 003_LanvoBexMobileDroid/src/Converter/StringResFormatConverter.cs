@@ -4,7 +4,6 @@ using System;
 using System.Globalization;
 using LanvoBex.Mobile.Core.Resource;
 using Java.Lang;
-using LanvoBex.Mobile.Core.Extension;
 using Android.Widget;
 using Android.Graphics.Drawables;
 

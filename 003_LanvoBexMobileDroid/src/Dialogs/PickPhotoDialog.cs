@@ -14,7 +14,6 @@ using Plugin.Media.Abstractions;
 using LanvoBex.Mobile.Droid.Contract;
 using Android.Views;
 using Android.Provider;
-using Android.Database;
 using AndroidX.Fragment.App;
 
 namespace LanvoBex.Mobile.Droid.Dialogs

@@ -2,6 +2,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using LanvoBex.Mobile.Core.Effects;
 using AView = Android.Views.View;
+[assembly: Xamarin.Forms.ResolutionGroupName("LanvoBex.Mobile")]
+[assembly: Xamarin.Forms.ExportEffect(typeof(LanvoBex.Mobile.Droid.Effect.AndroidLongPressedEffect), "LongPressedEffect")]
 namespace LanvoBex.Mobile.Droid.Effect
 {
     /// <summary>

@@ -10,6 +10,7 @@ using XView = Xamarin.Forms.View;
 using XLabel = Xamarin.Forms.Label;
 using AView = Android.Views.View;
 
+[assembly: Xamarin.Forms.ExportEffect(typeof(LanvoBex.Mobile.Droid.Effect.DroidTooltipEffect), "TooltipEffect")]
 namespace LanvoBex.Mobile.Droid.Effect
 {
     /// <summary>
@@ -127,7 +128,7 @@ namespace LanvoBex.Mobile.Droid.Effect
                 var arrow = Core.Effects.TooltipEffect.GetArrow(Element);
                 switch (arrow)
                 {
-                    case Core.Effects.TooltipArrowPosition.No:
+                    case Core.Effects.TooltipArrowPosition.None:
                         builder.WithArrow(false);
                         break;
                     case Core.Effects.TooltipArrowPosition.Left:

@@ -6,6 +6,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
 
+[assembly: Xamarin.Forms.ExportEffect(typeof(LanvoBex.Mobile.Droid.Effect.EntryEffect), "Entry")]
 namespace LanvoBex.Mobile.Droid.Effect
 {
     /// <summary>

@@ -5,6 +5,7 @@ using Xamarin.Forms.Platform.Android;
 using Xamarin.Forms;
 using System.ComponentModel;
 
+[assembly: Xamarin.Forms.ExportEffect(typeof(LanvoBex.Mobile.Droid.Effect.ImageEffect), "Image")]
 namespace LanvoBex.Mobile.Droid.Effect
 {
     /// <summary>

@@ -9,6 +9,7 @@ using AView = Android.Views.View;
 using XF = Xamarin.Forms;
 using XFD = Xamarin.Forms.Platform;
 using XFDA = Xamarin.Forms.Platform.Android;
+[assembly: Xamarin.Forms.ExportEffect(typeof(LanvoBex.Mobile.Droid.Effect.KeyboardPaddingEffect), "KeyboardPaddingEffect")]
 namespace LanvoBex.Mobile.Droid.Effect
 {
     /// <summary>

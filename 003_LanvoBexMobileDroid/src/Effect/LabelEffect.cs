@@ -5,6 +5,7 @@ using Android.Widget;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportEffect(typeof(LanvoBex.Mobile.Droid.Effect.LabelEffect), "Label")]
 namespace LanvoBex.Mobile.Droid.Effect
 {
     /// <summary>

@@ -10,6 +10,7 @@ using LanvoBex.Mobile.Droid.Extension;
 using LanvoBex.Mobile.Forms.PlatformConfiguration.Android;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
+[assembly: Xamarin.Forms.ExportEffect(typeof(LanvoBex.Mobile.Droid.Effect.PageEffect), "Page")]
 namespace LanvoBex.Mobile.Droid.Effect
 {
     /// <summary>
@@ -158,12 +159,12 @@ namespace LanvoBex.Mobile.Droid.Effect
                         break;
                     // A white bar with dark icons. DrawsSystemBarBackgrounds is needed for the
                     // window to paint the status bar colour.
-                    case StatusBarTypes.DarkText:
+                    case StatusBarTypes.LightStatus:
                         window.SetStatusBarColor(Android.Graphics.Color.White);
                         window.AddFlags(WindowManagerFlags.DrawsSystemBarBackgrounds);
                         window.DecorView.SetSystemUiVisibility((int)SystemUiFlags.LightStatusBar);
                         break;
-                    case StatusBarTypes.LightContent:
+                    case StatusBarTypes.Immerse:
                         window.Attributes.Flags |= WindowManagerFlags.TranslucentStatus;
                         window.AddFlags(WindowManagerFlags.DrawsSystemBarBackgrounds);
                         break;

@@ -1,6 +1,7 @@
 using Android.Widget;
 using Android.Graphics;
 using Xamarin.Forms.Platform.Android;
+[assembly: Xamarin.Forms.ExportEffect(typeof(LanvoBex.Mobile.Droid.Effect.RemoveBorderEffect), "RemoveBorderEffect")]
 namespace LanvoBex.Mobile.Droid.Effect
 {
     /// <summary>

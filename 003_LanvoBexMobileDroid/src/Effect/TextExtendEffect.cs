@@ -7,6 +7,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using XF = Xamarin.Forms;
 
+[assembly: Xamarin.Forms.ExportEffect(typeof(LanvoBex.Mobile.Droid.Effect.TextExtendEffect), "TextExtend")]
 namespace LanvoBex.Mobile.Droid.Effect
 {
     /// <summary>
@@ -45,13 +46,13 @@ namespace LanvoBex.Mobile.Droid.Effect
             {
                 switch (entry.OnThisPlatform().Ellipsize())
                 {
-                    case EllipsizeType.Head:
+                    case TextExtendSpecific.Start:
                         (Control as TextView).Ellipsize = TextUtils.TruncateAt.Start;
                         break;
-                    case EllipsizeType.Middle:
+                    case TextExtendSpecific.Center:
                         (Control as TextView).Ellipsize = TextUtils.TruncateAt.Middle;
                         break;
-                    case EllipsizeType.Tail:
+                    case TextExtendSpecific.End:
                         (Control as TextView).Ellipsize = TextUtils.TruncateAt.End;
                         break;
                 }

@@ -12,14 +12,14 @@ namespace LanvoBex.Mobile.Droid.Extension
         public static void ApplyGeoFenceProperties(this LanvoBex.Mobile.Core.Shared.GeoFence self,Com.Amap.Api.Fence.GeoFence geoFence)
         {
             var nativeStatus = geoFence.Status;
-            // Native codes 1–4 map to In, Out, Stayed, Created; any other code becomes Unknown.
+            // Native codes 1–4 map to in, out, stayed and location failed; any other code becomes the default.
             GeoFenceStatus status = nativeStatus switch
             {
-                1 => GeoFenceStatus.In,
-                2 => GeoFenceStatus.Out,
-                3 => GeoFenceStatus.Stayed,
-                4 => GeoFenceStatus.Created,
-                _ => GeoFenceStatus.Unknown,
+                1 => GeoFenceStatus.STATUS_IN,
+                2 => GeoFenceStatus.STATUS_OUT,
+                3 => GeoFenceStatus.STATUS_STAYED,
+                4 => GeoFenceStatus.STATUS_LOCATION_FAILED,
+                _ => GeoFenceStatus.STATUS_DEFAULT,
             };
             self.Status = status;
 

@@ -30,6 +30,8 @@ using Object = Java.Lang.Object;
 using ViewGroup = Android.Views.ViewGroup;
 using Android.OS;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(AMapView), typeof(LanvoBex.Mobile.Droid.Renderers.AMapViewRenderer))]
+
 namespace LanvoBex.Mobile.Droid.Renderers
 {
     /// <summary>
@@ -150,7 +152,7 @@ namespace LanvoBex.Mobile.Droid.Renderers
                 // subscribed.
                 ChangeMarkes();
                 UpdatePolyLine();
-                if (_customView.CameraMoveType == CameraMoveType.Animate) MoveToAnchor();
+                if (_customView.CameraMoveType == CameraMoveType.MoveToAnchor) MoveToAnchor();
                 ChangeClickedMarkerIconSource();
                 UpdateForceLocationButtonShown();
                 if (_customView.GpsEnable) StartLocation();
@@ -217,9 +219,9 @@ namespace LanvoBex.Mobile.Droid.Renderers
         /// </summary>
         private void MoveToAnchor()
         {
-            // Only animate-mode views with an anchor move; the CameraMoveType property handler
+            // Only move-to-anchor views with an anchor move; the CameraMoveType property handler
             // also calls this, and changing to another mode leaves the camera where it is.
-            if (_customView.CameraMoveType == CameraMoveType.Animate && _customView.Anchor != null)
+            if (_customView.CameraMoveType == CameraMoveType.MoveToAnchor && _customView.Anchor != null)
             {
                 MoveCamera(new LatLng(_customView.Anchor.Latitude, _customView.Anchor.Longtitude));
             }
@@ -301,7 +303,7 @@ namespace LanvoBex.Mobile.Droid.Renderers
             // after that.
             _handler.Post(() =>
             {
-                if (locationInfo.ErrorCode != LocationErrorCode.NoError)
+                if (locationInfo.ErrorCode != LocationErrorCode.Success)
                 {
                     return;
                 }
@@ -315,9 +317,9 @@ namespace LanvoBex.Mobile.Droid.Renderers
                 }
 
                 // The camera follows a fix when the user pressed the locate button, when the view
-                // is in Stay mode, or when MoveOnLocated is set; the forced flag is then cleared
+                // is in move-to-location mode, or when MoveOnLocated is set; the forced flag is then cleared
                 // so only the first fix after the button press moves the camera.
-                var moveCamera = _forceLocationFirstLocation || Element?.CameraMoveType == CameraMoveType.Stay || Element?.MoveOnLocated == true;
+                var moveCamera = _forceLocationFirstLocation || Element?.CameraMoveType == CameraMoveType.MoveToLocation || Element?.MoveOnLocated == true;
                 SetLocation(locationInfo.Latitude, locationInfo.Longitude, defaultZoomLevel, moveCamera);
                 if (_forceLocationFirstLocation) _forceLocationFirstLocation = false;
             });
@@ -697,7 +699,7 @@ namespace LanvoBex.Mobile.Droid.Renderers
                         Province = item.ProvinceName,
                         Title = item.Title,
                         PoiName = item.Title,
-                        ErrorCode = LocationErrorCode.NoError
+                        ErrorCode = LocationErrorCode.Success
                     };
                     list.Add(location);
                 }

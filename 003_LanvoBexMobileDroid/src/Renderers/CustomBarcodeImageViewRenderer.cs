@@ -5,7 +5,6 @@ using LanvoBex.Mobile.Core.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using ZXing.Mobile;
-using ZXing.Net.Mobile.Android;
 using ZXing.Net.Mobile.Forms;
 using ZXingBarcodeImageViewRenderer = LanvoBex.Mobile.Droid.Renderers.CustomBarcodeImageViewRenderer;
 

@@ -2,7 +2,6 @@ using System;
 using Android.Content;
 using Android.Content.Res;
 using Android.Graphics;
-using Android.Print;
 using Android.Views;
 using Microsoft.AppCenter.Analytics;
 using Xamarin.Forms;

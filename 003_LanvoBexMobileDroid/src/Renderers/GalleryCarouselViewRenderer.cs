@@ -22,6 +22,7 @@ using PointF = Xamarin.Forms.Point;
 using LanvoBex.Mobile.Core.Controls;
 using MvvmCross.Binding.Extensions;
 
+[assembly: ExportRenderer(typeof(GalleryCarouselView), typeof(GalleryCarouselViewRenderer))]
 namespace LanvoBex.Mobile.Droid.Renderers
 {
     /// <summary>

@@ -12,6 +12,7 @@ using LanvoBex.Mobile.Droid.Helpers;
 using Xamarin.Forms.Platform.Android;
 using Java.Lang;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(PatternLockView), typeof(LanvoBex.Mobile.Droid.Renderers.PatternLockViewRenderer))]
 namespace LanvoBex.Mobile.Droid.Renderers
 {
     /// <summary>
@@ -213,7 +214,7 @@ namespace LanvoBex.Mobile.Droid.Renderers
                 {
                     var m = Matrix33[point];
                     // Row becomes y and column becomes x, e.g. index 5 gives x = 2, y = 1.
-                    return new LanvoBex.Mobile.Core.LocalAuthentication.PatternLock.Point(text: "", x: m[1], y: m[0]);
+                    return new LanvoBex.Mobile.Core.LocalAuthentication.PatternLock.Point(id: "", column: m[1], row: m[0]);
                 })
                 .ToList();
         }

@@ -10,6 +10,7 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using LanvoBex.Mobile.Core.Controls;
+using LanvoBex.Mobile.Core.Controls.AddPhoto;
 using LanvoBex.Mobile.Droid.Renderers;
 using Xamarin.Forms.Platform.Android;
 using RecyclerView = AndroidX.RecyclerView.Widget.RecyclerView;

@@ -12,7 +12,6 @@ using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Droid.Renderers;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
-using NativeImageView = Xamarin.Forms.Platform.Android.AppCompat.ImageView;
 
 [assembly: ExportRenderer(typeof(ZoomEnableFFImage), typeof(ZoomEnableFFImageRenderer))]
 namespace LanvoBex.Mobile.Droid.Renderers

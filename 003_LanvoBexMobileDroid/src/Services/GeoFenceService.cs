@@ -8,7 +8,6 @@ using LanvoBex.Mobile.Core.Shared;
 using LanvoBex.Mobile.Droid.Extension;
 using System;
 using System.Collections.Generic;
-using static Android.Icu.Text.ListFormatter;
 using GeoFence = Com.Amap.Api.Fence.GeoFence;
 
 namespace LanvoBex.Mobile.Droid.Services
@@ -87,11 +86,11 @@ namespace LanvoBex.Mobile.Droid.Services
                 }
                 else if (errCode == 4)
                 {
-                    addGeoFenceErrorCode = AddGeoFenceErrorCode.PoiSearchFail;
+                    addGeoFenceErrorCode = AddGeoFenceErrorCode.NetworkError;
                 }
                 else
                 {
-                    addGeoFenceErrorCode = AddGeoFenceErrorCode.UnknowError;
+                    addGeoFenceErrorCode = AddGeoFenceErrorCode.OtherError;
                 }
                 // Subscribers get the converted fences even on failure codes, together with the
                 // caller's custom id.
@@ -182,15 +181,15 @@ namespace LanvoBex.Mobile.Droid.Services
         public void SetActiveAction(GeoFenceActiveAction fenceActiveAction)
         {
             int activeAction = 0;
-            if ((fenceActiveAction & GeoFenceActiveAction.InGeoFence) == GeoFenceActiveAction.InGeoFence)
+            if ((fenceActiveAction & GeoFenceActiveAction.ActionIn) == GeoFenceActiveAction.ActionIn)
             {
                 activeAction = activeAction | GeoFenceClient.GeofenceIn;
             }
-            if ((fenceActiveAction & GeoFenceActiveAction.OutGeoFence) == GeoFenceActiveAction.OutGeoFence)
+            if ((fenceActiveAction & GeoFenceActiveAction.ActionOut) == GeoFenceActiveAction.ActionOut)
             {
                 activeAction = activeAction | GeoFenceClient.GeofenceOut;
             }
-            if ((fenceActiveAction & GeoFenceActiveAction.StayGeoFence) == GeoFenceActiveAction.StayGeoFence)
+            if ((fenceActiveAction & GeoFenceActiveAction.ActionStayed) == GeoFenceActiveAction.ActionStayed)
             {
                 activeAction = activeAction | GeoFenceClient.GeofenceStayed;
             }

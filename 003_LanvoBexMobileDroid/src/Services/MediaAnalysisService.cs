@@ -44,7 +44,7 @@ namespace LanvoBex.Mobile.Droid.Services
             });
 
         }
-        public Task<(long width, long height)> GetImageSizeAsync(string imagePath)
+        public Task<ValueTuple<long, long>> GetImageSizeAsync(string imagePath)
         {
             if (string.IsNullOrWhiteSpace(imagePath))
                 throw new ArgumentNullException(nameof(imagePath));
@@ -67,7 +67,7 @@ namespace LanvoBex.Mobile.Droid.Services
             });
         }
 
-        public Task<(long duration,long fileSize)> GetVideoMetaAsync(string videoPath)
+        public Task<ValueTuple<long, long>> GetVideoMetaAsync(string videoPath)
         {
          
             if (string.IsNullOrWhiteSpace(videoPath))

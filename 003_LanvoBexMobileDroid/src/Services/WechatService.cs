@@ -8,6 +8,7 @@ using Com.Tencent.MM.Opensdk.Modelpay;
 using Com.Tencent.MM.Opensdk.Openapi;
 using Com.Tencent.Wework.Api;
 using Com.Tencent.Wework.Api.Model;
+using LanvoBex.Mobile.Core;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Data.WeCom;
 using LanvoBex.Mobile.Data.Wechat;
@@ -133,12 +134,17 @@ namespace LanvoBex.Mobile.Droid.Services
             }
         }
 
+        public void ShareHtmlPage(string url, string title, string description, byte[] thumbnailData, Core.Services.ShareType shareType, WechatApiRespHandler shareHandler)
+        {
+            ShareHtmlPage(new Config { Url = url, Title = title, Description = description, ThumbnailData = thumbnailData, ShareType = shareType }, shareHandler);
+        }
+
         public void ShareHtmlPage(Config config, WechatApiRespHandler shareHandler)
         {
             ShareHandler = shareHandler;
-            // Timeline is the default; only WechatFriend selects a chat session.
+            // Timeline is the default; only Session selects a chat session.
             int scene = SendMessageToWX.Req.WXSceneTimeline;
-            if (config.ShareType == Core.Services.ShareType.WechatFriend)
+            if (config.ShareType == Core.Services.ShareType.Session)
             {
                 scene = SendMessageToWX.Req.WXSceneSession;
             }
@@ -148,7 +154,7 @@ namespace LanvoBex.Mobile.Droid.Services
             req.Transaction = Guid.NewGuid().ToString();
             WXMediaMessage media;
 
-            if (config.ObjectType == Data.Enums.ShareObjectType.MiniProgram)
+            if (config.ObjectType == Data.Enums.ShareObjectType.MinProgram)
             {
                 //如果是小程序
                 WXMiniProgramObject miniProgramObj = new WXMiniProgramObject();
@@ -188,7 +194,7 @@ namespace LanvoBex.Mobile.Droid.Services
             ShareHandler = shareHandler;
 
             int scene = SendMessageToWX.Req.WXSceneTimeline;
-            if (config.ShareType == Core.Services.ShareType.WechatFriend)
+            if (config.ShareType == Core.Services.ShareType.Session)
             {
                 scene = SendMessageToWX.Req.WXSceneSession;
             }

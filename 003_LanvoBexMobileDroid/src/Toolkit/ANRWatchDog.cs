@@ -36,7 +36,7 @@ namespace LanvoBex.Mobile.Droid.Toolkit
         private ANRWatchDog(Lifecycle lifecycle, TimeSpan? traceInterval)
         {
             _timeoutInterval = traceInterval ?? DEFAULT_ANR_TIMEOUT;
-            logger = DependencyService.Get<LanvoBex.Mobile.Droid.Services.LoggerFactory>().CreateLogger();
+            logger = DependencyService.Get<LanvoBex.Mobile.Droid.LoggerFactory>().CreateLogger();
             lifecycle.AddObserver(new WatchDogLifecycleObserver(this));
         }
 

@@ -8,7 +8,6 @@ using Bumptech.Glide;
 using Bumptech.Glide.Load.Engine;
 using Bumptech.Glide.Load.Resource.Bitmap;
 using Bumptech.Glide.Request;
-using LanvoBex.Mobile.Core.Utils;
 using LanvoBex.Mobile.Core.ViewModels.Customer.Cp;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Droid.Control;

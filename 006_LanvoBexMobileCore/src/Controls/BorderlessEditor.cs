@@ -16,6 +16,28 @@ namespace LanvoBex.Mobile.Core.Controls
         public static readonly BindableProperty TextGravityProperty =
             BindableProperty.Create(nameof(TextGravity), typeof(Gravity), typeof(BorderlessEditor), default(Gravity));
 
+        /// <summary>Editing true puts the caret in it, false takes it out.</summary>
+        public static readonly BindableProperty EditingProperty =
+            BindableProperty.Create(nameof(Editing), typeof(bool), typeof(BorderlessEditor), false,
+                propertyChanged: (bindable, oldValue, newValue) =>
+                {
+                    var editor = (BorderlessEditor)bindable;
+                    if ((bool)newValue)
+                    {
+                        editor.Focus();
+                    }
+                    else
+                    {
+                        editor.Unfocus();
+                    }
+                });
+
+        public bool Editing
+        {
+            get => (bool)GetValue(EditingProperty);
+            set => SetValue(EditingProperty, value);
+        }
+
         public Thickness Padding
         {
             get => (Thickness)GetValue(PaddingProperty);

@@ -23,6 +23,12 @@ namespace LanvoBex.Mobile.Core.Controls
         Default = IDLE,
         // Names the customer screens use.
         FINISH = END,
+        // Names the Android list's load-more footer uses.
+        Idle = IDLE,
+        Loading = LOADING,
+        End = END,
+        Failed = FAIL,
+        Reloading = RELOADING,
     }
 
     /// <summary>

@@ -35,5 +35,8 @@ namespace LanvoBex.Mobile.Core.Services
         public string Error { get; set; }
 
         public string LocationDetail { get; set; }
+
+        /// <summary>Metres from the centre of the search that found this place.</summary>
+        public int Distance { get; set; }
     }
 }

@@ -13,5 +13,9 @@ namespace LanvoBex.Mobile.Core.Shared
         /// 数字
         /// </summary>
         NumbericInteger = 1,
+        /// <summary>
+        /// 不使用键盘的自动扩展（如单词首字母大写）
+        /// </summary>
+        NoExtesion = 2,
     }
 }

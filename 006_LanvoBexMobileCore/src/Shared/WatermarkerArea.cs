@@ -5,7 +5,7 @@ namespace LanvoBex.Mobile.Core.Shared
     /// </summary>
     public enum WatermarkerArea
     {
-        Major = 0,
+        MajorIndicator = 0,
         Detail = 1
     }
 }

@@ -64,9 +64,10 @@ namespace LanvoBex.Mobile.Data.Enums
         FbBussLine = Fb,
         HF = Fb,
         OutdoorCosmetics = None,
-        // Names the customer screens use.
-        CustomerBusiness = 100000055,
-        CustomerManager = 100000056,
+        // Names the customer screens use: the customer page's two tabs, consumer-goods (Cp) and food (Fb) customers,
+        // whose lists the tab template picks by these lines.
+        CustomerBusiness = Cp,
+        CustomerManager = Fb,
         GARTEDOR_BL_B2B_V = 100000057,
         SaleOperation = 100000058,
         特殊终端 = 100000059,

@@ -11,5 +11,8 @@ namespace LanvoBex.Mobile.Data.Enums
         // Names the customer screens use.
         NoApprove = Default,
         Business = 3,
+        // The states the Android customer list shows an icon for: approval under way, checked out.
+        Approval = 4,
+        CheckOut = 5,
     }
 }

@@ -23,5 +23,7 @@ namespace LanvoBex.Mobile.Data.Enums
         AfterTomorrowVisit = AfterTomorrowPlan,
         Customer = 5,
         Other = 6,
+        // An item with no plan-visit date (the Android customer list hides its plan-visit badge).
+        None = All,
     }
 }

@@ -13,5 +13,9 @@ namespace LanvoBex.Mobile.Data.WeCom
         /// 授权失败
         /// </summary>
         Failed = 2,
+        /// <summary>
+        /// 通用错误（调用企业微信失败）
+        /// </summary>
+        wwErrCodeCommon = Failed,
     }
 }

@@ -21,19 +21,23 @@ namespace Xamarin.Forms.Platform.Android
         static readonly HttpClient Http = new HttpClient();
 
         readonly Context _context;
-        readonly Handler _handler = new Handler(Looper.MainLooper);
+        Handler _handler;
+
+        /// <summary>The main thread's handler, once the device runs its main looper.</summary>
+        Handler MainHandler => _handler ??= new Handler(Looper.MainLooper);
 
         public AndroidPlatformServices(Context context) => _context = context;
 
-        public bool IsInvokeRequired => !Looper.MainLooper.IsCurrentThread;
+        /// <summary>Off the main thread (before the device runs its main looper, every thread may touch the UI).</summary>
+        public bool IsInvokeRequired => Looper.MainLooper != null && !Looper.MainLooper.IsCurrentThread;
 
         public string RuntimePlatform => Device.Android;
 
         public OSAppTheme RequestedTheme => OSAppTheme.Light;
 
-        public void BeginInvokeOnMainThread(Action action) => _handler.Post(action);
+        public void BeginInvokeOnMainThread(Action action) => MainHandler.Post(action);
 
-        public Ticker CreateTicker() => new AndroidTicker(_handler);
+        public Ticker CreateTicker() => new AndroidTicker(MainHandler);
 
         public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
 
@@ -81,9 +85,9 @@ namespace Xamarin.Forms.Platform.Android
             void Tick()
             {
                 if (callback())
-                    _handler.PostDelayed(Tick, delay);
+                    MainHandler.PostDelayed(Tick, delay);
             }
-            _handler.PostDelayed(Tick, delay);
+            MainHandler.PostDelayed(Tick, delay);
         }
 
         public void QuitApplication() => (_context as Activity)?.Finish();

@@ -3,31 +3,21 @@ using Android.Content;
 using Android.Runtime;
 using Android.Util;
 using Android.Views;
-using AndroidX.AppCompat.Widget;
 using AndroidX.Fragment.App;
 using AndroidX.Lifecycle;
 using AndroidX.RecyclerView.Widget;
 using LanvoBex.Mobile.Core;
 using LanvoBex.Mobile.Core.ALocation;
-using LanvoBex.Mobile.Core.FullFillModels.Cp;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Interface;
 using LanvoBex.Mobile.Core.Services;
-using LanvoBex.Mobile.Core.ViewModels._Base;
-using LanvoBex.Mobile.Core.ViewModels.Common.OnsalesPromotion;
 using LanvoBex.Mobile.Core.ViewModels.Customer.Cp;
-using LanvoBex.Mobile.Core.ViewModels.Filters;
-using LanvoBex.Mobile.Core.ViewModels.Print;
 using LanvoBex.Mobile.Droid;
-using LanvoBex.Mobile.Droid.Adapters.Customer;
 using LanvoBex.Mobile.Droid.Views;
 using Microsoft.Extensions.Logging;
 using MvvmCross.IoC;
-using MvvmCross.Platforms.Android.Presenters.Attributes;
 using MvvmCross.ViewModels;
 using NativeMedia;
-using Plugin.Calendar.Enums;
-using Plugin.Calendar.Models;
 using Plugin.Media.Abstractions;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;
@@ -39,8 +29,9 @@ using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using static Android.Views.View;
-using static AndroidX.AppCompat.Widget.SearchView;
 using static LanvoBex.Mobile.Core.ViewModels.Customer.Cp.CpCustomerListViewModel;
+
+[assembly: ExportRenderer(typeof(LanvoBex.Mobile.Core.Views.Customer.Cp.CpCustomerListContent), typeof(LanvoBex.Mobile.Droid.Renderers.Customer.CpCustomerListRenderer))]
 
 namespace LanvoBex.Mobile.Droid.Renderers.Customer
 {

@@ -474,7 +474,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
                 NextPlanVisitDate = item.NextPlanVisitDate,
                 IsZalnotixActivated = item.IsRelFcCust ?? false,
                 ApproveState = item.Status.GetValueOrDefault(),
-                IsDetailDownloaded = item.IsDetailDownloaded
+                IsDetailDownloaded = item.IsDetailDownloaded,
+                AMapPoiId = item.AMapPoiId,
+                CustomerLable = item.CustomerLable
             };
         }
         /// <summary>

@@ -10,12 +10,33 @@ namespace Android.App
 {
     public class Activity : Context
     {
+        public Activity()
+        {
+        }
+
+        /// <summary>An activity bound from a Java library (the handle names it).</summary>
+        protected Activity(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
         public bool IsFinishing { get; private set; }
 
         /// <summary>The orientation the activity asks for.</summary>
         public ScreenOrientation RequestedOrientation { get; set; } = ScreenOrientation.Unspecified;
 
         public Application Application => (Application)Application.Context;
+
+        private Android.Views.Window _window;
+
+        /// <summary>The activity's window (made the first time it is asked for).</summary>
+        public virtual Android.Views.Window Window => _window ??= new Android.Views.Window(this);
+
+        public string Title { get; set; }
+
+        public T FindViewById<T>(int id) where T : Android.Views.View => Window.DecorView.FindViewById<T>(id);
+
+        /// <summary>The intent that started the activity.</summary>
+        public Intent Intent { get; set; }
 
         /// <summary>Raised when the activity finishes, so the system can take it down.</summary>
         internal event EventHandler Finishing;
@@ -77,12 +98,14 @@ namespace Android.App
 
         internal void PerformResume()
         {
+            ActivityManager.Resumed(true);
             OnResume();
             Application.Callbacks(c => c.OnActivityResumed(this));
         }
 
         internal void PerformPause()
         {
+            ActivityManager.Resumed(false);
             Application.Callbacks(c => c.OnActivityPaused(this));
             OnPause();
         }

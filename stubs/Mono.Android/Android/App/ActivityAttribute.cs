@@ -13,5 +13,9 @@ namespace Android.App
         public ConfigChanges ConfigurationChanges { get; set; }
         public ScreenOrientation ScreenOrientation { get; set; } = ScreenOrientation.Unspecified;
         public LaunchMode LaunchMode { get; set; }
+        /// <summary>The activity's Java class name in the manifest.</summary>
+        public string Name { get; set; }
+        public string TaskAffinity { get; set; }
+        public bool Exported { get; set; }
     }
 }

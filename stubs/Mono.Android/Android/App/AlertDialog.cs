@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace Android.App
 {
-    public class AlertDialog
+    public partial class AlertDialog
     {
         static readonly object Sync = new object();
         static readonly List<AlertDialog> ShowingDialogs = new List<AlertDialog>();

@@ -61,6 +61,21 @@ namespace Android.App
         /// <summary>Starts the system screen that handles the intent: the dialer shows the number it was given.</summary>
         internal static void StartActivity(Intent intent)
         {
+            if (intent?.Component != null)
+            {
+                StartAppActivity(intent);
+                return;
+            }
+            if (intent?.Action == Intent.ActionView && intent.Type == "application/vnd.android.package-archive")
+            {
+                // The package installer: it shows the package and installs it when the user agrees.
+                var package = intent.Data?.ToString();
+                Console.WriteLine("[installer] " + package);
+                var installer = new AlertDialog { Title = "Package installer", Message = "Install this update?\n" + package, PositiveText = "Install", NegativeText = "Cancel" };
+                installer.PositiveClicked = () => Console.WriteLine("[installer] installed " + package);
+                installer.Show();
+                return;
+            }
             if (intent?.Action != Intent.ActionDial)
                 throw new ActivityNotFoundException("No Activity found to handle Intent { act=" + intent?.Action + " }");
             var number = intent.Data?.ToString() ?? "";
@@ -93,6 +108,37 @@ namespace Android.App
             dialog.NegativeClicked = () => done(Result.Canceled, null);
             dialog.Cancelled = () => done(Result.Canceled, null);
             dialog.Show();
+        }
+
+        /// <summary>Starts the activity an explicit intent names (by its Java name, or its class name): the system
+        /// creates it with the intent and takes it through its lifecycle on the main thread; when it finishes, it is
+        /// taken down.</summary>
+        private static void StartAppActivity(Intent intent)
+        {
+            var name = intent.Component.ClassName;
+            var type = AppDomain.CurrentDomain.GetAssemblies()
+                .SelectMany(a => { try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); } })
+                .FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t) && !t.IsAbstract &&
+                    (string.Equals((Attribute.GetCustomAttribute(t, typeof(ActivityAttribute)) as ActivityAttribute)?.Name, name, StringComparison.OrdinalIgnoreCase) ||
+                     string.Equals(t.FullName, name, StringComparison.OrdinalIgnoreCase)))
+                ?? throw new ActivityNotFoundException("Unable to find explicit activity class {" + intent.Component.PackageName + "/" + name + "}");
+            void Start()
+            {
+                var activity = (Activity)Activator.CreateInstance(type);
+                activity.Intent = intent;
+                activity.Finishing += (s, e) =>
+                {
+                    activity.PerformPause();
+                    activity.PerformStop();
+                    activity.PerformDestroy();
+                };
+                activity.PerformCreate(null);
+                if (activity.IsFinishing) return;
+                activity.PerformStart();
+                activity.PerformResume();
+            }
+            if (Android.OS.Looper.MainLooper != null) new Android.OS.Handler(Android.OS.Looper.MainLooper).Post(Start);
+            else Start();
         }
     }
 }

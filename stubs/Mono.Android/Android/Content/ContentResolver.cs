@@ -7,7 +7,7 @@ using System.IO;
 
 namespace Android.Content
 {
-    public class ContentValues : Java.Lang.Object
+    public partial class ContentValues : Java.Lang.Object
     {
         internal Dictionary<string, object> Values { get; } = new Dictionary<string, object>();
 
@@ -18,7 +18,7 @@ namespace Android.Content
         public string GetAsString(string key) => Values.TryGetValue(key, out var value) ? value?.ToString() : null;
     }
 
-    public class ContentResolver : Java.Lang.Object
+    public partial class ContentResolver : Java.Lang.Object
     {
         internal static ContentResolver Instance { get; } = new ContentResolver();
 

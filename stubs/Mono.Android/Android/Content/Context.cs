@@ -13,8 +13,17 @@ using Android.OS;
 
 namespace Android.Content
 {
-    public abstract class Context
+    public abstract class Context : Java.Lang.Object
     {
+        protected Context()
+        {
+        }
+
+        /// <summary>A context bound from a Java library (the handle names it).</summary>
+        protected Context(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
         private static readonly object ReceiversLock = new object();
         private static readonly List<(BroadcastReceiver Receiver, IntentFilter Filter, Context Context)> Receivers =
             new List<(BroadcastReceiver, IntentFilter, Context)>();
@@ -24,6 +33,9 @@ namespace Android.Content
             lock (ReceiversLock) Receivers.Add((receiver, filter, this));
             return null;
         }
+
+        /// <summary>Delivers the intent to the receivers registered for its action (on the main thread).</summary>
+        public virtual void SendBroadcast(Intent intent) => DeliverBroadcast(intent);
 
         public virtual void UnregisterReceiver(BroadcastReceiver receiver)
         {
@@ -59,16 +71,35 @@ namespace Android.Content
 
         public virtual Context ApplicationContext => Android.App.Application.Context;
 
-        /// <summary>A system service by name (the location service), or null.</summary>
+        public const string WindowService = "window";
+        public const string ActivityService = "activity";
+        public const string InputMethodService = "input_method";
+
+        /// <summary>A system service by name (location, window, activity and input-method services), or null.</summary>
         public virtual Java.Lang.Object GetSystemService(string name) =>
-            name == LocationService ? Android.Locations.LocationManager.Instance : null;
+            name == LocationService ? Android.Locations.LocationManager.Instance
+            : name == WindowService ? Android.Views.WindowManager.Instance
+            : name == ActivityService ? Android.App.ActivityManager.Instance
+            : name == InputMethodService ? Android.Views.InputMethods.InputMethodManager.Instance
+            : (Java.Lang.Object)null;
 
         public virtual Resources Resources => Resources.System;
+
+        /// <summary>The files the app carries in its package.</summary>
+        public virtual AssetManager Assets => Resources.Assets;
+
+        /// <summary>A string of the app's resources.</summary>
+        public string GetString(int resId) => Resources.GetString(resId);
+
+        public string GetString(int resId, params Java.Lang.Object[] formatArgs) => Resources.GetString(resId, formatArgs);
 
         /// <summary>The app's package: the name of the assembly that holds its application (or this context).</summary>
         public virtual string PackageName => Android.App.Application.Context.GetType().Assembly.GetName().Name.ToLowerInvariant();
 
         public virtual PackageManager PackageManager => PackageManager.Instance;
+
+        /// <summary>What the system knows of the app.</summary>
+        public virtual ApplicationInfo ApplicationInfo => new ApplicationInfo { PackageName = PackageName };
 
         public virtual ContentResolver ContentResolver => ContentResolver.Instance;
 

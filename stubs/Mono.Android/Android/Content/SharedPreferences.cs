@@ -12,7 +12,7 @@ namespace Android.Content
         Private = 0
     }
 
-    public interface ISharedPreferences
+    public interface ISharedPreferences : Android.Runtime.IJavaObject
     {
         bool Contains(string key);
 
@@ -40,7 +40,7 @@ namespace Android.Content
         bool Commit();
     }
 
-    internal sealed class SharedPreferences : ISharedPreferences
+    internal sealed class SharedPreferences : Java.Lang.Object, ISharedPreferences
     {
         private static readonly ConcurrentDictionary<string, SharedPreferences> Opened = new ConcurrentDictionary<string, SharedPreferences>();
 

@@ -1,4 +1,4 @@
-// Stand-in for Android.Graphics (Bitmap, BitmapFactory, Canvas, Paint, Color, PorterDuff): pictures in memory and
+// Stand-in for Android.Graphics (Bitmap, BitmapFactory, Canvas, Paint, Color, PorterDuff, Path): pictures in memory and
 // drawing on them, done with Skia as on Android.
 using System;
 using System.IO;
@@ -7,7 +7,7 @@ using SkiaSharp;
 
 namespace Android.Graphics
 {
-    public struct Color
+    public partial struct Color
     {
         public Color(int r, int g, int b, int a)
         {
@@ -32,6 +32,13 @@ namespace Android.Graphics
         public static Color Transparent => new Color(0, 0, 0, 0);
 
         internal SKColor ToSk() => new SKColor(R, G, B, A);
+
+        /// <summary>The colour as Android's packed ARGB int.</summary>
+        public int ToArgb() => (A << 24) | (R << 16) | (G << 8) | B;
+
+        public static implicit operator int(Color color) => color.ToArgb();
+
+        public static Color FromArgb(int argb) => new Color((argb >> 16) & 0xff, (argb >> 8) & 0xff, argb & 0xff, (argb >> 24) & 0xff);
     }
 
     public sealed class PorterDuff
@@ -50,7 +57,7 @@ namespace Android.Graphics
         }
     }
 
-    public sealed class Bitmap : Java.Lang.Object
+    public sealed partial class Bitmap : Java.Lang.Object
     {
         private Bitmap(SKBitmap bitmap)
         {
@@ -118,9 +125,9 @@ namespace Android.Graphics
         }
     }
 
-    public static class BitmapFactory
+    public static partial class BitmapFactory
     {
-        public sealed class Options : Java.Lang.Object
+        public sealed partial class Options : Java.Lang.Object
         {
             /// <summary>Only read the picture's size and type (OutWidth, OutHeight, OutMimeType).</summary>
             public bool InJustDecodeBounds { get; set; }
@@ -154,7 +161,7 @@ namespace Android.Graphics
         }
     }
 
-    public class Paint : Java.Lang.Object
+    public partial class Paint : Java.Lang.Object
     {
         private readonly SKPaint _paint = new SKPaint { IsAntialias = true };
         private readonly SKFont _font = new SKFont();
@@ -174,6 +181,37 @@ namespace Android.Graphics
 
         public float MeasureText(string text) => _font.MeasureText(text ?? string.Empty);
 
+        public bool AntiAlias
+        {
+            get => _paint.IsAntialias;
+            set => _paint.IsAntialias = value;
+        }
+
+        public float StrokeWidth
+        {
+            get => _paint.StrokeWidth;
+            set => _paint.StrokeWidth = value;
+        }
+
+        public Style GetStyle() => _paint.Style == SKPaintStyle.Stroke ? Style.Stroke : _paint.Style == SKPaintStyle.StrokeAndFill ? Style.FillAndStroke : Style.Fill;
+
+        public void SetStyle(Style style) =>
+            _paint.Style = style == Style.Stroke ? SKPaintStyle.Stroke : style == Style.FillAndStroke ? SKPaintStyle.StrokeAndFill : SKPaintStyle.Fill;
+
+        /// <summary>Whether shapes are filled, outlined, or both.</summary>
+        public sealed class Style : Java.Lang.Object
+        {
+            private Style()
+            {
+            }
+
+            public static Style Fill { get; } = new Style();
+
+            public static Style Stroke { get; } = new Style();
+
+            public static Style FillAndStroke { get; } = new Style();
+        }
+
         internal SKPaint Native => _paint;
 
         internal SKFont Font => _font;
@@ -189,7 +227,7 @@ namespace Android.Graphics
         }
     }
 
-    public class Canvas : Java.Lang.Object
+    public partial class Canvas : Java.Lang.Object
     {
         private readonly SKCanvas _canvas;
 
@@ -203,6 +241,15 @@ namespace Android.Graphics
             using var paint = new SKPaint { Color = color.ToSk(), BlendMode = mode.Blend };
             _canvas.DrawPaint(paint);
         }
+
+        public void DrawCircle(float cx, float cy, float radius, Paint paint) => _canvas.DrawCircle(cx, cy, radius, paint.Native);
+
+        public void DrawPath(Path path, Paint paint) => _canvas.DrawPath(path.Native, paint.Native);
+
+        /// <summary>Saves the matrix and clip; Restore goes back to them.</summary>
+        public int Save() => _canvas.Save();
+
+        public void Restore() => _canvas.Restore();
 
         public void DrawRect(float left, float top, float right, float bottom, Paint paint) =>
             _canvas.DrawRect(SKRect.Create(left, top, right - left, bottom - top), paint.Native);

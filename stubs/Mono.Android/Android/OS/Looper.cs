@@ -9,16 +9,16 @@ using System.Threading;
 
 namespace Android.OS
 {
-    public sealed class Looper
+    public sealed partial class Looper
     {
         static Looper _mainLooper;
         [ThreadStatic] static Looper _myLooper;
 
-        readonly Thread _thread;
+        readonly System.Threading.Thread _thread;
 
         Looper()
         {
-            _thread = Thread.CurrentThread;
+            _thread = System.Threading.Thread.CurrentThread;
             Queue = new MessageQueue();
         }
 
@@ -26,7 +26,10 @@ namespace Android.OS
 
         public MessageQueue Queue { get; }
 
-        public bool IsCurrentThread => Thread.CurrentThread == _thread;
+        public bool IsCurrentThread => System.Threading.Thread.CurrentThread == _thread;
+
+        /// <summary>The thread the looper runs on.</summary>
+        public Java.Lang.Thread Thread => new Java.Lang.Thread(_thread);
 
         public static Looper MyLooper() => _myLooper;
 

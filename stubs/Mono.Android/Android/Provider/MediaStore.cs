@@ -4,7 +4,7 @@ using Android.Content;
 
 namespace Android.Provider
 {
-    public static class MediaStore
+    public static partial class MediaStore
     {
         private const string ImagesExternal = "content://media/external/images/media";
 

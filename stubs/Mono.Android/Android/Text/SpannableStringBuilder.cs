@@ -12,11 +12,22 @@ namespace Android.Text
 
     public class SpannableStringBuilder : Java.Lang.Object, Java.Lang.ICharSequence
     {
-        private readonly string _text;
+        private string _text;
+
+        public SpannableStringBuilder() : this(string.Empty)
+        {
+        }
 
         public SpannableStringBuilder(string text) : base(text ?? string.Empty)
         {
             _text = text ?? string.Empty;
+        }
+
+        /// <summary>Adds text at the end (the spans set so far keep their ranges).</summary>
+        public SpannableStringBuilder Append(string text)
+        {
+            _text += text ?? string.Empty;
+            return this;
         }
 
         internal List<(Java.Lang.Object What, int Start, int End)> Spans { get; } = new List<(Java.Lang.Object, int, int)>();
@@ -38,6 +49,10 @@ namespace Android.Text.Style
 {
     public class AbsoluteSizeSpan : Java.Lang.Object
     {
+        public AbsoluteSizeSpan(int size) : this(size, false)
+        {
+        }
+
         public AbsoluteSizeSpan(int size, bool dip)
         {
             Size = size;

@@ -3,6 +3,10 @@ namespace Java.IO
 {
     public class File : Java.Lang.Object
     {
+        public File(File parent, string child) : this(System.IO.Path.Combine(parent.Path, (child ?? "").TrimStart('/')))
+        {
+        }
+
         public File(string path) : base(path)
         {
             Path = path;

@@ -8,5 +8,7 @@ namespace Java.Lang
         }
 
         public int IntValue() => (int)Value;
+
+        public static explicit operator int(Integer value) => value.IntValue();
     }
 }

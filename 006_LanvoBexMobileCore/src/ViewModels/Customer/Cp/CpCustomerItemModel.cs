@@ -35,6 +35,10 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
         public AddressInfo AddressInfo { get; set; }
         public double Distance { get; set; }
         public string Code { get; set; }
+        /// <summary>The customer's AMap POI id (none: not located on the map).</summary>
+        public string AMapPoiId { get; set; }
+        /// <summary>The customer's cooperation label (ListItemDto.CustomerLable).</summary>
+        public int CustomerLable { get; set; }
         public string ContractorName { get; set; }
         public bool IsZalnotixActivated { get; set; }
         public EmployeeDto Employee { get; set; }

@@ -42,7 +42,7 @@ public interface ILocationSource : IJavaObject, IDisposable, IJavaPeerable
 public interface ILocationSourceOnLocationChangedListener : IJavaObject, IDisposable, IJavaPeerable
 {
     [Register("onLocationChanged", "(Landroid/location/Location;)V", "GetOnLocationChanged_Landroid_location_Location_Handler:Com.Amap.Api.Maps.ILocationSourceOnLocationChangedListenerInvoker, MapBinding")]
-    void OnLocationChanged(Location location);
+    void OnLocationChanged(Android.Locations.Location location);
 }
 
 [Register("com/amap/api/maps/BaseMapView", "", "Com.Amap.Api.Maps.IBaseMapViewInvoker")]

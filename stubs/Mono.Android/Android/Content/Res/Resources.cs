@@ -20,6 +20,9 @@ namespace Android.Content.Res
 
         public Configuration Configuration { get; } = new Configuration();
 
+        /// <summary>The files the app carries in its package.</summary>
+        public AssetManager Assets { get; } = new AssetManager();
+
         /// <summary>The id of a resource, or 0 when there is none.</summary>
         public int GetIdentifier(string name, string defType, string defPackage)
         {
@@ -34,6 +37,40 @@ namespace Android.Content.Res
             var index = id - 0x01050000;
             if (index < 0 || index >= Dimensions.Count) throw new NotFoundException("Resource ID #0x" + id.ToString("x"));
             return TypedValue.ApplyDimension(ComplexUnitType.Dip, Dimensions[index].Dp, DisplayMetrics);
+        }
+
+        /// <summary>A string of the app's resources: the app's resource class (named by [assembly: ResourceDesigner(...,
+        /// IsApplication = true)]) has its id in Resource.String and its text (values/strings.xml) in
+        /// Resource.StringValues.</summary>
+        public string GetString(int id)
+        {
+            foreach (var assembly in global::System.AppDomain.CurrentDomain.GetAssemblies())
+            {
+                var designer = (Android.Runtime.ResourceDesignerAttribute)global::System.Attribute.GetCustomAttribute(assembly, typeof(Android.Runtime.ResourceDesignerAttribute));
+                var table = designer != null && designer.IsApplication ? assembly.GetType(designer.FullName) : null;
+                if (table == null) continue;
+                var flags = global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Static;
+                foreach (var field in table.GetNestedType("String")?.GetFields(flags) ?? new global::System.Reflection.FieldInfo[0])
+                {
+                    if (field.FieldType == typeof(int) && (int)field.GetValue(null) == id &&
+                        table.GetNestedType("StringValues")?.GetField(field.Name, flags)?.GetValue(null) is string text)
+                        return text;
+                }
+            }
+            throw new NotFoundException("String resource ID #0x" + id.ToString("x"));
+        }
+
+        /// <summary>A string of the app's resources with its format arguments put in (Java's %s, %d, %1$s ...).</summary>
+        public string GetString(int id, params Java.Lang.Object[] formatArgs)
+        {
+            var format = GetString(id);
+            var next = 0;
+            return global::System.Text.RegularExpressions.Regex.Replace(format, @"%(?:(\d+)\$)?[sd]|%%", m =>
+            {
+                if (m.Value == "%%") return "%";
+                var index = m.Groups[1].Success ? int.Parse(m.Groups[1].Value) - 1 : next++;
+                return formatArgs != null && index < formatArgs.Length ? formatArgs[index]?.ToString() ?? "null" : m.Value;
+            });
         }
 
         public class NotFoundException : System.Exception

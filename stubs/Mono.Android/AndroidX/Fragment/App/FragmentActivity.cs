@@ -10,7 +10,11 @@ namespace AndroidX.Fragment.App
         public FragmentActivity()
         {
             Lifecycle = new global::AndroidX.Lifecycle.Lifecycle(this);
+            SupportFragmentManager = new FragmentManager(() => this, null);
         }
+
+        /// <summary>The fragments the activity shows.</summary>
+        public FragmentManager SupportFragmentManager { get; }
 
         public global::AndroidX.Lifecycle.Lifecycle Lifecycle { get; }
 

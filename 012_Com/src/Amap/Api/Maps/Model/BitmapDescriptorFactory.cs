@@ -43,7 +43,6 @@ namespace Com.Amap.Api.Maps.Model {
 		/// Wraps an existing Java object. The transfer value says whether this wrapper takes over
 		/// the given reference.
 		/// </summary>
-		[global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
 		[global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Advanced)]
 		internal BitmapDescriptorFactory (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
 
@@ -52,7 +51,7 @@ namespace Com.Amap.Api.Maps.Model {
 		/// match the Java signature exactly fails only when that member is first called.
 		/// </summary>
 		static readonly JniPeerMembers _members = new XAPeerMembers ("com/amap/api/maps/model/BitmapDescriptorFactory", typeof (global::Com.Amap.Api.Maps.Model.BitmapDescriptorFactory));
-		public static global::Android.Content.Context Context {
+		public static unsafe global::Android.Content.Context Context {
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.amap.api.maps.model']/class[@name='BitmapDescriptorFactory']/method[@name='getContext' and count(parameter)=0]"
 			[Register ("getContext", "()Landroid/content/Context;", "")]
 			get {

@@ -219,7 +219,6 @@ namespace Com.Amap.Api.Maps.Model {
 		/// The only constructor takes an existing handle, so managed code cannot create a new Java
 		/// BuildingOverlay through this type. Instances come from Java or from subclasses.
 		/// </summary>
-		[global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
 		[global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Advanced)]
 		protected BuildingOverlay (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
 
@@ -376,7 +375,6 @@ namespace Com.Amap.Api.Maps.Model {
 				get { return _members.ManagedPeerType; }
 			}
 
-			[global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
 			[global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Advanced)]
 			protected BuildingOverlayTotalOptions (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
 

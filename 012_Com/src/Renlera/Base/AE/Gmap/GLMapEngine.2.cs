@@ -3,7 +3,7 @@ using Android.Content.Res;
 using Android.Runtime;
 using Android.Util;
 using Com.Renlera.Base.Amap.Mapcore;
-using Com.Renlera.Base.Amap.Mapcore.Maploader.NetworkState;
+using static Com.Renlera.Base.Amap.Mapcore.Maploader.NetworkState;
 using Java.Interop;
 using Java.Lang;
 

@@ -6,7 +6,7 @@ using Com.Renlera.Amap.Api.Mapcore;
 using Com.Renlera.Base.AE.Gmap.Gloverlay;
 using Com.Renlera.Base.Amap.Mapcore;
 using Android.Graphics;
-using Com.Renlera.Base.Amap.Mapcore.Maploader.NetworkState;
+using static Com.Renlera.Base.Amap.Mapcore.Maploader.NetworkState;
 
 namespace Com.Renlera.Base.AE.Gmap
 {

@@ -27,6 +27,12 @@ namespace LanvoBex.Mobile.Forms.PlatformConfiguration.Android
             })
                 );
 
+        /// <summary>
+        /// Whether the page's bottom (navigation) bar is transparent; the page effect watches it.
+        /// </summary>
+        public static readonly BindableProperty IsBottomBarTransparentProperty =
+            BindableProperty.CreateAttached("IsBottomBarTransparent", typeof(bool), typeof(PageSpecific), false);
+
         //设置状态栏显示方式
         public static void SetStatusBarType(BindableObject element, StatusBarTypes value)
         {

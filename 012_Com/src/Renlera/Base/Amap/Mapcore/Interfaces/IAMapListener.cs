@@ -5,7 +5,7 @@ using Java.Interop;
 namespace Com.Renlera.Base.Amap.Mapcore.Interfaces {
 	// Metadata.xml XPath interface reference: path="/api/package[@name='com.renlera.base.amap.mapcore.interfaces']/interface[@name='IAMapListener']"
 	[Register ("com/renlera/base/amap/mapcore/interfaces/IAMapListener", "", "Com.Renlera.Base.Amap.Mapcore.Interfaces.IAMapListenerInvoker")]
-	internal interface IAMapListener : IJavaObject, global::Java.Interop.IJavaPeerable {
+	public interface IAMapListener : IJavaObject, global::Java.Interop.IJavaPeerable {
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.renlera.base.amap.mapcore.interfaces']/interface[@name='IAMapListener']/method[@name='afterAnimation' and count(parameter)=0]"
 		[Register ("afterAnimation", "()V", "GetAfterAnimationHandler:Com.Renlera.Base.Amap.Mapcore.Interfaces.IAMapListenerInvoker, MapBinding")]
 		void AfterAnimation ();

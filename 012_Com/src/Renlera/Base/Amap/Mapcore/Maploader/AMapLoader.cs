@@ -4,11 +4,7 @@ using Java.Interop;
 using System;
 using Java.Lang;
 using Android.Opengl;
-using Java.Nio;
-using Com.Amap.Api.Mapcore.Util;
-using Com.Amap.Api.Col.p0003l;
 using Java.Net;
-using Com.Renlera.Base.AE.Draw;
 using Java.IO;
 
 namespace Com.Renlera.Base.Amap.Mapcore.Maploader
@@ -451,7 +447,7 @@ namespace Com.Renlera.Base.Amap.Mapcore.Maploader
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				// A null Throwable is passed as a null Java reference.
-				__args [0] = new JniArgumentValue ((p0 == null) ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
+				__args [0] = new JniArgumentValue ((p0 == null) ? IntPtr.Zero : p0.Handle);
 				_members.InstanceMethods.InvokeVirtualVoidMethod (__id, this, __args);
 			} finally {
 				GC.KeepAlive (p0);

@@ -4,16 +4,11 @@ using Java.Interop;
 using System;
 using Java.Lang;
 using Android.Opengl;
-using Java.Nio;
-using Com.Amap.Api.Mapcore.Util;
-using Com.Amap.Api.Col.p0003l;
-using Com.Renlera.Base.AE.Render.Model;
-using Com.Renlera.Amap.Mapcore.Constructs;
+using static Com.Renlera.Amap.Mapcore.Constructs;
 using Com.Renlera.Amap.Mapcore;
 using Com.Renlera.Base.AE.Gmap;
 using Com.Amap.Api.Maps.Model;
 using Java.IO;
-using Com.Renlera.Base.AE.Draw;
 
 namespace Com.Renlera.Base.Amap.Mapcore.Message
 {

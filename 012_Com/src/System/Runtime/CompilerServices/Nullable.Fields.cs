@@ -1,0 +1,13 @@
+// The stored flags of the nullability attributes (the fields their constructors set).
+namespace System.Runtime.CompilerServices
+{
+	internal sealed partial class NullableAttribute
+	{
+		public readonly byte [] NullableFlags;
+	}
+
+	internal sealed partial class NullableContextAttribute
+	{
+		public readonly byte Flag;
+	}
+}
