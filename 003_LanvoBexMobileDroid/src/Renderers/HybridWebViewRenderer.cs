@@ -26,6 +26,7 @@ using Plugin.Media.Abstractions;
 using Xamarin.Forms;
 using Task = System.Threading.Tasks.Task;
 
+using Activity = Android.App.Activity;
 using AWebView = Android.Webkit.WebView;
 using EnumMessage = Xamarin.Forms.WebNavigationEvent;
 using Exception = System.Exception;
@@ -42,7 +43,6 @@ using LanvoBex.Mobile.Droid;
 using LanvoBex.Mobile.Droid.Extension;
 using LanvoBex.Mobile.Droid.Renderers;
 
-using LanvoBex.Mobile.Core.Language;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Logging;
 using Android.Runtime;
@@ -462,7 +462,7 @@ namespace LanvoBex.Mobile.Droid.Renderers
             {
                 if (request?.GetResources()?.Contains(PermissionRequest.ResourceAudioCapture) == true)
                 {
-                    if (ContextCompat.CheckSelfPermission(_renderer.Context, Android.Manifest.Permission.RecordAudio) == Android.Content.PM.Permission.Granted)
+                    if (ContextCompat.CheckSelfPermission(_renderer.Context, Android.Manifest.Permission.RecordAudio) == (int)Android.Content.PM.Permission.Granted)
                     {
                         request.Grant(request.GetResources());
                     }
@@ -542,7 +542,7 @@ namespace LanvoBex.Mobile.Droid.Renderers
 
                 if (extendWebView != null && extendWebView.TryGetTarget(out var webview))
                 {
-                    webview.NativeEventHandler?.Invoke(webview, new NativeEventArgs(data, callback));
+                    webview.NativeEventHandler?.Invoke(webview, new NativeProcessorEventArg(data, callback));
                 }
             }
         }

@@ -33,13 +33,13 @@ namespace LanvoBex.Mobile.Droid.Renderers
         public override void OnReceivedError(WebView view, [GeneratedEnum] ClientError errorCode, string description, string failingUrl)
         {
             base.OnReceivedError(view, errorCode, description, failingUrl);
-            _element?.SendPdfLoaded(LoadResultStatus.Failed);
+            _element?.SendPdfLoaded(LoadResultStatus.Error);
         }
 
         public override void OnReceivedError(WebView view, IWebResourceRequest request, WebResourceError error)
         {
             base.OnReceivedError(view, request, error);
-            _element?.SendPdfLoaded(LoadResultStatus.Failed);
+            _element?.SendPdfLoaded(LoadResultStatus.Error);
         }
     }
 

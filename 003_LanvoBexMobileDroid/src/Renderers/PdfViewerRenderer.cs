@@ -104,7 +104,7 @@ namespace LanvoBex.Mobile.Droid.Renderers
             }
             catch
             {
-                Element.SendPdfLoaded(LoadResultStatus.Failed);
+                Element.SendPdfLoaded(LoadResultStatus.Error);
             }
         }
 

@@ -1,6 +1,6 @@
 // The app's resource table, continued (see Resource.designer.cs): the ids, layouts and drawables of the native
 // customer list (the list fragment, its customer row, the list's load-more footer) and of the renderers' fragment
-// containers. The layouts' XML (res/layout/*.xml, not among the sources) is kept in LayoutSources.
+// containers. The layouts are Resources/layout/*.xml.
 #pragma warning disable 1591
 
 namespace LanvoBex.Mobile.Droid
@@ -58,69 +58,6 @@ namespace LanvoBex.Mobile.Droid
             public const int localized = 0x7f080507;
         }
 
-        public partial class LayoutSources
-        {
-            /// <summary>res/layout/fragment_cp_customer_list.xml: the customer list, pulled down to refresh.</summary>
-            public const string fragment_cp_customer_list = @"<androidx.swiperefreshlayout.widget.SwipeRefreshLayout xmlns:android=""http://schemas.android.com/apk/res/android""
-    xmlns:local=""http://schemas.android.com/apk/res-auto""
-    android:id=""@+id/refreshLayout""
-    android:layout_width=""match_parent""
-    android:layout_height=""match_parent"">
-    <lanvobex.mobile.droid.control.LoadMoreRecyclerView android:id=""@+id/customerRecyclerview""
-        android:layout_width=""match_parent""
-        android:layout_height=""match_parent""
-        local:layoutManager=""androidx.recyclerview.widget.LinearLayoutManager""
-        local:MvxBind=""ItemsSource ItemsSource; ItemClick ItemClickCommand"" />
-</androidx.swiperefreshlayout.widget.SwipeRefreshLayout>";
-
-            /// <summary>res/layout/customer_cp_item.xml: one customer row: photo, name and badges; code; the plan-visit
-            /// label row; the address row with its icons; contact and salesman.</summary>
-            public const string customer_cp_item = @"<LinearLayout xmlns:android=""http://schemas.android.com/apk/res/android""
-    xmlns:local=""http://schemas.android.com/apk/res-auto""
-    android:layout_width=""match_parent""
-    android:layout_height=""wrap_content""
-    android:orientation=""vertical"">
-    <LinearLayout android:layout_width=""match_parent"" android:layout_height=""wrap_content"" android:orientation=""horizontal"">
-        <ImageView android:id=""@+id/customerImageView"" android:layout_width=""40dp"" android:layout_height=""40dp"" />
-        <TextView android:layout_width=""wrap_content"" android:layout_height=""wrap_content"" local:MvxBind=""Text Name"" />
-        <ImageView android:id=""@+id/state"" android:layout_width=""wrap_content"" android:layout_height=""wrap_content"" />
-        <ImageView android:id=""@+id/tvCustomerThreeSimplifiedBehaviorStatus"" android:layout_width=""16dp"" android:layout_height=""16dp"" />
-        <TextView android:id=""@+id/tvCustomerLevelGrade"" android:layout_width=""wrap_content"" android:layout_height=""wrap_content"" />
-        <ImageView android:id=""@+id/tvTypeStatus"" android:layout_width=""16dp"" android:layout_height=""16dp"" />
-        <ImageView android:id=""@+id/tvVisitStatus"" android:layout_width=""16dp"" android:layout_height=""16dp"" />
-        <ImageView android:id=""@+id/businessAreaIv"" android:layout_width=""16dp"" android:layout_height=""16dp"" />
-    </LinearLayout>
-    <TextView android:layout_width=""wrap_content"" android:layout_height=""wrap_content"" local:MvxBind=""Text Code"" />
-    <LinearLayout android:id=""@+id/viewLabel1"" android:layout_width=""match_parent"" android:layout_height=""wrap_content"" android:orientation=""horizontal"">
-        <TextView android:id=""@+id/tvPeriodPlanVisitType"" android:layout_width=""wrap_content"" android:layout_height=""wrap_content"" />
-        <ImageView android:id=""@+id/nextPlanText"" android:layout_width=""16dp"" android:layout_height=""16dp"" android:visibility=""gone"" />
-        <TextView android:id=""@+id/followUpText"" android:layout_width=""wrap_content"" android:layout_height=""wrap_content"" android:visibility=""gone"" />
-    </LinearLayout>
-    <LinearLayout android:id=""@+id/viewLabel2"" android:layout_width=""match_parent"" android:layout_height=""wrap_content"" android:orientation=""horizontal"">
-        <ImageView android:id=""@+id/customerAddressIcon"" android:layout_width=""16dp"" android:layout_height=""16dp"" />
-        <LinearLayout android:id=""@+id/statusSignContainerLl"" android:layout_width=""wrap_content"" android:layout_height=""wrap_content"" android:orientation=""horizontal"">
-            <ImageView android:id=""@+id/tvLastRecentImg"" android:layout_width=""16dp"" android:layout_height=""16dp"" />
-            <ImageView android:id=""@+id/mapIconIv"" android:layout_width=""16dp"" android:layout_height=""16dp"" />
-            <ImageView android:id=""@+id/notFollowInIcon"" android:layout_width=""16dp"" android:layout_height=""16dp"" android:visibility=""gone"" />
-        </LinearLayout>
-        <ImageView android:id=""@+id/bossIv"" android:layout_width=""16dp"" android:layout_height=""16dp"" android:visibility=""gone"" />
-        <TextView android:id=""@+id/businessPotentialText"" android:layout_width=""wrap_content"" android:layout_height=""wrap_content"" android:visibility=""gone"" />
-        <ImageView android:id=""@+id/contactIV"" android:layout_width=""16dp"" android:layout_height=""16dp"" android:visibility=""gone"" />
-        <TextView android:id=""@+id/customerAddressText"" android:layout_width=""wrap_content"" android:layout_height=""wrap_content"" local:MvxBind=""Text AddressInfo.Address"" />
-    </LinearLayout>
-    <TextView android:layout_width=""wrap_content"" android:layout_height=""wrap_content"" local:MvxBind=""Text EmployeeAndContactorDesc"" />
-</LinearLayout>";
-
-            /// <summary>res/layout/layout_load_more_item.xml: the list's footer: one of its four states shows.</summary>
-            public const string layout_load_more_item = @"<FrameLayout xmlns:android=""http://schemas.android.com/apk/res/android""
-    android:layout_width=""match_parent""
-    android:layout_height=""48dp"">
-    <TextView android:id=""@+id/layout_load_more_idle"" android:layout_width=""wrap_content"" android:layout_height=""wrap_content"" android:text=""上拉加载更多"" />
-    <TextView android:id=""@+id/layout_load_more_loading"" android:layout_width=""wrap_content"" android:layout_height=""wrap_content"" android:text=""正在加载..."" android:visibility=""invisible"" />
-    <TextView android:id=""@+id/layout_load_more_end"" android:layout_width=""wrap_content"" android:layout_height=""wrap_content"" android:text=""没有更多了"" android:visibility=""invisible"" />
-    <TextView android:id=""@+id/layout_load_more_fail"" android:layout_width=""wrap_content"" android:layout_height=""wrap_content"" android:text=""加载失败，点击重试"" android:visibility=""invisible"" />
-</FrameLayout>";
-        }
     }
 }
 

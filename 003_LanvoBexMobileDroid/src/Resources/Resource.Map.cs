@@ -27,32 +27,6 @@ namespace LanvoBex.Mobile.Droid
             public const int F_1_Location_HPG_Icon_button_current = 0x7f080702;
         }
 
-        public partial class LayoutSources
-        {
-            /// <summary>res/layout/map_location_layout.xml: a map marker's picture, its callout title over its
-            /// avatar.</summary>
-            public const string map_location_layout = @"<LinearLayout xmlns:android=""http://schemas.android.com/apk/res/android""
-    android:layout_width=""wrap_content""
-    android:layout_height=""wrap_content""
-    android:orientation=""vertical"">
-    <TextView android:id=""@+id/map_location_callout_title""
-        android:layout_width=""wrap_content""
-        android:layout_height=""wrap_content"" />
-    <ImageView android:id=""@+id/map_location_mini_avatar""
-        android:layout_width=""32dp""
-        android:layout_height=""32dp"" />
-</LinearLayout>";
-
-            /// <summary>res/layout/customer_amap_infowindow.xml: the popup over a tapped marker, with its title.</summary>
-            public const string customer_amap_infowindow = @"<LinearLayout xmlns:android=""http://schemas.android.com/apk/res/android""
-    android:layout_width=""wrap_content""
-    android:layout_height=""wrap_content""
-    android:orientation=""vertical"">
-    <TextView android:id=""@+id/customwindow_title""
-        android:layout_width=""wrap_content""
-        android:layout_height=""wrap_content"" />
-</LinearLayout>";
-        }
     }
 }
 #pragma warning restore 1591

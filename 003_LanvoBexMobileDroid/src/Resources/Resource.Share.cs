@@ -15,12 +15,6 @@ namespace LanvoBex.Mobile.Droid
         {
             public const int app_name = 0x7f130901;
         }
-
-        /// <summary>res/values/strings.xml: the text of each string.</summary>
-        public partial class StringValues
-        {
-            public const string app_name = "LanvoBex";
-        }
     }
 }
 

@@ -1,6 +1,7 @@
-// The app's resource table (Resource.designer.cs, which the Android build generates from the app's Resources folder;
-// that folder is not among the sources): the ids and layouts that the app's code names. The stand-in device builds
-// no APK, so the XML of each layout is kept here too (LayoutSources), where its LayoutInflater reads it.
+// The app's resource table (Resource.designer.cs), which Android's aapt makes from the Resources folder
+// (Resources/layout/*.xml, Resources/values/strings.xml); aapt is not on this machine, so the table is written here,
+// with the ids that the app's code names. The files of the Resources folder are embedded in the assembly
+// (layout/<name>.xml, values/strings.xml), where the stand-in device's LayoutInflater and Resources read them.
 #pragma warning disable 1591
 
 [assembly: global::Android.Runtime.ResourceDesignerAttribute("LanvoBex.Mobile.Droid.Resource", IsApplication = true)]
@@ -21,28 +22,6 @@ namespace LanvoBex.Mobile.Droid
             public const int pattern_lock_view = 0x7f0d0101;
         }
 
-        public partial class LayoutSources
-        {
-            /// <summary>res/layout/pattern_lock_view.xml: the pattern lock's preview text and preview grid above
-            /// the lock's grid.</summary>
-            public const string pattern_lock_view = @"<LinearLayout xmlns:android=""http://schemas.android.com/apk/res/android""
-    android:layout_width=""match_parent""
-    android:layout_height=""match_parent""
-    android:orientation=""vertical"">
-    <TextView android:id=""@+id/tv_preview""
-        android:layout_width=""wrap_content""
-        android:layout_height=""wrap_content""
-        android:layout_gravity=""center_horizontal"" />
-    <com.miterel.library.PreGestureLockView android:id=""@+id/pre_lock_view""
-        android:layout_width=""40dp""
-        android:layout_height=""40dp""
-        android:layout_gravity=""center_horizontal"" />
-    <com.miterel.library.GestureLockView android:id=""@+id/lock_view""
-        android:layout_width=""match_parent""
-        android:layout_height=""0dp""
-        android:layout_weight=""1"" />
-</LinearLayout>";
-        }
     }
 }
 #pragma warning restore 1591

@@ -27,6 +27,11 @@ namespace LanvoBex.Mobile.Core.Controls
 
         public event EventHandler<bool> IsFullScreenChanged;
 
+        /// <summary>
+        /// A script for the platform web view to run on the page as it is.
+        /// </summary>
+        public event EventHandler<string> JsOnlyRequested;
+
         public static readonly BindableProperty WebCookiesProperty =
             BindableProperty.Create(nameof(WebCookies),
                 typeof(List<WebCookies>),

@@ -8,6 +8,7 @@ namespace Android
             public const string AccessFineLocation = "android.permission.ACCESS_FINE_LOCATION";
             public const string BluetoothScan = "android.permission.BLUETOOTH_SCAN";
             public const string BluetoothConnect = "android.permission.BLUETOOTH_CONNECT";
+            public const string RecordAudio = "android.permission.RECORD_AUDIO";
         }
     }
 }

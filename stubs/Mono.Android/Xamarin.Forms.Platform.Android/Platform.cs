@@ -9,6 +9,38 @@ namespace Xamarin.Forms.Platform.Android
 
         /// <summary>The native view that shows the element (none for the text screen's own renderer).</summary>
         global::Android.Views.View View => null;
+
+        /// <summary>The native view, when it holds the child renderers' views.</summary>
+        global::Android.Views.ViewGroup ViewGroup => View as global::Android.Views.ViewGroup;
+
+        VisualElementTracker Tracker => null;
+
+        /// <summary>Hands the renderer its element (the platform's renderers take it through SetElement).</summary>
+        void SetElement(VisualElement element)
+        {
+            if (this is INativeElementRenderer renderer) renderer.SetElement(element);
+        }
+
+        SizeRequest GetDesiredSize(int widthConstraint, int heightConstraint) => new SizeRequest(new Size(widthConstraint, heightConstraint));
+
+        void SetLabelFor(int? id)
+        {
+            if (View != null && id.HasValue) AndroidX.Core.View.ViewCompat.SetLabelFor(View, id.Value);
+        }
+
+        void UpdateLayout() => Tracker?.UpdateLayout();
+    }
+
+    /// <summary>A renderer whose native view takes the focus when tabbed to.</summary>
+    public interface ITabStop
+    {
+        global::Android.Views.View TabStop { get; }
+    }
+
+    /// <summary>A renderer that measures its native view to the element's exact size.</summary>
+    public interface IViewRenderer
+    {
+        void MeasureExactly();
     }
 
     public static class Platform

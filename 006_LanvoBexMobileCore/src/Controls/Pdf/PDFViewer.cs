@@ -50,6 +50,15 @@ namespace LanvoBex.Mobile.Core.Controls.Pdf
             set => SetValue(PdfUriProperty, value);
         }
 
+        /// <summary>
+        /// Lets platform code report the loading: started (progress 0), progress, and the result.
+        /// </summary>
+        public void SendLoadStarted() => LoadProgressChanged?.Invoke(this, 0);
+
+        public void SendProgress(int progress) => LoadProgressChanged?.Invoke(this, progress);
+
+        public void SendPdfLoaded(LoadResultStatus status) => PdfLoaded?.Invoke(this, new LoadResultArgs(status));
+
         private void Load(Uri uri)
         {
             if (uri == null) return;

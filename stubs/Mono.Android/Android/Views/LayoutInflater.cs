@@ -1,6 +1,7 @@
 // Stand-in for Android.Views.LayoutInflater: builds views from one of the app's layouts. The device builds no APK,
 // so a layout is read from the app's resource class (named by [assembly: ResourceDesigner(..., IsApplication =
-// true)]): Resource.Layout.<name> is its id, Resource.LayoutSources.<name> its layout XML, Resource.Id.<name> the ids
+// true)]): Resource.Layout.<name> is its id, the resource layout/<name>.xml embedded in the app's assembly its layout
+// XML, Resource.Id.<name> the ids
 // that "@+id/<name>" stands for. An element names a widget of Android.Widget / Android.Views, or a view class of the
 // app or a library it uses by its Java name (a bound type's [Register] name, else the type of that name in .NET casing). The attributes given to
 // the views: android:id, android:text, android:contentDescription, android:visibility.
@@ -42,9 +43,9 @@ namespace Android.Views
             var resources = AppResources() ?? throw new InvalidOperationException("The app names no resource class ([assembly: ResourceDesigner])");
             var name = NameOf(resources.GetNestedType("Layout"), resource)
                 ?? throw new ArgumentException($"No layout with id 0x{resource:x8}");
-            var source = resources.GetNestedType("LayoutSources")?.GetField(name, BindingFlags.Public | BindingFlags.Static)?.GetValue(null) as string
+            using var source = resources.Assembly.GetManifestResourceStream("layout/" + name + ".xml")
                 ?? throw new ArgumentException($"The layout {name} has no source");
-            var view = Create(XElement.Parse(source), resources, Classes(resources.Assembly));
+            var view = Create(XElement.Load(source), resources, Classes(resources.Assembly));
             if (root != null && attachToRoot)
             {
                 root.AddView(view);

@@ -23,6 +23,8 @@ namespace Java.Lang
 
         public static implicit operator Object(string[] value) => value == null ? null : new Object(value);
 
+        public static implicit operator Object(Object[] value) => value == null ? null : new Object(value);
+
         /// <summary>A Java array seen as one: a carried string array comes out as Java strings.</summary>
         public static explicit operator Object[](Object value)
         {

@@ -40,8 +40,8 @@ namespace Android.Content.Res
         }
 
         /// <summary>A string of the app's resources: the app's resource class (named by [assembly: ResourceDesigner(...,
-        /// IsApplication = true)]) has its id in Resource.String and its text (values/strings.xml) in
-        /// Resource.StringValues.</summary>
+        /// IsApplication = true)]) has its id in Resource.String and its text in values/strings.xml, embedded in the
+        /// app's assembly.</summary>
         public string GetString(int id)
         {
             foreach (var assembly in global::System.AppDomain.CurrentDomain.GetAssemblies())
@@ -52,9 +52,11 @@ namespace Android.Content.Res
                 var flags = global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Static;
                 foreach (var field in table.GetNestedType("String")?.GetFields(flags) ?? new global::System.Reflection.FieldInfo[0])
                 {
-                    if (field.FieldType == typeof(int) && (int)field.GetValue(null) == id &&
-                        table.GetNestedType("StringValues")?.GetField(field.Name, flags)?.GetValue(null) is string text)
-                        return text;
+                    if (field.FieldType != typeof(int) || (int)field.GetValue(null) != id) continue;
+                    using var strings = assembly.GetManifestResourceStream("values/strings.xml");
+                    var text = strings == null ? null : global::System.Linq.Enumerable.FirstOrDefault(
+                        global::System.Xml.Linq.XDocument.Load(strings).Root.Elements("string"), e => (string)e.Attribute("name") == field.Name);
+                    if (text != null) return text.Value;
                 }
             }
             throw new NotFoundException("String resource ID #0x" + id.ToString("x"));
