@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Threading;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
@@ -25,11 +24,11 @@ namespace LanvoBex.Mobile.Droid.Tests
         [Fact]
         public void FooterLoadsMoreWhenIdleNotAtTheEndAndReloadsAfterFailure()
         {
-            EnsureMainLooper();
+            MainLooper.Ensure();
             var loads = 0;
             var reloads = 0;
             LoadMoreRecyclerView list = null;
-            OnMain(() =>
+            MainLooper.Run(() =>
             {
                 var context = Android.App.Application.Context;
                 var binding = new MvxAndroidBindingContext(context, new MvxSimpleLayoutInflaterHolder(LayoutInflater.From(context)));
@@ -52,14 +51,14 @@ namespace LanvoBex.Mobile.Droid.Tests
             Assert.Equal(1, loads);
             Assert.Equal(new[] { "客户甲", "C001", "-- | --", "客户乙", "C002", "-- | --", "正在加载..." }, Texts(list));
 
-            OnMain(() => list.LoadMoreStatus = LoadMoreStatus.End);
+            MainLooper.Run(() => list.LoadMoreStatus = LoadMoreStatus.End);
             Settle();
             Assert.Equal(1, loads);
             Assert.Equal("没有更多了", Texts(list)[^1]);
 
-            OnMain(() => list.LoadMoreStatus = LoadMoreStatus.Failed);
+            MainLooper.Run(() => list.LoadMoreStatus = LoadMoreStatus.Failed);
             Settle();
-            OnMain(() => list.FindViewById(Resource.Id.layout_load_more_fail).PerformClick());
+            MainLooper.Run(() => list.FindViewById(Resource.Id.layout_load_more_fail).PerformClick());
             Settle();
             Assert.Equal((1, 1), (loads, reloads));
         }
@@ -79,33 +78,11 @@ namespace LanvoBex.Mobile.Droid.Tests
             return texts;
         }
 
-        private static void EnsureMainLooper()
-        {
-            if (Looper.MainLooper != null) return;
-            var prepared = new ManualResetEventSlim();
-            new Thread(() => { Looper.PrepareMainLooper(); prepared.Set(); Looper.Loop(); }) { IsBackground = true, Name = "main" }.Start();
-            prepared.Wait();
-        }
-
         /// <summary>Lets the list lay out what it was told (it lays out on the main thread, after the current work).</summary>
         private static void Settle()
         {
-            OnMain(() => { });
-            OnMain(() => { });
-        }
-
-        private static void OnMain(Action action)
-        {
-            using var done = new ManualResetEventSlim();
-            Exception error = null;
-            new Handler(Looper.MainLooper).Post(() =>
-            {
-                try { action(); }
-                catch (Exception e) { error = e; }
-                finally { done.Set(); }
-            });
-            done.Wait();
-            if (error != null) throw error;
+            MainLooper.Run(() => { });
+            MainLooper.Run(() => { });
         }
     }
 }

@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.ExceptionServices;
-using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Android.OS;
@@ -28,7 +26,7 @@ namespace LanvoBex.Mobile.Droid.Tests
         public void PatternSetUnlocksAndAnotherIsRefused()
         {
             Environment.SetEnvironmentVariable("LANVOBEX_APPDATA", Path.Combine(Path.GetTempPath(), "lanvobex-lock-" + Guid.NewGuid().ToString("N")));
-            OnMainThread(() =>
+            MainLooper.Run(() =>
             {
                 // Xamarin.Forms started as the app's activity starts it (with the renderers the app exports).
                 Xamarin.Forms.Forms.Init(new MainActivity(), null);
@@ -70,27 +68,6 @@ namespace LanvoBex.Mobile.Droid.Tests
             var arguments = new Bundle();
             arguments.PutCharSequence(AccessibilityNodeInfo.ActionArgumentSetTextCharsequence, new Java.Lang.String(points));
             Assert.True(lockView.PerformAccessibilityAction(Android.Views.Accessibility.Action.SetText, arguments));
-        }
-
-        /// <summary>Runs on the app's main thread, as the device runs it (or the one another test has prepared).</summary>
-        private static void OnMainThread(System.Action action)
-        {
-            if (Looper.MainLooper == null)
-            {
-                using var prepared = new ManualResetEventSlim();
-                new Thread(() => { Looper.PrepareMainLooper(); prepared.Set(); Looper.Loop(); }) { IsBackground = true, Name = "main" }.Start();
-                prepared.Wait();
-            }
-            Exception error = null;
-            using var done = new ManualResetEventSlim();
-            Assert.True(new Handler(Looper.MainLooper).Post(() =>
-            {
-                try { action(); }
-                catch (Exception e) { error = e; }
-                finally { done.Set(); }
-            }));
-            done.Wait();
-            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
         }
     }
 }

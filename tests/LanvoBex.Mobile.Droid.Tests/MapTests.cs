@@ -23,12 +23,12 @@ namespace LanvoBex.Mobile.Droid.Tests
         [InlineData(GeoFenceActiveAction.ActionOut, new[] { GeoFenceStatus.STATUS_OUT })]
         public void EnteringAndLeavingAFenceIsReported(GeoFenceActiveAction actions, GeoFenceStatus[] expected)
         {
-            EnsureMainLooper();
+            MainLooper.Ensure();
             Environment.SetEnvironmentVariable("LANVOBEX_LOCATION", "31.2304,121.4737");
             var created = new List<(AddGeoFenceErrorCode, int, string)>();
             var reported = new List<(string, GeoFenceStatus)>();
             GeoFenceService service = null;
-            OnMain(() =>
+            MainLooper.Run(() =>
             {
                 service = new GeoFenceService();
                 service.AddGeoFenceHandler += (code, fences, customId) => created.Add((code, fences.Count, customId));
@@ -42,32 +42,10 @@ namespace LanvoBex.Mobile.Droid.Tests
             // The device goes 2 km away.
             Environment.SetEnvironmentVariable("LANVOBEX_LOCATION", "31.2484,121.4737");
             Until(() => reported.Count == expected.Length);
-            OnMain(() => service.RemoveAllGeoFence());
+            MainLooper.Run(() => service.RemoveAllGeoFence());
 
             Assert.Equal(new[] { (AddGeoFenceErrorCode.Success, 1, "C001") }, created);
             Assert.Equal(Array.ConvertAll(expected, status => ("C001", status)), reported);
-        }
-
-        private static void EnsureMainLooper()
-        {
-            if (Looper.MainLooper != null) return;
-            var prepared = new ManualResetEventSlim();
-            new Thread(() => { Looper.PrepareMainLooper(); prepared.Set(); Looper.Loop(); }) { IsBackground = true, Name = "main" }.Start();
-            prepared.Wait();
-        }
-
-        private static void OnMain(Action action)
-        {
-            using var done = new ManualResetEventSlim();
-            Exception error = null;
-            new Handler(Looper.MainLooper).Post(() =>
-            {
-                try { action(); }
-                catch (Exception e) { error = e; }
-                finally { done.Set(); }
-            });
-            done.Wait();
-            if (error != null) throw error;
         }
 
         private static void Until(Func<bool> condition)

@@ -25,12 +25,7 @@ namespace LanvoBex.Mobile.Droid.Tests
         public void SharedLinkReachesWeChatAndItsAnswerComesBack(ShareType shareType, string scene, bool send, WechatErrorCode expected)
         {
             // The app's process, as the device starts it, with the service the share buttons resolve.
-            if (Looper.MainLooper == null)
-            {
-                using var prepared = new ManualResetEventSlim();
-                new Thread(() => { Looper.PrepareMainLooper(); prepared.Set(); Looper.Loop(); }) { IsBackground = true, Name = "main" }.Start();
-                prepared.Wait();
-            }
+            MainLooper.Ensure();
             if (!(Application.Context is MainApplication)) Application.Create(typeof(MainApplication));
             Xamarin.Forms.Forms.Init(Application.Context, null);
             DependencyService.Register<IWechatService, WechatService>();

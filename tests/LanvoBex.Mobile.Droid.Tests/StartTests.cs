@@ -96,12 +96,7 @@ namespace LanvoBex.Mobile.Droid.Tests
         /// has prepared), the launcher started on it.</summary>
         private void StartDevice()
         {
-            if (Looper.MainLooper == null)
-            {
-                var prepared = new ManualResetEventSlim();
-                new Thread(() => { Looper.PrepareMainLooper(); prepared.Set(); Looper.Loop(); }) { IsBackground = true, Name = "main" }.Start();
-                prepared.Wait();
-            }
+            MainLooper.Ensure();
             var main = new Handler(Looper.MainLooper);
             MainThread.Dispatcher = action => main.Post(action);
             MainThread.IsMainThreadCheck = () => Looper.MainLooper.IsCurrentThread;
