@@ -37,6 +37,12 @@ AccountEndpoints.Map(app);
 AppEndpoints.Map(app);
 SyncEndpoints.Map(app);
 AmapEndpoints.Map(app);
+CustomerEndpoints.Map(app);
+VisitEndpoints.Map(app);
+OrderEndpoints.Map(app);
+ProductEndpoints.Map(app);
+PerformanceEndpoints.Map(app);
+StorageEndpoints.Map(app);
 app.MapFallback((HttpRequest req) => Db.Error(404, "NotFound", $"{req.Method} {req.Path} is not served by the stand-in server"));
 
 app.Run();
