@@ -1,9 +1,342 @@
-// Stand-in for the app's REST server: the order lists, cancelling, price approval, receivables, receipt codes and printing of jobs 7 and 16.
+// Stand-in for the app's REST server: the order lists, cancelling, price approval, receivables and
+// printing of jobs 7 and 16 (ISedoOrderApi, ISaleOrderApi, ICustomerApi), and the order form's
+// promotion plans and product bind rules. Orders are the rows of the tables SedoOrder (pick-up
+// bills) and SaleOrder (sale orders): the seeded ones and those the bulk uploads keep
+// (SyncEndpoints); an order's lines are its rows in SedoOrderDetail / SaleOrderDetail, else the
+// lines of its last upload ("uploadedOrders").
+using System.Globalization;
+using System.Text.Json.Nodes;
+
 namespace ApiServer;
 
 public static class OrderEndpoints
 {
+    sealed record Kind(string Table, string DetailTable, string Lines);
+
+    static readonly Kind Sedo = new("SedoOrder", "SedoOrderDetail", "seDoDetls");
+    static readonly Kind Sale = new("SaleOrder", "SaleOrderDetail", "saleOrderDetls");
+
+    static readonly Dictionary<long, string> StatusNames = new()
+    {
+        [1] = "作废", [2] = "新建", [3] = "审核", [4] = "执行中", [5] = "自动关闭", [6] = "手动关闭", [7] = "过账", [14] = "审核中", [20] = "完成"
+    };
+
     public static void Map(WebApplication app)
     {
+        // ISedoOrderApi.GetOrderListAsync: SedoOrderQueryCondition -> List<SedoOrderItemDto>
+        app.MapPost("/mobile/api/sale/sedos/pagelist", (Delegate)(async (HttpContext ctx) =>
+            Db.ListOf(Db.Page(Orders(Sedo, ctx, await Db.BodyAsync(ctx.Request)), ctx.Request).Items.Select(o => SedoItem(o)))));
+        // ISedoOrderApi.GetApprovalListAsync (price approval): -> List<SedoOrderSearchItemDto>
+        app.MapPost("/mobile/api/sale/sedos/approvallist", (Delegate)(async (HttpContext ctx) =>
+            Db.ListOf(Db.Page(Orders(Sedo, ctx, await Db.BodyAsync(ctx.Request)), ctx.Request).Items.Select(ApprovalItem))));
+        // ISaleOrderApi.GetOrderDateAsync: -> List<OrderDateSummaryDto>, a total per bill date
+        app.MapPost("/mobile/api/sale/saleorder/mobile/getlist/date", (Delegate)(async (HttpContext ctx) =>
+            Db.ListOf(ByDate(Orders(Sale, ctx, await Db.BodyAsync(ctx.Request)), null))));
+        // ISaleOrderApi.GetOrderListAsync: -> List<SaleOrderMobileQueryRetDto>, the page grouped by
+        // date; a DoBillDateFrom without DoBillDateTo is that one day (the list loads a date group)
+        app.MapPost("/mobile/api/sale/saleorder/mobile/getlist/list", (Delegate)(async (HttpContext ctx) =>
+        {
+            var condition = await Db.BodyAsync(ctx.Request);
+            if (condition["doBillDateTo"] == null) condition["doBillDateTo"] = condition["doBillDateFrom"]?.DeepClone();
+            return Db.ListOf(ByDate(Db.Page(Orders(Sale, ctx, condition), ctx.Request).Items, SaleItem));
+        }));
+
+        // Cancelling: SedoDestoryParam / SaleOrderBatchUpdateDto -> OrderOperateResult
+        app.MapPut("/mobile/api/sale/sedos/cancel", (Delegate)((HttpContext ctx) => CancelAsync(Sedo, ctx)));
+        app.MapPut("/mobile/api/sale/saleorder/cancel", (Delegate)((HttpContext ctx) => CancelAsync(Sale, ctx)));
+
+        // Printing: BillPrintDataQueryCondition -> one print row per line; BillPrintLogDto -> a print log per bill
+        app.MapPost("/mobile/api/sale/sedos/search/print", (Delegate)((HttpContext ctx) => PrintDataAsync(Sedo, ctx)));
+        app.MapPost("/mobile/api/sale/saleorder/search/print", (Delegate)((HttpContext ctx) => PrintDataAsync(Sale, ctx)));
+        app.MapPost("/mobile/api/sale/sedos/printlog/create", (Delegate)((HttpContext ctx) => PrintLogAsync(Sedo, ctx)));
+        app.MapPost("/mobile/api/sale/saleorder/printlog/create", (Delegate)((HttpContext ctx) => PrintLogAsync(Sale, ctx)));
+
+        // ICustomerApi receivables: QueryReceivableCondition -> PagedResultDto<QueryReceivableDto> / ReceivableSummaryDto
+        app.MapPost("/mobile/api/sale/account/customercredits/_mobile/_search", (Delegate)(async (HttpContext ctx) =>
+            Db.Paged(Db.Page(Credits(ctx, await Db.BodyAsync(ctx.Request)), ctx.Request))));
+        app.MapPost("/mobile/api/sale/account/customercredits/_mobile/_summary", (Delegate)(async (HttpContext ctx) =>
+        {
+            var credits = Credits(ctx, await Db.BodyAsync(ctx.Request));
+            return Db.Json(Db.Obj(("customers", credits.Count), ("receviableAmount", (double)(credits.Sum(c => Num(c, "sum")) * 10000))));
+        }));
+
+        // ISedoOrderApi.MatchPromotionAsync: PromotionPlanMatchRequest -> the valid plans (seed
+        // "PromotionPlan") of the distributor for the products
+        app.MapPost("/mobile/api/basedata/PromotionPlan/match", async (HttpRequest req) =>
+        {
+            var body = await Db.BodyAsync(req);
+            var products = Ids(body, "productIds");
+            var today = DateTime.Today;
+            return Db.ListOf(Db.Table("PromotionPlan").Rows()
+                .Where(p => p.L("distributorId") == 0 || p.L("distributorId") == body.L("distributorId"))
+                .Where(p => products.Count == 0 || products.Contains(p.L("productId")))
+                .Where(p => DateTime.Parse(p.S("validFrom")) <= today && today <= DateTime.Parse(p.S("validTo"))));
+        });
+        // ISedoOrderApi.RequestBindRuleAsync: ProductBindRuleRequestDto -> the rules (seed
+        // "ProductBindRule") of the distributors or branches that hold one of the products
+        app.MapPost("/mobile/api/basedata/product/grouprule/list", async (HttpRequest req) =>
+        {
+            var body = await Db.BodyAsync(req);
+            var (distributors, branches, products) = (Ids(body, "distributorIds"), Ids(body, "branchIds"), Ids(body, "prodIds"));
+            return Db.ListOf(Db.Table("ProductBindRule").Rows()
+                .Where(r => distributors.Contains(r.L("distributorId")) || branches.Contains(r.L("branchId")) || (distributors.Count == 0 && branches.Count == 0))
+                .Where(r => products.Count == 0 || (r["ruleDetails"] as JsonArray)?.OfType<JsonObject>().Any(d => products.Contains(d.L("productId"))) == true));
+        });
+    }
+
+    // ---- orders ----------------------------------------------------------------------------
+
+    static HashSet<long> Ids(JsonObject o, string name) =>
+        (o[name] as JsonArray)?.Select(x => long.TryParse(Db.Str(x), out var v) ? v : 0).ToHashSet() ?? new HashSet<long>();
+
+    static decimal Num(JsonObject o, string name) =>
+        decimal.TryParse(o.S(name), NumberStyles.Float, CultureInfo.InvariantCulture, out var v) ? v : 0;
+
+    static DateTime? Date(JsonObject o, string name) => DateTime.TryParse(o.S(name), out var d) ? d : null;
+
+    static string Text(decimal value) => value.ToString("0.########", CultureInfo.InvariantCulture);
+
+    static JsonObject Row(string table, long id) => id == 0 ? null : Db.Table(table).Rows().FirstOrDefault(r => r.L("id") == id);
+
+    static JsonObject Customer(JsonObject order) => Row("Customer", order.L("custId"));
+
+    /// <summary>The order's lines with product, unit and amount filled in.</summary>
+    static List<JsonObject> Lines(Kind kind, JsonObject order)
+    {
+        var id = order.L("id");
+        var lines = Db.Table(kind.DetailTable).Rows().Where(d => d.L("billId") == id).ToList();
+        if (lines.Count == 0)
+            lines = (Db.List("uploadedOrders").Rows().LastOrDefault(u => u.S("table") == kind.Table && u.L("id") == id)?["order"]?[kind.Lines] as JsonArray)
+                ?.OfType<JsonObject>().ToList() ?? new List<JsonObject>();
+        return lines.Select((line, index) =>
+        {
+            var product = Row("Product", line.L("prodId"));
+            var unitId = line.L("unitId");
+            var unitName = line.S("unitName") ?? (product == null ? null
+                : unitId == product.L("auxUnitId") ? product.S("auxUnitName") : product.S("baseUnit"));
+            var quantity = Num(line, "quantity");
+            var amount = line["amount"] != null ? Num(line, "amount") : quantity * Num(line, "price") - Num(line, "discountAmount");
+            return Db.Obj(("id", line.L("id") != 0 ? line.L("id") : id * 100 + index + 1), ("billId", id), ("sNo", index + 1),
+                ("prodId", line.L("prodId")), ("prodCode", line.S("prodCode") ?? product?.S("code")),
+                ("prodName", line.S("prodName") ?? product?.S("name")), ("prodSpecName", line.S("prodSpecName") ?? product?.S("prodSpec")),
+                ("prodBarCode", product?.S("barCode")), ("prodMinBarCode", line.S("prodMinBarCode") ?? product?.S("barCode")),
+                ("unitId", unitId), ("unitName", unitName), ("quantity", (double)quantity), ("price", (double)Num(line, "price")),
+                ("amount", (double)amount), ("discountAmount", (double)Num(line, "discountAmount")), ("itemTypeId", line.L("itemTypeId")),
+                ("minUnitQty", (double)(line["minUnitQty"] != null ? Num(line, "minUnitQty") : quantity)),
+                ("baseUnitQty", (double)(line["baseUnitQty"] != null ? Num(line, "baseUnitQty") : quantity)),
+                ("wareHouseId", line.L("wareHouseId")), ("wareHouseName", line.S("wareHouseName") ?? Row("Warehouse", line.L("wareHouseId"))?.S("name")),
+                ("priceType", line.S("priceType")), ("remark", line.S("remark")));
+        }).ToList();
+    }
+
+    static decimal Total(JsonObject order, List<JsonObject> lines) =>
+        Num(order, "totalAmount") is > 0 and var total ? total : lines.Sum(l => Num(l, "amount")) - Num(order, "costDiscountAmount");
+
+    static long Status(JsonObject order) => order.L("statusId") is > 0 and var s ? s : 2;
+
+    static bool In(JsonObject condition, string name, long value) => Ids(condition, name) is var set && (set.Count == 0 || set.Contains(value));
+
+    static bool Contains(string text, string word) => string.IsNullOrEmpty(word) || text?.Contains(word, StringComparison.OrdinalIgnoreCase) == true;
+
+    /// <summary>
+    /// The valid orders of the user's company that match the list condition (bill dates, customer,
+    /// statuses, bill sub-types, business lines, price approval, customer / bill number / product
+    /// / creator words), newest bill date first.
+    /// </summary>
+    static List<JsonObject> Orders(Kind kind, HttpContext ctx, JsonObject c)
+    {
+        var company = ctx.CurrentUser().L("companyId");
+        var from = Date(c, "doBillDateFrom")?.Date;
+        var to = Date(c, "doBillDateTo")?.Date;
+        return Db.Table(kind.Table).Rows().Where(o =>
+        {
+            var billDate = Date(o, "doBillDate")?.Date;
+            var customer = Customer(o);
+            return (o.L("companyId") == 0 || o.L("companyId") == company)
+                && (from == null || billDate >= from) && (to == null || billDate <= to)
+                && (c.L("custId") == 0 || o.L("custId") == c.L("custId")) && In(c, "custIds", o.L("custId"))
+                && In(c, "statusIds", Status(o)) && In(c, "billTypeSubIds", o.L("billTypeSubId"))
+                && In(c, "sourceSysTypeIds", o.L("sourceSysTypeId")) && In(c, "businessLineIds", o.L("custBussLineId") is > 0 and var bl ? bl : o.L("bussLineId"))
+                && In(c, "priceApprovalStatusIds", o.L("priceApprovalStatus")) && (c["priceApprovalStatus"] == null || o.L("priceApprovalStatus") == c.L("priceApprovalStatus"))
+                && (Contains(o.S("custName") ?? customer?.S("name"), c.S("custCodeOrName")) || Contains(customer?.S("code"), c.S("custCodeOrName")))
+                && Contains(o.S("billNo"), c.S("billNO") ?? c.S("billNo")) && Contains(o.S("createUserName"), c.S("createUserName"))
+                && (string.IsNullOrEmpty(c.S("productNameOrCode")) || Lines(kind, o).Any(l =>
+                        Contains(l.S("prodName"), c.S("productNameOrCode")) || Contains(l.S("prodCode"), c.S("productNameOrCode"))));
+        }).OrderByDescending(o => Date(o, "doBillDate")).ThenByDescending(o => o.L("id")).ToList();
+    }
+
+    /// <summary>The header members that both lists and the approval list share.</summary>
+    static JsonObject Header(Kind kind, JsonObject o, List<JsonObject> lines)
+    {
+        var customer = Customer(o);
+        var branch = Row("Branch", o.L("compBranchId") is > 0 and var b ? b : customer?.L("branchId") ?? 0);
+        return Db.Obj(("id", o.L("id")), ("billNo", o.S("billNo")), ("doBillDate", o.S("doBillDate")), ("icBillDate", o.S("icBillDate") ?? o.S("doBillDate")),
+            ("custId", o.L("custId")), ("custName", o.S("custName") ?? customer?.S("name")), ("statusId", Status(o)),
+            ("statusName", StatusNames.GetValueOrDefault(Status(o))), ("totalAmount", (double)Total(o, lines)),
+            ("billTypeSubId", o.L("billTypeSubId") is > 0 and var t ? t : 25), ("billTypeSubName", o.S("billTypeSubName") ?? "正常销售"),
+            ("sourceSysTypeId", o.S("sourceSysTypeId") ?? "32"), ("custBussLineId", o.L("custBussLineId") is > 0 and var bl ? bl : o.L("bussLineId") is > 0 and var l ? l : customer?.L("bussLineId") ?? 0),
+            ("companyId", o.L("companyId") is > 0 and var c ? c : customer?.L("companyId") ?? 0), ("distributorId", o.L("distributorId") is > 0 and var d ? d : customer?.L("distributorId") ?? 0),
+            ("distributorContractId", o.L("distributorContractId")), ("compBranchId", branch?.L("id") ?? 0), ("compBranchName", branch?.S("name")),
+            ("empId", o.L("empId")), ("empName", o.S("empName")), ("createUserId", o.L("createUserId")), ("createUserName", o.S("createUserName")),
+            ("createTime", o.S("createTime")), ("modifyTime", o.S("modifyTime") ?? o.S("createTime")), ("delId", o.S("delId") ?? o.S("deliveryType")),
+            ("deliverName", o.S("deliverName")), ("deliverAddr", o.S("deliverAddr") ?? customer?.S("address")), ("deliverContact", o.S("deliverContact")),
+            ("saleTypeId", o.S("saleTypeId") ?? o.S("saleType")), ("saleTypeName", o.S("saleTypeName")), ("remark", o.S("remark")),
+            ("costDiscountAmount", (double)Num(o, "costDiscountAmount")), ("costDiscountRemark", o.S("costDiscountRemark")),
+            ("totalBaseUnitQty", (double)lines.Sum(x => Num(x, "baseUnitQty"))), ("totalMinUnitQty", (double)lines.Sum(x => Num(x, "minUnitQty"))),
+            ("settleCustId", o.L("settleCustId")), ("isValid", Status(o) != 1), ("priority", o["priority"]?.DeepClone()),
+            ("priceApprovalStatus", o.L("priceApprovalStatus")), ("priceApprovalType", o.L("priceApprovalType")), ("priceApprovalContent", o.S("priceApprovalContent")));
+    }
+
+    static JsonObject SedoItem(JsonObject o)
+    {
+        var lines = Lines(Sedo, o);
+        var item = Header(Sedo, o, lines);
+        item["seDoDetls"] = Db.Arr(lines);
+        item["seDoPrintLogs"] = Db.Arr(PrintLogs(Sedo, o.L("id")));
+        item["seDoStatusLogs"] = new JsonArray();
+        return item;
+    }
+
+    static JsonObject SaleItem(JsonObject o)
+    {
+        var lines = Lines(Sale, o);
+        var item = Header(Sale, o, lines);
+        item["saleOrderMobileDetlDtos"] = Db.Arr(lines);
+        return item;
+    }
+
+    static JsonObject ApprovalItem(JsonObject o)
+    {
+        var lines = Lines(Sedo, o);
+        var item = Header(Sedo, o, lines);
+        var customer = Customer(o);
+        item["custTypeId"] = customer?.L("custTypeId") ?? 0;
+        item["custChannelTypeId"] = customer?.L("custChannelTypeId") ?? 0;
+        item["payableAmount"] = item["totalAmount"]!.DeepClone();
+        item["seDoDetls"] = Db.Arr(lines);
+        return item;
+    }
+
+    /// <summary>Totals per bill date (newest first); with an item builder, each date's orders too.</summary>
+    static IEnumerable<JsonObject> ByDate(IEnumerable<JsonObject> orders, Func<JsonObject, JsonObject> item) =>
+        orders.GroupBy(o => Date(o, "doBillDate")?.Date ?? DateTime.MinValue).Select(g =>
+        {
+            var day = Db.Obj(("doBillDate", g.Key.ToString("yyyy-MM-ddT00:00:00")),
+                ("totalAmount", (double)g.Where(o => Status(o) != 1).Sum(o => Total(o, Lines(Sale, o)))));
+            if (item != null) day["saleOrderMobileHeaderRetDtos"] = Db.Arr(g.Select(item));
+            return day;
+        });
+
+    /// <summary>Only new bills (status 2) can be cancelled; the cancelled ones' numbers come
+    /// back, a warning names the others.</summary>
+    static async Task<IResult> CancelAsync(Kind kind, HttpContext ctx)
+    {
+        var body = await Db.BodyAsync(ctx.Request);
+        var done = new List<string>();
+        var refused = new List<string>();
+        foreach (var id in Ids(body, "ids"))
+        {
+            var order = Row(kind.Table, id);
+            if (order == null) { refused.Add($"{id} 不存在"); continue; }
+            if (Status(order) != 2) { refused.Add($"{order.S("billNo")} {StatusNames.GetValueOrDefault(Status(order))}，不能作废"); continue; }
+            order["statusId"] = 1;
+            order["statusName"] = StatusNames[1];
+            order["modifyTime"] = Db.Now();
+            order["modifyUserId"] = ctx.CurrentUser().L("id");
+            done.Add(order.S("billNo"));
+        }
+        return Db.Json(Db.Obj(("isSuccess", refused.Count == 0 && done.Count > 0), ("warningMsg", refused.Count == 0 ? null : string.Join("；", refused)),
+            ("excBillNos", new JsonArray(done.Select(n => (JsonNode)JsonValue.Create(n)).ToArray()))));
+    }
+
+    // ---- printing --------------------------------------------------------------------------
+
+    static List<JsonObject> PrintLogs(Kind kind, long id) =>
+        Db.List("printLogs").Rows().Where(p => p.S("table") == kind.Table && p.L("billId") == id).ToList();
+
+    /// <summary>One row per line of each bill, carrying the bill's header: the branch that sells,
+    /// the customer, the creator and the totals.</summary>
+    static async Task<IResult> PrintDataAsync(Kind kind, HttpContext ctx)
+    {
+        var body = await Db.BodyAsync(ctx.Request);
+        var rows = new List<JsonObject>();
+        foreach (var id in Ids(body, "ids"))
+        {
+            var order = Row(kind.Table, id);
+            if (order == null) continue;
+            var lines = Lines(kind, order);
+            var header = Header(kind, order, lines);
+            var branch = Row("Branch", header.L("compBranchId"));
+            var creator = Auth.Users().FirstOrDefault(u => u.L("id") == order.L("createUserId"));
+            foreach (var line in lines)
+            {
+                var row = line.Clone();
+                row["billId"] = id;
+                row["billNo"] = header.S("billNo");
+                row["itemType"] = line.S("itemTypeId");
+                row["minBarCode"] = line.S("prodMinBarCode");
+                row["branchName"] = branch?.S("name");
+                row["branchAddress"] = branch?.S("address");
+                row["branchTelephone"] = branch?.S("telephone");
+                row["custName"] = header.S("custName");
+                row["address"] = header.S("deliverAddr");
+                row["saleTypeName"] = header.S("saleTypeName");
+                row["createUserName"] = creator?.S("name") ?? header.S("createUserName");
+                row["createUserPhoneNumber"] = creator?.S("phoneNumber");
+                row["totalAmount"] = header["totalAmount"]!.DeepClone();
+                row["billDate"] = header.S("doBillDate");
+                row["orderRemark"] = header.S("remark");
+                row["billTypeSubName"] = header.S("billTypeSubName");
+                row["sourceSysType"] = header.S("sourceSysTypeId");
+                row["companyId"] = header.L("companyId");
+                rows.Add(row);
+            }
+        }
+        return Db.ListOf(rows);
+    }
+
+    static async Task<IResult> PrintLogAsync(Kind kind, HttpContext ctx)
+    {
+        var body = await Db.BodyAsync(ctx.Request);
+        var user = ctx.CurrentUser();
+        foreach (var id in Ids(body, "ids"))
+        {
+            var order = Row(kind.Table, id);
+            if (order == null) return Db.Error(400, "BillNotFound", $"单据 {id} 不存在");
+            order["isPrint"] = true;
+            order["printTimes"] = order.L("printTimes") + 1;
+            Db.List("printLogs").Add(Db.Obj(("table", kind.Table), ("id", Db.NextId()), ("billId", id), ("billNo", order.S("billNo")),
+                ("companyId", order.L("companyId")), ("printTemplate", "移动端打印"), ("printTime", Db.Now()), ("remark", null),
+                ("createUserId", user.L("id")), ("createUserName", user.S("name")), ("createTime", Db.Now())));
+        }
+        return Db.Json(true);
+    }
+
+    // ---- receivables -----------------------------------------------------------------------
+
+    /// <summary>
+    /// The credits (seed "CustomerCredit", amounts in yuan) of the customers of the user's company
+    /// as QueryReceivableDto (amounts in ten-thousand yuan), matched by customer or salesman name
+    /// or code; SumNotZero drops the settled ones.
+    /// </summary>
+    static List<JsonObject> Credits(HttpContext ctx, JsonObject condition)
+    {
+        var company = ctx.CurrentUser().L("companyId");
+        var word = condition.S("storeOrSalesman");
+        return Db.Table("CustomerCredit").Rows().Select(credit =>
+        {
+            var customer = Row("Customer", credit.L("custId"));
+            if (customer == null || customer.L("companyId") != company) return null;
+            var employee = Row("Employee", credit.L("empId"));
+            var branch = Row("Branch", customer.L("branchId"));
+            var (receivable, received) = (Num(credit, "receivable"), Num(credit, "received"));
+            return Db.Obj(("id", customer.L("id")), ("code", customer.S("code")), ("name", customer.S("name")), ("branchId", branch?.L("id") ?? 0),
+                ("branchName", branch?.S("name")), ("contactorName", customer.S("contactor")), ("contactTel", customer.S("telePhone")),
+                ("creditLimit", credit.S("creditLimit")), ("creditPeriod", credit.L("creditPeriod")),
+                ("sum", Text(receivable / 10000)), ("receivablesSum", Text(received / 10000)), ("unReceivablesSum", Text((receivable - received) / 10000)),
+                ("receivablesAmount", (double)((receivable - received) / 10000)), ("billStart", credit.S("billStart")), ("billEnd", credit.S("billEnd")),
+                ("empId", employee?.L("id") ?? 0), ("empName", employee?.S("name")), ("empMobile", employee?.S("mobilePhone")));
+        }).Where(c => c != null && (!condition.B("sumNotZero") || Num(c, "sum") != 0)
+                      && (Contains(c.S("name"), word) || Contains(c.S("code"), word) || Contains(c.S("empName"), word))).ToList();
     }
 }

@@ -38,8 +38,8 @@ namespace LanvoBex.Mobile.Core.Helpers
             // A non-empty list is a cache hit. An empty or failed query result leaves the list
             // empty, so the next call queries again.
             if (_caches[billClazz].Any()) return _caches[billClazz];
-            // Only the two order types seeded in _caches can be passed; any other value throws
-            // KeyNotFoundException.
+            // The key is a bill class seeded in _caches, 销售订单 or 退单 (the sale bills' order
+            // type names have 销售订单's value); it is also the server's BillType id.
             var result = await _service.QueryBillTypesAsync(new BillTypeCondition { BillTypeIds = new[] { (long)billClazz } }).IgnoreExceptionAsync();
             if (result != null)
                 _caches[billClazz].AddRange(result);

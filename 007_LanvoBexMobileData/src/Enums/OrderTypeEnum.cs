@@ -12,8 +12,9 @@ namespace LanvoBex.Mobile.Data.Enums
         VanTransferReturn = 4,
         SedoOrder=7,
         SaleOrder=5,
-        // Names the Core code uses.
-        Sedo = SedoOrder,
+        // Names the Core code uses. The bill classes that LovHelper looks bill types up by (the
+        // server's BillType ids) are 销售订单 and 退单: the sale bills' names take 销售订单.
+        Sedo = 销售订单,
         SalesBill = SedoOrder,
         Order = SaleOrder,
         SalesOrder = SaleOrder,
@@ -31,17 +32,17 @@ namespace LanvoBex.Mobile.Data.Enums
         // Names the bill screens use.
         Sale = SedoOrder,
         CUST_ORDER = SaleOrder,
-        提单订单 = SedoOrder,
+        提单订单 = 销售订单,
         预订单 = SaleOrder,
         归属店补货 = VirtualOrder,
         国控店铺 = 13,
         VanSalesOrder = VanOrder,
         SubsidiaryOrder = VirtualOrder,
-        SaleOutboundOrder = SedoOrder,
-        Person = SedoOrder,
+        SaleOutboundOrder = 销售订单,
+        Person = 销售订单,
         Supplier = VanOrder,
         XXX = SaleOrder,
-        WholesaleOrder = SedoOrder,
+        WholesaleOrder = 销售订单,
         // Names the sale and purchase screens use.
         Cp = SaleOrder,
         CP = SaleOrder,

@@ -776,10 +776,10 @@ namespace LanvoBex.Mobile.Core.ViewModels.Home
 
         public async void JumpToSeDoBill(string paramStr, string callback)
         {
-            // The home tab switches to tab 3 first, and then the search request is sent, so the
-            // target view receives the search after it becomes current.
+            // The home tab switches to the orders tab (2) first, and then the search request is
+            // sent, so the target view receives the search after it becomes current.
             var seDoListRequest = JsonConvert.DeserializeObject<SeDoDateParam>(paramStr);
-            EventBus.Current.SendTabChanged(this, 3);
+            EventBus.Current.SendTabChanged(this, 2);
             EventBus.Current.SendSeDoViewSearch(this, seDoListRequest);
         }
         public async void JumpToSeckillPage(string paramStr, string callback)

@@ -563,7 +563,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
 				}).ToList(),
 				ContactId = GetContactId(Order, phone, name),
 				BillType = await LovHelper.Instance
-					.FindById(OrderTypeEnum.Sale, Order.BillTypeSubId)
+					.FindById(OrderTypeEnum.销售订单, Order.BillTypeSubId)
 					.ContinueWith(task => task.Result.Code),
 				Extra = new Extra()
 				{
