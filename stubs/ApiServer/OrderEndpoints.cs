@@ -213,6 +213,17 @@ public static class OrderEndpoints
         item["custTypeId"] = customer?.L("custTypeId") ?? 0;
         item["custChannelTypeId"] = customer?.L("custChannelTypeId") ?? 0;
         item["payableAmount"] = item["totalAmount"]!.DeepClone();
+        // Each line's policy price is the customer's price-set price; the discount asked for is
+        // what the bill's prices fall below it.
+        var priceSet = Db.Table("PriceSetCustomerRel").Rows().FirstOrDefault(r => r.L("customerId") == o.L("custId"))?.L("priceSetId") ?? 0;
+        foreach (var line in lines)
+        {
+            var policy = Db.Table("PriceSetDetail").Rows().FirstOrDefault(p => p.L("priceSetId") == priceSet && p.L("prodId") == line.L("prodId")) is { } price ? Num(price, "price") : Num(line, "price");
+            line["detailPriceApproval"] = Db.Obj(("approvalSrcPrice", (double)policy), ("approvalSrcType", "priceset"));
+        }
+        item["totalDiscount"] = (double)lines.Sum(l => Math.Max(0, Num((JsonObject)l["detailPriceApproval"], "approvalSrcPrice") - Num(l, "price")) * Num(l, "quantity"));
+        item["priceApprovalTotal"] = (o["priceApprovalUserIds"] as JsonArray)?.Count ?? 0;
+        item["priceApprovalCount"] = o.L("priceApprovalCount");
         item["seDoDetls"] = Db.Arr(lines);
         return item;
     }

@@ -58,12 +58,12 @@ namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder
             var operateButtonWidth1 = new OnPlatform<double>();
             operateButtonWidth1.Platforms.Add(new On { Platform = new List<string> { "iOS" }, Value = "74" });
             operateButtonWidth1.Platforms.Add(new On { Platform = new List<string> { "Android" }, Value = "60" });
-            Resources.Add("OperateButtonWidth1", operateButtonWidth1);
+            Resources.Add("OperateButtonWidth1", (double)operateButtonWidth1);
 
             var operateButtonWidth2 = new OnPlatform<double>();
             operateButtonWidth2.Platforms.Add(new On { Platform = new List<string> { "iOS" }, Value = "102" });
             operateButtonWidth2.Platforms.Add(new On { Platform = new List<string> { "Android" }, Value = "88" });
-            Resources.Add("OperateButtonWidth2", operateButtonWidth2);
+            Resources.Add("OperateButtonWidth2", (double)operateButtonWidth2);
 
             var tabButtonNormalStyle = new Style(typeof(Button));
             tabButtonNormalStyle.Setters.Add(new Setter { Property = VisualElement.HeightRequestProperty, Value = 32d });
