@@ -5,6 +5,5 @@ namespace LanvoBex.Mobile.Data.Models.BaseData
     /// </summary>
     public class LovValueLookupDto : LanvoBex.Mobile.Data.Models.BaseLookUpDto
     {
-        public string Code { get; set; }
     }
 }
