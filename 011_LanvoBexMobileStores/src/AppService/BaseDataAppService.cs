@@ -104,6 +104,7 @@ namespace LanvoBex.Mobile.Stores.AppService
             _specialChannelDistributorService = new SpecialChannelDistributorService(context);
             _proxyDeliveryCustomerService = new ProxyDeliveryCustomerService(context);
             _standardMarketSaleProdService = new StandardMarketSaleProdService(context);
+            _customerSystemService = new CustomerSystemService(context);
 
             _companyService = StoreRoom.Default.GetService<CompanyService>();
             _appScaffold = StoreRoom.Default.AppScaffold;
