@@ -52,6 +52,7 @@ namespace LanvoBex.Mobile.Droid
             DependencyService.Register<IWechatService, WechatService>();
             DependencyService.Register<IKeyboardService, KeyboardService>();
             DependencyService.Register<IUpdateService, UpdateService>();
+            DependencyService.Register<IAMapService, AMapService>();
             DependencyService.Register<LanvoBex.Mobile.Core.Widget.ICustServiceFloatingButton, CustServiceFloatingButton>();
             WPlatform.Init(new WPlatform.Configraution
             {

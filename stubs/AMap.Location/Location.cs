@@ -1,11 +1,12 @@
 // Stand-in for the AMap location SDK (Com.Amap.Api.Location): a client that reports the device's position to its
-// listener (the map binding's IAMapLocationListener, with the binding's AMapLocation) on the main thread, once or every Interval milliseconds until stopped. The position is the device's
-// (LANVOBEX_LOCATION "lat,lng", else the same default as Xamarin.Essentials' Geolocation stand-in); this device has
-// no address lookup, so the address fields stay empty.
+// listener (the map binding's IAMapLocationListener, with the binding's AMapLocation) on the main thread, once or every
+// Interval milliseconds until stopped. The position is the device's (AMap.Search's Device: LANVOBEX_LOCATION), and,
+// when the option asks for the address, the address there as the search SDK's geocoder gives it (LANVOBEX_ADDRESS).
 using System;
-using System.Globalization;
 using Android.Content;
 using Android.OS;
+using Com.Amap.Api.Services.Core;
+using Com.Amap.Api.Services.Geocoder;
 
 namespace Com.Amap.Api.Location
 {
@@ -37,15 +38,17 @@ namespace Com.Amap.Api.Location
 
     public class AMapLocationClient : Java.Lang.Object
     {
-        private const double DefaultLatitude = 31.2304, DefaultLongitude = 121.4737;
         private readonly Handler _handler = new Handler(Looper.MainLooper);
         private IAMapLocationListener _listener;
         private AMapLocationClientOption _option = new AMapLocationClientOption();
         private bool _started;
         private bool _destroyed;
 
+        private readonly Context _context;
+
         public AMapLocationClient(Context context)
         {
+            _context = context;
         }
 
         public void SetLocationListener(IAMapLocationListener listener) => _listener = listener;
@@ -77,26 +80,26 @@ namespace Com.Amap.Api.Location
         private void Report()
         {
             if (!_started) return;
-            var (lat, lng) = Position();
-            _listener?.OnLocationChanged(new AMapLocation
+            var position = Device.Position();
+            var location = new AMapLocation
             {
-                Latitude = lat,
-                Longitude = lng,
+                Latitude = position.Latitude,
+                Longitude = position.Longitude,
                 Time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()
-            });
+            };
+            if (_option.NeedAddress)
+            {
+                var address = new GeocodeSearch(_context).GetFromLocation(new RegeocodeQuery(position, 200, GeocodeSearch.Amap));
+                location.Province = address.Province;
+                location.City = address.City;
+                location.District = address.District;
+                location.Street = address.StreetNumber.Street;
+                location.StreetNum = address.StreetNumber.Number;
+                location.Address = address.FormatAddress;
+            }
+            _listener?.OnLocationChanged(location);
             if (_option.OnceLocation) _started = false;
             else _handler.PostDelayed(Report, Math.Max(1000, _option.Interval));
-        }
-
-        private static (double, double) Position()
-        {
-            var setting = System.Environment.GetEnvironmentVariable("LANVOBEX_LOCATION");
-            var parts = (setting ?? "").Split(',');
-            if (parts.Length == 2 &&
-                double.TryParse(parts[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out var lat) &&
-                double.TryParse(parts[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out var lng))
-                return (lat, lng);
-            return (DefaultLatitude, DefaultLongitude);
         }
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for the AMap search SDK (com.amap.api.services.geocoder): classes that the map binding (012) names; the app
-// searches nothing with them, so they carry no behaviour.
+// Stand-in for the AMap search SDK (com.amap.api.services.geocoder): classes that the map binding (012) names; the
+// reverse geocoding that the app does with them is in Geocoder.cs.
 
 using System;
 using Android.Runtime;
