@@ -1687,6 +1687,24 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
             }
 
             DistanceInfo = Resource.LocationFinding;
+            // One fix, without address, for the distance to the customer.
+            var locationClient = new LanvoBex.Mobile.Core.ALocation.LocationClient
+            {
+                Option = new LanvoBex.Mobile.Core.ALocation.LocationOption { IsNeedAddress = false, IsLocationOnce = true }
+            };
+            var location = await locationClient.StartLocationAsync();
+            locationClient.Dispose();
+            if (location?.ErrorCode == LocationErrorCode.Success)
+            {
+                _myLocationInfo = new Latlng(location.Latitude, location.Longitude);
+                _hasLocation = true;
+                CalculateDistance();
+            }
+            else
+            {
+                DistanceInfo = "定位失败";
+                _hasLocation = false;
+            }
         }
 
         /// <summary>

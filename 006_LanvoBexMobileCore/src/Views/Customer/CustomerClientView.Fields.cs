@@ -35,7 +35,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer
             contact.SetBinding(Label.TextProperty, "EmployeeAndContactorDesc");
 
             var distance = new Label { HorizontalOptions = LayoutOptions.End };
-            distance.SetBinding(Label.TextProperty, new Binding("Distance", stringFormat: "{0:0.##}km"));
+            distance.SetBinding(Label.TextProperty, new Binding("Distance", converter: new LanvoBex.Mobile.Core.Converter.DistanceConverter()));
 
             var prodlines = new StackLayout { Orientation = StackOrientation.Horizontal, Spacing = 0 };
             prodlines.SetBinding(BindableLayout.ItemsSourceProperty, "ProdlineLables");
