@@ -69,8 +69,8 @@ namespace LanvoBex.Mobile.Data.Enums
         CustomerBusiness = Cp,
         CustomerManager = Fb,
         GARTEDOR_BL_B2B_V = 100000057,
-        SaleOperation = 100000058,
-        特殊终端 = 100000059,
+        SaleOperation = Fb,
+        特殊终端 = Cp,
         自定义渠道商超 = 100000060,
     }
 }

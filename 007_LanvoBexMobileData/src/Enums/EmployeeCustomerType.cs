@@ -52,9 +52,9 @@ namespace LanvoBex.Mobile.Data.Enums
         HotelAndWestern = Hotel,
         ECommerce = Commerce,
         EC = Commerce,
-        Kdt = 9,
-        OnLine = 10,
-        PC = 11,
+        Kdt = KA,
+        OnLine = Commerce,
+        PC = KA,
         // Names the customer screens use.
         Retail = 12,
     }
