@@ -14,18 +14,19 @@ public static class VisitEndpoints
         _uploads = Path.IsPathRooted(folder) ? folder : Path.Combine(AppContext.BaseDirectory, folder);
 
         // IFileApi.UploadImages: a multipart picture (width/height ask for a resized copy, which
-        // is the same file here) -> CustomerImageResultDto with the address it is served from
+        // is the same file here) -> CustomerImageResultDto. The file's name is its key (the app
+        // names offline photos by the key it queued them under), its address /files/images/<key>.
         app.MapPost("/mobile/api/importexport/file/upload/image", async (HttpRequest req) =>
         {
             var file = req.HasFormContentType ? (await req.ReadFormAsync()).Files.FirstOrDefault() : null;
             if (file == null || file.Length == 0) return Db.Error(400, "FileRequired", "请选择要上传的图片");
-            var extension = Path.GetExtension(file.FileName);
-            var name = $"{Guid.NewGuid():N}{(string.IsNullOrEmpty(extension) ? ".jpg" : extension)}";
+            var name = Path.GetFileName(file.FileName);
+            if (string.IsNullOrWhiteSpace(name)) name = $"{Guid.NewGuid():N}.jpg";
             Directory.CreateDirectory(_uploads);
             await using (var target = File.Create(Path.Combine(_uploads, name)))
                 await file.CopyToAsync(target);
-            var url = $"{AppEndpoints.BaseUrl(req)}/files/images/{name}";
-            return Db.Json(Db.Obj(("name", file.FileName), ("size", file.Length), ("extensionName", extension),
+            var url = ImageUrl(req, name);
+            return Db.Json(Db.Obj(("name", name), ("size", file.Length), ("extensionName", Path.GetExtension(name)),
                 ("relativePath", $"/files/images/{name}"), ("fullPath", $"/files/images/{name}"), ("fullUrl", url),
                 ("resizeFullUrl", url), ("photoKey", name)));
         });
@@ -35,4 +36,9 @@ public static class VisitEndpoints
             return File.Exists(path) ? Results.File(path, "image/jpeg") : Results.NotFound();
         });
     }
+
+    /// <summary>The address of an uploaded picture by its key (a full address stays as it is).</summary>
+    public static string ImageUrl(HttpRequest req, string key) =>
+        string.IsNullOrEmpty(key) || key.StartsWith("http", StringComparison.OrdinalIgnoreCase) ? key
+            : $"{AppEndpoints.BaseUrl(req)}/files/images/{Uri.EscapeDataString(Path.GetFileName(key))}";
 }
