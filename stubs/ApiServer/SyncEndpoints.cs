@@ -59,8 +59,13 @@ public static class SyncEndpoints
             foreach (var sign in (await Db.BodyArrayAsync(ctx.Request)).OfType<JsonObject>())
             {
                 if (sign.L("custId") == 0) return Db.Error(400, "CustomerRequired", "拜访缺少客户");
-                var row = Store("Visit", sign, ctx, Db.NextId());
+                // The sign-out of an uploaded sign-in comes again under the same sign-in key.
+                var row = Db.Table("Visit").Rows().FirstOrDefault(v => !string.IsNullOrEmpty(sign.S("signInKey")) && v.S("signInKey") == sign.S("signInKey"));
+                if (row != null) Merge(row, sign, ctx);
+                else row = Store("Visit", sign, ctx, Db.NextId());
                 row["visitDate"] = sign.S("signInTime");
+                row["signInPhotoes"] = sign["signInPhotos"]?.ToJsonString();
+                row["signOutPhotoes"] = sign["signOutPhotos"]?.ToJsonString();
                 results.Add(Db.Obj(("id", row.L("id")), ("custId", sign.L("custId")), ("custName", sign.S("custName")),
                     ("empId", sign.L("empId")), ("visitDate", sign.S("signInTime")), ("signInTime", sign.S("signInTime")),
                     ("signInLongitude", sign["signInLongitude"]?.DeepClone()), ("signInLatitude", sign["signInLatitude"]?.DeepClone()),
@@ -95,7 +100,8 @@ public static class SyncEndpoints
         app.MapPost("/mobile/api/mobile/salestandard/batch", async (HttpContext ctx) =>
             Db.ListOf((await Db.BodyArrayAsync(ctx.Request)).OfType<JsonObject>().Select(item =>
             {
-                var row = Store("SaleStandard", item, ctx, Db.NextId());
+                var row = Store("SaleStandardCheck", item, ctx, Db.NextId());
+                row["commit"] = item.DeepClone();
                 return Db.Obj(("sfaId", item.L("id")), ("mmpKey", item.S("mmpKey")), ("mmpKeySNO", "SS" + row.L("id")),
                     ("isSuccess", true), ("errorDescribe", null));
             }).ToList()));
