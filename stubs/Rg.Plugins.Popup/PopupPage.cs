@@ -75,11 +75,14 @@ namespace Rg.Plugins.Popup.Pages
             set => SetValue(BackgroundInputTransparentProperty, value);
         }
 
+        /// <summary>A tap on the background, from the host.</summary>
+        public void SendBackgroundClicked() => SendBackgroundClick();
+
         /// <summary>
-        /// A tap on the background (called by the host or by the page itself): raises BackgroundClicked,
-        /// then removes the popup when OnBackgroundClicked says so.
+        /// A tap on the background (from the host, or from a page through reflection, as the package's
+        /// pages are called): raises BackgroundClicked, then removes the popup when OnBackgroundClicked says so.
         /// </summary>
-        public async void SendBackgroundClicked()
+        internal async void SendBackgroundClick()
         {
             BackgroundClicked?.Invoke(this, EventArgs.Empty);
             if (OnBackgroundClicked() && PopupNavigation.Instance.PopupStack.Contains(this))

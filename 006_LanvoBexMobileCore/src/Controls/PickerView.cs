@@ -51,7 +51,7 @@ namespace LanvoBex.Mobile.Core.Controls
 
         public PickerView()
         {
-            _picker = new Picker { ItemDisplayBinding = new Binding(nameof(IPicker.Text)) };
+            _picker = new Picker();
             _picker.SelectedIndexChanged += (sender, args) =>
             {
                 if (!_updatingItems) SelectedIndex = _picker.SelectedIndex;
@@ -90,6 +90,8 @@ namespace LanvoBex.Mobile.Core.Controls
             _updatingItems = true;
             try
             {
+                // Items that are no IPicker (plain texts) show themselves.
+                _picker.ItemDisplayBinding = list?.FirstOrDefault() is IPicker ? new Binding(nameof(IPicker.Text)) : null;
                 _picker.ItemsSource = list;
                 if (list != null && list.Count > 0)
                 {

@@ -41,7 +41,9 @@ namespace LanvoBex.Mobile.Core.Views
             Content = WebContentView;
             if (showLoadingPageFirst)
             {
-                WebContentView.WebView.Source = new HtmlWebViewSource { Html = "<html><body>加载中...</body></html>" };
+                // Shown until the view model's Source is set; the view's binding of Source stays.
+                var loading = new HtmlWebViewSource { Html = "<html><body>加载中...</body></html>" };
+                WebContentView.WebView.SetBinding(WebView.SourceProperty, new Binding(nameof(WebContentViewModel.Source)) { TargetNullValue = loading, FallbackValue = loading });
             }
         }
 

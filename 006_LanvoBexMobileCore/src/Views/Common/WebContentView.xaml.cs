@@ -18,11 +18,11 @@ namespace LanvoBex.Mobile.Core.Views.Common
     public partial class WebContentView : ContentView
     {
         /// <summary>
-        /// OneWayToSource pushes this view's value out to the binding source.
+        /// The pages bind it to their own view model.
         /// </summary>
         public static readonly BindableProperty ViewModelProperty =
             BindableProperty.Create(nameof(ViewModel), typeof(WebContentViewModel), typeof(WebContentView), default(
-                WebContentViewModel), BindingMode.OneWayToSource);
+                WebContentViewModel), BindingMode.OneWay);
 
         /// <summary>
         /// 是否显示Toolbar
