@@ -41,6 +41,11 @@ public static class OrderEndpoints
             return Db.ListOf(ByDate(Db.Page(Orders(Sale, ctx, condition), ctx.Request).Items, SaleItem));
         }));
 
+        // Details: ISedoOrderApi.GetSedoDetailAsync -> SedoDetailResult, ISaleOrderApi.GetDetailAsync
+        // -> SaleOrderMobileRetDto; the bill with its lines and status log
+        app.MapPost("/mobile/api/sale/sedos/mobile/getsedodetl", (HttpRequest req) => Detail(Sedo, req, "seDoMobileDetlDtos", "seDoMobileLogDtos"));
+        app.MapPost("/mobile/api/sale/saleorder/mobile/getdetl", (HttpRequest req) => Detail(Sale, req, "saleOrderMobileDetlDtos", "saleOrderMobileLogDtos"));
+
         // Cancelling: SedoDestoryParam / SaleOrderBatchUpdateDto -> OrderOperateResult
         app.MapPut("/mobile/api/sale/sedos/cancel", (Delegate)((HttpContext ctx) => CancelAsync(Sedo, ctx)));
         app.MapPut("/mobile/api/sale/saleorder/cancel", (Delegate)((HttpContext ctx) => CancelAsync(Sale, ctx)));
@@ -59,6 +64,28 @@ public static class OrderEndpoints
             var credits = Credits(ctx, await Db.BodyAsync(ctx.Request));
             return Db.Json(Db.Obj(("customers", credits.Count), ("receviableAmount", (double)(credits.Sum(c => Num(c, "sum")) * 10000))));
         }));
+
+        // ICustomerApi.CpCustomerSearchAsync (the bill's customer pick): CpCustomerQueryCondition ->
+        // PagedResultDto<CustomerQueryRetDto>, the valid consumer-goods customers of the user's
+        // company by name or code, short name or address, paged by PageNum / PageSize
+        app.MapPost("/mobile/api/basedata/customers/list", (Delegate)(async (HttpContext ctx) =>
+        {
+            var c = await Db.BodyAsync(ctx.Request);
+            var company = ctx.CurrentUser().L("companyId");
+            var rows = Db.Table("Customer").Rows()
+                .Where(r => r.L("companyId") == company && r.L("bussLineId") == ConsumerGoods && (r["isValid"] == null || r.B("isValid")))
+                .Where(r => Contains(r.S("name"), c.S("codeOrName")) || Contains(r.S("code"), c.S("codeOrName")))
+                .Where(r => Contains(r.S("simpleName"), c.S("simpleName")) && Contains(r.S("address"), c.S("customerAddress")))
+                .Select(CustomerItem).ToList();
+            var size = c.L("pageSize") is > 0 and var s ? (int)s : 20;
+            var num = c.L("pageNum") is > 1 and var n ? (int)n : 1;
+            return Db.Json(Db.Obj(("totalCount", rows.Count), ("items", Db.Arr(rows.Skip((num - 1) * size).Take(size)))));
+        }));
+
+        // ICustomerApi.GetCpCustomerAsync (the picked customer on the bill): the customer with its
+        // detail row, branch, names, price set, contacts, addresses, salesmen and credit
+        app.MapGet("/mobile/api/basedata/customers/cp/{id:long}", (long id) =>
+            Row("Customer", id) is { } customer ? Db.Json(CustomerDetail(customer)) : Db.Error(400, "CustomerNotFound", "客户不存在"));
 
         // ISedoOrderApi.MatchPromotionAsync: PromotionPlanMatchRequest -> the valid plans (seed
         // "PromotionPlan") of the distributor for the products
@@ -82,6 +109,50 @@ public static class OrderEndpoints
                 .Where(r => distributors.Contains(r.L("distributorId")) || branches.Contains(r.L("branchId")) || (distributors.Count == 0 && branches.Count == 0))
                 .Where(r => products.Count == 0 || (r["ruleDetails"] as JsonArray)?.OfType<JsonObject>().Any(d => products.Contains(d.L("productId"))) == true));
         });
+    }
+
+    const long ConsumerGoods = 100000041;
+
+    static JsonObject CustomerItem(JsonObject r)
+    {
+        var branch = Row("Branch", r.L("branchId"));
+        var contact = Db.Table("CustomerContact").Rows().FirstOrDefault(x => x.L("custId") == r.L("id"));
+        return Db.Obj(("id", r.L("id")), ("code", r.S("code")), ("name", r.S("name")), ("bussLineId", r.L("bussLineId")),
+            ("custChannelTypeId", r.L("custChannelTypeId")), ("custTypeId", r.L("custTypeId")), ("priceSetId", r.L("priceSetId") is > 0 and var ps ? ps : Db.Table("PriceSetCustomerRel").Rows().FirstOrDefault(x => x.L("customerId") == r.L("id"))?.L("priceSetId") ?? 0),
+            ("compBranchId", r.L("branchId")), ("compBranchName", branch?.S("name")), ("distributorId", r.L("distributorId")),
+            ("companyId", r.L("companyId")), ("custContactor", contact?.S("contactor") ?? r.S("contactor")), ("contactTel", contact?.S("telephone") ?? r.S("telePhone")),
+            ("custAddr", r.S("address")), ("pinCode", r.S("pinCode")), ("longitude", r["longitude"]?.DeepClone()), ("latitude", r["latitude"]?.DeepClone()),
+            ("sourceSysTypeId", r.L("sourceSysType")), ("isValid", true), ("createTime", r.S("createTime")), ("modifyTime", r.S("modifyTime")));
+    }
+
+    static JsonObject CustomerDetail(JsonObject customer)
+    {
+        var id = customer.L("id");
+        var detail = customer.Clone();
+        foreach (var (key, value) in Row("CustomerCpDetail", id) ?? Row("CustomerFbDetail", id) ?? new JsonObject())
+            if (value != null) detail[key] = value.DeepClone();
+        var item = CustomerItem(customer);
+        var branch = Row("Branch", customer.L("branchId"));
+        var credit = Db.Table("CustomerCredit").Rows().FirstOrDefault(c => c.L("custId") == id);
+        var saleType = Db.Table("LovValue").Rows().FirstOrDefault(l => l.S("lovTypeCode") == "SaleType" && l.S("code") == (credit?.S("saleType") ?? "SD001"));
+        detail["branchId"] = customer.L("branchId");
+        detail["branchName"] = branch?.S("name");
+        detail["priceSetId"] = item["priceSetId"]!.DeepClone();
+        detail["priceSetName"] = Row("PriceSet", item.L("priceSetId"))?.S("name");
+        detail["bussLineName"] = Row("BusinessLine", customer.L("bussLineId"))?.S("name");
+        detail["custChannelTypeName"] = Row("CustomerChannelType", customer.L("custChannelTypeId"))?.S("name");
+        detail["custTypeName"] = Row("CustomerType", customer.L("custTypeId"))?.S("name");
+        detail["customerContacts"] = Db.Arr(Db.Table("CustomerContact").Rows().Where(c => c.L("custId") == id));
+        detail["customerAddresses"] = Db.Arr(Db.Table("CustomerAddress").Rows().Where(a => a.L("custId") == id));
+        detail["customerEmployeesRels"] = Db.Arr(Db.Table("CustomerEmployeeRel").Rows().Where(r => r.L("custId") == id).Select(r =>
+        {
+            var employee = Row("Employee", r.L("empId"));
+            return Db.Obj(("id", r.L("id")), ("custId", id), ("empId", r.L("empId")), ("empName", employee?.S("name")), ("empCode", employee?.S("code")),
+                ("empMobilePhone", employee?.S("mobilePhone")), ("isDefault", r.B("isDefault")), ("isValid", r["isValid"] == null || r.B("isValid")));
+        }));
+        detail["customerCredit"] = Db.Obj(("custId", id), ("saleType", saleType?.S("code")), ("saleTypeName", saleType?.S("name")),
+            ("creditLimit", (double)(credit == null ? 0 : Num(credit, "creditLimit"))), ("creditPeriod", credit?.L("creditPeriod") ?? 0));
+        return detail;
     }
 
     // ---- orders ----------------------------------------------------------------------------
@@ -238,6 +309,25 @@ public static class OrderEndpoints
             return day;
         });
 
+    static IResult Detail(Kind kind, HttpRequest req, string linesName, string logsName)
+    {
+        if (Row(kind.Table, long.TryParse(req.Q("id"), out var id) ? id : 0) is not { } order) return Db.Json((JsonNode)null);
+        var lines = Lines(kind, order);
+        var detail = Header(kind, order, lines);
+        detail[linesName] = Db.Arr(lines);
+        detail[logsName] = Db.Arr(StatusLogs(kind, order));
+        return Db.Json(detail);
+    }
+
+    /// <summary>The bill's status changes, newest first: its creation, then what was logged
+    /// ("orderLogs": cancelling).</summary>
+    static IEnumerable<JsonObject> StatusLogs(Kind kind, JsonObject order) =>
+        Db.List("orderLogs").Rows().Where(l => l.S("table") == kind.Table && l.L("billId") == order.L("id"))
+            .Prepend(Db.Obj(("id", order.L("id")), ("billId", order.L("id")), ("billNo", order.S("billNo")), ("action", "新建"), ("statusId", 2),
+                ("statusName", StatusNames[2]), ("createUserId", order.L("createUserId")), ("createUserName", order.S("createUserName")),
+                ("createTime", order.S("createTime") ?? order.S("doBillDate"))))
+            .OrderByDescending(l => l.S("createTime")).ToList();
+
     /// <summary>Only new bills (status 2) can be cancelled; the cancelled ones' numbers come
     /// back, a warning names the others.</summary>
     static async Task<IResult> CancelAsync(Kind kind, HttpContext ctx)
@@ -254,6 +344,9 @@ public static class OrderEndpoints
             order["statusName"] = StatusNames[1];
             order["modifyTime"] = Db.Now();
             order["modifyUserId"] = ctx.CurrentUser().L("id");
+            Db.List("orderLogs").Add(Db.Obj(("table", kind.Table), ("id", Db.NextId()), ("billId", id), ("billNo", order.S("billNo")),
+                ("action", body.S("action") ?? "作废"), ("statusId", 1), ("statusName", StatusNames[1]), ("createUserId", ctx.CurrentUser().L("id")),
+                ("createUserName", ctx.CurrentUser().S("name")), ("createTime", Db.Now())));
             done.Add(order.S("billNo"));
         }
         return Db.Json(Db.Obj(("isSuccess", refused.Count == 0 && done.Count > 0), ("warningMsg", refused.Count == 0 ? null : string.Join("；", refused)),
