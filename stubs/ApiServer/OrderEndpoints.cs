@@ -46,6 +46,18 @@ public static class OrderEndpoints
         app.MapPost("/mobile/api/sale/sedos/mobile/getsedodetl", (HttpRequest req) => Detail(Sedo, req, "seDoMobileDetlDtos", "seDoMobileLogDtos"));
         app.MapPost("/mobile/api/sale/saleorder/mobile/getdetl", (HttpRequest req) => Detail(Sale, req, "saleOrderMobileDetlDtos", "saleOrderMobileLogDtos"));
 
+        // ISedoOrderApi.GetOrderRecorderDateAsync (a customer's order days): OrderRecordsDateQueryCondition
+        // -> the distinct bill dates of the customer's valid pick-up bills in the range
+        app.MapPost("/mobile/api/sale/sedos/mobile/search/currentmonthbilldatelist", async (HttpRequest req) =>
+        {
+            var c = await Db.BodyAsync(req);
+            var (from, to) = (Date(c, "doBillDateFrom")?.Date, Date(c, "doBillDateTo")?.Date);
+            return Db.Json(new JsonArray(Db.Table(Sedo.Table).Rows()
+                .Where(o => o.L("custId") == c.L("custID") && Status(o) != 1)
+                .Select(o => Date(o, "doBillDate")?.Date).Where(d => d != null && (from == null || d >= from) && (to == null || d <= to))
+                .Distinct().OrderBy(d => d).Select(d => (JsonNode)JsonValue.Create(d!.Value.ToString("yyyy-MM-ddT00:00:00"))).ToArray()));
+        });
+
         // Cancelling: SedoDestoryParam / SaleOrderBatchUpdateDto -> OrderOperateResult
         app.MapPut("/mobile/api/sale/sedos/cancel", (Delegate)((HttpContext ctx) => CancelAsync(Sedo, ctx)));
         app.MapPut("/mobile/api/sale/saleorder/cancel", (Delegate)((HttpContext ctx) => CancelAsync(Sale, ctx)));
