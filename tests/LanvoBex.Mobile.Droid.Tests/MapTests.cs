@@ -2,10 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using Android.OS;
+using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Core.Shared;
 using LanvoBex.Mobile.Droid.Services;
+using DependencyService = Xamarin.Forms.DependencyService;
 using Xunit;
+using Application = Android.App.Application;
 using Environment = System.Environment;
 
 namespace LanvoBex.Mobile.Droid.Tests
@@ -13,7 +16,8 @@ namespace LanvoBex.Mobile.Droid.Tests
     /// <summary>
     /// Job 17, geofences: a fence added around a customer is created, the device being in it is
     /// reported as "in", and the device moving away from it as "out" - each only for the actions
-    /// the app activated.
+    /// the app activated. Distances to customers: the map service that the app registers gives
+    /// the customer lists their distance in metres.
     /// </summary>
     [Collection("Device")]
     public sealed class MapTests
@@ -46,6 +50,21 @@ namespace LanvoBex.Mobile.Droid.Tests
 
             Assert.Equal(new[] { (AddGeoFenceErrorCode.Success, 1, "C001") }, created);
             Assert.Equal(Array.ConvertAll(expected, status => ("C001", status)), reported);
+        }
+
+        [Fact]
+        public void CustomerListsGetTheDistanceInMetresFromTheMapService()
+        {
+            // The app's process, as the device starts it, with the map service MainActivity registers.
+            MainLooper.Ensure();
+            if (!(Application.Context is MainApplication)) Application.Create(typeof(MainApplication));
+            Xamarin.Forms.Forms.Init(Application.Context, null);
+            DependencyService.Register<IAMapService, AMapService>();
+
+            // As the Stores' customer search asks it: from the device at 川味小馆 to 金陵粤菜馆 (about 7.4 km).
+            var metres = new StoreScaffold().CalculateDistance(32.0521, 118.7915, 32.0103, 118.7302);
+
+            Assert.InRange(metres, 7380, 7450);
         }
 
         private static void Until(Func<bool> condition)
