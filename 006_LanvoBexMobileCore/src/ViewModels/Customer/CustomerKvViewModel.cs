@@ -58,6 +58,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
             _kvService = GetService<IKaService>();
             _customerListPreseneter = customerListPresenter;
             customerListPresenter.LocationChanged += OnLocationChanged;
+            customerListPresenter.QueryCustomerKvParamChanged += OnQueryCustomerKvParamChanged;
 
             EventBus.Current.LogStatusOut += OnUserLogOut;
         }
