@@ -219,6 +219,12 @@ namespace LanvoBex.Mobile.Core.ViewModels.VisitPlan
                 });
                 var count = 0;
 
+                // Rows with a positive StdCustId are grouped by customer. The renumbered single
+                // rows are appended after them, so each group appears once in PlanGroupCollect.
+                var groupList = response.Where(x => x.StdCustId > 0).GroupBy(item => item.StdCustId)
+                                         .ToList();
+                // They are grouped before the rows without one are renumbered, so a renumbered
+                // row is not grouped twice. The renumbered rows go to the end of the list.
                 // Plan rows with no StdCustId are numbered with ids from 0 upwards so that each
                 // becomes its own group. For example, three such rows get 0, 1 and 2 and form
                 // three one-item groups. This changes StdCustId on the response items themselves,
@@ -228,12 +234,6 @@ namespace LanvoBex.Mobile.Core.ViewModels.VisitPlan
                                                                                return m;
                                                                           }).GroupBy(item => item.StdCustId)
                                     .ToList();
-                // Rows with a positive StdCustId are grouped by customer. The renumbered single
-                // rows are appended after them, so each group appears once in PlanGroupCollect.
-                var groupList = response.Where(x => x.StdCustId > 0).GroupBy(item => item.StdCustId)
-                                         .ToList();
-                // These ids cannot clash with the renumbered ones because this group only holds
-                // ids above 0. The renumbered rows go to the end of the list.
                 groupList.AddRange(data1);
                 foreach (var items in groupList)
                 {
