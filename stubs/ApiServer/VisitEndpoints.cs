@@ -105,6 +105,22 @@ public static class VisitEndpoints
             return Db.Json(visit == null ? null : Record(visit, ctx.Request));
         });
 
+        // ICustomerApi.CreateReplyForCKAVisitOrActiveAsync: a reply to a visit (VisitType 1) or
+        // an activity (2), or to another reply (PId) -> VisitOrActiveReply
+        app.MapPost("/mobile/api/basedata/mobilevisitreply", async (HttpContext ctx) =>
+        {
+            var body = await Db.BodyAsync(ctx.Request);
+            if (string.IsNullOrWhiteSpace(body.S("content"))) return Db.Error(400, "ContentRequired", "请输入回复内容");
+            if (Db.Table("Visit").Rows().All(v => v.L("id") != body.L("visitId"))) return Db.Error(400, "VisitNotFound", "拜访记录不存在");
+            var user = ctx.CurrentUser();
+            var to = Db.List("users").Rows().FirstOrDefault(u => u.L("id") == body.L("toUserId"));
+            var reply = Db.Obj(("id", Db.NextId()), ("visitId", body.L("visitId")), ("visitType", body.L("visitType")), ("pId", body.L("pId")),
+                ("replyFromUserId", user.L("id")), ("replyFrom", user.S("name")), ("replyToUserId", body.L("toUserId")), ("replyTo", to?.S("name")),
+                ("replyContent", body.S("content")), ("detailId", body.L("visitId")), ("detailType", body.L("visitType")), ("createTime", Db.Now()));
+            Db.List("visitReplies").Add(reply);
+            return Db.Json(reply);
+        });
+
         // IVisitApi.QueryTerminalActiveTypesAsync: the activity types of the channels asked for
         app.MapPost("/mobile/api/basedata/activetypeconfig/lookup", async (HttpContext ctx) =>
         {
