@@ -22,13 +22,13 @@ namespace LanvoBex.Mobile.Common.Helpers
         }
 
         /// <summary>
-        /// 令牌的签发时间（iat 声明，本地时间）；令牌为空或无此声明时返回 null
+        /// 令牌的签发时间（iat 声明，UTC，与 DateTime.UtcNow 比较）；令牌为空或无此声明时返回 null
         /// </summary>
         public static DateTime? GetIssueTime(string token)
         {
             var iat = ReadPayload(token)?["iat"];
             return iat != null && long.TryParse(iat.ToString(), out var seconds)
-                ? DateTimeOffset.FromUnixTimeSeconds(seconds).LocalDateTime
+                ? DateTimeOffset.FromUnixTimeSeconds(seconds).UtcDateTime
                 : (DateTime?)null;
         }
 
