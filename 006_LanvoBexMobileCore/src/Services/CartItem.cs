@@ -57,7 +57,8 @@ namespace LanvoBex.Mobile.Core.Services
         /// <summary>Item type sent to the server instead of ItemType, when set.</summary>
         public OrderItemType? ExtItemType { get; set; }
 
-        public SedoProductBindType BindType { get; set; }
+        /// <summary>The bind type of the line's bind rule; a line without a rule is a plain one.</summary>
+        public SedoProductBindType BindType => BindRule?.BindType ?? SedoProductBindType.Common;
 
         public BindRuleInfo BindRule { get; set; }
 
@@ -217,6 +218,7 @@ namespace LanvoBex.Mobile.Core.Services
                     MinUnitName = product.MinUnitName,
                 };
             }
+            item.Batches.Add(item.DefaultBatch);
             return item;
         }
     }

@@ -45,8 +45,9 @@ namespace LanvoBex.Mobile.Data.Enums
         Target = 256,
         WithPackUnit = 512,
         WithProduct = 1024,
-        OrderAndIssue = 2048,
-        PickToorder = 4096,
+        // A product line without a bind rule (before one is queried, or none): a plain cart line.
+        OrderAndIssue = NoBind,
+        PickToorder = NoBind,
         BatchOrSequence = 8192,
         Barcode = 16384,
         NoShare = NoBind,
