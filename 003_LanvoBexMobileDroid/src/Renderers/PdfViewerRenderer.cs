@@ -15,6 +15,8 @@ using LanvoBex.Mobile.Droid.Extension;
 using Xamarin.Forms.Platform.Android;
 using File = System.IO.File;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(PDFViewer), typeof(LanvoBex.Mobile.Droid.Renderers.PdfViewerRenderer))]
+
 namespace LanvoBex.Mobile.Droid.Renderers
 {
     /// <summary>
