@@ -1,13 +1,16 @@
 // Stand-in for the Android device's screen (the renderers' part): shows the Xamarin.Forms pages on top as text and
 // turns commands into touches. The pages on top get Appearing/Disappearing as they come and go and are laid out
-// to the screen's size; every visible element is printed with a number; "tap N", "type N text" and "back" act on
-// those numbers. Open dialogs and popups sit on top of the page and take the input while they are open.
+// to the screen's size; every visible element is printed with a number; "tap N", "type N text", "enter N" (the
+// keyboard's enter/search key in a field) and "back" act on those numbers. A formatted label's spans that take a tap
+// of their own (links) and the actions a swipe on a SwipeView reveals ("swipe left: ...") get numbers of their own.
+// Open dialogs, the app's own dialog windows (a dialog fragment's, such as the camera's) and popups sit on top of the
+// page and take the input while they are open.
 // A web view shows its address: this screen runs no web pages, so the scripts the app runs in one are printed
 // ("[web] ..."), and what a page would call on the app's script bridge (a web view with a NativeEventHandler, as
 // the app's hybrid web view has) is typed into it: "type N native:Method?param", optionally " => callback".
 // An element gets the renderer the app exports for it, if any; a native view that renderer shows is read as an
-// accessibility service reads it: its texts, and views that describe themselves ("tap N" clicks one, "type N text"
-// sets its text, e.g. the points of a pattern lock).
+// accessibility service reads it: its texts, views that describe themselves and views that take clicks (a native list's
+// rows; "tap N" clicks one, "type N text" sets a described view's text, e.g. the points of a pattern lock).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -34,6 +37,7 @@ namespace AndroidDevice
         private readonly List<Page> _attached = new List<Page>();
         private readonly Dictionary<int, Action> _taps = new Dictionary<int, Action>();
         private readonly Dictionary<int, Action<string>> _inputs = new Dictionary<int, Action<string>>();
+        private readonly Dictionary<int, Action> _enters = new Dictionary<int, Action>();
         private readonly Dictionary<ItemsView, Dictionary<object, View>> _itemViews = new Dictionary<ItemsView, Dictionary<object, View>>();
         private readonly Dictionary<ItemsView, int> _thresholdSentAt = new Dictionary<ItemsView, int>();
         private readonly HashSet<Cell> _appearedCells = new HashSet<Cell>();
@@ -119,6 +123,10 @@ namespace AndroidDevice
                 top.Layout(AppBounds);
                 changed = true;
             }
+            // A page under a popup or dialog is on the screen all the same: its elements get their renderers (one may
+            // open a window of its own, as the camera view does).
+            if (chain.Count > 0 && (PopupNavigation.Instance.PopupStack.Count > 0 || PopupExtensions.OpenPopups.Count > 0 || Dialog.Showing.Count > 0 || AlertDialog.Showing.Count > 0))
+                AttachTree(chain.Last());
             foreach (var popup in PopupNavigation.Instance.PopupStack)
             {
                 popup.IsPlatformEnabled = true;
@@ -131,6 +139,18 @@ namespace AndroidDevice
             return changed;
         }
 
+        private static void AttachTree(Element element)
+        {
+            if (element is VisualElement visual)
+            {
+                if (!visual.IsVisible) return;
+                visual.IsPlatformEnabled = true;
+                TextRenderer.Attach(visual);
+            }
+            foreach (var child in ((IElementController)element).LogicalChildren.ToList())
+                AttachTree(child);
+        }
+
         // ---- Printing ----
 
         public string Render()
@@ -139,6 +159,7 @@ namespace AndroidDevice
             _count = 0;
             _taps.Clear();
             _inputs.Clear();
+            _enters.Clear();
 
             var top = TopPage;
             if (top == null)
@@ -155,10 +176,13 @@ namespace AndroidDevice
             _text.AppendLine("=== " + title + " ===" + (notes.Count > 0 ? " (" + string.Join(", ", notes) + ")" : ""));
 
             var dialog = AlertDialog.Showing.LastOrDefault();
+            var window = Dialog.Showing.LastOrDefault();
             var toolkitPopup = PopupExtensions.OpenPopups.LastOrDefault();
             var popupPage = PopupNavigation.Instance.PopupStack.LastOrDefault();
             if (dialog != null)
                 RenderDialog(dialog);
+            else if (window != null)
+                RenderWindow(window);
             else if (toolkitPopup != null)
                 RenderToolkitPopup(toolkitPopup);
             else if (popupPage != null)
@@ -175,7 +199,7 @@ namespace AndroidDevice
                 || p is Shell shell && shell.CurrentItem?.CurrentItem?.Stack.Count > 1);
         }
 
-        private int Line(int depth, string kind, string text, Action tap = null, Action<string> input = null)
+        private int Line(int depth, string kind, string text, Action tap = null, Action<string> input = null, Action enter = null)
         {
             var number = ++_count;
             _text.Append(new string(' ', depth * 2)).Append('[').Append(number).Append("] ").Append(kind);
@@ -183,6 +207,7 @@ namespace AndroidDevice
             _text.AppendLine();
             if (tap != null) _taps[number] = tap;
             if (input != null) _inputs[number] = input;
+            if (enter != null) _enters[number] = enter;
             return number;
         }
 
@@ -278,6 +303,14 @@ namespace AndroidDevice
             if (dialog.NegativeText != null) Line(1, "button", dialog.NegativeText, dialog.ClickNegative);
         }
 
+        /// <summary>A dialog window of the app's own (a dialog fragment's, such as the camera's): a window of its own,
+        /// above the activity and the popups in it; its views are read as native views.</summary>
+        private void RenderWindow(Dialog window)
+        {
+            _text.AppendLine("--- window ---");
+            RenderNative(window.Window.DecorView, 1);
+        }
+
         private void RenderToolkitPopup(BasePopup popup)
         {
             _text.AppendLine("--- popup ---");
@@ -314,10 +347,11 @@ namespace AndroidDevice
                     var text = label.FormattedText != null ? label.FormattedText.ToString() : label.Text;
                     if (!string.IsNullOrEmpty(text) || gesture != null)
                         Line(depth, gesture != null ? "label (tap)" : "label", text, tap);
+                    RenderSpans(label, depth + 1);
                     return;
                 case Entry entry:
                     Line(depth, "entry", Quote(entry.IsPassword ? new string('*', (entry.Text ?? "").Length) : entry.Text) + Hint(entry.Placeholder) + Disabled(entry.IsEnabled && !entry.IsReadOnly),
-                        () => Focus(entry), input => Type(entry, input));
+                        () => Focus(entry), input => Type(entry, input), () => Enter(entry, entry.SendCompleted));
                     return;
                 case Editor editor:
                     Line(depth, "editor", Quote(editor.Text) + Hint(editor.Placeholder) + Disabled(editor.IsEnabled && !editor.IsReadOnly),
@@ -325,7 +359,7 @@ namespace AndroidDevice
                     return;
                 case SearchBar searchBar:
                     Line(depth, "search", Quote(searchBar.Text) + Hint(searchBar.Placeholder) + Disabled(searchBar.IsEnabled && !searchBar.IsReadOnly),
-                        () => Focus(searchBar), input => Type(searchBar, input));
+                        () => Focus(searchBar), input => Type(searchBar, input), () => Enter(searchBar, ((ISearchBarController)searchBar).OnSearchButtonPressed));
                     return;
                 case Button button:
                     Line(depth, "button", (string.IsNullOrEmpty(button.Text) ? Source(button.ImageSource) ?? "(image)" : button.Text) + Disabled(button.IsEnabled), () =>
@@ -419,6 +453,53 @@ namespace AndroidDevice
             }
             foreach (var child in children.ToList())
                 Walk(child, depth, tap);
+            if (element is SwipeView swipeView)
+                RenderSwipeItems(swipeView, depth);
+        }
+
+        /// <summary>The actions a swipe on the view reveals, each as the swipe that shows it; a tap runs the action.</summary>
+        private void RenderSwipeItems(SwipeView swipeView, int depth)
+        {
+            foreach (var (items, swipe) in new[] { (swipeView.RightItems, "swipe left"), (swipeView.LeftItems, "swipe right"), (swipeView.BottomItems, "swipe up"), (swipeView.TopItems, "swipe down") })
+            {
+                foreach (var entry in (IEnumerable)items ?? Array.Empty<object>())
+                {
+                    switch (entry)
+                    {
+                        case SwipeItem item when item.IsVisible:
+                            Line(depth, swipe, (string.IsNullOrEmpty(item.Text) ? Source(item.IconImageSource) ?? "(icon)" : item.Text) + Disabled(item.IsEnabled), () =>
+                            {
+                                if (item.IsEnabled) item.OnInvoked();
+                            });
+                            break;
+                        case SwipeItemView itemView when itemView.IsVisible:
+                            itemView.IsPlatformEnabled = true;
+                            Line(depth, swipe, Texts(itemView) + Disabled(itemView.IsEnabled), () =>
+                            {
+                                if (itemView.IsEnabled) itemView.OnInvoked();
+                            });
+                            break;
+                    }
+                }
+            }
+        }
+
+        /// <summary>The spans of a formatted label that take a tap of their own (links in its text). A tap on one runs
+        /// the span's gestures and not the label's, as the tap on the span's text does on Android.</summary>
+        private void RenderSpans(Label label, int depth)
+        {
+            if (label.FormattedText == null) return;
+            foreach (var span in label.FormattedText.Spans)
+            {
+                var recognizers = span.GestureRecognizers.OfType<TapGestureRecognizer>().ToList();
+                if (recognizers.Count == 0 || string.IsNullOrEmpty(span.Text)) continue;
+                Line(depth, "span (tap)", span.Text, () =>
+                {
+                    if (!label.IsEnabled) return;
+                    foreach (var recognizer in recognizers)
+                        recognizer.SendTapped(label);
+                });
+            }
         }
 
         /// <summary>A native view, read as an accessibility service reads it: its texts, and the views that describe
@@ -426,17 +507,29 @@ namespace AndroidDevice
         private void RenderNative(Android.Views.View view, int depth)
         {
             if (view.Visibility != Android.Views.ViewStates.Visible) return;
+            // A view that handles clicks (a list row, a text used as a button) is one the user can tap.
+            Action click = view.Clickable
+                ? () =>
+                {
+                    if (view.Enabled) view.PerformAccessibilityAction(Android.Views.Accessibility.Action.Click, null);
+                }
+                : null;
             switch (view)
             {
                 case Android.Widget.TextView textView:
-                    if (!string.IsNullOrEmpty(textView.Text)) Line(depth, "label", textView.Text);
+                    if (!string.IsNullOrEmpty(textView.Text) || click != null) Line(depth, click != null ? "label (tap)" : "label", textView.Text, click);
                     return;
                 case Android.Views.ViewGroup group:
+                    if (click != null)
+                    {
+                        Line(depth, "tap", view.ContentDescription ?? NativeTexts(group), click);
+                        depth++;
+                    }
                     for (var index = 0; index < group.ChildCount; index++)
                         RenderNative(group.GetChildAt(index), depth);
                     return;
             }
-            if (string.IsNullOrEmpty(view.ContentDescription)) return;
+            if (string.IsNullOrEmpty(view.ContentDescription) && click == null) return;
             Line(depth, "view", view.ContentDescription, () => view.PerformAccessibilityAction(Android.Views.Accessibility.Action.Click, null), text =>
             {
                 var arguments = new Android.OS.Bundle();
@@ -444,6 +537,23 @@ namespace AndroidDevice
                 if (!view.PerformAccessibilityAction(Android.Views.Accessibility.Action.SetText, arguments))
                     Console.WriteLine("[screen] that view doesn't take that text");
             });
+        }
+
+        /// <summary>The visible texts inside a native view, for the line of a row.</summary>
+        private static string NativeTexts(Android.Views.View view)
+        {
+            var texts = new List<string>();
+            void Collect(Android.Views.View v)
+            {
+                if (v.Visibility != Android.Views.ViewStates.Visible) return;
+                if (v is Android.Widget.TextView textView && !string.IsNullOrWhiteSpace(textView.Text)) texts.Add(textView.Text.Trim());
+                if (v is Android.Views.ViewGroup group)
+                    for (var index = 0; index < group.ChildCount; index++)
+                        Collect(group.GetChildAt(index));
+            }
+            Collect(view);
+            var joined = string.Join(" | ", texts).Replace('\n', ' ');
+            return joined.Length > 100 ? joined.Substring(0, 97) + "..." : joined;
         }
 
         private static Action GestureTap(View view)
@@ -729,6 +839,14 @@ namespace AndroidDevice
             input.Text = text;
         }
 
+        /// <summary>The keyboard's action key (enter, search, done) in a field: the field's Completed / search.</summary>
+        private void Enter(InputView input, Action send)
+        {
+            if (!input.IsEnabled) return;
+            Focus(input);
+            send();
+        }
+
         private static void OpenPicker(Picker picker)
         {
             if (!picker.IsEnabled) return;
@@ -765,12 +883,17 @@ namespace AndroidDevice
                 Back();
                 return;
             }
-            if ((command == "tap" || command == "type") && parts.Length >= 2 && int.TryParse(parts[1], out var number))
+            if ((command == "tap" || command == "type" || command == "enter") && parts.Length >= 2 && int.TryParse(parts[1], out var number))
             {
                 if (command == "tap")
                 {
                     if (_taps.TryGetValue(number, out var tap)) tap();
                     else Console.WriteLine($"[screen] nothing to tap at {number}");
+                }
+                else if (command == "enter")
+                {
+                    if (_enters.TryGetValue(number, out var enter)) enter();
+                    else Console.WriteLine($"[screen] {number} is no field with a keyboard");
                 }
                 else
                 {
@@ -779,7 +902,7 @@ namespace AndroidDevice
                 }
                 return;
             }
-            Console.WriteLine("[screen] commands: tap N | type N text | back | quit");
+            Console.WriteLine("[screen] commands: tap N | type N text | enter N | back | quit");
         }
 
         private void Back()
@@ -788,6 +911,12 @@ namespace AndroidDevice
             if (dialog != null)
             {
                 dialog.Cancel();
+                return;
+            }
+            var window = Dialog.Showing.LastOrDefault();
+            if (window != null)
+            {
+                window.OnBackPressed();
                 return;
             }
             var toolkitPopup = PopupExtensions.OpenPopups.LastOrDefault();

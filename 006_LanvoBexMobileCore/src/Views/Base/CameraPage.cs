@@ -1,6 +1,9 @@
 using System;
+using System.Linq;
+using System.Threading.Tasks;
+using LanvoBex.Mobile.Core.Controls.Camera;
 using LanvoBex.Mobile.Core.Helpers;
-using Plugin.Media;
+using LanvoBex.Mobile.Core.Shared;
 using Plugin.Media.Abstractions;
 using Xamarin.Forms;
 
@@ -18,57 +21,53 @@ namespace LanvoBex.Mobile.Core
     }
 
     /// <summary>
-    /// The app's own camera page: takes one photo with the device camera, stamps the watermark
-    /// lines on it, reports it through CameraResultHandler and closes.
+    /// The app's own camera page: the device camera (CameraView, which the platform shows in a
+    /// window of its own, above any popup) with the watermark lines over its preview. The photo
+    /// taken, or null when the camera is closed, is reported through CameraResultHandler and the
+    /// page closes, so the page or popup that asked gets it.
     /// </summary>
     public class CameraPage : ContentPage
     {
+        private readonly CameraView _cameraView = new CameraView();
+        private string[] _watermarks;
         private bool _reported;
 
         public event EventHandler<CaptureResultArg> CameraResultHandler;
 
-        public StoreCameraMediaOptions Options { get; set; }
+        public StoreCameraMediaOptions Options
+        {
+            get => _cameraView.Options;
+            set => _cameraView.Options = value ?? new StoreCameraMediaOptions();
+        }
 
-        public string[] Watermarks { get; set; }
+        /// <summary>The watermark lines: the first is the photo's main line, the others its detail lines.</summary>
+        public string[] Watermarks
+        {
+            get => _watermarks;
+            set
+            {
+                _watermarks = value;
+                _cameraView.Watermarkers = value?.Select((text, index) => new WatermarkerInfo
+                {
+                    Text = text,
+                    Area = index == 0 ? WatermarkerArea.MajorIndicator : WatermarkerArea.Detail,
+                    TextSize = index == 0 ? 20 : 14,
+                    TextBold = index == 0,
+                    Sort = index
+                }).ToList();
+            }
+        }
 
         public CameraPage()
         {
             Title = "拍照";
-            var takeButton = new Button { Text = "拍照" };
-            takeButton.Clicked += async (sender, args) => await CaptureAsync();
-            var cancelButton = new Button { Text = "取消" };
-            cancelButton.Clicked += async (sender, args) =>
-            {
-                Report(null);
-                await NavigationHelper.PopPageAsync();
-            };
-            Content = new StackLayout
-            {
-                Padding = new Thickness(16),
-                VerticalOptions = LayoutOptions.Center,
-                Children = { takeButton, cancelButton }
-            };
+            _cameraView.Captured += async (sender, args) => await CloseAsync(args.MediaFile);
+            _cameraView.Canceled += async (sender, args) => await CloseAsync(null);
+            Content = _cameraView;
         }
 
-        private async System.Threading.Tasks.Task CaptureAsync()
+        private async Task CloseAsync(MediaFile file)
         {
-            MediaFile file = null;
-            try
-            {
-                file = await CrossMedia.Current.TakePhotoAsync(Options ?? new StoreCameraMediaOptions());
-                if (file != null && Watermarks != null && Watermarks.Length > 0)
-                {
-                    if (!await ImageHelper.AddWatermark(file.Path, Watermarks))
-                    {
-                        file = null;
-                    }
-                }
-            }
-            catch (Exception exception)
-            {
-                exception.Track();
-                file = null;
-            }
             Report(file);
             await NavigationHelper.PopPageAsync();
         }
