@@ -530,7 +530,7 @@ namespace AndroidDevice
                     return;
             }
             if (string.IsNullOrEmpty(view.ContentDescription) && click == null) return;
-            Line(depth, "view", view.ContentDescription, () => view.PerformAccessibilityAction(Android.Views.Accessibility.Action.Click, null), text =>
+            Line(depth, "view", view.ContentDescription ?? Picture(view) ?? "(" + view.GetType().Name + ")", () => view.PerformAccessibilityAction(Android.Views.Accessibility.Action.Click, null), text =>
             {
                 var arguments = new Android.OS.Bundle();
                 arguments.PutCharSequence(Android.Views.Accessibility.AccessibilityNodeInfo.ActionArgumentSetTextCharsequence, new Java.Lang.String(text));
@@ -538,6 +538,11 @@ namespace AndroidDevice
                     Console.WriteLine("[screen] that view doesn't take that text");
             });
         }
+
+        /// <summary>The name of the picture a view without a description shows (its image, else its background).</summary>
+        private static string Picture(Android.Views.View view) =>
+            ((view as Android.Widget.ImageView)?.Drawable as Android.Graphics.Drawables.ResourceDrawable)?.Name
+            ?? (view.Background as Android.Graphics.Drawables.ResourceDrawable)?.Name;
 
         /// <summary>The visible texts inside a native view, for the line of a row.</summary>
         private static string NativeTexts(Android.Views.View view)

@@ -1,6 +1,10 @@
 // Stand-in for Android.Content.Res.AssetManager and AssetFileDescriptor: the files the app carries in its package
-// (on this device: the "assets" folder of the app's storage, see Context.StorageRoot).
+// (on this device: the "assets" folder of the app's storage, see Context.StorageRoot). The package's pictures are not
+// among the sources: a picture the folder doesn't hold (e.g. a map marker's ICON_MARKER_*.png) opens as a blank,
+// transparent picture, as the resource drawables draw nothing.
+using System;
 using System.IO;
+using SkiaSharp;
 
 namespace Android.Content.Res
 {
@@ -12,7 +16,25 @@ namespace Android.Content.Res
 
         internal static string Root => Path.Combine(Context.StorageRoot, "assets");
 
-        public Stream Open(string fileName) => File.OpenRead(Find(fileName));
+        private static readonly string[] PictureTypes = { ".png", ".jpg", ".jpeg", ".webp", ".gif", ".bmp" };
+
+        public Stream Open(string fileName)
+        {
+            var path = Path.Combine(Root, fileName);
+            if (!File.Exists(path) && Array.IndexOf(PictureTypes, Path.GetExtension(fileName).ToLowerInvariant()) >= 0)
+                return BlankPicture();
+            return File.OpenRead(Find(fileName));
+        }
+
+        /// <summary>A blank (transparent) 48 x 48 PNG.</summary>
+        private static Stream BlankPicture()
+        {
+            using var bitmap = new SKBitmap(new SKImageInfo(48, 48, SKColorType.Rgba8888, SKAlphaType.Premul));
+            bitmap.Erase(SKColors.Transparent);
+            using var image = SKImage.FromBitmap(bitmap);
+            using var data = image.Encode(SKEncodedImageFormat.Png, 100);
+            return new MemoryStream(data.ToArray());
+        }
 
         public AssetFileDescriptor OpenFd(string fileName) => new AssetFileDescriptor(Find(fileName));
 
