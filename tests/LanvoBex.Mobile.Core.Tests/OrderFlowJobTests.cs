@@ -67,7 +67,8 @@ namespace CoreTests
                      {
                          OrderTypeEnum.Sedo, OrderTypeEnum.Order, OrderTypeEnum.FB, OrderTypeEnum.CP, OrderTypeEnum.Cp,
                          OrderTypeEnum.Sales, OrderTypeEnum.提单订单, OrderTypeEnum.SaleOutboundOrder, OrderTypeEnum.Person,
-                         OrderTypeEnum.WholesaleOrder, OrderTypeEnum.RetailOrder, OrderTypeEnum.FranchiseOrder, OrderTypeEnum.拆箱单
+                         OrderTypeEnum.WholesaleOrder, OrderTypeEnum.RetailOrder, OrderTypeEnum.FranchiseOrder, OrderTypeEnum.拆箱单,
+                         OrderTypeEnum.FastBill, OrderTypeEnum.SalesOrderV2, OrderTypeEnum.ThirdPartySedo, OrderTypeEnum.ThirdPartyFastOrder
                      })
             {
                 Assert.Equal(25, (await lov.FindByCode(type, "101")).Id);

@@ -495,20 +495,16 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
 
             if (!IsLocal && Customer == null)
             {
-                if (Connectivity.NetworkAccess != NetworkAccess.Internet)
-                {
-                    message = "当前未联网,请检查您的网络连接";
-                }
-                message = "无法获取客户信息，请检查您的网络连接";
+                message = Connectivity.NetworkAccess != NetworkAccess.Internet
+                    ? "当前未联网,请检查您的网络连接"
+                    : "无法获取客户信息，请检查您的网络连接";
             }
-
-            if (string.IsNullOrEmpty(Contact) || string.IsNullOrEmpty(PhoneNumber))
+            else if (string.IsNullOrEmpty(Contact) || string.IsNullOrEmpty(PhoneNumber))
             {
                 message = "请填写联系方式";
             }
 
-            message = null;
-            return message != null;
+            return message == null;
         }
         public async void ChangeBillTypeName()
         {

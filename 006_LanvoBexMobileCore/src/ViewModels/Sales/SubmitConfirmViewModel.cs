@@ -1655,7 +1655,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Sales
 
             var sedo = await BillDraftService.Current.GetSedoOrderDraftAsync(CustomerId, BillConfig?.ChannelTypeId,
                 BillConfig?.DistributorId ?? 0L, BillConfig?.BussinessLineId ?? (long)BusinessLineEnum.Cp,
-                BillConfig?.OrderType ?? OrderTypeEnum.SaleOrder);
+                BillConfig?.OrderType ?? OrderTypeEnum.SaleOrder, newIfEmpty: false);
             if (sedo is null)
             {
                 Cart.Reset();

@@ -11,14 +11,16 @@ namespace LanvoBex.Mobile.Core.Views.Product
         public ProductItemSpecialView()
         {
             InitializeComponent();
+            // A unit's row: its name, price, and the quantity with its - and + (ProductUnitViewModel).
+            BindableLayout.SetItemTemplate(UnitsLayout, new DataTemplate(LoadItemTemplate));
         }
 
         /// <summary>
-        /// Defaults to false and binds two-way, so a change made through the view flows back to the
-        /// bound source.
+        /// Defaults to true (a unit's quantity is changed in its row) and binds two-way, so a change
+        /// made through the view flows back to the bound source.
         /// </summary>
         public static readonly BindableProperty IsQuantityChangeEnabledProperty =
-          BindableProperty.Create(nameof(IsQuantityChangeEnabled), typeof(bool), typeof(ProductItemSpecialView), false, BindingMode.TwoWay);
+          BindableProperty.Create(nameof(IsQuantityChangeEnabled), typeof(bool), typeof(ProductItemSpecialView), true, BindingMode.TwoWay);
 
         public bool IsQuantityChangeEnabled
         {

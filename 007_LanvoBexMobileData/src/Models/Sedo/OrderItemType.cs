@@ -70,7 +70,8 @@ namespace LanvoBex.Mobile.Data.Models.Sedo
         FullGift = int.MaxValue,
         Normal = Bill,
         Give = Gift,
-        ProductSku = 18,
+        // The normal line that the order screens set (Bill) is the one the order checks call ProductSku.
+        ProductSku = Bill,
         Accessories = 19,
         KitchenContainerFee = 20,
         Seasoning = 21,
