@@ -129,7 +129,8 @@ public enum BillStatusEnum
     [Description("反关闭")]
     CancelClose = 100,
         Cancel = Abolition,
-        指派 = 25,
+        // The status a bill made on the device starts in: new, so it can be cancelled.
+        指派 = NewlyBuild,
     // Names the Core code uses.
     WaitSend = 30,
     Sent = 31,
