@@ -425,7 +425,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
                     }
 
                     return customer;
-                });
+                }).ToList();
             }, cancellationToken) : customers;
         }
 

@@ -23,7 +23,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Subsidiary
             contact.SetBinding(Label.TextProperty, "Contact");
 
             var distance = new Label { HorizontalOptions = LayoutOptions.End };
-            distance.SetBinding(Label.TextProperty, new Binding("Distance", stringFormat: "{0:0.##}km"));
+            distance.SetBinding(Label.TextProperty, new Binding("Distance", converter: new LanvoBex.Mobile.Core.Converter.DistanceConverter()));
 
             return new ViewCell
             {
