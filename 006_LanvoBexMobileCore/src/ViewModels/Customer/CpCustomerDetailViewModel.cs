@@ -1835,6 +1835,24 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
             }
 
             DistanceInfo = Resource.LocationFinding;
+            // One fix, without address, for the distance to the customer.
+            var locationClient = new LanvoBex.Mobile.Core.ALocation.LocationClient
+            {
+                Option = new LanvoBex.Mobile.Core.ALocation.LocationOption { IsNeedAddress = false, IsLocationOnce = true }
+            };
+            var location = await locationClient.StartLocationAsync();
+            locationClient.Dispose();
+            if (location?.ErrorCode == LocationErrorCode.Success)
+            {
+                _myLocationInfo = new Latlng(location.Latitude, location.Longitude);
+                _hasLocation = true;
+                CalculateDistance();
+            }
+            else
+            {
+                DistanceInfo = "定位失败";
+                _hasLocation = false;
+            }
         }
 
         private void ChangeAddress(CustomerCpDto detailInfo = null, StandardCustomerDetailDto standDetailInfo = null)
@@ -1882,8 +1900,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
 
         private void CalculateDistance()
         {
-            // Distance is shown only for positive coordinates. _hasLocation is never set to true
-            // in the code here, so this returns early.
+            // Distance is shown only for positive coordinates, once StartLocation has a fix.
             if (!_hasLocation || AddressInfo == null || AddressInfo.Latitude <= 0 || AddressInfo.Longitude <= 0)
             {
                 return;
