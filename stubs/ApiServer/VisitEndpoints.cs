@@ -98,8 +98,11 @@ public static class VisitEndpoints
         });
         app.MapGet("/mobile/api/basedata/mobilevisit/visitcust/{custId:long}/{type:int}", (HttpContext ctx, long custId, int type) =>
         {
+            // The visit of the sign-in key, else the user's visits there today
             var key = ctx.Request.Q("signinKey");
-            var visit = Visits("terminal").Where(v => v.L("custId") == custId && (string.IsNullOrEmpty(key) || v.S("signInKey") == key))
+            var user = ctx.CurrentUser();
+            var visit = Visits("terminal").Where(v => v.L("custId") == custId && (string.IsNullOrEmpty(key)
+                    ? v.L("empId") == user.L("employeeId") && Date(v, "signInTime")?.Date == DateTime.Today : v.S("signInKey") == key))
                 .Where(v => !string.IsNullOrEmpty(v.S(type == 2 ? "activityDescribe" : "visitDescribe")))
                 .OrderByDescending(v => v.S("signInTime")).FirstOrDefault();
             return Db.Json(visit == null ? null : Record(visit, ctx.Request));

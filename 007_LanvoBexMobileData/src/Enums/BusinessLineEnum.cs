@@ -42,7 +42,7 @@ namespace LanvoBex.Mobile.Data.Enums
         Pharmacy = 100000050,
         BUSINESS_DELIVERY_PARTNER = 100000051,
         // Business lines of a store sign-in (the visit screens).
-        Retail = Terminal,
+        Retail = Fb,
         MallForms = 100000052,
         HighSeaDraftShop = 100000053,
         GARTEDORTempShop = 100000054,

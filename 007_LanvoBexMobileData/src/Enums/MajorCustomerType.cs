@@ -44,7 +44,7 @@ namespace LanvoBex.Mobile.Data.Enums
         KvChannel = KA,
         // Names the customer screens use.
         D = 6,
-        Fb = 7,
-        NKA = 8,
+        Fb = Terminal,
+        NKA = Terminal,
     }
 }

@@ -215,6 +215,8 @@ namespace LanvoBex.Mobile.Stores.Service
                 SignOutLocation = entity.SignOutLocation,
                 SignOutAddr = entity.SignOutAddr,
                 NextVisitInform = entity.NextVisitInform,
+                SignInKey = entity.SignInKey,
+                Partner = entity.Partner,
                 IsValid = entity.IsValid,
                 CreateTime = entity.CreateTime,
                 ModifyTime = entity.ModifyTime,
