@@ -128,10 +128,6 @@ public static class PerformanceEndpoints
             return Db.Paged(Db.Page(rows.OrderByDescending(r => r.S("statisticDate")).ThenBy(r => r.L("id")).ToList(), ctx.Request));
         });
 
-        // ---- IBaseDataApi.QueryLovValuesAsync: the values of the given LOV types -> LovTypeResultDto
-        app.MapPost("/mobile/api/sys/lovvalues/lookup", async (HttpRequest req) =>
-            Db.Json(Db.Obj(("items", Db.Arr(Db.Where(Valid("LovValue"), await Db.BodyAsync(req)).OrderBy(r => r.S("lovTypeCode")).ThenBy(r => r.L("sort")))))));
-
         // ---- IChefApi: chefs (ChefDetailDto); the list filters by name, phone or the codes
         // (ChefListQueryCondition) and answers ChefListItemDto, newest first
         app.MapPost("/mobile/api/basedata/chefinfo/_mobile/_search", async (HttpContext ctx) =>
