@@ -1,8 +1,10 @@
 // Stand-in for Xamarin.Essentials (DeviceInfo, AppInfo, VersionTracking, DeviceDisplay, Connectivity, Vibration):
-// fixed facts of the stand-in device; versions from the entry assembly.
+// fixed facts of the stand-in device; the app's name and version from its manifest.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
+using System.Xml.Linq;
 
 namespace Xamarin.Essentials
 {
@@ -58,18 +60,42 @@ namespace Xamarin.Essentials
         public static DeviceType DeviceType => DeviceType.Virtual;
     }
 
+    /// <summary>The installed app, as its package describes it: the app the device runs (the entry assembly's
+    /// "AppAssembly" metadata) and the manifest it carries (AndroidManifest.xml: package, versionName, versionCode,
+    /// the application's label, resolved through values/strings.xml). Without one, the entry assembly's name and
+    /// version.</summary>
     public static class AppInfo
     {
-        static Assembly App => Assembly.GetEntryAssembly() ?? typeof(AppInfo).Assembly;
-        static Version AppVersion => App.GetName().Version ?? new Version(1, 0, 0, 0);
+        static Assembly Entry => Assembly.GetEntryAssembly() ?? typeof(AppInfo).Assembly;
+        static Version EntryVersion => Entry.GetName().Version ?? new Version(1, 0, 0, 0);
+        static readonly Lazy<(string Name, string Package, string Version, string Build)?> Package = new Lazy<(string, string, string, string)?>(ReadPackage);
 
-        public static string Name => App.GetName().Name;
-        public static string PackageName => App.GetName().Name;
-        /// <summary>Major.Minor.Build of the entry assembly.</summary>
-        public static string VersionString => AppVersion.ToString(3);
-        public static Version Version => AppVersion;
-        /// <summary>The revision of the entry assembly's version: the build number.</summary>
-        public static string BuildString => Math.Max(AppVersion.Revision, 0).ToString();
+        public static string Name => Package.Value?.Name ?? Entry.GetName().Name;
+        public static string PackageName => Package.Value?.Package ?? Entry.GetName().Name;
+        public static string VersionString => Package.Value?.Version ?? EntryVersion.ToString(3);
+        public static Version Version => Package.Value is { } p && Version.TryParse(p.Version, out var v) ? v : EntryVersion;
+        /// <summary>The version code (without a manifest, the revision of the entry assembly's version).</summary>
+        public static string BuildString => Package.Value?.Build ?? Math.Max(EntryVersion.Revision, 0).ToString();
+
+        static (string, string, string, string)? ReadPackage()
+        {
+            var appName = Entry.GetCustomAttributes<AssemblyMetadataAttribute>().FirstOrDefault(a => a.Key == "AppAssembly")?.Value;
+            if (appName == null) return null;
+            var app = Assembly.Load(appName);
+            using var stream = app.GetManifestResourceStream("AndroidManifest.xml");
+            if (stream == null) return null;
+            XNamespace android = "http://schemas.android.com/apk/res/android";
+            var manifest = XDocument.Load(stream).Root;
+            var label = (string)manifest.Element("application")?.Attribute(android + "label");
+            if (label != null && label.StartsWith("@string/"))
+            {
+                using var strings = app.GetManifestResourceStream("values/strings.xml");
+                label = strings == null ? null : XDocument.Load(strings).Root.Elements("string")
+                    .FirstOrDefault(e => (string)e.Attribute("name") == label.Substring("@string/".Length))?.Value;
+            }
+            return (label ?? appName, (string)manifest.Attribute("package"), (string)manifest.Attribute(android + "versionName"),
+                (string)manifest.Attribute(android + "versionCode"));
+        }
     }
 
     public static class VersionTracking
