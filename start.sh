@@ -14,4 +14,4 @@ dotnet "$scratch/ApiServer/bin/Debug/net10.0/ApiServer.dll" --urls "http://127.0
 server=$!
 trap 'kill "$server" 2>/dev/null' EXIT
 until curl -s -o /dev/null "http://127.0.0.1:$port/mobile/api/sys/appversion"; do sleep 0.2; done
-LANVOBEX_GATEWAY="http://127.0.0.1:$port" dotnet "$scratch/AndroidDevice/bin/Debug/net10.0/AndroidDevice.dll"
+LANVOBEX_GATEWAY="http://127.0.0.1:$port" LANVOBEX_S3="http://127.0.0.1:$port/files/s3" dotnet "$scratch/AndroidDevice/bin/Debug/net10.0/AndroidDevice.dll"

@@ -42,6 +42,15 @@ namespace LanvoBex.Mobile.Core.Services
                 Timeout = TimeSpan.FromSeconds(300)
             };
 
+            // LANVOBEX_S3 points the client at another S3 service (its base URL), addressed by path.
+            var serviceUrl = Environment.GetEnvironmentVariable("LANVOBEX_S3");
+            if (!string.IsNullOrEmpty(serviceUrl))
+            {
+                s3Config.ServiceURL = serviceUrl;
+                s3Config.AuthenticationRegion = _settings.RegionName;
+                s3Config.ForcePathStyle = true;
+            }
+
             // One client is created per service instance and reused by every call.
             _client = new AmazonS3Client(_settings.AccessKey, _settings.SecretKey, s3Config);
         }
