@@ -54,15 +54,6 @@ public static class CustomerEndpoints
                 ("visitPlanSchedule", Db.Arr(Db.Table("VisitPlanSchedule").Rows().Where(v => ids.Contains(v.S("custId")))))), req);
         });
 
-        // IBaseDataApi / IKaApi.QueryLovValuesAsync (LovTypeCodes) and QuerySaleTypesAsync
-        // (LovTypeCode, IsValid): the list-of-values rows -> { items }
-        app.MapPost("/mobile/api/sys/lovvalues/lookup", async (HttpRequest req) =>
-        {
-            var rows = Db.Where(Db.Table("LovValue").Rows(), await Db.BodyAsync(req)).OrderBy(r => r.L("sort"));
-            return Db.Json(Db.Obj(("items", Db.Arr(rows.Select(r => Db.Obj(("id", r.L("id")), ("lovTypeCode", r.S("lovTypeCode")),
-                ("code", r.S("code")), ("name", r.S("name")), ("isValid", r.B("isValid"))))))));
-        });
-
         // The seeded customers' pictures (addresses /files/customers/<id>.bmp in seed.json): a
         // picture of the customer's id
         app.MapGet("/files/customers/{name}", (string name) => Results.Bytes(Media.CaptchaBitmap(Path.GetFileNameWithoutExtension(name)), "image/bmp"));
@@ -395,6 +386,51 @@ public static class CustomerEndpoints
                 .Where(r => Has(r.S("name"), q.S("nameCode")));
             return Db.ListOf(Db.Page(rows.ToList(), req).Items);
         });
+    }
+
+    // ---- a new terminal customer as the downloads serve it ------------------------------
+
+    /// <summary>
+    /// Completes the "Customer" row of a customer the app created (CustomerDetailDto) with what
+    /// the downloads and lists read from it: the branch, the main contact's address, contactor,
+    /// phone and region, the position and pin code of CustomerExt and its first photo; and adds
+    /// its contacts, photos and salesmen as CustomerAddress, CustomerPhoto and CustomerEmployeeRel
+    /// rows.
+    /// </summary>
+    public static void Flatten(JsonObject row, JsonObject body)
+    {
+        var id = row.L("id");
+        var ext = Ext(body);
+        row["branchId"] = body.L("compBranchId");
+        if (MainContact(body) is { } main)
+        {
+            row["address"] = main.S("address");
+            row["contactor"] = main.S("custContactor");
+            row["telePhone"] = main.S("contactTel");
+            row["regionId"] = main.L("regionId");
+            row["regionFullPath"] = main.S("fullRegionId");
+            row["regionFullName"] = main.S("fullRegionName");
+        }
+        foreach (var name in new[] { "longitude", "latitude", "pinCode", "isImageStore", "isChain", "chainId", "chainName", "customerLable", "customerLableName", "isDalviTorCust" })
+            if (ext[name] is JsonValue value) row[name] = value.DeepClone();
+        var photos = Children(body, "customerPhotos").ToList();
+        if (photos.FirstOrDefault() is { } photo)
+        {
+            row["photoKey"] = photo.S("photoKey");
+            row["photoUrl"] = photo.S("photoUrl") ?? photo.S("photoPathUrl");
+        }
+        var now = Db.Now();
+        foreach (var c in Children(body, "custContact"))
+            Db.Table("CustomerAddress").Add(Db.Obj(("id", Db.NextId()), ("custId", id), ("addressType", c.L("addrTypeId")), ("address", c.S("address")),
+                ("contactor", c.S("custContactor")), ("telephone", c.S("contactTel")), ("regionId", c.L("regionId")), ("fullRegionId", c.S("fullRegionId")),
+                ("isValid", true), ("createTime", now), ("modifyTime", now)));
+        foreach (var p in photos)
+            Db.Table("CustomerPhoto").Add(Db.Obj(("id", Db.NextId()), ("custId", id), ("photoTypeId", p.L("photoTypeId")), ("photoKey", p.S("photoKey")),
+                ("keySrcType", p.S("keySrcType")), ("photoUrl", p.S("photoUrl") ?? p.S("photoPathUrl")), ("photoName", p.S("photoName")),
+                ("isValid", true), ("createTime", now), ("modifyTime", now)));
+        foreach (var e in Children(body, "customerEmployeesRel"))
+            Db.Table("CustomerEmployeeRel").Add(Db.Obj(("id", Db.NextId()), ("custId", id), ("empId", e.L("empId")), ("productLineId", e.L("productLineId")),
+                ("isDefault", e.B("isDefault")), ("isDeleted", false), ("isValid", true), ("createTime", now), ("modifyTime", now)));
     }
 
     // ---- helpers -------------------------------------------------------------------------

@@ -202,6 +202,7 @@ public static class SyncEndpoints
         var id = Db.NextId();
         var row = Store("Customer", body, ctx, id);
         if (string.IsNullOrEmpty(row.S("code"))) row["code"] = "C" + id;
+        CustomerEndpoints.Flatten(row, body);
         Db.Table(detailTable).Add(row.Clone());
         return Db.Json(CustomerResult(row));
     }

@@ -95,6 +95,49 @@ namespace LanvoBex.Mobile.Stores.AppService
                 // so consumers must check for null at each depth.
                 list.AddRange(branchList.Select(env => new CustomerCompBranch
                 {
+                    // The add page reads the branch as a lookup (Id, Name, DistributorId) with
+                    // its business lines, their channel types and customer types below them.
+                    Id = env.Id,
+                    Name = env.Name,
+                    Code = env.Code,
+                    IsValid = env.IsValid,
+                    IsBefValid = env.IsBefValid,
+                    DistributorId = env.DistributorId,
+                    BusinessLineInfos = (bussinessLineGFromRel.TryGetValue(env.SrcMdpId, out var lines) ? lines : Enumerable.Empty<BusinessLineEntity>())
+                        .Select(line => new BusinessLineLookUpDto
+                        {
+                            Id = line.Id,
+                            Name = line.Name,
+                            Code = line.Code,
+                            IsValid = line.IsValid,
+                            ChannelTypeInfos = (customerChannelTypeListGFromRel.TryGetValue(line.Id, out var channels) ? channels : Enumerable.Empty<CustomerChannelTypeEntity>())
+                                .Select(channel => new CustomerChannelTypeLookUpDto
+                                {
+                                    Id = channel.Id,
+                                    Name = channel.Name,
+                                    Code = channel.Code,
+                                    IsValid = channel.IsValid,
+                                    CustomerTypeInfos = (customerTypeListGFromRel.TryGetValue(channel.Id, out var types) ? types : new List<CustomerTypeEntity>())
+                                        .Select(type => new CustomerTypeLookUpDto
+                                        {
+                                            Id = type.Id,
+                                            Name = type.Name,
+                                            Code = type.Code,
+                                            IsValid = type.IsValid,
+                                            CustomerSmallTypeInfos = customerSmallTypeListG.ContainsKey(type.Id)
+                                                ? customerSmallTypeListG[type.Id].Select(small => new CustomerChildTypeDto
+                                                {
+                                                    Id = small.Id,
+                                                    Name = small.Name,
+                                                    IsValid = small.IsValid,
+                                                    CustomerTinyTypeInfo = customerTinyTypeListG.ContainsKey(small.Id)
+                                                        ? customerTinyTypeListG[small.Id].Select(tiny => new CustomerChildTypeDto { Id = tiny.Id, Name = tiny.Name, IsValid = tiny.IsValid }).ToList()
+                                                        : null
+                                                }).ToList()
+                                                : null
+                                        }).ToList()
+                                }).ToList()
+                        }).ToList(),
                     BranchId = env.SrcMdpId,
                     BranchName = env.Name,
                     BranchCode = env.Code,
