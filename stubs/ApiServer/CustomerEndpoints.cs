@@ -181,6 +181,22 @@ public static class CustomerEndpoints
             app.MapPut($"/mobile/api/basedata/{route}/_mobile/{{id:long}}", (HttpContext ctx, long id) => SaveKaAsync(ctx, id, dept));
         }
 
+        // IKaApi.QueryEmployeesAsync: the salesmen of the user's company who serve the customer
+        // types asked for (their users' appCustTypeList) -> KaSalesmanDto[]
+        app.MapPost("/mobile/api/basedata/groupemployees/lookup", async (HttpContext ctx) =>
+        {
+            var q = await Db.BodyAsync(ctx.Request);
+            var word = q.S("likeNameOrCode");
+            var rows = Auth.Users().Where(u => u.L("companyId") == ctx.CurrentUser().L("companyId") && u.L("employeeId") > 0)
+                .Where(u => InList(q, "appCustTypeList", null, (u["appCustTypeList"] as JsonArray)?.Select(Db.Str) ?? Enumerable.Empty<string>()))
+                .Where(u => Has(u.S("employeeName"), q.S("name")) && Has(u.S("employeeCode"), q.S("code"))
+                    && (Has(u.S("employeeName"), word) || Has(u.S("employeeCode"), word)))
+                .Select(u => Db.Obj(("id", u.L("employeeId")), ("code", u.S("employeeCode")), ("name", u.S("employeeName")), ("isValid", true),
+                    ("orgId", u.L("orgId")), ("orgName", u.S("orgName")), ("remark", u.S("employeeRemark"))))
+                .ToList();
+            return Db.ListOf(Db.Page(rows, ctx.Request).Items);
+        });
+
         // IKaApi.CreatePotentialCustomerAsync: the customer (name, type, photos) and its first visit
         app.MapPost("/mobile/api/basedata/kacustvisit/potential", async (HttpContext ctx) =>
         {
