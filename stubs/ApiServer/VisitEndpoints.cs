@@ -232,32 +232,49 @@ public static class VisitEndpoints
         app.MapGet("/mobile/api/mobile/salestandard/{id:long}", (long id) =>
             Db.Table("SaleStandard").Rows().FirstOrDefault(s => s.L("id") == id) is { } s ? Db.Json(SaleStandard(s)) : Db.Error(400, "SaleStandardNotFound", "销售标准不存在"));
 
-        // ---- photo inspection: the checks to inspect (IsCheck false: waiting, true: done) and
-        // the channels that have them (its 渠道 filter)
+        // ---- photo inspection: the shops' activities whose photos are checked (Status 2: under
+        // way, 3: ended; IsCheck: photo-checked already), filtered as the 筛选 page asks, and the
+        // channels that have such activities (its 渠道 filter)
         app.MapPost("/mobile/api/mobile/activitycheck/photocheck/search", async (HttpContext ctx) =>
         {
             var condition = await Db.BodyAsync(ctx.Request);
-            var rows = Db.Table("PhotoCheck").Rows().Where(p => p.B("isCheck") == condition.B("isCheck") && (condition.L("status") == 0 || p.L("status") == condition.L("status")));
+            var rows = PhotoChecks().Where(p => p.B("isCheck") == condition.B("isCheck") && (condition.L("status") == 0 || p.L("status") == condition.L("status")));
             var begin = Date(condition, "beginDate");
             var end = Date(condition, "endDate");
-            if (begin > DateTime.MinValue) rows = rows.Where(p => Date(p, "checkTime") >= begin);
-            if (end > DateTime.MinValue) rows = rows.Where(p => Date(p, "checkTime") <= UpTo(end.Value));
+            if (begin > DateTime.MinValue) rows = rows.Where(p => Date(p, "endDate") >= begin);
+            if (end > DateTime.MinValue) rows = rows.Where(p => Date(p, "beginDate") <= UpTo(end.Value));
             var filter = new JsonObject(Db.NodeOptions);
             foreach (var key in new[] { "branchId", "custChannelTypeId", "custTypeId", "custName", "custSystemId", "prodLineId" })
                 if (condition[key] != null) filter[key] = condition[key]!.DeepClone();
             var list = Db.Where(rows, filter).Where(p => string.IsNullOrEmpty(condition.S("regionFullPath")) || p.S("regionFullPath")?.StartsWith(condition.S("regionFullPath")) == true)
                 .Where(p => string.IsNullOrEmpty(condition.S("saleTheme")) || p.S("activityName")?.Contains(condition.S("saleTheme")) == true)
-                .OrderByDescending(p => p.S("checkTime")).ToList();
+                .OrderByDescending(p => p.S("beginDate")).ToList();
             return Db.Paged(PageOf(list, condition, p => p));
         });
         app.MapPost("/mobile/api/basedata/customerchanneltype/workablelookup", async (HttpContext ctx) =>
         {
             var condition = await Db.BodyAsync(ctx.Request);
-            var channels = Db.Table("PhotoCheck").Rows().Select(p => p.L("custChannelTypeId")).ToHashSet();
+            var channels = PhotoChecks().Select(p => p.L("custChannelTypeId")).ToHashSet();
             return Db.ListOf(Db.Table("CustomerChannelType").Rows()
                 .Where(c => channels.Contains(c.L("id")) && (condition.L("bussLineId") == 0 || c.L("bussLineId") == 0 || c.L("bussLineId") == condition.L("bussLineId")))
                 .Select(c => Db.Obj(("id", c.L("id")), ("code", c.S("code")), ("name", c.S("name")), ("isValid", c.B("isValid")),
                     ("bussLineId", c.L("bussLineId")), ("bussLineCode", c.S("bussLineCode")), ("bussLineName", c.S("bussLineName")))));
+        });
+
+        // ICustomerApi.GetStandardCustomerAsync: the customer an inspected check belongs to
+        app.MapGet("/mobile/api/basedata/standardcustomer/{id:long}", (long id) =>
+        {
+            if (Customer(id) is not { } c) return Db.Error(400, "CustomerNotFound", "客户不存在");
+            var dto = c.Clone();
+            dto["standardCustomerId"] = c.L("stdCustId") > 0 ? c.L("stdCustId") : id;
+            dto["standardCustomerChannelId"] = c.L("custChannelTypeId");
+            dto["channelTypeId"] = c.L("custChannelTypeId");
+            dto["standardCustomerChannel"] = NameOf("CustomerChannelType", c.L("custChannelTypeId"));
+            dto["standardCustomerTypeId"] = c.L("custTypeId");
+            dto["standardCustomerType"] = NameOf("CustomerType", c.L("custTypeId"));
+            dto["region"] = c.S("regionFullName");
+            dto["addressInfo"] = Db.Obj(("address", c.S("address")), ("longitude", c["longitude"]?.DeepClone()), ("latitude", c["latitude"]?.DeepClone()));
+            return Db.Json(dto);
         });
     }
 
@@ -343,7 +360,8 @@ public static class VisitEndpoints
             var key = p.S("photoPath") ?? p.S("fileName") ?? p.S("photoKey");
             var photo = Db.Obj(("id", p.L("id")), ("visitId", visit.L("id")), ("mobileVisitSignInId", visit.L("id")), ("custId", visit.L("custId")),
                 ("empId", visit.L("empId")), ("photoPath", key), ("photoKey", key), ("remark", p.S("remark")));
-            photo["photoPathUrl"] = photo["photoUrl"] = ImageUrl(req, p.S("photoPathUrl") ?? key);
+            photo["photoPathUrl"] = ImageUrl(req, p.S("photoPathUrl") ?? key);
+            photo["photoUrl"] = ImageUrl(req, p.S("photoPathUrl") ?? key);
             return photo;
         }).ToList() ?? new List<JsonObject>();
     }
@@ -515,6 +533,23 @@ public static class VisitEndpoints
             ("signInTime", visit?.S("signInTime")), ("signOutTime", visit == null ? null : SignOutTime(visit)), ("visitTime", visit == null ? 0 : (long)Minutes(visit)),
             ("stdCustId", customer.L("stdCustId")));
     }
+
+    /// <summary>PhotoCheckItemDto of each shop activity (the ActivityDetail table), with what the
+    /// list filters on: its status by date, whether a photo check (check type 2) was made, and the
+    /// shop's branch, channel, type, region and system.</summary>
+    static IEnumerable<JsonObject> PhotoChecks() => Db.Table("ActivityDetail").Rows().Select(a =>
+    {
+        var shop = Customer(a.L("custId")) ?? new JsonObject();
+        var status = Date(a, "endDate") < DateTime.Today ? 3 : Date(a, "beginDate") > DateTime.Today ? 1 : 2;
+        var checkedByPhoto = Db.Table("ActivityCheck").Rows().Any(c => c.L("tableBillId") == a.L("activityId") && c.L("checkType") == 2);
+        return Db.Obj(("tableBillID", a.L("activityId")), ("billTypeId", a.L("billTypeId")), ("activityName", a.S("activityName")),
+            ("custId", a.L("custId")), ("custName", a.S("custName")), ("custCode", a.S("custCode")), ("prodLineName", a.S("prodLineName")),
+            ("brandId", a.L("brandId")), ("brandName", a.S("brandName")), ("breedId", a.L("breedId")), ("breedName", a.S("breedName")),
+            ("shopType", a.L("custType")), ("bgAactapplyNo", a.S("bGAactapplyNo")), ("status", status), ("isCheck", checkedByPhoto),
+            ("beginDate", a.S("beginDate")), ("endDate", a.S("endDate")), ("branchId", a.L("branchId")), ("prodLineId", a.L("prodLineId")),
+            ("custChannelTypeId", shop.L("custChannelTypeId")), ("custTypeId", shop.L("custTypeId")), ("custSystemId", shop.L("custSystemId")),
+            ("regionFullPath", shop.S("regionFullPath") ?? a.S("cityFullPath")));
+    });
 
     // ---- information collection -----------------------------------------------------------
 
