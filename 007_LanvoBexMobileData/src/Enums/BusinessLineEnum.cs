@@ -42,7 +42,7 @@ namespace LanvoBex.Mobile.Data.Enums
         Pharmacy = 100000050,
         BUSINESS_DELIVERY_PARTNER = 100000051,
         // Business lines of a store sign-in (the visit screens).
-        Retail = Terminal,
+        Retail = Fb,
         MallForms = 100000052,
         HighSeaDraftShop = 100000053,
         GARTEDORTempShop = 100000054,
@@ -69,8 +69,8 @@ namespace LanvoBex.Mobile.Data.Enums
         CustomerBusiness = Cp,
         CustomerManager = Fb,
         GARTEDOR_BL_B2B_V = 100000057,
-        SaleOperation = 100000058,
-        特殊终端 = 100000059,
+        SaleOperation = Fb,
+        特殊终端 = Cp,
         自定义渠道商超 = 100000060,
     }
 }
