@@ -1,13 +1,23 @@
 // Stand-in for the app's REST server: the stock, stock transfers, activities, activity checks, coupons and offers of jobs 8 and 9.
 using System.Globalization;
+using System.Security.Cryptography;
 using System.Text.Json.Nodes;
+using SkiaSharp;
+using ZXing;
+using ZXing.Common;
 
 namespace ApiServer;
 
 public static class ProductEndpoints
 {
+    /// <summary>Where the image upload (VisitEndpoints) keeps the uploaded pictures.</summary>
+    static string _uploads;
+
     public static void Map(WebApplication app)
     {
+        var folder = app.Configuration["Uploads"] ?? "uploads";
+        _uploads = Path.IsPathRooted(folder) ? folder : Path.Combine(AppContext.BaseDirectory, folder);
+
         // IInventoryApi.SearchProductStockAsync (stock query) and IProductApi.GetProductStockAsync
         // (the product lists' stock): one row per product, warehouse and lot, in minimum units.
         app.MapPost("/mobile/api/inventory/icstockbal/_mobile/_search", async (HttpRequest req) =>
@@ -54,6 +64,247 @@ public static class ProductEndpoints
                 .SelectMany(t => (t["icStockDetls"] as JsonArray ?? new JsonArray()).OfType<JsonObject>().Select(d => d.L("prodId"))).ToHashSet();
             return Db.ListOf(Db.Table("Product").Rows().Where(p => ids.Contains(p.L("id"))));
         });
+
+        MapActivities(app);
+    }
+
+    static void MapActivities(WebApplication app)
+    {
+        // IBaseDataApi.LookupDistributorContractAsync: the distributors' contracts of an org (by name, ids) -> List<BaseLookUpDto>
+        app.MapPost("/mobile/api/basedata/distributorcontract/lookup", async (HttpRequest req) =>
+            Db.ListOf(Db.Page(Db.Where(Db.Table("DistributorContract").Rows(), await Db.BodyAsync(req)), req).Items));
+        // IBaseDataApi.LookupProdLineAsync: the product lines the activities are for -> List<BaseLookUpDto>
+        app.MapPost("/mobile/api/mobile/kmisactivity/prodline/lookup", () =>
+            Db.ListOf(Db.Table("ActivityDetail").Rows().GroupBy(a => a.L("prodLineId")).OrderBy(g => g.Key)
+                .Select(g => Db.Obj(("id", g.Key), ("name", g.First().S("prodLineName")), ("code", "PL" + g.Key)))));
+        // ISfaApi.SearchActivityAsync: the activities at the shops, filtered -> PagedResultDto<CustActivityItemDto>
+        app.MapPost("/mobile/api/mobile/kmisactivity/v2/search", async (HttpRequest req) =>
+            Db.Paged(Db.Page(Activities(await Db.BodyAsync(req)).Select(ShopActivity).ToList(), req)));
+        // ISfaApi.GetCustActivityAsync: a shop's activities under way, not started or ended -> List<CustActivityItemDto>
+        app.MapPost("/mobile/api/mobile/kmisactivity/v2/list/{custId:long}", (long custId, HttpRequest req) =>
+        {
+            var today = DateTime.Today;
+            var status = req.Q("activityStatus");
+            return Db.ListOf(Db.Table("ActivityDetail").Rows().Where(a => a.L("custId") == custId)
+                .Where(a => status switch
+                {
+                    "1" or "NotStart" => Day(a, "beginDate") > today,
+                    "3" or "End" => Day(a, "endDate") < today,
+                    _ => Day(a, "beginDate") <= today && Day(a, "endDate") >= today,
+                }).Select(ShopActivity));
+        });
+        // ISfaApi.GetActivityDetailAsync: ?billTypeId= -> RennorixActivityDetailDto
+        app.MapGet("/mobile/api/mobile/kmisactivity/{id:long}", (long id, HttpRequest req) =>
+        {
+            var activity = Db.Table("ActivityDetail").Rows().FirstOrDefault(a => a.L("activityId") == id &&
+                (!long.TryParse(req.Q("billTypeId"), out var bill) || bill == 0 || a.L("billTypeId") == bill));
+            if (activity == null) return Db.Error(404, "ActivityNotFound", "活动不存在");
+            var detail = activity.Clone();
+            detail["id"] = id;
+            return Db.Json(detail);
+        });
+
+        // ISfaApi.GetActivityCheckListAsync: the checks of an activity at a shop, newest first, with their photos -> List<ActivityCheckDto>
+        app.MapPost("/mobile/api/mobile/activitycheck/list", async (HttpRequest req) =>
+        {
+            var q = await Db.BodyAsync(req);
+            var shop = q.L("shopID") > 0 ? q.L("shopID") : q.L("standardShopID");
+            var checks = Db.Table("ActivityCheck").Rows()
+                .Where(c => q.L("tableBillID") == 0 || c.L("tableBillID") == q.L("tableBillID"))
+                .Where(c => q.L("billTypeID") == 0 || c.L("billTypeID") == q.L("billTypeID"))
+                .Where(c => shop == 0 || c.L("shopID") == shop || c.L("standardShopID") == shop)
+                .Where(c => q.L("checkType") == 0 || c.L("checkType") == q.L("checkType"))
+                .OrderByDescending(c => c.S("checkTime")).ToList();
+            return Db.ListOf(Db.Page(checks, req).Items.Select(c =>
+            {
+                var check = c.Clone();
+                check["checkTypeName"] ??= c.L("checkType") switch { 2 => "照片检查", 3 => "KMIS检查", 4 => "拜访检查", _ => "活动检查" };
+                check["photos"] = Db.Arr(Photos(c.L("id")).Select(p => (JsonNode)Db.Obj(("photoKey", p.S("photoKey")), ("photoUrl", p.S("photoUrl")), ("type", p.L("type")))));
+                return check;
+            }));
+        });
+        // ISfaApi.CreateActivityCheckAsync: one check of an activity (its status, remark and
+        // uploaded photos) -> true; the photos go to recognition.
+        app.MapPost("/mobile/api/mobile/activitycheck", (Delegate)(async (HttpContext ctx) =>
+        {
+            var body = await Db.BodyAsync(ctx.Request);
+            var activity = Db.Table("ActivityDetail").Rows().FirstOrDefault(a => a.L("activityId") == body.L("tableBillID"));
+            if (activity == null) return Db.Error(400, "ActivityNotFound", "活动不存在");
+            if (body.L("checkStatus") is < 1 or > 3) return Db.Error(400, "ValidationError", "请选择执行情况");
+            if (body.L("checkStatus") != 1 && string.IsNullOrWhiteSpace(body.S("checkRemark"))) return Db.Error(400, "ValidationError", "请填写反馈");
+            var user = ctx.CurrentUser();
+            var check = new JsonObject(Db.NodeOptions);
+            foreach (var (key, value) in body)
+                if (value is JsonValue) check[key] = value.DeepClone();
+            var id = Db.NextId();
+            var photos = (body["photos"] as JsonArray ?? new JsonArray()).OfType<JsonObject>().Where(p => !string.IsNullOrEmpty(p.S("photoKey"))).ToList();
+            check["id"] = id;
+            check["shopID"] = body.L("shopID") > 0 ? body.L("shopID") : activity.L("custId");
+            check["shopName"] = body.S("shopName") ?? activity.S("custName");
+            check["shopCode"] = body.S("shopCode") ?? activity.S("custCode");
+            check["billTypeID"] = activity.L("billTypeId");
+            check["companyId"] = activity.L("companyId");
+            check["distributorId"] = activity.L("distributorId");
+            check["distributorContractId"] = activity.L("distributorContractId");
+            check["branchId"] = activity.L("branchId");
+            check["userID"] = user.L("id");
+            check["userName"] = user.S("name");
+            check["userAccount"] = user.S("userName");
+            check["userTypeName"] = "业务员";
+            check["spItemTypeName"] = activity.S("spItemTypeName");
+            check["aiStatus"] = photos.Count > 0 ? 1 : 0;
+            check["isValid"] = true;
+            check["createTime"] = Db.Now();
+            check["modifyTime"] = Db.Now();
+            Db.Table("ActivityCheck").Add(check);
+            foreach (var photo in photos)
+                Db.Table("ActivityCheckPhoto").Add(Db.Obj(("id", Db.NextId()), ("activityCheckId", id), ("photoKey", photo.S("photoKey")),
+                    ("photoUrl", photo.S("photoUrl") ?? AppEndpoints.BaseUrl(ctx.Request) + "/files/images/" + photo.S("photoKey")), ("type", photo.L("type")),
+                    ("isValid", true), ("createTime", Db.Now()), ("modifyTime", Db.Now())));
+            return Db.Json(true);
+        }));
+        // ISfaApi.GetActivityCheckRecognizeResultAsync -> ActivityCheckAiResultDto
+        app.MapGet("/mobile/api/mobile/activitycheck/ai/result/{checkid:long}", (long checkid) =>
+            Row("ActivityCheck", checkid) is { } check ? Db.Json(Recognize(check)) : Db.Error(404, "CheckNotFound", "检查记录不存在"));
+    }
+
+    /// <summary>The activities at the shops that match the list's query: orgs, distributor
+    /// contracts, product line, shop visit, a date range the activity overlaps, shop name or code,
+    /// and the status of the shop's last check (no check counts as not executed).</summary>
+    static IEnumerable<JsonObject> Activities(JsonObject q)
+    {
+        var orgs = (q["orgIds"] as JsonArray)?.Select(Db.Str).ToHashSet() ?? new HashSet<string>();
+        var contracts = (q["distributorContractIds"] as JsonArray)?.Select(Db.Str).ToHashSet() ?? new HashSet<string>();
+        DateTime? begin = DateTime.TryParse(q.S("beginDate"), out var b) ? b.Date : null;
+        DateTime? end = DateTime.TryParse(q.S("endDate"), out var e) ? e.Date : null;
+        var word = q.S("custNameOrCode")?.Trim();
+        var status = q.L("activityCheckStatus");
+        return Db.Table("ActivityDetail").Rows()
+            .Where(a => orgs.Count == 0 || orgs.Contains(a.S("orgId")))
+            .Where(a => contracts.Count == 0 || contracts.Contains(a.S("distributorContractId")))
+            .Where(a => q.L("prodLineId") == 0 || a.L("prodLineId") == q.L("prodLineId"))
+            .Where(a => q["isToStore"] == null || a.B("isToStore") == q.B("isToStore"))
+            .Where(a => begin == null || Day(a, "endDate") >= begin)
+            .Where(a => end == null || Day(a, "beginDate") <= end)
+            .Where(a => string.IsNullOrEmpty(word) || a.S("custName")?.Contains(word) == true || a.S("custCode")?.Contains(word, StringComparison.OrdinalIgnoreCase) == true)
+            .Where(a => status == 0 || (Checks(a).FirstOrDefault()?.L("checkStatus") ?? 2) == status);
+    }
+
+    /// <summary>The checks of an activity at its shop, newest first.</summary>
+    static IEnumerable<JsonObject> Checks(JsonObject activity) => Db.Table("ActivityCheck").Rows()
+        .Where(c => c.L("tableBillID") == activity.L("activityId") && (c.L("shopID") == activity.L("custId") || c.L("standardShopID") == activity.L("custId")))
+        .OrderByDescending(c => c.S("checkTime"));
+
+    static IEnumerable<JsonObject> Photos(long checkId) => Db.Table("ActivityCheckPhoto").Rows().Where(p => p.L("activityCheckId") == checkId);
+
+    /// <summary>An activity as a shop's activity (CustActivityItemDto): the shop as id, name and
+    /// type, its checks counted (all, and those that reached the standard).</summary>
+    static JsonObject ShopActivity(JsonObject activity)
+    {
+        var item = activity.Clone();
+        var checks = Checks(activity).ToList();
+        item["id"] = activity.L("custId");
+        item["name"] = activity.S("custName");
+        item["type"] = activity.L("custType") == 0 ? 1 : activity.L("custType");
+        item["activityCheckCount"] = checks.Count;
+        item["checkCount"] = checks.Count(c => c.L("checkStatus") == 1);
+        return item;
+    }
+
+    // ---- photo recognition -----------------------------------------------------------------
+
+    /// <summary>
+    /// Recognizes a check's photos (a stand-in for the recognition service): each uploaded picture
+    /// is decoded and the bar codes on it are read; a code of a seeded product (bar code, minimum
+    /// or aux unit code) is that product, boxed where it was found and put on the shelf layer of
+    /// its height (four layers). A picture already sent with another check is flagged as the same
+    /// photo. The check passes when a product of the activity's product line is on its photos,
+    /// fails when only other products are, and finds nothing when no product is recognized.
+    /// </summary>
+    static JsonObject Recognize(JsonObject check)
+    {
+        var activity = Db.Table("ActivityDetail").Rows().FirstOrDefault(a => a.L("activityId") == check.L("tableBillID"));
+        var products = Db.Table("Product").Rows().ToList();
+        var photoList = new JsonArray();
+        var linesFound = new List<long>();
+        foreach (var photo in Photos(check.L("id")))
+        {
+            var path = Path.Combine(_uploads, Path.GetFileName(photo.S("photoKey") ?? ""));
+            var found = new JsonArray();
+            var samePhotos = new List<string>();
+            if (File.Exists(path))
+            {
+                var hash = Convert.ToHexString(SHA256.HashData(File.ReadAllBytes(path)));
+                samePhotos = Db.Table("ActivityCheckPhoto").Rows()
+                    .Where(p => p.L("activityCheckId") != check.L("id") && p.S("photoKey") != photo.S("photoKey"))
+                    .Where(p => File.Exists(Path.Combine(_uploads, Path.GetFileName(p.S("photoKey") ?? ""))) &&
+                                Convert.ToHexString(SHA256.HashData(File.ReadAllBytes(Path.Combine(_uploads, Path.GetFileName(p.S("photoKey")))))) == hash)
+                    .Select(p => p.S("photoUrl")).ToList();
+                foreach (var (code, x1, y1, x2, y2, height) in ReadCodes(path))
+                {
+                    var product = products.FirstOrDefault(p => new[] { "barCode", "minBarCode", "auxBarCode" }.Any(f => p.S(f) == code));
+                    if (product == null) continue;
+                    linesFound.Add(product.L("prodLineId"));
+                    var ofActivity = activity != null && product.L("prodLineId") == activity.L("prodLineId");
+                    found.Add(Db.Obj(("layer", Math.Clamp(1 + (y1 + y2) / 2 * 4 / Math.Max(height, 1), 1, 4)), ("layerNum", 1),
+                        ("productCode", product.S("code")), ("productName", product.S("name")), ("productPhotoUrl", product.S("photoPath")),
+                        ("itemGroupName", activity?.S("itemGroupName")), ("itemGroupPassStatus", ofActivity ? 1 : 2),
+                        ("itemGroupNoPassReason", ofActivity ? null : "非活动产品线"), ("x1", x1), ("y1", y1), ("x2", x2), ("y2", y2)));
+                }
+            }
+            // The facings of a product on a layer: the codes of it read there.
+            foreach (var item in found.OfType<JsonObject>())
+                item["layerNum"] = found.OfType<JsonObject>().Count(o => o.S("productCode") == item.S("productCode") && o.L("layer") == item.L("layer"));
+            var recognized = found.Count > 0;
+            photoList.Add(Db.Obj(("showTypeName", activity?.S("spItemTypeName")), ("showTypePassStatus", recognized ? 1 : 2),
+                ("showTypeNoPassReason", recognized ? null : "未识别到产品"), ("pileShowNoPassReason", recognized ? null : "未识别到产品"),
+                ("showLayoutNoPassReason", recognized ? null : "未识别到产品"), ("area", recognized ? activity?["showArea"]?.DeepClone() : 0),
+                ("photoKey", photo.S("photoKey")), ("photoUrl", photo.S("photoUrl")), ("isSimilarPhoto", false), ("similarPhotoStatus", 0),
+                ("isSamePhoto", samePhotos.Count > 0), ("samePhotoList", Db.Arr(samePhotos.Select(u => (JsonNode)JsonValue.Create(u)))),
+                ("remakePhotoStatus", 0), ("productList", found)));
+        }
+
+        var status = linesFound.Count == 0 ? 2 : activity != null && linesFound.Contains(activity.L("prodLineId")) ? 1 : 3;
+        var customer = Row("Customer", check.L("shopID"));
+        return Db.Obj(("checkId", check.L("id")), ("channelTypeId", customer?.L("custChannelTypeId") ?? 0), ("rootInvestTypeId", activity?.L("rootInvestTypeId") ?? 0),
+            ("aiExecStatus", photoList.Count == 0 ? 0 : status), ("aiExecStatusDesc", photoList.Count == 0 ? "未上传照片" : status switch { 1 => "识别通过", 2 => "未识别到产品", _ => "识别未通过" }),
+            ("isShowMatchResult", true), ("isShowBannerResult", true), ("showTypeId", activity?.L("spItemTypeId") ?? 0), ("showTypeName", activity?.S("spItemTypeName")),
+            ("showTypePassStatus", status == 1 ? 1 : 2), ("showTypeNoPassReason", status == 1 ? null : "未识别到活动产品"),
+            ("showArea", activity?["showArea"]?.DeepClone()), ("pileShowArea", status == 1 ? activity?["showArea"]?.DeepClone() : 0),
+            ("pileShowAreaPercent", status == 1 ? 100 : 0), ("pileShowPassStatus", status == 1 ? 1 : 2), ("showLayoutPassStatus", status == 1 ? 1 : 2),
+            ("itemGroupName", activity?.S("itemGroupName")), ("itemGroupPassStatus", status == 1 ? 1 : 2),
+            ("userName", check.S("userName")), ("userAccount", check.S("userAccount")), ("checkTime", check.S("checkTime")),
+            ("shopName", check.S("shopName")), ("shopCode", check.S("shopCode")), ("standardShopCode", check.S("standardShopCode") ?? check.S("shopCode")),
+            ("shopAddress", customer?.S("address")), ("photoList", photoList));
+    }
+
+    /// <summary>The bar codes on a picture, with the box each was read in and the picture's height.</summary>
+    static List<(string Code, int X1, int Y1, int X2, int Y2, int Height)> ReadCodes(string path)
+    {
+        var codes = new List<(string, int, int, int, int, int)>();
+        using var decoded = SKBitmap.Decode(path);
+        if (decoded == null) return codes;
+        using var bitmap = decoded.ColorType == SKColorType.Bgra8888 ? decoded.Copy() : decoded.Copy(SKColorType.Bgra8888);
+        var pixels = new byte[bitmap.Width * bitmap.Height * 4];
+        for (var y = 0; y < bitmap.Height; y++)
+            System.Runtime.InteropServices.Marshal.Copy(bitmap.GetPixels() + y * bitmap.RowBytes, pixels, y * bitmap.Width * 4, bitmap.Width * 4);
+        var reader = new BarcodeReaderGeneric
+        {
+            Options = new DecodingOptions
+            {
+                TryHarder = true,
+                PossibleFormats = new[] { BarcodeFormat.EAN_13, BarcodeFormat.EAN_8, BarcodeFormat.UPC_A, BarcodeFormat.CODE_128, BarcodeFormat.ITF },
+            },
+        };
+        foreach (var result in reader.DecodeMultiple(new RGBLuminanceSource(pixels, bitmap.Width, bitmap.Height, RGBLuminanceSource.BitmapFormat.BGRA32)) ?? Array.Empty<Result>())
+        {
+            var xs = result.ResultPoints.Select(p => (int)p.X).DefaultIfEmpty(0).ToList();
+            var ys = result.ResultPoints.Select(p => (int)p.Y).DefaultIfEmpty(0).ToList();
+            // A 1-D code is read along a line: its box is given the code's height as a third of its width.
+            var pad = Math.Max(8, (xs.Max() - xs.Min()) / 6);
+            codes.Add((result.Text, xs.Min(), Math.Max(0, ys.Min() - pad), xs.Max(), Math.Min(bitmap.Height, ys.Max() + pad), bitmap.Height));
+        }
+        return codes;
     }
 
     static decimal Dec(JsonObject o, string name) =>

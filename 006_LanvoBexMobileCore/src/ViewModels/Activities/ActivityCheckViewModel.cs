@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using LanvoBex.Mobile.Core.Controls.AddPhoto;
 using LanvoBex.Mobile.Core.Event;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Views.Activities;
@@ -13,6 +15,7 @@ using LanvoBex.Mobile.Data.Request.Activities;
 using LanvoBex.Mobile.DataSync.Lite;
 using LanvoBex.Mobile.Service.Implements.Remote;
 using LanvoBex.Mobile.Service.Interfaces;
+using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
 using Active = LanvoBex.Mobile.Component.Enums.MoudleDefine.Customer.Goods.List.Info.Function.Active;
 
@@ -24,14 +27,17 @@ namespace LanvoBex.Mobile.Core.ViewModels.Activities
     /// </summary>
     public class ActivityCheckViewModel : ViewModelBase
     {
+        private const int MAX_SELECT_PHOTO = 4;
         private readonly ISfaService _sfaService;
         private readonly ICustomerService _customerService;
+        private readonly IFileService _fileService;
 
         public ActivityCheckViewModel(ActivityCheckPageArgs args)
         {
             Args = args ?? new ActivityCheckPageArgs();
             _sfaService = new SfaService();
             _customerService = new CustomerService();
+            _fileService = GetService<IFileService>();
 
             // Marks the first and the last check, so the list can round its ends.
             ExecutionItems.CollectionChanged += (sender, e) =>
@@ -55,6 +61,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Activities
         public ObservableCollection<ActivityDetailItemModel> DetailItems { get; } = new ObservableCollection<ActivityDetailItemModel>();
 
         public ObservableCollection<ActivityExecutionItemModel> ExecutionItems { get; } = new ObservableCollection<ActivityExecutionItemModel>();
+
+        /// <summary>The photos taken for the check; they are uploaded when it is submitted.</summary>
+        public ObservableCollection<ShowPhoto> Images { get; } = new ObservableCollection<ShowPhoto>();
 
         private string _activityName;
         public string ActivityName
@@ -108,6 +117,35 @@ namespace LanvoBex.Mobile.Core.ViewModels.Activities
             CheckResult = args is string text ? int.Parse(text) : args is int value ? value : CheckResult;
         });
 
+        /// <summary>Takes a photo of the display, watermarked with the activity and the shop.</summary>
+        public ICommand TakePhotoCommand => new AsyncCommand(async () =>
+        {
+            if (!await PermissionHelper.CheckCapturePhotoPermissionAsync())
+            {
+                DialogService.Toast("需要您的相机和存储权限，请前往系统设置中开启");
+                return;
+            }
+            if (Images.Count >= MAX_SELECT_PHOTO)
+            {
+                DialogService.Toast($"最多可添加{MAX_SELECT_PHOTO}张");
+                return;
+            }
+            var file = await MediaPicker.CapturePhotoAsync(new Plugin.Media.Abstractions.StoreCameraMediaOptions { CompressionQuality = 80 },
+                () => new[] { "活动检查", ActivityName, CustomerName, CurrentName });
+            if (file != null)
+            {
+                Images.Add(new ShowPhoto { PhotoPath = file.Path, IsRemotePath = false });
+            }
+        });
+
+        public ICommand DeletePhotoCommand => new Command<ShowPhoto>(photo =>
+        {
+            if (photo != null)
+            {
+                Images.Remove(photo);
+            }
+        });
+
         public ICommand RefreshCommand => new Command(async () => await LoadChecksAsync());
 
         public ICommand SubmitCommand => new Command(async () => await SubmitAsync());
@@ -154,11 +192,12 @@ namespace LanvoBex.Mobile.Core.ViewModels.Activities
                 return;
             }
 
-            var standard = await _customerService.GetStandardCustomerAsync(Args.CustomerId);
-            if (standard != null)
+            // Standard customers have ids from 2000000000 on, as the shop activity list tells them apart.
+            if (Args.CustomerId >= 2000000000)
             {
-                CustomerName = standard.Name;
-                CustomerAddress = standard.Address;
+                var standard = await _customerService.GetStandardCustomerAsync(Args.CustomerId);
+                CustomerName = standard?.Name;
+                CustomerAddress = standard?.Address;
                 return;
             }
 
@@ -202,7 +241,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Activities
             {
                 BillTypeID = Args.BillTypeId,
                 TableBillID = Args.Id,
-                StandardShopID = Args.CustomerId == 0 ? null : Args.CustomerId,
+                ShopID = Args.CustomerId is > 0 and < 2000000000 ? Args.CustomerId : null,
+                StandardShopID = Args.CustomerId >= 2000000000 ? Args.CustomerId : null,
             };
             var checks = await _sfaService.GetActivityCheckListAsync(query, 1, int.MaxValue);
 
@@ -262,6 +302,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Activities
             try
             {
                 DialogService.ShowLoading("正在提交，请稍后...");
+                var photos = await UploadImagesAsync();
                 var result = await _sfaService.CreateActivityCheckAsync(new ActivityCheckCreateDto
                 {
                     CheckType = 1,
@@ -276,7 +317,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Activities
                     UserID = CurrentUserId,
                     UserName = CurrentName,
                     UserAccount = CurrentUsername,
-                    Photos = new List<ActivityCheckPhotoDto>(),
+                    Photos = photos,
                 });
                 DialogService.HideLoading();
                 if (!result)
@@ -288,6 +329,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Activities
                 await DialogService.AlertAsync("提交成功");
                 CheckResult = 0;
                 CheckDesc = string.Empty;
+                Images.Clear();
                 // Lets the shop's activity list reload its check counts.
                 SyncLite.Instance.SendEvent(new ActivityCheckEvent(Args.Id));
                 await LoadChecksAsync();
@@ -302,6 +344,31 @@ namespace LanvoBex.Mobile.Core.ViewModels.Activities
             {
                 IsBusy = false;
             }
+        }
+
+        /// <summary>
+        /// Uploads the photos one at a time, in order; a photo uploaded before a failed submit is
+        /// not uploaded again.
+        /// </summary>
+        private async Task<List<ActivityCheckPhotoDto>> UploadImagesAsync()
+        {
+            var photos = new List<ActivityCheckPhotoDto>();
+            foreach (var image in Images)
+            {
+                if (!image.IsRemotePath)
+                {
+                    var result = await _fileService.UploadImages(image.PhotoPath, new FileInfo(image.PhotoPath).Name, false, "活动检查", ActivityName);
+                    image.IsRemotePath = true;
+                    image.RemotePhotoExtra = new Data.Models.Customer.CustomerPhotoDto { PhotoKey = result.PhotoKey, PhotoPathUrl = result.FullUrl };
+                }
+                photos.Add(new ActivityCheckPhotoDto
+                {
+                    PhotoKey = image.RemotePhotoExtra.PhotoKey,
+                    PhotoUrl = image.RemotePhotoExtra.PhotoPathUrl,
+                    FileName = image.RemotePhotoExtra.PhotoKey,
+                });
+            }
+            return photos;
         }
     }
 }

@@ -208,9 +208,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Activities
             {
                 var result = await LoadListAsync();
                 DataCollect.AddRange(result);
-                // A full page (20 items) means more may follow; a short page leaves RELOADING so
-                // the current page can be retried.
-                this.LoadMoreStatus = HasLoadMore(result) ? LoadMoreStatus.LOADING : LoadMoreStatus.RELOADING;
+                // A full page (20 items) means more may follow; a short page is the end.
+                this.LoadMoreStatus = HasLoadMore(result) ? LoadMoreStatus.LOADING : LoadMoreStatus.END;
             }
             catch (Exception)
             {
@@ -274,7 +273,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Activities
                         this.LoadMoreEnable = false;
                 }
                 else if (!this.LoadMoreEnable) this.LoadMoreEnable = true;
-                this.LoadMoreStatus = HasLoadMore(results) ? LoadMoreStatus.LOADING : LoadMoreStatus.RELOADING;
+                this.LoadMoreStatus = HasLoadMore(results) ? LoadMoreStatus.LOADING : LoadMoreStatus.END;
             }
             catch (Exception e)
             {
