@@ -1,5 +1,6 @@
 // Stand-in for the app's REST server: the SSO endpoints of IAccountApi (sign-in, token refresh,
-// profile, menus, SMS codes, registration, password reset, device binding).
+// profile, menus, SMS codes, registration, password reset, device binding, deregistration), and
+// the personnel search and share count of the "me" page.
 using System.Text.Json.Nodes;
 
 namespace ApiServer;
@@ -117,6 +118,36 @@ public static class AccountEndpoints
         {
             if (ctx.CurrentUser() is not { } user) return Db.Error(401, "Unauthorized", "认证已失效");
             user["deviceId"] = (await Db.BodyAsync(ctx.Request)).S("deviceId");
+            return Db.Json(true);
+        });
+
+        // IAccountApi.DeregisterAsync: the signed-in user's account is closed (removed with its
+        // functions); its tokens stop working and its name can't sign in again.
+        app.MapDelete("/api/sso/identity/users/deregister", (HttpContext ctx) =>
+        {
+            var user = ctx.CurrentUser();
+            if (user.B("isAdmin")) return Db.Error(400, "AdminCannotDeregister", "管理员账号不能注销");
+            Db.List("users").Remove(user);
+            foreach (var functions in Db.List("userFunctions").Rows().Where(f => f.L("userId") == user.L("id")).ToList())
+                Db.List("userFunctions").Remove(functions);
+            return Db.Json(true);
+        });
+
+        // IKaApi.QueryEmployeePersonnelInfoListAsync: the personnel records (seed "personnel", as
+        // PersonnelListItemDto) whose employee number or name holds TalentEmpNoOrName, paged.
+        app.MapPost("/mobile/api/basedata/groupemployees/talent/_search", async (HttpRequest req) =>
+        {
+            var word = (await Db.BodyAsync(req)).S("talentEmpNoOrName")?.Trim();
+            var rows = Db.List("personnel").Rows().Where(p => string.IsNullOrEmpty(word) ||
+                p.S("employeeNo")?.Contains(word, StringComparison.OrdinalIgnoreCase) == true ||
+                p.S("name")?.Contains(word, StringComparison.OrdinalIgnoreCase) == true).OrderBy(p => p.S("employeeNo")).ToList();
+            return Db.Paged(Db.Page(rows, req));
+        });
+
+        // IAppRecordApi.ShareSuccessStatisticsAsync: one share of the signed-in user counted (seed "contentShares")
+        app.MapPost("/mobile/api/sys/content/share", (HttpContext ctx) =>
+        {
+            Db.List("contentShares").Add(Db.Obj(("userId", ctx.CurrentUser().L("id")), ("shareTime", Db.Now())));
             return Db.Json(true);
         });
 
