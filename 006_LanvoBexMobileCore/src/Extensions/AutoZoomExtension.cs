@@ -8,6 +8,7 @@ namespace LanvoBex.Mobile.Core.Extensions
     /// <summary>
     /// 自动缩放扩展(当字体受屏幕影响大于1.5倍时，最大不超过1.5，这是为了限制自动放大，结果超级字体太大了)
     /// </summary>
+	[ContentProperty(nameof(Value))]
 	public class AutoZoomExtension:BindableObject, IMarkupExtension
     {
         public Object Value { get; set; }
