@@ -89,11 +89,13 @@ namespace CoreTests
             DateTime? chosen = null;
             page.SelectionChanged += (sender, e) => chosen = e.Data;
             ((IPageController)page).SendAppearing();
+            MainThreadDone();
 
             var pickers = Descendants(page).OfType<Picker>().ToList();
             Assert.Equal(new[] { "2025年", "11月" }, pickers.Select(p => p.Items[p.SelectedIndex]));
 
             pickers[1].SelectedIndex = 2;
+            MainThreadDone();
             ((YearMonthFilterViewModel)page.BindingContext).SearchCommand.Execute(null);
             Assert.Equal(new DateTime(2025, 3, 1), chosen);
         }
@@ -135,7 +137,7 @@ namespace CoreTests
             Assert.Equal(52, view.HeightRequest);
         }
 
-        /// <summary>Waits until the main thread has run what was posted to it (the view's bindings apply there).</summary>
+        /// <summary>Waits until the main thread has run what was posted to it (bindings changed off the main thread apply there).</summary>
         private static void MainThreadDone()
         {
             using var done = new ManualResetEventSlim();
