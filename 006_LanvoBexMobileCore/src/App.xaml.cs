@@ -140,11 +140,12 @@ namespace LanvoBex.Mobile.Core
 
         /// <summary>
         /// Path of a user's local database: the file StoreRoom opens for that user
-        /// (AppDataDirectory/&lt;user id&gt;/db_4.0.11.db3).
+        /// (AppDataDirectory/&lt;user id&gt;/db_4.0.11.db3); its folder is made when missing.
         /// </summary>
         public static string GetDatabasePath(long userId)
         {
-            return Path.Combine(FileSystem.AppDataDirectory, userId.ToString(), "db_4.0.11.db3");
+            var folder = Directory.CreateDirectory(Path.Combine(FileSystem.AppDataDirectory, userId.ToString()));
+            return Path.Combine(folder.FullName, "db_4.0.11.db3");
         }
 
         /// <summary>

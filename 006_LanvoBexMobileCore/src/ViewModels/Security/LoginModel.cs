@@ -6,6 +6,7 @@ using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Data.Models.Account;
 using LanvoBex.Mobile.Data.Request.Account;
 using LanvoBex.Mobile.Service.Interfaces;
+using LanvoBex.Mobile.Stores;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -64,6 +65,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Security
 
             PreferenceService.SaveToken(token);
             PreferenceService.SaveProfile(await _accountService.GetProfileAsync());
+            // The store opened before the sign-in is that of no user: open the signed-in user's own.
+            StoreRoom.Init(new Configraution().DBPath(App.GetDatabasePath(PreferenceService.UserId)));
             PermissionServices.SavePermission(await _accountService.GetMenusAsync());
 
             // 获取功能权限菜单
