@@ -41,6 +41,26 @@ public static class OrderEndpoints
             return Db.ListOf(ByDate(Db.Page(Orders(Sale, ctx, condition), ctx.Request).Items, SaleItem));
         }));
 
+        // Saving a bill made online: ISedoOrderApi.CreateAsync / UpdateAsync, ISaleOrderApi.CreateAsync
+        // (SeDoCreateOrUpdateDto / SaleOrderCreateOrUpdateDto -> SeDoQueryRetDto / SaleOrderQueryRetDto)
+        app.MapPost("/mobile/api/sale/sedos", (Delegate)((HttpContext ctx) => SaveAsync(Sedo, ctx, 0, "DO")));
+        app.MapPut("/mobile/api/sale/sedos/{id:long}", (HttpContext ctx, long id) => SaveAsync(Sedo, ctx, id, "DO"));
+        // ISedoOrderApi.GetAsync: a bill to edit (SeDoEditRetDto), with its lines and print log
+        app.MapGet("/mobile/api/sale/sedos/{id:long}", (long id) =>
+        {
+            if (Row(Sedo.Table, id) is not { } order) return Db.Json((JsonNode)null);
+            var lines = Lines(Sedo, order);
+            var bill = Header(Sedo, order, lines);
+            var customer = Customer(order);
+            bill["custTypeId"] = customer?.L("custTypeId") ?? 0;
+            bill["custChannelTypeId"] = customer?.L("custChannelTypeId") ?? 0;
+            bill["addressId"] = order.L("addressId");
+            bill["seDoDetls"] = Db.Arr(lines);
+            bill["seDoPrintLogs"] = Db.Arr(PrintLogs(Sedo, id));
+            return Db.Json(bill);
+        });
+        app.MapPost("/mobile/api/sale/saleorder/mobile/create", (Delegate)((HttpContext ctx) => SaveAsync(Sale, ctx, 0, "SO")));
+
         // Details: ISedoOrderApi.GetSedoDetailAsync -> SedoDetailResult, ISaleOrderApi.GetDetailAsync
         // -> SaleOrderMobileRetDto; the bill with its lines and status log
         app.MapPost("/mobile/api/sale/sedos/mobile/getsedodetl", (HttpRequest req) => Detail(Sedo, req, "seDoMobileDetlDtos", "seDoMobileLogDtos"));
@@ -248,6 +268,9 @@ public static class OrderEndpoints
         }).OrderByDescending(o => Date(o, "doBillDate")).ThenByDescending(o => o.L("id")).ToList();
     }
 
+    static string SaleTypeName(string code) =>
+        Db.Table("LovValue").Rows().FirstOrDefault(l => l.S("lovTypeCode") == "SaleType" && l.S("code") == code)?.S("name");
+
     /// <summary>The header members that both lists and the approval list share.</summary>
     static JsonObject Header(Kind kind, JsonObject o, List<JsonObject> lines)
     {
@@ -262,8 +285,8 @@ public static class OrderEndpoints
             ("distributorContractId", o.L("distributorContractId")), ("compBranchId", branch?.L("id") ?? 0), ("compBranchName", branch?.S("name")),
             ("empId", o.L("empId")), ("empName", o.S("empName")), ("createUserId", o.L("createUserId")), ("createUserName", o.S("createUserName")),
             ("createTime", o.S("createTime")), ("modifyTime", o.S("modifyTime") ?? o.S("createTime")), ("delId", o.S("delId") ?? o.S("deliveryType")),
-            ("deliverName", o.S("deliverName")), ("deliverAddr", o.S("deliverAddr") ?? customer?.S("address")), ("deliverContact", o.S("deliverContact")),
-            ("saleTypeId", o.S("saleTypeId") ?? o.S("saleType")), ("saleTypeName", o.S("saleTypeName")), ("remark", o.S("remark")),
+            ("deliverName", o.S("deliverName") ?? Db.Table("DeliveryType").Rows().FirstOrDefault(d => d.S("code") == (o.S("delId") ?? o.S("deliveryType")))?.S("name")), ("deliverAddr", o.S("deliverAddr") ?? customer?.S("address")), ("deliverContact", o.S("deliverContact")),
+            ("saleTypeId", o.S("saleTypeId") ?? o.S("saleType")), ("saleTypeName", o.S("saleTypeName") ?? SaleTypeName(o.S("saleTypeId") ?? o.S("saleType"))), ("remark", o.S("remark")),
             ("costDiscountAmount", (double)Num(o, "costDiscountAmount")), ("costDiscountRemark", o.S("costDiscountRemark")),
             ("totalBaseUnitQty", (double)lines.Sum(x => Num(x, "baseUnitQty"))), ("totalMinUnitQty", (double)lines.Sum(x => Num(x, "minUnitQty"))),
             ("settleCustId", o.L("settleCustId")), ("isValid", Status(o) != 1), ("priority", o["priority"]?.DeepClone()),
@@ -320,6 +343,42 @@ public static class OrderEndpoints
             if (item != null) day["saleOrderMobileHeaderRetDtos"] = Db.Arr(g.Select(item));
             return day;
         });
+
+    /// <summary>
+    /// A new bill (customer and lines required) gets an id, a bill number and the status 新建; an
+    /// update replaces a new bill's members and lines. The bill is kept as the bulk uploads keep
+    /// theirs: its members in the table, the whole bill in "uploadedOrders".
+    /// </summary>
+    static async Task<IResult> SaveAsync(Kind kind, HttpContext ctx, long id, string prefix)
+    {
+        var body = await Db.BodyAsync(ctx.Request);
+        if (body.L("custId") == 0) return Db.Error(400, "CustomerRequired", "请选择下单客户");
+        if ((body[kind.Lines] as JsonArray)?.Count is not > 0) return Db.Error(400, "ProductRequired", "请至少选择一个产品");
+        var user = ctx.CurrentUser();
+        var order = id == 0 ? null : Row(kind.Table, id);
+        if (id != 0 && order == null) return Db.Error(400, "BillNotFound", $"单据 {id} 不存在");
+        if (order != null && Status(order) != 2) return Db.Error(400, "BillNotEditable", $"{order.S("billNo")} 不是新建状态，不能修改");
+        if (order == null)
+        {
+            id = Db.NextId();
+            order = Db.Obj(("id", id), ("billNo", $"{prefix}{DateTime.Now:yyyyMMdd}{id % 100000:D5}"), ("statusId", 2), ("statusName", StatusNames[2]),
+                ("createUserId", user.L("id")), ("createUserName", user.S("name")), ("createTime", Db.Now()), ("isValid", true));
+            Db.Table(kind.Table).Add(order);
+        }
+        foreach (var (key, value) in body)
+            if (value is JsonValue && !new[] { "id", "billNo", "statusId", "statusName" }.Contains(key, StringComparer.OrdinalIgnoreCase))
+                order[key] = value.DeepClone();
+        order["modifyTime"] = Db.Now();
+        order["modifyUserId"] = user.L("id");
+        order.Remove("totalAmount");
+        Db.List("uploadedOrders").Add(Db.Obj(("table", kind.Table), ("id", id), ("order", body.Clone())));
+        var lines = Lines(kind, order);
+        order["totalAmount"] = (double)Total(order, lines);
+        if (ctx.Request.Method == "PUT") return Db.Json(true);
+        var result = Header(kind, order, lines);
+        result["statusId"] = Status(order).ToString();
+        return Db.Json(result);
+    }
 
     static IResult Detail(Kind kind, HttpRequest req, string linesName, string logsName)
     {
