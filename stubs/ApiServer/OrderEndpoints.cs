@@ -103,21 +103,36 @@ public static class OrderEndpoints
         app.MapPost("/mobile/api/basedata/customers/list", (Delegate)(async (HttpContext ctx) =>
         {
             var c = await Db.BodyAsync(ctx.Request);
-            var company = ctx.CurrentUser().L("companyId");
-            var rows = Db.Table("Customer").Rows()
-                .Where(r => r.L("companyId") == company && r.L("bussLineId") == ConsumerGoods && (r["isValid"] == null || r.B("isValid")))
-                .Where(r => Contains(r.S("name"), c.S("codeOrName")) || Contains(r.S("code"), c.S("codeOrName")))
-                .Where(r => Contains(r.S("simpleName"), c.S("simpleName")) && Contains(r.S("address"), c.S("customerAddress")))
-                .Select(CustomerItem).ToList();
+            var rows = Customers(ctx, c, ConsumerGoods);
             var size = c.L("pageSize") is > 0 and var s ? (int)s : 20;
             var num = c.L("pageNum") is > 1 and var n ? (int)n : 1;
             return Db.Json(Db.Obj(("totalCount", rows.Count), ("items", Db.Arr(rows.Skip((num - 1) * size).Take(size)))));
         }));
+        // ICustomerApi.FbCustomerSearchAsync (the food bill's customer pick): CustomerQueryCondition
+        // -> PagedResultDto<CustomerQueryRetDto>, the food customers likewise, paged by the query
+        app.MapPost("/mobile/api/basedata/customers/mobile/fbsearch", (Delegate)(async (HttpContext ctx) =>
+            Db.Paged(Db.Page(Customers(ctx, await Db.BodyAsync(ctx.Request), Food), ctx.Request))));
 
         // ICustomerApi.GetCpCustomerAsync (the picked customer on the bill): the customer with its
         // detail row, branch, names, price set, contacts, addresses, salesmen and credit
         app.MapGet("/mobile/api/basedata/customers/cp/{id:long}", (long id) =>
             Row("Customer", id) is { } customer ? Db.Json(CustomerDetail(customer)) : Db.Error(400, "CustomerNotFound", "客户不存在"));
+
+        // ICustomerApi.GetCustomerDetail (the food bill's picked customer): CustomerDetailDto, its
+        // contacts being the customer's addresses
+        app.MapGet("/mobile/api/basedata/customers/_mobile/{id:long}", (long id) =>
+        {
+            if (Row("Customer", id) is not { } customer) return Db.Error(400, "CustomerNotFound", "客户不存在");
+            var detail = CustomerDetail(customer);
+            detail["compBranchId"] = customer.L("branchId");
+            detail["compBranchInfo"] = Row("Branch", customer.L("branchId"))?.Clone();
+            detail["custContact"] = Db.Arr(Db.Table("CustomerAddress").Rows().Where(a => a.L("custId") == id).Select(a => Db.Obj(
+                ("id", a.L("id")), ("custId", id), ("addrTypeId", a.L("addressType")), ("regionId", a.L("regionId")), ("address", a.S("address")),
+                ("custContactor", a.S("contactor")), ("contactTel", a.S("telephone")), ("fullRegionId", a.S("fullRegionId")))));
+            detail["customerEmployeesRel"] = detail["customerEmployeesRels"]?.DeepClone();
+            detail["addressInfo"] = Db.Obj(("latitude", customer["latitude"]?.DeepClone()), ("longitude", customer["longitude"]?.DeepClone()), ("address", customer.S("address")));
+            return Db.Json(detail);
+        });
 
         // ISedoOrderApi.MatchPromotionAsync: PromotionPlanMatchRequest -> the valid plans (seed
         // "PromotionPlan") of the distributor for the products
@@ -143,7 +158,20 @@ public static class OrderEndpoints
         });
     }
 
-    const long ConsumerGoods = 100000041;
+    const long ConsumerGoods = 100000041, Food = 100000042;
+
+    /// <summary>The valid customers of the user's company in the business line, by name or code,
+    /// pinyin, short name or address.</summary>
+    static List<JsonObject> Customers(HttpContext ctx, JsonObject c, long businessLine)
+    {
+        var company = ctx.CurrentUser().L("companyId");
+        return Db.Table("Customer").Rows()
+            .Where(r => r.L("companyId") == company && r.L("bussLineId") == businessLine && (r["isValid"] == null || r.B("isValid")))
+            .Where(r => Contains(r.S("name"), c.S("codeOrName")) || Contains(r.S("code"), c.S("codeOrName")))
+            .Where(r => Contains(r.S("pinCode"), c.S("pinCode")) && Contains(r.S("simpleName"), c.S("simpleName"))
+                        && Contains(r.S("address"), c.S("customerAddress") ?? c.S("detalAddr")))
+            .Select(CustomerItem).ToList();
+    }
 
     static JsonObject CustomerItem(JsonObject r)
     {

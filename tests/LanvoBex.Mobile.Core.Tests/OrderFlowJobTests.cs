@@ -39,6 +39,15 @@ namespace CoreTests
                 prepared.Wait();
             }
             Forms.Init(null, null);
+            DependencyService.RegisterSingleton<IServiceFactory>(new DependencyServiceFactory());
+        }
+
+        private class DependencyServiceFactory : IServiceFactory
+        {
+            public TService GetService<TService>() where TService : class => DependencyService.Get<TService>();
+            public TService GetService<TService>(object[] parameters) where TService : class => DependencyService.Get<TService>();
+            public TService GetService<TService>(TService target) where TService : class => target;
+            public TService GetService<TService>(Func<TService> factory) where TService : class => factory();
         }
 
         /// <summary>The server's bill sub-types: 101 and 102 of the sale bills (BillType 5).</summary>
@@ -77,6 +86,25 @@ namespace CoreTests
             // One query, by the sale bills' class; an unknown code gives the empty type.
             Assert.Equal(new[] { 5L }, Assert.Single(server.Asked));
             Assert.Same(BillTypeDto.EMPTY, await lov.FindByCode(OrderTypeEnum.Sedo, "999"));
+        }
+
+        /// <summary>
+        /// A food bill is submitted once the customer has a contact: the confirm screen's check
+        /// passes then and refuses with its message without one.
+        /// </summary>
+        [Fact]
+        public void A_food_bills_check_passes_with_a_contact_and_names_a_missing_one()
+        {
+            var customer = new LanvoBex.Mobile.Core.ViewModels.Common.FbCustomerInfoViewModel(OrderTypeEnum.SaleOrder)
+            {
+                IsLocal = true, Contact = "钱经理", PhoneNumber = "13900001401"
+            };
+            Assert.True(customer.CheckEmpty(false, out var message));
+            Assert.Null(message);
+
+            customer.PhoneNumber = null;
+            Assert.False(customer.CheckEmpty(false, out message));
+            Assert.Equal("请填写联系方式", message);
         }
 
         [Fact]
