@@ -156,8 +156,11 @@ namespace CoreTests
 
                 PrinterHelper.Instance.PostPrint(receipt);
                 var printer = Assert.Single(await LanvoBex.Mobile.Printer.BLEDeviceHelper.Instance.GetBoundedOrConnectedDevicesAsync());
+                // The printer chosen, the print popup opens; its 打印 writes the bill and closes it.
                 await PrinterHelper.Instance.ChangePrinterAsync(printer);
+                var popup = Assert.IsType<LanvoBex.Mobile.Core.Views.Printer.PrintDataPage>(Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Last());
                 await PrinterHelper.Instance.StartPrintAsync();
+                await Rg.Plugins.Popup.Services.PopupNavigation.Instance.RemovePageAsync(popup);
 
                 var written = File.ReadAllBytes(Path.Combine(dataDir, "printers", "Bill-Printer.bin"));
                 // The printer's set-up first, then the receipt as it was built.
