@@ -419,9 +419,12 @@ public static class OrderEndpoints
     }
 
     /// <summary>The bill's status changes, newest first: its creation, then what was logged
-    /// ("orderLogs": cancelling).</summary>
+    /// ("orderLogs": cancelling) and its prints.</summary>
     static IEnumerable<JsonObject> StatusLogs(Kind kind, JsonObject order) =>
         Db.List("orderLogs").Rows().Where(l => l.S("table") == kind.Table && l.L("billId") == order.L("id"))
+            .Concat(PrintLogs(kind, order.L("id")).Select(p => Db.Obj(("id", p.L("id")), ("billId", p.L("billId")), ("billNo", p.S("billNo")),
+                ("action", "打印"), ("statusId", Status(order)), ("statusName", StatusNames.GetValueOrDefault(Status(order))),
+                ("createUserId", p.L("createUserId")), ("createUserName", p.S("createUserName")), ("createTime", p.S("createTime")))))
             .Prepend(Db.Obj(("id", order.L("id")), ("billId", order.L("id")), ("billNo", order.S("billNo")), ("action", "新建"), ("statusId", 2),
                 ("statusName", StatusNames[2]), ("createUserId", order.L("createUserId")), ("createUserName", order.S("createUserName")),
                 ("createTime", order.S("createTime") ?? order.S("doBillDate"))))
