@@ -160,9 +160,9 @@ public static class CustomerEndpoints
         {
             var q = await Db.BodyAsync(req);
             var rows = Customers().Where(r => r.B("isPotential") == q.B("isPotential") && (!q.B("isValid") || r.B("isValid")))
-                .Where(r => InList(q, "ids", r.S("id")) && InList(q, "custTypes", r.S("custType")) && InList(q, "lovCustTypes", r.S("custType"))
+                .Where(r => InList(q, "ids", r.S("id")) && InList(q, "custTypes", r.S("custType")) && InList(q, "lovCustTypes", null, LovKeys("CustType", r.S("custType")))
                     && InList(q, "orgIds", r.S("orgId")) && InList(q, "cooperationTypes", r.S("cooperationType"))
-                    && InList(q, "lovCooperationTypes", r.S("cooperationType")) && InList(q, "affiliations", r.S("affiliation"))
+                    && InList(q, "lovCooperationTypes", null, LovKeys("CooperationType", r.S("cooperationType"))) && InList(q, "affiliations", r.S("affiliation"))
                     && InList(q, "nextVisitTypes", r.S("nextVisitType")))
                 .Where(r => Has(r.S("name"), q.S("codeName")) || Has(r.S("code"), q.S("codeName")) || Has(r.S("shortName"), q.S("codeName")))
                 .Where(r => Has(r.S("shortName") ?? r.S("name"), q.S("shortName")) && Has(r.S("custAddress"), q.S("address")))
@@ -238,6 +238,29 @@ public static class CustomerEndpoints
             dto["empName"] = r.S("defaultEmpName");
             return Db.Json(dto);
         });
+
+        // IKaApi.GetVisitOrActionListAsync / GetKvVisitListDtoAsync (a KA customer's detail): the
+        // KA visits of the customer (Visit rows of kind "ka"), the latest first
+        app.MapPost("/mobile/api/basedata/kacustvisit/_search", async (HttpContext ctx) =>
+        {
+            var q = await Db.BodyAsync(ctx.Request);
+            var custId = q.L("customerId") > 0 ? q.L("customerId") : q.L("custId");
+            var rows = Db.Table("Visit").Rows().Where(v => v.S("visitKind") == "ka" && v.L("custId") == custId && (v["isValid"] == null || v.B("isValid")))
+                .Where(v => InList(q, "ids", v.S("id")) && (q.L("empId") == 0 || v.L("empId") == q.L("empId")))
+                .OrderByDescending(v => v.S("signInTime") ?? v.S("createTime"))
+                .Select(v => Db.Obj(("id", v.L("id")), ("detailType", string.IsNullOrEmpty(v.S("activityDescribe")) ? 1 : 2),
+                    ("content", v.S("visitDescribe") ?? v.S("activityDescribe")), ("visitDescribe", v.S("visitDescribe")),
+                    ("activityDescribe", v.S("activityDescribe")), ("createDate", v.S("signInTime") ?? v.S("createTime")),
+                    ("visitTime", v.S("signInTime")), ("createUserId", v.L("createUserId")), ("writerName", v.S("empName")),
+                    ("empId", v.L("empId")), ("empName", v.S("empName")), ("custId", custId), ("signinKey", v.S("signInKey")),
+                    ("respondentName", v.S("respondentName")), ("respondentRole", v.S("respondentRole")),
+                    ("photos", new JsonArray()), ("replys", new JsonArray())))
+                .ToList();
+            return Out(Paged(Db.Page(rows, ctx.Request).Items, rows.Count), ctx.Request);
+        });
+        // IKaApi.GetHasFilledSalesInfoAsync: whether the customer's sales volumes were filled in
+        app.MapGet("/mobile/api/basedata/kacustsalesvolume/iscust/{id:long}", (long id) =>
+            Db.Json(Db.List("kaSalesVolumes").Rows().Any(r => r.L("custId") == id)));
 
         // IKaApi.QueryCommerceCustomerCooperationsAsync: the cooperation products of a customer
         app.MapGet("/mobile/api/basedata/kaonlinecustomers/_search/consprod/{custId:long}", (long custId) =>
@@ -521,6 +544,12 @@ public static class CustomerEndpoints
     /// suffix (KAHotelCustType, KAOnLineCustType ... for "CustType").</summary>
     static string LovName(string typeSuffix, string code) => string.IsNullOrEmpty(code) ? null : Db.Table("LovValue").Rows()
         .FirstOrDefault(r => r.S("lovTypeCode")?.EndsWith(typeSuffix) == true && r.S("code") == code)?.S("name");
+
+    /// <summary>A code as the filters send it: bare and as "LovTypeCode:code" of each type
+    /// (ending with the suffix) that has it.</summary>
+    static IEnumerable<string> LovKeys(string typeSuffix, string code) => string.IsNullOrEmpty(code) ? Enumerable.Empty<string>()
+        : Db.Table("LovValue").Rows().Where(r => r.S("lovTypeCode")?.EndsWith(typeSuffix) == true && r.S("code") == code)
+            .Select(r => r.S("lovTypeCode") + ":" + code).Append(code);
 
     static string EmployeeNames(long custId) => string.Join(",", Db.Table("CustomerEmployeeRel").Rows()
         .Where(r => r.L("custId") == custId && !r.B("isDeleted"))
