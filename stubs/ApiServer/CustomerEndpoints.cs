@@ -54,6 +54,15 @@ public static class CustomerEndpoints
                 ("visitPlanSchedule", Db.Arr(Db.Table("VisitPlanSchedule").Rows().Where(v => ids.Contains(v.S("custId")))))), req);
         });
 
+        // IBaseDataApi / IKaApi.QueryLovValuesAsync (LovTypeCodes; none: every type) and
+        // QuerySaleTypesAsync (LovTypeCode, IsValid): the valid list-of-values rows -> { items }
+        app.MapPost("/mobile/api/sys/lovvalues/lookup", async (HttpRequest req) =>
+        {
+            var rows = Db.Where(Db.Table("LovValue").Rows().Where(r => r["isValid"] == null || r.B("isValid")), await Db.BodyAsync(req))
+                .OrderBy(r => r.S("lovTypeCode")).ThenBy(r => r.L("sort"));
+            return Db.Json(Db.Obj(("items", Db.Arr(rows))));
+        });
+
         // The seeded customers' pictures (addresses /files/customers/<id>.bmp in seed.json): a
         // picture of the customer's id
         app.MapGet("/files/customers/{name}", (string name) => Results.Bytes(Media.CaptchaBitmap(Path.GetFileNameWithoutExtension(name)), "image/bmp"));
@@ -386,17 +395,18 @@ public static class CustomerEndpoints
                 ("items", Db.Arr(g.Select(t => t.Row))))));
         });
 
-        // ICustomerApi.QueryCpCustomerBusinessItemListAsync: the lines of the customers' last and
-        // second-last delivery orders
-        app.MapPost("/mobile/api/sale/sedos/search/tradeitemlist", (HttpRequest req) =>
+        // ICustomerApi.QueryCpCustomerBusinessItemListAsync (custIds) and QueryBusinessItemListAsync
+        // (the food detail, custId): the lines of the customers' last and second-last delivery orders
+        app.MapPost("/mobile/api/sale/sedos/mobile/search/tradeitemlist", (HttpRequest req) => TradeItems(req.Query["custId"].ToHashSet()));
+        app.MapPost("/mobile/api/sale/sedos/search/tradeitemlist", (HttpRequest req) => TradeItems(req.Query["custIds"].ToHashSet()));
+        static IResult TradeItems(HashSet<string> ids)
         {
-            var ids = req.Query["custIds"].Select(v => v).ToHashSet();
             var orders = Db.Table("SedoOrder").Rows().Where(o => ids.Contains(o.S("custId")))
                 .OrderByDescending(o => o.S("doBillDate") ?? o.S("createTime")).ToList();
             JsonArray Lines(JsonObject order) => order == null ? new JsonArray()
                 : Db.Arr(Db.Table("SedoOrderDetail").Rows().Where(d => d.L("billId") == order.L("id")));
             return Db.Json(Db.Obj(("firstTradeItemList", Lines(orders.ElementAtOrDefault(0))), ("secondTradeItemList", Lines(orders.ElementAtOrDefault(1)))));
-        });
+        }
 
         // ICustomerApi.GetCustomerSKuInfo: of the products on sale, how many the customer has
         // bought (its order lines) -> CustomerSKuInfo

@@ -15,6 +15,6 @@ namespace LanvoBex.Mobile.Data.Enums
         /// </summary>
         Standard = 2,
         // Names the customer screens use.
-        SystemCustomer = 3,
+        SystemCustomer = Standard,
     }
 }

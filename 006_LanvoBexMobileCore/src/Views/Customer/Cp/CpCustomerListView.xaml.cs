@@ -21,6 +21,12 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Cp
         public CpCustomerListView()
         {
             InitializeComponent();
+            MisControlList.ItemTemplate = new DataTemplate(() => new xd { parentValues = new object[] { this }, root = this }.LoadDataTemplate());
+        }
+
+        private void OnMisControlItemTapped(object sender, ItemTappedEventArgs e)
+        {
+            _viewModel?.LazyMisControlViewModel?.ItemClickCommand.Execute(e.Item);
         }
 
         public bool IsMoreFilterOpen
