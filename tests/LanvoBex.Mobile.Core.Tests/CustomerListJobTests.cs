@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using LanvoBex.Mobile.Core.Services;
+using LanvoBex.Mobile.Core.ViewModels.Customer;
+using LanvoBex.Mobile.Data.Models;
+using LanvoBex.Mobile.Data.Models.Customer;
+using LanvoBex.Mobile.Data.Models.Kv;
+using LanvoBex.Mobile.Data.Request.Kv;
+using LanvoBex.Mobile.Data.Request.Query;
+using LanvoBex.Mobile.Data.Shared.Customer;
+using LanvoBex.Mobile.Service.Interfaces;
+using LanvoBex.Mobile.Stores;
+using LanvoBex.Mobile.Stores.AppService;
+using LanvoBex.Mobile.Stores.Entity;
+using Xamarin.Forms;
+using Xunit;
+
+namespace CoreTests
+{
+    /// <summary>
+    /// Job 5, customers: the KA list answers the customer page's search; the add page offers each
+    /// account header with its business lines, channel types and customer types from the local
+    /// store; a new food customer is kept in the local store.
+    /// </summary>
+    [Collection(VisitFlowCollection.Name)]
+    public class CustomerListJobTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "customer-list-tests-" + Guid.NewGuid().ToString("N"));
+
+        static CustomerListJobTests() => Phone.Prepare();
+
+        public CustomerListJobTests()
+        {
+            Directory.CreateDirectory(_folder);
+            Environment.SetEnvironmentVariable("LANVOBEX_APPDATA", _folder);
+            StoreRoom.Init(new Configraution().DBPath(Path.Combine(_folder, "store.db3")).AppScaffold(new Scaffold()));
+        }
+
+        public void Dispose() => StoreRoom.Default.DbContext.CloseAsync().Wait();
+
+        /// <summary>KA客户: a name typed in the customer page's search box is the list's query.</summary>
+        [Fact]
+        public void Ka_list_searches_the_typed_name()
+        {
+            Phone.SignIn();
+            var server = DispatchProxy.Create<IKaService, KaServer>();
+            DependencyService.RegisterSingleton(server);
+            var page = new Presenter();
+            _ = new CustomerKvViewModel(page, "KA客户");
+
+            page.Search("凯瑞");
+
+            var asked = ((KaServer)(object)server).Asked;
+            Assert.Contains(asked, condition => condition.CodeName == "凯瑞" && !condition.IsPotential);
+        }
+
+        /// <summary>新增客户 → 所属客户: each branch of the downloaded base data, named, with its
+        /// distributor and the food line's channel and customer types under it.</summary>
+        [Fact]
+        public async Task Add_page_offers_each_account_header_with_its_lines_channels_and_types()
+        {
+            var db = StoreRoom.Default.DbContext;
+            await db.InsertAsync(new BranchEntity { Id = 100, SrcMdpId = 100, Name = "南京分公司", Code = "B100", DistributorId = 3001, IsValid = true });
+            await db.InsertAsync(new BranchBusinessLineRelEntity { Id = 1, CustMdpId = 100, BussLineId = 100000042, IsValid = true });
+            await db.InsertAsync(new BusinessLineEntity { Id = 100000042, Code = "BL002", Name = "餐饮", IsValid = true });
+            await db.InsertAsync(new CustomerChannelTypeEntity { Id = 1, Code = "17680", Name = "餐饮渠道", IsValid = true });
+            await db.InsertAsync(new CustomerTypeChannelTypeRelEntity { Id = 1, CustomerTypeId = 11, CustChannelTypeId = 1, BussLineId = 100000042, IsValid = true });
+            await db.InsertAsync(new CustomerTypeEntity { Id = 11, Code = "CT11", Name = "中式餐厅", CustomerTypeGroup = "1", IsValid = true });
+
+            var headers = await StoreRoom.Default.GetService<CustomerAppService>().GetCompBranchListAsync();
+
+            var header = Assert.Single(headers);
+            Assert.Equal((100L, "南京分公司", 3001L), (header.Id, header.Name, header.DistributorId));
+            var line = Assert.Single(header.BusinessLineInfos);
+            var channel = Assert.Single(line.ChannelTypeInfos);
+            Assert.Equal(("餐饮", "餐饮渠道", "中式餐厅"), (line.Name, channel.Name, Assert.Single(channel.CustomerTypeInfos).Name));
+        }
+
+        /// <summary>提交 on the add page: the new food customer, who has no billing information yet,
+        /// is written to the local store with its store address.</summary>
+        [Fact]
+        public async Task A_new_food_customer_is_kept_locally()
+        {
+            await StoreRoom.Default.DbContext.InsertAsync(new BranchEntity { Id = 100, Name = "南京分公司", DistributorId = 3001, CompanyId = 1, IsValid = true });
+
+            var created = await StoreRoom.Default.GetService<CustomerAppService>().CreateCustomer(new CustomerDetailDto
+            {
+                Name = "鑫源小厨",
+                CompBranchId = 100,
+                CustomerExt = new Customerext { IsDalviTorCust = false, Latitude = 32.05, Longitude = 118.79 },
+                CustContact = new List<Custcontact>
+                {
+                    new Custcontact { AddrTypeId = CustContactType.StorePrimary, RegionId = 320102, FullRegionId = "320000/320100/320102", Address = "南京市玄武区太平北路66号", CustContactor = "赵师傅", ContactTel = "13900001466" }
+                },
+                CustomerEmployeesRel = new List<CustomerEmployeeRelDto>(),
+                CustomerPhotos = new List<CustomerPhotoDto>(),
+            });
+
+            var stored = await StoreRoom.Default.GetService<LanvoBex.Mobile.Stores.Service.CustomerService>().GetEntityAsync(created.Id);
+            Assert.Equal(("鑫源小厨", "南京市玄武区太平北路66号"), (stored.Name, stored.Address));
+        }
+
+        /// <summary>The customer page as the KA list sees it: it raises the query of the search box.</summary>
+        private class Presenter : ICustomerListPresenter
+        {
+            public event EventHandler<TabChangedEventArgs> CustomerListTabChanged;
+            public event EventHandler<CustomerClientQueryArgs> QueryCustomerClientParamChanged;
+            public event EventHandler<CustomerKvQueryArgs> QueryCustomerKvParamChanged;
+            public event EventHandler<CustomerPotentinalQueryArgs> QueryCustomerPotentialParamChanged;
+            public event EventHandler<HighSeasCustomerQueryArgs> QueryHighSeasCustomerParamChanged;
+            public event EventHandler<SubsidiaryCustomerClientQueryArgs> SubsidiaryCustomerParamChanged;
+            public event EventHandler<CustomerClientQueryArgs> DalviTorTerminalFilterParamChanged;
+            public event EventHandler<AMapLocationInfo> LocationChanged;
+            public Action<FilterOpenStateArgs> FilterOpenStateChanged { get; set; }
+            public Page LandScapePageDetail { get; set; }
+
+            public void Search(string keyword) =>
+                QueryCustomerKvParamChanged?.Invoke(this, new CustomerKvQueryArgs(null, keyword, null, new LanvoBex.Mobile.Core.Models.Map.Latlng(0, 0)));
+        }
+
+        /// <summary>The KA list's server: it records each list query and answers no rows.</summary>
+        public class KaServer : DispatchProxy
+        {
+            public readonly List<KvCustomerListQueryCondition> Asked = new List<KvCustomerListQueryCondition>();
+
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                if (targetMethod.Name == nameof(IKaService.QueryKvCustomerListAsync))
+                {
+                    Asked.Add(((KvCustomerListQueryCondition)args[0]).Clone());
+                    return Task.FromResult(new PagedResultDto<CustomerKvListItemDto> { Items = new List<CustomerKvListItemDto>() });
+                }
+                throw new NotSupportedException(targetMethod.Name);
+            }
+        }
+
+        private class Scaffold : IAppScaffold
+        {
+            public double CalculateDistance(double sourceLat, double sourceLng, double destLat, double destLng) => 0;
+            public long EmpId => Phone.EmployeeId;
+            public string EmpName => "王明";
+            public string UserName => "sales01";
+            public long UserId => 10001;
+            public int BelongType => 2;
+            public long CompanyId => 1;
+            public bool IsAdmin => false;
+        }
+    }
+}
