@@ -137,7 +137,7 @@ namespace CoreTests
             Assert.Equal(52, view.HeightRequest);
         }
 
-        /// <summary>Waits until the main thread has run what was posted to it (the view's bindings apply there).</summary>
+        /// <summary>Waits until the main thread has run what was posted to it (bindings changed off the main thread apply there).</summary>
         private static void MainThreadDone()
         {
             using var done = new ManualResetEventSlim();
