@@ -15,7 +15,9 @@ public static class Db
 
     static readonly JsonDocumentOptions DocOptions = new() { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip };
     static readonly JsonSerializerOptions WriteOptions = new() { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping, TypeInfoResolver = new DefaultJsonTypeInfoResolver() };
-    static long _nextId = 900_000_000;
+    /// <summary>New ids start from the server's start time, so a restarted server does not hand
+    /// out the ids a device already keeps from an earlier run (it would take them for the same rows).</summary>
+    static long _nextId = 900_000_000 + DateTimeOffset.UtcNow.ToUnixTimeSeconds() % 1_000_000 * 1000;
 
     public static JsonObject Root { get; private set; } = new(NodeOptions);
 
