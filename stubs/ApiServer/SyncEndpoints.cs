@@ -97,14 +97,14 @@ public static class SyncEndpoints
         });
 
         // IUploadApi.CreateSaleStandardAsync: sale standards -> List<UploadResult> (by MMPKey)
-        app.MapPost("/mobile/api/mobile/salestandard/batch", async (HttpContext ctx) =>
+        app.MapPost("/mobile/api/mobile/salestandard/batch", (Delegate)(async (HttpContext ctx) =>
             Db.ListOf((await Db.BodyArrayAsync(ctx.Request)).OfType<JsonObject>().Select(item =>
             {
                 var row = Store("SaleStandardCheck", item, ctx, Db.NextId());
                 row["commit"] = item.DeepClone();
                 return Db.Obj(("sfaId", item.L("id")), ("mmpKey", item.S("mmpKey")), ("mmpKeySNO", "SS" + row.L("id")),
                     ("isSuccess", true), ("errorDescribe", null));
-            }).ToList()));
+            }).ToList())));
     }
 
     // ---- downloads -----------------------------------------------------------------------
