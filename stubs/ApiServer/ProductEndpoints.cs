@@ -66,6 +66,7 @@ public static class ProductEndpoints
         });
 
         MapActivities(app);
+        MapCoupons(app);
     }
 
     static void MapActivities(WebApplication app)
@@ -305,6 +306,143 @@ public static class ProductEndpoints
             codes.Add((result.Text, xs.Min(), Math.Max(0, ys.Min() - pad), xs.Max(), Math.Min(bitmap.Height, ys.Max() + pad), bitmap.Height));
         }
         return codes;
+    }
+
+    // ---- coupons ---------------------------------------------------------------------------
+
+    static void MapCoupons(WebApplication app)
+    {
+        // IPromotionApi.SearchCouponAsync: the coupons (status, issue type, ids) with the sales
+        // rep's and the customer's figures -> PagedResultDto<CouponItemDto>
+        app.MapPost("/mobile/api/shop/coupon/employee/search", (Delegate)(async (HttpContext ctx) =>
+        {
+            var q = await Db.BodyAsync(ctx.Request);
+            return Db.Paged(Db.Page(Coupons(q).Select(c => CouponItem(c, ctx.CurrentUser().L("id"), q.L("customerId"))).ToList(), ctx.Request));
+        }));
+        // IPromotionApi.GetCouponCountAsync -> int
+        app.MapPost("/mobile/api/shop/coupon/employee/count", async (HttpRequest req) => Db.Json((long)Coupons(await Db.BodyAsync(req)).Count()));
+        // IPromotionApi.IssueCouponAsync: a coupon to shops, as sheets (Normal) or an amount
+        // (Share) -> one CouponIssueResultDto a shop
+        app.MapPost("/mobile/api/shop/coupon/receive/employee", (Delegate)(async (HttpContext ctx) => IssueCoupon(await Db.BodyAsync(ctx.Request), ctx.CurrentUser())));
+        // IPromotionApi.GetCouponMatchedCustomerAsync: the shops a coupon can go to (name or code) -> PagedResultDto<CouponCustomerItemDto>
+        app.MapPost("/mobile/api/basedata/customers/shop/normal/search", async (HttpRequest req) =>
+        {
+            var q = await Db.BodyAsync(req);
+            var coupon = Row("Coupon", q.L("couponId"));
+            var shops = CouponCustomers(q).Where(c => coupon == null || c.L("distributorId") == coupon.L("distributorId"));
+            return Db.Paged(Db.Page(shops.Select(CouponCustomer).ToList(), req));
+        });
+        // IPromotionApi.GetCouponRecipientAsync: the shops that received a coupon, with their figures -> PagedResultDto<CouponRecipientInfoDto>
+        app.MapPost("/mobile/api/basedata/customers/shop/coupon/search", async (HttpRequest req) =>
+        {
+            var q = await Db.BodyAsync(req);
+            var received = Db.Table("CouponReceive").Rows().Where(r => r.L("couponId") == q.L("couponId")).Select(r => r.L("customerId")).ToHashSet();
+            return Db.Paged(Db.Page(CouponCustomers(q).Where(c => received.Contains(c.L("id")))
+                .Select(c => Db.Obj(("customer", CouponCustomer(c)), ("couponStatistics", CouponFigures(q.L("couponId"), r => r.L("customerId") == c.L("id"), "customerId", c.L("id")))))
+                .ToList(), req));
+        });
+    }
+
+    /// <summary>A coupon's status by its receiving period: not started, in progress or over.</summary>
+    static int CouponStatus(JsonObject coupon)
+    {
+        var now = DateTime.Now;
+        if (DateTime.TryParse(coupon.S("receiveBeginTime"), out var begin) && now < begin) return 1;
+        if (DateTime.TryParse(coupon.S("receiveEndTime"), out var end) && now > end.AddDays(1)) return 3;
+        return 2;
+    }
+
+    static IEnumerable<JsonObject> Coupons(JsonObject q)
+    {
+        var ids = (q["couponIds"] as JsonArray)?.Select(Db.Str).ToHashSet() ?? new HashSet<string>();
+        return Db.Table("Coupon").Rows()
+            .Where(c => q.L("status") == 0 || CouponStatus(c) == q.L("status"))
+            .Where(c => q["receiveType"] == null || c.L("receiveType") == q.L("receiveType"))
+            .Where(c => ids.Count == 0 || ids.Contains(c.S("id")))
+            .Where(c => q.L("distributorId") == 0 || c.L("distributorId") == q.L("distributorId"));
+    }
+
+    /// <summary>The sheets and amount received (and used) of a coupon, over the receipts chosen.</summary>
+    static JsonObject CouponFigures(long couponId, Func<JsonObject, bool> which, string key, long id)
+    {
+        var rows = Db.Table("CouponReceive").Rows().Where(r => r.L("couponId") == couponId).Where(which).ToList();
+        return Db.Obj((key, id), ("couponId", couponId), ("reveiveCount", rows.Sum(r => r.L("count"))),
+            ("receiveSumAmount", (double)rows.Sum(r => Dec(r, "amount"))), ("usedCount", rows.Sum(r => r.L("usedCount"))),
+            ("usedSumAmount", (double)rows.Sum(r => Dec(r, "usedAmount"))));
+    }
+
+    static JsonObject CouponItem(JsonObject coupon, long senderId, long customerId)
+    {
+        var item = coupon.Clone();
+        item["status"] = CouponStatus(coupon);
+        item["receivedCount"] = Db.Table("CouponReceive").Rows().Where(r => r.L("couponId") == coupon.L("id")).Sum(r => r.L("count"));
+        item["senderStatistics"] = CouponFigures(coupon.L("id"), r => r.L("senderId") == senderId, "senderId", senderId);
+        if (customerId > 0) item["customerStatistics"] = CouponFigures(coupon.L("id"), r => r.L("customerId") == customerId, "customerId", customerId);
+        return item;
+    }
+
+    static IEnumerable<JsonObject> CouponCustomers(JsonObject q)
+    {
+        var word = q.S("codeOrName")?.Trim();
+        return Db.Table("Customer").Rows().Where(c => c.B("isShop") || !q.B("isShop"))
+            .Where(c => string.IsNullOrEmpty(word) || c.S("name")?.Contains(word) == true || c.S("code")?.Contains(word, StringComparison.OrdinalIgnoreCase) == true);
+    }
+
+    static JsonObject CouponCustomer(JsonObject customer)
+    {
+        var item = customer.Clone();
+        item["custAddr"] = customer.S("address");
+        item["contactTel"] = customer.S("telePhone");
+        item["custContactor"] = customer.S("contactor");
+        item["compBranchId"] = customer.L("branchId");
+        return item;
+    }
+
+    /// <summary>
+    /// Issues a coupon in progress to shops: a Normal coupon as sheets (at most its limit a shop,
+    /// counting what the shop already has, and within the sales rep's sheets left), a Share coupon
+    /// as an amount (at most its limit a shop, within the coupon's amount left).
+    /// </summary>
+    static IResult IssueCoupon(JsonObject body, JsonObject user)
+    {
+        var coupon = Row("Coupon", body.L("couponId"));
+        if (coupon == null) return Db.Error(400, "CouponNotFound", "代金券不存在");
+        if (CouponStatus(coupon) != 2) return Db.Error(400, "CouponNotInProgress", "代金券不在发放期内");
+        var customers = (body["customerIds"] as JsonArray)?.Select(x => long.Parse(Db.Str(x))).ToList() ?? new List<long>();
+        if (body.L("customerId") > 0) customers.Add(body.L("customerId"));
+        customers = customers.Distinct().ToList();
+        if (customers.Count == 0 || customers.Any(id => Row("Customer", id) == null)) return Db.Error(400, "CustomerRequired", "请选择发券门店");
+        var receipts = Db.Table("CouponReceive").Rows().Where(r => r.L("couponId") == coupon.L("id")).ToList();
+        var share = coupon.L("receiveType") == 2;
+        var count = share ? 0 : (int)body.L("count");
+        var amount = share ? Dec(body, "amount") : 0;
+        if (share)
+        {
+            if (amount <= 0) return Db.Error(400, "AmountRequired", "请输入发券金额");
+            var limit = Dec(coupon, "singleMaxReceiveAmount");
+            if (customers.Any(id => limit > 0 && receipts.Where(r => r.L("customerId") == id).Sum(r => Dec(r, "amount")) + amount > limit))
+                return Db.Error(400, "OverLimit", $"每个门店的发券金额不能超过¥{limit:F2}");
+            if (receipts.Sum(r => Dec(r, "amount")) + amount * customers.Count > Dec(coupon, "amount"))
+                return Db.Error(400, "OverAmount", "代金券剩余金额不足");
+        }
+        else
+        {
+            if (count <= 0) return Db.Error(400, "CountRequired", "请输入发券张数");
+            var limit = coupon.L("maxReceiveQuantity");
+            if (customers.Any(id => limit > 0 && receipts.Where(r => r.L("customerId") == id).Sum(r => r.L("count")) + count > limit))
+                return Db.Error(400, "OverLimit", $"每个门店最多可领{limit}张");
+            if (receipts.Where(r => r.L("senderId") == user.L("id")).Sum(r => r.L("count")) + count * customers.Count > coupon.L("senderTotalCount"))
+                return Db.Error(400, "OverCount", "您的可发张数不足");
+        }
+        var results = new List<JsonObject>();
+        foreach (var id in customers)
+        {
+            Db.Table("CouponReceive").Add(Db.Obj(("id", Db.NextId()), ("couponId", coupon.L("id")), ("customerId", id), ("senderId", user.L("id")),
+                ("count", share ? 1 : count), ("amount", (double)(share ? amount : count * Dec(coupon, "amount"))), ("usedCount", 0), ("usedAmount", 0),
+                ("receiveTime", Db.Now())));
+            results.Add(Db.Obj(("customerId", id), ("couponId", coupon.L("id")), ("count", share ? 1 : count), ("amount", (double)amount)));
+        }
+        return Db.ListOf(results);
     }
 
     static decimal Dec(JsonObject o, string name) =>
