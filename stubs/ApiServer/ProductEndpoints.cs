@@ -67,6 +67,7 @@ public static class ProductEndpoints
 
         MapActivities(app);
         MapCoupons(app);
+        MapOffers(app);
     }
 
     static void MapActivities(WebApplication app)
@@ -443,6 +444,118 @@ public static class ProductEndpoints
             results.Add(Db.Obj(("customerId", id), ("couponId", coupon.L("id")), ("count", share ? 1 : count), ("amount", (double)amount)));
         }
         return Db.ListOf(results);
+    }
+
+    // ---- special prices, full gift and time-limited offers -------------------------------------
+
+    static void MapOffers(WebApplication app)
+    {
+        // IPromotionApi.GetSpecialAcivityAsync: the special-price activities under way -> List<SpecialActivityDto>
+        app.MapPost("/mobile/api/shop/secondpage/special", async (HttpRequest req) =>
+            Db.ListOf(PageOf(Offers("special").Where(Running), await Db.BodyAsync(req), "pageNumber").Select(o => Db.Obj(("id", o.L("id")), ("name", o.S("name"))))));
+        app.MapPost("/mobile/api/shop/secondpage/special/products", async (HttpRequest req) => OfferProducts(await Db.BodyAsync(req), "special"));
+        // IPromotionApi.GetPromotionFullGiftTimesAndRulesProductAsync: the full-gift activities
+        // under way with their rules (threshold and gifts) -> List<TimesAndRulesItemDto>
+        app.MapPost("/mobile/api/shop/secondpage/gift", async (HttpRequest req) =>
+            Db.ListOf(PageOf(Offers("gift").Where(Running), await Db.BodyAsync(req), "pageNumber").Select(o => TimesAndRules(o, Day(o, "startTime"), DateTime.Parse(o.S("endTime"))))));
+        app.MapPost("/mobile/api/shop/secondpage/gift/products", async (HttpRequest req) => OfferProducts(await Db.BodyAsync(req), "gift"));
+        // IPromotionApi.GetPromotionMiaoshaTimesListAsync: today's rounds of the time-limited
+        // offers, under way (Status 2) or still to start (Status 1) -> List<TimesAndRulesItemDto>
+        app.MapPost("/mobile/api/shop/secondpage/miaosha", async (HttpRequest req) =>
+        {
+            var q = await Db.BodyAsync(req);
+            return Db.ListOf(Rounds(q.L("status")).Select(r => TimesAndRules(r.Offer, r.Start, r.End)));
+        });
+        app.MapPost("/mobile/api/shop/secondpage/miaosha/products", async (HttpRequest req) =>
+        {
+            var q = await Db.BodyAsync(req);
+            if (q.L("promotionId") == 0) q["promotionId"] = Rounds(q.L("status")).Select(r => r.Offer.L("id")).FirstOrDefault();
+            return OfferProducts(q, "miaosha");
+        });
+    }
+
+    static IEnumerable<JsonObject> Offers(string type) => Db.Table("ShopPromotion").Rows().Where(o => o.S("type") == type);
+
+    static bool Running(JsonObject offer) =>
+        DateTime.TryParse(offer.S("startTime"), out var start) && DateTime.TryParse(offer.S("endTime"), out var end) && DateTime.Now >= start && DateTime.Now <= end;
+
+    static IEnumerable<JsonObject> PageOf(IEnumerable<JsonObject> rows, JsonObject q, string pageField)
+    {
+        var size = q.L("pageSize") > 0 ? (int)q.L("pageSize") : 10;
+        var page = q.L(pageField) > 0 ? (int)q.L(pageField) : 1;
+        return rows.Skip((page - 1) * size).Take(size);
+    }
+
+    /// <summary>Today's rounds of the time-limited offers (daily from their start to their end
+    /// time of day): under way now (status 2) or starting later today (status 1).</summary>
+    static List<(JsonObject Offer, DateTime Start, DateTime End)> Rounds(long status)
+    {
+        var now = DateTime.Now;
+        return Offers("miaosha").Select(o => (Offer: o, Start: now.Date + TimeSpan.Parse(o.S("startTime")), End: now.Date + TimeSpan.Parse(o.S("endTime"))))
+            .Where(r => status == 1 ? r.Start > now : r.Start <= now && r.End >= now)
+            .OrderBy(r => r.Start).ToList();
+    }
+
+    static JsonObject TimesAndRules(JsonObject offer, DateTime start, DateTime end) =>
+        Db.Obj(("id", offer.L("id")), ("name", offer.S("name")), ("startTime", start.ToString("yyyy-MM-ddTHH:mm:ss")), ("endTime", end.ToString("yyyy-MM-ddTHH:mm:ss")),
+            ("ruleType", offer.L("ruleType") == 0 ? 1 : offer.L("ruleType")), ("priceSets", new JsonArray()),
+            ("rules", Db.Arr((offer["rules"] as JsonArray ?? new JsonArray()).OfType<JsonObject>().Select(rule =>
+            {
+                var r = rule.Clone();
+                r["promotionId"] = offer.L("id");
+                r["isValid"] = true;
+                r["totalCount"] = rule.L("threshold") + rule.L("hitCount");
+                r["gifts"] = Db.Arr((rule["gifts"] as JsonArray ?? new JsonArray()).OfType<JsonObject>().Select(g =>
+                {
+                    var product = Row("Product", g.L("productId"));
+                    var gift = g.Clone();
+                    gift["promotionRuleId"] = rule.L("id");
+                    gift["shopProductId"] = g.L("productId");
+                    gift["productName"] = product?.S("name");
+                    gift["sapCode"] = product?.S("sapCode");
+                    gift["shopProductUnitId"] = product?.L("baseUnitId") ?? 0;
+                    gift["unitName"] = product?.S("baseUnit");
+                    gift["isValid"] = true;
+                    return (JsonNode)gift;
+                }));
+                return (JsonNode)r;
+            }))));
+
+    /// <summary>
+    /// The products of an offer (SpecialQueryDto / TimeLimitSecondsKillQueryDto: PromotionId,
+    /// PageNum, PageSize) as shop products: each unit of the product priced from the standard
+    /// price set (a base unit price, times the base units in the unit), the offer's price in
+    /// place of it where the offer sets one, with the offer's total, per-shop limit and what is
+    /// left, and the product's stock.
+    /// </summary>
+    static IResult OfferProducts(JsonObject q, string type)
+    {
+        var offer = Offers(type).FirstOrDefault(o => o.L("id") == q.L("promotionId")) ?? (q.L("promotionId") == 0 ? Offers(type).FirstOrDefault(Running) : null);
+        if (offer == null) return Db.ListOf(Enumerable.Empty<JsonObject>());
+        var items = new List<JsonObject>();
+        foreach (var line in (offer["products"] as JsonArray ?? new JsonArray()).OfType<JsonObject>())
+        {
+            if (Row("Product", line.L("productId")) is not { } product) continue;
+            var basePrice = Db.Table("PriceSetDetail").Rows().Where(d => d.L("prodId") == product.L("id") && d.L("prodUnitId") == product.L("baseUnitId"))
+                .Select(d => Dec(d, "price")).DefaultIfEmpty(0).First();
+            var units = new List<(long Id, string Name, int Type, decimal Factor)> { (product.L("baseUnitId"), product.S("baseUnit"), 1, 1) };
+            if (product.L("auxUnitId") > 0 && Dec(product, "auxFactor") is > 0 and not 1) units.Add((product.L("auxUnitId"), product.S("auxUnitName"), 2, Dec(product, "auxFactor")));
+            var prices = Db.Arr(units.Select(u =>
+            {
+                var original = Math.Round(basePrice / u.Factor, 2);
+                var price = u.Type == 1 && line["price"] != null ? Dec(line, "price") : line["price"] != null ? Math.Round(Dec(line, "price") / u.Factor, 2) : original;
+                return (JsonNode)Db.Obj(("shopProductUnitId", u.Id), ("unitName", u.Name), ("unitType", u.Type), ("unitFactor", (double)u.Factor),
+                    ("salePrice", (double)price), ("originalPrice", (double)original), ("promotionTotalCount", line["totalCount"]?.DeepClone()),
+                    ("userLimitCount", line["userLimitCount"]?.DeepClone()), ("promotionRemainingCount", line["totalCount"]?.DeepClone()));
+            }));
+            var stock = Db.Table("StockBalance").Rows().Where(b => b.L("prodId") == product.L("id")).Sum(b => Dec(b, "usableQty"));
+            items.Add(Db.Obj(("shopProductId", product.L("id")), ("prodName", product.S("name")), ("sapCode", product.S("sapCode")),
+                ("isWelnoto", product.B("isWelnoto")), ("isWeight", product.B("isWeight")), ("stockSumQty", (double)stock), ("isNewProduct", false),
+                ("photos", new JsonArray()), ("unitPrices", prices)));
+        }
+        var size = q.L("pageSize") > 0 ? (int)q.L("pageSize") : 10;
+        var page = q.L("pageNum") > 0 ? (int)q.L("pageNum") : 1;
+        return Db.ListOf(items.Skip((page - 1) * size).Take(size));
     }
 
     static decimal Dec(JsonObject o, string name) =>

@@ -1,6 +1,6 @@
 using Xamarin.Forms;
 
-namespace LanvoBex.Mobile.Core.Views.Promotion
+namespace LanvoBex.Mobile.Core.Views.Common
 {
     /// <summary>
     /// A rounded bar filled to Progress (0 to 1) of BarWidth, with Text written over it.
