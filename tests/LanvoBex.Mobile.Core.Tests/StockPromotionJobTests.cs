@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using LanvoBex.Mobile.Core;
+using LanvoBex.Mobile.Core.Services;
+using LanvoBex.Mobile.Core.ViewModels.Activities;
+using LanvoBex.Mobile.Core.ViewModels.Common;
+using LanvoBex.Mobile.Data.Enums;
+using LanvoBex.Mobile.Data.Models.Product;
+using LanvoBex.Mobile.Data.Models.Sedo;
+using LanvoBex.Mobile.Service.Core;
+using Xamarin.Forms;
+using Xunit;
+
+namespace CoreTests
+{
+    /// <summary>
+    /// Jobs 8 and 9 (a picked product reaching the cart; the activity list), on the Android
+    /// stand-in's platform services as the start uses them.
+    /// </summary>
+    [Collection("XamarinForms")]
+    public class StockPromotionJobTests
+    {
+        static StockPromotionJobTests()
+        {
+            // As the device does: a main thread running Android's looper, then the platform's Forms.Init.
+            if (Android.OS.Looper.MainLooper == null)
+            {
+                var prepared = new ManualResetEventSlim();
+                new Thread(() => { Android.OS.Looper.PrepareMainLooper(); prepared.Set(); Android.OS.Looper.Loop(); }) { IsBackground = true }.Start();
+                prepared.Wait();
+            }
+            Xamarin.Forms.Forms.Init(null, null);
+            DependencyService.RegisterSingleton<IServiceFactory>(new DependencyServiceFactory());
+        }
+
+        /// <summary>
+        /// Job 8: a product line of a product list built from the product takes its default lot,
+        /// and once picked its units reach the cart under the bind type the list looks it up by.
+        /// </summary>
+        [Fact]
+        public async Task A_picked_product_reaches_the_cart_where_its_list_finds_it()
+        {
+            var product = new ProductDto
+            {
+                Id = 60001, Code = "P60001", Name = "金质花生油5L", BaseUnit = "瓶", MinUnitName = "瓶", MinFactor = 1, AuxFactor = 0.25m,
+                Units = new List<ProductUnitItemDto>
+                {
+                    new ProductUnitItemDto { UnitId = 1, UnitName = "瓶", UnitType = UnitTypeEnum.Base, UnitFactor = 1 },
+                    new ProductUnitItemDto { UnitId = 2, UnitName = "箱", UnitType = UnitTypeEnum.Aux, UnitFactor = 0.25m },
+                },
+            };
+            CartService.Current.Reset();
+            try
+            {
+                var line = new BaseProductItemModel(OrderTypeEnum.VehicleOverload, OrderItemType.VanTransfer)
+                {
+                    CartItem = CartItem.FromProduct(product, OrderItemType.VanTransfer),
+                };
+                Assert.True(line.Batches.Single().Batch.IsDefault);
+
+                line.IsSelected = true;
+                line.Units.Single(u => u.Id == 2).Quantity = 3;
+                line.UpdateCart();
+
+                CartItem inCart = null;
+                for (var i = 0; i < 100 && inCart?.Units.Any(u => u.Quantity > 0) != true; i++)
+                {
+                    await Task.Delay(20);
+                    inCart = CartService.Current.Find(60001, OrderItemType.VanTransfer, line.BindType);
+                }
+                Assert.NotNull(inCart);
+                Assert.Equal(3, inCart[2].Quantity);
+            }
+            finally
+            {
+                CartService.Current.Reset();
+            }
+        }
+
+        /// <summary>
+        /// Job 9: the activity list loads page after page while the pages are full and stops at
+        /// the first short one.
+        /// </summary>
+        [Fact]
+        public async Task The_activity_list_pages_until_a_short_page()
+        {
+            using var server = new ActivityServer(20 + 3);
+            PreferenceService.SaveToken(new LanvoBex.Mobile.Data.Models.Account.TokenResultDto { AccessToken = Jwt(), RefreshToken = "r", ExpiresIn = 7200 });
+
+            var list = new ActivityListViewModel();
+            for (var i = 0; i < 100 && (list.DataCollect.Count < 23 || server.Pages.Count < 2); i++)
+            {
+                await Task.Delay(20);
+            }
+            await Task.Delay(200);
+
+            Assert.Equal(23, list.DataCollect.Count);
+            Assert.Equal(new[] { "1", "2" }, server.Pages.Distinct());
+            Assert.Single(server.Pages, "2");
+        }
+
+        private static string Jwt()
+        {
+            static string Part(string json) => Convert.ToBase64String(Encoding.UTF8.GetBytes(json)).TrimEnd('=').Replace('+', '-').Replace('/', '_');
+            var now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            return Part("{\"alg\":\"none\"}") + "." + Part($"{{\"sub\":\"10001\",\"iat\":{now},\"exp\":{now + 7200}}}") + ".x";
+        }
+
+        /// <summary>An HTTP listener serving the activity search: the given number of activities, paged as asked.</summary>
+        private sealed class ActivityServer : IDisposable
+        {
+            private readonly HttpListener _listener = new HttpListener();
+            public List<string> Pages { get; } = new List<string>();
+
+            public ActivityServer(int total)
+            {
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                _listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+                _listener.Start();
+                RequestApiManager.Current.Host = $"http://127.0.0.1:{port}";
+                Task.Run(async () =>
+                {
+                    while (_listener.IsListening)
+                    {
+                        HttpListenerContext context;
+                        try { context = await _listener.GetContextAsync(); }
+                        catch { return; }
+                        var page = int.Parse(context.Request.QueryString["pagenum"] ?? "1");
+                        var size = int.Parse(context.Request.QueryString["pagesize"] ?? "20");
+                        lock (Pages) Pages.Add(page.ToString());
+                        var items = Enumerable.Range((page - 1) * size + 1, Math.Max(0, Math.Min(size, total - (page - 1) * size)))
+                            .Select(i => $"{{\"Id\":{i},\"ActivityId\":{i},\"ActivityName\":\"陈列{i}\"}}");
+                        var bytes = Encoding.UTF8.GetBytes($"{{\"TotalCount\":{total},\"Items\":[{string.Join(",", items)}]}}");
+                        context.Response.ContentType = "application/json";
+                        context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                        context.Response.Close();
+                    }
+                });
+            }
+
+            public void Dispose() => _listener.Stop();
+        }
+
+        private class DependencyServiceFactory : IServiceFactory
+        {
+            public TService GetService<TService>() where TService : class => DependencyService.Get<TService>();
+            public TService GetService<TService>(object[] parameters) where TService : class => DependencyService.Get<TService>();
+            public TService GetService<TService>(TService target) where TService : class => target;
+            public TService GetService<TService>(Func<TService> factory) where TService : class => factory();
+        }
+    }
+}
