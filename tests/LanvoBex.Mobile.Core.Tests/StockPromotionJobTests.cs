@@ -91,19 +91,27 @@ namespace CoreTests
         [Fact]
         public async Task The_activity_list_pages_until_a_short_page()
         {
+            var host = RequestApiManager.Current.Host;
             using var server = new ActivityServer(20 + 3);
             PreferenceService.SaveToken(new LanvoBex.Mobile.Data.Models.Account.TokenResultDto { AccessToken = Jwt(), RefreshToken = "r", ExpiresIn = 7200 });
-
-            var list = new ActivityListViewModel();
-            for (var i = 0; i < 100 && (list.DataCollect.Count < 23 || server.Pages.Count < 2); i++)
+            try
             {
-                await Task.Delay(20);
-            }
-            await Task.Delay(200);
+                var list = new ActivityListViewModel();
+                for (var i = 0; i < 100 && (list.DataCollect.Count < 23 || server.Pages.Count < 2); i++)
+                {
+                    await Task.Delay(20);
+                }
+                await Task.Delay(200);
 
-            Assert.Equal(23, list.DataCollect.Count);
-            Assert.Equal(new[] { "1", "2" }, server.Pages.Distinct());
-            Assert.Single(server.Pages, "2");
+                Assert.Equal(23, list.DataCollect.Count);
+                Assert.Equal(new[] { "1", "2" }, server.Pages.Distinct());
+                Assert.Single(server.Pages, "2");
+            }
+            finally
+            {
+                PreferenceService.ClearToken();
+                RequestApiManager.Current.Host = host;
+            }
         }
 
         private static string Jwt()
