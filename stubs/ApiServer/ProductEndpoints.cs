@@ -66,6 +66,8 @@ public static class ProductEndpoints
         });
 
         MapActivities(app);
+        MapCoupons(app);
+        MapOffers(app);
     }
 
     static void MapActivities(WebApplication app)
@@ -305,6 +307,255 @@ public static class ProductEndpoints
             codes.Add((result.Text, xs.Min(), Math.Max(0, ys.Min() - pad), xs.Max(), Math.Min(bitmap.Height, ys.Max() + pad), bitmap.Height));
         }
         return codes;
+    }
+
+    // ---- coupons ---------------------------------------------------------------------------
+
+    static void MapCoupons(WebApplication app)
+    {
+        // IPromotionApi.SearchCouponAsync: the coupons (status, issue type, ids) with the sales
+        // rep's and the customer's figures -> PagedResultDto<CouponItemDto>
+        app.MapPost("/mobile/api/shop/coupon/employee/search", (Delegate)(async (HttpContext ctx) =>
+        {
+            var q = await Db.BodyAsync(ctx.Request);
+            return Db.Paged(Db.Page(Coupons(q).Select(c => CouponItem(c, ctx.CurrentUser().L("id"), q.L("customerId"))).ToList(), ctx.Request));
+        }));
+        // IPromotionApi.GetCouponCountAsync -> int
+        app.MapPost("/mobile/api/shop/coupon/employee/count", async (HttpRequest req) => Db.Json((long)Coupons(await Db.BodyAsync(req)).Count()));
+        // IPromotionApi.IssueCouponAsync: a coupon to shops, as sheets (Normal) or an amount
+        // (Share) -> one CouponIssueResultDto a shop
+        app.MapPost("/mobile/api/shop/coupon/receive/employee", (Delegate)(async (HttpContext ctx) => IssueCoupon(await Db.BodyAsync(ctx.Request), ctx.CurrentUser())));
+        // IPromotionApi.GetCouponMatchedCustomerAsync: the shops a coupon can go to (name or code) -> PagedResultDto<CouponCustomerItemDto>
+        app.MapPost("/mobile/api/basedata/customers/shop/normal/search", async (HttpRequest req) =>
+        {
+            var q = await Db.BodyAsync(req);
+            var coupon = Row("Coupon", q.L("couponId"));
+            var shops = CouponCustomers(q).Where(c => coupon == null || c.L("distributorId") == coupon.L("distributorId"));
+            return Db.Paged(Db.Page(shops.Select(CouponCustomer).ToList(), req));
+        });
+        // IPromotionApi.GetCouponRecipientAsync: the shops that received a coupon, with their figures -> PagedResultDto<CouponRecipientInfoDto>
+        app.MapPost("/mobile/api/basedata/customers/shop/coupon/search", async (HttpRequest req) =>
+        {
+            var q = await Db.BodyAsync(req);
+            var received = Db.Table("CouponReceive").Rows().Where(r => r.L("couponId") == q.L("couponId")).Select(r => r.L("customerId")).ToHashSet();
+            return Db.Paged(Db.Page(CouponCustomers(q).Where(c => received.Contains(c.L("id")))
+                .Select(c => Db.Obj(("customer", CouponCustomer(c)), ("couponStatistics", CouponFigures(q.L("couponId"), r => r.L("customerId") == c.L("id"), "customerId", c.L("id")))))
+                .ToList(), req));
+        });
+    }
+
+    /// <summary>A coupon's status by its receiving period: not started, in progress or over.</summary>
+    static int CouponStatus(JsonObject coupon)
+    {
+        var now = DateTime.Now;
+        if (DateTime.TryParse(coupon.S("receiveBeginTime"), out var begin) && now < begin) return 1;
+        if (DateTime.TryParse(coupon.S("receiveEndTime"), out var end) && now > end.AddDays(1)) return 3;
+        return 2;
+    }
+
+    static IEnumerable<JsonObject> Coupons(JsonObject q)
+    {
+        var ids = (q["couponIds"] as JsonArray)?.Select(Db.Str).ToHashSet() ?? new HashSet<string>();
+        return Db.Table("Coupon").Rows()
+            .Where(c => q.L("status") == 0 || CouponStatus(c) == q.L("status"))
+            .Where(c => q["receiveType"] == null || c.L("receiveType") == q.L("receiveType"))
+            .Where(c => ids.Count == 0 || ids.Contains(c.S("id")))
+            .Where(c => q.L("distributorId") == 0 || c.L("distributorId") == q.L("distributorId"));
+    }
+
+    /// <summary>The sheets and amount received (and used) of a coupon, over the receipts chosen.</summary>
+    static JsonObject CouponFigures(long couponId, Func<JsonObject, bool> which, string key, long id)
+    {
+        var rows = Db.Table("CouponReceive").Rows().Where(r => r.L("couponId") == couponId).Where(which).ToList();
+        return Db.Obj((key, id), ("couponId", couponId), ("reveiveCount", rows.Sum(r => r.L("count"))),
+            ("receiveSumAmount", (double)rows.Sum(r => Dec(r, "amount"))), ("usedCount", rows.Sum(r => r.L("usedCount"))),
+            ("usedSumAmount", (double)rows.Sum(r => Dec(r, "usedAmount"))));
+    }
+
+    static JsonObject CouponItem(JsonObject coupon, long senderId, long customerId)
+    {
+        var item = coupon.Clone();
+        item["status"] = CouponStatus(coupon);
+        item["receivedCount"] = Db.Table("CouponReceive").Rows().Where(r => r.L("couponId") == coupon.L("id")).Sum(r => r.L("count"));
+        item["senderStatistics"] = CouponFigures(coupon.L("id"), r => r.L("senderId") == senderId, "senderId", senderId);
+        if (customerId > 0) item["customerStatistics"] = CouponFigures(coupon.L("id"), r => r.L("customerId") == customerId, "customerId", customerId);
+        return item;
+    }
+
+    static IEnumerable<JsonObject> CouponCustomers(JsonObject q)
+    {
+        var word = q.S("codeOrName")?.Trim();
+        return Db.Table("Customer").Rows().Where(c => c.B("isShop") || !q.B("isShop"))
+            .Where(c => string.IsNullOrEmpty(word) || c.S("name")?.Contains(word) == true || c.S("code")?.Contains(word, StringComparison.OrdinalIgnoreCase) == true);
+    }
+
+    static JsonObject CouponCustomer(JsonObject customer)
+    {
+        var item = customer.Clone();
+        item["custAddr"] = customer.S("address");
+        item["contactTel"] = customer.S("telePhone");
+        item["custContactor"] = customer.S("contactor");
+        item["compBranchId"] = customer.L("branchId");
+        return item;
+    }
+
+    /// <summary>
+    /// Issues a coupon in progress to shops: a Normal coupon as sheets (at most its limit a shop,
+    /// counting what the shop already has, and within the sales rep's sheets left), a Share coupon
+    /// as an amount (at most its limit a shop, within the coupon's amount left).
+    /// </summary>
+    static IResult IssueCoupon(JsonObject body, JsonObject user)
+    {
+        var coupon = Row("Coupon", body.L("couponId"));
+        if (coupon == null) return Db.Error(400, "CouponNotFound", "代金券不存在");
+        if (CouponStatus(coupon) != 2) return Db.Error(400, "CouponNotInProgress", "代金券不在发放期内");
+        var customers = (body["customerIds"] as JsonArray)?.Select(x => long.Parse(Db.Str(x))).ToList() ?? new List<long>();
+        if (body.L("customerId") > 0) customers.Add(body.L("customerId"));
+        customers = customers.Distinct().ToList();
+        if (customers.Count == 0 || customers.Any(id => Row("Customer", id) == null)) return Db.Error(400, "CustomerRequired", "请选择发券门店");
+        var receipts = Db.Table("CouponReceive").Rows().Where(r => r.L("couponId") == coupon.L("id")).ToList();
+        var share = coupon.L("receiveType") == 2;
+        var count = share ? 0 : (int)body.L("count");
+        var amount = share ? Dec(body, "amount") : 0;
+        if (share)
+        {
+            if (amount <= 0) return Db.Error(400, "AmountRequired", "请输入发券金额");
+            var limit = Dec(coupon, "singleMaxReceiveAmount");
+            if (customers.Any(id => limit > 0 && receipts.Where(r => r.L("customerId") == id).Sum(r => Dec(r, "amount")) + amount > limit))
+                return Db.Error(400, "OverLimit", $"每个门店的发券金额不能超过¥{limit:F2}");
+            if (receipts.Sum(r => Dec(r, "amount")) + amount * customers.Count > Dec(coupon, "amount"))
+                return Db.Error(400, "OverAmount", "代金券剩余金额不足");
+        }
+        else
+        {
+            if (count <= 0) return Db.Error(400, "CountRequired", "请输入发券张数");
+            var limit = coupon.L("maxReceiveQuantity");
+            if (customers.Any(id => limit > 0 && receipts.Where(r => r.L("customerId") == id).Sum(r => r.L("count")) + count > limit))
+                return Db.Error(400, "OverLimit", $"每个门店最多可领{limit}张");
+            if (receipts.Where(r => r.L("senderId") == user.L("id")).Sum(r => r.L("count")) + count * customers.Count > coupon.L("senderTotalCount"))
+                return Db.Error(400, "OverCount", "您的可发张数不足");
+        }
+        var results = new List<JsonObject>();
+        foreach (var id in customers)
+        {
+            Db.Table("CouponReceive").Add(Db.Obj(("id", Db.NextId()), ("couponId", coupon.L("id")), ("customerId", id), ("senderId", user.L("id")),
+                ("count", share ? 1 : count), ("amount", (double)(share ? amount : count * Dec(coupon, "amount"))), ("usedCount", 0), ("usedAmount", 0),
+                ("receiveTime", Db.Now())));
+            results.Add(Db.Obj(("customerId", id), ("couponId", coupon.L("id")), ("count", share ? 1 : count), ("amount", (double)amount)));
+        }
+        return Db.ListOf(results);
+    }
+
+    // ---- special prices, full gift and time-limited offers -------------------------------------
+
+    static void MapOffers(WebApplication app)
+    {
+        // IPromotionApi.GetSpecialAcivityAsync: the special-price activities under way -> List<SpecialActivityDto>
+        app.MapPost("/mobile/api/shop/secondpage/special", async (HttpRequest req) =>
+            Db.ListOf(PageOf(Offers("special").Where(Running), await Db.BodyAsync(req), "pageNumber").Select(o => Db.Obj(("id", o.L("id")), ("name", o.S("name"))))));
+        app.MapPost("/mobile/api/shop/secondpage/special/products", async (HttpRequest req) => OfferProducts(await Db.BodyAsync(req), "special"));
+        // IPromotionApi.GetPromotionFullGiftTimesAndRulesProductAsync: the full-gift activities
+        // under way with their rules (threshold and gifts) -> List<TimesAndRulesItemDto>
+        app.MapPost("/mobile/api/shop/secondpage/gift", async (HttpRequest req) =>
+            Db.ListOf(PageOf(Offers("gift").Where(Running), await Db.BodyAsync(req), "pageNumber").Select(o => TimesAndRules(o, Day(o, "startTime"), DateTime.Parse(o.S("endTime"))))));
+        app.MapPost("/mobile/api/shop/secondpage/gift/products", async (HttpRequest req) => OfferProducts(await Db.BodyAsync(req), "gift"));
+        // IPromotionApi.GetPromotionMiaoshaTimesListAsync: today's rounds of the time-limited
+        // offers, under way (Status 2) or still to start (Status 1) -> List<TimesAndRulesItemDto>
+        app.MapPost("/mobile/api/shop/secondpage/miaosha", async (HttpRequest req) =>
+        {
+            var q = await Db.BodyAsync(req);
+            return Db.ListOf(Rounds(q.L("status")).Select(r => TimesAndRules(r.Offer, r.Start, r.End)));
+        });
+        app.MapPost("/mobile/api/shop/secondpage/miaosha/products", async (HttpRequest req) =>
+        {
+            var q = await Db.BodyAsync(req);
+            if (q.L("promotionId") == 0) q["promotionId"] = Rounds(q.L("status")).Select(r => r.Offer.L("id")).FirstOrDefault();
+            return OfferProducts(q, "miaosha");
+        });
+    }
+
+    static IEnumerable<JsonObject> Offers(string type) => Db.Table("ShopPromotion").Rows().Where(o => o.S("type") == type);
+
+    static bool Running(JsonObject offer) =>
+        DateTime.TryParse(offer.S("startTime"), out var start) && DateTime.TryParse(offer.S("endTime"), out var end) && DateTime.Now >= start && DateTime.Now <= end;
+
+    static IEnumerable<JsonObject> PageOf(IEnumerable<JsonObject> rows, JsonObject q, string pageField)
+    {
+        var size = q.L("pageSize") > 0 ? (int)q.L("pageSize") : 10;
+        var page = q.L(pageField) > 0 ? (int)q.L(pageField) : 1;
+        return rows.Skip((page - 1) * size).Take(size);
+    }
+
+    /// <summary>Today's rounds of the time-limited offers (daily from their start to their end
+    /// time of day): under way now (status 2) or starting later today (status 1).</summary>
+    static List<(JsonObject Offer, DateTime Start, DateTime End)> Rounds(long status)
+    {
+        var now = DateTime.Now;
+        return Offers("miaosha").Select(o => (Offer: o, Start: now.Date + TimeSpan.Parse(o.S("startTime")), End: now.Date + TimeSpan.Parse(o.S("endTime"))))
+            .Where(r => status == 1 ? r.Start > now : r.Start <= now && r.End >= now)
+            .OrderBy(r => r.Start).ToList();
+    }
+
+    static JsonObject TimesAndRules(JsonObject offer, DateTime start, DateTime end) =>
+        Db.Obj(("id", offer.L("id")), ("name", offer.S("name")), ("startTime", start.ToString("yyyy-MM-ddTHH:mm:ss")), ("endTime", end.ToString("yyyy-MM-ddTHH:mm:ss")),
+            ("ruleType", offer.L("ruleType") == 0 ? 1 : offer.L("ruleType")), ("priceSets", new JsonArray()),
+            ("rules", Db.Arr((offer["rules"] as JsonArray ?? new JsonArray()).OfType<JsonObject>().Select(rule =>
+            {
+                var r = rule.Clone();
+                r["promotionId"] = offer.L("id");
+                r["isValid"] = true;
+                r["totalCount"] = rule.L("threshold") + rule.L("hitCount");
+                r["gifts"] = Db.Arr((rule["gifts"] as JsonArray ?? new JsonArray()).OfType<JsonObject>().Select(g =>
+                {
+                    var product = Row("Product", g.L("productId"));
+                    var gift = g.Clone();
+                    gift["promotionRuleId"] = rule.L("id");
+                    gift["shopProductId"] = g.L("productId");
+                    gift["productName"] = product?.S("name");
+                    gift["sapCode"] = product?.S("sapCode");
+                    gift["shopProductUnitId"] = product?.L("baseUnitId") ?? 0;
+                    gift["unitName"] = product?.S("baseUnit");
+                    gift["isValid"] = true;
+                    return (JsonNode)gift;
+                }));
+                return (JsonNode)r;
+            }))));
+
+    /// <summary>
+    /// The products of an offer (SpecialQueryDto / TimeLimitSecondsKillQueryDto: PromotionId,
+    /// PageNum, PageSize) as shop products: each unit of the product priced from the standard
+    /// price set (a base unit price, times the base units in the unit), the offer's price in
+    /// place of it where the offer sets one, with the offer's total, per-shop limit and what is
+    /// left, and the product's stock.
+    /// </summary>
+    static IResult OfferProducts(JsonObject q, string type)
+    {
+        var offer = Offers(type).FirstOrDefault(o => o.L("id") == q.L("promotionId")) ?? (q.L("promotionId") == 0 ? Offers(type).FirstOrDefault(Running) : null);
+        if (offer == null) return Db.ListOf(Enumerable.Empty<JsonObject>());
+        var items = new List<JsonObject>();
+        foreach (var line in (offer["products"] as JsonArray ?? new JsonArray()).OfType<JsonObject>())
+        {
+            if (Row("Product", line.L("productId")) is not { } product) continue;
+            var basePrice = Db.Table("PriceSetDetail").Rows().Where(d => d.L("prodId") == product.L("id") && d.L("prodUnitId") == product.L("baseUnitId"))
+                .Select(d => Dec(d, "price")).DefaultIfEmpty(0).First();
+            var units = new List<(long Id, string Name, int Type, decimal Factor)> { (product.L("baseUnitId"), product.S("baseUnit"), 1, 1) };
+            if (product.L("auxUnitId") > 0 && Dec(product, "auxFactor") is > 0 and not 1) units.Add((product.L("auxUnitId"), product.S("auxUnitName"), 2, Dec(product, "auxFactor")));
+            var prices = Db.Arr(units.Select(u =>
+            {
+                var original = Math.Round(basePrice / u.Factor, 2);
+                var price = u.Type == 1 && line["price"] != null ? Dec(line, "price") : line["price"] != null ? Math.Round(Dec(line, "price") / u.Factor, 2) : original;
+                return (JsonNode)Db.Obj(("shopProductUnitId", u.Id), ("unitName", u.Name), ("unitType", u.Type), ("unitFactor", (double)u.Factor),
+                    ("salePrice", (double)price), ("originalPrice", (double)original), ("promotionTotalCount", line["totalCount"]?.DeepClone()),
+                    ("userLimitCount", line["userLimitCount"]?.DeepClone()), ("promotionRemainingCount", line["totalCount"]?.DeepClone()));
+            }));
+            var stock = Db.Table("StockBalance").Rows().Where(b => b.L("prodId") == product.L("id")).Sum(b => Dec(b, "usableQty"));
+            items.Add(Db.Obj(("shopProductId", product.L("id")), ("prodName", product.S("name")), ("sapCode", product.S("sapCode")),
+                ("isWelnoto", product.B("isWelnoto")), ("isWeight", product.B("isWeight")), ("stockSumQty", (double)stock), ("isNewProduct", false),
+                ("photos", new JsonArray()), ("unitPrices", prices)));
+        }
+        var size = q.L("pageSize") > 0 ? (int)q.L("pageSize") : 10;
+        var page = q.L("pageNum") > 0 ? (int)q.L("pageNum") : 1;
+        return Db.ListOf(items.Skip((page - 1) * size).Take(size));
     }
 
     static decimal Dec(JsonObject o, string name) =>
