@@ -1,7 +1,9 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using Castle.DynamicProxy;
@@ -30,6 +32,7 @@ using LanvoBex.Mobile.Stores;
 using Microsoft.AppCenter;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
+using Quartz;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -60,7 +63,15 @@ namespace LanvoBex.Mobile.Core
             // Every sign-in (password, SMS, domain, pattern, biometric) ends in LoginModel, which
             // raises LoginSucceed; the main tabs then take over.
             EventBus.Current.LoginSucceed += (sender, args) =>
+            {
+                // The reward popups of uploads; the hook lets go at each sign-out.
+                RedPacketHook.Instance.Hook();
                 Device.BeginInvokeOnMainThread(() => SetupMainPage(TriggerType.Login));
+            };
+            if (AuthorizationServices.HadToken)
+            {
+                RedPacketHook.Instance.Hook();
+            }
             EventBus.Current.TabChanged += (sender, index) =>
             {
                 if (_mainTab != null && index >= 0 && index < _mainTab.TabItems.Count)
@@ -78,9 +89,35 @@ namespace LanvoBex.Mobile.Core
                 typeof(Analytics), typeof(Crashes));
 
             AutoSignOutService.Init();
+            await StartAutomaticUpdateJobsAsync();
 
             // First launch: the privacy consent must be given before the app is used.
             await AppPrivacyPage.CheckPrivacy();
+        }
+
+        /// <summary>
+        /// Schedules the jobs marked [AutomaticUpdateJob] with Quartz: first after DelayMinutes, then
+        /// by their Cron, else every Interval minutes (each job skips its run while no one is signed in).
+        /// </summary>
+        private static async Task StartAutomaticUpdateJobsAsync()
+        {
+            var scheduler = await QuartzSchedulerBuilder.Create().BuildScheduler();
+            foreach (var type in typeof(App).Assembly.GetTypes().Where(t => typeof(IJob).IsAssignableFrom(t)))
+            {
+                var job = type.GetCustomAttribute<AutomaticUpdateJobAttribute>();
+                if (job == null)
+                {
+                    continue;
+                }
+
+                IScheduleBuilder schedule = string.IsNullOrEmpty(job.Cron)
+                    ? SimpleScheduleBuilder.Create().WithInterval(TimeSpan.FromMinutes(job.Interval)).RepeatForever()
+                    : CronScheduleBuilder.Create(job.Cron);
+                var trigger = TriggerBuilder.Create().WithIdentity(job.Identity)
+                    .StartAt(DateTimeOffset.Now.AddMinutes(job.DelayMinutes)).WithSchedule(schedule).Build();
+                await scheduler.ScheduleJob(JobBuilder.Create().OfType(type).WithIdentity(job.Identity).Build(), trigger);
+            }
+            await scheduler.Start();
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using LanvoBex.Mobile.Core.DataSync.Down;
 using LanvoBex.Mobile.Core.DataSync.Up;
@@ -40,7 +41,8 @@ namespace LanvoBex.Mobile.Core.Helpers
 
         private async Task RunAsync()
         {
-            var manager = new SyncUploadAllManager();
+            // The reward entries (Wage) are the results the app reports (RedPacketHook).
+            var manager = new SyncUploadAllManager { Config = new List<DataType> { DataType.Wage } };
             manager.SyncProgressChanged += OnProgressChanged;
             manager.SyncUploadResult += OnUploadResult;
             SyncException error = null;

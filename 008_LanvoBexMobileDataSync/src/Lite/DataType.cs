@@ -9,7 +9,7 @@ namespace LanvoBex.Mobile.DataSync.Lite
         /// 拾取
         /// </summary>
         RedCollect = 1,
-        // Names the Core code uses.
-        Wage = 2,
+        // The name the Core code reads the reward entries under (the upload services report them as 1).
+        Wage = RedCollect,
     }
 }

@@ -161,6 +161,22 @@ namespace LanvoBex.Mobile.DataSync.Lite
         }
 
         /// <summary>
+        /// The result types are handed on to every child, which collects the results it uploads.
+        /// </summary>
+        public override List<DataType> Config
+        {
+            get => base.Config;
+            set
+            {
+                base.Config = value;
+                foreach (var manager in _queue)
+                {
+                    manager.Config = value;
+                }
+            }
+        }
+
+        /// <summary>
         /// Registers every queued child as running before execution starts.
         /// </summary>
         protected override void BeforeRunning()
