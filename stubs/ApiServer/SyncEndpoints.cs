@@ -69,7 +69,7 @@ public static class SyncEndpoints
                     ("signOutLatitude", sign["signOutLatitude"]?.DeepClone()), ("signOutLocation", sign.S("signOutLocation")),
                     ("signOutAddr", sign.S("signOutAddr")), ("isValid", true), ("createUserId", ctx.CurrentUser().L("id")),
                     ("createTime", Db.Now()), ("signInKey", sign.S("signInKey")), ("partner", sign.S("partner")),
-                    ("wageRuleCount", 0), ("wageAmount", 0)));
+                    ("wageRuleCount", Reward(ctx)?.L("wageRuleCount") ?? 0), ("wageAmount", Reward(ctx)?["wageAmount"]?.DeepClone() ?? JsonValue.Create(0))));
             }
             return Db.ListOf(results);
         });
@@ -100,6 +100,9 @@ public static class SyncEndpoints
                     ("isSuccess", true), ("errorDescribe", null));
             }).ToList()));
     }
+
+    /// <summary>The reward (seed "wageRewards": wageAmount, wageRuleCount) that a visit of the signed-in user earns.</summary>
+    static JsonObject Reward(HttpContext ctx) => Db.List("wageRewards").Rows().FirstOrDefault(w => w.L("userId") == ctx.CurrentUser().L("id"));
 
     // ---- downloads -----------------------------------------------------------------------
 
