@@ -60,6 +60,7 @@ namespace CoreTests
             DependencyService.RegisterSingleton(DispatchProxy.Create<IBaseDataService, Recorder>());
             RequestApiManager.Current.Host = "http://127.0.0.1:1";
             RequestApiManager.Current.HandlerFactory = () => new LovValueServer();
+            NewApiClients();
             try
             {
                 var register = new RegisterViewModel();
@@ -96,6 +97,7 @@ namespace CoreTests
             finally
             {
                 RequestApiManager.Current.HandlerFactory = null;
+                NewApiClients();
                 UserDialogs.Instance = null;
                 Recorder.Reset();
             }
@@ -133,6 +135,11 @@ namespace CoreTests
                 }
             }
         }
+
+        /// <summary>Drops the API clients that other tests built, so the next ones take this test's handler.</summary>
+        private static void NewApiClients() =>
+            ((System.Collections.IDictionary)typeof(RequestApiManager).GetField("_clients", BindingFlags.NonPublic | BindingFlags.Instance)
+                .GetValue(RequestApiManager.Current)).Clear();
 
         private static async Task Until(Func<bool> condition)
         {
