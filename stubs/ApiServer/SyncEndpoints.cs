@@ -74,7 +74,7 @@ public static class SyncEndpoints
                     ("signOutLatitude", sign["signOutLatitude"]?.DeepClone()), ("signOutLocation", sign.S("signOutLocation")),
                     ("signOutAddr", sign.S("signOutAddr")), ("isValid", true), ("createUserId", ctx.CurrentUser().L("id")),
                     ("createTime", Db.Now()), ("signInKey", sign.S("signInKey")), ("partner", sign.S("partner")),
-                    ("wageRuleCount", 0), ("wageAmount", 0)));
+                    ("wageRuleCount", Reward(ctx)?.L("wageRuleCount") ?? 0), ("wageAmount", Reward(ctx)?["wageAmount"]?.DeepClone() ?? JsonValue.Create(0))));
             }
             return Db.ListOf(results);
         });
@@ -97,15 +97,18 @@ public static class SyncEndpoints
         });
 
         // IUploadApi.CreateSaleStandardAsync: sale standards -> List<UploadResult> (by MMPKey)
-        app.MapPost("/mobile/api/mobile/salestandard/batch", async (HttpContext ctx) =>
+        app.MapPost("/mobile/api/mobile/salestandard/batch", (Delegate)(async (HttpContext ctx) =>
             Db.ListOf((await Db.BodyArrayAsync(ctx.Request)).OfType<JsonObject>().Select(item =>
             {
                 var row = Store("SaleStandardCheck", item, ctx, Db.NextId());
                 row["commit"] = item.DeepClone();
                 return Db.Obj(("sfaId", item.L("id")), ("mmpKey", item.S("mmpKey")), ("mmpKeySNO", "SS" + row.L("id")),
                     ("isSuccess", true), ("errorDescribe", null));
-            }).ToList()));
+            }).ToList())));
     }
+
+    /// <summary>The reward (seed "wageRewards": wageAmount, wageRuleCount) that a visit of the signed-in user earns.</summary>
+    static JsonObject Reward(HttpContext ctx) => Db.List("wageRewards").Rows().FirstOrDefault(w => w.L("userId") == ctx.CurrentUser().L("id"));
 
     // ---- downloads -----------------------------------------------------------------------
 
