@@ -674,7 +674,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.PersonOrder
             {
                 if (step.UploadAction == DataSync.Costant.UploadAction.Completed)
                 {
-                    Refresh();
+                    // The upload reports from its own thread; the list loads from the UI thread.
+                    Device.BeginInvokeOnMainThread(Refresh);
                 }
             }
         }
@@ -688,7 +689,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.PersonOrder
         {
             if (args.SyncType == SyncType.Selling || args.SyncType == SyncType.Base)
             {
-                Refresh();
+                Device.BeginInvokeOnMainThread(Refresh);
             }
         }
 
