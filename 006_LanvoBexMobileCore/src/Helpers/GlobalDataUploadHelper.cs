@@ -4,12 +4,13 @@ using System.Threading.Tasks;
 using LanvoBex.Mobile.Core.DataSync.Down;
 using LanvoBex.Mobile.Core.DataSync.Up;
 using LanvoBex.Mobile.DataSync.Lite;
+using Xamarin.Forms;
 
 namespace LanvoBex.Mobile.Core.Helpers
 {
     /// <summary>
-    /// Uploads the data kept offline (customers, visits, orders, checks, questionnaires) in the
-    /// background, one run at a time, and reports progress, results and the outcome.
+    /// Uploads the data kept offline (customers, visits, orders, checks, questionnaires), one run at
+    /// a time, and reports progress, results and the outcome.
     /// </summary>
     public class GlobalDataUploadHelper
     {
@@ -36,7 +37,9 @@ namespace LanvoBex.Mobile.Core.Helpers
                 if (IsUploading) return;
                 IsUploading = true;
             }
-            _ = Task.Run(RunAsync);
+            // Run from the main thread: the upload steps it announces (SyncLite UploadStep) reach
+            // the open lists, which refresh themselves on the thread they are told on.
+            Device.BeginInvokeOnMainThread(async () => await RunAsync());
         }
 
         private async Task RunAsync()
