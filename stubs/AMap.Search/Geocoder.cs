@@ -40,7 +40,7 @@ namespace Com.Amap.Api.Services.Geocoder
         /// <summary>The address at the query's point (searched within its radius).</summary>
         public RegeocodeAddress GetFromLocation(RegeocodeQuery query)
         {
-            var point = query?.Point ?? throw new AMapException("无效的参数 - IllegalArgumentException", 1101);
+            var point = query?.Point ?? throw new AMapException("no point to search around", 1101);
             var radius = query.Radius;
             var own = Device.Address();
             if (own != null && Device.Position().DistanceTo(point) <= radius) return own;

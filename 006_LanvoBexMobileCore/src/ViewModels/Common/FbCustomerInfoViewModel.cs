@@ -499,7 +499,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
                     ? "当前未联网,请检查您的网络连接"
                     : "无法获取客户信息，请检查您的网络连接";
             }
-            else if (string.IsNullOrEmpty(Contact) || string.IsNullOrEmpty(PhoneNumber))
+
+            if (string.IsNullOrEmpty(Contact) || string.IsNullOrEmpty(PhoneNumber))
             {
                 message = "请填写联系方式";
             }

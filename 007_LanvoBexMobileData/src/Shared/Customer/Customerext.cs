@@ -210,7 +210,10 @@ namespace LanvoBex.Mobile.Data.Shared.Customer
         /// </summary>
         public string UnAssRemark { get; set; }
 
-        public CustomerBillingInfo BillingInfo { get; set; }
+        /// <summary>
+        /// Billing details: the add forms fill none, so a new customer starts with empty ones.
+        /// </summary>
+        public CustomerBillingInfo BillingInfo { get; set; } = new CustomerBillingInfo();
 
         public string ClienteleType { get; set; }
 
