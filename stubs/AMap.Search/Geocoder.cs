@@ -31,7 +31,7 @@ namespace Com.Amap.Api.Services.Geocoder
     public partial class GeocodeSearch
     {
         /// <summary>Coordinates in the AMap (GCJ-02) system.</summary>
-        public const string Amap = "autonavi";
+        public const string Amap = "amap";
 
         public GeocodeSearch(Context context)
         {
