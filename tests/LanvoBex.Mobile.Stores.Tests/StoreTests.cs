@@ -61,6 +61,22 @@ namespace LanvoBex.Mobile.Stores.Tests
             Assert.Equal(1, await StoreRoom.Default.GetService<DataUploadAppService>().QueryCreateCpCustomerUploadCountAsync());
         }
 
+        /// <summary>The bill form's sub-types: only those of the bill types asked for (an array of ids).</summary>
+        [Fact]
+        public async Task Bill_sub_types_are_those_of_the_bill_types_asked_for()
+        {
+            await StoreRoom.Default.DbContext.InsertAllAsync(new[]
+            {
+                new BillTypeSubEntity { Id = 25, BillTypeId = 5, Code = "101", Name = "普通销售", IsValid = true },
+                new BillTypeSubEntity { Id = 29, BillTypeId = 8, Code = "113", Name = "普通退货", IsValid = true },
+            });
+
+            var types = await StoreRoom.Default.GetService<BaseDataAppService>()
+                .QueryBillTypesAsync(new BillTypeCondition { BillTypeIds = new long[] { 5 } });
+
+            Assert.Equal(new long[] { 25 }, types.Select(t => t.Id).ToArray());
+        }
+
         [Theory]
         [InlineData(1, new long[] { 23, 22, 21, 20, 19, 18, 17, 16, 15, 14 })]
         [InlineData(3, new long[] { 3, 2, 1 })]

@@ -336,14 +336,11 @@ namespace LanvoBex.Mobile.Stores.AppService
         public async Task<List<BillTypeDto>> QueryBillTypesAsync(BillTypeCondition typeQuery,
             CancellationToken cancellationToken = default)
         {
-            // The ids as a list: the query turns a list's Contains into SQL's "in" (an array's
-            // Contains binds to a span's, which it cannot translate).
-            var billTypeIds = typeQuery.BillTypeIds?.ToList();
             var list = (await _billTypeSubService.GetEntitiesAsync(query =>
             {
                 query = query.Where(r => r.IsValid == typeQuery.IsValid);
                 query = query.WhereIf(typeQuery.BillTypeIds is { Length: > 0 },
-                    r => billTypeIds.Contains(r.BillTypeId));
+                    r => typeQuery.BillTypeIds.Contains(r.BillTypeId));
                 return query;
             })).Select(r => new BillTypeDto()
             {
