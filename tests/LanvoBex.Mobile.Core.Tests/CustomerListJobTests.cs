@@ -34,12 +34,7 @@ namespace CoreTests
 
         static CustomerListJobTests() => Phone.Prepare();
 
-        public CustomerListJobTests()
-        {
-            Directory.CreateDirectory(_folder);
-            Environment.SetEnvironmentVariable("LANVOBEX_APPDATA", _folder);
-            StoreRoom.Init(new Configraution().DBPath(Path.Combine(_folder, "store.db3")).AppScaffold(new Scaffold()));
-        }
+        public CustomerListJobTests() => Phone.OpenStore(_folder);
 
         public void Dispose() => StoreRoom.Default.DbContext.CloseAsync().Wait();
 
@@ -137,18 +132,6 @@ namespace CoreTests
                 }
                 throw new NotSupportedException(targetMethod.Name);
             }
-        }
-
-        private class Scaffold : IAppScaffold
-        {
-            public double CalculateDistance(double sourceLat, double sourceLng, double destLat, double destLng) => 0;
-            public long EmpId => Phone.EmployeeId;
-            public string EmpName => "王明";
-            public string UserName => "sales01";
-            public long UserId => 10001;
-            public int BelongType => 2;
-            public long CompanyId => 1;
-            public bool IsAdmin => false;
         }
     }
 }

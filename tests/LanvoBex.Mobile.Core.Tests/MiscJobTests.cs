@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
-using LanvoBex.Mobile.Core;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Core.ViewModels.PhotoInspection;
@@ -29,19 +27,7 @@ namespace CoreTests
     [Collection("XamarinForms")]
     public class MiscJobTests
     {
-        static MiscJobTests()
-        {
-            // As the device does: a main thread running Android's looper, then the platform's Forms.Init.
-            if (Android.OS.Looper.MainLooper == null)
-            {
-                var prepared = new ManualResetEventSlim();
-                new Thread(() => { Android.OS.Looper.PrepareMainLooper(); prepared.Set(); Android.OS.Looper.Loop(); }) { IsBackground = true }.Start();
-                prepared.Wait();
-            }
-            Xamarin.Forms.Forms.Init(null, null);
-            // The platform registers the service factory; here it hands out what DependencyService holds.
-            DependencyService.RegisterSingleton<IServiceFactory>(new DependencyServiceFactory());
-        }
+        static MiscJobTests() => Phone.Prepare();
 
         /// <summary>Job 10: the photo-inspection filter offers the three execution results, pre-ticks the given ones and returns the ticked ones.</summary>
         [Fact]
@@ -141,14 +127,6 @@ namespace CoreTests
             Assert.True(sale > 0 && gifts > sale);
             Assert.Contains("挂面\n    1袋  ￥5元  ￥0元", text.Substring(gifts));
             Assert.Contains("合计：￥30元", text);
-        }
-
-        private class DependencyServiceFactory : IServiceFactory
-        {
-            public TService GetService<TService>() where TService : class => DependencyService.Get<TService>();
-            public TService GetService<TService>(object[] parameters) where TService : class => DependencyService.Get<TService>();
-            public TService GetService<TService>(TService target) where TService : class => target;
-            public TService GetService<TService>(Func<TService> factory) where TService : class => factory();
         }
 
         /// <summary>The sales service's answer for the chosen routes; other calls are not made here.</summary>

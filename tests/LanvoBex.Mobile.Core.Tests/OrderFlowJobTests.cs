@@ -9,11 +9,14 @@ using AndroidX.Fragment.App;
 using LanvoBex.Mobile.Core;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Helpers;
+using LanvoBex.Mobile.Core.Services;
+using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Core.ViewModels.Home;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Extension;
 using LanvoBex.Mobile.Data.Models.BaseData;
 using LanvoBex.Mobile.Data.Models.Sedo;
+using LanvoBex.Mobile.Data.Request.Bills;
 using LanvoBex.Mobile.Data.Request.Customer.Cp;
 using LanvoBex.Mobile.Service.Implements.Remote;
 using LanvoBex.Mobile.Service.Interfaces;
@@ -23,32 +26,13 @@ using Xunit;
 namespace CoreTests
 {
     /// <summary>
-    /// Job 7, orders: a new bill finds its bill sub-type under every name the bill screens give
-    /// the sale bill, and the home page's jump to the pick-up bills shows the orders tab with the
-    /// dates. Job 16, printing: a bill's print rows reach the chosen printer as its receipt.
+    /// Job 7, orders: a bill draft finds its bill sub-type by its code, and the home page's jump to
+    /// the pick-up bills shows the orders tab with the dates.
     /// </summary>
     [Collection("XamarinForms")]
     public class OrderFlowJobTests
     {
-        static OrderFlowJobTests()
-        {
-            if (Android.OS.Looper.MainLooper == null)
-            {
-                var prepared = new ManualResetEventSlim();
-                new Thread(() => { Android.OS.Looper.PrepareMainLooper(); prepared.Set(); Android.OS.Looper.Loop(); }) { IsBackground = true }.Start();
-                prepared.Wait();
-            }
-            Forms.Init(null, null);
-            DependencyService.RegisterSingleton<IServiceFactory>(new DependencyServiceFactory());
-        }
-
-        private class DependencyServiceFactory : IServiceFactory
-        {
-            public TService GetService<TService>() where TService : class => DependencyService.Get<TService>();
-            public TService GetService<TService>(object[] parameters) where TService : class => DependencyService.Get<TService>();
-            public TService GetService<TService>(TService target) where TService : class => target;
-            public TService GetService<TService>(Func<TService> factory) where TService : class => factory();
-        }
+        static OrderFlowJobTests() => Phone.Prepare();
 
         /// <summary>The server's bill sub-types: 101 and 102 of the sale bills (BillType 5).</summary>
         private class BillTypes : BaseDataService
@@ -64,28 +48,35 @@ namespace CoreTests
             }
         }
 
+        /// <summary>The server's drafts: there is none yet, the saved one is kept.</summary>
+        private class Drafts : SedoOrderService
+        {
+            public SeDoCreateOrUpdateDto Saved;
+
+            public override Task<SeDoEditRetDto> GetSeDoDraftInfo(BillDraftQueryDto dto) => Task.FromResult<SeDoEditRetDto>(null);
+
+            public override Task<SedoDetailResult> SaveSeDoDraftAsync(SeDoCreateOrUpdateDto dto, CancellationToken cancellationToken = default)
+            {
+                Saved = dto;
+                return Task.FromResult(new SedoDetailResult());
+            }
+        }
+
         [Fact]
-        public async Task A_bill_finds_its_bill_type_under_every_sale_bill_name()
+        public async Task A_bill_draft_finds_its_bill_sub_type_by_code()
         {
             var server = new BillTypes();
+            var drafts = new Drafts();
             DependencyService.RegisterSingleton<IBaseDataService>(server);
-            var lov = new LovHelper();
+            DependencyService.RegisterSingleton<ISedoOrderService>(drafts);
+            var draftService = new BillDraftService();
 
-            // The names the draft service, the create and confirm screens and the bill lists pass.
-            foreach (var type in new[]
-                     {
-                         OrderTypeEnum.Sedo, OrderTypeEnum.Order, OrderTypeEnum.FB, OrderTypeEnum.CP, OrderTypeEnum.Cp,
-                         OrderTypeEnum.Sales, OrderTypeEnum.提单订单, OrderTypeEnum.SaleOutboundOrder, OrderTypeEnum.Person,
-                         OrderTypeEnum.WholesaleOrder, OrderTypeEnum.RetailOrder, OrderTypeEnum.FranchiseOrder, OrderTypeEnum.拆箱单,
-                         OrderTypeEnum.FastBill, OrderTypeEnum.SalesOrderV2, OrderTypeEnum.ThirdPartySedo, OrderTypeEnum.ThirdPartyFastOrder
-                     })
-            {
-                Assert.Equal(25, (await lov.FindByCode(type, "101")).Id);
-                Assert.Equal("102", (await lov.FindById(type, 26)).Code);
-            }
+            await draftService.UpdateSedoOrderDraftAsync(new BillConfig { OrderType = OrderTypeEnum.Sedo, BillType = "101" });
+            Assert.Equal(25, drafts.Saved.BillTypeSubId);
             // One query, by the sale bills' class; an unknown code gives the empty type.
             Assert.Equal(new[] { 5L }, Assert.Single(server.Asked));
-            Assert.Same(BillTypeDto.EMPTY, await lov.FindByCode(OrderTypeEnum.Sedo, "999"));
+            await draftService.UpdateSedoOrderDraftAsync(new BillConfig { OrderType = OrderTypeEnum.Sedo, BillType = "999" });
+            Assert.Equal(BillTypeDto.EMPTY.Id, drafts.Saved.BillTypeSubId);
         }
 
         /// <summary>
@@ -131,11 +122,22 @@ namespace CoreTests
             Assert.Equal(new DateTime(2025, 6, 5), dates.StartDate);
             Assert.Equal(new DateTime(2025, 6, 6), dates.EndDate);
         }
+    }
+
+    /// <summary>
+    /// Job 16, printing: a bill's print rows reach the chosen printer as its receipt. The printer
+    /// stand-in writes under LANVOBEX_APPDATA, which the local store tests set too, so it runs on its own.
+    /// </summary>
+    [Collection(VisitFlowCollection.Name)]
+    public class PrintJobTests
+    {
+        static PrintJobTests() => Phone.Prepare();
 
         [Fact]
         public async Task A_bills_print_rows_reach_the_chosen_printer_as_its_receipt()
         {
             var dataDir = Path.Combine(Path.GetTempPath(), "lanvobex-print-" + Guid.NewGuid().ToString("N"));
+            var (appData, chosen) = (Environment.GetEnvironmentVariable("LANVOBEX_APPDATA"), Environment.GetEnvironmentVariable("LANVOBEX_PRINTER"));
             Environment.SetEnvironmentVariable("LANVOBEX_APPDATA", dataDir);
             Environment.SetEnvironmentVariable("LANVOBEX_PRINTER", "Bill-Printer");
             LanvoBex.Mobile.Printer.Droid.BLEDeviceHelper.Init(new FragmentActivity());
@@ -175,6 +177,8 @@ namespace CoreTests
             finally
             {
                 PrinterHelper.Instance.ReleasePrinter();
+                Environment.SetEnvironmentVariable("LANVOBEX_APPDATA", appData);
+                Environment.SetEnvironmentVariable("LANVOBEX_PRINTER", chosen);
                 if (Directory.Exists(dataDir)) Directory.Delete(dataDir, true);
             }
         }

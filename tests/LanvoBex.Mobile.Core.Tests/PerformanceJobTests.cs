@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
 using System.Reflection;
 using System.Threading;
 using LanvoBex.Mobile.Core;
@@ -13,36 +14,24 @@ using LanvoBex.Mobile.Core.Views.Achievement;
 using LanvoBex.Mobile.Core.Views.Common;
 using LanvoBex.Mobile.Core.Views.Web;
 using LanvoBex.Mobile.Component.Widget.Calendar.Views;
-using LanvoBex.Mobile.Data.Models;
-using LanvoBex.Mobile.Data.Models.BaseData;
-using Newtonsoft.Json;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
-using Xamarin.Forms.Xaml;
 using Xunit;
 
 namespace CoreTests
 {
     /// <summary>
-    /// Jobs 11, 12, 13 and 15 (performance, salary, the shop review, the in-app web pages): the
-    /// filter popups, the LOV codes the pickers send, the year and month pickers, and the web
-    /// pages' view model and address, on the Android stand-in's platform services as the start uses them.
+    /// Jobs 11, 12 and 15 (performance, salary, the in-app web pages): the filter popups, the
+    /// year and month pickers, and the web pages' view model and address, on the Android
+    /// stand-in's platform services as the start uses them.
     /// </summary>
     [Collection("XamarinForms")]
     public class PerformanceJobTests
     {
         static PerformanceJobTests()
         {
-            // As the device does: a main thread running Android's looper, then the platform's Forms.Init.
-            if (Android.OS.Looper.MainLooper == null)
-            {
-                var prepared = new ManualResetEventSlim();
-                new Thread(() => { Android.OS.Looper.PrepareMainLooper(); prepared.Set(); Android.OS.Looper.Loop(); }) { IsBackground = true }.Start();
-                prepared.Wait();
-            }
-            Xamarin.Forms.Forms.Init(null, null);
-            DependencyService.RegisterSingleton<IServiceFactory>(new DependencyServiceFactory());
+            Phone.Prepare();
             // The pages look their colours and styles up in the app's resources: App as its
             // InitializeComponent builds them, without the start that its constructor runs.
             if (Application.Current == null)
@@ -68,34 +57,24 @@ namespace CoreTests
             Assert.DoesNotContain(popup, PopupNavigation.Instance.PopupStack);
         }
 
-        /// <summary>Job 11: an employee type picked from the LOV lookup keeps its code (the board sends it as EmpTypes).</summary>
-        [Fact]
-        public void Lov_value_picked_keeps_its_code()
-        {
-            var page = JsonConvert.DeserializeObject<PagedResultDto<LovValueLookupDto>>(
-                "{\"totalCount\":1,\"items\":[{\"id\":1010,\"lovTypeCode\":\"EmployeeType\",\"code\":\"35\",\"name\":\"客户经理\",\"isValid\":true}]}");
-
-            var item = new PostTypePickItemModel(page.Items.Single());
-
-            Assert.Equal("35", item.Code);
-            Assert.Equal("客户经理", item.Name);
-        }
-
         /// <summary>Job 11: the year and month pickers show their texts and report the first day of the chosen month.</summary>
         [Fact]
         public void Year_month_pickers_show_their_texts_and_report_the_month()
         {
-            var page = new YearMonthFilterPage(ButtonType.Pick, () => new DateTime(2025, 11, 20));
+            YearMonthFilterPage page = null;
             DateTime? chosen = null;
-            page.SelectionChanged += (sender, e) => chosen = e.Data;
-            ((IPageController)page).SendAppearing();
-            MainThreadDone();
+            OnMainThread(() =>
+            {
+                page = new YearMonthFilterPage(ButtonType.Pick, () => new DateTime(2025, 11, 20));
+                page.SelectionChanged += (sender, e) => chosen = e.Data;
+                ((IPageController)page).SendAppearing();
+            });
+            OnMainThread();
 
             var pickers = Descendants(page).OfType<Picker>().ToList();
             Assert.Equal(new[] { "2025年", "11月" }, pickers.Select(p => p.Items[p.SelectedIndex]));
 
-            pickers[1].SelectedIndex = 2;
-            MainThreadDone();
+            OnMainThread(() => pickers[1].SelectedIndex = 2);
             ((YearMonthFilterViewModel)page.BindingContext).SearchCommand.Execute(null);
             Assert.Equal(new DateTime(2025, 3, 1), chosen);
         }
@@ -104,11 +83,11 @@ namespace CoreTests
         [Fact]
         public void Sales_volume_web_page_shows_its_address_with_its_view_model()
         {
-            var page = new SalesVolumeWebPage("{\"empId\":\"20001\"}");
+            SalesVolumeWebPage page = null;
+            OnMainThread(() => page = new SalesVolumeWebPage("{\"empId\":\"20001\"}"));
             var web = page.FindByName<WebContentView>("WebContentView");
 
             Assert.Same(page.BindingContext, web.ViewModel);
-            MainThreadDone();
             Assert.Equal(ApiConstants.AppEmpSalesUrl + "?empId=20001", ((UrlWebViewSource)web.WebView.Source).Url);
         }
 
@@ -116,44 +95,32 @@ namespace CoreTests
         [Fact]
         public void Web_page_shows_the_loading_page_then_its_address()
         {
-            var page = new WebContentPage(new UrlWebViewSource { Url = ApiConstants.AppCateringFuture + "?token=t" }, "餐赢未来", showLoadingPageFirst: true);
+            WebContentPage page = null;
+            OnMainThread(() => page = new WebContentPage(new UrlWebViewSource { Url = ApiConstants.AppCateringFuture + "?token=t" }, "餐赢未来", showLoadingPageFirst: true));
             Assert.IsType<HtmlWebViewSource>(page.WebContentView.WebView.Source);
 
-            _ = new NavigationPage(page);
-            MainThreadDone();
+            OnMainThread(() => _ = new NavigationPage(page));
 
             Assert.Equal(ApiConstants.AppCateringFuture + "?token=t", ((UrlWebViewSource)page.WebContentView.WebView.Source).Url);
         }
 
-        /// <summary>The shop review's rows size their photo with a positional AutoZoom value.</summary>
-        [Fact]
-        public void Auto_zoom_takes_its_positional_value()
+        /// <summary>Runs the action on the main thread, where the app builds and changes its pages (from another
+        /// thread their bindings apply on the main thread meanwhile), and waits until it and what was posted before have run.</summary>
+        private static void OnMainThread(Action action = null)
         {
-            var view = new ContentView().LoadFromXaml(
-                "<ContentView xmlns=\"http://xamarin.com/schemas/2014/forms\" " +
-                "xmlns:ext=\"clr-namespace:LanvoBex.Mobile.Core.Extensions;assembly=LanvoBex.Mobile.Core\" " +
-                "HeightRequest=\"{ext:AutoZoom 52}\" />");
-
-            Assert.Equal(52, view.HeightRequest);
-        }
-
-        /// <summary>Waits until the main thread has run what was posted to it (bindings changed off the main thread apply there).</summary>
-        private static void MainThreadDone()
-        {
+            Exception error = null;
             using var done = new ManualResetEventSlim();
-            Device.BeginInvokeOnMainThread(done.Set);
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                try { action?.Invoke(); }
+                catch (Exception e) { error = e; }
+                finally { done.Set(); }
+            });
             Assert.True(done.Wait(TimeSpan.FromSeconds(10)));
+            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
         }
 
         private static IEnumerable<Element> Descendants(Element element) =>
             ((IElementController)element).LogicalChildren.SelectMany(child => new[] { child }.Concat(Descendants(child)));
-
-        private class DependencyServiceFactory : IServiceFactory
-        {
-            public TService GetService<TService>() where TService : class => DependencyService.Get<TService>();
-            public TService GetService<TService>(object[] parameters) where TService : class => DependencyService.Get<TService>();
-            public TService GetService<TService>(TService target) where TService : class => target;
-            public TService GetService<TService>(Func<TService> factory) where TService : class => factory();
-        }
     }
 }

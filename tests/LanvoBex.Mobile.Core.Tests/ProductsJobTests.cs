@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using LanvoBex.Mobile.Core.ViewModels.Activities.Filters;
 using LanvoBex.Mobile.Core.ViewModels.Inventory;
 using LanvoBex.Mobile.Data.Enums;
@@ -17,17 +16,7 @@ namespace CoreTests
     [Collection("XamarinForms")]
     public class ProductsJobTests
     {
-        static ProductsJobTests()
-        {
-            // As the device does: a main thread running Android's looper, then the platform's Forms.Init.
-            if (Android.OS.Looper.MainLooper == null)
-            {
-                var prepared = new ManualResetEventSlim();
-                new Thread(() => { Android.OS.Looper.PrepareMainLooper(); prepared.Set(); Android.OS.Looper.Loop(); }) { IsBackground = true }.Start();
-                prepared.Wait();
-            }
-            Xamarin.Forms.Forms.Init(null, null);
-        }
+        static ProductsJobTests() => Phone.Prepare();
 
         /// <summary>
         /// Job 8: a stock transfer needs two different warehouses and products; a copy is saved as a

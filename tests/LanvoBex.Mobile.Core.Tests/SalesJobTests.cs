@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Threading;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Core.ViewModels.Purchase;
 using LanvoBex.Mobile.Data.Models.Sedo;
-using LanvoBex.Mobile.Core;
 using Xamarin.CommunityToolkit.ObjectModel;
-using Xamarin.Forms;
 using Xunit;
 
 namespace CoreTests
@@ -21,18 +18,7 @@ namespace CoreTests
     [Collection("XamarinForms")]
     public class SalesJobTests
     {
-        static SalesJobTests()
-        {
-            // As the device does: a main thread running Android's looper, then the platform's Forms.Init.
-            if (Android.OS.Looper.MainLooper == null)
-            {
-                var prepared = new ManualResetEventSlim();
-                new Thread(() => { Android.OS.Looper.PrepareMainLooper(); prepared.Set(); Android.OS.Looper.Loop(); }) { IsBackground = true }.Start();
-                prepared.Wait();
-            }
-            Xamarin.Forms.Forms.Init(null, null);
-            DependencyService.RegisterSingleton<IServiceFactory>(new DependencyServiceFactory());
-        }
+        static SalesJobTests() => Phone.Prepare();
 
         private static CartItem Line(long productId, OrderItemType itemType, params (string Unit, decimal Quantity, decimal Price, decimal Discounts)[] units)
         {
@@ -116,14 +102,6 @@ namespace CoreTests
                 if (targetMethod.ReturnType == typeof(Task<bool>)) return Task.FromResult(true);
                 return null;
             }
-        }
-
-        private class DependencyServiceFactory : IServiceFactory
-        {
-            public TService GetService<TService>() where TService : class => DependencyService.Get<TService>();
-            public TService GetService<TService>(object[] parameters) where TService : class => DependencyService.Get<TService>();
-            public TService GetService<TService>(TService target) where TService : class => target;
-            public TService GetService<TService>(Func<TService> factory) where TService : class => factory();
         }
     }
 }

@@ -5,9 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
-using LanvoBex.Mobile.Core;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Core.ViewModels.Activities;
 using LanvoBex.Mobile.Core.ViewModels.Common;
@@ -15,7 +13,6 @@ using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Product;
 using LanvoBex.Mobile.Data.Models.Sedo;
 using LanvoBex.Mobile.Service.Core;
-using Xamarin.Forms;
 using Xunit;
 
 namespace CoreTests
@@ -27,18 +24,7 @@ namespace CoreTests
     [Collection("XamarinForms")]
     public class StockPromotionJobTests
     {
-        static StockPromotionJobTests()
-        {
-            // As the device does: a main thread running Android's looper, then the platform's Forms.Init.
-            if (Android.OS.Looper.MainLooper == null)
-            {
-                var prepared = new ManualResetEventSlim();
-                new Thread(() => { Android.OS.Looper.PrepareMainLooper(); prepared.Set(); Android.OS.Looper.Loop(); }) { IsBackground = true }.Start();
-                prepared.Wait();
-            }
-            Xamarin.Forms.Forms.Init(null, null);
-            DependencyService.RegisterSingleton<IServiceFactory>(new DependencyServiceFactory());
-        }
+        static StockPromotionJobTests() => Phone.Prepare();
 
         /// <summary>
         /// Job 8: a product line of a product list built from the product takes its default lot,
@@ -93,6 +79,7 @@ namespace CoreTests
         {
             var host = RequestApiManager.Current.Host;
             using var server = new ActivityServer(20 + 3);
+            Phone.NewApiClients();
             PreferenceService.SaveToken(new LanvoBex.Mobile.Data.Models.Account.TokenResultDto { AccessToken = Jwt(), RefreshToken = "r", ExpiresIn = 7200 });
             try
             {
@@ -111,6 +98,7 @@ namespace CoreTests
             {
                 PreferenceService.ClearToken();
                 RequestApiManager.Current.Host = host;
+                Phone.NewApiClients();
             }
         }
 
@@ -157,14 +145,6 @@ namespace CoreTests
             }
 
             public void Dispose() => _listener.Stop();
-        }
-
-        private class DependencyServiceFactory : IServiceFactory
-        {
-            public TService GetService<TService>() where TService : class => DependencyService.Get<TService>();
-            public TService GetService<TService>(object[] parameters) where TService : class => DependencyService.Get<TService>();
-            public TService GetService<TService>(TService target) where TService : class => target;
-            public TService GetService<TService>(Func<TService> factory) where TService : class => factory();
         }
     }
 }

@@ -45,9 +45,7 @@ namespace CoreTests
 
         public VisitFlowJobTests()
         {
-            Directory.CreateDirectory(_folder);
-            Environment.SetEnvironmentVariable("LANVOBEX_APPDATA", _folder);
-            StoreRoom.Init(new Configraution().DBPath(Path.Combine(_folder, "store.db3")).AppScaffold(new Scaffold()));
+            Phone.OpenStore(_folder);
             StoreRoom.Default.GetService<LanvoBex.Mobile.Stores.Service.CustomerService>()
                 .CreateAsync(new CustomerEntity { Id = 50001, Name = "川味小馆", BussLineId = (long)BusinessLineEnum.Fb }).Wait();
         }
@@ -126,18 +124,6 @@ namespace CoreTests
 
         private static QuestionnaireSubmitRecordDto Answer(params QuestionnaireAnswerInfoDto[] answers) =>
             new QuestionnaireSubmitRecordDto { QuestionnaireId = 1, CustId = 50001, CustType = 1, AnswerInfoDtos = answers.ToList() };
-
-        private class Scaffold : IAppScaffold
-        {
-            public double CalculateDistance(double sourceLat, double sourceLng, double destLat, double destLng) => 0;
-            public long EmpId => Phone.EmployeeId;
-            public string EmpName => "王明";
-            public string UserName => "sales01";
-            public long UserId => 10001;
-            public int BelongType => 2;
-            public long CompanyId => 1;
-            public bool IsAdmin => false;
-        }
     }
 
     /// <summary>
@@ -218,8 +204,9 @@ namespace CoreTests
         public const string Name = "VisitFlow";
     }
 
-    /// <summary>The phone the visit screens run on: the main looper, Forms and the services the
-    /// platform hands in (service factory, map distances, location), a signed-in employee.</summary>
+    /// <summary>The phone the job tests run on: the main looper, Forms and the services the
+    /// platform hands in (service factory, map distances, location), a signed-in employee, a local
+    /// store, new API clients.</summary>
     internal static class Phone
     {
         public const long EmployeeId = 20001;
@@ -254,12 +241,38 @@ namespace CoreTests
             PreferenceService.SaveProfile(new ProfileDto { Id = 10001, UserName = "sales01", EmployeeId = EmployeeId, EmployeeName = "王明", BelongType = 2, CompanyId = 1 });
         }
 
+        /// <summary>A new local store in the folder (the app data folder), of the signed-in employee.</summary>
+        public static void OpenStore(string folder)
+        {
+            Directory.CreateDirectory(folder);
+            Environment.SetEnvironmentVariable("LANVOBEX_APPDATA", folder);
+            StoreRoom.Init(new Configraution().DBPath(Path.Combine(folder, "store.db3")).AppScaffold(new Scaffold()));
+        }
+
+        /// <summary>Drops the API clients built so far (each keeps the host of its first use), so the
+        /// next ones take the host and handler set now.</summary>
+        public static void NewApiClients() =>
+            ((System.Collections.IDictionary)typeof(LanvoBex.Mobile.Service.Core.RequestApiManager).GetField("_clients", BindingFlags.NonPublic | BindingFlags.Instance)
+                .GetValue(LanvoBex.Mobile.Service.Core.RequestApiManager.Current)).Clear();
+
         /// <summary>A picture file as the camera leaves one.</summary>
         public static string Picture()
         {
             var path = Path.Combine(Path.GetTempPath(), "checkin-" + Guid.NewGuid().ToString("N") + ".jpg");
             File.WriteAllBytes(path, new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
             return path;
+        }
+
+        private class Scaffold : IAppScaffold
+        {
+            public double CalculateDistance(double sourceLat, double sourceLng, double destLat, double destLng) => 0;
+            public long EmpId => EmployeeId;
+            public string EmpName => "王明";
+            public string UserName => "sales01";
+            public long UserId => 10001;
+            public int BelongType => 2;
+            public long CompanyId => 1;
+            public bool IsAdmin => false;
         }
 
         private class ServiceFactory : IServiceFactory
