@@ -64,6 +64,8 @@ namespace LanvoBex.Mobile.Core
             // raises LoginSucceed; the main tabs then take over.
             EventBus.Current.LoginSucceed += (sender, args) =>
             {
+                // The sign-in opened the user's own store: the services are made anew on it.
+                RegisterServices();
                 // The reward popups of uploads; the hook lets go at each sign-out.
                 RedPacketHook.Instance.Hook();
                 Device.BeginInvokeOnMainThread(() => SetupMainPage(TriggerType.Login));

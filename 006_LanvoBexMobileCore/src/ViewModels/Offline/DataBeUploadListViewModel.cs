@@ -130,7 +130,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Offline
             {
                 var records = await _dataUploadService.QueryAllBeUploadDataAsync(RequestCancellationTokenSource.Token);
                 var resources = await _dataUploadService.QueryResourceListAsync();
-                Device.BeginInvokeOnMainThread(() =>
+                await Device.InvokeOnMainThreadAsync(() =>
                 {
                     ItemsSource.Clear();
                     ItemsSource.AddRange(records ?? Enumerable.Empty<UploadInfoDto>());
