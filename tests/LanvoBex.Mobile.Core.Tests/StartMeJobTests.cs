@@ -34,17 +34,7 @@ namespace CoreTests
     [Collection("XamarinForms")]
     public class StartMeJobTests
     {
-        static StartMeJobTests()
-        {
-            // As the device does: a main thread running Android's looper, then the platform's Forms.Init.
-            if (Android.OS.Looper.MainLooper == null)
-            {
-                var prepared = new ManualResetEventSlim();
-                new Thread(() => { Android.OS.Looper.PrepareMainLooper(); prepared.Set(); Android.OS.Looper.Loop(); }) { IsBackground = true }.Start();
-                prepared.Wait();
-            }
-            Xamarin.Forms.Forms.Init(null, null);
-        }
+        static StartMeJobTests() => Phone.Prepare();
 
         /// <summary>
         /// Job 1, registration: a form without an employee type is refused; with the type picked
@@ -60,7 +50,7 @@ namespace CoreTests
             DependencyService.RegisterSingleton(DispatchProxy.Create<IBaseDataService, Recorder>());
             RequestApiManager.Current.Host = "http://127.0.0.1:1";
             RequestApiManager.Current.HandlerFactory = () => new LovValueServer();
-            NewApiClients();
+            Phone.NewApiClients();
             try
             {
                 var register = new RegisterViewModel();
@@ -97,7 +87,7 @@ namespace CoreTests
             finally
             {
                 RequestApiManager.Current.HandlerFactory = null;
-                NewApiClients();
+                Phone.NewApiClients();
                 UserDialogs.Instance = null;
                 Recorder.Reset();
             }
@@ -135,11 +125,6 @@ namespace CoreTests
                 }
             }
         }
-
-        /// <summary>Drops the API clients that other tests built, so the next ones take this test's handler.</summary>
-        private static void NewApiClients() =>
-            ((System.Collections.IDictionary)typeof(RequestApiManager).GetField("_clients", BindingFlags.NonPublic | BindingFlags.Instance)
-                .GetValue(RequestApiManager.Current)).Clear();
 
         private static async Task Until(Func<bool> condition)
         {
