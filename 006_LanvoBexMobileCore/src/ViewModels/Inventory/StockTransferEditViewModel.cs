@@ -272,7 +272,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Inventory
                     : await _inventoryService.CreateStockTransferAsync(request);
                 DialogService.HideLoading();
                 Cart.Reset();
-                EventBus.Current.SendStockTransferChanged(this, id, "Save");
+                EventBus.Current.SendStockTransferChanged(this, id, "Update");
                 DialogService.Toast("提交成功");
                 await NavigationHelper.PopPageAsync();
                 await NavigationHelper.PushPageAsync(() => new StockTransferDetailPage(id));
