@@ -33,8 +33,8 @@ public static class ProductEndpoints
         {
             var rows = Stock(await Db.BodyAsync(req), true).Where(r => Dec(r, "usableQty") > 0);
             return Db.ListOf(rows.GroupBy(r => r.L("prodId")).Select(g => Db.Obj(("productId", g.Key),
-                ("batchItems", Db.Arr(g.GroupBy(r => r.S("lotNo")).Select(lot => Db.Obj(("batchNo", lot.Key),
-                    ("stockQty", (double)lot.Sum(r => Dec(r, "usableQty"))), ("availableBaseUnitRealityQty", (double)lot.Sum(r => Dec(r, "usableQty") / Factor(r))),
+                ("batchItems", Db.Arr(g.GroupBy(r => r.S("lotNo")).Select(lot => Db.Obj(("batch", lot.Key),
+                    ("availableRealityQty", (double)lot.Sum(r => Dec(r, "usableQty"))), ("availableBaseUnitRealityQty", (double)lot.Sum(r => Dec(r, "usableQty") / Factor(r))),
                     ("unitName", lot.First().S("minUnitName")), ("validityPeriod", lot.First().S("validityPeriod")), ("shipperCode", lot.First().S("shipperCode")))))))).ToList());
         });
 
