@@ -9,6 +9,7 @@ using System.Threading.Tasks;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Core.ViewModels.Activities;
 using LanvoBex.Mobile.Core.ViewModels.Common;
+using LanvoBex.Mobile.Core.ViewModels.Inventory;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Product;
 using LanvoBex.Mobile.Data.Models.Sedo;
@@ -102,6 +103,58 @@ namespace CoreTests
             }
         }
 
+        /// <summary>
+        /// Job 8: a stock transfer saved from its editor reloads the open transfer list when the
+        /// list shows again.
+        /// </summary>
+        [Fact]
+        public async Task A_saved_stock_transfer_reloads_the_transfer_list()
+        {
+            var host = RequestApiManager.Current.Host;
+            using var server = new ActivityServer(0);
+            Phone.NewApiClients();
+            Phone.SignIn();
+            Xamarin.Forms.DependencyService.Register<LanvoBex.Mobile.Service.Interfaces.IInventoryService, LanvoBex.Mobile.Service.Implements.Local.LocalInventoryService>(); // as the app does
+            var list = new StockTransferListViewModel();
+            void Listen(string name) => typeof(StockTransferListViewModel).GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(list, null);
+            Listen("SubscribeMessage"); // as its page does
+            try
+            {
+                async Task<int> Searches(int atLeast)
+                {
+                    for (var i = 0; i < 100 && server.Paths.Count(p => p.EndsWith("/search/date")) < atLeast; i++) await Task.Delay(20);
+                    await Task.Delay(100);
+                    return server.Paths.Count(p => p.EndsWith("/search/date"));
+                }
+                await list.InitializeAsync();
+                Assert.Equal(1, await Searches(1));
+
+                var edit = new StockTransferEditViewModel
+                {
+                    SourceWarehouse = new WareHouseDto { Id = 6001, Name = "南京主仓", TypeCode = "1", DistributorId = 3001, CompanyId = 1 },
+                    TargetWarehouse = new WareHouseDto { Id = 6002, Name = "南京车销仓", TypeCode = "2" },
+                };
+                edit.Products.Add(new StockTransferProductItemModel
+                {
+                    Id = 60001, MinUnitFactor = 1,
+                    Units = new List<StockTransferProductUnitModel> { new StockTransferProductUnitModel { Id = 1, Name = "瓶", Quantity = 2, UnitFactor = 1 } },
+                });
+                edit.SubmitCommand.Execute(null);
+                for (var i = 0; i < 100 && !server.Paths.Any(p => p.EndsWith("/movestock/create")); i++) await Task.Delay(20);
+                await Task.Delay(200);
+
+                await list.InitializeAsync();
+                Assert.Equal(2, await Searches(2));
+            }
+            finally
+            {
+                Listen("UnsubscribeMessage");
+                PreferenceService.ClearToken();
+                RequestApiManager.Current.Host = host;
+                Phone.NewApiClients();
+            }
+        }
+
         private static string Jwt()
         {
             static string Part(string json) => Convert.ToBase64String(Encoding.UTF8.GetBytes(json)).TrimEnd('=').Replace('+', '-').Replace('/', '_');
@@ -109,11 +162,13 @@ namespace CoreTests
             return Part("{\"alg\":\"none\"}") + "." + Part($"{{\"sub\":\"10001\",\"iat\":{now},\"exp\":{now + 7200}}}") + ".x";
         }
 
-        /// <summary>An HTTP listener serving the activity search: the given number of activities, paged as asked.</summary>
+        /// <summary>An HTTP listener serving the activity search (the given number of activities, paged
+        /// as asked) and the stock transfers (a new one's id, no days); it keeps the paths asked.</summary>
         private sealed class ActivityServer : IDisposable
         {
             private readonly HttpListener _listener = new HttpListener();
             public List<string> Pages { get; } = new List<string>();
+            public List<string> Paths { get; } = new List<string>();
 
             public ActivityServer(int total)
             {
@@ -131,6 +186,15 @@ namespace CoreTests
                         HttpListenerContext context;
                         try { context = await _listener.GetContextAsync(); }
                         catch { return; }
+                        lock (Paths) Paths.Add(context.Request.Url.AbsolutePath);
+                        if (context.Request.Url.AbsolutePath.Contains("/movestock/"))
+                        {
+                            var reply = Encoding.UTF8.GetBytes(context.Request.Url.AbsolutePath.EndsWith("/create") ? "7" : "[]");
+                            context.Response.ContentType = "application/json";
+                            context.Response.OutputStream.Write(reply, 0, reply.Length);
+                            context.Response.Close();
+                            continue;
+                        }
                         var page = int.Parse(context.Request.QueryString["pagenum"] ?? "1");
                         var size = int.Parse(context.Request.QueryString["pagesize"] ?? "20");
                         lock (Pages) Pages.Add(page.ToString());
