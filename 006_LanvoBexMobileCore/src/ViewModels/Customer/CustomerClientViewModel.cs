@@ -494,11 +494,11 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
 
         private async Task<List<CustomerQueryRetDto>> CalculatDistanceList(List<CustomerQueryRetDto> customers, CancellationToken cancellationToken = default)
         {
-            // Distances use the same priority as the query, but with no location at all the list
-            // is returned unchanged.
+            // Distances use the same priority as the query; with no location at all every
+            // distance is unknown (-1).
             var lat = _queryArgs?.Location?.Latitude ?? _currentLocation?.Latitude;
             var lng = _queryArgs?.Location?.Longtitude ?? _currentLocation?.Longitude;
-            if (!lat.HasValue || !lng.HasValue) return customers;
+            if (!lat.HasValue || !lng.HasValue) { customers?.ForEach(customer => customer.Distance = -1); return customers; }
 
             return await Task.Run(() =>
             {
