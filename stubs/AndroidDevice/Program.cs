@@ -143,6 +143,7 @@ namespace AndroidDevice
             var quietSince = Environment.TickCount64;
             var pendingSince = Environment.TickCount64;
             var pending = true;
+            long lastAttach = -1, mainQuietSince = Environment.TickCount64;
             while (!_stopped)
             {
                 Thread.Sleep(50);
@@ -170,6 +171,15 @@ namespace AndroidDevice
                 {
                     pending = true;
                     pendingSince = now;
+                }
+                // While background work goes on (a long timeout), the pages pushed meanwhile are shown once the
+                // main thread is quiet, as a phone does at once, so their appearing starts their work.
+                if (handled != lastAttach || Looper.MainLooper.Queue.HasDueMessages)
+                    (lastAttach, mainQuietSince) = (handled, now);
+                else if (pending && working && now - mainQuietSince >= _settleMs)
+                {
+                    mainQuietSince = now;
+                    _main.Post(() => { if (!_stopped) _screen.Attach(); });
                 }
                 if (!pending || (now - quietSince < _settleMs && now - pendingSince < MaxWaitMs))
                     continue;
