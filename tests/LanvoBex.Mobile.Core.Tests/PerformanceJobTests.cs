@@ -48,10 +48,11 @@ namespace CoreTests
         public async System.Threading.Tasks.Task Month_picker_hands_back_the_month_and_closes_itself()
         {
             PickDateResult picked = null;
-            var popup = new PickMonthOrDatePopPage(ShowType.Month, new DateTime(2026, 12, 13), result => picked = result) { IsAnimationEnabled = false };
+            PickMonthOrDatePopPage popup = null;
+            OnMainThread(() => popup = new PickMonthOrDatePopPage(ShowType.Month, new DateTime(2026, 12, 13), result => picked = result) { IsAnimationEnabled = false });
             await PopupNavigation.Instance.PushAsync(popup, false);
 
-            popup.SelectedMonth = new DateTime(2026, 11, 1);
+            OnMainThread(() => popup.SelectedMonth = new DateTime(2026, 11, 1));
 
             Assert.Equal(new DateTime(2026, 11, 1), picked.SelectedDate);
             Assert.DoesNotContain(popup, PopupNavigation.Instance.PopupStack);
