@@ -14,7 +14,7 @@ namespace CoreTests
     /// Job 6, visits: signing in at a customer and out again through the visit service the app
     /// registers (AppVisitService stands on LocalVisitService), over the local store on a temp file.
     /// </summary>
-    [Collection("LocalStore")]
+    [Collection(VisitFlowCollection.Name)]
     public class VisitsJobTests : IDisposable
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "visits-tests-" + Guid.NewGuid().ToString("N"));
