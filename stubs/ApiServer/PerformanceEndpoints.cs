@@ -288,7 +288,10 @@ public static class PerformanceEndpoints
             ("corporation", chef.S("corporation")), ("firstPhotoPath", photo?.S("photoPathUrl") ?? photo?.S("photoPath")));
     }
 
-    static bool Waiting(JsonObject shop) => shop.S("reviewStatus") == null && (shop["isValid"] == null || shop.B("isValid"));
+    /// <summary>A shop waits until it is voided, related to a customer, or its own (not yet valid)
+    /// "Customer" row is saved through the review form (which makes it valid).</summary>
+    static bool Waiting(JsonObject shop) => shop.S("reviewStatus") == null && (shop["isValid"] == null || shop.B("isValid"))
+        && !Valid("Customer").Any(c => c.L("id") == shop.L("id"));
 
     /// <summary>A customer as the shop review lists it (CustomerReviewDto).</summary>
     static JsonObject ReviewCustomer(JsonObject c)

@@ -29,7 +29,6 @@ namespace LanvoBex.Mobile.Stores.AppService
     {
         private readonly BranchBusinessLineRelService _branchBusinessLineRelService;
         private readonly CustomerSystemService _customerSystemService;
-        private readonly IAppScaffold appScaffold;
 
         public async Task<List<BaseLookUpDto>> LookupCustomerSystemAsync(CustomerSystemQueryDto condition, int pageNum,
             int pageSize)
@@ -641,7 +640,7 @@ namespace LanvoBex.Mobile.Stores.AppService
             List<CustomerChannelTypeLookupDto> result = null;
             await _context.RunInTransactionAsync(conn =>
             {
-                var list =conn.GetCustomerChannelTypeBranchRelModel(appScaffold,mdpId, new List<long> {businessLineId});
+                var list =conn.GetCustomerChannelTypeBranchRelModel(_appScaffold,mdpId, new List<long> {businessLineId});
 
                 result = list.Select(c => new CustomerChannelTypeLookupDto()
                 {
