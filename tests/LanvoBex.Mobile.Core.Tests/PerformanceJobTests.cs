@@ -123,4 +123,35 @@ namespace CoreTests
         private static IEnumerable<Element> Descendants(Element element) =>
             ((IElementController)element).LogicalChildren.SelectMany(child => new[] { child }.Concat(Descendants(child)));
     }
+
+    /// <summary>
+    /// Job 13, shop review: the business-line popup's channels come from the local store.
+    /// </summary>
+    [Collection(VisitFlowCollection.Name)]
+    public class ShopReviewJobTests : IDisposable
+    {
+        private readonly string _folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "shop-review-tests-" + Guid.NewGuid().ToString("N"));
+
+        static ShopReviewJobTests() => Phone.Prepare();
+
+        public ShopReviewJobTests() => Phone.OpenStore(_folder);
+
+        public void Dispose() => LanvoBex.Mobile.Stores.StoreRoom.Default.DbContext.CloseAsync().Wait();
+
+        /// <summary>去审核 with 消费品 picked lists that line's channels of the shop's account.</summary>
+        [Fact]
+        public async System.Threading.Tasks.Task Consumer_goods_line_lists_its_channels()
+        {
+            var db = LanvoBex.Mobile.Stores.StoreRoom.Default.DbContext;
+            await db.InsertAsync(new LanvoBex.Mobile.Stores.Entity.BusinessLineEntity { Id = 100000041, Code = "BL001", Name = "消费品", IsValid = true });
+            await db.InsertAsync(new LanvoBex.Mobile.Stores.Entity.BranchBusinessLineRelEntity { Id = 1, CustMdpId = 100, BussLineId = 100000041, IsValid = true });
+            await db.InsertAsync(new LanvoBex.Mobile.Stores.Entity.CustomerChannelTypeEntity { Id = 3, Code = "17679", Name = "传统渠道", IsValid = true });
+            await db.InsertAsync(new LanvoBex.Mobile.Stores.Entity.CustomerTypeChannelTypeRelEntity { Id = 4, CustomerTypeId = 31, CustChannelTypeId = 3, BussLineId = 100000041, IsValid = true });
+
+            var channels = await LanvoBex.Mobile.Stores.StoreRoom.Default.GetService<LanvoBex.Mobile.Stores.AppService.BaseDataAppService>()
+                .QueryChannelByBusinessLineAsync(100, 100000041);
+
+            Assert.Equal(new[] { "传统渠道" }, channels.Select(c => c.Name).ToArray());
+        }
+    }
 }
