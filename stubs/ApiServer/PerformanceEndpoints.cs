@@ -289,9 +289,10 @@ public static class PerformanceEndpoints
     }
 
     /// <summary>A shop waits until it is voided, related to a customer, or its own (not yet valid)
-    /// "Customer" row is saved through the review form (which makes it valid).</summary>
+    /// "Customer" row is saved through the review form (the food form sends it valid, the
+    /// consumer-goods form flags it isShopReview).</summary>
     static bool Waiting(JsonObject shop) => shop.S("reviewStatus") == null && (shop["isValid"] == null || shop.B("isValid"))
-        && !Valid("Customer").Any(c => c.L("id") == shop.L("id"));
+        && !Db.Table("Customer").Rows().Any(c => c.L("id") == shop.L("id") && (c["isValid"] == null || c.B("isValid") || c.B("isShopReview")));
 
     /// <summary>A customer as the shop review lists it (CustomerReviewDto).</summary>
     static JsonObject ReviewCustomer(JsonObject c)

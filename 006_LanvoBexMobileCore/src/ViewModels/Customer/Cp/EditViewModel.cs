@@ -105,16 +105,20 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
 
                 Customer.Name = customer.Name;
                 Customer.Code = customer.Code;
-                Customer.CompanyId = customer.CompanyId;
-                Customer.DistributorId = customer.DistributorId;
-                Customer.BranchId = customer.BranchId;
-                Customer.BranchName = customer.BranchName;
-                Customer.BusinessLineId = customer.BussLineId;
-                Customer.BusinessLineName = customer.BussLineName;
-                Customer.BusinessLineCode = customer.BussLineCode;
-                Customer.CustChannelTypeId = customer.CustChannelTypeId;
-                Customer.CustChannelTypeName = customer.CustChannelTypeName;
-                Customer.CustChannelTypeCode = customer.CustChannelTypeCode;
+                // A shop under review keeps the account, business line and channel picked for it.
+                if (!IsReview)
+                {
+                    Customer.CompanyId = customer.CompanyId;
+                    Customer.DistributorId = customer.DistributorId;
+                    Customer.BranchId = customer.BranchId;
+                    Customer.BranchName = customer.BranchName;
+                    Customer.BusinessLineId = customer.BussLineId;
+                    Customer.BusinessLineName = customer.BussLineName;
+                    Customer.BusinessLineCode = customer.BussLineCode;
+                    Customer.CustChannelTypeId = customer.CustChannelTypeId;
+                    Customer.CustChannelTypeName = customer.CustChannelTypeName;
+                    Customer.CustChannelTypeCode = customer.CustChannelTypeCode;
+                }
                 Customer.CustTypeId = customer.CustTypeId;
                 Customer.CustTypeName = customer.CustTypeName;
                 Customer.CustomerSystemId = customer.CustomerSystemId;
