@@ -155,4 +155,36 @@ namespace CoreTests
             Assert.Equal(new[] { "传统渠道" }, channels.Select(c => c.Name).ToArray());
         }
     }
+    /// <summary>
+    /// Job 13, shop review through the consumer-goods form: the shop's own record has no account
+    /// yet, so the form keeps the account, line and channel picked in the popup.
+    /// </summary>
+    [Collection("XamarinForms")]
+    public class ShopReviewFormJobTests
+    {
+        static ShopReviewFormJobTests() => Phone.Prepare();
+
+        /// <summary>The server's record of a shop waiting for review.</summary>
+        private class WaitingShop : LanvoBex.Mobile.Service.Implements.Remote.CustomerService
+        {
+            public override System.Threading.Tasks.Task<LanvoBex.Mobile.Data.Models.Customer.CustomerCpDto> GetCpCustomerAsync(long id, bool isReview = false) =>
+                System.Threading.Tasks.Task.FromResult(new LanvoBex.Mobile.Data.Models.Customer.CustomerCpDto { Id = id, Name = "邻家便利店(玄武店)", RegionId = 320102, CustTypeId = 31 });
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task The_review_form_keeps_the_account_picked_for_the_shop()
+        {
+            DependencyService.RegisterSingleton<LanvoBex.Mobile.Service.Interfaces.ICustomerService>(new WaitingShop());
+            var form = new LanvoBex.Mobile.Core.ViewModels.Customer.Cp.EditViewModel { Id = (ID)1800503L };
+            form.SetupBase(new LanvoBex.Mobile.Core.ViewModels.Customer.Cp.StartupCallbackArgs
+            {
+                BranchId = 100, BranchName = "南京分公司", BusinessLineId = 100000041, CustChannelTypeId = 3, CustChannelTypeCode = "17679"
+            }, true);
+
+            await form.Initialize();
+
+            Assert.Equal((100L, 100000041L, "17679", "邻家便利店(玄武店)"),
+                (form.Customer.BranchId, form.Customer.BusinessLineId, form.Customer.CustChannelTypeCode, form.Customer.Name));
+        }
+    }
 }
