@@ -29,6 +29,7 @@ namespace LanvoBex.Mobile.Stores.AppService
     {
         private readonly BranchBusinessLineRelService _branchBusinessLineRelService;
         private readonly CustomerSystemService _customerSystemService;
+        private readonly IAppScaffold appScaffold;
 
         public async Task<List<BaseLookUpDto>> LookupCustomerSystemAsync(CustomerSystemQueryDto condition, int pageNum,
             int pageSize)
