@@ -1,5 +1,6 @@
 // Stand-in for the app's REST server: the order lists, cancelling, price approval, receivables and
-// printing of jobs 7 and 16 (ISedoOrderApi, ISaleOrderApi, ICustomerApi), and the order form's
+// printing of jobs 7 and 16 (ISedoOrderApi, ISaleOrderApi, ICustomerApi), the customer detail's
+// statistics and orders of a day (IVisitApi, ISedoOrderApi), and the order form's
 // promotion plans and product bind rules. Orders are the rows of the tables SedoOrder (pick-up
 // bills) and SaleOrder (sale orders): the seeded ones and those the bulk uploads keep
 // (SyncEndpoints); an order's lines are its rows in SedoOrderDetail / SaleOrderDetail, else the
@@ -76,6 +77,27 @@ public static class OrderEndpoints
                 .Where(o => o.L("custId") == c.L("custID") && Status(o) != 1)
                 .Select(o => Date(o, "doBillDate")?.Date).Where(d => d != null && (from == null || d >= from) && (to == null || d <= to))
                 .Distinct().OrderBy(d => d).Select(d => (JsonNode)JsonValue.Create(d!.Value.ToString("yyyy-MM-ddT00:00:00"))).ToArray()));
+        });
+
+        // The customer detail's statistics: IVisitApi.GetCustomerStatisticsInfo (a customer) and
+        // GetCpStandardCustomerStatisticsInfo (a standard customer's terminals) -> CustomerStatisticsDto
+        app.MapGet("/mobile/api/sale/sedos/mobile/sedostatic", (HttpRequest req) =>
+            Db.Json(Statistics(new List<long> { long.TryParse(req.Q("custId"), out var id) ? id : 0 }, 0)));
+        app.MapGet("/mobile/api/sale/sedos/mobile/stdcust/sedostatic", (HttpRequest req) =>
+            Db.Json(Statistics(req.Query["custIds"].Select(v => long.TryParse(v, out var id) ? id : 0).Where(id => id != 0).ToList(),
+                long.TryParse(req.Q("stdCustId"), out var std) ? std : 0)));
+        // ISedoOrderApi.GetSalesInfoAsync (the customer detail's orders of a day): SalesInfoQueryCondition
+        // -> List<SalesInfoDto>, the customer's valid pick-up bills from DateFrom to DateTo (else
+        // BeginDate to EndDate), oldest first
+        app.MapPost("/mobile/api/sale/sedos/_search/_custsaleinfo", async (HttpRequest req) =>
+        {
+            var c = await Db.BodyAsync(req);
+            DateTime? Bound(string name, string other) => Date(c, name) is { Year: > 1 } d ? d : Date(c, other) is { Year: > 1 } e ? e : null;
+            var (from, to) = (Bound("dateFrom", "beginDate"), Bound("dateTo", "endDate"));
+            return Db.ListOf(Db.Table(Sedo.Table).Rows()
+                .Where(o => o.L("custId") == c.L("custId") && Status(o) != 1 && Date(o, "doBillDate") is { } d && (from == null || d >= from) && (to == null || d <= to))
+                .OrderBy(o => Date(o, "doBillDate")).Select(o => Db.Obj(("custId", o.L("custId")), ("doBillDate", o.S("doBillDate")), ("billNo", o.S("billNo")),
+                    ("totalAmount", (double)Total(o, Lines(Sedo, o))), ("empId", o.L("empId")), ("empName", o.S("empName") ?? o.S("createUserName")))));
         });
 
         // Cancelling: SedoDestoryParam / SaleOrderBatchUpdateDto -> OrderOperateResult
@@ -294,6 +316,29 @@ public static class OrderEndpoints
                 && (string.IsNullOrEmpty(c.S("productNameOrCode")) || Lines(kind, o).Any(l =>
                         Contains(l.S("prodName"), c.S("productNameOrCode")) || Contains(l.S("prodCode"), c.S("productNameOrCode"))));
         }).OrderByDescending(o => Date(o, "doBillDate")).ThenByDescending(o => o.L("id")).ToList();
+    }
+
+    const long SedoReturn = 26;
+
+    /// <summary>
+    /// The customers' statistics: the visits (of the customers and the standard customer) signed
+    /// in this month, the total of this month's valid pick-up bills and the amount of the latest
+    /// one (returns count against), and for one customer what its credit still has to receive.
+    /// </summary>
+    static JsonObject Statistics(List<long> custIds, long stdCustId)
+    {
+        var month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+        var visitCustIds = custIds.Append(stdCustId).ToHashSet();
+        var visits = Db.Table("Visit").Rows().Count(v => visitCustIds.Contains(v.L("custId")) && (v["isValid"] == null || v.B("isValid"))
+            && Date(v, "signInTime") >= month);
+        var bills = Db.Table(Sedo.Table).Rows().Where(o => custIds.Contains(o.L("custId")) && Status(o) != 1)
+            .Select(o => (Date: Date(o, "doBillDate") ?? DateTime.MinValue, Id: o.L("id"),
+                Amount: (o.L("billTypeSubId") == SedoReturn ? -1 : 1) * Total(o, Lines(Sedo, o)))).ToList();
+        var credit = custIds.Count == 1 ? Db.Table("CustomerCredit").Rows().FirstOrDefault(c => c.L("custId") == custIds[0]) : null;
+        return Db.Obj(("visitTimes", visits),
+            ("lastOrderAmount", (double)bills.OrderByDescending(b => b.Date).ThenByDescending(b => b.Id).Select(b => b.Amount).FirstOrDefault()),
+            ("currentMonthAmount", (double)bills.Where(b => b.Date >= month).Sum(b => b.Amount)),
+            ("receivableAmount", (double)(credit == null ? 0 : Num(credit, "receivable") - Num(credit, "received"))));
     }
 
     static string SaleTypeName(string code) =>
