@@ -270,6 +270,48 @@ public static class CustomerEndpoints
         // IKaApi.GetHasFilledSalesInfoAsync: whether the customer's sales volumes were filled in
         app.MapGet("/mobile/api/basedata/kacustsalesvolume/iscust/{id:long}", (long id) =>
             Db.Json(Db.List("kaSalesVolumes").Rows().Any(r => r.L("custId") == id)));
+        // IKaApi.GetHotelSaleInfoWriteFieldsAsync (a hotel customer's 销量填报) -> OriginalSaleWriteFieldDto:
+        // the products to fill in with their last volumes, and the photos of the last save
+        app.MapGet("/mobile/api/basedata/kahotelcustsalesvolume/cust/{id:long}", (long id, HttpRequest req) =>
+            Customers().FirstOrDefault(r => r.L("id") == id) is { } customer
+                ? Out(Db.Obj(("kaCustSales", Db.Arr(SalesFields(customer))), ("photos", SalesSaves(id).FirstOrDefault()?["photos"]?.DeepClone() ?? new JsonArray())), req)
+                : Db.Error(404, "CustomerNotFound", "客户不存在"));
+        // IKaApi.AddHotelSalesWriteAsync (SaleInfoDto): one save of the customer's volumes and photos
+        app.MapPost("/mobile/api/basedata/kahotelcustsalesvolume/cust/{id:long}", async (long id, HttpContext ctx) =>
+        {
+            if (Customers().FirstOrDefault(r => r.L("id") == id) is not { } customer) return Db.Error(404, "CustomerNotFound", "客户不存在");
+            var body = await Db.BodyAsync(ctx.Request);
+            var fields = SalesFields(customer);
+            var infos = Children(body, "dynamicFieldsInfo").Select(f => Db.Obj(("fieldName", f.S("fieldName")), ("fieldTitle", f.S("fieldTitle")),
+                ("unitName", f.S("unitName")), ("prodVolume", f.D("prodVolume")), ("salesVolume", f.D("salesVolume")),
+                ("prodChannelType", fields.FirstOrDefault(x => x.S("code") == f.S("fieldName"))?.S("prodChannelType")))).ToList();
+            if (infos.Count == 0) return Db.Error(400, "ValidationError", "请填写销量");
+            var user = ctx.CurrentUser();
+            Db.List("kaSalesVolumes").Add(Db.Obj(("id", Db.NextId()), ("custId", id), ("dynamicFieldsInfo", Db.Arr(infos)),
+                ("photos", body["photos"]?.DeepClone() ?? new JsonArray()), ("createUserId", user.L("id")), ("createTime", Db.Now())));
+            return Db.Json(true);
+        });
+        // The saves of a customer, the latest first
+        static IEnumerable<JsonObject> SalesSaves(long custId) =>
+            Db.List("kaSalesVolumes").Rows().Where(r => r.L("custId") == custId).OrderByDescending(r => r.S("createTime"));
+        // The products of the sales volumes: those saved before (their latest volumes), then the
+        // customer's cooperation products; the channel of a product is its cooperation product's
+        static List<JsonObject> SalesFields(JsonObject customer)
+        {
+            var fields = new List<JsonObject>();
+            void Add(string code, string name, string unit, string channel, JsonNode prodVolume, JsonNode salesVolume)
+            {
+                if (string.IsNullOrEmpty(code) || fields.Any(f => f.S("code") == code)) return;
+                channel ??= Db.List("consProducts").Rows().FirstOrDefault(p => p.S("code") == code)?.S("prodChannelType");
+                fields.Add(Db.Obj(("prodChannelType", channel), ("prodChannelTypeName", LovName("ProdChannelType", channel)), ("code", code),
+                    ("name", name), ("unitName", unit), ("prodVolume", prodVolume?.DeepClone()), ("salesVolume", salesVolume?.DeepClone())));
+            }
+            foreach (var f in SalesSaves(customer.L("id")).SelectMany(s => Children(s, "dynamicFieldsInfo")))
+                Add(f.S("fieldName"), f.S("fieldTitle"), f.S("unitName"), f.S("prodChannelType"), f["prodVolume"], f["salesVolume"]);
+            foreach (var p in Children(customer, "kaCustomerConsProds"))
+                Add(p.S("consProdCode"), p.S("consProdName"), null, p.S("prodChannelType"), null, null);
+            return fields.OrderBy(f => f.S("prodChannelType")).ToList();
+        }
 
         // IKaApi.QueryCommerceCustomerCooperationsAsync: the cooperation products of a customer
         app.MapGet("/mobile/api/basedata/kaonlinecustomers/_search/consprod/{custId:long}", (long custId) =>
