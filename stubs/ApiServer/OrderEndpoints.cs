@@ -317,7 +317,7 @@ public static class OrderEndpoints
             ("saleTypeId", o.S("saleTypeId") ?? o.S("saleType")), ("saleTypeName", o.S("saleTypeName") ?? SaleTypeName(o.S("saleTypeId") ?? o.S("saleType"))), ("remark", o.S("remark")),
             ("costDiscountAmount", (double)Num(o, "costDiscountAmount")), ("costDiscountRemark", o.S("costDiscountRemark")),
             ("totalBaseUnitQty", (double)lines.Sum(x => Num(x, "baseUnitQty"))), ("totalMinUnitQty", (double)lines.Sum(x => Num(x, "minUnitQty"))),
-            ("settleCustId", o.L("settleCustId")), ("isValid", Status(o) != 1), ("priority", o["priority"]?.DeepClone()),
+            ("settleCustId", o.L("settleCustId")), ("isValid", o["isValid"] == null || o.B("isValid")), ("priority", o["priority"]?.DeepClone()),
             ("priceApprovalStatus", o.L("priceApprovalStatus")), ("priceApprovalType", o.L("priceApprovalType")), ("priceApprovalContent", o.S("priceApprovalContent")));
     }
 
