@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Http;
-using System.Net.Sockets;
 using System.Threading;
 using LanvoBex.Mobile.Core.Controls.Pdf;
 using LanvoBex.Mobile.Droid.Renderers;
@@ -23,7 +20,7 @@ namespace LanvoBex.Mobile.Droid.Tests
         [Fact]
         public void AgreementIsDownloadedAndReportedLoaded()
         {
-            var url = StartServer();
+            var url = StartTests.StartServer();
             Environment.SetEnvironmentVariable("LANVOBEX_APPDATA", Path.Combine(Path.GetTempPath(), "lanvobex-agreement-" + Guid.NewGuid().ToString("N")));
             var viewer = new PDFViewer();
             var progress = new List<int>();
@@ -48,30 +45,6 @@ namespace LanvoBex.Mobile.Droid.Tests
             Assert.True(done.Wait(15000));
             Assert.Equal(LoadResultStatus.Success, loaded.Status);
             Assert.Contains(100, progress);
-        }
-
-        private static string StartServer()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var url = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            var entry = typeof(ApiServer.Auth).Assembly.EntryPoint;
-            new Thread(() => entry.Invoke(null, new object[] { new[] { "--urls", url } })) { IsBackground = true }.Start();
-            using var http = new HttpClient();
-            for (var i = 0; i < 100; i++)
-            {
-                try
-                {
-                    http.GetAsync(url + "/mobile/api/sys/appversion").GetAwaiter().GetResult();
-                    return url;
-                }
-                catch (HttpRequestException)
-                {
-                    Thread.Sleep(100);
-                }
-            }
-            throw new TimeoutException("the server stand-in did not start");
         }
     }
 }

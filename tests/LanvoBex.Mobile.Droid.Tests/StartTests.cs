@@ -67,7 +67,7 @@ namespace LanvoBex.Mobile.Droid.Tests
 
         // ---- The server and the device ----
 
-        private static string StartServer()
+        internal static string StartServer()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
