@@ -38,14 +38,14 @@ namespace LanvoBex.Mobile.Data.Enums
         Baking = 100000046,
         FinishedProduct = 100000047,
         KAcustomer = 100000048,
-        MisControlCustomerMap = 100000049,
+        MisControlCustomerMap = Cp,
         Pharmacy = 100000050,
         BUSINESS_DELIVERY_PARTNER = 100000051,
         // Business lines of a store sign-in (the visit screens).
         Retail = Fb,
-        MallForms = 100000052,
+        MallForms = Cp,
         HighSeaDraftShop = 100000053,
-        GARTEDORTempShop = 100000054,
+        GARTEDORTempShop = MallForms,
         // No business line given: the lists and pickers then query every line.
         Nothing = None,
         劲兴销售下单 = None,

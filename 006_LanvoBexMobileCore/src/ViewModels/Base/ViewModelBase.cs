@@ -19,7 +19,7 @@ namespace LanvoBex.Mobile.Core
     /// Base of the view models: property change, busy state, dialogs, services, the signed-in
     /// user, the page's life cycle and the back/commit commands.
     /// </summary>
-    public abstract class ViewModelBase : NotificationObject, IDisposable, ILandDetailPageControl
+    public class ViewModelBase : NotificationObject, IDisposable, ILandDetailPageControl
     {
         internal readonly Subject<Rx.ViewModelLife> _lifeSubject = new Subject<Rx.ViewModelLife>();
         private int _locked;
