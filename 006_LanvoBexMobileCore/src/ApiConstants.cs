@@ -153,11 +153,11 @@ namespace LanvoBex.Mobile.Core
         public static readonly string CustomerSkuStdCountPageUrl = $"{BASE_URL}/DistributionMapHybridApp/appWeb/pages/readyStore/standardSkuDetail/index";
 
         /// <summary>
-        /// 对本地文件路径进行包装，以加入自定义的协议头
+        /// 对本地文件路径进行包装，以加入自定义的协议头；服务器上的地址（在线上传的结果）不是本地路径，原样返回
         /// </summary>
         public static string ConvertPathToLocalUri(string path)
         {
-            return $"localx://{path}";
+            return path?.StartsWith("http", System.StringComparison.OrdinalIgnoreCase) == true ? path : $"localx://{path}";
         }
     }
 }

@@ -227,7 +227,7 @@ public static class VisitEndpoints
         {
             var condition = await Db.BodyAsync(ctx.Request);
             var row = Db.Table("SaleStandardCheck").Rows().FirstOrDefault(r => r.S("mmpKey") == condition.S("mmpKey"));
-            return Db.Json(row?["commit"]?.DeepClone());
+            return Db.Json(PhotoAddresses(row?["commit"]?.DeepClone(), ctx.Request, false));
         });
         app.MapGet("/mobile/api/mobile/salestandard/{id:long}", (long id) =>
             Db.Table("SaleStandard").Rows().FirstOrDefault(s => s.L("id") == id) is { } s ? Db.Json(SaleStandard(s)) : Db.Error(400, "SaleStandardNotFound", "销售标准不存在"));
@@ -277,6 +277,17 @@ public static class VisitEndpoints
             return Db.Json(dto);
         });
     }
+
+    /// <summary>A sales standard answer as its detail gives it back: the photo lists ("...PhotoUrls"),
+    /// kept as the archive keys the app sent, hold the pictures' addresses.</summary>
+    static JsonNode PhotoAddresses(JsonNode node, HttpRequest req, bool photos) => node switch
+    {
+        JsonObject o => new JsonObject(o.Select(p => KeyValuePair.Create(p.Key,
+            PhotoAddresses(p.Value?.DeepClone(), req, p.Key.EndsWith("PhotoUrls", StringComparison.OrdinalIgnoreCase))))),
+        JsonArray a => new JsonArray(a.Select(x => PhotoAddresses(x?.DeepClone(), req, photos)).ToArray()),
+        JsonValue v when photos => JsonValue.Create(ImageUrl(req, Db.Str(v))),
+        _ => node
+    };
 
     /// <summary>The address of an uploaded picture by its key (a full address stays as it is).</summary>
     public static string ImageUrl(HttpRequest req, string key) =>

@@ -107,7 +107,7 @@ namespace CoreTests
 
         /// <summary>Runs the action on the main thread, where the app builds and changes its pages (from another
         /// thread their bindings apply on the main thread meanwhile), and waits until it and what was posted before have run.</summary>
-        private static void OnMainThread(Action action = null)
+        internal static void OnMainThread(Action action = null)
         {
             Exception error = null;
             using var done = new ManualResetEventSlim();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -15,11 +16,13 @@ using LanvoBex.Mobile.Core.Models;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Core.ViewModels.CheckAttendance;
 using LanvoBex.Mobile.Core.ViewModels.Visit;
+using LanvoBex.Mobile.Core.Views.Visit;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.Account;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Questionnaire;
+using LanvoBex.Mobile.Data.Models.Visit;
 using LanvoBex.Mobile.Data.Request.CheckAttendance;
 using LanvoBex.Mobile.Data.Request.Sfa;
 using LanvoBex.Mobile.Service.Implements.Local;
@@ -86,6 +89,40 @@ namespace CoreTests
             signOut.OnLocationUpdated(here);
             await ((AsyncCommand)signOut.OperateCommand).ExecuteAsync();
             Assert.True((await visits.GetLastVisitInfoAsync(Phone.EmployeeId, 50001, DateTime.Today, BusinessLineEnum.SaleOperation)).IsSignOutAlready);
+        }
+
+        /// <summary>
+        /// 开始拜访 at a customer of the consumer-goods list (which opens it as CpCustomer) keeps the
+        /// visit under the line that its page (and 信息采集 behind it) looks the sign-in up under.
+        /// </summary>
+        [Fact]
+        public async Task Visit_at_a_consumer_goods_customer_is_found_under_its_line()
+        {
+            Phone.SignIn();
+            UserDialogs.Instance = DispatchProxy.Create<IUserDialogs, SalesJobTests.DialogRecorder>();
+            DependencyService.Register<IVisitService, LocalVisitService>();
+            DependencyService.Register<IIdService, IdService>();
+            await StoreRoom.Default.GetService<LanvoBex.Mobile.Stores.Service.CustomerService>().CreateAsync(new CustomerEntity { Id = 50003, Name = "惠民超市中山路店", BussLineId = (long)BusinessLineEnum.Cp });
+            var customer = new CustomerCpDto { Id = 50003, Name = "惠民超市中山路店", AddressInfo = new AddressInfo { Latitude = 32.0521, Longitude = 118.7915, Address = "南京市玄武区中山路120号" } };
+
+            var signIn = new SignInViewModel(customer, BusinessCustomerType.CpCustomer, null);
+            signIn.OnLocationUpdated(new AMapLocationInfo { Latitude = 32.0521, Longitude = 118.7916, Address = "南京市玄武区中山路120号", ErrorCode = LocationErrorCode.Success });
+            await ((AsyncCommand)signIn.OperateCommand).ExecuteAsync();
+
+            var open = await new LocalVisitService().GetLastVisitInfoAsync(Phone.EmployeeId, 50003, DateTime.Today, BusinessLineEnum.Cp);
+            Assert.False(string.IsNullOrEmpty(open?.SignInKey));
+        }
+
+        /// <summary>拜访记录 → a visit's sign-in entry opens its detail page (whose XAML makes its page model) with the sign-in.</summary>
+        [Fact]
+        public void Sign_in_detail_page_shows_the_visits_sign_in()
+        {
+            // The page looks its styles up in the app's resources, which the performance tests set.
+            RuntimeHelpers.RunClassConstructor(typeof(PerformanceJobTests).TypeHandle);
+            SignInDetailPage page = null;
+            PerformanceJobTests.OnMainThread(() => page = new SignInDetailPage(new SignInQueryRetDto { SignInTime = new DateTime(2026, 12, 14, 8, 13, 0), SignInLatitude = 32.0521, SignInLongitude = 118.7915 }));
+            Assert.IsType<ViewModelBase>(page.BindingContext);
+            Assert.Equal("08:13", page.FindByName<Label>("lblTime").Text);
         }
 
         /// <summary>

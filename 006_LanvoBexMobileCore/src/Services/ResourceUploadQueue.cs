@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -97,7 +98,12 @@ namespace LanvoBex.Mobile.Core.Services
             ResourceUploadCompletedEventArgs args;
             try
             {
-                await DependencyService.Get<IFileService>().UploadImages(path, name);
+                // A picture that is no file on the device was queued by its key or path on the
+                // server (the online upload gave it): it is there already.
+                if (File.Exists(path))
+                {
+                    await DependencyService.Get<IFileService>().UploadImages(path, name);
+                }
                 await resourceService.SetUploadStatusAsync(name, true);
                 args = new ResourceUploadCompletedEventArgs(name, true);
             }
