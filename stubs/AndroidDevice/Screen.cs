@@ -40,7 +40,10 @@ namespace AndroidDevice
         private readonly Dictionary<int, Action> _enters = new Dictionary<int, Action>();
         private readonly Dictionary<ItemsView, Dictionary<object, View>> _itemViews = new Dictionary<ItemsView, Dictionary<object, View>>();
         private readonly Dictionary<ItemsView, int> _thresholdSentAt = new Dictionary<ItemsView, int>();
-        private readonly HashSet<Cell> _appearedCells = new HashSet<Cell>();
+        /// <summary>The rows (their items) each list showed when it was last on the screen: a row comes into
+        /// view, and its list raises ItemAppearing, when it was not among them (a recycling list makes a new
+        /// cell for its row at each showing).</summary>
+        private readonly Dictionary<ListView, HashSet<object>> _shownRows = new Dictionary<ListView, HashSet<object>>();
         private readonly HashSet<WebView> _webViews = new HashSet<WebView>();
         private StringBuilder _text;
         private int _count;
@@ -578,17 +581,25 @@ namespace AndroidDevice
             var controller = (IListViewController)listView;
             if (controller.HeaderElement != null) Walk(controller.HeaderElement, depth, null);
             var items = ((ITemplatedItemsView<Cell>)listView).TemplatedItems;
+            var before = _shownRows.GetValueOrDefault(listView) ?? new HashSet<object>();
+            var shown = _shownRows[listView] = new HashSet<object>();
+            void ShowCell(Cell cell, Action rowTapped)
+            {
+                if (shown.Add(cell.BindingContext ?? cell) && !before.Contains(cell.BindingContext ?? cell))
+                    controller.SendCellAppearing(cell);
+                RenderCell(listView, cell, depth, rowTapped);
+            }
             if (listView.IsGroupingEnabled)
             {
                 for (var group = 0; group < items.Count; group++)
                 {
                     var groupItems = items.GetGroup(group);
-                    if (groupItems.HeaderContent != null) RenderCell(listView, groupItems.HeaderContent, depth, null);
+                    if (groupItems.HeaderContent != null) ShowCell(groupItems.HeaderContent, null);
                     for (var index = 0; index < groupItems.Count; index++)
                     {
                         var cell = groupItems[index];
                         var (g, i) = (group, index);
-                        RenderCell(listView, cell, depth, () => listView.NotifyRowTapped(g, i, cell));
+                        ShowCell(cell, () => listView.NotifyRowTapped(g, i, cell));
                     }
                 }
             }
@@ -598,7 +609,7 @@ namespace AndroidDevice
                 {
                     var cell = items[index];
                     var i = index;
-                    RenderCell(listView, cell, depth, () => listView.NotifyRowTapped(i, cell));
+                    ShowCell(cell, () => listView.NotifyRowTapped(i, cell));
                 }
             }
             if (items.Count == 0) Line(depth, "list", "(empty)");
@@ -607,8 +618,6 @@ namespace AndroidDevice
 
         private void RenderCell(ListView listView, Cell cell, int depth, Action rowTapped)
         {
-            if (_appearedCells.Add(cell))
-                ((IListViewController)listView).SendCellAppearing(cell);
             var tap = cell.IsEnabled ? rowTapped : null;
             var selected = listView.SelectedItem != null && Equals(listView.SelectedItem, cell.BindingContext) ? " *" : "";
             switch (cell)

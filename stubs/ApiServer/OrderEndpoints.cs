@@ -1,7 +1,8 @@
 // Stand-in for the app's REST server: the order lists, cancelling, price approval, receivables and
 // printing of jobs 7 and 16 (ISedoOrderApi, ISaleOrderApi, ICustomerApi), the customer detail's
-// statistics and orders of a day (IVisitApi, ISedoOrderApi), and the order form's
-// promotion plans and product bind rules. Orders are the rows of the tables SedoOrder (pick-up
+// statistics and orders of a day (IVisitApi, ISedoOrderApi), the order form's promotion plans,
+// product bind rules, shop promotions (促销专区, full gifts) and product costs, a bill's flow steps,
+// a shop's month and the receiving codes' pictures. Orders are the rows of the tables SedoOrder (pick-up
 // bills) and SaleOrder (sale orders): the seeded ones and those the bulk uploads keep
 // (SyncEndpoints); an order's lines are its rows in SedoOrderDetail / SaleOrderDetail, else the
 // lines of its last upload ("uploadedOrders").
@@ -178,6 +179,181 @@ public static class OrderEndpoints
                 .Where(r => distributors.Contains(r.L("distributorId")) || branches.Contains(r.L("branchId")) || (distributors.Count == 0 && branches.Count == 0))
                 .Where(r => products.Count == 0 || (r["ruleDetails"] as JsonArray)?.OfType<JsonObject>().Any(d => products.Contains(d.L("productId"))) == true));
         });
+
+        // ISedoOrderApi.SubmitPriceApproval (价格审批 同意 / 拒绝): ApprovalSubmitCondition (SedoId,
+        // Content, ActionResult 1 agree / 2 refuse) -> true. A refusal needs its reason and ends the
+        // approval (未通过); the approval passes (已通过) once as many users agreed as the bill
+        // names approvers. Each decision is kept ("priceApprovals") for the bill's approval records.
+        app.MapPost("/mobile/api/sale/sedos/priceapproval", (Delegate)(async (HttpContext ctx) =>
+        {
+            var body = await Db.BodyAsync(ctx.Request);
+            if (Row(Sedo.Table, body.L("sedoId")) is not { } order) return Db.Error(400, "BillNotFound", $"单据 {body.L("sedoId")} 不存在");
+            if (order.L("priceApprovalStatus") != 1) return Db.Error(400, "NotApproving", $"{order.S("billNo")} 不在审批中");
+            var agree = body.L("actionResult") == 1;
+            if (!agree && string.IsNullOrWhiteSpace(body.S("content"))) return Db.Error(400, "ReasonRequired", "请填写原因");
+            var user = ctx.CurrentUser();
+            Db.List("priceApprovals").Add(Db.Obj(("sedoId", order.L("id")), ("userId", user.L("id")), ("userAccount", user.S("userName")),
+                ("userName", user.S("name")), ("content", body.S("content")), ("actionResult", agree ? 1 : 2), ("actionTime", Db.Now())));
+            order["priceApprovalCount"] = Approvals(order.L("id")).Where(a => a.L("actionResult") == 1).Select(a => a.L("userId")).Distinct().Count();
+            if (!agree) order["priceApprovalStatus"] = 3;
+            else if (order.L("priceApprovalCount") >= Math.Max(1, (order["priceApprovalUserIds"] as JsonArray)?.Count ?? 0)) order["priceApprovalStatus"] = 2;
+            order["modifyTime"] = Db.Now();
+            return Db.Json(true);
+        }));
+        // ISedoOrderApi.QueryApprovalRecords: ApprovalRecordQueryCondition -> the bill's request
+        // (its creator and reason) and the decisions on it, newest first
+        app.MapPost("/mobile/api/sale/sedos/priceapproval/list", async (HttpRequest req) =>
+        {
+            var order = Row(Sedo.Table, (await Db.BodyAsync(req)).L("sedoId"));
+            if (order == null || order.L("priceApprovalStatus") == 0) return Db.ListOf(Enumerable.Empty<JsonObject>());
+            var creator = Auth.Users().FirstOrDefault(u => u.L("id") == order.L("createUserId"));
+            return Db.ListOf(Approvals(order.L("id")).Select(a => Db.Obj(("userAccount", a.S("userAccount")), ("userName", a.S("userName")),
+                    ("content", a.S("content")), ("actionResult", a.L("actionResult")), ("actionType", 2), ("actionTime", a.S("actionTime")),
+                    ("actionResultDesc", a.L("actionResult") == 1 ? "同意" : "拒绝")))
+                .Prepend(Db.Obj(("userAccount", creator?.S("userName")), ("userName", order.S("createUserName")), ("content", order.S("priceApprovalContent")),
+                    ("actionResult", 0), ("actionType", 1), ("actionTime", order.S("createTime")), ("actionResultDesc", null)))
+                .OrderByDescending(a => a.S("actionTime")));
+        });
+
+        // ISedoOrderApi.GetShopInfoAsync (价格审批 → 门店信息): StoresInfoDto, the customer (name, code,
+        // type, its first photo) and the number, amount and weight (tons) of its valid pick-up bills
+        // of this month, each with its change against last month in percent (0 without bills last month)
+        app.MapGet("/mobile/api/sale/sedostatistic/cust/{custId:long}", (HttpRequest req, long custId) =>
+        {
+            var month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+            (decimal Num, decimal Amount, decimal Weight) Of(DateTime from)
+            {
+                var bills = Db.Table(Sedo.Table).Rows().Where(o => o.L("custId") == custId && Status(o) != 1
+                    && Date(o, "doBillDate") is { } d && d >= from && d < from.AddMonths(1)).ToList();
+                return (bills.Count, bills.Sum(o => Total(o, Lines(Sedo, o))), bills.Sum(o => Lines(Sedo, o).Sum(l =>
+                    Row("Product", l.L("prodId")) is { } p ? Num(l, "minUnitQty") / (Num(p, "minFactor") is > 0 and var f ? f : 1) * Num(p, "wgtFactor") : 0)));
+            }
+            var (now, last) = (Of(month), Of(month.AddMonths(-1)));
+            static double Rate(decimal now, decimal last) => last == 0 ? 0 : (double)Math.Round((now - last) / last * 100, 2);
+            var customer = Row("Customer", custId);
+            var photo = Db.Table("CustomerPhoto").Rows().FirstOrDefault(p => p.L("custId") == custId)?.S("photoUrl");
+            return Db.Json(Db.Obj(("custName", customer?.S("name")), ("custCode", customer?.S("code")), ("custTypeName", Row("CustomerType", customer?.L("custTypeId") ?? 0)?.S("name")),
+                ("custPhotoUrl", photo?.StartsWith("/files/") == true ? AppEndpoints.BaseUrl(req) + photo : photo), ("monSedoNum", (double)now.Num), ("monSedoAmount", (double)now.Amount), ("monSedoWeight", (double)Math.Round(now.Weight, 4)),
+                ("sedoNumDifferRate", Rate(now.Num, last.Num)), ("sedoAmountDifferRate", Rate(now.Amount, last.Amount)), ("sedoWeightDifferRate", Rate(now.Weight, last.Weight))));
+        });
+
+        // ISedoOrderApi.GetOmsFlowStatusAsync (bill detail → 流程状态; the app's route ends in a
+        // space): List<OmsRoutingResultDto>, the bill's steps as far as its status has come (10
+        // made, W10 checked, W20 picking, ... T50 signed for), each with the bill's lines
+        app.MapGet("/mobile/api/sale/sedos/omsnode/{id}", (string id) =>
+        {
+            if (Row(Sedo.Table, long.TryParse(id.Trim(), out var billId) ? billId : 0) is not { } order) return Db.ListOf(Enumerable.Empty<JsonObject>());
+            var reached = Status(order) switch { 3 or 5 or 6 => 2, 4 => 3, 7 => 5, 20 => 9, _ => 1 };
+            var lines = Lines(Sedo, order);
+            var nodes = new[] { "10", "W10", "W20", "W30", "W40", "T20", "T30", "T40", "T50" }.Take(reached).Select((code, index) => Db.Obj(
+                ("id", billId * 10 + index), ("billId", billId), ("billNo", order.S("billNo")), ("nodeStatus", code),
+                ("nodeOperator", order.S(index == 0 ? "createUserName" : "modifyUserName") ?? order.S("createUserName")),
+                ("nodeOperationTime", index == 0 ? order.S("createTime") ?? order.S("doBillDate") : order.S("modifyTime") ?? order.S("createTime")),
+                ("orderDetailList", Db.Arr(lines.Select(l => Db.Obj(("materialCode", l.S("prodCode")), ("materialName", l.S("prodName")), ("refPos", l.L("sNo").ToString()),
+                    ("planQty", (double)Num(l, "quantity")), ("shipQty", index >= 4 ? (double)Num(l, "quantity") : 0), ("signQty", index >= 8 ? (double)Num(l, "quantity") : 0),
+                    ("unit", l.L("unitId").ToString()), ("unitName", l.S("unitName")), ("qty", (double)Num(l, "quantity")))))))).ToList();
+            return Db.ListOf(new[] { Db.Obj(("curRefNo", order.S("billNo")), ("executeOrderNo", order.S("billNo")), ("nodes", Db.Arr(nodes))) });
+        });
+
+        // ISedoOrderApi.GetSedoPurchaseGiftActivitiesAsync (the order form's promotions, 促销专区):
+        // PurchaseGiftRequestDto (ProductIds narrow, PageNumber / PageSize) -> List<PurchaseGiftDto>,
+        // each product of the shop promotions under way with the promotions it is in: a full gift
+        // (with its units) or a special price (special or time-limited offer)
+        app.MapPost("/mobile/api/Shop/promotion/simple", async (HttpRequest req) =>
+        {
+            var body = await Db.BodyAsync(req);
+            var asked = Ids(body, "productIds");
+            var running = RunningPromotions();
+            var size = body.L("pageSize") is > 0 and var s ? (int)s : 10;
+            return Db.ListOf(running.SelectMany(PromotionProducts).Distinct().Where(id => asked.Count == 0 || asked.Contains(id)).Select(id =>
+            {
+                var of = running.Where(p => PromotionProducts(p).Contains(id)).ToList();
+                var gift = of.Any(p => p.S("type") == "gift");
+                var product = Row("Product", id);
+                var units = product == null ? new List<long>() : new List<long> { product.L("baseUnitId"), product.L("auxUnitId") }.Where(u => u > 0).Distinct().ToList();
+                return Db.Obj(("prodId", id), ("isGift", gift), ("isSpecial", of.Any(p => p.S("type") != "gift")), ("isFullReduction", false),
+                    ("giftUnitIds", Longs(gift ? units : new List<long>())), ("fullReductionUnitIds", new JsonArray()), ("pormotionIds", Longs(of.Select(p => p.L("id")))));
+            }).Skip(((int)Math.Max(1, body.L("pageNumber")) - 1) * size).Take(size));
+        });
+        // ISedoOrderApi.ComputeFullGiftForSedoAsync: the bill (SeDoCreateOrUpdateDto) -> FullGiftDto,
+        // the gifts of each full-gift promotion under way that the bill's normal lines of its
+        // products reach: a step promotion (ruleType 1) gives the highest rule reached once, a
+        // loop one (2) its rule once per threshold reached, up to its MaxLoopCount
+        app.MapPost("/mobile/api/shop/promotion/gift", async (HttpRequest req) =>
+        {
+            var lines = ((await Db.BodyAsync(req))["seDoDetls"] as JsonArray)?.OfType<JsonObject>().Where(l => l.L("itemTypeId") is 0 or 12).ToList() ?? new List<JsonObject>();
+            var gifts = new List<JsonObject>();
+            foreach (var promotion in RunningPromotions().Where(p => p.S("type") == "gift"))
+            {
+                var products = PromotionProducts(promotion).ToHashSet();
+                var amount = lines.Where(l => products.Contains(l.L("prodId"))).Sum(l => Num(l, "amount") is > 0 and var a ? a : Num(l, "price") * Num(l, "quantity"));
+                var rules = (promotion["rules"] as JsonArray)?.OfType<JsonObject>().Where(r => Num(r, "threshold") > 0 && amount >= Num(r, "threshold")).OrderBy(r => Num(r, "threshold")).ToList();
+                if (rules is not { Count: > 0 }) continue;
+                var rule = promotion.L("ruleType") == 2 ? rules[0] : rules[^1];
+                var times = promotion.L("ruleType") == 2 ? Math.Floor(amount / Num(rule, "threshold")) : 1;
+                if (rule.L("maxLoopCount") > 0) times = Math.Min(times, rule.L("maxLoopCount"));
+                foreach (var g in (rule["gifts"] as JsonArray)?.OfType<JsonObject>() ?? Enumerable.Empty<JsonObject>())
+                {
+                    var product = Row("Product", g.L("productId"));
+                    gifts.Add(Db.Obj(("shopProductId", g.L("productId")), ("productId", g.L("productId")), ("productName", product?.S("name")), ("productCode", product?.S("code")),
+                        ("shopProductUnitId", product?.L("baseUnitId") ?? 0), ("unitId", product?.L("baseUnitId") ?? 0), ("unitName", product?.S("baseUnit")),
+                        ("quantity", (double)(Num(g, "count") * times)), ("isWholeGift", false), ("promitionId", promotion.L("id")), ("promitionName", promotion.S("name")),
+                        ("promitionStartTime", promotion.S("startTime")), ("promitionEndTime", promotion.S("endTime")), ("ruleId", rule.L("id")), ("isDefault", true), ("enableChange", false),
+                        ("promitionDescs", new JsonArray((JsonNode)$"满{Text(Num(rule, "threshold"))}元赠{product?.S("name")}×{Text(Num(g, "count"))}{product?.S("baseUnit")}"))));
+                }
+            }
+            return Db.Json(Db.Obj(("gifts", Db.Arr(gifts)), ("fullReductions", new JsonArray())));
+        });
+
+        // ISedoOrderApi.QueryProductCostAsync (the confirm page's check of prices against costs):
+        // QueryProductCostDto -> List<ProductCostDto>, the distributor's cost (seed "ProductCost",
+        // per unit) of each product asked for that has one
+        app.MapPost("/mobile/api/sale/other/product/cost", async (HttpRequest req) =>
+        {
+            var body = await Db.BodyAsync(req);
+            var products = Ids(body, "prodIds");
+            return Db.ListOf(Db.Table("ProductCost").Rows().Where(c => c.L("distributorId") == body.L("distributorId") && products.Contains(c.L("prodId")))
+                .Select(c => Db.Obj(("prodId", c.L("prodId")), ("unitId", c.L("unitId")), ("prodCost", (double)Num(c, "cost")))));
+        });
+
+        // 收款码: the seeded codes' pictures ("/files/receivingcode/<name>", made absolute on this
+        // server once it listens) are QR codes of the code's data, made here
+        app.Lifetime.ApplicationStarted.Register(() =>
+        {
+            foreach (var code in Db.Table("DistributorReceivingCode").Rows().Where(c => c.S("fullCollectionCodePath")?.StartsWith("/files/") == true))
+                code["fullCollectionCodePath"] = app.Urls.First().TrimEnd('/') + code.S("fullCollectionCodePath");
+        });
+        app.MapGet("/files/receivingcode/{name}", (string name) =>
+            Db.Table("DistributorReceivingCode").Rows().FirstOrDefault(c => c.S("collectionCodePath") == "receivingcode/" + name) is { } code
+                ? Results.Bytes(QrPng($"{code.S("code")} {code.S("name")} {code.S("branch")}"), "image/png")
+                : Results.NotFound());
+    }
+
+    // ---- price approval, promotions, receiving codes ------------------------------------------
+
+    static IEnumerable<JsonObject> Approvals(long sedoId) => Db.List("priceApprovals").Rows().Where(a => a.L("sedoId") == sedoId);
+
+    static JsonArray Longs(IEnumerable<long> values) => new(values.Select(v => (JsonNode)JsonValue.Create(v)).ToArray());
+
+    /// <summary>The shop promotions (seed "ShopPromotion") under way now; a time-limited offer's
+    /// start and end are times of today.</summary>
+    static List<JsonObject> RunningPromotions() =>
+        Db.Table("ShopPromotion").Rows().Where(p => Date(p, "startTime") <= DateTime.Now && DateTime.Now <= Date(p, "endTime")).ToList();
+
+    static IEnumerable<long> PromotionProducts(JsonObject promotion) =>
+        (promotion["products"] as JsonArray)?.OfType<JsonObject>().Select(p => p.L("productId")) ?? Enumerable.Empty<long>();
+
+    /// <summary>A PNG of the text's QR code.</summary>
+    static byte[] QrPng(string text)
+    {
+        var matrix = new ZXing.QrCode.QRCodeWriter().encode(text, ZXing.BarcodeFormat.QR_CODE, 240, 240,
+            new Dictionary<ZXing.EncodeHintType, object> { [ZXing.EncodeHintType.CHARACTER_SET] = "UTF-8" });
+        using var bitmap = new SkiaSharp.SKBitmap(matrix.Width, matrix.Height);
+        for (var y = 0; y < matrix.Height; y++)
+        for (var x = 0; x < matrix.Width; x++)
+            bitmap.SetPixel(x, y, matrix[x, y] ? SkiaSharp.SKColors.Black : SkiaSharp.SKColors.White);
+        using var data = bitmap.Encode(SkiaSharp.SKEncodedImageFormat.Png, 100);
+        return data.ToArray();
     }
 
     const long ConsumerGoods = 100000041, Food = 100000042;

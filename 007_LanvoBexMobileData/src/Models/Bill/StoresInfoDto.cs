@@ -5,6 +5,10 @@ namespace LanvoBex.Mobile.Data.Models.Bill
     /// </summary>
     public class StoresInfoDto
     {
+        public string CustName { get; set; }
+        public string CustCode { get; set; }
+        public string CustTypeName { get; set; }
+        public string CustPhotoUrl { get; set; }
         public double MonSedoNum { get; set; }
         public decimal MonSedoAmount { get; set; }
         public decimal MonSedoWeight { get; set; }
