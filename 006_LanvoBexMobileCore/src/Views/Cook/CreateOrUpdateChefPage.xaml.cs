@@ -113,7 +113,7 @@ namespace LanvoBex.Mobile.Core.Views.Cook
 
         public ICommand PickGradeCommand => new Command(async () =>
         {
-            await NavigationHelper.PushPopupAsync(new BaseSingleSelectPage(new SelectLovTypeViewModel(viewModel.GradeTypes, viewModel.PositionCode)
+            await NavigationHelper.PushPopupAsync(new BaseSingleSelectPage(new SelectLovTypeViewModel(viewModel.GradeTypes, viewModel.GradeCode)
             {
                 SelectTitle = "选择等级",
                 SelectCallback = result =>
