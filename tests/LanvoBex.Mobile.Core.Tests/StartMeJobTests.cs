@@ -12,6 +12,7 @@ using LanvoBex.Mobile.Core;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Core.ViewModels.Common;
+using LanvoBex.Mobile.Core.ViewModels.Security;
 using LanvoBex.Mobile.Core.ViewModels.User;
 using LanvoBex.Mobile.Core.Views.RedPack;
 using LanvoBex.Mobile.Data.Models.Account;
@@ -172,6 +173,12 @@ namespace CoreTests
                     case nameof(IAccountService.RegisterAsync):
                         Registered.Add((RegisterRequest)args[0]);
                         return Task.FromResult(new IdentityUserDto { Id = 1901 });
+                    case nameof(IAccountService.GetTokenAsync):
+                        return Task.FromResult(new TokenResultDto { AccessToken = "header.payload.signature", ExpiresIn = 7200 });
+                    case nameof(IAccountService.GetProfileAsync):
+                        return Task.FromResult(new ProfileDto { Id = 10001, UserName = "sales01" });
+                    case nameof(IAccountService.GetMenusAsync):
+                        return Task.FromResult(new List<LanvoBex.Mobile.Data.Models.Menu.MenuViewDto>());
                     case nameof(IBaseDataService.FindDistributorEmployeesAsync):
                         return Task.FromResult(new List<EmployeeDto>());
                     case nameof(IDataUploadService.UploadSignAsync):
@@ -184,6 +191,30 @@ namespace CoreTests
                 if (type == typeof(Task<int>)) return Task.FromResult(0);
                 return type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
             }
+        }
+    }
+
+    /// <summary>Job 1 over the local store (in the app data folder), so it runs beside the other store tests.</summary>
+    [Collection(VisitFlowCollection.Name)]
+    public class SignInAgainJobTests
+    {
+        static SignInAgainJobTests() => Phone.Prepare();
+
+        /// <summary>
+        /// Job 1, signing in again as the same user (after 退出登录, 修改密码 or a lost token): the
+        /// user's store, already open, stays open for what the app reads after the sign-in.
+        /// </summary>
+        [Fact]
+        public async Task Signing_in_again_as_the_same_user_keeps_the_store_open()
+        {
+            Environment.SetEnvironmentVariable("LANVOBEX_APPDATA", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "sign-in-" + Guid.NewGuid().ToString("N")));
+            DependencyService.RegisterSingleton(DispatchProxy.Create<IAccountService, StartMeJobTests.Recorder>());
+            var request = new LoginRequest { Username = "sales01", Password = "Sales@123" };
+            await new LoginModel().LoginAsync(request, true);
+            var store = LanvoBex.Mobile.Stores.StoreRoom.Default.DbContext;
+            await new LoginModel().LoginAsync(request, true);
+            Assert.Same(store, LanvoBex.Mobile.Stores.StoreRoom.Default.DbContext);
+            Assert.Equal(0, await store.Table<LanvoBex.Mobile.Stores.Entity.CustomerEntity>().CountAsync());
         }
     }
 }

@@ -65,8 +65,11 @@ namespace LanvoBex.Mobile.Core.ViewModels.Security
 
             PreferenceService.SaveToken(token);
             PreferenceService.SaveProfile(await _accountService.GetProfileAsync());
-            // The store opened before the sign-in is that of no user: open the signed-in user's own.
-            StoreRoom.Init(new Configraution().DBPath(App.GetDatabasePath(PreferenceService.UserId)));
+            // The store opened before the sign-in is that of no user: open the signed-in user's own. The store
+            // already open at that path is kept: Init would close its pooled connection under the new store.
+            var dbPath = App.GetDatabasePath(PreferenceService.UserId);
+            if (StoreRoom.Default.DbContext.DatabasePath != dbPath)
+                StoreRoom.Init(new Configraution().DBPath(dbPath));
             PermissionServices.SavePermission(await _accountService.GetMenusAsync());
 
             // 获取功能权限菜单
