@@ -51,6 +51,8 @@ namespace LanvoBex.Mobile.Core.Services
                 s3Config.ForcePathStyle = true;
             }
 
+            // The SDK's lists come empty rather than null (as callers read an empty listing).
+            AWSConfigs.InitializeCollections = true;
             // One client is created per service instance and reused by every call.
             _client = new AmazonS3Client(_settings.AccessKey, _settings.SecretKey, s3Config);
         }
