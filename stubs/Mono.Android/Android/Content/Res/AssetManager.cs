@@ -1,6 +1,6 @@
 // Stand-in for Android.Content.Res.AssetManager and AssetFileDescriptor: the files the app carries in its package
-// (on this device: the "assets" folder of the app's storage, see Context.StorageRoot). The package's pictures are not
-// among the sources: a picture the folder doesn't hold (e.g. a map marker's ICON_MARKER_*.png) opens as a blank,
+// (on this device: the "Assets" folder beside the program, where the app's project puts them). Most of the package's
+// pictures are not among the sources: a picture the folder doesn't hold (e.g. a map marker's ICON_MARKER_*.png) opens as a blank,
 // transparent picture, as the resource drawables draw nothing.
 using System;
 using System.IO;
@@ -14,7 +14,7 @@ namespace Android.Content.Res
         {
         }
 
-        internal static string Root => Path.Combine(Context.StorageRoot, "assets");
+        internal static string Root => Path.Combine(AppContext.BaseDirectory, "Assets");
 
         private static readonly string[] PictureTypes = { ".png", ".jpg", ".jpeg", ".webp", ".gif", ".bmp" };
 
