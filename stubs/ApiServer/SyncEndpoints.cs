@@ -18,6 +18,14 @@ public static class SyncEndpoints
     /// their custId / customerId.</summary>
     static readonly string[] CustomerTables = { "Customer", "CustomerFbDetail", "CustomerCpDetail" };
 
+    /// <summary>The bill tables and the table of their bills: a bill goes to the users of its company
+    /// (as in the order lists), its lines and logs (by billId) with it.</summary>
+    static readonly Dictionary<string, string> BillTables = new(StringComparer.OrdinalIgnoreCase)
+    {
+        ["SedoOrder"] = "SedoOrder", ["SedoOrderDetail"] = "SedoOrder", ["SedoOrderStatusLog"] = "SedoOrder",
+        ["SaleOrder"] = "SaleOrder", ["SaleOrderDetail"] = "SaleOrder", ["SaleOrderStatusLog"] = "SaleOrder"
+    };
+
     public static void Map(WebApplication app)
     {
         // IDataTransferApi.GetAsync(module, condition) and GetAsync("v2", module, condition)
@@ -116,8 +124,9 @@ public static class SyncEndpoints
     /// DataTransferQueryDto -> the URL of a zip of the module's tables (seed "modules") as plain
     /// text, with headers PullTime (now) and IsWhole (no LastPullTime); a full pull holds every
     /// table of the module, an empty one as []. CustomerIds,
-    /// RegionFullPath or OrgId narrow the customers and the rows that belong to them;
-    /// LastPullTime keeps the rows modified since. An incremental pull with nothing new answers "".
+    /// RegionFullPath or OrgId narrow the customers and the rows that belong to them; bills are
+    /// those of the user's company; LastPullTime keeps the rows modified since. An incremental
+    /// pull with nothing new answers "".
     /// </summary>
     static async Task<IResult> TransferAsync(HttpContext ctx, string module)
     {
@@ -138,6 +147,12 @@ public static class SyncEndpoints
                     rows = CustomerTables.Contains(name, StringComparer.OrdinalIgnoreCase)
                         ? rows.Where(r => customers.Contains(r.S("id")))
                         : rows.Where(r => (r.S("custId") ?? r.S("customerId")) is not { } c || customers.Contains(c));
+                if (BillTables.TryGetValue(name, out var bills))
+                {
+                    var company = ctx.CurrentUser().L("companyId");
+                    var kept = Db.Table(bills).Rows().Where(o => o.L("companyId") == 0 || o.L("companyId") == company).Select(o => o.L("id")).ToHashSet();
+                    rows = rows.Where(r => kept.Contains(name.Equals(bills, StringComparison.OrdinalIgnoreCase) ? r.L("id") : r.L("billId")));
+                }
                 if (since != null)
                     rows = rows.Where(r => DateTime.TryParse(r.S("modifyTime"), out var m) && m >= since);
                 var list = rows.ToList();

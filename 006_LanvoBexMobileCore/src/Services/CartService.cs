@@ -96,7 +96,8 @@ namespace LanvoBex.Mobile.Core.Services
         {
             lock (_locker)
             {
-                return _items.Where(item => item.ItemType == itemType && item.BindType == bindType).ToList();
+                // All (全选) takes the lines of every bind type.
+                return _items.Where(item => item.ItemType == itemType && (bindType == SedoProductBindType.All || item.BindType == bindType)).ToList();
             }
         }
 

@@ -121,6 +121,8 @@ namespace LanvoBex.Mobile.Stores.AppService
                             {
                                 //为啥这么做？因为远程ID和本地ID有可能本地的正好被服务器的占了
                                 entity.Id = remoteId;
+                                // The local id stays with the row, so the bill is found by it later.
+                                entity.LocalId = orderId;
                                 entity.BillNo = updateResult.DataNo;
                                 // Only orders whose source system is InterLogistics take the
                                 // status returned by the server. The source is compared with the

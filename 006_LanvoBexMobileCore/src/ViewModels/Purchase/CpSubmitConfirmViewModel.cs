@@ -474,7 +474,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
                         new SubmitSucceedPage(result, _isLocal, IsUpdate),
                         true, false);
 
-                    NavigationHelper.RemovePageToRoot(int.MaxValue);
+                    NavigationHelper.RemovePageToRoot(int.MaxValue, 1);
                 }
 
                 // The reward popup appears only for a positive reward amount.

@@ -3,11 +3,14 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using LanvoBex.Mobile.Core.DataSync.Costant;
+using LanvoBex.Mobile.Core.DataSync.Up;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Views;
 using LanvoBex.Mobile.Core.Views.Bills.Sedo;
 using LanvoBex.Mobile.Data.Enums;
+using LanvoBex.Mobile.DataSync.Lite;
 using LanvoBex.Mobile.Service.Implements.Local;
 using LanvoBex.Mobile.Service.Implements.Remote;
 using LanvoBex.Mobile.Service.Interfaces;
@@ -166,6 +169,23 @@ namespace LanvoBex.Mobile.Core.ViewModels.Sales
                 Ids = new List<long>() { id }
             });
         });
+
+        /// <summary>
+        /// A bill saved on the device has no number until its upload has kept the server's answer;
+        /// the number is read then, by the id the bill has since.
+        /// </summary>
+        internal void ReadNumberAfterUpload() => SyncLite.Instance.AddEvent<UploadStep>(OnUploadStep);
+
+        private void OnUploadStep(UploadStep step)
+        {
+            if (step.UploadModule != UploadModule.Sedo || step.UploadAction == UploadAction.Start) return;
+            // The upload reports under the event lock; the bill is read from the UI thread.
+            Device.BeginInvokeOnMainThread(async () =>
+            {
+                SyncLite.Instance.RemoveEvent<UploadStep>(OnUploadStep);
+                OrderNumber = (await OrderService.GetSedoDetailAsync(Id))?.OrderNum;
+            });
+        }
 
         private async Task QueryReceivedBarCodeAsync(long branchId)
         {

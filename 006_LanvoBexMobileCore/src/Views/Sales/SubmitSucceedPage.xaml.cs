@@ -35,6 +35,10 @@ namespace LanvoBex.Mobile.Core.Views.Sales
             viewModel.DeliveryCost = result.DeliveryCost;
             viewModel.CostDiscountAmount = result.CostDiscountAmount;
             viewModel.IsLocal = isLocal;
+            if (isLocal && string.IsNullOrEmpty(result.BillNo))
+            {
+                viewModel.ReadNumberAfterUpload();
+            }
         }
     }
 }
