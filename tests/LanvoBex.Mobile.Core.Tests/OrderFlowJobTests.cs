@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -10,29 +12,119 @@ using LanvoBex.Mobile.Core;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Services;
+using LanvoBex.Mobile.Core.ViewModels.Bills.Common;
 using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Core.ViewModels.Home;
+using LanvoBex.Mobile.Core.Views.Common;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Extension;
 using LanvoBex.Mobile.Data.Models.BaseData;
+using LanvoBex.Mobile.Data.Models.Product;
 using LanvoBex.Mobile.Data.Models.Sedo;
 using LanvoBex.Mobile.Data.Request.Bills;
 using LanvoBex.Mobile.Data.Request.Customer.Cp;
+using LanvoBex.Mobile.Data.Request.Product;
 using LanvoBex.Mobile.Service.Implements.Remote;
 using LanvoBex.Mobile.Service.Interfaces;
+using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
 using Xunit;
 
 namespace CoreTests
 {
     /// <summary>
-    /// Job 7, orders: a bill draft finds its bill sub-type by its code, and the home page's jump to
-    /// the pick-up bills shows the orders tab with the dates.
+    /// Job 7, orders: a bill draft finds its bill sub-type by its code, the 已选 popup and 修改产品
+    /// show and edit the cart's lines, a purchase order ends on its success page, and the home
+    /// page's jump to the pick-up bills shows the orders tab with the dates.
     /// </summary>
     [Collection("XamarinForms")]
     public class OrderFlowJobTests
     {
-        static OrderFlowJobTests() => Phone.Prepare();
+        static OrderFlowJobTests()
+        {
+            Phone.Prepare();
+            // The popups look their converters up in the app's resources, as App's
+            // InitializeComponent builds them.
+            if (Application.Current is not App)
+            {
+                var app = (App)RuntimeHelpers.GetUninitializedObject(typeof(App));
+                typeof(Application).GetConstructor(Type.EmptyTypes).Invoke(app, null);
+                typeof(App).GetMethod("InitializeComponent", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(app, null);
+                Application.Current = app;
+            }
+        }
+
+        /// <summary>The server knows none of the products (the lines keep the cart's names).</summary>
+        private class NoProducts : ProductService
+        {
+            public override Task<Tuple<long, List<ProductDto>>> GetProductsAsync(ProductQueryCondition condition, int index, int pageSize = 20, CancellationToken cancellationToken = default) =>
+                Task.FromResult(Tuple.Create(0L, new List<ProductDto>()));
+
+            public override Task<List<ProductDto>> GetProductsAsync(List<long> productIds, bool includeUnits = false, CancellationToken cancellationToken = default) =>
+                Task.FromResult(new List<ProductDto>());
+        }
+
+        private static CartItem Line(long productId, string name, SedoProductBindType bindType = SedoProductBindType.NoBind)
+        {
+            var line = new CartItem { ProductId = productId, ProductName = name, ItemType = OrderItemType.Bill, WarehouseId = 7 };
+            line.BindRule = new LanvoBex.Mobile.Core.Models.Sedo.BindRuleInfo { BindType = bindType };
+            line[1] = new CartItemUnit { UnitId = 1, UnitName = "袋", UnitType = UnitTypeEnum.MinUnit, MinFactor = 1, Quantity = 2, Price = 68 };
+            line.Batches.Add(line.DefaultBatch);
+            return line;
+        }
+
+        private static IEnumerable<Element> Descendants(Element element) =>
+            ((IElementController)element).LogicalChildren.SelectMany(child => new[] { child }.Concat(Descendants(child)));
+
+        /// <summary>The 已选 popup lists the cart's lines of its item type, of every bind type.</summary>
+        [Fact]
+        public async Task The_selected_popup_lists_the_lines_of_its_item_type()
+        {
+            DependencyService.RegisterSingleton<IProductService>(new NoProducts());
+            CartService.Current.Reset();
+            try
+            {
+                CartService.Current.AddOrUpdateItem(Line(1, "长粒香米10kg"));
+                CartService.Current.AddOrUpdateItem(Line(2, "花生油5L", SedoProductBindType.Bind));
+                var gift = Line(3, "食盐400g");
+                gift.ItemType = OrderItemType.Gift;
+                CartService.Current.AddOrUpdateItem(gift);
+
+                var popup = new SelectedProductsList(OrderItemType.Bill, false);
+                await ((SelectedProductViewModel)popup.BindingContext).Initialize();
+
+                var names = Descendants(popup).OfType<Label>().Select(label => label.Text).ToList();
+                Assert.Contains("长粒香米10kg", names);
+                Assert.Contains("花生油5L", names);
+                Assert.DoesNotContain("食盐400g", names);
+            }
+            finally
+            {
+                CartService.Current.Reset();
+            }
+        }
+
+        /// <summary>修改产品 on the confirm page edits the line's units: the quantity typed there is the cart line's after 确定.</summary>
+        [Fact]
+        public async Task Modifying_a_line_changes_its_quantity_in_the_cart()
+        {
+            DependencyService.RegisterSingleton<IProductService>(new NoProducts());
+            CartService.Current.Reset();
+            try
+            {
+                CartService.Current.AddOrUpdateItem(Line(1, "长粒香米10kg"));
+                var page = new LanvoBex.Mobile.Core.Views.Sales.ProductModifyPage(3, 1, 4, 5, 6, OrderTypeEnum.Sedo, OrderItemType.Bill, BusinessLineEnum.Cp, isNeedCheckStock: false);
+
+                Descendants(page).OfType<Entry>().Single(entry => entry.Placeholder == "数量").Text = "5";
+                await ((AsyncCommand)((ProductModifyBaseViewModel)page.BindingContext).SubmitCommand).ExecuteAsync();
+
+                Assert.Equal(5m, CartService.Current.Find(1, OrderItemType.Bill, SedoProductBindType.NoBind).Units.Single().Quantity);
+            }
+            finally
+            {
+                CartService.Current.Reset();
+            }
+        }
 
         /// <summary>The server's bill sub-types: 101 and 102 of the sale bills (BillType 5).</summary>
         private class BillTypes : BaseDataService
@@ -98,6 +190,42 @@ namespace CoreTests
             Assert.Equal("请填写联系方式", message);
         }
 
+        /// <summary>The server saves the purchase order under its id and number.</summary>
+        private class SavedOrders : SaleOrderService
+        {
+            public override Task<LanvoBex.Mobile.Data.Models.SaleOrder.SaleOrderQueryRetDto> CreateAsync(LanvoBex.Mobile.Data.Models.SaleOrder.SaleOrderCreateOrUpdateDto dto, bool forceRemote) =>
+                Task.FromResult(new LanvoBex.Mobile.Data.Models.SaleOrder.SaleOrderQueryRetDto { Id = 9, BillNo = "SO2025060500011", TotalAmount = 136 });
+        }
+
+        /// <summary>A purchase order submitted from its confirm page ends on its success page, the pages between it and the root gone.</summary>
+        [Fact]
+        public async Task A_submitted_purchase_order_shows_its_success_page()
+        {
+            DependencyService.RegisterSingleton<IProductService>(new NoProducts());
+            DependencyService.RegisterSingleton<IBaseDataService>(new BillTypes());
+            CartService.Current.Reset();
+            try
+            {
+                CartService.Current.AddOrUpdateItem(Line(1, "长粒香米10kg"));
+                var confirm = new LanvoBex.Mobile.Core.ViewModels.Purchase.CpSubmitConfirmViewModel(false) { BillConfig = new BillConfig() };
+                typeof(LanvoBex.Mobile.Core.ViewModels.Purchase.SubmitConfirmViewModel).GetField("_orderService", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(confirm, new SavedOrders());
+                (confirm.Overview.SaleType, confirm.Overview.Contact, confirm.Overview.PhoneNumber) = ("1", "郑店长", "13900001402");
+                var navigation = new NavigationPage(new ContentPage());
+                ((App)Application.Current).NaviPage = navigation;
+                await navigation.PushAsync(new ContentPage());
+
+                await (Task)confirm.GetType().GetMethod("SubmitAsync", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(confirm, null);
+
+                Assert.Equal(2, navigation.Navigation.NavigationStack.Count);
+                Assert.IsType<LanvoBex.Mobile.Core.Views.Purchase.SubmitSucceedPage>(navigation.CurrentPage);
+            }
+            finally
+            {
+                ((App)Application.Current).NaviPage = null;
+                CartService.Current.Reset();
+            }
+        }
+
         [Fact]
         public void Jump_to_the_pick_up_bills_shows_the_orders_tab_with_the_dates()
         {
@@ -121,6 +249,38 @@ namespace CoreTests
             Assert.Equal(2, tab);
             Assert.Equal(new DateTime(2025, 6, 5), dates.StartDate);
             Assert.Equal(new DateTime(2025, 6, 6), dates.EndDate);
+        }
+    }
+
+    /// <summary>
+    /// Job 7: a bill saved on the device shows its number on the success page once its upload has
+    /// kept the server's answer (the bill then has the server's id and keeps the device's).
+    /// </summary>
+    [Collection(VisitFlowCollection.Name)]
+    public class SubmittedBillJobTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "submitted-bill-tests-" + Guid.NewGuid().ToString("N"));
+
+        static SubmittedBillJobTests() => Phone.Prepare();
+
+        public SubmittedBillJobTests() => Phone.OpenStore(_folder);
+
+        public void Dispose() => LanvoBex.Mobile.Stores.StoreRoom.Default.DbContext.CloseAsync().Wait();
+
+        [Fact]
+        public async Task The_success_page_shows_the_number_the_upload_brings()
+        {
+            var success = new LanvoBex.Mobile.Core.ViewModels.Sales.SubmitSucceedViewModel { Id = 7, IsLocal = true };
+            success.ReadNumberAfterUpload();
+            await LanvoBex.Mobile.Stores.StoreRoom.Default.DbContext.InsertAsync(new LanvoBex.Mobile.Stores.Entity.SedoOrderEntity
+            {
+                Id = 9001, LocalId = 7, BillNo = "DO2025060500001", IsValid = true
+            });
+
+            LanvoBex.Mobile.DataSync.Lite.SyncLite.Instance.SendEvent(LanvoBex.Mobile.Core.DataSync.Up.UploadStep.Completed(LanvoBex.Mobile.Core.DataSync.Up.UploadModule.Sedo));
+            for (var wait = 0; wait < 50 && success.OrderNumber == null; wait++) await Task.Delay(100);
+
+            Assert.Equal("DO2025060500001", success.OrderNumber);
         }
     }
 

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Customer;
+using LanvoBex.Mobile.Data.Models.SaleOrder;
 using LanvoBex.Mobile.Data.Models.Visit;
 using LanvoBex.Mobile.Data.Request.Customer;
 using LanvoBex.Mobile.Data.Request.Customer.Cp;
@@ -105,6 +106,27 @@ namespace LanvoBex.Mobile.Stores.Tests
             await visits.SignOutAsync(new SignOutDto { MobileVisitSignInId = first.Id, CustId = 7, EmpId = 9, SignOutTime = DateTime.Now.AddMinutes(5) });
             var customer = await StoreRoom.Default.GetService<CustomerService>().GetEntityAsync(7L);
             Assert.False(customer.HasVisit);
+        }
+
+        /// <summary>
+        /// A bill made on the device moves to the server's id and number once uploaded; its detail
+        /// still opens by the id the device gave it (as the success page's 查看单据 asks).
+        /// </summary>
+        [Fact]
+        public async Task An_uploaded_bill_opens_by_its_device_id_with_the_servers_number()
+        {
+            var db = StoreRoom.Default.DbContext;
+            await db.InsertAsync(new SedoOrderEntity { Id = 7, CustId = 3, CustName = "西街超市", State = EntityState.Added, IsValid = true });
+            await db.InsertAsync(new SedoOrderDetailEntity { Id = 71, BillId = 7, ProdId = 5, ProdName = "花生油", Quantity = 2, IsValid = true });
+
+            await StoreRoom.Default.GetService<DataUploadAppService>().UploadSedoOrderSucceedAsync(new List<UploadResultDto>
+            {
+                new UploadResultDto { SfaId = 7, Id = 9001, DataNo = "DO2025060500001", IsSuccess = true }
+            });
+
+            var detail = await StoreRoom.Default.GetService<SedoOrderAppService>().GetSedoDetailAsync(7);
+            Assert.Equal("DO2025060500001", detail.OrderNum);
+            Assert.Equal("花生油", Assert.Single(detail.Products).Name);
         }
 
         private class TestScaffold : IAppScaffold

@@ -174,7 +174,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Sales
         /// A bill saved on the device has no number until its upload has kept the server's answer;
         /// the number is read then, by the id the bill has since.
         /// </summary>
-        internal void ReadNumberAfterUpload() => SyncLite.Instance.AddEvent<UploadStep>(OnUploadStep);
+        public void ReadNumberAfterUpload() => SyncLite.Instance.AddEvent<UploadStep>(OnUploadStep);
 
         private void OnUploadStep(UploadStep step)
         {
