@@ -104,11 +104,17 @@ namespace CoreTests
             }
         }
 
-        /// <summary>修改产品 on the confirm page edits the line's units: the quantity typed there is the cart line's after 确定.</summary>
+        /// <summary>
+        /// 修改产品 on a delivery bill's confirm page edits the line's units: the quantity typed there
+        /// is the cart line's after 确定, and the bill's draft (not a purchase order's) keeps it.
+        /// </summary>
         [Fact]
         public async Task Modifying_a_line_changes_its_quantity_in_the_cart()
         {
             DependencyService.RegisterSingleton<IProductService>(new NoProducts());
+            var drafts = new Drafts();
+            DependencyService.RegisterSingleton<ISedoOrderService>(drafts);
+            typeof(BillDraftService).GetMethod("ResetService", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(BillDraftService.Current, null);
             CartService.Current.Reset();
             try
             {
@@ -119,6 +125,8 @@ namespace CoreTests
                 await ((AsyncCommand)((ProductModifyBaseViewModel)page.BindingContext).SubmitCommand).ExecuteAsync();
 
                 Assert.Equal(5m, CartService.Current.Find(1, OrderItemType.Bill, SedoProductBindType.NoBind).Units.Single().Quantity);
+                for (var wait = 0; wait < 50 && drafts.Saved == null; wait++) await Task.Delay(100);
+                Assert.Equal(5m, Assert.Single(drafts.Saved.SeDoDetls).Quantity);
             }
             finally
             {

@@ -221,8 +221,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.Common
             }
 
             // Sale orders and other order types use separate draft stores, and the call is not
-            // awaited.
-            if (_orderType == OrderTypeEnum.SaleOrder)
+            // awaited. A delivery bill's line (purchase order pick open) keeps the delivery draft,
+            // whichever name its bill type has.
+            if (_orderType == OrderTypeEnum.SaleOrder && !IsOpenPurchaseOrder)
             {
                 BillDraftService.Current.UpdateSaleOrderDraftAsync(
                         new List<CartItem>() { CartItem! },
