@@ -514,6 +514,11 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.Common
         protected virtual ProductCategoryDto[] GetPresetCategory() => Preset;
 
         /// <summary>
+        /// The list picks a sale order's lines (its draft is the sale order's).
+        /// </summary>
+        protected virtual bool IsSaleOrderList => OrderType == OrderTypeEnum.SaleOrder;
+
+        /// <summary>
         /// Keeps the draft of a new pick-up bill or sale order in step with the cart after each
         /// change; pick-only lists, bills being edited and other bill kinds keep no draft.
         /// </summary>
@@ -524,7 +529,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.Common
                 return;
             }
 
-            if (OrderType == OrderTypeEnum.SaleOrder)
+            if (IsSaleOrderList)
             {
                 _ = DraftService.UpdateSaleOrderDraftAsync(Cart.Items, CustomerId, DistributorId, BillConfig.BusinessLine, true);
             }
