@@ -115,12 +115,12 @@ namespace LanvoBex.Mobile.Core.ViewModels.Sales
             }
         }
 
-        /// <summary>
-        /// Stock is checked only for takeaway and shared-table orders.
-        /// </summary>
         /// <summary>A delivery bill's list, whichever value its bill type's name has.</summary>
         protected override bool IsSaleOrderList => false;
 
+        /// <summary>
+        /// Stock is checked only for takeaway and shared-table orders.
+        /// </summary>
         public override bool IsRequiredValidStock => OrderType.IsIncludeIn(OrderTypeEnum.外卖, OrderTypeEnum.拼桌点餐);
     }
 }
