@@ -115,6 +115,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Sales
             }
         }
 
+        /// <summary>A delivery bill's list, whichever value its bill type's name has.</summary>
+        protected override bool IsSaleOrderList => false;
+
         /// <summary>
         /// Stock is checked only for takeaway and shared-table orders.
         /// </summary>
