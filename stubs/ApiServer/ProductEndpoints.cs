@@ -44,8 +44,15 @@ public static class ProductEndpoints
                 .Select(g => Db.Obj(("doBillDate", g.Key.ToString("yyyy-MM-ddT00:00:00")), ("totalWeight", (double)g.Sum(t => Dec(t, "totalWeight"))), ("count", g.Count())))));
         app.MapPost("/mobile/api/inventory/movestock/search/list", async (HttpRequest req) =>
             Db.Paged(Db.Page(Transfers(await Db.BodyAsync(req)).OrderByDescending(t => t.S("createTime")).ToList(), req)));
+        // IInventoryApi.GetStockTransferAsync: the transfer, each line with the units of its product
         app.MapGet("/mobile/api/inventory/movestock/{id:long}", (long id) =>
-            Db.Table("StockTransfer").Rows().FirstOrDefault(t => t.L("id") == id) is { } bill ? Db.Json(bill) : Db.Error(404, "NotFound", "移库单不存在"));
+        {
+            if (Row("StockTransfer", id) is not { } bill) return Db.Error(404, "NotFound", "移库单不存在");
+            var answer = bill.Clone();
+            foreach (var line in (answer["icStockDetls"] as JsonArray ?? new JsonArray()).OfType<JsonObject>())
+                line["units"] = Units(Row("Product", line.L("prodId")));
+            return Db.Json(answer);
+        });
         app.MapPost("/mobile/api/inventory/movestock/create", (Delegate)(async (HttpContext ctx) => SaveTransfer(await Db.BodyAsync(ctx.Request), ctx, null)));
         // IInventoryApi.UpdateStockTransferAsync: a transfer under audit, changed by its maker
         app.MapPut("/mobile/api/inventory/movestock/update", (Delegate)(async (HttpContext ctx) =>
@@ -79,9 +86,9 @@ public static class ProductEndpoints
         app.MapPost("/mobile/api/mobile/kmisactivity/prodline/lookup", () =>
             Db.ListOf(Db.Table("ActivityDetail").Rows().GroupBy(a => a.L("prodLineId")).OrderBy(g => g.Key)
                 .Select(g => Db.Obj(("id", g.Key), ("name", g.First().S("prodLineName")), ("code", "PL" + g.Key)))));
-        // ISfaApi.SearchActivityAsync: the activities at the shops, filtered -> PagedResultDto<CustActivityItemDto>
-        app.MapPost("/mobile/api/mobile/kmisactivity/v2/search", async (HttpRequest req) =>
-            Db.Paged(Db.Page(Activities(await Db.BodyAsync(req)).Select(ShopActivity).ToList(), req)));
+        // ISfaApi.SearchActivityAsync: the activities of the user's company at the shops, filtered -> PagedResultDto<CustActivityItemDto>
+        app.MapPost("/mobile/api/mobile/kmisactivity/v2/search", (Delegate)(async (HttpContext ctx) =>
+            Db.Paged(Db.Page(Activities(await Db.BodyAsync(ctx.Request)).Where(a => a.L("companyId") == ctx.CurrentUser().L("companyId")).Select(ShopActivity).ToList(), ctx.Request))));
         // ISfaApi.GetCustActivityAsync: a shop's activities under way, not started or ended -> List<CustActivityItemDto>
         app.MapPost("/mobile/api/mobile/kmisactivity/v2/list/{custId:long}", (long custId, HttpRequest req) =>
         {
@@ -456,16 +463,16 @@ public static class ProductEndpoints
         app.MapPost("/mobile/api/shop/secondpage/special/products", async (HttpRequest req) => OfferProducts(await Db.BodyAsync(req), "special"));
         // IPromotionApi.GetPromotionFullGiftTimesAndRulesProductAsync: the full-gift activities
         // under way with their rules (threshold and gifts) -> List<TimesAndRulesItemDto>
-        app.MapPost("/mobile/api/shop/secondpage/gift", async (HttpRequest req) =>
-            Db.ListOf(PageOf(Offers("gift").Where(Running), await Db.BodyAsync(req), "pageNumber").Select(o => TimesAndRules(o, Day(o, "startTime"), DateTime.Parse(o.S("endTime"))))));
+        app.MapPost("/mobile/api/shop/secondpage/gift", (Delegate)(async (HttpContext ctx) =>
+            Db.ListOf(PageOf(Offers("gift").Where(Running), await Db.BodyAsync(ctx.Request), "pageNumber").Select(o => TimesAndRules(o, Day(o, "startTime"), DateTime.Parse(o.S("endTime")), ctx.CurrentUser())))));
         app.MapPost("/mobile/api/shop/secondpage/gift/products", async (HttpRequest req) => OfferProducts(await Db.BodyAsync(req), "gift"));
         // IPromotionApi.GetPromotionMiaoshaTimesListAsync: today's rounds of the time-limited
         // offers, under way (Status 2) or still to start (Status 1) -> List<TimesAndRulesItemDto>
-        app.MapPost("/mobile/api/shop/secondpage/miaosha", async (HttpRequest req) =>
+        app.MapPost("/mobile/api/shop/secondpage/miaosha", (Delegate)(async (HttpContext ctx) =>
         {
-            var q = await Db.BodyAsync(req);
-            return Db.ListOf(Rounds(q.L("status")).Select(r => TimesAndRules(r.Offer, r.Start, r.End)));
-        });
+            var q = await Db.BodyAsync(ctx.Request);
+            return Db.ListOf(Rounds(q.L("status")).Select(r => TimesAndRules(r.Offer, r.Start, r.End, ctx.CurrentUser())));
+        }));
         app.MapPost("/mobile/api/shop/secondpage/miaosha/products", async (HttpRequest req) =>
         {
             var q = await Db.BodyAsync(req);
@@ -496,15 +503,26 @@ public static class ProductEndpoints
             .OrderBy(r => r.Start).ToList();
     }
 
-    static JsonObject TimesAndRules(JsonObject offer, DateTime start, DateTime end) =>
+    /// <summary>The offer's products (seed: productId, price, totalCount, userLimitCount).</summary>
+    static IEnumerable<JsonObject> OfferLines(JsonObject offer) => (offer["products"] as JsonArray ?? new JsonArray()).OfType<JsonObject>();
+
+    /// <summary>
+    /// An offer's time window with its rules (the rule's total limit is what the offer's products
+    /// may sell together; each gift's quantity in its base unit) and the price sets it applies to:
+    /// those of the user's distributor that price one of its products.
+    /// </summary>
+    static JsonObject TimesAndRules(JsonObject offer, DateTime start, DateTime end, JsonObject user) =>
         Db.Obj(("id", offer.L("id")), ("name", offer.S("name")), ("startTime", start.ToString("yyyy-MM-ddTHH:mm:ss")), ("endTime", end.ToString("yyyy-MM-ddTHH:mm:ss")),
-            ("ruleType", offer.L("ruleType") == 0 ? 1 : offer.L("ruleType")), ("priceSets", new JsonArray()),
+            ("ruleType", offer.L("ruleType") == 0 ? 1 : offer.L("ruleType")),
+            ("priceSets", Db.Arr(Db.Table("PriceSet").Rows().Where(p => p.L("distributorId") == user.L("orgDistributorId"))
+                .Where(p => Db.Table("PriceSetDetail").Rows().Any(d => d.L("priceSetId") == p.L("id") && OfferLines(offer).Any(l => l.L("productId") == d.L("prodId"))))
+                .Select(p => (JsonNode)Db.Obj(("id", p.L("id")), ("promotionId", offer.L("id")), ("priceSetId", p.L("id")), ("priceSetName", p.S("name")), ("isValid", true))))),
             ("rules", Db.Arr((offer["rules"] as JsonArray ?? new JsonArray()).OfType<JsonObject>().Select(rule =>
             {
                 var r = rule.Clone();
                 r["promotionId"] = offer.L("id");
                 r["isValid"] = true;
-                r["totalCount"] = rule.L("threshold") + rule.L("hitCount");
+                r["totalCount"] = OfferLines(offer).Sum(l => l.L("totalCount"));
                 r["gifts"] = Db.Arr((rule["gifts"] as JsonArray ?? new JsonArray()).OfType<JsonObject>().Select(g =>
                 {
                     var product = Row("Product", g.L("productId"));
@@ -515,6 +533,7 @@ public static class ProductEndpoints
                     gift["sapCode"] = product?.S("sapCode");
                     gift["shopProductUnitId"] = product?.L("baseUnitId") ?? 0;
                     gift["unitName"] = product?.S("baseUnit");
+                    gift["giftQty"] = g.L("count");
                     gift["isValid"] = true;
                     return (JsonNode)gift;
                 }));
@@ -533,9 +552,10 @@ public static class ProductEndpoints
         var offer = Offers(type).FirstOrDefault(o => o.L("id") == q.L("promotionId")) ?? (q.L("promotionId") == 0 ? Offers(type).FirstOrDefault(Running) : null);
         if (offer == null) return Db.ListOf(Enumerable.Empty<JsonObject>());
         var items = new List<JsonObject>();
-        foreach (var line in (offer["products"] as JsonArray ?? new JsonArray()).OfType<JsonObject>())
+        foreach (var line in OfferLines(offer))
         {
             if (Row("Product", line.L("productId")) is not { } product) continue;
+            var left = Math.Max(0, line.L("totalCount") - Ordered(product.L("id"), DateTime.TryParse(offer.S("startTime"), out var since) ? since : DateTime.MinValue));
             var basePrice = Db.Table("PriceSetDetail").Rows().Where(d => d.L("prodId") == product.L("id") && d.L("prodUnitId") == product.L("baseUnitId"))
                 .Select(d => Dec(d, "price")).DefaultIfEmpty(0).First();
             var units = new List<(long Id, string Name, int Type, decimal Factor)> { (product.L("baseUnitId"), product.S("baseUnit"), 1, 1) };
@@ -546,7 +566,7 @@ public static class ProductEndpoints
                 var price = u.Type == 1 && line["price"] != null ? Dec(line, "price") : line["price"] != null ? Math.Round(Dec(line, "price") / u.Factor, 2) : original;
                 return (JsonNode)Db.Obj(("shopProductUnitId", u.Id), ("unitName", u.Name), ("unitType", u.Type), ("unitFactor", (double)u.Factor),
                     ("salePrice", (double)price), ("originalPrice", (double)original), ("promotionTotalCount", line["totalCount"]?.DeepClone()),
-                    ("userLimitCount", line["userLimitCount"]?.DeepClone()), ("promotionRemainingCount", line["totalCount"]?.DeepClone()));
+                    ("userLimitCount", line["userLimitCount"]?.DeepClone()), ("promotionRemainingCount", line["totalCount"] == null ? null : (double)left));
             }));
             var stock = Db.Table("StockBalance").Rows().Where(b => b.L("prodId") == product.L("id")).Sum(b => Dec(b, "usableQty"));
             items.Add(Db.Obj(("shopProductId", product.L("id")), ("prodName", product.S("name")), ("sapCode", product.S("sapCode")),
@@ -558,12 +578,42 @@ public static class ProductEndpoints
         return Db.ListOf(items.Skip((page - 1) * size).Take(size));
     }
 
+    /// <summary>The base units of a product in the orders (pick-up bills and sale orders, not
+    /// cancelled) billed since a time: their line rows, else the lines of their last upload.</summary>
+    static decimal Ordered(long productId, DateTime since)
+    {
+        decimal sum = 0;
+        foreach (var (table, details, lines) in new[] { ("SedoOrder", "SedoOrderDetail", "seDoDetls"), ("SaleOrder", "SaleOrderDetail", "saleOrderDetls") })
+            foreach (var order in Db.Table(table).Rows().Where(o => o.L("statusId") != 1 && DateTime.TryParse(o.S("doBillDate") ?? o.S("createTime"), out var d) && d >= since))
+            {
+                var rows = Db.Table(details).Rows().Where(l => l.L("billId") == order.L("id")).ToList();
+                if (rows.Count == 0)
+                    rows = (Db.List("uploadedOrders").Rows().LastOrDefault(u => u.S("table") == table && u.L("id") == order.L("id"))?["order"]?[lines] as JsonArray)?.OfType<JsonObject>().ToList() ?? new List<JsonObject>();
+                sum += rows.Where(l => l.L("prodId") == productId).Sum(l => l["baseUnitQty"] != null ? Dec(l, "baseUnitQty") : Dec(l, "quantity"));
+            }
+        return sum;
+    }
+
     static decimal Dec(JsonObject o, string name) =>
         decimal.TryParse(o.S(name), NumberStyles.Float, CultureInfo.InvariantCulture, out var v) ? v : 0;
 
     static DateTime Day(JsonObject o, string name) => DateTime.TryParse(o.S(name), out var d) ? d.Date : DateTime.MinValue;
 
     static JsonObject Row(string table, long id) => Db.Table(table).Rows().FirstOrDefault(r => r.L("id") == id);
+
+    /// <summary>A product's units as the app lists them (ProductUnitItemDto): base (factor 1), aux
+    /// (unless its factor is 1 or the minimum unit's) and minimum, each with its units in one base unit.</summary>
+    static JsonArray Units(JsonObject product)
+    {
+        var units = new JsonArray();
+        if (product == null) return units;
+        void Add(string id, string name, int type, decimal factor) =>
+            units.Add(Db.Obj(("prodId", product.L("id")), ("unitId", product.L(id)), ("unitName", product.S(name)), ("unitFactor", (double)factor), ("unitType", type)));
+        if (product.L("baseUnitId") > 0) Add("baseUnitId", "baseUnit", 1, 1);
+        if (product.L("auxUnitId") > 0 && Dec(product, "auxFactor") != 1 && Dec(product, "auxFactor") != Factor(product)) Add("auxUnitId", "auxUnitName", 2, Dec(product, "auxFactor"));
+        if (product.L("minUnitId") > 0) Add("minUnitId", "minUnitName", 3, Factor(product));
+        return units;
+    }
 
     /// <summary>Minimum units in one base unit of the row's product.</summary>
     static decimal Factor(JsonObject productOrStock) => Dec(productOrStock, "minFactor") is > 0 and var f ? f : 1;

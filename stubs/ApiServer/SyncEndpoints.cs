@@ -138,6 +138,9 @@ public static class SyncEndpoints
                     rows = CustomerTables.Contains(name, StringComparer.OrdinalIgnoreCase)
                         ? rows.Where(r => customers.Contains(r.S("id")))
                         : rows.Where(r => (r.S("custId") ?? r.S("customerId")) is not { } c || customers.Contains(c));
+                // The warehouses are those of the signed-in user's company.
+                if (name == "Warehouse")
+                    rows = rows.Where(r => r.L("companyId") == ctx.CurrentUser().L("companyId"));
                 if (since != null)
                     rows = rows.Where(r => DateTime.TryParse(r.S("modifyTime"), out var m) && m >= since);
                 var list = rows.ToList();

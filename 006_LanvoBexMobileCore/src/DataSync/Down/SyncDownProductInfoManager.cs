@@ -25,6 +25,9 @@ namespace LanvoBex.Mobile.Core.DataSync.Down
             RegisterService<ProductLineService>();
             RegisterService<ProductService>();
             RegisterService<UserProductFavoriteService>();
+            RegisterService<ProductCatalogClassificationService>();
+            RegisterService<ProductCatalogDetailService>();
+            RegisterService<ProductCatalogStatisticsService>();
         }
 
         /// <summary>

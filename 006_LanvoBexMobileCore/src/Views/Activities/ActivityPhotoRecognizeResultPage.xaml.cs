@@ -22,6 +22,8 @@ namespace LanvoBex.Mobile.Core.Views.Activities
 		public ActivityPhotoRecognizeResultPage(long id, int position)
 		{
 			InitializeComponent();
+			// The shelf layers are listed with the layer tile template.
+			BindableLayout.SetItemTemplate(ShelfLayout, CreateShelfItemTemplate());
 			this._viewmodel = (ActivityPhotoRecognizeResultViewModel)BindingContext;
             this._viewmodel.Images.CollectionChanged += (object sender, NotifyCollectionChangedEventArgs args) =>
             {

@@ -610,10 +610,10 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.Common
                 return;
             }
 
-            // Divider and Detail go right after the Main row. Android is sent a Reset notification
+            // Detail and Divider go right after the Main row. Android is sent a Reset notification
             // instead of an insert.
             var index = Products.IndexOf(realItem.Main);
-            Products.InsertRange(index + 1, new[] { realItem.Divider, realItem.Detail },
+            Products.InsertRange(index + 1, new[] { realItem.Detail, realItem.Divider },
                 Device.RuntimePlatform == Device.Android ? NotifyCollectionChangedAction.Reset : default
             );
         }
