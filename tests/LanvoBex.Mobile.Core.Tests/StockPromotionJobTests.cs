@@ -8,6 +8,7 @@ using System.Text;
 using System.Threading.Tasks;
 using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Core.ViewModels.Activities;
+using LanvoBex.Mobile.Core.ViewModels.Bills.Common;
 using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Core.ViewModels.Inventory;
 using LanvoBex.Mobile.Data.Enums;
@@ -69,6 +70,31 @@ namespace CoreTests
             {
                 CartService.Current.Reset();
             }
+        }
+
+        /// <summary>
+        /// Job 8: picking a product in a product list puts its unit row and divider under it;
+        /// un-picking takes those two away again and leaves the next product's row in place.
+        /// </summary>
+        [Fact]
+        public void Picking_and_unpicking_a_product_leaves_the_other_rows_in_place()
+        {
+            var list = new StockTransferProductListViewModel(6001, "南京主仓", "1", 1, 3001);
+            var items = new[] { 60004L, 60003L }.Select(id => new BaseProductItemModel(OrderTypeEnum.VehicleOverload, OrderItemType.VanTransfer)
+            {
+                CartItem = CartItem.FromProduct(new ProductDto { Id = id, Units = new List<ProductUnitItemDto>() }, OrderItemType.VanTransfer),
+            }).ToList();
+            list.RealItems.AddRange(items);
+            list.Products.AddRange(items.Select(i => i.Main));
+            // What the list does on the cart's Added and Removed changes of the first product.
+            void Cart(string change) => typeof(ProductListBaseViewModel).GetMethod(change, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(list, new object[] { items[0].Id, items[0].BindType });
+
+            Cart("OnProductAdded");
+            Assert.Equal(new[] { items[0].Main, items[0].Detail, items[0].Divider, items[1].Main }, list.Products);
+
+            Cart("OnProductRemoved");
+            Assert.Equal(items.Select(i => i.Main), list.Products);
         }
 
         /// <summary>
