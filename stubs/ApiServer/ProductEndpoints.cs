@@ -545,7 +545,8 @@ public static class ProductEndpoints
     /// PageNum, PageSize) as shop products: each unit of the product priced from the standard
     /// price set (a base unit price, times the base units in the unit), the offer's price in
     /// place of it where the offer sets one, with the offer's total, per-shop limit and what is
-    /// left, and the product's stock.
+    /// left of the total after the orders billed since the offer (or today's round) started, and
+    /// the product's stock.
     /// </summary>
     static IResult OfferProducts(JsonObject q, string type)
     {
