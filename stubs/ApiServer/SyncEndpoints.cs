@@ -153,6 +153,9 @@ public static class SyncEndpoints
                     var kept = Db.Table(bills).Rows().Where(o => o.L("companyId") == 0 || o.L("companyId") == company).Select(o => o.L("id")).ToHashSet();
                     rows = rows.Where(r => kept.Contains(name.Equals(bills, StringComparison.OrdinalIgnoreCase) ? r.L("id") : r.L("billId")));
                 }
+                // The warehouses are those of the signed-in user's company.
+                if (name == "Warehouse")
+                    rows = rows.Where(r => r.L("companyId") == ctx.CurrentUser().L("companyId"));
                 if (since != null)
                     rows = rows.Where(r => DateTime.TryParse(r.S("modifyTime"), out var m) && m >= since);
                 var list = rows.ToList();
