@@ -1,3 +1,4 @@
+using System.Linq;
 using LanvoBex.Mobile.Core.Controls;
 using LanvoBex.Mobile.Core.ViewModels;
 using LanvoBex.Mobile.Core.Views.Base;
@@ -49,6 +50,8 @@ namespace LanvoBex.Mobile.Core.Views
                     viewModel.LoadMoreCommand.Execute(null);
                 }
             };
+            // The pre-selected entry (IsSelected) shows as the list's selected row.
+            viewModel.Items.CollectionChanged += (sender, args) => listView.SelectedItem = viewModel.Items.FirstOrDefault(i => i.IsSelected);
             listView.ItemTapped += (sender, args) =>
             {
                 var command = viewModel.GetType().GetProperty("ItemClickCommand")?.GetValue(viewModel) as System.Windows.Input.ICommand;
