@@ -669,8 +669,16 @@ namespace AndroidDevice
             var selectable = itemsView as SelectableItemsView;
             var grouped = itemsView is GroupableItemsView groupable && groupable.IsGrouped;
             var count = 0;
+            var index = -1;
             foreach (var entry in (itemsView.ItemsSource ?? Array.Empty<object>()).Cast<object>().ToList())
             {
+                // A carousel shows the page at its position alone: as on Android, a page is made (and bound) when it is
+                // first shown, and kept.
+                if (itemsView is CarouselView carousel && ++index != carousel.Position)
+                {
+                    if (entry != null && cache.TryGetValue(entry, out var page)) used[entry] = page;
+                    continue;
+                }
                 if (grouped)
                 {
                     var groupView = (GroupableItemsView)itemsView;
@@ -907,7 +915,18 @@ namespace AndroidDevice
                 }
                 return;
             }
-            Console.WriteLine("[screen] commands: tap N | type N text | enter N | back | quit");
+            if (command == "location" && parts.Length >= 2 && parts[1].Split(',') is { Length: 2 } point
+                && point.All(p => double.TryParse(p, NumberStyles.Float, CultureInfo.InvariantCulture, out _)))
+            {
+                // The device moves: its location stand-ins (Geolocation, the map SDK's location client and geofences,
+                // the geocoder) answer from these settings at their next fix; without an address the address there is
+                // that of the nearest known place.
+                System.Environment.SetEnvironmentVariable("LANVOBEX_LOCATION", parts[1]);
+                System.Environment.SetEnvironmentVariable("LANVOBEX_ADDRESS", parts.Length > 2 ? parts[2] : null);
+                Console.WriteLine("[device] location " + parts[1] + (parts.Length > 2 ? " " + parts[2] : ""));
+                return;
+            }
+            Console.WriteLine("[screen] commands: tap N | type N text | enter N | back | location <lat>,<lng> [address] | quit");
         }
 
         private void Back()

@@ -83,6 +83,9 @@ public static class OrderEndpoints
         // GetCpStandardCustomerStatisticsInfo (a standard customer's terminals) -> CustomerStatisticsDto
         app.MapGet("/mobile/api/sale/sedos/mobile/sedostatic", (HttpRequest req) =>
             Db.Json(Statistics(new List<long> { long.TryParse(req.Q("custId"), out var id) ? id : 0 }, 0)));
+        // ICustomerApi.GetSubsidiaryCustomerStatisticsAsync (a subsidiary customer) -> SubsidiaryCustomerStatisticsDto
+        app.MapGet("/mobile/api/sale/sedos/subsidiary/mobile/sedostatic", (HttpRequest req) =>
+            Db.Json(Statistics(new List<long> { long.TryParse(req.Q("custId"), out var id) ? id : 0 }, 0)));
         app.MapGet("/mobile/api/sale/sedos/mobile/stdcust/sedostatic", (HttpRequest req) =>
             Db.Json(Statistics(req.Query["custIds"].Select(v => long.TryParse(v, out var id) ? id : 0).Where(id => id != 0).ToList(),
                 long.TryParse(req.Q("stdCustId"), out var std) ? std : 0)));

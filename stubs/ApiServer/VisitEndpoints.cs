@@ -70,6 +70,10 @@ public static class VisitEndpoints
         app.MapPost("/mobile/api/basedata/ncustomermobilevisit/_mobile/_search/signin", (Delegate)((HttpContext ctx) => SummariesAsync(ctx, "dalvitor")));
         app.MapPost("/mobile/api/basedata/subsidiaryvisit/_mobile/_search/signin", (Delegate)((HttpContext ctx) => SummariesAsync(ctx, "subsidiary")));
         app.MapPost("/mobile/api/basedata/custpoolvisit/_mobile/_search/signin", (Delegate)((HttpContext ctx) => SummariesAsync(ctx, "custpool")));
+        // the last sign-in of a subsidiary or high-seas customer (IVisitApi.QuerySubsidiaryCustomerLastSignAsync,
+        // QueryHighSeasLastSignAsync): the latest of the visits the condition asks for, none when there is none
+        app.MapPost("/mobile/api/basedata/subsidiaryvisit/_search/lastsignin", (Delegate)((HttpContext ctx) => LastSignInAsync(ctx, "subsidiary")));
+        app.MapPost("/mobile/api/basedata/custpoolvisit/_search/lastsignin", (Delegate)((HttpContext ctx) => LastSignInAsync(ctx, "custpool")));
         app.MapPost("/mobile/api/basedata/kacustvisit/_mobile/_search", async (HttpContext ctx) =>
         {
             var condition = await Db.BodyAsync(ctx.Request);
@@ -426,6 +430,12 @@ public static class VisitEndpoints
     {
         var rows = Filter(Visits(kind), await Db.BodyAsync(ctx.Request)).OrderByDescending(v => v.S("signInTime")).ToList();
         return Db.ListOf(Db.Page(rows, ctx.Request).Items.Select(v => Summary(v, ctx.Request)));
+    }
+
+    static async Task<IResult> LastSignInAsync(HttpContext ctx, string kind)
+    {
+        var last = Filter(Visits(kind), await Db.BodyAsync(ctx.Request)).OrderByDescending(v => v.S("signInTime")).FirstOrDefault();
+        return Db.Json(last == null ? null : SignIn(last, ctx.Request));
     }
 
     /// <summary>CKAVisitOrActionResultDto: what was filled in at a visit, with the replies to it.</summary>

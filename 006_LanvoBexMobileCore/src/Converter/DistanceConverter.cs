@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using LanvoBex.Mobile.Core.Helpers;
+using MvvmCross.Converters;
 using Xamarin.Forms;
 
 namespace LanvoBex.Mobile.Core.Converter
@@ -8,7 +9,7 @@ namespace LanvoBex.Mobile.Core.Converter
     /// <summary>
     /// Shows a distance in metres as short text through DistanceHelper; null gives the unknown text.
     /// </summary>
-    public class DistanceConverter : IValueConverter
+    public class DistanceConverter : IValueConverter, IMvxValueConverter
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
