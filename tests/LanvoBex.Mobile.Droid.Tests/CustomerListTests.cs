@@ -49,7 +49,7 @@ namespace LanvoBex.Mobile.Droid.Tests
             });
             Settle();
             Assert.Equal(1, loads);
-            Assert.Equal(new[] { "客户甲", "C001", "-- | --", "客户乙", "C002", "-- | --", "正在加载..." }, Texts(list));
+            Assert.Equal(new[] { "客户甲", "C001", "<10m", "-- | --", "客户乙", "C002", "<10m", "-- | --", "正在加载..." }, Texts(list));
 
             MainLooper.Run(() => list.LoadMoreStatus = LoadMoreStatus.End);
             Settle();
