@@ -1,8 +1,8 @@
 // Stand-in for the Android device: the system that starts the app and the screen it shows.
 // The main thread runs Android's main looper (stubs/Mono.Android); the launcher activity of the installed app is
 // created and taken through its lifecycle there. Commands come from standard input, one a line (tap N, type N text,
-// enter N, back, quit); after each command, and whenever the screen changes, the screen is printed once the app has gone
-// quiet. End of input quits.
+// enter N, back, location <lat>,<lng> [address] to move the device, quit); after each command, and whenever the
+// screen changes, the screen is printed once the app has gone quiet. End of input quits.
 using System;
 using System.Linq;
 using System.Reflection;
