@@ -369,7 +369,7 @@ public static class VisitEndpoints
     static List<JsonObject> Photos(JsonObject visit, string field, HttpRequest req)
     {
         var text = visit.S(field);
-        var list = string.IsNullOrEmpty(text) ? null : JsonNode.Parse(text) as JsonArray;
+        var list = string.IsNullOrEmpty(text) ? null : JsonNode.Parse(text, Db.NodeOptions) as JsonArray;
         return list?.OfType<JsonObject>().Select(p =>
         {
             var key = p.S("photoPath") ?? p.S("fileName") ?? p.S("photoKey");
