@@ -72,6 +72,7 @@ namespace LanvoBex.Mobile.Core
             };
             if (AuthorizationServices.HadToken)
             {
+                PermissionServices.LoadPermission();
                 RedPacketHook.Instance.Hook();
             }
             EventBus.Current.TabChanged += (sender, index) =>

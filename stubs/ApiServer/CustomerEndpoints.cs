@@ -107,6 +107,29 @@ public static class CustomerEndpoints
         });
         app.MapPost("/mobile/api/basedata/subsidiarycustomers/_mobile/searchcount", async (HttpRequest req) =>
             Db.Json((long)Search(await Db.BodyAsync(req)).Count()));
+        // ICustomerApi.GetSubsidiaryCustomerBusinessLineTreesAsync (the filter's 业务线 / 渠道 / 客户类型):
+        // the business lines of the user's company's branches (or the one of busLineId), each with
+        // its channel types and their customer types -> BusinessLineLookUpDto[]
+        app.MapGet("/mobile/api/basedata/subsidiarycustomers/_mobile/businesslinerels", (HttpContext ctx) =>
+        {
+            var companyId = ctx.CurrentUser().L("companyId");
+            var lineIds = Db.Table("BranchBusinessLineRel").Rows().Where(r => r.L("companyId") == companyId).Select(r => r.L("bussLineId")).ToHashSet();
+            long.TryParse(ctx.Request.Q("busLineId"), out var busLineId);
+            var types = Db.Table("CustomerType").Rows().Where(t => t.B("isValid")).ToList();
+            static JsonObject Node(JsonObject row, params (string, object)[] children) =>
+                Db.Obj(new (string, object)[] { ("id", row.L("id")), ("code", row.S("code")), ("name", row.S("name")), ("isValid", true) }.Concat(children).ToArray());
+            JsonObject Type(JsonObject t) => Node(t, ("customerSmallTypeInfos",
+                Db.Arr(Db.Table("CustomerSmallType").Rows().Where(x => x.B("isValid") && x.L("custTypeId") == t.L("id")).Select(x => Node(x)))));
+            JsonObject Line(JsonObject line)
+            {
+                var lineTypes = types.Where(t => t.L("bussLineId") == line.L("id")).ToList();
+                return Node(line, ("channelTypeInfos", Db.Arr(Db.Table("CustomerChannelType").Rows()
+                    .Where(c => c.B("isValid") && lineTypes.Any(t => t.L("custChannelTypeId") == c.L("id")))
+                    .Select(c => Node(c, ("customerTypeInfos", Db.Arr(lineTypes.Where(t => t.L("custChannelTypeId") == c.L("id")).Select(Type))))))));
+            }
+            return Db.Json(Db.Arr(Db.Table("BusinessLine").Rows()
+                .Where(l => l.B("isValid") && lineIds.Contains(l.L("id")) && (busLineId == 0 || l.L("id") == busLineId)).Select(Line)));
+        });
         // ICustomerApi.GetSubsidiaryCustomerAsync -> SubsidiaryCustomerDto
         app.MapGet("/mobile/api/basedata/subsidiarycustomers/{id:long}", (long id, HttpRequest req) =>
             Db.List("subsidiaryCustomers").Rows().FirstOrDefault(r => r.L("id") == id) is { } row
@@ -350,12 +373,12 @@ public static class CustomerEndpoints
             Db.List("kaCustomers").Add(row);
         }
         foreach (var (key, value) in body)
-            if (!key.Equals("id", StringComparison.OrdinalIgnoreCase)) row[key] = value?.DeepClone();
+            if (value != null && !key.Equals("id", StringComparison.OrdinalIgnoreCase)) row[key] = value.DeepClone();
         row["businessDept"] = businessDept;
         if (string.IsNullOrEmpty(row.S("code"))) row["code"] = "KA" + row.L("id");
         row["custTypeName"] = LovName("CustType", body.S("custType")) ?? body.S("custTypeName");
         row["cooperationTypeName"] = LovName("CooperationType", body.S("cooperationType")) ?? body.S("cooperationTypeName");
-        row["isValid"] = body["isValid"] == null || body.B("isValid");
+        row["isValid"] = id == 0 || body["isValid"] == null || body.B("isValid");
         row["modifyTime"] = Db.Now();
         row["modifyUserId"] = user.L("id");
         return Db.Json(row);

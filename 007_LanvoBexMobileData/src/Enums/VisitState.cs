@@ -15,8 +15,8 @@ namespace LanvoBex.Mobile.Data.Enums
         NotVisit=1,
         // Names the customer screens use.
         HasVisit = Visited,
-        IsVisitState = Visited,
-        NoVisitState = NotVisit,
+        IsVisitState = NotVisit,
+        NoVisitState = Visited,
         _0 = Visited,
     }
 }
