@@ -56,9 +56,8 @@ namespace LanvoBex.Mobile.Stores.Helpers
             // still gets a null Branch.
             if (branchList.Count == 0) { throw new CaltaRo1Exception("未找到户头"); }
 
-            // A missing type id becomes 0 through GetValueOrDefault, so a customer without a type
-            // looks up id 0.
-            var m = (from f in fbCustomerDetailList select f.CustTypeId.GetValueOrDefault()).Distinct().ToList();
+            // The types of the customer rows, which the packages below are matched on.
+            var m = (from f in x select f.CustTypeId).Distinct().ToList();
 
             var customerTypeList
             = connection.GetEntitiesByIds<CustomerTypeEntity>(m);
