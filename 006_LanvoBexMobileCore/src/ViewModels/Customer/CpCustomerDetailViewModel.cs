@@ -492,7 +492,12 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
                 switch (BusinessCustomerType)
                 {
                     case BusinessCustomerType.CpCustomer:
-                        page = new Views.Customer.Cp.Edit(null, _customerId);
+                        // After a save the edit page closes and the detail reads the customer again.
+                        page = new Views.Customer.Cp.Edit(null, _customerId, completeAction: async _ =>
+                        {
+                            await NavigationHelper.PopPageAsync();
+                            RequestCustomerDetailData(null);
+                        });
                         break;
                     case BusinessCustomerType.CpBshopCustomer:
                         page = new Views.Customer.Std.Edit(_customerId);

@@ -21,6 +21,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
         private readonly ICustomerService _service;
         private ID _id;
         private string _title;
+        // The loaded customer's salesmen, addresses and photos; a save hands them on, as the store replaces them.
+        private CustomerCpDto _loaded;
 
         public EditViewModel()
         {
@@ -103,6 +105,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
                     return;
                 }
 
+                _loaded = customer;
                 Customer.Name = customer.Name;
                 Customer.Code = customer.Code;
                 // A shop under review keeps the account, business line and channel picked for it.
@@ -239,6 +242,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
             dto.Telephone = Customer.Telephone;
             dto.PriceSetId = Customer.PriceSetId ?? 0;
             dto.Remark = Customer.Remark;
+            dto.CustomerEmployeesRels = _loaded?.CustomerEmployeesRels;
+            dto.CustAddress = _loaded?.CustAddress;
+            dto.CustomerPhotos = _loaded?.CustomerPhotos;
             return dto;
         }
     }
