@@ -130,10 +130,44 @@ public static class CustomerEndpoints
             return Db.Json(Db.Arr(Db.Table("BusinessLine").Rows()
                 .Where(l => l.B("isValid") && lineIds.Contains(l.L("id")) && (busLineId == 0 || l.L("id") == busLineId)).Select(Line)));
         });
+        // ICustomerApi / IBaseDataApi.GetRegionDetail (the subsidiary form's 行政区域): the counties where
+        // the user's company has distributors (their regionIds), each with its city and province
+        // -> PagedResultDto<RegionDetailResultDto>
+        app.MapPost("/mobile/api/basedata/companyregionrel/_mobile/_search", async (HttpContext ctx) =>
+        {
+            var q = await Db.BodyAsync(ctx.Request);
+            var companyId = ctx.CurrentUser().L("companyId");
+            var regions = Db.Table("Region").Rows().ToList();
+            var covered = Db.Table("Distributor").Rows().Where(d => d.L("companyId") == companyId)
+                .SelectMany(d => (d["regionIds"] as JsonArray)?.Select(Db.Str) ?? Enumerable.Empty<string>()).ToHashSet();
+            string RegionName(string id) => regions.FirstOrDefault(r => r.S("id") == id)?.S("name");
+            var rows = regions.Where(r => r.L("level") == 3 && covered.Contains(r.S("id")) && InList(q, "ids", r.S("id")) && Has(r.S("fullName"), q.S("name")))
+                .Select(r =>
+                {
+                    var path = r.S("fullPath").Split('/');
+                    return Db.Obj(("id", r.L("id")), ("companyId", companyId), ("regionId", r.L("id")), ("countyId", r.L("id")), ("countyName", r.S("name")),
+                        ("cityId", long.Parse(path[1])), ("cityName", RegionName(path[1])), ("provinceId", long.Parse(path[0])), ("provinceName", RegionName(path[0])),
+                        ("isValid", true), ("createTime", r.S("createTime")), ("modifyTime", r.S("modifyTime")));
+                }).ToList();
+            return Db.Paged(Db.Page(rows, ctx.Request));
+        });
         // ICustomerApi.GetSubsidiaryCustomerAsync -> SubsidiaryCustomerDto
         app.MapGet("/mobile/api/basedata/subsidiarycustomers/{id:long}", (long id, HttpRequest req) =>
             Db.List("subsidiaryCustomers").Rows().FirstOrDefault(r => r.L("id") == id) is { } row
                 ? Out(row, req) : Db.Error(404, "CustomerNotFound", "客户不存在"));
+        // ICustomerApi.UpdateSubsidiaryCustomerAsync (SubsidiaryCustomerDto): what the body sets
+        // replaces the row's values (contacts, photos and salesmen as sent)
+        app.MapPut("/mobile/api/basedata/subsidiarycustomers/{id:long}", async (long id, HttpContext ctx) =>
+        {
+            if (Db.List("subsidiaryCustomers").Rows().FirstOrDefault(r => r.L("id") == id) is not { } row) return Db.Error(404, "CustomerNotFound", "客户不存在");
+            var body = await Db.BodyAsync(ctx.Request);
+            if (string.IsNullOrWhiteSpace(body.S("name"))) return Db.Error(400, "ValidationError", "客户名称不能为空", null, ("客户名称不能为空", "Name"));
+            foreach (var (key, value) in body)
+                if (value != null && !key.Equals("id", StringComparison.OrdinalIgnoreCase)) row[key] = value.DeepClone();
+            row["modifyTime"] = Db.Now();
+            row["modifyUserId"] = ctx.CurrentUser().L("id");
+            return Db.Json(true);
+        });
     }
 
     static JsonObject SubsidiaryItem(JsonObject r)

@@ -49,7 +49,7 @@ namespace LanvoBex.Mobile.Data.Shared.Customer
         DeliveryAddress = DeliveryContact,
         Dispatch = DeliveryContact,
         Shipping = DeliveryContact,
-        DetailAddress = 7,
+        DetailAddress = MainContact,
         Express = 8,
         LegalPersonContactTelephone = 9,
         StoreContactTelephone = 10,
