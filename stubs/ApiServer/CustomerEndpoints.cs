@@ -406,8 +406,10 @@ public static class CustomerEndpoints
                 ("defaultEmpId", user.L("employeeId")), ("defaultEmpName", user.S("employeeName")));
             Db.List("kaCustomers").Add(row);
         }
+        // The body carries every member of the DTO: what the form leaves unset (null, 0, the
+        // default date) keeps the row's value.
         foreach (var (key, value) in body)
-            if (value != null && !key.Equals("id", StringComparison.OrdinalIgnoreCase)) row[key] = value.DeepClone();
+            if (!Unset(value) && !key.Equals("id", StringComparison.OrdinalIgnoreCase)) row[key] = value.DeepClone();
         row["businessDept"] = businessDept;
         if (string.IsNullOrEmpty(row.S("code"))) row["code"] = "KA" + row.L("id");
         row["custTypeName"] = LovName("CustType", body.S("custType")) ?? body.S("custTypeName");
@@ -417,6 +419,9 @@ public static class CustomerEndpoints
         row["modifyUserId"] = user.L("id");
         return Db.Json(row);
     }
+
+    static bool Unset(JsonNode value) => value == null || value is JsonValue v
+        && (v.TryGetValue<double>(out var number) && number == 0 || v.TryGetValue<string>(out var text) && text.StartsWith("0001-01-01"));
 
     static JsonObject KaItem(JsonObject r)
     {
