@@ -54,6 +54,27 @@ namespace CoreTests
             Assert.Contains(asked, condition => condition.CodeName == "凯瑞" && !condition.IsPotential);
         }
 
+        /// <summary>公海客户 → 筛选 → 拜访状态: 已拜访 asks the server for the visited customers, 未拜访
+        /// for the others.</summary>
+        [Fact]
+        public void High_seas_visit_filter_asks_for_visited_or_not_visited_customers()
+        {
+            Phone.SignIn();
+            AppResources();
+            var list = new HighSeasCustomerListViewModel(new CustomerListViewModel(new CustomerViewModel(), "餐饮", null, null), "公海客户").ModelX;
+            bool? Ask(string choice)
+            {
+                var filter = new HighSeasCustomerListFilterViewModel();
+                HighSeasFilterParam picked = null;
+                filter.FilterStarted = param => picked = param;
+                filter.VisitStateItems.First(item => item.Text == choice).ItemClickCommand.Execute(null);
+                filter.QueryCommand.Execute(null);
+                return list.GenerateQueryCondition(new HighSeasCustomerQueryArgs(null, null, picked, null)).IsVisit;
+            }
+
+            Assert.Equal((true, false), (Ask("已拜访"), Ask("未拜访")));
+        }
+
         /// <summary>新增客户 → 所属客户: each branch of the downloaded base data, named, with its
         /// distributor and the food line's channel and customer types under it.</summary>
         [Fact]
@@ -98,6 +119,17 @@ namespace CoreTests
 
             var stored = await StoreRoom.Default.GetService<LanvoBex.Mobile.Stores.Service.CustomerService>().GetEntityAsync(created.Id);
             Assert.Equal(("鑫源小厨", "南京市玄武区太平北路66号"), (stored.Name, stored.Address));
+        }
+
+        /// <summary>The app's resources (App.xaml) that the pages look up, without the start that
+        /// App's constructor runs.</summary>
+        internal static void AppResources()
+        {
+            if (Application.Current is LanvoBex.Mobile.Core.App) return;
+            var app = (LanvoBex.Mobile.Core.App)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(LanvoBex.Mobile.Core.App));
+            typeof(Application).GetConstructor(Type.EmptyTypes).Invoke(app, null);
+            typeof(LanvoBex.Mobile.Core.App).GetMethod("InitializeComponent", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(app, null);
+            Application.Current = app;
         }
 
         /// <summary>The customer page as the KA list sees it: it raises the query of the search box.</summary>
