@@ -75,6 +75,23 @@ namespace CoreTests
             Assert.Equal((true, false), (Ask("已拜访"), Ask("未拜访")));
         }
 
+        /// <summary>KA客户 → 筛选: the 合作状态 chips show their texts, and the chip tapped shows as
+        /// selected.</summary>
+        [Fact]
+        public void Ka_filter_chips_show_their_texts_and_selection()
+        {
+            Phone.SignIn();
+            AppResources();
+            DependencyService.RegisterSingleton(DispatchProxy.Create<IKaService, KaServer>());
+            var chips = new LanvoBex.Mobile.Core.Views.Customer.CustomerKvFilterPage(_ => { }).Descendants().OfType<Frame>()
+                .Where(frame => frame.BindingContext is BaseCooperationItem).ToList();
+
+            chips[1].GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(chips[1]);
+
+            Assert.Equal(new[] { "已合作", "未合作" }, chips.Select(chip => ((Label)chip.Content).Text));
+            Assert.Equal(new[] { Color.White, (Color)Application.Current.Resources["PrimaryColor"] }, chips.Select(chip => chip.BackgroundColor));
+        }
+
         /// <summary>新增客户 → 所属客户: each branch of the downloaded base data, named, with its
         /// distributor and the food line's channel and customer types under it.</summary>
         [Fact]
