@@ -92,6 +92,25 @@ namespace CoreTests
             Assert.Equal(new[] { Color.White, (Color)Application.Current.Resources["PrimaryColor"] }, chips.Select(chip => chip.BackgroundColor));
         }
 
+        /// <summary>潜力客户 after the app starts again: the rights saved at the sign-in are read back,
+        /// so a KA manager may still edit a potential customer.</summary>
+        [Fact]
+        public void A_later_start_reads_back_the_rights_saved_at_sign_in()
+        {
+            Phone.SignIn();
+            PermissionServices.SavePermission(new List<LanvoBex.Mobile.Data.Models.Menu.MenuViewDto>
+            {
+                new LanvoBex.Mobile.Data.Models.Menu.MenuViewDto { Menu = new LanvoBex.Mobile.Data.Models.Menu.MenuDto { Identity = "AppCustomerInfo", PageView = new LanvoBex.Mobile.Data.Models.Menu.PageViewDto
+                    { Page = new LanvoBex.Mobile.Data.Models.Menu.PageDto { Functions = new List<LanvoBex.Mobile.Data.Models.Menu.PageFunctionDto> { new() { Code = "KaUpdate", IsGranted = true } } } } } }
+            });
+            PermissionServices.ClearPermissions();
+            Xamarin.Essentials.Preferences.Set(PreferenceService.KeyFastLoginUserName, "sales01");
+
+            _ = new LanvoBex.Mobile.Core.App();
+
+            Assert.True(PermissionServices.CanUpdateKaCustomer);
+        }
+
         /// <summary>新增客户 → 所属客户: each branch of the downloaded base data, named, with its
         /// distributor and the food line's channel and customer types under it.</summary>
         [Fact]
