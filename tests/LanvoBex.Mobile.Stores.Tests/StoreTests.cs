@@ -61,6 +61,32 @@ namespace LanvoBex.Mobile.Stores.Tests
             Assert.Equal(1, await StoreRoom.Default.GetService<DataUploadAppService>().QueryCreateCpCustomerUploadCountAsync());
         }
 
+        /// <summary>A food customer edited on its detail page reads back with the change (the edit
+        /// keeps the customer's type on the customer row, not on its food detail row).</summary>
+        [Fact]
+        public async Task An_edited_food_customer_reads_back_with_the_change()
+        {
+            var db = StoreRoom.Default.DbContext;
+            await db.InsertAsync(new BranchEntity { Id = 100, Name = "南京分公司", DistributorId = 3001, CompanyId = 1, IsValid = true });
+            await db.InsertAsync(new CustomerTypeEntity { Id = 12, Name = "快餐", IsValid = true });
+            await db.InsertAsync(new CustomerEntity { Id = 5, Name = "鑫园食堂", CustTypeId = 12, BranchId = 100, IsValid = true });
+            await db.InsertAsync(new CustomerFbDetailEntity { Id = 5, CustTypeId = 12, BranchId = 100, IsValid = true });
+            var customers = StoreRoom.Default.GetService<CustomerAppService>();
+
+            await customers.EditCustomer(new CustomerDetailDto
+            {
+                Name = "鑫园食堂二店",
+                CompBranchId = 100,
+                CustTypeId = 12,
+                CustomerExt = new Data.Shared.Customer.Customerext { IsDalviTorCust = false },
+                CustContact = new List<Data.Shared.Customer.Custcontact> { new() { AddrTypeId = Data.Shared.Customer.CustContactType.StorePrimary, RegionId = 320102, Address = "南京市玄武区北京东路25号" } },
+                CustomerEmployeesRel = new List<CustomerEmployeeRelDto>(),
+                CustomerPhotos = new List<CustomerPhotoDto>(),
+            }, 5);
+
+            Assert.Equal("鑫园食堂二店", (await customers.RequestCustomerDetail(5)).Name);
+        }
+
         /// <summary>The bill form's sub-types: only those of the bill types asked for (an array of ids).</summary>
         [Fact]
         public async Task Bill_sub_types_are_those_of_the_bill_types_asked_for()
