@@ -111,6 +111,24 @@ namespace CoreTests
             Assert.True(PermissionServices.CanUpdateKaCustomer);
         }
 
+        /// <summary>消费品 customer → 编辑 → 保存: the save hands on the customer's salesmen and
+        /// addresses with the changed fields, since the store replaces them with what it is given.</summary>
+        [Fact]
+        public async Task A_consumer_goods_edit_keeps_the_customers_salesmen_and_addresses()
+        {
+            var server = DispatchProxy.Create<ICustomerService, CpServer>();
+            DependencyService.RegisterSingleton(server);
+            var edit = new LanvoBex.Mobile.Core.ViewModels.Customer.Cp.EditViewModel { Id = (LanvoBex.Mobile.Core.ID)1400102L };
+            await edit.Initialize();
+
+            edit.Customer.Telephone = "13900009999";
+            edit.SaveCommand.Execute(null);
+
+            var saved = ((CpServer)(object)server).Saved;
+            Assert.Equal(("13900009999", 1400001L, "南京市建邺区嘉陵江东街50号"),
+                (saved.Telephone, Assert.Single(saved.CustomerEmployeesRels).EmpId, Assert.Single(saved.CustAddress).Address));
+        }
+
         /// <summary>新增客户 → 所属客户: each branch of the downloaded base data, named, with its
         /// distributor and the food line's channel and customer types under it.</summary>
         [Fact]
@@ -184,6 +202,29 @@ namespace CoreTests
 
             public void Search(string keyword) =>
                 QueryCustomerKvParamChanged?.Invoke(this, new CustomerKvQueryArgs(null, keyword, null, new LanvoBex.Mobile.Core.Models.Map.Latlng(0, 0)));
+        }
+
+        /// <summary>The store behind the consumer-goods edit page: one customer, and the update it is given.</summary>
+        public class CpServer : DispatchProxy
+        {
+            public LanvoBex.Mobile.Data.Request.Customer.CustomerCpUpdateDto Saved;
+
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                if (targetMethod.Name == nameof(ICustomerService.GetCpCustomerAsync))
+                    return Task.FromResult(new CustomerCpDto
+                    {
+                        Name = "鑫源批零部", BranchId = 1400001, RegionId = 320105, Address = "南京市建邺区嘉陵江东街50号", Contactor = "郑店长", Telephone = "13900001402",
+                        CustomerEmployeesRels = new List<CustomerEmployeeRelDto> { new CustomerEmployeeRelDto { CustId = 1400102, EmpId = 1400001, IsDefault = true } },
+                        CustAddress = new List<CustomerAddressDto> { new CustomerAddressDto { Address = "南京市建邺区嘉陵江东街50号" } },
+                    });
+                if (targetMethod.Name == nameof(ICustomerService.UpdateAsync) && args[0] is LanvoBex.Mobile.Data.Request.Customer.CustomerCpUpdateDto update)
+                {
+                    Saved = update;
+                    return Task.FromResult(new CreateCustomerResultDto { Id = update.Id });
+                }
+                throw new NotSupportedException(targetMethod.Name);
+            }
         }
 
         /// <summary>The KA list's server: it records each list query and answers no rows.</summary>
