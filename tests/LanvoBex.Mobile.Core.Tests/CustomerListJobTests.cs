@@ -129,6 +129,22 @@ namespace CoreTests
                 (saved.Telephone, Assert.Single(saved.CustomerEmployeesRels).EmpId, Assert.Single(saved.CustAddress).Address));
         }
 
+        /// <summary>营业所客户 → 编辑: the form shows the customer's main contact and its region, so a
+        /// save needs no region picked again.</summary>
+        [Fact]
+        public void Subsidiary_edit_form_reads_the_customers_main_contact()
+        {
+            var customer = new LanvoBex.Mobile.Data.Models.Customer.Subsidiary.SubsidiaryCustomerDto
+            {
+                CustContact = new List<Custcontact> { new Custcontact { AddrTypeId = CustContactType.MainContact, CustContactor = "周经理", FullRegionName = "江苏省/南京市/玄武区", FullRegionId = "320000/320100/320102" } }
+            };
+            var region = new LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary.CustomerAdminRegionModel();
+
+            region.SetRegionFormSubsidiaryCustomer(customer);
+
+            Assert.Equal(("周经理", "江苏省/南京市/玄武区", 1), (customer.GetMainCustContact().CustContactor, region.FullRegionName, customer.CustContact.Count));
+        }
+
         /// <summary>新增客户 → 所属客户: each branch of the downloaded base data, named, with its
         /// distributor and the food line's channel and customer types under it.</summary>
         [Fact]
