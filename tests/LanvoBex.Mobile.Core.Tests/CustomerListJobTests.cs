@@ -145,6 +145,18 @@ namespace CoreTests
             Assert.Equal(("周经理", "江苏省/南京市/玄武区", 1), (customer.GetMainCustContact().CustContactor, region.FullRegionName, customer.CustContact.Count));
         }
 
+        /// <summary>电商客户's detail: its labels are looked up as the page looks them up, and show
+        /// their texts, not their keys.</summary>
+        [Fact]
+        public void E_commerce_detail_labels_have_their_texts()
+        {
+            var keys = new[] { "StoreAbbName", "CustomerStatistics", "TotalVistiCount", "TotalActiveCount", "CustomerRecord", "VisitRecord" };
+
+            var texts = keys.Select(key => (string)((Xamarin.Forms.Xaml.IMarkupExtension)new LanvoBex.Mobile.Core.Localizations.LocalizationExtension { Text = key }).ProvideValue(null));
+
+            Assert.Equal(new[] { "门店简称：", "客户统计", "累计拜访次数", "累计活动次数", "客户记录", "拜访记录" }, texts);
+        }
+
         /// <summary>新增客户 → 所属客户: each branch of the downloaded base data, named, with its
         /// distributor and the food line's channel and customer types under it.</summary>
         [Fact]
