@@ -107,10 +107,67 @@ public static class CustomerEndpoints
         });
         app.MapPost("/mobile/api/basedata/subsidiarycustomers/_mobile/searchcount", async (HttpRequest req) =>
             Db.Json((long)Search(await Db.BodyAsync(req)).Count()));
+        // ICustomerApi.GetSubsidiaryCustomerBusinessLineTreesAsync (the filter's 业务线 / 渠道 / 客户类型):
+        // the business lines of the user's company's branches (or the one of busLineId), each with
+        // its channel types and their customer types -> BusinessLineLookUpDto[]
+        app.MapGet("/mobile/api/basedata/subsidiarycustomers/_mobile/businesslinerels", (HttpContext ctx) =>
+        {
+            var companyId = ctx.CurrentUser().L("companyId");
+            var lineIds = Db.Table("BranchBusinessLineRel").Rows().Where(r => r.L("companyId") == companyId).Select(r => r.L("bussLineId")).ToHashSet();
+            long.TryParse(ctx.Request.Q("busLineId"), out var busLineId);
+            var types = Db.Table("CustomerType").Rows().Where(t => t.B("isValid")).ToList();
+            static JsonObject Node(JsonObject row, params (string, object)[] children) =>
+                Db.Obj(new (string, object)[] { ("id", row.L("id")), ("code", row.S("code")), ("name", row.S("name")), ("isValid", true) }.Concat(children).ToArray());
+            JsonObject Type(JsonObject t) => Node(t, ("customerSmallTypeInfos",
+                Db.Arr(Db.Table("CustomerSmallType").Rows().Where(x => x.B("isValid") && x.L("custTypeId") == t.L("id")).Select(x => Node(x)))));
+            JsonObject Line(JsonObject line)
+            {
+                var lineTypes = types.Where(t => t.L("bussLineId") == line.L("id")).ToList();
+                return Node(line, ("channelTypeInfos", Db.Arr(Db.Table("CustomerChannelType").Rows()
+                    .Where(c => c.B("isValid") && lineTypes.Any(t => t.L("custChannelTypeId") == c.L("id")))
+                    .Select(c => Node(c, ("customerTypeInfos", Db.Arr(lineTypes.Where(t => t.L("custChannelTypeId") == c.L("id")).Select(Type))))))));
+            }
+            return Db.Json(Db.Arr(Db.Table("BusinessLine").Rows()
+                .Where(l => l.B("isValid") && lineIds.Contains(l.L("id")) && (busLineId == 0 || l.L("id") == busLineId)).Select(Line)));
+        });
+        // ICustomerApi / IBaseDataApi.GetRegionDetail (the subsidiary form's 行政区域): the counties where
+        // the user's company has distributors (their regionIds), each with its city and province
+        // -> PagedResultDto<RegionDetailResultDto>
+        app.MapPost("/mobile/api/basedata/companyregionrel/_mobile/_search", async (HttpContext ctx) =>
+        {
+            var q = await Db.BodyAsync(ctx.Request);
+            var companyId = ctx.CurrentUser().L("companyId");
+            var regions = Db.Table("Region").Rows().ToList();
+            var covered = Db.Table("Distributor").Rows().Where(d => d.L("companyId") == companyId)
+                .SelectMany(d => (d["regionIds"] as JsonArray)?.Select(Db.Str) ?? Enumerable.Empty<string>()).ToHashSet();
+            string RegionName(string id) => regions.FirstOrDefault(r => r.S("id") == id)?.S("name");
+            var rows = regions.Where(r => r.L("level") == 3 && covered.Contains(r.S("id")) && InList(q, "ids", r.S("id")) && Has(r.S("fullName"), q.S("name")))
+                .Select(r =>
+                {
+                    var path = r.S("fullPath").Split('/');
+                    return Db.Obj(("id", r.L("id")), ("companyId", companyId), ("regionId", r.L("id")), ("countyId", r.L("id")), ("countyName", r.S("name")),
+                        ("cityId", long.Parse(path[1])), ("cityName", RegionName(path[1])), ("provinceId", long.Parse(path[0])), ("provinceName", RegionName(path[0])),
+                        ("isValid", true), ("createTime", r.S("createTime")), ("modifyTime", r.S("modifyTime")));
+                }).ToList();
+            return Db.Paged(Db.Page(rows, ctx.Request));
+        });
         // ICustomerApi.GetSubsidiaryCustomerAsync -> SubsidiaryCustomerDto
         app.MapGet("/mobile/api/basedata/subsidiarycustomers/{id:long}", (long id, HttpRequest req) =>
             Db.List("subsidiaryCustomers").Rows().FirstOrDefault(r => r.L("id") == id) is { } row
                 ? Out(row, req) : Db.Error(404, "CustomerNotFound", "客户不存在"));
+        // ICustomerApi.UpdateSubsidiaryCustomerAsync (SubsidiaryCustomerDto): what the body sets
+        // replaces the row's values (contacts, photos and salesmen as sent)
+        app.MapPut("/mobile/api/basedata/subsidiarycustomers/{id:long}", async (long id, HttpContext ctx) =>
+        {
+            if (Db.List("subsidiaryCustomers").Rows().FirstOrDefault(r => r.L("id") == id) is not { } row) return Db.Error(404, "CustomerNotFound", "客户不存在");
+            var body = await Db.BodyAsync(ctx.Request);
+            if (string.IsNullOrWhiteSpace(body.S("name"))) return Db.Error(400, "ValidationError", "客户名称不能为空", null, ("客户名称不能为空", "Name"));
+            foreach (var (key, value) in body)
+                if (value != null && !key.Equals("id", StringComparison.OrdinalIgnoreCase)) row[key] = value.DeepClone();
+            row["modifyTime"] = Db.Now();
+            row["modifyUserId"] = ctx.CurrentUser().L("id");
+            return Db.Json(true);
+        });
     }
 
     static JsonObject SubsidiaryItem(JsonObject r)
@@ -349,17 +406,22 @@ public static class CustomerEndpoints
                 ("defaultEmpId", user.L("employeeId")), ("defaultEmpName", user.S("employeeName")));
             Db.List("kaCustomers").Add(row);
         }
+        // The body carries every member of the DTO: what the form leaves unset (null, 0, the
+        // default date) keeps the row's value.
         foreach (var (key, value) in body)
-            if (!key.Equals("id", StringComparison.OrdinalIgnoreCase)) row[key] = value?.DeepClone();
+            if (!Unset(value) && !key.Equals("id", StringComparison.OrdinalIgnoreCase)) row[key] = value.DeepClone();
         row["businessDept"] = businessDept;
         if (string.IsNullOrEmpty(row.S("code"))) row["code"] = "KA" + row.L("id");
         row["custTypeName"] = LovName("CustType", body.S("custType")) ?? body.S("custTypeName");
         row["cooperationTypeName"] = LovName("CooperationType", body.S("cooperationType")) ?? body.S("cooperationTypeName");
-        row["isValid"] = body["isValid"] == null || body.B("isValid");
+        row["isValid"] = id == 0 || body["isValid"] == null || body.B("isValid");
         row["modifyTime"] = Db.Now();
         row["modifyUserId"] = user.L("id");
         return Db.Json(row);
     }
+
+    static bool Unset(JsonNode value) => value == null || value is JsonValue v
+        && (v.TryGetValue<double>(out var number) && number == 0 || v.TryGetValue<string>(out var text) && text.StartsWith("0001-01-01"));
 
     static JsonObject KaItem(JsonObject r)
     {

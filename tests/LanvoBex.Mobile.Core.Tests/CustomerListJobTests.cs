@@ -54,6 +54,109 @@ namespace CoreTests
             Assert.Contains(asked, condition => condition.CodeName == "凯瑞" && !condition.IsPotential);
         }
 
+        /// <summary>公海客户 → 筛选 → 拜访状态: 已拜访 asks the server for the visited customers, 未拜访
+        /// for the others.</summary>
+        [Fact]
+        public void High_seas_visit_filter_asks_for_visited_or_not_visited_customers()
+        {
+            Phone.SignIn();
+            AppResources();
+            var list = new HighSeasCustomerListViewModel(new CustomerListViewModel(new CustomerViewModel(), "餐饮", null, null), "公海客户").ModelX;
+            bool? Ask(string choice)
+            {
+                var filter = new HighSeasCustomerListFilterViewModel();
+                HighSeasFilterParam picked = null;
+                filter.FilterStarted = param => picked = param;
+                filter.VisitStateItems.First(item => item.Text == choice).ItemClickCommand.Execute(null);
+                filter.QueryCommand.Execute(null);
+                return list.GenerateQueryCondition(new HighSeasCustomerQueryArgs(null, null, picked, null)).IsVisit;
+            }
+
+            Assert.Equal((true, false), (Ask("已拜访"), Ask("未拜访")));
+        }
+
+        /// <summary>KA客户 → 筛选: the 合作状态 chips show their texts, and the chip tapped shows as
+        /// selected.</summary>
+        [Fact]
+        public void Ka_filter_chips_show_their_texts_and_selection()
+        {
+            Phone.SignIn();
+            AppResources();
+            DependencyService.RegisterSingleton(DispatchProxy.Create<IKaService, KaServer>());
+            var chips = new LanvoBex.Mobile.Core.Views.Customer.CustomerKvFilterPage(_ => { }).Descendants().OfType<Frame>()
+                .Where(frame => frame.BindingContext is BaseCooperationItem).ToList();
+
+            chips[1].GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(chips[1]);
+
+            Assert.Equal(new[] { "已合作", "未合作" }, chips.Select(chip => ((Label)chip.Content).Text));
+            Assert.Equal(new[] { Color.White, (Color)Application.Current.Resources["PrimaryColor"] }, chips.Select(chip => chip.BackgroundColor));
+        }
+
+        /// <summary>潜力客户 after the app starts again: the rights saved at the sign-in are read back,
+        /// so a KA manager may still edit a potential customer.</summary>
+        [Fact]
+        public void A_later_start_reads_back_the_rights_saved_at_sign_in()
+        {
+            Phone.SignIn();
+            PermissionServices.SavePermission(new List<LanvoBex.Mobile.Data.Models.Menu.MenuViewDto>
+            {
+                new LanvoBex.Mobile.Data.Models.Menu.MenuViewDto { Menu = new LanvoBex.Mobile.Data.Models.Menu.MenuDto { Identity = "AppCustomerInfo", PageView = new LanvoBex.Mobile.Data.Models.Menu.PageViewDto
+                    { Page = new LanvoBex.Mobile.Data.Models.Menu.PageDto { Functions = new List<LanvoBex.Mobile.Data.Models.Menu.PageFunctionDto> { new() { Code = "KaUpdate", IsGranted = true } } } } } }
+            });
+            PermissionServices.ClearPermissions();
+            Xamarin.Essentials.Preferences.Set(PreferenceService.KeyFastLoginUserName, "sales01");
+
+            _ = new LanvoBex.Mobile.Core.App();
+
+            Assert.True(PermissionServices.CanUpdateKaCustomer);
+        }
+
+        /// <summary>消费品 customer → 编辑 → 保存: the save hands on the customer's salesmen and
+        /// addresses with the changed fields, since the store replaces them with what it is given.</summary>
+        [Fact]
+        public async Task A_consumer_goods_edit_keeps_the_customers_salesmen_and_addresses()
+        {
+            var server = DispatchProxy.Create<ICustomerService, CpServer>();
+            DependencyService.RegisterSingleton(server);
+            var edit = new LanvoBex.Mobile.Core.ViewModels.Customer.Cp.EditViewModel { Id = (LanvoBex.Mobile.Core.ID)1400102L };
+            await edit.Initialize();
+
+            edit.Customer.Telephone = "13900009999";
+            edit.SaveCommand.Execute(null);
+
+            var saved = ((CpServer)(object)server).Saved;
+            Assert.Equal(("13900009999", 1400001L, "南京市建邺区嘉陵江东街50号"),
+                (saved.Telephone, Assert.Single(saved.CustomerEmployeesRels).EmpId, Assert.Single(saved.CustAddress).Address));
+        }
+
+        /// <summary>营业所客户 → 编辑: the form shows the customer's main contact and its region, so a
+        /// save needs no region picked again.</summary>
+        [Fact]
+        public void Subsidiary_edit_form_reads_the_customers_main_contact()
+        {
+            var customer = new LanvoBex.Mobile.Data.Models.Customer.Subsidiary.SubsidiaryCustomerDto
+            {
+                CustContact = new List<Custcontact> { new Custcontact { AddrTypeId = CustContactType.MainContact, CustContactor = "周经理", FullRegionName = "江苏省/南京市/玄武区", FullRegionId = "320000/320100/320102" } }
+            };
+            var region = new LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary.CustomerAdminRegionModel();
+
+            region.SetRegionFormSubsidiaryCustomer(customer);
+
+            Assert.Equal(("周经理", "江苏省/南京市/玄武区", 1), (customer.GetMainCustContact().CustContactor, region.FullRegionName, customer.CustContact.Count));
+        }
+
+        /// <summary>电商客户's detail: its labels are looked up as the page looks them up, and show
+        /// their texts, not their keys.</summary>
+        [Fact]
+        public void E_commerce_detail_labels_have_their_texts()
+        {
+            var keys = new[] { "StoreAbbName", "CustomerStatistics", "TotalVistiCount", "TotalActiveCount", "CustomerRecord", "VisitRecord" };
+
+            var texts = keys.Select(key => (string)((Xamarin.Forms.Xaml.IMarkupExtension)new LanvoBex.Mobile.Core.Localizations.LocalizationExtension { Text = key }).ProvideValue(null));
+
+            Assert.Equal(new[] { "门店简称：", "客户统计", "累计拜访次数", "累计活动次数", "客户记录", "拜访记录" }, texts);
+        }
+
         /// <summary>新增客户 → 所属客户: each branch of the downloaded base data, named, with its
         /// distributor and the food line's channel and customer types under it.</summary>
         [Fact]
@@ -100,6 +203,17 @@ namespace CoreTests
             Assert.Equal(("鑫源小厨", "南京市玄武区太平北路66号"), (stored.Name, stored.Address));
         }
 
+        /// <summary>The app's resources (App.xaml) that the pages look up, without the start that
+        /// App's constructor runs.</summary>
+        internal static void AppResources()
+        {
+            if (Application.Current is LanvoBex.Mobile.Core.App) return;
+            var app = (LanvoBex.Mobile.Core.App)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(LanvoBex.Mobile.Core.App));
+            typeof(Application).GetConstructor(Type.EmptyTypes).Invoke(app, null);
+            typeof(LanvoBex.Mobile.Core.App).GetMethod("InitializeComponent", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(app, null);
+            Application.Current = app;
+        }
+
         /// <summary>The customer page as the KA list sees it: it raises the query of the search box.</summary>
         private class Presenter : ICustomerListPresenter
         {
@@ -116,6 +230,29 @@ namespace CoreTests
 
             public void Search(string keyword) =>
                 QueryCustomerKvParamChanged?.Invoke(this, new CustomerKvQueryArgs(null, keyword, null, new LanvoBex.Mobile.Core.Models.Map.Latlng(0, 0)));
+        }
+
+        /// <summary>The store behind the consumer-goods edit page: one customer, and the update it is given.</summary>
+        public class CpServer : DispatchProxy
+        {
+            public LanvoBex.Mobile.Data.Request.Customer.CustomerCpUpdateDto Saved;
+
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                if (targetMethod.Name == nameof(ICustomerService.GetCpCustomerAsync))
+                    return Task.FromResult(new CustomerCpDto
+                    {
+                        Name = "鑫源批零部", BranchId = 1400001, RegionId = 320105, Address = "南京市建邺区嘉陵江东街50号", Contactor = "郑店长", Telephone = "13900001402",
+                        CustomerEmployeesRels = new List<CustomerEmployeeRelDto> { new CustomerEmployeeRelDto { CustId = 1400102, EmpId = 1400001, IsDefault = true } },
+                        CustAddress = new List<CustomerAddressDto> { new CustomerAddressDto { Address = "南京市建邺区嘉陵江东街50号" } },
+                    });
+                if (targetMethod.Name == nameof(ICustomerService.UpdateAsync) && args[0] is LanvoBex.Mobile.Data.Request.Customer.CustomerCpUpdateDto update)
+                {
+                    Saved = update;
+                    return Task.FromResult(new CreateCustomerResultDto { Id = update.Id });
+                }
+                throw new NotSupportedException(targetMethod.Name);
+            }
         }
 
         /// <summary>The KA list's server: it records each list query and answers no rows.</summary>
