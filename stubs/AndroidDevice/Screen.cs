@@ -688,6 +688,9 @@ namespace AndroidDevice
                     if (entry != null && cache.TryGetValue(entry, out var page)) used[entry] = page;
                     continue;
                 }
+                // As Android's carousel renderer does, the page shown is the carousel's current item.
+                if (itemsView is CarouselView shown && !Equals(shown.CurrentItem, entry))
+                    shown.SetValueFromRenderer(CarouselView.CurrentItemProperty, entry);
                 if (grouped)
                 {
                     var groupView = (GroupableItemsView)itemsView;
