@@ -63,7 +63,8 @@ namespace LanvoBex.Mobile.Stores.Tests
         }
 
         /// <summary>A food customer edited on its detail page reads back with the change (the edit
-        /// keeps the customer's type on the customer row, not on its food detail row).</summary>
+        /// keeps the customer's type on the customer row, not on its food detail row), and its region's
+        /// name as its region name.</summary>
         [Fact]
         public async Task An_edited_food_customer_reads_back_with_the_change()
         {
@@ -80,12 +81,13 @@ namespace LanvoBex.Mobile.Stores.Tests
                 CompBranchId = 100,
                 CustTypeId = 12,
                 CustomerExt = new Data.Shared.Customer.Customerext { IsDalviTorCust = false },
-                CustContact = new List<Data.Shared.Customer.Custcontact> { new() { AddrTypeId = Data.Shared.Customer.CustContactType.StorePrimary, RegionId = 320102, Address = "南京市玄武区北京东路25号" } },
+                CustContact = new List<Data.Shared.Customer.Custcontact> { new() { AddrTypeId = Data.Shared.Customer.CustContactType.StorePrimary, RegionId = 320102, FullRegionId = "320000/320100/320102", FullRegionName = "江苏省/南京市/玄武区", Address = "南京市玄武区北京东路25号" } },
                 CustomerEmployeesRel = new List<CustomerEmployeeRelDto>(),
                 CustomerPhotos = new List<CustomerPhotoDto>(),
             }, 5);
 
             Assert.Equal("鑫园食堂二店", (await customers.RequestCustomerDetail(5)).Name);
+            Assert.Equal("江苏省/南京市/玄武区", (await db.FindAsync<CustomerEntity>(5L)).RegionFullName);
         }
 
         /// <summary>The bill form's sub-types: only those of the bill types asked for (an array of ids).</summary>
