@@ -64,7 +64,8 @@ namespace LanvoBex.Mobile.Stores.Tests
 
         /// <summary>A food customer edited on its detail page reads back with the change (the edit
         /// keeps the customer's type on the customer row, not on its food detail row), and its region's
-        /// name as its region name.</summary>
+        /// name as its region name; its short name and position, which the detail reads from the food
+        /// detail row, read back as sent, and what the form doesn't send (its label) stays.</summary>
         [Fact]
         public async Task An_edited_food_customer_reads_back_with_the_change()
         {
@@ -72,7 +73,7 @@ namespace LanvoBex.Mobile.Stores.Tests
             await db.InsertAsync(new BranchEntity { Id = 100, Name = "南京分公司", DistributorId = 3001, CompanyId = 1, IsValid = true });
             await db.InsertAsync(new CustomerTypeEntity { Id = 12, Name = "快餐", IsValid = true });
             await db.InsertAsync(new CustomerEntity { Id = 5, Name = "鑫园食堂", CustTypeId = 12, BranchId = 100, IsValid = true });
-            await db.InsertAsync(new CustomerFbDetailEntity { Id = 5, CustTypeId = 12, BranchId = 100, IsValid = true });
+            await db.InsertAsync(new CustomerFbDetailEntity { Id = 5, CustTypeId = 12, BranchId = 100, CustomerLable = 2, Latitude = 32.0581, Longitude = 118.7962, IsValid = true });
             var customers = StoreRoom.Default.GetService<CustomerAppService>();
 
             await customers.EditCustomer(new CustomerDetailDto
@@ -80,13 +81,15 @@ namespace LanvoBex.Mobile.Stores.Tests
                 Name = "鑫园食堂二店",
                 CompBranchId = 100,
                 CustTypeId = 12,
-                CustomerExt = new Data.Shared.Customer.Customerext { IsDalviTorCust = false },
+                CustomerExt = new Data.Shared.Customer.Customerext { IsDalviTorCust = false, PinCode = "xyst", Latitude = 32.0581, Longitude = 118.7962 },
                 CustContact = new List<Data.Shared.Customer.Custcontact> { new() { AddrTypeId = Data.Shared.Customer.CustContactType.StorePrimary, RegionId = 320102, FullRegionId = "320000/320100/320102", FullRegionName = "江苏省/南京市/玄武区", Address = "南京市玄武区北京东路25号" } },
                 CustomerEmployeesRel = new List<CustomerEmployeeRelDto>(),
                 CustomerPhotos = new List<CustomerPhotoDto>(),
             }, 5);
 
-            Assert.Equal("鑫园食堂二店", (await customers.RequestCustomerDetail(5)).Name);
+            var detail = await customers.RequestCustomerDetail(5);
+            Assert.Equal("鑫园食堂二店", detail.Name);
+            Assert.Equal(("xyst", 32.0581, 118.7962, 2), (detail.CustomerExt.PinCode, detail.CustomerExt.Latitude, detail.CustomerExt.Longitude, detail.CustomerExt.CustomerLable));
             Assert.Equal("江苏省/南京市/玄武区", (await db.FindAsync<CustomerEntity>(5L)).RegionFullName);
         }
 

@@ -93,9 +93,8 @@ namespace LanvoBex.Mobile.Stores.AppService
                 if (DetectGeolocationChange(existCustomer.CustomerDetail, updateDto.CustomerExt.Latitude,
                         updateDto.CustomerExt.Longitude))
                 {
-                    // The customer row already carries the DTO coordinates from conversion. The
-                    // detail row only gets them, and LocationChanged only becomes true, when a
-                    // change is detected. Otherwise its coordinates keep their defaults.
+                    // Both rows already carry the DTO coordinates from conversion. LocationChanged
+                    // only becomes true when a change is detected.
                     packages.Customer.Latitude = updateDto.CustomerExt.Latitude;
                     packages.Customer.Longitude = updateDto.CustomerExt.Longitude;
 
@@ -117,6 +116,16 @@ namespace LanvoBex.Mobile.Stores.AppService
                 packages.CustomerDetail.CreateTime = existCustomer.CustomerDetail.CreateTime;
                 packages.CustomerDetail.UploadState = existCustomer.CustomerDetail.UploadState;
                 packages.CustomerDetail.LocalId = existCustomer.CustomerDetail.LocalId;
+                // What the detail reader reads from the row and the edit form doesn't send.
+                packages.CustomerDetail.UniqueId = existCustomer.CustomerDetail.UniqueId;
+                packages.CustomerDetail.StdCustId = existCustomer.CustomerDetail.StdCustId;
+                packages.CustomerDetail.IsDistribution = existCustomer.CustomerDetail.IsDistribution;
+                packages.CustomerDetail.CustomerLable = existCustomer.CustomerDetail.CustomerLable;
+                packages.CustomerDetail.CustomerLableName = existCustomer.CustomerDetail.CustomerLableName;
+                packages.CustomerDetail.DisabledReason = existCustomer.CustomerDetail.DisabledReason;
+                packages.CustomerDetail.DisabledTime = existCustomer.CustomerDetail.DisabledTime;
+                packages.CustomerDetail.OtherReason = existCustomer.CustomerDetail.OtherReason;
+                packages.CustomerDetail.SaleType = existCustomer.CustomerDetail.SaleType;
 
                 // 修改客户信息
                 packages.Customer.SetLocalUpdateState();
@@ -384,12 +393,53 @@ namespace LanvoBex.Mobile.Stores.AppService
                     Lprice = dto.CustomerExt.BillingInfo.LastPrice,
                     IsBillingSameAsCustInfo = dto.CustomerExt.BillingInfo.IsAddressSameAsOutlets ? 1 : 0,
                     ExcelNConfirmState = dto.CustomerExt.ExcelNConfirmState,
-                    Remark = dto.CustomerExt.Remark,
+                    Remark = dto.Remark,
                     NrateAuditStatus = dto.CustomerExt.NRateAuditStatus,
                     NrateConfirmPerson = dto.CustomerExt.NRateConfirmPerson,
                     NrateAuditProcessId = dto.CustomerExt.NRateAuditProcessId,
                     ClienteleType = dto.CustomerExt.ClienteleType,
                     MaxBillDelayDays = dto.CustomerExt.MaxBillDelayDays,
+                    // What the detail reader (GetFbCustomerDetailDto) reads back from this row.
+                    PriceSetId = dto.PriceSetId,
+                    BussLineId = dto.BussLineId,
+                    CustTypeId = dto.CustTypeId,
+                    CustSmallTypeId = dto.CustSmallTypeId,
+                    CustTinyTypeId = dto.CustTinyTypeId,
+                    SourceSysTypeId = dto.SourceSysTypeId,
+                    ParentCustId = dto.ParentCustId,
+                    CustBrandId = dto.CustomerFbExt?.CustBrandId,
+                    MainBusiness = dto.CustomerFbExt?.MainBusiness,
+                    PurchaseType = dto.CustomerFbExt?.PurchaseType,
+                    Longitude = dto.CustomerExt.Longitude,
+                    Latitude = dto.CustomerExt.Latitude,
+                    PinCode = dto.CustomerExt.PinCode,
+                    BussArea = (decimal)dto.CustomerExt.BussArea,
+                    CompanyProfile = dto.CustomerExt.CompanyProfile,
+                    BossName = dto.CustomerExt.BossName,
+                    DeveloperName = dto.CustomerExt.DeveloperName,
+                    PurchaseName = dto.CustomerExt.PurchaseName,
+                    PurchasePhone = dto.CustomerExt.PurchasePhone,
+                    CustomerLevel = dto.CustomerExt.CustomerLevel,
+                    CustomerLevelName = dto.CustomerExt.CustomerLevelName,
+                    MealsNumber = dto.CustomerExt.MealsNumber,
+                    TurnoverRate = dto.CustomerExt.TurnoverRate,
+                    AverageExpense = dto.CustomerExt.AverageExpense,
+                    AnnualTurnover = dto.CustomerExt.AnnualTurnover,
+                    AnnualConsumption = dto.CustomerExt.AnnualConsumption,
+                    IsImageStore = dto.CustomerExt.IsImageStore,
+                    IsChain = dto.CustomerExt.IsChain,
+                    ChainId = dto.CustomerExt.ChainId,
+                    ChainName = dto.CustomerExt.ChainName,
+                    MarketId = dto.CustomerExt.MarketId,
+                    MarketName = dto.CustomerExt.MarketName,
+                    OwerName = dto.CustomerExt.OwerName,
+                    ManagerName = dto.CustomerExt.ManagerName,
+                    ManagerCode = dto.CustomerExt.ManagerCode,
+                    Remark2 = dto.CustomerExt.Remark2,
+                    DalviTorClass = (int?)dto.CustomerExt.DalviTorClass,
+                    IsDalviTorCust = dto.CustomerExt.IsDalviTorCust.Value,
+                    IsCondimentsKeyCustomer = dto.CustomerExt.IsCondimentsKeyCustomer,
+                    CustomerSystemId = dto.CustomerExt.CustSystemId,
                 },
                 CustomerConsumers = dto.CustomerConsumings?.Select(c => new CustomerConsumerEntity
                 {
