@@ -399,7 +399,12 @@ namespace LanvoBex.Mobile.Stores.AppService
                     NrateAuditProcessId = dto.CustomerExt.NRateAuditProcessId,
                     ClienteleType = dto.CustomerExt.ClienteleType,
                     MaxBillDelayDays = dto.CustomerExt.MaxBillDelayDays,
-                    // What the detail reader (GetFbCustomerDetailDto) reads back from this row.
+                    // The row's copies of the form's values, which the detail reader
+                    // (GetFbCustomerDetailDto) reads back from it.
+                    Code = dto.Code,
+                    Name = dto.Name,
+                    IsWelnoto = dto.IsWelnoto,
+                    CustChannelTypeId = dto.CustChannelTypeId,
                     PriceSetId = dto.PriceSetId,
                     BussLineId = dto.BussLineId,
                     CustTypeId = dto.CustTypeId,
