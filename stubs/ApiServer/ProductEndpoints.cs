@@ -625,9 +625,9 @@ public static class ProductEndpoints
     /// The stock balances (StockBalance: warehouse, product, lot, reality and usable quantity in
     /// minimum units) with their product and warehouse, one row per product and warehouse (per lot
     /// when byLot), narrowed by the query: product, warehouse, distributor, company, product line,
-    /// brand and category ids, CodeOrName (name, code or bar code) and IsExist (only rows with
-    /// stock). Quantities are in the minimum unit, or in the base unit when UnitType asks for it;
-    /// weights in tons.
+    /// brand and category ids (a product without a category is of category 0, the app's 其它),
+    /// CodeOrName (name, code or bar code) and IsExist (only rows with stock). Quantities are in
+    /// the minimum unit, or in the base unit when UnitType asks for it; weights in tons.
     /// </summary>
     static List<JsonObject> Stock(JsonObject condition, bool byLot = false)
     {
@@ -647,7 +647,7 @@ public static class ProductEndpoints
                 ("prodCode", product["code"]), ("prodName", product["name"]), ("simpleName", product["simpleName"]),
                 ("minBarCode", product["minBarCode"] ?? product["barCode"]), ("barCode", product["barCode"]),
                 ("prodLineId", product["prodLineId"]), ("prodLineName", product["prodLine"]), ("prodBrandId", product["prodBrandId"]),
-                ("prodBrandName", product["prodBrand"]), ("prodCategoryId", product["prodCategoryId"]), ("prodCategoryName", product["prodCategory"]),
+                ("prodBrandName", product["prodBrand"]), ("prodCategoryId", product["prodCategoryId"] ?? 0), ("prodCategoryName", product["prodCategory"]),
                 ("minUnitId", product["minUnitId"]), ("minUnitName", product["minUnitName"]), ("minFactor", product["minFactor"]),
                 ("wgtFactor", product["wgtFactor"]), ("isWelnotoDesc", product.B("isWelnoto") ? "是" : "否"),
             })
