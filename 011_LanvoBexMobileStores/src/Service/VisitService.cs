@@ -206,6 +206,9 @@ namespace LanvoBex.Mobile.Stores.Service
                 SignInLatitude = (double)entity.SignInLatitude,
                 SignInLongitude = (double)entity.SignInLongitude,
                 SignInRemark = entity.SignInRemark,
+                Remark = entity.SignInRemark,
+                MoveVisitSignInPhotoes = entity.SignInPhotoes == null ? null : JsonConvert.DeserializeObject<List<SignInPhotoDto>>(entity.SignInPhotoes)
+                    .Select(p => { p.PhotoPathUrl ??= p.PhotoPath; return p; }).ToList(),
                 SignInLocation = entity.SignInLocation,
                 SignInAddr = entity.SignInAddr,
                 SignOutTime = signedOut ? entity.SignOutTime : (DateTime?)null,
