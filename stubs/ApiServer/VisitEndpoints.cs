@@ -83,6 +83,7 @@ public static class VisitEndpoints
         });
         app.MapPost("/mobile/api/basedata/mobilevisit/visit/_search", (Delegate)((HttpContext ctx) => RecordsAsync(ctx, "terminal")));
         app.MapPost("/mobile/api/basedata/ncustomermobilevisit/visit/_search", (Delegate)((HttpContext ctx) => RecordsAsync(ctx, "dalvitor")));
+        app.MapPost("/mobile/api/basedata/subsidiaryvisit/visit/_search", (Delegate)((HttpContext ctx) => RecordsAsync(ctx, "subsidiary")));
 
         // ---- 拜访填报 and 终端活动 at a signed-in visit (ICustomerApi.CreateCkaVisitAsync /
         // CreateClientActiveAsync share the route; VisitType 2 is an activity), their update and
@@ -480,7 +481,25 @@ public static class VisitEndpoints
             .Where(v => (type != 2 && !string.IsNullOrEmpty(v.S("visitDescribe"))) || (type != 1 && !string.IsNullOrEmpty(v.S("activityDescribe"))))
             .OrderByDescending(v => v.S("signInTime")).ToList();
         var page = Db.Page(rows, ctx.Request);
-        return Db.Json(Db.Obj(("totalCount", page.Total), ("items", Db.Arr(page.Items.Select(v => Record(v, ctx.Request))))));
+        return Db.Json(Db.Obj(("totalCount", page.Total), ("items", Db.Arr(page.Items.Select(v => kind == "subsidiary" ? SubsidiaryRecord(v, ctx.Request) : Record(v, ctx.Request))))));
+    }
+
+    /// <summary>SubsidiaryCustomerVisitOrActiveResultDto: the record with its photos and replies under
+    /// the subsidiary names (SubsidiaryVisitPhotos, SubsidiaryVisitReplys, SubsidiaryActivityReplys),
+    /// each reply under the names VisitOrActiveReply reads (CreateUserName, ToUserName, Content ...).</summary>
+    static JsonObject SubsidiaryRecord(JsonObject v, HttpRequest req)
+    {
+        var o = Record(v, req);
+        static JsonObject Reply(JsonObject r) => Db.Obj(("id", r.L("id")), ("visitId", r.L("visitId")), ("visitType", r.L("visitType")), ("pId", r.L("pId")),
+            ("createUserId", r.L("replyFromUserId")), ("createUserName", r.S("replyFrom")), ("toUserId", r.L("replyToUserId")), ("toUserName", r.S("replyTo")),
+            ("content", r.S("replyContent")), ("createTime", r.S("createTime")));
+        var replies = Replies(v.L("id"));
+        o["subsidiaryVisitPhotos"] = o["mobileVisitPhotos"]?.DeepClone();
+        o["subsidiaryVisitReplys"] = Db.Arr(replies.Where(r => r.L("visitType") != 2).Select(Reply));
+        o["subsidiaryActivityReplys"] = Db.Arr(replies.Where(r => r.L("visitType") == 2).Select(Reply));
+        foreach (var key in new[] { "mobileVisitPhotos", "mobileVisitReplys", "mobileActivityReplys" })
+            o.Remove(key);
+        return o;
     }
 
     /// <summary>The visit a fill-in belongs to: the one of its sign-in key, else the customer's
