@@ -15,7 +15,7 @@ namespace LanvoBex.Mobile.Data.Enums
         // Names the Core code uses. The bill classes that LovHelper looks bill types up by (the
         // server's BillType ids) are 销售订单 and 退单: the sale bills' names take 销售订单.
         Sedo = 销售订单,
-        SalesBill = SedoOrder,
+        SalesBill = 销售订单,
         Order = SaleOrder,
         SalesOrder = SaleOrder,
         SO = SaleOrder,
