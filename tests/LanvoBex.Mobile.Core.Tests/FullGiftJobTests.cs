@@ -60,5 +60,17 @@ namespace CoreTests
                 CartService.Current.Reset();
             }
         }
+
+        /// <summary>A full-gift line comes at no price: the submit check asks only for its quantity.</summary>
+        [Fact]
+        public void A_full_gift_line_passes_the_submit_check_without_a_price()
+        {
+            var gift = new CartItem { ProductId = 60006, ProductName = "精制食盐400g", ItemType = OrderItemType.FullGift, WarehouseId = 7 };
+            gift[1] = new CartItemUnit { UnitId = 1, UnitName = "袋", UnitType = UnitTypeEnum.MinUnit, MinFactor = 1, Quantity = 2 };
+
+            Assert.Null(gift.CheckSpecialValid(true));
+            gift[1].Quantity = 0;
+            Assert.Equal("请确保至少有一个单位数量大于0", gift.CheckSpecialValid(true));
+        }
     }
 }

@@ -376,8 +376,9 @@ namespace LanvoBex.Mobile.Core.Extensions
                 return null;
             }
 
-            // 数量单不需要校验价格合法性
+            // 数量单不需要校验价格合法性; nor does a full-gift line, whose gift comes at no price
             var onlyCheckQuantity = productItem.ItemType == OrderItemType.Obsolete ||
+                                    productItem.ItemType == OrderItemType.FullGift ||
                                     productItem.ExtItemType == OrderItemType.ObsoleteRestitution ||
                                     productItem.ExtItemType == OrderItemType.NonSalableVehicleRestitution;
             // 去价格不为0 且 数量大于0的预警单位
