@@ -193,6 +193,13 @@ namespace LanvoBex.Mobile.Stores.AppService
             {
                 db.Insert(order);
                 db.InsertAll(details);
+                // A line's mark (purchase order, full gift) is kept with it, as an update keeps it;
+                // details[i] is the line of SeDoDetls[i].
+                for (var i = 0; i < details.Count; i++)
+                {
+                    if (dto.SeDoDetls[i].DetailExt != null) dto.SeDoDetls[i].DetailExt.SedoDetailId = details[i].Id;
+                }
+                _sedoDetailExtAppService.SaveOrUpdateForDto(db, dto.SeDoDetls.Where(detail => detail.DetailExt != null).Select(detail => detail.DetailExt).ToArray());
             });
 
             //添加时间线
