@@ -432,7 +432,8 @@ public static class OrderEndpoints
 
     static JsonObject Customer(JsonObject order) => Row("Customer", order.L("custId"));
 
-    /// <summary>The order's lines with product, unit and amount filled in.</summary>
+    /// <summary>The order's lines with product, unit and amount filled in, and the mark (detailExt: purchase
+    /// order, full gift) each was saved with.</summary>
     static List<JsonObject> Lines(Kind kind, JsonObject order)
     {
         var id = order.L("id");
@@ -448,12 +449,20 @@ public static class OrderEndpoints
                 : unitId == product.L("auxUnitId") ? product.S("auxUnitName") : product.S("baseUnit"));
             var quantity = Num(line, "quantity");
             var amount = line["amount"] != null ? Num(line, "amount") : quantity * Num(line, "price") - Num(line, "discountAmount");
-            return Db.Obj(("id", line.L("id") != 0 ? line.L("id") : id * 100 + index + 1), ("billId", id), ("sNo", index + 1),
+            var lineId = line.L("id") != 0 ? line.L("id") : id * 100 + index + 1;
+            // The saved mark is a row of the line's own: its id and line id are the line's.
+            var ext = line["detailExt"] is JsonObject saved ? saved.Clone() : null;
+            if (ext != null)
+            {
+                ext["id"] = lineId;
+                ext["sedoDetailId"] = lineId;
+            }
+            return Db.Obj(("id", lineId), ("billId", id), ("sNo", index + 1),
                 ("prodId", line.L("prodId")), ("prodCode", line.S("prodCode") ?? product?.S("code")),
                 ("prodName", line.S("prodName") ?? product?.S("name")), ("prodSpecName", line.S("prodSpecName") ?? product?.S("prodSpec")),
                 ("prodBarCode", product?.S("barCode")), ("prodMinBarCode", line.S("prodMinBarCode") ?? product?.S("barCode")),
                 ("unitId", unitId), ("unitName", unitName), ("quantity", (double)quantity), ("price", (double)Num(line, "price")),
-                ("amount", (double)amount), ("discountAmount", (double)Num(line, "discountAmount")), ("itemTypeId", line.L("itemTypeId")),
+                ("amount", (double)amount), ("discountAmount", (double)Num(line, "discountAmount")), ("itemTypeId", line.L("itemTypeId")), ("detailExt", ext),
                 ("minUnitQty", (double)(line["minUnitQty"] != null ? Num(line, "minUnitQty") : quantity)),
                 ("baseUnitQty", (double)(line["baseUnitQty"] != null ? Num(line, "baseUnitQty") : quantity)),
                 ("wareHouseId", line.L("wareHouseId")), ("wareHouseName", line.S("wareHouseName") ?? Row("Warehouse", line.L("wareHouseId"))?.S("name")),
