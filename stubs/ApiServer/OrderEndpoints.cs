@@ -308,6 +308,31 @@ public static class OrderEndpoints
             return Db.Json(Db.Obj(("gifts", Db.Arr(gifts)), ("fullReductions", new JsonArray())));
         });
 
+        // IPromotionApi.QueryFullGifActivitiesAsync (the full-gift activities of the order form and
+        // its rule popup): PurchaseGiftRequestDto (ProductIds narrow, PageNumber / PageSize page) ->
+        // List<FullGiftActivityDto>, each full-gift promotion under way with its descriptions and
+        // rules (threshold, hits, loop limit, total: its products' totals, gifts with their units)
+        app.MapPost("/mobile/api/shop/promotion/desc", async (HttpRequest req) =>
+        {
+            var body = await Db.BodyAsync(req);
+            var asked = Ids(body, "productIds");
+            static IEnumerable<JsonObject> Members(JsonObject o, string name) => (o[name] as JsonArray)?.OfType<JsonObject>() ?? Enumerable.Empty<JsonObject>();
+            var activities = RunningPromotions().Where(p => p.S("type") == "gift" && (asked.Count == 0 || PromotionProducts(p).Any(asked.Contains))).Select(promotion =>
+            {
+                var total = Members(promotion, "products").Sum(p => Num(p, "totalCount"));
+                var rules = Members(promotion, "rules").Select(rule => (Rule: rule, Gifts: Members(rule, "gifts").Select(g => (Gift: g, Product: Row("Product", g.L("productId")))).ToList())).ToList();
+                return Db.Obj(("id", promotion.L("id")), ("startTime", promotion.S("startTime")), ("endTime", promotion.S("endTime")),
+                    ("desc", new JsonArray(rules.Select(r => (JsonNode)$"满{Text(Num(r.Rule, "threshold"))}元赠{string.Join("、", r.Gifts.Select(g =>
+                        $"{g.Product?.S("name")}×{Text(Num(g.Gift, "count"))}{g.Product?.S("baseUnit")}"))}").Prepend(promotion.S("name")).ToArray())),
+                    ("rules", Db.Arr(rules.Select(r => Db.Obj(("startTime", promotion.S("startTime")), ("endTime", promotion.S("endTime")), ("promotionId", promotion.L("id")),
+                        ("threshold", (double)Num(r.Rule, "threshold")), ("hitCount", (double)Num(r.Rule, "hitCount")), ("maxLoopCount", (double)Num(r.Rule, "maxLoopCount")),
+                        ("totalCount", (double)total), ("gifts", Db.Arr(r.Gifts.Select(g => Db.Obj(("shopProductId", g.Gift.L("productId")), ("productName", g.Product?.S("name")),
+                            ("shopProductUnitId", g.Product?.L("baseUnitId") ?? 0), ("unitName", g.Product?.S("baseUnit")), ("giftQty", (double)Num(g.Gift, "count")))))))))));
+            }).ToList();
+            var size = (int)body.L("pageSize");
+            return Db.ListOf(size > 0 ? activities.Skip(((int)Math.Max(1, body.L("pageNumber")) - 1) * size).Take(size) : activities);
+        });
+
         // ISedoOrderApi.QueryProductCostAsync (the confirm page's check of prices against costs):
         // QueryProductCostDto -> List<ProductCostDto>, the distributor's cost (seed "ProductCost",
         // per unit) of each product asked for that has one
