@@ -25,6 +25,7 @@ public static class OrderEndpoints
 
     public static void Map(WebApplication app)
     {
+        MapBillViews(app);
         // ISedoOrderApi.GetOrderListAsync: SedoOrderQueryCondition -> List<SedoOrderItemDto>
         app.MapPost("/mobile/api/sale/sedos/pagelist", (Delegate)(async (HttpContext ctx) =>
             Db.ListOf(Db.Page(Orders(Sedo, ctx, await Db.BodyAsync(ctx.Request)), ctx.Request).Items.Select(o => SedoItem(o)))));
@@ -768,5 +769,94 @@ public static class OrderEndpoints
                 ("empId", employee?.L("id") ?? 0), ("empName", employee?.S("name")), ("empMobile", employee?.S("mobilePhone")));
         }).Where(c => c != null && (!condition.B("sumNotZero") || Num(c, "sum") != 0)
                       && (Contains(c.S("name"), word) || Contains(c.S("code"), word) || Contains(c.S("empName"), word))).ToList();
+    }
+
+    // ---- a sale order to edit, a bill's sign pictures and delivery -------------------------
+
+    static void MapBillViews(WebApplication app)
+    {
+        // ISaleOrderApi.GetAsync (预售订单 → a 新建 order's edit form): SaleOrderEditRetDto, the
+        // stored order with its lines, print and status logs, its customer's types, contacts (the
+        // customer's addresses) and salesmen
+        app.MapGet("/mobile/api/sale/saleorder/{id:long}", (long id) =>
+        {
+            if (Row(Sale.Table, id) is not { } order) return Db.Json((JsonNode)null);
+            var lines = Lines(Sale, order);
+            var bill = Header(Sale, order, lines);
+            var customer = Customer(order);
+            var custId = order.L("custId");
+            bill["custTypeId"] = customer?.L("custTypeId") ?? 0;
+            bill["custTypeName"] = Row("CustomerType", customer?.L("custTypeId") ?? 0)?.S("name");
+            bill["custChannelTypeId"] = customer?.L("custChannelTypeId") ?? 0;
+            bill["custChannelTypeName"] = Row("CustomerChannelType", customer?.L("custChannelTypeId") ?? 0)?.S("name");
+            bill["addressId"] = order.L("addressId");
+            bill["payableAmount"] = bill["totalAmount"]!.DeepClone();
+            bill["saleOrderDetls"] = Db.Arr(lines);
+            bill["saleOrderPrintLogs"] = Db.Arr(PrintLogs(Sale, id));
+            bill["saleOrderStatusLogs"] = Db.Arr(StatusLogs(Sale, order).Select(l => Db.Obj(("id", l.L("id")), ("companyId", bill.L("companyId")),
+                ("billId", id), ("billNo", l.S("billNo")), ("action", l.S("action")), ("statusId", l.L("statusId")), ("statusIdName", l.S("statusName")),
+                ("createUserId", l.L("createUserId")), ("createUserName", l.S("createUserName")), ("createTime", l.S("createTime")))));
+            bill["custContacts"] = Db.Arr(Db.Table("CustomerAddress").Rows().Where(a => a.L("custId") == custId).Select(a => Db.Obj(
+                ("id", a.L("id")), ("custId", custId), ("addrTypeId", a.L("addressType")), ("addressType", a.L("addressType")), ("regionId", a.L("regionId")),
+                ("address", a.S("address")), ("custContactor", a.S("contactor")), ("contactTel", a.S("telephone")), ("fullRegionId", a.S("fullRegionId")))));
+            bill["custEmpRels"] = Db.Arr(Db.Table("CustomerEmployeeRel").Rows().Where(r => r.L("custId") == custId).Select(r =>
+            {
+                var employee = Row("Employee", r.L("empId"));
+                return Db.Obj(("id", r.L("id")), ("custId", custId), ("empId", r.L("empId")), ("empCode", employee?.S("code")), ("empName", employee?.S("name")),
+                    ("empMobile", employee?.S("mobilePhone")), ("isValid", r["isValid"] == null || r.B("isValid")));
+            }));
+            return Db.Json(bill);
+        });
+        // ISaleOrderApi.UpdateAsync (the edit form's 保存): SaleOrderCreateOrUpdateDto -> true
+        app.MapPut("/mobile/api/sale/saleorder/{id:long}", (HttpContext ctx, long id) => SaveAsync(Sale, ctx, id, "SO"));
+        // ICustomerApi.GetCompBranchListAsync (the order form's branch name, and other pickers):
+        // CustomerCompBranchListDto, the valid branches of the user's company, each with its
+        // business lines, their channel types and those types' customer types
+        app.MapGet("/mobile/api/basedata/customers/_mobile/GetMobileCompBranchRels", (HttpContext ctx) =>
+        {
+            var company = ctx.CurrentUser().L("companyId");
+            static JsonObject Node(JsonObject row) => Db.Obj(("id", row.L("id")), ("name", row.S("name")), ("code", row.S("code")), ("isValid", true));
+            var typeRels = Db.Table("CustomerTypeChannelTypeRel").Rows().Where(r => r["isValid"] == null || r.B("isValid")).ToList();
+            return Db.ListOf(Db.Table("Branch").Rows().Where(b => b.L("companyId") == company && (b["isValid"] == null || b.B("isValid"))).Select(b =>
+            {
+                var branch = Node(b);
+                branch["distributorId"] = b.L("distributorId");
+                branch["branchId"] = b.L("id");
+                branch["branchCode"] = b.S("code");
+                branch["branchName"] = b.S("name");
+                branch["businessLineInfos"] = Db.Arr(Db.Table("BranchBusinessLineRel").Rows().Where(r => r.L("branchId") == b.L("id") && (r["isValid"] == null || r.B("isValid")))
+                    .Select(r => Row("BusinessLine", r.L("bussLineId"))).Where(l => l != null).Select(l =>
+                    {
+                        var line = Node(l);
+                        var rels = typeRels.Where(r => r.L("bussLineId") == l.L("id")).ToList();
+                        line["channelTypeInfos"] = Db.Arr(rels.Select(r => r.L("custChannelTypeId")).Distinct().Select(id => Row("CustomerChannelType", id)).Where(c => c != null).Select(c =>
+                        {
+                            var channel = Node(c);
+                            channel["customerTypeInfos"] = Db.Arr(rels.Where(r => r.L("custChannelTypeId") == c.L("id")).Select(r => Row("CustomerType", r.L("custTypeId")))
+                                .Where(t => t != null).Select(Node));
+                            return channel;
+                        }));
+                        return line;
+                    }));
+                return branch;
+            }));
+        });
+
+        // ISedoOrderApi.GetOmsFlowSignimagesAsync (流程状态's sign pictures): the pictures the
+        // customer signed the bill for with (its "signImages", seeded), as addresses on this server
+        app.MapGet("/mobile/api/sale/sedos/tob/signimages", (HttpRequest req) =>
+        {
+            var order = Row(Sedo.Table, long.TryParse(req.Q("sedoId"), out var id) ? id : 0);
+            return Db.Json(new JsonArray(((order?["signImages"] as JsonArray)?.Select(Db.Str) ?? Enumerable.Empty<string>())
+                .Select(url => (JsonNode)JsonValue.Create(url.StartsWith("/files/") ? AppEndpoints.BaseUrl(req) + url : url)).ToArray()));
+        });
+        // The sign pictures: a picture of the name's digits (the bill id and the picture's number)
+        app.MapGet("/files/signs/{name}", (string name) => Results.Bytes(Media.CaptchaBitmap(Path.GetFileNameWithoutExtension(name)), "image/bmp"));
+
+        // ISedoOrderApi.CheckHasDeliveryAsync (a stored bill's detail: whether it offers 配送信息):
+        // true when a delivery bill (table "SedoDelivery") carries the bill in its header or lines
+        app.MapGet("/mobile/api/sale/delivery/check/{sedoId:long}", (long sedoId) =>
+            Db.Json(Db.Table("SedoDelivery").Rows().Any(d => d.L("sedoBillId") == sedoId
+                || (d["details"] as JsonArray)?.OfType<JsonObject>().Any(l => l.L("sedoBillId") == sedoId) == true)));
     }
 }
