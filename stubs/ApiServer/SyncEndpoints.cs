@@ -53,6 +53,8 @@ public static class SyncEndpoints
             var row = Db.Table("Customer").Rows().FirstOrDefault(c => c.L("id") == body.L("id") || (body.L("stdCustId") > 0 && c.L("stdCustId") == body.L("stdCustId")));
             if (row == null) return Db.Error(400, "CustomerNotFound", "客户不存在");
             Merge(row, body, ctx);
+            // The remark and position live in the detail the CustomerCpDetail download serves too.
+            if (Db.Table("CustomerCpDetail").Rows().FirstOrDefault(c => c.L("id") == row.L("id")) is { } detail) Merge(detail, body, ctx);
             return Db.Json(true);
         });
 

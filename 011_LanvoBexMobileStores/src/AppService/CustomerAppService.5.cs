@@ -401,6 +401,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                     Code = customerEntity.Code,
                     Name = customerEntity.Name,
                     AmapPoiId = customerDetail.AmapPoiId,
+                    Remark = customerDetail.Remark,
                 };
             });
             return result;

@@ -37,6 +37,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                 PhotoKey = r.PhotoKey,
                 PhotoTypeId = r.PhotoTypeId
             }).ToList());
+            Dictionary<long, string> remarks = (await _customerCpDetailService.GetEntitiesByIdsAsync(customerIds)).ToDictionary(r => r.Id, r => r.Remark);
             updateCustomers.ForEach(customer =>
                          {
                              // A customer without photos is sent with Photos set to null, not an
@@ -51,6 +52,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                                  Longitude = customer.Longitude,
                                  Latitude = customer.Latitude,
                                  Photos = customerPhotos,
+                                 Remark = remarks.GetValueOrDefault(customer.Id),
                                  CreateTime = customer.CreateTime,
                                  ModifyTime = customer.ModifyTime
                              };
