@@ -6,9 +6,11 @@ using System.Threading.Tasks;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.SaleOrder;
+using LanvoBex.Mobile.Data.Models.Sedo;
 using LanvoBex.Mobile.Data.Models.Visit;
 using LanvoBex.Mobile.Data.Request.Customer;
 using LanvoBex.Mobile.Data.Request.Customer.Cp;
+using LanvoBex.Mobile.Data.Request.Visit;
 using LanvoBex.Mobile.Stores.AppService;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Service;
@@ -158,6 +160,54 @@ namespace LanvoBex.Mobile.Stores.Tests
             var detail = await StoreRoom.Default.GetService<SedoOrderAppService>().GetSedoDetailAsync(7);
             Assert.Equal("DO2025060500001", detail.OrderNum);
             Assert.Equal("花生油", Assert.Single(detail.Products).Name);
+        }
+
+        [Fact]
+        public async Task A_new_bills_full_gift_line_is_uploaded_with_its_mark()
+        {
+            var db = StoreRoom.Default.DbContext;
+            await db.InsertAsync(new BranchEntity { Id = 11, Name = "鑫源南京户头", DistributorId = 31, CompanyId = 1, IsValid = true });
+            await db.InsertAsync(new CustomerEntity { Id = 7, Name = "鑫源批零部", BranchId = 11, IsValid = true });
+            await db.InsertAllAsync(new[]
+            {
+                new ProductEntity { Id = 60001, Name = "金质花生油5L", BaseUnitId = 1, BaseUnit = "瓶", MinUnitId = 1, MinUnitName = "瓶", MinFactor = 1, IsValid = true },
+                new ProductEntity { Id = 60006, Name = "精制食盐400g", BaseUnitId = 1, BaseUnit = "袋", MinUnitId = 1, MinUnitName = "袋", MinFactor = 1, IsValid = true },
+            });
+
+            await StoreRoom.Default.GetService<SedoOrderAppService>().CreateAsync(new SeDoCreateOrUpdateDto
+            {
+                CustId = 7,
+                SaleTypeId = "SD001",
+                SeDoDetls = new List<SeDoDetlCreateOrUpdateDto>
+                {
+                    new SeDoDetlCreateOrUpdateDto { ProdId = 60001, UnitId = 1, Quantity = 3, Price = 118, Amount = 354, ItemTypeId = (long)OrderItemType.Bill },
+                    new SeDoDetlCreateOrUpdateDto { ProdId = 60006, UnitId = 1, Quantity = 2, ItemTypeId = (long)OrderItemType.Gift, DetailExt = new SedoPurchaseOrderDto { PromotionType = SedoPromotionType.FullGift } },
+                },
+            });
+
+            var upload = Assert.Single(await StoreRoom.Default.GetService<DataUploadAppService>().QueryCreateSedoUploadAsync(order => order.CustId == 7));
+            var gift = upload.SeDoDetls.Single(line => line.ProdId == 60006);
+            Assert.Equal(SedoPromotionType.FullGift, gift.DetailExt?.PromotionType);
+        }
+
+        [Fact]
+        public async Task Signed_out_visit_reads_back_with_its_sign_in_remark_and_photo()
+        {
+            await StoreRoom.Default.GetService<CustomerService>().CreateAsync(new CustomerEntity { Id = 50001, Name = "川味小馆" });
+            var visits = StoreRoom.Default.GetService<VisitAppService>();
+            var signIn = await visits.SignInAsync(new SignInDto
+            {
+                CustId = 50001, EmpId = 9, SignInTime = DateTime.Now, VisitDate = DateTime.Today, SignInRemark = "拜访川味小馆签到备注",
+                VisitSignInPhotoes = new List<SignInPhotoDto> { new SignInPhotoDto(50001, 9, "signin.jpg") }
+            });
+            await visits.SignOutAsync(new SignOutDto { MobileVisitSignInId = signIn.Id, CustId = 50001, EmpId = 9, SignOutTime = DateTime.Now.AddMinutes(1), SignOutRemark = "签退备注" });
+
+            var visit = Assert.Single(await StoreRoom.Default.GetService<VisitService>().SearchSignInAsync(
+                new SignInRecordsQueryCondition { CustIds = new List<long> { 50001 }, SignInTimeBegin = DateTime.Today, SignInTimeTo = DateTime.Today.AddDays(1) },
+                new List<long> { (long)OnlyMyVisitEnum.OnlyMyVisit }));
+
+            Assert.Equal("拜访川味小馆签到备注", visit.Remark);
+            Assert.Equal("signin.jpg", Assert.Single(visit.MoveVisitSignInPhotoes).PhotoPathUrl);
         }
 
         private class TestScaffold : IAppScaffold
