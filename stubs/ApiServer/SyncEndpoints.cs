@@ -137,6 +137,9 @@ public static class SyncEndpoints
         var condition = await Db.BodyAsync(ctx.Request);
         DateTime? since = DateTime.TryParse(condition.S("lastPullTime"), out var t) ? t : null;
         var customers = KeptCustomers(condition);
+        // A standard customer's rows of its linked terminal customers (CustomerStdExt by stdCustId),
+        // which the app clears on its detail download and takes back from it.
+        var linked = Db.Table("CustomerStdExt").Rows().Where(r => customers?.Contains(r.S("stdCustId")) == true).Select(r => r.S("customerId")).ToHashSet();
 
         using var buffer = new MemoryStream();
         var files = 0;
@@ -148,7 +151,8 @@ public static class SyncEndpoints
                 if (customers != null)
                     rows = CustomerTables.Contains(name, StringComparer.OrdinalIgnoreCase)
                         ? rows.Where(r => customers.Contains(r.S("id")))
-                        : rows.Where(r => (r.S("custId") ?? r.S("customerId")) is not { } c || customers.Contains(c));
+                        : rows.Where(r => (r.S("custId") ?? r.S("customerId")) is not { } c || customers.Contains(c)
+                            || (name.StartsWith("CustomerStd", StringComparison.OrdinalIgnoreCase) && linked.Contains(c)));
                 if (BillTables.TryGetValue(name, out var bills))
                 {
                     var company = ctx.CurrentUser().L("companyId");
