@@ -34,8 +34,9 @@ namespace CoreTests
 {
     /// <summary>
     /// Job 7, orders: a bill draft finds its bill sub-type by its code, the 已选 popup and 修改产品
-    /// show and edit the cart's lines, a purchase order ends on its success page, and the home
-    /// page's jump to the pick-up bills shows the orders tab with the dates.
+    /// show and edit the cart's lines, a restored draft's line keeps its quantity in 添加产品, a
+    /// purchase order ends on its success page, and the home page's jump to the pick-up bills shows
+    /// the orders tab with the dates.
     /// </summary>
     [Collection("XamarinForms")]
     public class OrderFlowJobTests
@@ -127,6 +128,28 @@ namespace CoreTests
                 Assert.Equal(5m, CartService.Current.Find(1, OrderItemType.Bill, SedoProductBindType.NoBind).Units.Single().Quantity);
                 for (var wait = 0; wait < 50 && drafts.Saved == null; wait++) await Task.Delay(100);
                 Assert.Equal(5m, Assert.Single(drafts.Saved.SeDoDetls).Quantity);
+            }
+            finally
+            {
+                CartService.Current.Reset();
+            }
+        }
+
+        /// <summary>
+        /// A bill draft restored after a restart puts its line in the cart as UpdateCurrentCartAsync
+        /// does (the detail's quantity on the unit): 添加产品 shows that line with its 3瓶.
+        /// </summary>
+        [Fact]
+        public void A_restored_draft_line_keeps_its_quantity_in_the_product_list()
+        {
+            var product = new ProductDto { Id = 60001, Name = "花生油5L", MinFactor = 1, Units = new List<ProductUnitItemDto> { new ProductUnitItemDto { UnitId = 1, UnitName = "瓶", UnitType = UnitTypeEnum.MinUnit, UnitFactor = 1 } } };
+            var restored = CartItem.FromProduct(product, OrderItemType.Bill);
+            restored[1].Quantity = 3;
+            CartService.Current.Initialize(new[] { (restored, OrderItemType.Bill) });
+            try
+            {
+                var line = new BaseProductItemModel(OrderTypeEnum.Sedo, OrderItemType.Bill) { CartItem = CartService.Current.Find(60001, OrderItemType.Bill, SedoProductBindType.Common) };
+                Assert.Equal(3m, line.Units.Single().Quantity);
             }
             finally
             {

@@ -175,7 +175,10 @@ namespace LanvoBex.Mobile.Core.Services
             RemoveWhere(item => item.ChannelTypeId.HasValue && item.ChannelTypeId != channelTypeId);
         }
 
-        /// <summary>Replaces all lines, each stored under the item type given with it.</summary>
+        /// <summary>
+        /// Replaces all lines, each stored under the item type given with it; a line's default batch
+        /// takes the quantities set on its units, as the product lists read them from the batch.
+        /// </summary>
         public void Initialize(IEnumerable<(CartItem Item, OrderItemType ItemType)> items)
         {
             lock (_locker)
@@ -185,6 +188,7 @@ namespace LanvoBex.Mobile.Core.Services
                 {
                     if (item == null) continue;
                     item.ItemType = itemType;
+                    item.DefaultBatch.SpecialList.ForEach(special => special.Qty = item[special.UnitId].Quantity);
                     _items.RemoveAll(old => SameKey(old, item));
                     _items.Add(item);
                 }
