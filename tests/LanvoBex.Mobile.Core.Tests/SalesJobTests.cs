@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Threading;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
 using LanvoBex.Mobile.Core.Services;
@@ -53,6 +54,39 @@ namespace CoreTests
             Assert.Equal(2, cart.Count);
             Assert.Equal(10m, cart.TotalPrice);
             Assert.Equal(new[] { CartItemChangeType.Added, CartItemChangeType.Added, CartItemChangeType.Modified }, changes);
+        }
+
+        /// <summary>
+        /// The product list sums the totals on the main thread while a line's units are written on
+        /// a worker thread (UpdateCartAsync): the sums never meet a list being changed.
+        /// </summary>
+        [Fact]
+        public async Task Cart_totals_are_summed_while_a_line_units_are_written_on_another_thread()
+        {
+            var cart = new CartService();
+            var line = Line(1, OrderItemType.Bill, ("箱", 2, 10, 5), ("瓶", 3, 2, 0));
+            cart.AddOrUpdateItem(line);
+            var summed = false;
+            var writer = Task.Run(() =>
+            {
+                while (!Volatile.Read(ref summed))
+                {
+                    line[3] = new CartItemUnit { UnitId = 3, UnitName = "盒" };
+                    line[3] = null;
+                }
+            });
+            try
+            {
+                for (var i = 0; i < 100000; i++)
+                {
+                    Assert.Equal(21m, cart.TotalPrice);
+                }
+            }
+            finally
+            {
+                Volatile.Write(ref summed, true);
+                await writer;
+            }
         }
 
         /// <summary>

@@ -13,7 +13,8 @@ namespace LanvoBex.Mobile.Core.Services
     /// </summary>
     public class CartItem
     {
-        private readonly List<CartItemUnit> _units = new List<CartItemUnit>();
+        // A write puts a new list in place, so a reader on another thread sums a list no write changes.
+        private List<CartItemUnit> _units = new List<CartItemUnit>();
         private ProductBatch _defaultBatch;
 
         public long ProductId { get; set; }
@@ -136,19 +137,21 @@ namespace LanvoBex.Mobile.Core.Services
             get => _units.FirstOrDefault(unit => unit.UnitId == unitId);
             set
             {
-                var index = _units.FindIndex(unit => unit.UnitId == unitId);
+                var units = _units.ToList();
+                var index = units.FindIndex(unit => unit.UnitId == unitId);
                 if (value == null)
                 {
-                    if (index >= 0) _units.RemoveAt(index);
+                    if (index >= 0) units.RemoveAt(index);
                 }
                 else if (index >= 0)
                 {
-                    _units[index] = value;
+                    units[index] = value;
                 }
                 else
                 {
-                    _units.Add(value);
+                    units.Add(value);
                 }
+                _units = units;
             }
         }
 
