@@ -545,7 +545,8 @@ public static class CustomerEndpoints
 
     /// <summary>
     /// Completes the "Customer" row of a customer the app created (CustomerDetailDto) with what
-    /// the downloads and lists read from it: the branch, the main contact's address, contactor,
+    /// the downloads and lists read from it: the branch (a consumer-goods one, CustomerCpCreateDto,
+    /// sends its branchId as is), the main contact's address, contactor,
     /// phone and region, the position and pin code of CustomerExt and its first photo; and adds
     /// its contacts, photos and salesmen as CustomerAddress, CustomerPhoto and CustomerEmployeeRel
     /// rows.
@@ -554,7 +555,7 @@ public static class CustomerEndpoints
     {
         var id = row.L("id");
         var ext = Ext(body);
-        row["branchId"] = body.L("compBranchId");
+        if (body["compBranchId"] != null) row["branchId"] = body.L("compBranchId");
         if (MainContact(body) is { } main)
         {
             row["address"] = main.S("address");

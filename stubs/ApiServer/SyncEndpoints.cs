@@ -225,7 +225,9 @@ public static class SyncEndpoints
         var id = Db.NextId();
         var row = Store("Customer", body, ctx, id);
         if (string.IsNullOrEmpty(row.S("code"))) row["code"] = "C" + id;
+        row["type"] ??= 1; // a customer, as the app's store writes the customers it creates (CustomerType.Customer)
         CustomerEndpoints.Flatten(row, body);
+        FillRegion(row);
         Db.Table(detailTable).Add(row.Clone());
         return Db.Json(CustomerResult(row));
     }
@@ -237,9 +239,18 @@ public static class SyncEndpoints
         var row = Db.Table("Customer").Rows().FirstOrDefault(c => c.L("id") == id);
         if (row == null) return Db.Error(400, "CustomerNotFound", "客户不存在");
         Merge(row, body, ctx);
-        if (Db.Table(detailTable).Rows().FirstOrDefault(c => c.L("id") == id) is { } detail) Merge(detail, body, ctx);
+        FillRegion(row);
+        if (Db.Table(detailTable).Rows().FirstOrDefault(c => c.L("id") == id) is { } detail) { Merge(detail, body, ctx); FillRegion(detail); }
         else Db.Table(detailTable).Add(row.Clone());
         return Db.Json(CustomerResult(row));
+    }
+
+    /// <summary>The path and name of the row's region: a consumer-goods customer's upload sends its
+    /// regionId alone.</summary>
+    static void FillRegion(JsonObject row)
+    {
+        if (Db.Table("Region").Rows().FirstOrDefault(r => r.L("id") == row.L("regionId")) is { } region)
+            (row["regionFullPath"], row["regionFullName"]) = (region.S("fullPath"), region.S("fullName"));
     }
 
     static JsonObject CustomerResult(JsonObject row) => Db.Obj(("id", row.L("id")), ("code", row.S("code")), ("name", row.S("name")),

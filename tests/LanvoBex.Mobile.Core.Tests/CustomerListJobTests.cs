@@ -129,6 +129,50 @@ namespace CoreTests
                 (saved.Telephone, Assert.Single(saved.CustomerEmployeesRels).EmpId, Assert.Single(saved.CustAddress).Address));
         }
 
+        /// <summary>消费品 → 新增 (传统渠道) → 保存: the customer type and the region picked on the form
+        /// go into the new customer the device keeps.</summary>
+        [Fact]
+        public async Task A_new_consumer_goods_customer_keeps_the_type_and_region_picked_on_the_form()
+        {
+            Phone.SignIn();
+            AppResources();
+            var db = StoreRoom.Default.DbContext;
+            await db.InsertAsync(new BranchEntity { Id = 100, Name = "鑫源南京户头", DistributorContractId = 4001, CompanyId = 1, IsValid = true });
+            await db.InsertAsync(new DistributorContractEntity { Id = 4001, IsValid = true });
+            await db.InsertAsync(new CustomerTypeChannelTypeRelEntity { Id = 1, CustomerTypeId = 31, CustChannelTypeId = 3, BussLineId = 100000041, IsValid = true });
+            await db.InsertAsync(new CustomerTypeEntity { Id = 31, Code = "CT31", Name = "便利店", IsValid = true });
+            DependencyService.RegisterSingleton<IBaseDataService>(new LanvoBex.Mobile.Service.Implements.Local.LocalBaseDataService());
+            DependencyService.RegisterSingleton<ICustomerService>(new LanvoBex.Mobile.Service.Implements.Local.LocalCustomerService());
+            var form = new LanvoBex.Mobile.Core.ViewModels.Customer.Cp.EditViewModel { Customer = { Contactor = "钱店长", Telephone = "13900009501", Address = "南京市玄武区中山路100号" } };
+            form.SetupBase(new LanvoBex.Mobile.Core.ViewModels.Customer.Cp.StartupCallbackArgs { CustName = "鑫源中山路便利店", BranchId = 100, BusinessLineId = 100000041, CustChannelTypeId = 3, CustChannelTypeCode = "17679" }, false);
+            LanvoBex.Mobile.Core.Controls.DataPickPage Picker() => (LanvoBex.Mobile.Core.Controls.DataPickPage)Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Last();
+
+            form.SelectCustTypeCommand.Execute(null);
+            var types = (LanvoBex.Mobile.Core.ViewModels.Common.GeneralDataPickViewModel)Picker().Viewmodel;
+            await Until(() => types.Items.Count > 0);
+            types.SelectCommand.Execute(types.Items[0]);
+            form.SelectRegionCommand.Execute(null);
+            ((LanvoBex.Mobile.Core.ViewModels.Common.RegionPickViewModel)Picker().Viewmodel).SelectCallback(new LanvoBex.Mobile.Core.ViewModels.Common.RegionPickItemModel { Id = 320102, FullId = "320000/320100/320102", FullName = "江苏省/南京市/玄武区" });
+            form.SaveCommand.Execute(null);
+
+            await Until(() => db.Table<CustomerEntity>().CountAsync().Result == 1);
+            var stored = await db.Table<CustomerEntity>().FirstAsync();
+            Assert.Equal(("鑫源中山路便利店", 31L, 320102L, "江苏省/南京市/玄武区"), (stored.Name, stored.CustTypeId, stored.RegionId, stored.RegionFullName));
+        }
+
+        /// <summary>待上传数据 → 手动上传: a consumer-goods customer created on the device is one record to
+        /// upload; its bills, orders, visits and checks, looked up by the customers' ids, are none.</summary>
+        [Fact]
+        public async Task A_new_consumer_goods_customer_is_counted_for_its_upload()
+        {
+            var db = StoreRoom.Default.DbContext;
+            await db.InsertAsync(new CustomerEntity { Id = 9500001, Type = 1, Name = "鑫源中山路便利店", BussLineId = 100000041, State = EntityState.Added, IsValid = true });
+            await db.InsertAsync(new CustomerCpDetailEntity { Id = 9500001, BussLineId = 100000041, IsValid = true });
+            LanvoBex.Mobile.Service.Core.RequestApiManager.Current.Host = "http://127.0.0.1:1";
+
+            Assert.Equal(1, await new LanvoBex.Mobile.Core.Services.DataImplement.RemoteDataUploadService().UploadCreateCpCustomerCountAsync());
+        }
+
         /// <summary>营业所客户 → 编辑: the form shows the customer's main contact and its region, so a
         /// save needs no region picked again.</summary>
         [Fact]
@@ -201,6 +245,15 @@ namespace CoreTests
 
             var stored = await StoreRoom.Default.GetService<LanvoBex.Mobile.Stores.Service.CustomerService>().GetEntityAsync(created.Id);
             Assert.Equal(("鑫源小厨", "南京市玄武区太平北路66号"), (stored.Name, stored.Address));
+        }
+
+        private static async Task Until(Func<bool> condition)
+        {
+            for (var i = 0; i < 100 && !condition(); i++)
+            {
+                await Task.Delay(100);
+            }
+            Assert.True(condition());
         }
 
         /// <summary>The app's resources (App.xaml) that the pages look up, without the start that

@@ -301,7 +301,7 @@ namespace LanvoBex.Mobile.Stores.Service
                 }.SetLocalCreateState(true));
                 // The Select calls here are deferred. Entities and their Snowflake ids are only
                 // built when InsertAll enumerates them below. The employee and photo lists are not
-                // null-checked, so both must be non-null. The address list may be null.
+                // null-checked, so both must be non-null; the address list too, as InsertAll takes no null.
                 var addressEntities = dto.CustAddress?.Select(item =>
                 {
                     // A new address gets the same value as Id and LocalId.

@@ -4,7 +4,10 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Acr.UserDialogs;
 using LanvoBex.Mobile.Core.Helpers;
+using LanvoBex.Mobile.Core.ViewModels.Common;
+using LanvoBex.Mobile.Core.Views.Common;
 using LanvoBex.Mobile.Data.Models.Customer;
+using LanvoBex.Mobile.Data.Request.BaseData;
 using LanvoBex.Mobile.Data.Request.Customer;
 using LanvoBex.Mobile.Service.Interfaces;
 using Xamarin.CommunityToolkit.ObjectModel;
@@ -21,7 +24,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
         private readonly ICustomerService _service;
         private ID _id;
         private string _title;
-        // The loaded customer's salesmen, addresses and photos; a save hands them on, as the store replaces them.
+        // The loaded customer's salesmen, addresses and photos; a save hands them on, as the store replaces them (a new customer's are empty: the store takes no null).
         private CustomerCpDto _loaded;
 
         public EditViewModel()
@@ -50,6 +53,29 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
         public Func<long, Task> CompleteAction { get; set; }
 
         public ICommand SaveCommand => new AsyncCommand(SaveAsync);
+
+        public ICommand SelectRegionCommand => new AsyncCommand(() => NavigationHelper.PushPopupAsync(new RegionPickPage(true, 3)
+        {
+            SelectCallback = async result =>
+            {
+                Customer.RegionId = result.Id;
+                Customer.RegionFullId = result.Get<string>("FullPath");
+                Customer.RegionName = result.Get<string>("FullName");
+                await NavigationHelper.PopPopupAsync();
+            }
+        }));
+
+        public ICommand SelectCustTypeCommand => new AsyncCommand(() => NavigationHelper.PushPopupAsync(new GeneralDataPickPage("选择客户类型", async (keyword, pageNumber, pageSize, token) =>
+            (await GetService<IBaseDataService>().LookupCustomerTypeAsync(new CustomerTypeQueryDto { CustChannelTypeId = Customer.CustChannelTypeId, NameOrCode = keyword }, pageNumber, pageSize))
+                .Select(type => new GeneralPickDataModel { Id = type.Id, Name = type.Name, Code = type.Code }).ToList())
+        {
+            SelectCallback = async result =>
+            {
+                Customer.CustTypeId = result.Id;
+                Customer.CustTypeName = result.Name;
+                await NavigationHelper.PopPopupAsync();
+            }
+        }));
 
         /// <summary>
         /// Takes over what the startup page picked; without arguments (editing from the detail
@@ -242,9 +268,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
             dto.Telephone = Customer.Telephone;
             dto.PriceSetId = Customer.PriceSetId ?? 0;
             dto.Remark = Customer.Remark;
-            dto.CustomerEmployeesRels = _loaded?.CustomerEmployeesRels;
-            dto.CustAddress = _loaded?.CustAddress;
-            dto.CustomerPhotos = _loaded?.CustomerPhotos;
+            dto.CustomerEmployeesRels = _loaded?.CustomerEmployeesRels ?? new();
+            dto.CustAddress = _loaded?.CustAddress ?? new();
+            dto.CustomerPhotos = _loaded?.CustomerPhotos ?? new();
             return dto;
         }
     }
