@@ -149,13 +149,13 @@ namespace CoreTests
 
             form.SelectCustTypeCommand.Execute(null);
             var types = (LanvoBex.Mobile.Core.ViewModels.Common.GeneralDataPickViewModel)Picker().Viewmodel;
-            await Until(() => types.Items.Count > 0);
+            await StartMeJobTests.Until(() => types.Items.Count > 0);
             types.SelectCommand.Execute(types.Items[0]);
             form.SelectRegionCommand.Execute(null);
             ((LanvoBex.Mobile.Core.ViewModels.Common.RegionPickViewModel)Picker().Viewmodel).SelectCallback(new LanvoBex.Mobile.Core.ViewModels.Common.RegionPickItemModel { Id = 320102, FullId = "320000/320100/320102", FullName = "江苏省/南京市/玄武区" });
             form.SaveCommand.Execute(null);
 
-            await Until(() => db.Table<CustomerEntity>().CountAsync().Result == 1);
+            await StartMeJobTests.Until(() => db.Table<CustomerEntity>().CountAsync().Result == 1);
             var stored = await db.Table<CustomerEntity>().FirstAsync();
             Assert.Equal(("鑫源中山路便利店", 31L, 320102L, "江苏省/南京市/玄武区"), (stored.Name, stored.CustTypeId, stored.RegionId, stored.RegionFullName));
         }
@@ -245,15 +245,6 @@ namespace CoreTests
 
             var stored = await StoreRoom.Default.GetService<LanvoBex.Mobile.Stores.Service.CustomerService>().GetEntityAsync(created.Id);
             Assert.Equal(("鑫源小厨", "南京市玄武区太平北路66号"), (stored.Name, stored.Address));
-        }
-
-        private static async Task Until(Func<bool> condition)
-        {
-            for (var i = 0; i < 100 && !condition(); i++)
-            {
-                await Task.Delay(100);
-            }
-            Assert.True(condition());
         }
 
         /// <summary>The app's resources (App.xaml) that the pages look up, without the start that

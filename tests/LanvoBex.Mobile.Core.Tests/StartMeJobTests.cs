@@ -127,7 +127,7 @@ namespace CoreTests
             }
         }
 
-        private static async Task Until(Func<bool> condition)
+        internal static async Task Until(Func<bool> condition)
         {
             for (var i = 0; i < 100 && !condition(); i++)
             {
