@@ -35,8 +35,8 @@ namespace CoreTests
     /// <summary>
     /// Job 7, orders: a bill draft finds its bill sub-type by its code, the 已选 popup and 修改产品
     /// show and edit the cart's lines, a restored draft's line keeps its quantity in 添加产品, a
-    /// purchase order ends on its success page, and the home page's jump to the pick-up bills shows
-    /// the orders tab with the dates.
+    /// purchase order ends on its success page, the bill form shows the bill's number, and the home
+    /// page's jump to the pick-up bills shows the orders tab with the dates.
     /// </summary>
     [Collection("XamarinForms")]
     public class OrderFlowJobTests
@@ -255,6 +255,21 @@ namespace CoreTests
                 ((App)Application.Current).NaviPage = null;
                 CartService.Current.Reset();
             }
+        }
+
+        /// <summary>The form of a bill opened to edit it shows the bill's own number after 单号, a new bill's "--".</summary>
+        [Fact]
+        public void The_bill_form_shows_the_bills_number_after_its_label()
+        {
+            var page = (LanvoBex.Mobile.Core.Views.Sales.SubmitConfirmPage)Activator.CreateInstance(typeof(LanvoBex.Mobile.Core.Views.Sales.SubmitConfirmPage),
+                BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { false, BusinessLineEnum.Fb }, null);
+            var form = page.BindingContext;
+            Assert.Contains("单号：--", Descendants(page).OfType<Label>().Select(label => label.Text));
+
+            form.GetType().GetProperty("SedoOrder", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, new SeDoEditRetDto { BillNo = "DO2025061091002" });
+            page.BindingContext = null;
+            page.BindingContext = form;
+            Assert.Contains("单号：DO2025061091002", Descendants(page).OfType<Label>().Select(label => label.Text));
         }
 
         [Fact]
