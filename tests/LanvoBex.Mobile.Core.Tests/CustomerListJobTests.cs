@@ -160,6 +160,33 @@ namespace CoreTests
             Assert.Equal(("鑫源中山路便利店", 31L, 320102L, "江苏省/南京市/玄武区"), (stored.Name, stored.CustTypeId, stored.RegionId, stored.RegionFullName));
         }
 
+        /// <summary>消费品 → 新增 (现代渠道) → 客户系统: the system picked on the form goes into the new
+        /// customer the device keeps, so the channel's rule 客户系统必选 is met.</summary>
+        [Fact]
+        public async Task A_new_modern_channel_customer_keeps_the_system_picked_on_the_form()
+        {
+            Phone.SignIn();
+            AppResources();
+            var db = StoreRoom.Default.DbContext;
+            await db.InsertAsync(new BranchEntity { Id = 100, Name = "鑫源南京户头", DistributorContractId = 4001, CompanyId = 1, IsValid = true });
+            await db.InsertAsync(new DistributorContractEntity { Id = 4001, IsValid = true });
+            await db.InsertAsync(new RegionEntity { Id = 320102, Level = 3, FullPath = "320000/320100/320102", FullName = "江苏省/南京市/玄武区", IsValid = true });
+            await db.InsertAsync(new CustomerSystemEntity { Id = 1, Code = "SYS01", Name = "示例连锁系统", IsValid = true });
+            DependencyService.RegisterSingleton<IBaseDataService>(new LanvoBex.Mobile.Service.Implements.Local.LocalBaseDataService());
+            DependencyService.RegisterSingleton<ICustomerService>(new LanvoBex.Mobile.Service.Implements.Local.LocalCustomerService());
+            var form = new LanvoBex.Mobile.Core.ViewModels.Customer.Cp.EditViewModel { Customer = { Code = "XD001", CustTypeId = 21, Contactor = "孙经理", Telephone = "13900000555", Address = "南京市玄武区中山路1号" } };
+            form.SetupBase(new LanvoBex.Mobile.Core.ViewModels.Customer.Cp.StartupCallbackArgs { CustName = "测试超市丙", BranchId = 100, BusinessLineId = 100000041, CustChannelTypeId = 2, CustChannelTypeCode = "17681", RegionId = 320102 }, false);
+
+            form.SelectCustomerSystemCommand.Execute(null);
+            var systems = (LanvoBex.Mobile.Core.ViewModels.Customer.Common.CustomerSystemPickViewModel)((LanvoBex.Mobile.Core.Controls.DataPickPage)Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Last()).Viewmodel;
+            await StartMeJobTests.Until(() => systems.Items.Count > 0);
+            systems.SelectCommand.Execute(new ItemTappedEventArgs(null, systems.Items[0], 0));
+            form.SaveCommand.Execute(null);
+
+            await StartMeJobTests.Until(() => db.Table<CustomerCpDetailEntity>().CountAsync().Result == 1);
+            Assert.Equal(("示例连锁系统", 1L), (form.Customer.CustomerSystemName, (await db.Table<CustomerCpDetailEntity>().FirstAsync()).CustomerSystemId));
+        }
+
         /// <summary>待上传数据 → 手动上传: a consumer-goods customer created on the device is one record to
         /// upload; its bills, orders, visits and checks, looked up by the customers' ids, are none.</summary>
         [Fact]

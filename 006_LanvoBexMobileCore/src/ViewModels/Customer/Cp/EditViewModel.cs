@@ -6,6 +6,7 @@ using Acr.UserDialogs;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Core.Views.Common;
+using LanvoBex.Mobile.Core.Views.Customer.Common;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Request.BaseData;
 using LanvoBex.Mobile.Data.Request.Customer;
@@ -76,6 +77,21 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
                 await NavigationHelper.PopPopupAsync();
             }
         }));
+
+        public ICommand SelectCustomerSystemCommand => new AsyncCommand(() =>
+        {
+            var page = new CustomerSystemPickPage
+            {
+                SelectCallback = async result =>
+                {
+                    Customer.CustomerSystemId = result.Id;
+                    Customer.CustomerSystemName = result.Name;
+                    await NavigationHelper.PopPopupAsync();
+                }
+            };
+            page.SetValue(Customer.BusinessLineId, Customer.BranchId, string.Empty, Customer.CustTypeId);
+            return NavigationHelper.PushPopupAsync(page);
+        });
 
         /// <summary>
         /// Takes over what the startup page picked; without arguments (editing from the detail
