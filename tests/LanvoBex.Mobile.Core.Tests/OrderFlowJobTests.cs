@@ -136,6 +136,33 @@ namespace CoreTests
         }
 
         /// <summary>
+        /// 添加产品 of the 消费品提单 form (its list has the sale order's value) writes the bill's draft
+        /// after a change, so a restored line's changed quantity is kept.
+        /// </summary>
+        [Fact]
+        public async Task The_bill_forms_product_list_keeps_a_changed_line_in_the_draft()
+        {
+            var drafts = new Drafts();
+            DependencyService.RegisterSingleton<ISedoOrderService>(drafts);
+            typeof(BillDraftService).GetMethod("ResetService", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(BillDraftService.Current, null);
+            CartService.Current.Reset();
+            try
+            {
+                CartService.Current.AddOrUpdateItem(Line(1, "花生油5L"));
+                var list = new LanvoBex.Mobile.Core.ViewModels.Sales.ProductListViewModel { BillConfig = new BillConfig { OrderType = OrderTypeEnum.CP, CustomerId = 1400102 } };
+
+                typeof(ProductListBaseViewModel).GetMethod("UpdateCartIntoDraft", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, null);
+
+                for (var wait = 0; wait < 50 && drafts.Saved == null; wait++) await Task.Delay(100);
+                Assert.Equal(2m, Assert.Single(drafts.Saved.SeDoDetls).Quantity);
+            }
+            finally
+            {
+                CartService.Current.Reset();
+            }
+        }
+
+        /// <summary>
         /// A bill draft restored after a restart puts its line in the cart as UpdateCurrentCartAsync
         /// does (the detail's quantity on the unit): 添加产品 shows that line with its 3瓶.
         /// </summary>

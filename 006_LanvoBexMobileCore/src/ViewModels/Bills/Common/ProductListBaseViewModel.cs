@@ -533,7 +533,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.Common
             {
                 _ = DraftService.UpdateSaleOrderDraftAsync(Cart.Items, CustomerId, DistributorId, BillConfig.BusinessLine, true);
             }
-            else if (OrderType == OrderTypeEnum.SedoOrder)
+            // The bill forms' lists (创建消费品提单, 快速下单) have the sale order's value.
+            else if (OrderType is OrderTypeEnum.SedoOrder or OrderTypeEnum.SaleOrder)
             {
                 _ = DraftService.UpdateSedoOrderDraftAsync(Cart.Items, CustomerId, DistributorId, CompanyId, OrderType,
                     BillConfig.BusinessLine, BillConfig.SaleType, BillConfig.BillType, true);
