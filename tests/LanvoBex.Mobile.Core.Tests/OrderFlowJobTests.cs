@@ -169,6 +169,9 @@ namespace CoreTests
                 return Task.FromResult(rows.Where(r => typeQuery.BillTypeIds.Contains(r.Class))
                     .Select(r => new BillTypeDto { Id = r.Id, Code = r.Code, IsValid = true }).ToList());
             }
+
+            public override Task<List<SystemRetDto>> GetSystemParametersCustomerSharingAsync(LanvoBex.Mobile.Data.Request.BaseData.SysParamQueryCondition condition) =>
+                Task.FromResult(new List<SystemRetDto>());
         }
 
         /// <summary>The server's drafts: there is none yet, the saved one is kept.</summary>
@@ -200,6 +203,40 @@ namespace CoreTests
             Assert.Equal(new[] { 5L }, Assert.Single(server.Asked));
             await draftService.UpdateSedoOrderDraftAsync(new BillConfig { OrderType = OrderTypeEnum.Sedo, BillType = "999" });
             Assert.Equal(BillTypeDto.EMPTY.Id, drafts.Saved.BillTypeSubId);
+        }
+
+        /// <summary>
+        /// A bill opened from 订单 to edit it (a BillId) shows its lines and writes no draft of its
+        /// customer, so the next new bill for that customer doesn't start with those lines.
+        /// </summary>
+        [Fact]
+        public async Task An_edited_bills_lines_are_no_draft_of_its_customer()
+        {
+            DependencyService.RegisterSingleton<IBaseDataService>(new BillTypes());
+            var drafts = new Drafts();
+            DependencyService.RegisterSingleton<ISedoOrderService>(drafts);
+            typeof(BillDraftService).GetMethod("ResetService", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(BillDraftService.Current, null);
+            CartService.Current.Reset();
+            try
+            {
+                var confirm = new LanvoBex.Mobile.Core.ViewModels.Sales.SubmitConfirmViewModel(false, BusinessLineEnum.Cp);
+                var config = new BillConfig { BillId = 9850001, CustomerId = 1400102, DistributorId = 1400001, CompanyId = 1400001, OrderType = OrderTypeEnum.Sedo };
+                typeof(LanvoBex.Mobile.Core.ViewModels.Sales.SubmitConfirmViewModel).GetField("_billConfig", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(confirm, config);
+                var line = Line(60001, "花生油5L");
+                CartService.Current.AddOrUpdateItem(line);
+
+                // The form shows the bill's line as its ConvertToOrderItem does, and saves after a
+                // line's removal as its HandleCartChanged does.
+                _ = new LanvoBex.Mobile.Core.ViewModels.Sales.SedoOrderItemViewModel(confirm, 60001, OrderItemType.Bill, OrderTypeEnum.Sedo, 0, config) { CartItem = line };
+                typeof(LanvoBex.Mobile.Core.ViewModels.Sales.SubmitConfirmViewModel).GetMethod("UpdateDraftAsync", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(confirm, null);
+
+                for (var wait = 0; wait < 20 && drafts.Saved?.CustId != 1400102; wait++) await Task.Delay(100);
+                Assert.NotEqual(1400102, drafts.Saved?.CustId);
+            }
+            finally
+            {
+                CartService.Current.Reset();
+            }
         }
 
         /// <summary>

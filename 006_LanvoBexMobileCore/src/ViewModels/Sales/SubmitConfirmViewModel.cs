@@ -994,6 +994,12 @@ namespace LanvoBex.Mobile.Core.ViewModels.Sales
 
         internal Task UpdateCartItemsDraftAsync()
         {
+            // As in UpdateDraft: a bill being edited or copied writes no draft.
+            if (IsUpdate || IsCopyOrder)
+            {
+                return Task.CompletedTask;
+            }
+
             return BillDraftService.Current.UpdateSedoOrderDraftAsync(Cart.Items,
                 BillConfig.CustomerId, BillConfig.DistributorId, BillConfig.CompanyId, _orderType, BusinessLine,
                 BillConfig.SaleType, BillConfig.BillType, false);
@@ -1006,7 +1012,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Sales
         /// </summary>
         async void UpdateDraftAsync()
         {
-            if (IsFreezeDraft)
+            if (IsFreezeDraft || IsUpdate || IsCopyOrder)
             {
                 _isUpdatingDraft = false;
                 _backUpdate = false;
