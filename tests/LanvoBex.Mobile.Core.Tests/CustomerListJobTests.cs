@@ -129,20 +129,27 @@ namespace CoreTests
                 (saved.Telephone, Assert.Single(saved.CustomerEmployeesRels).EmpId, Assert.Single(saved.CustAddress).Address));
         }
 
-        /// <summary>消费品 → 新增 (传统渠道) → 保存: the customer type and the region picked on the form
-        /// go into the new customer the device keeps.</summary>
-        [Fact]
-        public async Task A_new_consumer_goods_customer_keeps_the_type_and_region_picked_on_the_form()
+        /// <summary>dist01 signed in, his 户头 鑫源南京户头 kept on the device, and the device's own services.</summary>
+        static async Task<LanvoBex.Mobile.Stores.DbContext.AppStoreContext> NewFormStore()
         {
             Phone.SignIn();
             AppResources();
             var db = StoreRoom.Default.DbContext;
             await db.InsertAsync(new BranchEntity { Id = 100, Name = "鑫源南京户头", DistributorContractId = 4001, CompanyId = 1, IsValid = true });
             await db.InsertAsync(new DistributorContractEntity { Id = 4001, IsValid = true });
-            await db.InsertAsync(new CustomerTypeChannelTypeRelEntity { Id = 1, CustomerTypeId = 31, CustChannelTypeId = 3, BussLineId = 100000041, IsValid = true });
-            await db.InsertAsync(new CustomerTypeEntity { Id = 31, Code = "CT31", Name = "便利店", IsValid = true });
             DependencyService.RegisterSingleton<IBaseDataService>(new LanvoBex.Mobile.Service.Implements.Local.LocalBaseDataService());
             DependencyService.RegisterSingleton<ICustomerService>(new LanvoBex.Mobile.Service.Implements.Local.LocalCustomerService());
+            return db;
+        }
+
+        /// <summary>消费品 → 新增 (传统渠道) → 保存: the customer type and the region picked on the form
+        /// go into the new customer the device keeps.</summary>
+        [Fact]
+        public async Task A_new_consumer_goods_customer_keeps_the_type_and_region_picked_on_the_form()
+        {
+            var db = await NewFormStore();
+            await db.InsertAsync(new CustomerTypeChannelTypeRelEntity { Id = 1, CustomerTypeId = 31, CustChannelTypeId = 3, BussLineId = 100000041, IsValid = true });
+            await db.InsertAsync(new CustomerTypeEntity { Id = 31, Code = "CT31", Name = "便利店", IsValid = true });
             var form = new LanvoBex.Mobile.Core.ViewModels.Customer.Cp.EditViewModel { Customer = { Contactor = "钱店长", Telephone = "13900009501", Address = "南京市玄武区中山路100号" } };
             form.SetupBase(new LanvoBex.Mobile.Core.ViewModels.Customer.Cp.StartupCallbackArgs { CustName = "鑫源中山路便利店", BranchId = 100, BusinessLineId = 100000041, CustChannelTypeId = 3, CustChannelTypeCode = "17679" }, false);
             LanvoBex.Mobile.Core.Controls.DataPickPage Picker() => (LanvoBex.Mobile.Core.Controls.DataPickPage)Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Last();
@@ -165,15 +172,9 @@ namespace CoreTests
         [Fact]
         public async Task A_new_modern_channel_customer_keeps_the_system_picked_on_the_form()
         {
-            Phone.SignIn();
-            AppResources();
-            var db = StoreRoom.Default.DbContext;
-            await db.InsertAsync(new BranchEntity { Id = 100, Name = "鑫源南京户头", DistributorContractId = 4001, CompanyId = 1, IsValid = true });
-            await db.InsertAsync(new DistributorContractEntity { Id = 4001, IsValid = true });
+            var db = await NewFormStore();
             await db.InsertAsync(new RegionEntity { Id = 320102, Level = 3, FullPath = "320000/320100/320102", FullName = "江苏省/南京市/玄武区", IsValid = true });
             await db.InsertAsync(new CustomerSystemEntity { Id = 1, Code = "SYS01", Name = "示例连锁系统", IsValid = true });
-            DependencyService.RegisterSingleton<IBaseDataService>(new LanvoBex.Mobile.Service.Implements.Local.LocalBaseDataService());
-            DependencyService.RegisterSingleton<ICustomerService>(new LanvoBex.Mobile.Service.Implements.Local.LocalCustomerService());
             var form = new LanvoBex.Mobile.Core.ViewModels.Customer.Cp.EditViewModel { Customer = { Code = "XD001", CustTypeId = 21, Contactor = "孙经理", Telephone = "13900000555", Address = "南京市玄武区中山路1号" } };
             form.SetupBase(new LanvoBex.Mobile.Core.ViewModels.Customer.Cp.StartupCallbackArgs { CustName = "测试超市丙", BranchId = 100, BusinessLineId = 100000041, CustChannelTypeId = 2, CustChannelTypeCode = "17681", RegionId = 320102 }, false);
 

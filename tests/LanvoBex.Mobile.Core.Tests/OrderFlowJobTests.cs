@@ -113,10 +113,7 @@ namespace CoreTests
         public async Task Modifying_a_line_changes_its_quantity_in_the_cart()
         {
             DependencyService.RegisterSingleton<IProductService>(new NoProducts());
-            var drafts = new Drafts();
-            DependencyService.RegisterSingleton<ISedoOrderService>(drafts);
-            typeof(BillDraftService).GetMethod("ResetService", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(BillDraftService.Current, null);
-            CartService.Current.Reset();
+            var drafts = NewDrafts();
             try
             {
                 CartService.Current.AddOrUpdateItem(Line(1, "长粒香米10kg"));
@@ -142,10 +139,7 @@ namespace CoreTests
         [Fact]
         public async Task The_bill_forms_product_list_keeps_a_changed_line_in_the_draft()
         {
-            var drafts = new Drafts();
-            DependencyService.RegisterSingleton<ISedoOrderService>(drafts);
-            typeof(BillDraftService).GetMethod("ResetService", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(BillDraftService.Current, null);
-            CartService.Current.Reset();
+            var drafts = NewDrafts();
             try
             {
                 CartService.Current.AddOrUpdateItem(Line(1, "花生油5L"));
@@ -201,6 +195,16 @@ namespace CoreTests
                 Task.FromResult(new List<SystemRetDto>());
         }
 
+        /// <summary>The server's drafts for a fresh draft service and an empty cart.</summary>
+        static Drafts NewDrafts()
+        {
+            var drafts = new Drafts();
+            DependencyService.RegisterSingleton<ISedoOrderService>(drafts);
+            typeof(BillDraftService).GetMethod("ResetService", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(BillDraftService.Current, null);
+            CartService.Current.Reset();
+            return drafts;
+        }
+
         /// <summary>The server's drafts: there is none yet, the saved one is kept.</summary>
         private class Drafts : SedoOrderService
         {
@@ -240,10 +244,7 @@ namespace CoreTests
         public async Task An_edited_bills_lines_are_no_draft_of_its_customer()
         {
             DependencyService.RegisterSingleton<IBaseDataService>(new BillTypes());
-            var drafts = new Drafts();
-            DependencyService.RegisterSingleton<ISedoOrderService>(drafts);
-            typeof(BillDraftService).GetMethod("ResetService", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(BillDraftService.Current, null);
-            CartService.Current.Reset();
+            var drafts = NewDrafts();
             try
             {
                 var confirm = new LanvoBex.Mobile.Core.ViewModels.Sales.SubmitConfirmViewModel(false, BusinessLineEnum.Cp);
