@@ -595,9 +595,8 @@ namespace LanvoBex.Mobile.Droid.Camera
                     {
                         matrix.PreScale(1, -1, bmp.Width / 2f, bmp.Height / 2f);
                     }
-                    // Both realWidth and realHeight come from the options, so this crop uses the
-                    // decoded size of the image.
-                    var newBmp = Bitmap.CreateBitmap(bmp, 0, 0, realWidth, realHeight, matrix, true);
+                    // The crop uses the decoded bitmap's own size, and the matrix turns it upright.
+                    var newBmp = Bitmap.CreateBitmap(bmp, 0, 0, bmp.Width, bmp.Height, matrix, true);
                     bmp.Recycle();
                     bmp.Dispose();
                     bmp = newBmp;
@@ -668,7 +667,7 @@ namespace LanvoBex.Mobile.Droid.Camera
 
                 // The JPEG quality is capped at 100, the ceiling JPEG compression accepts. The
                 // file written below always uses 100 whatever this value is.
-                var jpegBytes = ImageToJpegByteArray(image, Math.Min(100, _cameraFragment.CaptureOption.Quantity));
+                var jpegBytes = ImageToJpegByteArray(image, Math.Min(100, _cameraFragment.CaptureOption?.Quantity ?? 100));
                 if (jpegBytes == null)
                 {
                     // Image formats other than JPEG and YUV_420_888 give null here, and processing
@@ -686,7 +685,7 @@ namespace LanvoBex.Mobile.Droid.Camera
                 var option = new BitmapFactory.Options
                 {
                     InMutable = true,
-                    InSampleSize = Math.Min(4, _cameraFragment.CaptureOption.InSampleSize)
+                    InSampleSize = Math.Min(4, _cameraFragment.CaptureOption?.InSampleSize ?? 1)
                 };
                 var bmp = await BitmapFactory.DecodeByteArrayAsync(jpegBytes, 0, jpegBytes.Length, option);
                 var exif = Exif.CreateFromImageProxy(image);
