@@ -150,11 +150,9 @@ namespace LanvoBex.Mobile.Droid.Camera
 
         public void OnDrawFrame(IGL10 gl)
         {
-            // Draws 4 vertices using the triangle list mode, which consumes vertices three at a
-            // time.
-            GLES20.GlDrawArrays(GLES20.GlTriangles, 0, 4);
-
-            EGL14.EglSwapBuffers(EGL14.EglGetCurrentDisplay(), EGL14.EglGetCurrentSurface(EGL14.EglDraw));
+            // Draws 4 vertices using the triangle fan mode, which covers the whole quad with two
+            // triangles.
+            GLES20.GlDrawArrays(GLES20.GlTriangleFan, 0, 4);
         }
 
         public void OnSurfaceChanged(IGL10 gl, int width, int height)
@@ -194,7 +192,7 @@ namespace LanvoBex.Mobile.Droid.Camera
         }
 
         /// <summary>
-        /// The image is never closed here; with the KeepOnlyLatest strategy, ImageAnalysis will not
+        /// The image is closed here; with the KeepOnlyLatest strategy, ImageAnalysis will not
         /// deliver further frames until the previous one is closed.
         /// </summary>
         public void Analyze(IImageProxy image)
@@ -203,6 +201,7 @@ namespace LanvoBex.Mobile.Droid.Camera
             _imageHeight = image.Height;
             
             CheckPrepared();
+            image.Close();
         }
 
         private void ReCalculateScale()
@@ -215,6 +214,7 @@ namespace LanvoBex.Mobile.Droid.Camera
             }
             
             ResetMatrix(cameraTexMatrix);
+            _glSurfaceView.QueueEvent(new Java.Lang.Runnable(ScalePreviewWith4_3));
         }
 
         /// <summary>
@@ -230,16 +230,15 @@ namespace LanvoBex.Mobile.Droid.Camera
 
             ResetMatrix(cameraTexMatrix);
             int rotation = Camera.CameraInfo.GetSensorRotationDegrees((int)(_glSurfaceView.Display.Rotation));
-            Matrix.RotateM(cameraTexMatrix, 0, (int)rotation, 0.5f, 0.5f, 0.0f);
+            Matrix.RotateM(cameraTexMatrix, 0, (int)rotation, 0.0f, 0.0f, 1.0f);
 
             // At 90 or 270 degrees the sensor frame is sideways, so width and height swap before
             // the ratios are computed.
             int imageWidth = Is90Or270(rotation) ? _imageHeight : _imageWidth;
             int imageHeight = Is90Or270(rotation) ? _imageWidth : _imageHeight;
 
-            // This is integer division, so a 1080-wide view with a 1440-wide image gives 0 rather
-            // than 0.75.
-            int widthRatio = viewPortWidth / imageWidth;
+            // This is float division, so a 1080-wide view with a 1440-wide image gives 0.75.
+            float widthRatio = (float) viewPortWidth / imageWidth;
             float heightRatio = viewPportHeight / imageHeight;
 
             float scale;
@@ -255,7 +254,7 @@ namespace LanvoBex.Mobile.Droid.Camera
 
             if (scale != 1)
             {
-                Matrix.ScaleM(cameraTexMatrix, 0, 0.5f, 0.5f, 0.0f);
+                Matrix.ScaleM(cameraTexMatrix, 0, scale, scale, 1.0f);
                 Matrix.TranslateM(cameraTexMatrix, 0, scale / 2, scale / 2, 0.0f);
             }
         }

@@ -16,6 +16,9 @@ namespace Android.Opengl
 
         public void SetRenderer(IRenderer renderer) => Renderer = renderer;
 
+        /// <summary>Runs r on the render thread; this device has none, so it runs at once.</summary>
+        public void QueueEvent(Java.Lang.IRunnable r) => r?.Run();
+
         public interface IRenderer : IJavaObject, IJavaPeerable
         {
             void OnDrawFrame(Javax.Microedition.Khronos.Opengles.IGL10 gl);
