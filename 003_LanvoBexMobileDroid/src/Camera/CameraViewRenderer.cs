@@ -54,7 +54,7 @@ namespace LanvoBex.Mobile.Droid.Camera
             _element = e.NewElement as CameraView;
             
             var fragmentActivity = this.Context as AndroidX.Fragment.App.FragmentActivity;
-            if (fragmentActivity != null)
+            if (fragmentActivity != null && _element != null)
             {
                 var fragments = fragmentActivity.SupportFragmentManager.Fragments;
                 // Shows the dialog through the child manager of the topmost fragment when one
