@@ -72,8 +72,13 @@ namespace LanvoBex.Mobile.Droid.Camera
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            // Dialog is already available in OnCreate because DialogFragment creates it before the
-            // view is created.
+        }
+
+        public override void OnStart()
+        {
+            base.OnStart();
+            // Dialog is available in OnStart because DialogFragment creates it before the
+            // fragment starts.
             FullScreen();
         }
 
@@ -181,11 +186,11 @@ namespace LanvoBex.Mobile.Droid.Camera
 
             // Unbinds first, so that rebinding with the other lens does not leave the same use
             // cases bound twice.
-            _cameraProvider.Unbind(_preview, _imageCapture);
+            _cameraProvider.Unbind(_preview, _imageCapture, _imageAnalysis);
 
             // Binds to the view lifecycle, so the camera is released when the dialog's view is
             // destroyed.
-            _cameraProvider.BindToLifecycle(ViewLifecycleOwner, _cameraSelector, _preview,  _imageCapture);
+            _cameraProvider.BindToLifecycle(ViewLifecycleOwner, _cameraSelector, _preview,  _imageCapture, _imageAnalysis);
         }
     }
 }
