@@ -22,6 +22,8 @@ namespace LanvoBex.Mobile.Droid.Camera
     {
         private List<WatermarkerInfo> WatermarkerInfos { get; } = new List<WatermarkerInfo>();
 
+        private readonly object _drawLock = new object();
+
         #region 绘画
 
         IEnumerable<WartermarkerInfo> _majors;
@@ -167,13 +169,13 @@ namespace LanvoBex.Mobile.Droid.Camera
 
         public void AddWatermarker(WatermarkerInfo watermarkerInfo)
         {
-            WatermarkerInfos.Add(watermarkerInfo);
+            lock (_drawLock) WatermarkerInfos.Add(watermarkerInfo);
             RequestLayout();
         }
 
         public void RemoveWatermarker(WatermarkerInfo watermarkerInfo)
         {
-            WatermarkerInfos.Remove(watermarkerInfo);
+            lock (_drawLock) WatermarkerInfos.Remove(watermarkerInfo);
             RequestLayout();
         }
 
@@ -183,14 +185,14 @@ namespace LanvoBex.Mobile.Droid.Camera
         /// </summary>
         public void ReplaceWartermarker(IEnumerable<WatermarkerInfo> watermarkerInfo) 
         {
-            WatermarkerInfos.Clear();
+            lock (_drawLock) WatermarkerInfos.Clear();
 
             _majors = null;
             _details = null;
 
             if (watermarkerInfo != null)
             {
-                WatermarkerInfos.AddRange(watermarkerInfo);
+                lock (_drawLock) WatermarkerInfos.AddRange(watermarkerInfo);
             }
            
             RequestLayout();
@@ -212,7 +214,7 @@ namespace LanvoBex.Mobile.Droid.Camera
         protected override void OnLayout(bool changed, int left, int top, int right, int bottom)
         {
             base.OnLayout(changed, left, top, right, bottom);
-            Split(); 
+            lock (_drawLock) Split(); 
         }
 
         /// <summary>
@@ -233,9 +235,8 @@ namespace LanvoBex.Mobile.Droid.Camera
 
             if (_majors == null || _majors.Count() <= 0)
             {
-                // With no major lines, Bottom becomes the current height rather than Top plus that
-                // height.
-                _indicatorRect.Bottom = _indicatorRect.Height();
+                // With no major lines, Bottom is set to Top so the bar has zero height.
+                _indicatorRect.Bottom = _indicatorRect.Top;
             }
             else
             {
@@ -293,7 +294,7 @@ namespace LanvoBex.Mobile.Droid.Camera
 
         protected override void OnDraw(Canvas canvas)
         {
-            DrawWatermark(canvas);
+            lock (_drawLock) DrawWatermark(canvas);
         }
 
         private void DrawWatermark(Canvas canvas)
@@ -338,9 +339,10 @@ namespace LanvoBex.Mobile.Droid.Camera
         }
 
         /// <summary>
-        /// This runs on a thread-pool thread and shares the draw paints with the UI-thread OnDraw.
+        /// This runs on a thread-pool thread and shares the draw paints with the UI-thread OnDraw,
+        /// so both take the same lock.
         /// </summary>
-        public Task<Bitmap> CompoundWatermarkAsync(Bitmap photo) => Task.Run(() => CompoundWatermark(photo));
+        public Task<Bitmap> CompoundWatermarkAsync(Bitmap photo) => Task.Run(() => { lock (_drawLock) return CompoundWatermark(photo); });
 
 
         /// <summary>
