@@ -63,8 +63,8 @@ namespace LanvoBex.Mobile.Droid.Camera
             // interleaved V/U.
             var yuvType = new Android.Renderscripts.Type.Builder(RenderScript, Element.YUV(RenderScript)).SetYuvFormat((int)ImageFormatType.Nv21).Create();
 
-            // Width and height are swapped here compared with the crop rectangle.
-            bitmap = Bitmap.CreateBitmap(image.CropRect.Height(), image.CropRect.Width(), Bitmap.Config.Rgb565);
+            // Width and height match the crop rectangle.
+            bitmap = Bitmap.CreateBitmap(image.CropRect.Width(), image.CropRect.Height(), Bitmap.Config.Argb8888);
 
             var aIn = Allocation.CreateSized(RenderScript, yuvType.Element, yuvBytes.Length);
             var outAlloc = Allocation.CreateFromBitmap(RenderScript, bitmap);
@@ -149,7 +149,9 @@ namespace LanvoBex.Mobile.Droid.Camera
 
                 // Plane数据中存储的是Y、U、V分量像素阵列，height = 原图高度 / Plane高度缩放值
                 var height = planeIndex == 0 ? imageHeight : imageHeight / 2;
-                var srcPos = planeIndex == 0 ? 0 : image.CropRect.Bottom;
+                var srcPos = planeIndex == 0
+                    ? image.CropRect.Top * rowStride + image.CropRect.Left * pixelStride
+                    : image.CropRect.Top / 2 * rowStride + image.CropRect.Left / 2 * pixelStride;
                 // 以YUV_420_888图像4:2:0采样一次分量信息规则分批取出数据。
                 for (var row = 0; row < height; row++)
                 {
@@ -158,14 +160,13 @@ namespace LanvoBex.Mobile.Droid.Camera
                     if (outStride == 1 && pixelStride == 1)
                     {
                         // 一次将一行数据写入byte数组
-                        buffer.Get(yuvBytes, outputOffset, rowStride);
-                        // This advances by rowStride, not width, so any row padding is copied into
-                        // the output too.
-                        outputOffset += rowStride;
+                        buffer.Get(yuvBytes, outputOffset, width);
+                        // This advances by width, so no row padding is copied into the output.
+                        outputOffset += width;
                     }
                     else
                     {
-                        buffer.Get(rowBuffer, 0, rowStride);
+                        buffer.Get(rowBuffer, 0, (width - 1) * pixelStride + 1);
                         for (var col = 0; col < width; col++)
                         {
                             // pixelStride skips the other chroma channel when U and V are
