@@ -1,6 +1,7 @@
 using Android.Content;
 using AndroidX.Activity.Result.Contract;
 using Java.Lang;
+using System.Linq;
 
 namespace LanvoBex.Mobile.Droid.Contract
 {
@@ -28,7 +29,7 @@ namespace LanvoBex.Mobile.Droid.Contract
                 intent.SetType(strs[0].ToString());
             }
 
-            intent.PutExtra(Intent.ExtraMimeTypes, (ICharSequence[])strs);
+            intent.PutExtra(Intent.ExtraMimeTypes, strs?.Select(s => s.ToString()).ToArray());
             return intent;
         }
 

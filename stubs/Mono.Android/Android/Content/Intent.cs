@@ -68,7 +68,7 @@ namespace Android.Content
             return this;
         }
 
-        public Intent PutExtra(string name, Java.Lang.ICharSequence[] value)
+        public Intent PutExtra(string name, string[] value)
         {
             Extras[name] = value;
             return this;
