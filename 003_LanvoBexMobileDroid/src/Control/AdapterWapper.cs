@@ -92,17 +92,15 @@ namespace LanvoBex.Mobile.Droid.Control
             get => _isLoadMoreEnabled;
             set
             {
-                // The field is assigned before the comparison, so the comparison is always true
-                // and the setter always returns here. The Notify calls below are never reached,
-                // and any change in footer visibility is not announced to the RecyclerView.
-                _isLoadMoreEnabled = value;
+                // The footer position is derived from ItemCount after the field has been updated.
                 if (_isLoadMoreEnabled == value) return;
+                _isLoadMoreEnabled = value;
 
                 if (ItemCount <= 0) return;
 
                 if (value)
                 {
-                    NotifyItemInserted(ItemCount);
+                    NotifyItemInserted(ItemCount - 1);
                 }
                 else
                 {
