@@ -58,15 +58,15 @@ namespace LanvoBex.Mobile.Droid.Effect
             if (e.Element == Element)
             {
                 OnDetached();
-                if (sender is Xamarin.Forms.View view)
+                if (sender is Xamarin.Forms.Element parent)
                 {
-                    view.ChildRemoved -= ParentOnChildRemoved;
+                    parent.ChildRemoved -= ParentOnChildRemoved;
                 }
-            }
-            if (Element is Page page)
-            {
-                page.Appearing -= PageOnAppearing;
-                page.Disappearing -= Page_Disappearing;
+                if (Element is Page page)
+                {
+                    page.Appearing -= PageOnAppearing;
+                    page.Disappearing -= Page_Disappearing;
+                }
             }
         }
 
@@ -248,6 +248,16 @@ namespace LanvoBex.Mobile.Droid.Effect
             // runs only once.
             if (_isDetached) return;
             _isDetached = true;
+
+            if (Element is Page page)
+            {
+                page.Appearing -= PageOnAppearing;
+                page.Disappearing -= Page_Disappearing;
+                if (page.Parent != null)
+                {
+                    page.Parent.ChildRemoved -= ParentOnChildRemoved;
+                }
+            }
             
             Reset();
         }
