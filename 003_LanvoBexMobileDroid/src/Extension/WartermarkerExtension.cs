@@ -21,6 +21,7 @@ namespace LanvoBex.Mobile.Droid.Extension
             // Worked example: 12 sp with a scaled density of 2 gives 24 px, and a textScale of 1.5
             // makes the stored size 36 px.
             var textSize = DroidTypedValue2.ApplyDimension(DroidTypedValue.Sp, watermarkerInfo.TextSize, displayMetrics);
+            paint.TextSize = textSize * textScale;
 
             var nativeModel = new WartermarkerInfo
             {
@@ -57,7 +58,7 @@ namespace LanvoBex.Mobile.Droid.Extension
                 // character per pass.
                 remainText = remainText.Insert(0, currentText.Substring(currentText.Length - 1));
                 currentText = currentText.Remove(currentText.Length - 1, 1);
-                if (paint.MeasureText(currentText) <= allowWidth)
+                if (paint.MeasureText(currentText) <= allowWidth * scale)
                 {
                     resultList.Add(currentText);
                     currentText = remainText;
