@@ -19,7 +19,7 @@ namespace LanvoBex.Mobile.Droid.Helpers
 
         static string OpenSource(string fileName)
         {
-            using Stream stream = Application.Context.Assets.Open($"/GLSL/{fileName}");
+            using Stream stream = Application.Context.Assets.Open($"GLSL/{fileName}");
             using var reader = new System.IO.StreamReader(stream, System.Text.Encoding.UTF8);
             return reader.ReadToEnd();
         }
