@@ -578,10 +578,11 @@ namespace LanvoBex.Mobile.Droid.Renderers
 
         private void SearchPoi(double? latitude, double? longitude, int radius, string keyword)
         {
-            // When no coordinates are passed, the search centres on the centre pin, which exists
-            // only while GpsMarkerMoveable is on.
-            double lat = latitude ?? _selectedLocationMarker.Position.Latitude;
-            double lon = longitude ?? _selectedLocationMarker.Position.Longitude;
+            // When no coordinates are passed, the search centres on the centre pin, or on the
+            // camera target while GpsMarkerMoveable is off and there is no pin.
+            var center = _selectedLocationMarker?.Position ?? _amap.CameraPosition.Target;
+            double lat = latitude ?? center.Latitude;
+            double lon = longitude ?? center.Longitude;
 
             // One page of up to 50 results is requested, sorted by distance from the centre.
             var query = new PoiSearch.Query(keyword, "")
@@ -618,6 +619,9 @@ namespace LanvoBex.Mobile.Droid.Renderers
             {
                 Element.ChangeRegionHandler -= OnChangeRegionHandler;
             }
+
+            _mapView?.OnDestroy();
+            _mapView = null;
 
             base.Dispose(disposing);
         }
