@@ -72,8 +72,8 @@ namespace LanvoBex.Mobile.Droid.Renderers
             }
 
             // writer and barcodeValue are captured first. A null writer gives a null bitmap, which
-            // clears the old barcode. Encoding errors are swallowed and the previous image is
-            // kept.
+            // clears the old barcode. Encoding errors are swallowed and the image is
+            // cleared.
             Device.BeginInvokeOnMainThread(() =>
                     {
                         try
@@ -83,6 +83,7 @@ namespace LanvoBex.Mobile.Droid.Renderers
                         }
                         catch (Exception ex)
                         {
+                            imageView?.SetImageBitmap(null);
                         }
                     });
         }
