@@ -165,9 +165,13 @@ namespace LanvoBex.Mobile.Droid.Renderers
                 if (Control != null)
                 {
                     Control.Adapter = null;
+                    if (Adapter != null)
+                    {
+                        Adapter.ItemsSource = null;
+                    }
                     RemoveAllViews();
                 }
-                else if (Element != null)
+                if (Element != null)
                 {
                     Element.PropertyChanged -= Element_PropertyChanged;
                 }
@@ -260,6 +264,10 @@ namespace LanvoBex.Mobile.Droid.Renderers
             }
             set
             {
+                if (_itemsSource is INotifyCollectionChanged oldNotifyCollectionChanged)
+                {
+                    oldNotifyCollectionChanged.CollectionChanged -= NotifyCollectionChanged_CollectionChanged;
+                }
                 _itemsSource = value ?? new List<object>();
                 // A new source invalidates every page.
                 NotifyDataSetChanged();
