@@ -29,8 +29,8 @@ namespace LanvoBex.Mobile.Droid.Renderers
             {
 #pragma warning disable XAOBS001 // Obsolete
                 // This assignment replaces the input type set by the base renderer with the
-                // multi-line flag alone.
-                Control.InputType = InputTypes.TextFlagMultiLine;
+                // text class and the multi-line flag.
+                Control.InputType = InputTypes.ClassText | InputTypes.TextFlagMultiLine;
 #pragma warning restore XAOBS001 // Obsolete
                 // Scrollbars show while scrolling and fade when idle.
                 Control.ScrollbarFadingEnabled = true;
