@@ -256,6 +256,7 @@ namespace LanvoBex.Mobile.Droid.Renderers
 
                                 // 创建流
                                 var fileStream = new Java.IO.FileInputStream(filePath);
+                                fileStream.Skip(start);
 
                                 var headers = new Dictionary<string, string>
                                 {
@@ -577,7 +578,7 @@ namespace LanvoBex.Mobile.Droid.Renderers
         public override int Read(byte[]? buffer, int offset, int count)
         {
             if (_position >= _maxLength)
-                return 0;
+                return -1;
 
             int bytesToRead = (int)Math.Min(count, _maxLength - _position);
             if (buffer == null)

@@ -30,6 +30,14 @@ namespace Java.IO
 
         public virtual void Reset() => throw new IOException("mark/reset not supported");
 
+        /// <summary>Passes over up to n bytes; how many it passed.</summary>
+        public virtual long Skip(long n)
+        {
+            long skipped = 0;
+            while (skipped < n && Read() >= 0) skipped++;
+            return skipped;
+        }
+
         public virtual void Close() => Dispose();
     }
 
