@@ -8,6 +8,8 @@ public class LoginPageRenderer(Context context) : CustomStatusBarContentPageRend
 {
     protected override void OnElementChanged(ElementChangedEventArgs<Page> e)
     {
+        base.OnElementChanged(e);
+
         if (e.NewElement != null)
         {
             (Context as Android.App.Activity)?.Window?.AddFlags(Android.Views.WindowManagerFlags.Secure);          
