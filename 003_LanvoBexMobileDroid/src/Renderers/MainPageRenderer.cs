@@ -8,6 +8,7 @@ namespace LanvoBex.Mobile.Droid.Renderers
     {
         protected override void OnElementChanged(ElementChangedEventArgs<Page> e)
         {
+            base.OnElementChanged(e);
             if (e.NewElement != null)
             {                
                 (Context as Android.App.Activity)?.Window?.ClearFlags(Android.Views.WindowManagerFlags.Secure);
