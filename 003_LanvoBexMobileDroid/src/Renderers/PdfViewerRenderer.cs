@@ -120,6 +120,7 @@ namespace LanvoBex.Mobile.Droid.Renderers
             }
 
             _downloadingTokenSource = new CancellationTokenSource();
+            CancellationToken token = _downloadingTokenSource.Token;
 
             byte[] buffer = new byte[8192];
             // The file name is the MD5 hex of the full URI, so the same URI always maps to the
@@ -140,7 +141,7 @@ namespace LanvoBex.Mobile.Droid.Renderers
                 // Writing to a _temp file and renaming after the copy completes keeps partly
                 // written files from counting as cached.
                 string tempFilePath = fileDir.Path + "/" + fileName + "_temp";
-                HttpResponse response = await HttpClient.DownloadStreamAsync(pdfUri, null, _downloadingTokenSource.Token);
+                HttpResponse response = await HttpClient.DownloadStreamAsync(pdfUri, null, token);
 
                 using (Stream read = await response.ReadAsStreamAsync())
                 {
@@ -153,9 +154,9 @@ namespace LanvoBex.Mobile.Droid.Renderers
                         double totalLength = 0;
 
                         int readLength;
-                        while ((readLength = await read.ReadAsync(buffer, 0, buffer.Length, _downloadingTokenSource.Token)) > 0)
+                        while ((readLength = await read.ReadAsync(buffer, 0, buffer.Length, token)) > 0)
                         {
-                            await stream.WriteAsync(buffer, 0, readLength, _downloadingTokenSource.Token);
+                            await stream.WriteAsync(buffer, 0, readLength, token);
                             totalLength += readLength;
                             // E.g. 40 960 of 204 800 bytes gives 20; progress is sent only when
                             // the whole percentage changes.
