@@ -25,13 +25,21 @@ namespace LanvoBex.Mobile.Droid.Renderers.ScanCode
         }
 
         /// <summary>
-        /// Each element change shows a new scan fragment. With no fragments present it uses the
+        /// Each element change replaces any earlier scan fragment with a new one, or only removes it
+        /// when there is no new element. With no fragments present it uses the
         /// activity's manager; otherwise it uses the child manager of the last listed fragment.
         /// </summary>
         protected override void OnElementChanged(ElementChangedEventArgs<Xamarin.Forms.View> e)
         {
             base.OnElementChanged(e);
+            if (_cameraFragment != null)
+            {
+                _cameraFragment.DismissAllowingStateLoss();
+                _cameraFragment = null;
+            }
             _element = e.NewElement as ScanCodeView;
+            if (_element == null)
+                return;
 
             // Only a FragmentActivity context can host the scanner. Any other context shows
             // nothing.
@@ -68,6 +76,16 @@ namespace LanvoBex.Mobile.Droid.Renderers.ScanCode
         protected override void OnDetachedFromWindow()
         {
             base.OnDetachedFromWindow();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && _cameraFragment != null)
+            {
+                _cameraFragment.DismissAllowingStateLoss();
+                _cameraFragment = null;
+            }
+            base.Dispose(disposing);
         }
         private void CameraFragmentOnCaptureArgHandler(object sender, CaputureResultArg e)
         {
