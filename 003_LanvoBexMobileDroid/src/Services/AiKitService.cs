@@ -59,9 +59,11 @@ namespace LanvoBex.Mobile.Droid.Services
             }
             catch (System.Exception e)
             {
-                // The await below rethrows this, so the handler is skipped and the unsubscribe
-                // below does not run.
+                // The handler is skipped and the subscription is removed here, since the await
+                // below is not reached.
                 taskCompletionSource.SetException(e);
+                EventBus.Current.CameraStitchingCompleted -= onCompleted;
+                return;
             }
 
             var resp = await taskCompletionSource.Task;
