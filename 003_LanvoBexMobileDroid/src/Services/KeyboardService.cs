@@ -92,6 +92,8 @@ namespace LanvoBex.Mobile.Droid.Services
                 {
                     _keyboardHidden?.Invoke(this, new KeyboardShownEventArg(keyboardHeight, 0, 0));
                 }
+
+                _lastHeight = height;
             }
 
         }
@@ -143,7 +145,7 @@ namespace LanvoBex.Mobile.Droid.Services
         [Obsolete]
         public void ShowKeyboard()
         {
-            inputMethodManager.ShowSoftInputFromInputMethod(MainActivity.Instance.Window.DecorView.WindowToken, ShowFlags.Forced);
+            inputMethodManager.ShowSoftInput(MainActivity.Instance.Window.CurrentFocus ?? MainActivity.Instance.Window.DecorView, ShowFlags.Forced);
         }
 
         public void HiddenKeyboard()

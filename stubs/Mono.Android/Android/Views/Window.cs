@@ -39,6 +39,20 @@ namespace Android.Views
         /// <summary>The window's top view: it holds the content view.</summary>
         public View DecorView { get; }
 
+        /// <summary>The view in this window that has the focus, or null.</summary>
+        public View CurrentFocus => FindFocused(DecorView);
+
+        private static View FindFocused(View view)
+        {
+            if (view == null || view.IsFocused) return view;
+            for (var i = 0; view is ViewGroup group && i < group.ChildCount; i++)
+            {
+                var found = FindFocused(group.GetChildAt(i));
+                if (found != null) return found;
+            }
+            return null;
+        }
+
         public Color NavigationBarColor { get; private set; }
 
         public Color StatusBarColor { get; private set; }
