@@ -25,7 +25,15 @@ namespace LanvoBex.Mobile.Droid.Services
         public async void PlayRingTone(string raingTonePath)
         {
          
-          AssetFileDescriptor assetFileDescriptor=  Application.Context.Resources.Assets?.OpenFd(raingTonePath);
+          AssetFileDescriptor assetFileDescriptor;
+          try
+          {
+              assetFileDescriptor = Application.Context.Resources.Assets?.OpenFd(raingTonePath);
+          }
+          catch (System.Exception)
+          {
+              return;
+          }
 
             if (assetFileDescriptor == null)
             {
