@@ -292,12 +292,12 @@ namespace LanvoBex.Mobile.Droid.Services
         /// </summary>
         public void OpenDialer(string number)
         {
-            string formattedNumber = string.Empty;
+            string formattedNumber = number ?? string.Empty;
             // 格式化号码：统一格式化电话号码（建议加上，确保拨号格式正确）
             if (Build.VERSION.SdkInt >= BuildVersionCodes.N)
             {
-                // From N, formats with the format-category locale country; a null result leaves an
-                // empty number.
+                // From N, formats with the format-category locale country; a null result keeps the
+                // given number.
                 formattedNumber = PhoneNumberUtils.FormatNumber(number, Java.Util.Locale.GetDefault(Java.Util.Locale.Category.Format).Country) ?? formattedNumber;
             }
             else if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
@@ -322,6 +322,7 @@ namespace LanvoBex.Mobile.Droid.Services
             if (dialerIntent.ResolveActivity(Application.Context.PackageManager) == null)
             {
                 Log.Debug(nameof(PlatformService), "No activity found to handle dial intent");
+                return;
             }
 
             // 注解1：设置Intent Flags
