@@ -82,6 +82,7 @@ namespace LanvoBex.Mobile.Droid.Toolkit
                     // Removing the stale probe lets the next loop post a fresh one once the main
                     // thread recovers.
                     _mainHandler.RemoveCallbacks(HandlerCallback);
+                    Interlocked.Exchange(ref _singal, 0);
                     Trace();
                     _isTraced = true;
                 }
