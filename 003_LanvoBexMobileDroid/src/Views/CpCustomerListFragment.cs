@@ -37,6 +37,10 @@ namespace LanvoBex.Mobile.Droid.Views
 
         private Handler _mainHandler = new Handler(Looper.MainLooper);
 
+        public CpCustomerListFragment()
+        {
+        }
+
         public CpCustomerListFragment(CpCustomerListViewModelX viewModel) 
         {
             ViewModel = viewModel;
