@@ -67,12 +67,16 @@ namespace Aliyun.OSS
 
         public string BucketName { get; set; }
         public string Prefix { get; set; }
+        public string Marker { get; set; }
     }
 
     public class ObjectListing
     {
         public string BucketName { get; set; }
         public List<OssObjectSummary> ObjectSummaries { get; } = new List<OssObjectSummary>();
+        // The stand-in lists a bucket in one page.
+        public string NextMarker { get; set; }
+        public bool IsTruncated { get; set; }
     }
 
     public class OssObjectSummary

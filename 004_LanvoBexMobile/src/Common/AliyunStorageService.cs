@@ -86,8 +86,14 @@ namespace LanvoBex.Mobile.Common {
                 Prefix = prefix
             };
 
-            var result = await Task.Run(()=> _client.ListObjects(request) ,cancellationToken);
-            return result.ObjectSummaries.Select(summary => new FileStorageObject {
+            var summaries = new List<OssObjectSummary>();
+            ObjectListing result;
+            do {
+                result = await Task.Run(()=> _client.ListObjects(request) ,cancellationToken);
+                summaries.AddRange(result.ObjectSummaries);
+                request.Marker = result.NextMarker;
+            } while (result.IsTruncated);
+            return summaries.Select(summary => new FileStorageObject {
                 Key = summary.Key,
                 LastModified = summary.LastModified,
                 Size = summary.Size,
