@@ -68,9 +68,9 @@ namespace LanvoBex.Mobile.Common
             foreach (PropertyInfo property in properties)
             {
                 // Properties are matched by name only; a differing type makes SetValue throw, and
-                // a read-only target property throws too.
+                // a read-only target property is skipped.
                 var sourceProperty = sourceType.GetProperty(property.Name);
-                if (sourceProperty == null)
+                if (sourceProperty == null || !property.CanWrite)
                 {
                     continue;
                 }
