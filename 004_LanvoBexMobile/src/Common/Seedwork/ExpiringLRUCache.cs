@@ -79,10 +79,10 @@ namespace LanvoBex.Mobile.Common.Seedwork
         /// <param name="key">缓存键</param>
         /// <param name="value">缓存值</param>
         /// <returns></returns>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public bool TryGetValue(K key, out V value)
         {
-            // This method is not marked Synchronized, unlike Get and Add, so it does not take the
-            // same lock.
+            // This method is marked Synchronized, like Get and Add, so it takes the same lock.
             if (!cacheMap.TryGetValue(key, out LinkedListNode<ExpiringLRUCacheItem<K, V>> node))
             {
                 value = default;
