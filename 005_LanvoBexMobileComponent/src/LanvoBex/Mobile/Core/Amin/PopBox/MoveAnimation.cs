@@ -78,6 +78,7 @@ namespace LanvoBex.Mobile.Component.Amin.PopBox
             // Bounds are captured before collapsing the view to an empty rectangle so LayoutTo can
             // grow it back to its original place and size.
             var rect = view.Bounds;
+            view.TranslationY = 0;
             view.Layout(new Rectangle(0, 0, 0, 0));
             return view.LayoutTo(rect, InDuartion);
         }
