@@ -82,6 +82,7 @@ namespace LanvoBex.Mobile.Component.Widget.Calendar.Views
         public SwitchMonthDayView()
         {
             InitializeComponent();
+            ChangeAnchorLabel();
         }
 
         protected override void OnPropertyChanged([CallerMemberName] string propertyName = null)
