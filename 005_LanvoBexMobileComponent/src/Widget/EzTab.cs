@@ -47,6 +47,7 @@ namespace LanvoBex.Mobile.Component.Widget
             if (neo is DataTemplate temp)
             {
                 BindableLayout.SetItemTemplate(control._contentStackLayout, temp);
+                control.BindTabItemClickCommand();
             }
         });
 
