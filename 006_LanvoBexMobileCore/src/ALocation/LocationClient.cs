@@ -102,7 +102,7 @@ namespace LanvoBex.Mobile.Core.ALocation
 
                     if (Option.UseCache)
                     {
-                        Logger.Info($"{LogTag}:location failed, load from cache, lat:{location.Latitude}," + $"lng:{location.Longitude}");
+                        Logger.Info($"{LogTag}:location failed, load from cache, lat:{location?.Latitude}," + $"lng:{location?.Longitude}");
                         if (null == CurrentLocationInfo)
                         {
                             LoadCurrentLocation();
