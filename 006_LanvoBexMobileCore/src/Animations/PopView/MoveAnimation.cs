@@ -50,7 +50,7 @@ namespace LanvoBex.Mobile.Core.Animations.PopView
         private Task HiddenTop(View view)
         {
             var b = view.Bounds;
-            b = new Rectangle(b.Left, b.Top, b.Right, b.Top);
+            b = new Rectangle(b.Left, b.Top, b.Width, 0);
             return view.LayoutTo(b, OutDuartion);
         }
 
