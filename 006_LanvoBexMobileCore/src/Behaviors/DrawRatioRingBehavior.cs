@@ -46,9 +46,8 @@ public class DrawRatioRingBehavior : BindableBehavior<Image>
         // WidthRequest is used for both sides, giving a square bitmap; an unset WidthRequest of -1
         // is passed through as -1.
         var bytes = SkiaSharpHelper.DrawRatioRing(self.Ratio, (int)output.WidthRequest, (int)output.WidthRequest, (float)self.StrokeThickness, self.Color);
-        var stream = new MemoryStream(bytes); 
-        // The same stream instance is returned on every load, so a second read starts at its end.
-        self.AssociatedObject.Source = ImageSource.FromStream(_ => Task.FromResult((Stream)stream));
+        // A fresh stream over the drawn bytes is returned on every load, so each read starts at the beginning.
+        self.AssociatedObject.Source = ImageSource.FromStream(_ => Task.FromResult((Stream)new MemoryStream(bytes)));
     }
     
 }
