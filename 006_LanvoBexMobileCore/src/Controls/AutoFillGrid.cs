@@ -13,7 +13,10 @@ namespace LanvoBex.Mobile.Core.Controls
         {
             // Children that are not visible Views get no cell.
             if (!(child is View v && v.IsVisible))
+            {
+                base.OnChildAdded(child);
                 return;
+            }
 
             OnNewChildSet(v);
 
