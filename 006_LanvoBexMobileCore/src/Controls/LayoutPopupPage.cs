@@ -76,10 +76,10 @@ namespace LanvoBex.Mobile.Core.Controls
             var verticalOffset = y + this.OffsetY;
             if (ContainsStatusBarHeight)
                 verticalOffset += StatusBarHeight;
-            // The height loses the whole vertical offset. For example, y 0, OffsetY 20 and
+            // The height loses the offset added to y. For example, y 0, OffsetY 20 and
             // StatusBarHeight 24 with the flag set start the children at 44, and a height of 800
             // becomes 756.
-            base.LayoutChildren(x + this.OffsetX, verticalOffset, width, height - verticalOffset);
+            base.LayoutChildren(x + this.OffsetX, verticalOffset, width, height - (verticalOffset - y));
         }
 
         protected override void OnSizeAllocated(double width, double height)
