@@ -74,17 +74,13 @@ namespace LanvoBex.Mobile.Core.Controls
         private async void DelayLayout()
         {
             _freezeLayout = false;
-            await Task.Run(() =>
-            {
-                // The semaphore serialises invalidations when several collection changes overlap.
-                _layoutSlim.Wait();
-                this.InvalidateLayout();
-                _layoutSlim.Release();
-            });
-            // Re-adds the layout at the end of the parent's children. The saved index is only
-            // checked to be non-negative.
-            if (_lastParent?.Children is System.Collections.Generic.ICollection<Xamarin.Forms.Element> children && _selfIndex >= 0)
-                children.Add(this);
+            // The semaphore serialises invalidations when several collection changes overlap.
+            await _layoutSlim.WaitAsync();
+            this.InvalidateLayout();
+            _layoutSlim.Release();
+            // Re-adds the layout at its saved index in the parent's children, if not already there.
+            if (_lastParent?.Children is System.Collections.Generic.IList<Xamarin.Forms.Element> children && _selfIndex >= 0 && !children.Contains(this))
+                children.Insert(Math.Min(_selfIndex, children.Count), this);
         }
 
         protected override void LayoutChildren(double x, double y, double width, double height)
