@@ -29,7 +29,7 @@ namespace LanvoBex.Mobile.Core.Controls
             // Completing here is what releases callers awaiting ShowAsync, whether the popup
             // closed by the button or by another path. TrySetResult rather than SetResult keeps a
             // repeat call from throwing.
-            _openCompletetionSource.TrySetResult(true);
+            _openCompletetionSource?.TrySetResult(true);
             _openCompletetionSource = null;
             base.OnDisappearing();
         }
