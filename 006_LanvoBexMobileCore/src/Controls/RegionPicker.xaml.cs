@@ -142,7 +142,7 @@ namespace LanvoBex.Mobile.Core.Controls
                             // Each lower level is reset to its first child before descending, so
                             // changing a higher level never keeps a stale index below it.
                             currentSelfBinding.SelectChildrenIndex = 0;
-                            currentSelfBinding = currentSelfBinding.Children.ElementAt(currentSelfBinding.SelectChildrenIndex);
+                            currentSelfBinding = (currentSelfBinding.Children != null && currentSelfBinding.Children.Any()) ? currentSelfBinding.Children.ElementAt(currentSelfBinding.SelectChildrenIndex) : null;
 
                         }
                 }
