@@ -23,7 +23,7 @@ namespace LanvoBex.Mobile.Core.DataSyn.Download.Processor
                     if (!IsValidJsonFile(sourcePath)) return false;
                     var serializer = JsonSerializer.Create();
                     Obj result = serializer.Deserialize<Obj>(reader);
-                    OnValue(result);
+                    return OnValue(result);
                 }
             }
             catch (Exception e)
