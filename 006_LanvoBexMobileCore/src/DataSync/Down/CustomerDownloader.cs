@@ -48,6 +48,8 @@ namespace LanvoBex.Mobile.Core.DataSync.Down
 
         private CustomerDownloadRecordService _recordService;
 
+        private Task _migrationTask;
+
         /// <summary>
         /// Holds only downloads in progress. Entries leave on finish, partial failure, error,
         /// cancel or logout.
@@ -154,7 +156,7 @@ namespace LanvoBex.Mobile.Core.DataSync.Down
         }
         public async Task CancelAsync(string regionFullPath = null, long orgId = 0)
         {
-            // The key is built the same way as in Download, so region wins over organisation and
+            // The key is built the same way as in Start, so organisation wins over region and
             // the lookup hits.
             var param = Param.Create(orgId, regionFullPath);
             if (DownloadingList.TryGetValue(param, out var task))
@@ -203,6 +205,17 @@ namespace LanvoBex.Mobile.Core.DataSync.Down
 
         private async Task Download(Param param)
         {
+            // The first download on a device clears the stored data once, before any download is
+            // registered or held.
+            if (_migrationTask == null && !Preferences.Get(Migrationkey, false))
+            {
+                _migrationTask = ClearAllAsync();
+            }
+            if (_migrationTask != null)
+            {
+                await _migrationTask;
+                Preferences.Set(Migrationkey, true);
+            }
             // Duplicate requests for the same key are ignored, since Param compares by its string
             // form.
             if (DownloadingList.ContainsKey(param))
@@ -219,8 +232,22 @@ namespace LanvoBex.Mobile.Core.DataSync.Down
                 }
             };
 
+            var cancellationTokenSource = new CancellationTokenSource();
+            // The entry is added before the awaited hold, so a second request for the same key is
+            // blocked at once.
+            DownloadingList.TryAdd(param, new Tuple<SyncDownCustomerListManager, CancellationTokenSource>(downloadManager, cancellationTokenSource));
+
             // The record is held, and its initial state announced, before the sync starts.
-            var recordEntity = await downloadManager.HoldAsync();
+            CustomerDownloadRecordEntity recordEntity;
+            try
+            {
+                recordEntity = await downloadManager.HoldAsync();
+            }
+            catch
+            {
+                DownloadingList.Remove(param);
+                throw;
+            }
 
             DownloadHandler?.Invoke(this, SyncCustomerStateEvent.CreateFrom(recordEntity));
 
@@ -240,10 +267,6 @@ namespace LanvoBex.Mobile.Core.DataSync.Down
             };
             downloadManager.ExtraEventHandler += extraEventHandler;
 
-            var cancellationTokenSource = new CancellationTokenSource();
-            // The entry is added only after the awaited hold. Until then, a second request for the
-            // same key is not yet blocked.
-            DownloadingList.TryAdd(param, new Tuple<SyncDownCustomerListManager, CancellationTokenSource>(downloadManager, cancellationTokenSource));
             SyncLite.Instance
             .Load()
                 .BeforeProcessor(new FuncTaskProcessor(c =>
@@ -369,17 +392,17 @@ namespace LanvoBex.Mobile.Core.DataSync.Down
         }
 
         /// <summary>
-        /// The region wins when both are given. With neither, an empty key is returned.
+        /// The organisation wins when both are given. With neither, an empty key is returned.
         /// </summary>
         public static Param Create(long orgId, string regionFullPath)
         {
-            if (!string.IsNullOrEmpty(regionFullPath))
-            {
-                return CreateWithRegion(regionFullPath);
-            }
-            else if (orgId > 0)
+            if (orgId > 0)
             {
                 return CreateWithOrg(orgId);
+            }
+            else if (!string.IsNullOrEmpty(regionFullPath))
+            {
+                return CreateWithRegion(regionFullPath);
             }
             return new Param();
         }
