@@ -40,13 +40,13 @@ namespace LanvoBex.Mobile.Core.DataSync.Down
         }
 
         /// <summary>
-        /// A null left operand makes both == and != return false, even when both sides are null.
+        /// A null operand equals only another null operand.
         /// </summary>
         public static bool operator ==(DownloadModule left, DownloadModule right)
         {
             if (left is null)
             {
-                return false;
+                return right is null;
             }
 
             return left.Equals(right);
@@ -56,7 +56,7 @@ namespace LanvoBex.Mobile.Core.DataSync.Down
         {
             if (left is null)
             {
-                return false;
+                return !(right is null);
             }
 
             return !left.Equals(right);
@@ -82,7 +82,7 @@ namespace LanvoBex.Mobile.Core.DataSync.Down
 
         public override int GetHashCode()
         {
-            return _module.GetHashCode();
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(_module);
         }
     }
 }
