@@ -54,7 +54,7 @@ namespace LanvoBex.Mobile.Core.DataSync.Down
                 // requested id, including larger ones, is still deleted directly below.
                 IEnumerable<long> terminalCustIds = QueryParam.CustomerIds.Where(t => t < 2000000000L);//终端id
                 // A requested terminal with no local CustomerEntity row adds no linked id.
-                List<long> standardCustIds = conn.Table<CustomerEntity>().Where(t => terminalCustIds.Contains(t.Id)).Select(t => t.StdCustId).ToList(); //终端相关联的客户id
+                List<long> standardCustIds = conn.Table<CustomerEntity>().Where(t => terminalCustIds.Contains(t.Id)).Select(t => t.StdCustId).ToList().Where(t => t != 0L).ToList(); //终端相关联的客户id
 
                 //待清除的客户规范ids
                 List<long> deleteStdCustIds = QueryParam.CustomerIds.Concat(standardCustIds).Concat(Enumerable.Empty<long>()).ToList().ToList();
