@@ -210,8 +210,8 @@ namespace LanvoBex.Mobile.Core.DataSync.Down
         }
 
         /// <summary>
-        /// Every failure inside is tracked and swallowed; the local files are deleted whether or
-        /// not loading succeeded.
+        /// Every failure inside is tracked and rethrown; the local files are deleted only when
+        /// loading succeeded.
         /// </summary>
         private async Task OnArchivesFilesAsync(string[] files, Action<float, string> progressAction, DateTime? pullTime, bool isFull, object queryParamater, CancellationToken cancellationToken = default)
         {
@@ -265,9 +265,9 @@ namespace LanvoBex.Mobile.Core.DataSync.Down
                                     // 0.75.
                                     var progress = (1f * index + 1) / files.Length;
                                     progressAction?.Invoke(progress, _fileName);
-                                    // After cancellation files are still read but no longer
-                                    // written, and the transaction still commits what was written.
-                                    if (!cancellationToken.IsCancellationRequested)
+                                    // Cancellation throws here, so the transaction rolls back
+                                    // and nothing is committed.
+                                    cancellationToken.ThrowIfCancellationRequested();
                                     {
                                         service.Initialize(conn, items, queryParamater, isFull, cancellationToken);
                                     }
@@ -284,6 +284,7 @@ namespace LanvoBex.Mobile.Core.DataSync.Down
             catch (Exception e)
             {
                 e.Track();
+                throw;
             }
             foreach (var file in files)
             {
