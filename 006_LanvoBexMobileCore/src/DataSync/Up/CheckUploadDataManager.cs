@@ -23,11 +23,12 @@ namespace LanvoBex.Mobile.Core.DataSync.Up
         private Action _whenDialog;
         private readonly TaskCompletionSource<bool> _globalCompletedSource = new TaskCompletionSource<bool>();
         private Action _whenContinue;
-        private bool _isNeedToShowDialog;
+        private bool _isNeedToShowDialog = true;
 
         public CheckUploadDataManager(bool isNeedToShowDialog)
             : this(null, null)
         {
+            _isNeedToShowDialog = isNeedToShowDialog;
         }
 
         public CheckUploadDataManager(Action whenDialog = null, Action whenContinue = null)
@@ -74,22 +75,25 @@ namespace LanvoBex.Mobile.Core.DataSync.Up
                 return;
             }
 
-            var completionSource = new TaskCompletionSource<bool>();
-            // Cancellation resolves the dialog as declined, which throws SyncException below.
-            cancellationToken.Register(() => { completionSource.TrySetResult(false); });
-
-            _whenDialog?.Invoke();
-            var page = new AlertMessagePage(Title, Message, false)
+            if (_isNeedToShowDialog)
             {
-                CommitCallback = () => completionSource.TrySetResult(true),
-                
-                CancelCallback = () => completionSource.TrySetResult(false)
-            };
-            await page.ShowAsync(false);
-            // True only when the user commits. Cancelling by button or token throws.
-            var cancel = await completionSource.Task;
-            if (!cancel)
-                throw new SyncException("下载取消", new Exception("下载取消"));
+                var completionSource = new TaskCompletionSource<bool>();
+                // Cancellation resolves the dialog as declined, which throws SyncException below.
+                cancellationToken.Register(() => { completionSource.TrySetResult(false); });
+
+                _whenDialog?.Invoke();
+                var page = new AlertMessagePage(Title, Message, false)
+                {
+                    CommitCallback = () => completionSource.TrySetResult(true),
+                    
+                    CancelCallback = () => completionSource.TrySetResult(false)
+                };
+                await page.ShowAsync(false);
+                // True only when the user commits. Cancelling by button or token throws.
+                var cancel = await completionSource.Task;
+                if (!cancel)
+                    throw new SyncException("下载取消", new Exception("下载取消"));
+            }
 
             _whenContinue?.Invoke();
             // Once the upload runs, cancelling makes the await throw TaskCanceledException.
