@@ -1,5 +1,6 @@
 using LanvoBex.Mobile.Core.Services;
 using System;
+using System.Globalization;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -40,7 +41,7 @@ namespace LanvoBex.Mobile.Core.Extensions
             {
                 var valueString = (string)value;
                 var strVal = valueString.Substring(0, (valueString.Length - 2));
-                if (double.TryParse(strVal , out var number))
+                if (double.TryParse(strVal, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out var number))
                 {
                     return new Xamarin.Forms.GridLength(Math.Round(number * scale, 2), Xamarin.Forms.GridUnitType.Absolute);
                 }
@@ -57,7 +58,7 @@ namespace LanvoBex.Mobile.Core.Extensions
                 case decimal number:
                     return Math.Round((double) number * scale, 2);
                 case string number:
-                    return Math.Round(double.Parse(number) * scale, 2);
+                    return Math.Round(double.Parse(number, CultureInfo.InvariantCulture) * scale, 2);
                 case Xamarin.Forms.GridLength gridLength:
                     return new Xamarin.Forms.GridLength(Math.Round(gridLength.Value * scale, 2),
                         Xamarin.Forms.GridUnitType.Absolute);
