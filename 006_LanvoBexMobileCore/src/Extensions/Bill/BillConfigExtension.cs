@@ -145,7 +145,7 @@ namespace LanvoBex.Mobile.Core.Extensions.Bill
                 ChannelTypeId = order.CustChannelTypeId,
                 BillTypeSubName = order.BillTypeSubName,
                 BillTypeName = order.BillTypeSubName,
-                CustContact = order.CustContacts.Select(t => new Custcontact
+                CustContact = order.CustContacts?.Select(t => new Custcontact
                 {
                     CustContactor = t.Contactor,
                     Address = t.Address,
