@@ -984,12 +984,12 @@ namespace LanvoBex.Mobile.Core.Extensions
                                 var totalMinUnit = 1;
                                 for (int i = 0; i < ratios.Count - 1; i++)
                                 {
-                                    // Only the last adjacent pair decides the result, because each
-                                    // pass overwrites totalMinUnit. Example: ratios {6, 4} give
+                                    // Each pass folds the next ratio into totalMinUnit, so the
+                                    // result is the LCM of all ratios. Example: ratios {6, 4} give
                                     // LCM 12, so the main product gets ratio 12/6 = 2 and the
                                     // target gets 12/4 = 3. With a single ratio the loop does not
                                     // run and totalMinUnit stays 1.
-                                    totalMinUnit = MathUtil.LCM(ratios[i], ratios[i + 1]);
+                                    totalMinUnit = MathUtil.LCM(MathUtil.LCM(totalMinUnit, ratios[i]), ratios[i + 1]);
                                 }
 
                                 var remainingConversion = ratios.Skip(1).ToList();
