@@ -43,7 +43,7 @@ public static class SedoServiceExtension
         CancellationToken cancellationToken = default)
     {
         // Concurrent callers with an equal request share one task, so the rule is fetched once
-        // until ClearCache runs.
+        // until ClearCache runs or the fetch fails.
         if (BindRuleTasks.TryGetValue(request, out var bindTask))
         {
             return await bindTask;
@@ -56,7 +56,15 @@ public static class SedoServiceExtension
             bindTask = orderService.RequestBindRuleAsync(request, cancellationToken);
             BindRuleTasks.TryAdd(request, bindTask);
         }
-        return await bindTask;
+        try
+        {
+            return await bindTask;
+        }
+        catch
+        {
+            BindRuleTasks.TryRemove(KeyValuePair.Create(request, bindTask));
+            throw;
+        }
     }
 
     public static async Task<BindRuleInfo?> QueryBindRuleAsync(
@@ -164,7 +172,7 @@ public static class SedoServiceExtension
         var result = await promotionTask;
         // Only a non-null result is cached; the request task is removed afterwards either way, so
         // a failed match is retried on the next call.
-        if (result != null)
+        if (RequestTasks.TryRemove(KeyValuePair.Create(request, promotionTask)) && result != null)
         {
             Results.TryRemove(request, out var _);
             Results.TryAdd(request, result);
