@@ -11,8 +11,8 @@ namespace LanvoBex.Mobile.Core.Extensions
     {
         /// <summary>
         /// Any exception yields default(T), so callers cannot tell a failure from a real default
-        /// result; unlike the non-generic overload, errors are never tracked here, whatever
-        /// trackException says.
+        /// result; as in the non-generic overload, unexpected errors are tracked when
+        /// trackException is true.
         /// </summary>
         public static async Task<T> IgnoreExceptionAsync<T>(this Task<T> task, bool trackException = true)
         {
@@ -32,8 +32,10 @@ namespace LanvoBex.Mobile.Core.Extensions
             {
                 //AuthenticationException异常类型属于正常场景，无需处理
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                if (trackException)
+                    e.Track();
             }
 
             return default(T);
