@@ -13,14 +13,14 @@ namespace LanvoBex.Mobile.Core.Helpers
             if (!timeSpan.HasValue) return string.Empty;
             var deliveryDuration = string.Empty;
             var duration = timeSpan.Value;
-            // Hours uses only the hours component, so days are dropped. A span of exactly 1h is
-            // not over 1, so it shows no hours.
-            if (duration.TotalHours > 1)
+            // Whole hours come from TotalHours, so days are counted as hours. A span of exactly 1h
+            // shows one hour.
+            if (duration.TotalHours >= 1)
             {
-                deliveryDuration += $"{duration.Hours.ToString()}小时";
+                deliveryDuration += $"{((int)duration.TotalHours).ToString()}小时";
             }
 
-            if (duration.Hours == 0 || duration.Minutes > 0)
+            if (duration.TotalHours < 1 || duration.Minutes > 0)
             {
                 deliveryDuration += $"{duration.Minutes.ToString()}分钟";
             }
