@@ -134,7 +134,14 @@ namespace LanvoBex.Mobile.Core.Helpers
             //调用
             if (parameterInfoCallback != null)
             {
-                funMethod.Invoke(_hook, new object[2] { param, arg.Callback });
+                try
+                {
+                    funMethod.Invoke(_hook, new object[2] { param, arg.Callback });
+                }
+                catch (Exception e)
+                {
+                    CallbackResponse(_webView, arg.Callback, HybResponse.Exception(new Exception(e.Message ?? "")));
+                }
                 return;
             }
             retrunType = funMethod.ReturnType;
@@ -160,7 +167,16 @@ namespace LanvoBex.Mobile.Core.Helpers
             {
                 var retrunGenericType = retrunType.GetGenericArguments();
                 Type retrunrealType = retrunGenericType.Length > 0 ? retrunGenericType[0] : null;
-                var funResult = parameterInfoParam != null ? funMethod.Invoke(_hook, new[] { param }) as Task : funMethod.Invoke(_hook, new object[0]) as Task;
+                Task funResult;
+                try
+                {
+                    funResult = parameterInfoParam != null ? funMethod.Invoke(_hook, new[] { param }) as Task : funMethod.Invoke(_hook, new object[0]) as Task;
+                }
+                catch (Exception e)
+                {
+                    CallbackResponse(_webView, arg.Callback, HybResponse.Exception(new Exception(e.Message ?? "")));
+                    return;
+                }
 
                 if (funResult != null)
                 {
