@@ -83,7 +83,7 @@ namespace LanvoBex.Mobile.Core.Helpers
                         // over the threshold gives e^4.4, about 81, not 100.
                         quality = (int)Math.Pow(Math.E, (45 - imgSize.Length / TargetSize) / 10);
                     }
-                    using (var stream = System.IO.File.OpenRead(path))
+                    using (var stream = new System.IO.MemoryStream(System.IO.File.ReadAllBytes(path)))
                     {
                         // The orientation is read from the file path through a separate codec, so
                         // the open stream stays at its start for the decode below.
