@@ -23,15 +23,14 @@ namespace LanvoBex.Mobile.Core.Helpers
 
             int i = 0;
             int j = 0;
-            // When one string is empty, the length of the other is returned, which can be greater
-            // than 1.
+            // When one string is empty, 1 is returned if both are empty and 0 otherwise.
             if (lengthOfStr1 == 0)
             {
-                return lengthOfStr2;
+                return lengthOfStr2 == 0 ? 1 : 0;
             }
             if (lengthOfStr2 == 0)
             {
-                return lengthOfStr1;
+                return 0;
             }
             int[,] matrix = new int[lengthOfStr1 + 1, lengthOfStr2 + 1];
             for (i = 0; i <= lengthOfStr1; i++)
