@@ -667,17 +667,23 @@ namespace LanvoBex.Mobile.Core.Helpers
 		/// <returns>true：确定 false：取消</returns>
 		public static async Task<bool> ShowConfirmAsync(string title, string message, bool closeOutside = true)
 		{
-			// The task finishes only when the dialog calls back. A dialog dismissed without either
+			// The task finishes when the dialog calls back. A dialog dismissed without either
 			// callback leaves the await pending.
 			var task = new TaskCompletionSource<bool>();
+			var shown = false;
 
-			// Goes through the popup gate. If another navigation is running, the dialog is never
-			// shown and this await does not return.
+			// Goes through the popup gate. If another navigation is running or the push fails,
+			// the dialog is never shown and the result is false.
 			await PushPopupAsync(new AlertMessagePage(title, message, closeOutside)
 			{
-				CommitCallback = () => { task.SetResult(true); },
-				CancelCallback = () => { task.SetResult(false); }
-			});
+				CommitCallback = () => { task.TrySetResult(true); },
+				CancelCallback = () => { task.TrySetResult(false); }
+			}, afterAction: _ => { shown = true; return Task.CompletedTask; });
+
+			if (!shown)
+			{
+				task.TrySetResult(false);
+			}
 
 			return await task.Task;
 		}
@@ -689,15 +695,21 @@ namespace LanvoBex.Mobile.Core.Helpers
 		public static async Task<bool> ShowConfirmAsync(AlertMessagePageOptions options)
 		{
 			var task = new TaskCompletionSource<bool>();
+			var shown = false;
 			var page = new AlertMessagePage(options.Title, options.Message, options.CloseOutside)
 			{
-				CommitCallback = () => { task.SetResult(true); },
-				CancelCallback = () => { task.SetResult(false); }
+				CommitCallback = () => { task.TrySetResult(true); },
+				CancelCallback = () => { task.TrySetResult(false); }
 			};
 			if (!string.IsNullOrEmpty(options.CommitButtonText)) page.CommitButtonText = options.CommitButtonText;
 			if (!string.IsNullOrEmpty(options.CancelButtonText)) page.CancelButtonText = options.CancelButtonText;
 
-			await PushPopupAsync(page);
+			await PushPopupAsync(page, afterAction: _ => { shown = true; return Task.CompletedTask; });
+
+			if (!shown)
+			{
+				task.TrySetResult(false);
+			}
 
 			return await task.Task;
 		}
@@ -711,13 +723,19 @@ namespace LanvoBex.Mobile.Core.Helpers
 		public static async Task ShowAlertAsync(string title, string message, bool closeOutside = true)
 		{
 			var task = new TaskCompletionSource<bool>();
+			var shown = false;
 
 			await PushPopupAsync(new AlertMessagePage(title, message, closeOutside)
 			{
 				ShowCancelButton = false,
 				CommitCallback = () => { task.TrySetResult(true); },
 				CancelCallback = () => { task.TrySetResult(false); }
-			});
+			}, afterAction: _ => { shown = true; return Task.CompletedTask; });
+
+			if (!shown)
+			{
+				task.TrySetResult(false);
+			}
 
 			await task.Task;
 		}
