@@ -137,8 +137,7 @@ namespace LanvoBex.Mobile.Core.Helpers
         }
 
         /// <summary>
-        /// The data stays pending until StartPrintAsync writes it; it is not cleared afterwards, so
-        /// the next print sends it again.
+        /// The data stays pending until StartPrintAsync writes it; it is cleared once written.
         /// </summary>
         public async void PostPrint(byte[] data)
         {
@@ -164,7 +163,13 @@ namespace LanvoBex.Mobile.Core.Helpers
         {
             lock (_printerLock)
             {
-                _currentPrinter?.CloseAsync();
+                var printer = _currentPrinter;
+                if (printer != null)
+                {
+                    printer.Disconnected -= CurrentPrinter_Disconnected;
+                    printer.StatusChanged -= CurrentPrinter_StatusChanged;
+                }
+                printer?.CloseAsync();
             }
 
             // Compares the field with its own current value, so the swap always clears it.
@@ -188,6 +193,7 @@ namespace LanvoBex.Mobile.Core.Helpers
                 // Assumes a printer is current; called with pending data and no printer, this
                 // throws.
                 await CurrentPrinter.WriteAsync(_pendingData);
+                _pendingData = null;
             }
 
             return true;
