@@ -12,9 +12,9 @@ namespace LanvoBex.Mobile.Core.Helpers
         private const string TelPattern = @"^[0-9-()（）]{7,18}$";
 
         /// <summary>
-        /// Not anchored at the start, so any text ending in a matching area code and number passes.
+        /// Anchored at both ends, so the whole text must be an area code and number.
         /// </summary>
-        const string FIXED_PHONE_NUMBER_PATTERN_WITHIN_AREA_CODE = @"0(\d{2,3})(-)?(\d{7,9})$" ;
+        const string FIXED_PHONE_NUMBER_PATTERN_WITHIN_AREA_CODE = @"^0(\d{2,3})(-)?(\d{7,9})$" ;
         const string FIXED_PHONE_NUMBER_PATTERN_WITHOUT_AREA_CODE = @"^(0(\d{2,3})(-)?)?(\d{7,9})$";
 
         private const string CustomerNameRegex = "^[a-zA-Z0-9_\\u4e00-\\u9fa5()（）*-]+$";
