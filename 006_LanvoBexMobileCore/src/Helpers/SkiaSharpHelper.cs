@@ -246,8 +246,8 @@ namespace LanvoBex.Mobile.Core.Helpers
         {
             try
             {
-                // The decoded bitmap is not disposed on any path.
-                var originalBitmap = SKBitmap.Decode(source);
+                // The decoded bitmap is disposed when the try block exits.
+                using var originalBitmap = SKBitmap.Decode(source);
                 // Images no wider than maxWidth are left untouched on disk.
                 if (originalBitmap.Width <= maxWidth)
                 {
@@ -267,8 +267,9 @@ namespace LanvoBex.Mobile.Core.Helpers
                 var height = (int)(originalBitmap.Height * (maxWidth / (float)originalBitmap.Width));
                 using (var resizedBitmap = originalBitmap.Resize(new SKImageInfo(maxWidth, height), new SKSamplingOptions(SKFilterMode.Linear, SKMipmapMode.Nearest)))
                 using (var image = SKImage.FromBitmap(resizedBitmap))
+                using (var data = image.Encode(format, 100))
                 {
-                    newBytes = image.Encode(format, 100).ToArray();
+                    newBytes = data.ToArray();
                 }
 
                 // Overwrites the source file in place. A failure before this line leaves the
