@@ -66,6 +66,7 @@ namespace LanvoBex.Mobile.Core.Helpers
                 //强制刷新Token
                 ForceRefreshTokenStateChanged?.Invoke(true);
             }
+            CancellationTokenSource source = null;
             try
             {
                 //取消未终止的任务
@@ -73,7 +74,8 @@ namespace LanvoBex.Mobile.Core.Helpers
                 {
                     this._uniqueRefreshTaskSource.Cancel();
                 }
-                this._uniqueRefreshTaskSource = new CancellationTokenSource();
+                source = new CancellationTokenSource();
+                this._uniqueRefreshTaskSource = source;
 
                 PreferenceService.SaveToken(
                     await _accountService.RefreshTokenAsync(PreferenceService.RefreshToken,
@@ -85,6 +87,10 @@ namespace LanvoBex.Mobile.Core.Helpers
             {
                 await UserDialogs.Instance.AlertAsync(ex.Message);
                 AuthorizationServices.Logout(true);
+            }
+            catch (OperationCanceledException) when (source != null && source.IsCancellationRequested)
+            {
+                //任务已被新的刷新任务取代
             }
             catch (Exception)
             {
