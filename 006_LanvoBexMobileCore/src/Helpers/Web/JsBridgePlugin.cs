@@ -120,7 +120,7 @@ namespace LanvoBex.Mobile.Core.Helpers.Web
                                 return;
                             }
 
-                            if (type.IsAssignableFrom(typeof(Action<object>)) && !type.GetGenericArguments()[0].IsSubclassOf(typeof(object)))
+                            if (type.IsAssignableFrom(typeof(Action<object>)) && !typeof(object).IsAssignableFrom(type.GetGenericArguments()[0]))
                             {
                                 CallbackResponse(_webView, callback, HybResponse.Error("无法解析" + methodName + "的Native方法callback参数, 请联系App开发人员修改。", oldVersion));
                                 return;
