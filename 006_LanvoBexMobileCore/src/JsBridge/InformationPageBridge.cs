@@ -27,6 +27,7 @@ namespace LanvoBex.Mobile.Core.JsBridge
                     Xamarin.Forms.Device.BeginInvokeOnMainThread(() => OnResult(result));
                     return;
                 }
+                page.Disappearing -= OnDisappearing;
                 await NavigationHelper.PopPageAsync();
                 // Guards against completing the task twice.
                 if (!_resultSource.Task.IsCompleted)
@@ -36,12 +37,20 @@ namespace LanvoBex.Mobile.Core.JsBridge
             }
 
 
+            void OnDisappearing(object sender, EventArgs e)
+            {
+                page.OnScanResult -= OnResult;
+                page.Disappearing -= OnDisappearing;
+                _resultSource.TrySetResult(null);
+            }
+
             page.OnScanResult += OnResult;
+            page.Disappearing += OnDisappearing;
             await NavigationHelper.PushPageAsync(page);
 
 
-            // Waits until a scan arrives; if the user leaves the page without scanning, this never
-            // completes.
+            // Waits until a scan arrives; if the user leaves the page without scanning, this
+            // completes with null.
             return await _resultSource.Task;
         }
     }
