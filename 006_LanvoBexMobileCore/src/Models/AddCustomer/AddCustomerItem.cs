@@ -43,7 +43,6 @@ namespace LanvoBex.Mobile.Core.Models.AddCustomer
         {
             get => _readOnly;
             set {
-                _readOnly = value;
                 SetProperty(ref _readOnly, value);
             }
         }
