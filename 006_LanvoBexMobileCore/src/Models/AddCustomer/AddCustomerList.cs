@@ -22,8 +22,8 @@ namespace LanvoBex.Mobile.Core.Models.AddCustomer
             CustomerImpletation = impletation;
             impletation.CustomerAccountHeaderChanged += (branch) =>
             {
-                // lastBranchId is set only in CustomerDetailBack. When the header reports the same
-                // branch the loaded customer already had, the business line list and the saved
+                // lastBranchId is set in CustomerDetailBack and on every branch change. When the
+                // header reports the branch last recorded, the business line list and the saved
                 // selection are both kept. Only a different branch, or a move between null and a
                 // branch, replaces the list and clears the choice.
                 var newBranchId = branch?.Id;
@@ -31,6 +31,7 @@ namespace LanvoBex.Mobile.Core.Models.AddCustomer
                 {
                     return;
                 }
+                lastBranchId = newBranchId;
                 BusinessLines = branch?.BusinessLineInfos;
                 // Clearing goes through NotifyBusinessLineChanged, which raises
                 // CutomerBusinesLineChanged. That clears channel type, then customer type, then
