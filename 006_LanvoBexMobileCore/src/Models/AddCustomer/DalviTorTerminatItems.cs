@@ -68,8 +68,7 @@ namespace LanvoBex.Mobile.Core.Models.AddCustomer
     }
 
     /// <summary>
-    /// Equality by ChildCustId, but GetHashCode uses the object's own hash, so hash-based
-    /// collections may not treat equal ids as duplicates.
+    /// Equality by ChildCustId; GetHashCode is also derived from ChildCustId.
     /// </summary>
     public class DalviTorTerminalItemEqualCompare : IEqualityComparer<DalviTorTerminalInfo>
     {
@@ -79,7 +78,7 @@ namespace LanvoBex.Mobile.Core.Models.AddCustomer
         }
         public int GetHashCode(DalviTorTerminalInfo obj)
         {
-            return obj.GetHashCode();
+            return EqualityComparer<object>.Default.GetHashCode(obj.ChildCustId);
         }
     }
 }
