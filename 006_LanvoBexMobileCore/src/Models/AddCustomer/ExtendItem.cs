@@ -84,6 +84,10 @@ namespace LanvoBex.Mobile.Core.Models.AddCustomer
 
         public override void GenerateCustomer(CustomerDetailDto customerFormParam)
         {
+            if (customerFormParam.CustomerExt == null)
+            {
+                customerFormParam.CustomerExt = new Customerext();
+            }
             customerFormParam.CustomerExt.ManagerName = Content;
             customerFormParam.CustomerExt.ManagerCode = _selectCode;
         }
