@@ -43,6 +43,8 @@ public class CityItemModel : RegionItemModel
 
     private bool _isDownloading;
 
+    private Task _loadAllDistrictsTask;
+
     public CityItemModel()
     {
         _customerService = this.GetService<ICustomerService>();
@@ -52,7 +54,7 @@ public class CityItemModel : RegionItemModel
     {
         CityItemModel model = (CityItemModel)Apply(item, downloadRecords, false);
         // Not awaited: the districts load in the background after the model is returned.
-        LoadAllDistrictsAsync();
+        _loadAllDistrictsTask = LoadAllDistrictsAsync();
         return model;
     }
 
@@ -134,7 +136,11 @@ public class CityItemModel : RegionItemModel
         // Loads only when nothing is cached yet, so an empty city is requested again each time.
         if (AllDistricts.Count == 0)
         {
-            await LoadAllDistrictsAsync();
+            if (_loadAllDistrictsTask == null || _loadAllDistrictsTask.IsCompleted)
+            {
+                _loadAllDistrictsTask = LoadAllDistrictsAsync();
+            }
+            await _loadAllDistrictsTask;
         }
     }
 
@@ -183,15 +189,15 @@ public class CityItemModel : RegionItemModel
         }
         list3.AddRange(list);
         list3 = list3.Distinct().ToList();
-        // Reaching here with any failed or finished district means at least one failed, since
-        // all-finished returned earlier.
+        // Reaching here with any failed or finished district means some are not finished, since
+        // all-finished returned earlier; the city is failed only if a district failed.
         if (list3.Any())
         {
             base.Progress = list3.Sum((RegionItemModel d) => d.Progress) / (double)AllDistricts.Count;
             base.DownloadCount = list3.Sum((RegionItemModel d) => d.DownloadCount);
             base.TotalCount = list3.Sum((RegionItemModel d) => d.TotalCount);
             base.DownloadCount = Math.Min(base.DownloadCount, base.TotalCount);
-            base.DownloadState = DownloadState.failed;
+            base.DownloadState = list3.Any((RegionItemModel d) => d.DownloadState == DownloadState.failed) ? DownloadState.failed : DownloadState.unstart;
         }
         else
         {
