@@ -34,15 +34,14 @@ namespace LanvoBex.Mobile.Core.Models.VisitActive
 
                 if (!visitActiveInfo.IsExpanded)
                 {
-                    // ExpandItems returns the rows reversed (last reply first), and the insert
-                    // below places them at the summary's own index.
+                    // ExpandItems returns the rows in display order, and the insert below places
+                    // them directly after the summary row.
                     items.AddRange(ExpandItems(visitActiveInfo));
                     visitActiveInfo.IsExpanded = true;
                 }
 
-                // Inserting at summaryItemIndex puts the children before the summary row, not
-                // after it.
-                this.InsertRange(summaryItemIndex, items, System.Collections.Specialized.NotifyCollectionChangedAction.Add);
+                // Inserting at summaryItemIndex + 1 puts the children after the summary row.
+                this.InsertRange(summaryItemIndex + 1, items, System.Collections.Specialized.NotifyCollectionChangedAction.Add);
             }
         }
 
@@ -167,10 +166,8 @@ namespace LanvoBex.Mobile.Core.Models.VisitActive
                 }
             }
 
-            // Reversed so that, inserted as a block at the summary's index, the rows read from the
-            // last activity reply back to the first visit header.
-            items.Reverse();
-
+            // Rows are returned in display order, from the first visit header to the last
+            // activity reply.
             return items;
         }
 
@@ -185,11 +182,13 @@ namespace LanvoBex.Mobile.Core.Models.VisitActive
             visitOrActiveHeader.Replies = visitOrActiveHeader.Replies ?? new List<Reply>();
             // The new reply goes after the header and its existing replies: header at 4 with 2
             // replies gives index 7. This assumes those replies already sit directly after the
-            // header in the list.
-            int index = IndexOf(visitOrActiveHeader) + visitOrActiveHeader.Replies.Count + 1;
+            // header in the list. A header not in the list only gets the reply in Replies.
+            int headerIndex = IndexOf(visitOrActiveHeader);
+            int index = headerIndex + visitOrActiveHeader.Replies.Count + 1;
             visitOrActiveHeader.Replies.Add(reply);
 
-            Insert(index, reply);
+            if (headerIndex >= 0)
+                Insert(index, reply);
         }
     }
 }
