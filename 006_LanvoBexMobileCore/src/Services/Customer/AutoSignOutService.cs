@@ -58,11 +58,12 @@ namespace LanvoBex.Mobile.Core.Services.Customer
             // see an open prompt and skip it.
             _alert = true;
            
-            // The dialog has to be shown on the main thread; the re-entered call returns at once
-            // because _alert is already set, so the method runs again here.
+            // The dialog has to be shown on the main thread; _alert is cleared just before the
+            // re-entered call so that its checks run again there.
             if (!MainThread.IsMainThread)
             {
                 MainThread.BeginInvokeOnMainThread(() => {
+                    _alert = false;
                     AutoSignOut(signInInfo);
                 });
                 return;
@@ -133,6 +134,7 @@ namespace LanvoBex.Mobile.Core.Services.Customer
         private void LoginSucceed(object sender, EventArgs e)
         {
             Restart();
+            EventBus.Current.LoginSucceed -= LoginSucceed;
             EventBus.Current.LoginSucceed += LoginSucceed;
         }
 
