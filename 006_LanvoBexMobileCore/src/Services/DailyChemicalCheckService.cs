@@ -70,15 +70,28 @@ namespace LanvoBex.Mobile.Core.Services
             if (selectTcs != null)
                 return await selectTcs.Task;
 
-            selectTcs = new TaskCompletionSource<SelectedVisitRoute>();
+            var pending = new TaskCompletionSource<SelectedVisitRoute>();
+            selectTcs = pending;
 
-            // CurrentVisitRoute is always null here, so the popup always opens with 0 as its
-            // preselected id.
-            var data = await new SelectVisitRoutePopupPage(CurrentVisitRoute?.Id ?? 0).ExecuteAsync();
-            CurrentVisitRoute = data.ResultData;
-            // The picker result may be null, and waiting callers then get null as well.
-            selectTcs.TrySetResult(data.ResultData);
-            selectTcs = null;
+            try
+            {
+                // CurrentVisitRoute is always null here, so the popup always opens with 0 as its
+                // preselected id.
+                var data = await new SelectVisitRoutePopupPage(CurrentVisitRoute?.Id ?? 0).ExecuteAsync();
+                CurrentVisitRoute = data.ResultData;
+                // The picker result may be null, and waiting callers then get null as well.
+                pending.TrySetResult(data.ResultData);
+            }
+            catch (Exception e)
+            {
+                pending.TrySetException(e);
+                throw;
+            }
+            finally
+            {
+                if (selectTcs == pending)
+                    selectTcs = null;
+            }
 
             return CurrentVisitRoute;
         }
@@ -92,7 +105,8 @@ namespace LanvoBex.Mobile.Core.Services
             if (tcs != null)
                 await tcs.Task;
 
-            tcs = new TaskCompletionSource<SelectedVisitRoute>();
+            var current = new TaskCompletionSource<SelectedVisitRoute>();
+            tcs = current;
 
             try
             {
@@ -115,15 +129,17 @@ namespace LanvoBex.Mobile.Core.Services
                     return selected;
                 });
 
-                CurrentVisitRoute = result;
-                tcs.TrySetResult(CurrentVisitRoute);
+                if (tcs == current)
+                    CurrentVisitRoute = result;
+                current.TrySetResult(result);
             }
             catch (Exception e)
             {
                 // On failure tcs is cleared so a later call can retry, but any caller already
                 // waiting on it sees the exception.
-                tcs.TrySetException(e);
-                tcs = null;
+                current.TrySetException(e);
+                if (tcs == current)
+                    tcs = null;
             }
         }
 
