@@ -92,9 +92,10 @@ namespace LanvoBex.Mobile.Core.Services.DataImplement
             // This loop assumes the base call returns a non-null list.
             foreach (ICStockBalTruthDto icStockBalTruthDto in productStockAsync)
             {
-                // The key here has two parts, warehouse and product. A missing usable quantity is
+                // The key has the same five parts the single-product lookup builds, with the
+                // flag 0 of its remote (not van-sale) path. A missing usable quantity is
                 // cached as 0.
-                string key = this.ConvertToKey(icStockBalTruthDto.WarehouseId, icStockBalTruthDto.ProdId);
+                string key = this.ConvertToKey(icStockBalTruthDto.CompanyId, icStockBalTruthDto.DistributorId, icStockBalTruthDto.WarehouseId, icStockBalTruthDto.ProdId, 0L);
                 if (this._stockCache.ContainsKey(key))
                 {
                     decimal num;
