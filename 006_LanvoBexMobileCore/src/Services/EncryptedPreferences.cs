@@ -23,8 +23,8 @@ namespace LanvoBex.Mobile.Core.Services
         private static readonly byte[] EncryptKey = Encoding.UTF8.GetBytes("_sfa_pf_key_baesed_on_aes_".PadRight(32));
         private static readonly byte[] EncryptVector = Encoding.UTF8.GetBytes("vec_by_sfa_pref_".PadRight(16));
         /// <summary>
-        /// In-memory cache of up to 128 decoded values, keyed by the raw key without the store
-        /// name, so the same key in two stores shares one cache entry.
+        /// In-memory cache of up to 128 decoded values, keyed by the store name and the raw key,
+        /// so each store has its own cache entries.
         /// </summary>
         private static readonly LRUCache<string, object> _cache = new LRUCache<string, object>(128);
 
@@ -187,19 +187,19 @@ namespace LanvoBex.Mobile.Core.Services
         }
         public static DateTime Get(string key, DateTime defaultValue)
         {
-            return GetAndDecrypt(key, defaultValue, DateTime.Parse, DefaultPfName);
+            return GetAndDecrypt(key, defaultValue, s => DateTime.Parse(s, CultureInfo.InvariantCulture), DefaultPfName);
         }
 
         public static void Set(string key, DateTime value)
         {
-            // Written with the invariant culture, but DateTime.Parse reads with the current
-            // culture, so the round trip depends on the device culture.
+            // Written and read with the invariant culture, so the round trip does not depend on
+            // the device culture.
             EncryptAndSave(key, value, () => value.ToString(CultureInfo.InvariantCulture), DefaultPfName);
         }
 
         public static DateTime Get(string key, DateTime defaultValue, string sharedName)
         {
-            return GetAndDecrypt(key, defaultValue, DateTime.Parse, sharedName);
+            return GetAndDecrypt(key, defaultValue, s => DateTime.Parse(s, CultureInfo.InvariantCulture), sharedName);
         }
 
         public static void Set(string key, DateTime value, string sharedName)
@@ -217,7 +217,7 @@ namespace LanvoBex.Mobile.Core.Services
             {
                 pfName = DefaultPfName;
             }
-            _cache.Add(key, value);
+            _cache.Add(CacheKey(key, pfName), value);
             RunInQueue(() =>
             {
                 // toString runs later on the worker task, not at the time of the call.
@@ -230,7 +230,8 @@ namespace LanvoBex.Mobile.Core.Services
         {
             // A cached value of a different type is ignored and the stored string is parsed again
             // for the requested type.
-            if (_cache.TryGetValue(key, out var value) && value is T tv)
+            var cacheKey = CacheKey(key, pfName);
+            if (_cache.TryGetValue(cacheKey, out var value) && value is T tv)
             {
                 return tv;
             }
@@ -255,7 +256,7 @@ namespace LanvoBex.Mobile.Core.Services
             }
             // Defaults are cached too, so a missing key keeps returning the first default passed
             // until Set or cache eviction.
-            _cache.Add(key, tv);
+            _cache.Add(cacheKey, tv);
             return tv;
         }
 
@@ -327,7 +328,15 @@ namespace LanvoBex.Mobile.Core.Services
         private static string EncodeKey(string key)
         {
             byte[] data = Encoding.UTF8.GetBytes(key);
-            return Convert.ToBase64String(_md5.Value.ComputeHash(data));
+            lock (_md5)
+            {
+                return Convert.ToBase64String(_md5.Value.ComputeHash(data));
+            }
+        }
+
+        private static string CacheKey(string key, string pfName)
+        {
+            return (string.IsNullOrEmpty(pfName) ? DefaultPfName : pfName) + "\0" + key;
         }
 
         //AES to decrypt
