@@ -138,9 +138,6 @@ namespace LanvoBex.Mobile.Core.Services
             ShowDalviTorTerminalListEnable = _hasPermissions.Contains(KeyShowDalviTorTerminal);
             AddDalviTorTerminalEnable = _hasPermissions.Contains(KeyAddDalviTorTerminal);
             UpdateDalviTorTerminalEnable = _hasPermissions.Contains(KeyUpdateDalviTorTerimnal);
-
-            CanAddOrder = true;
-            CanUpdateOrder = true;
         }
 
         public static void ClearPermissions()
