@@ -297,8 +297,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Activities
             try
             {
                 // The result replaces the plain Url that LoadAsync set as the initial ImageSource.
-                var imageSource = await ImageHelper.GetDrawRectImageAsync(CurrentItem.Url, products);
-                CurrentItem.ImageSource = imageSource;
+                var item = CurrentItem;
+                var imageSource = await ImageHelper.GetDrawRectImageAsync(item.Url, products);
+                item.ImageSource = imageSource;
             }
             catch (Exception exception)
             {
