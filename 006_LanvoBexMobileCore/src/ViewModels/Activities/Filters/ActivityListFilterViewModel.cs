@@ -189,7 +189,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Activities.Filters
             try
             {
                 // async void: the constructor does not wait, so ProductLineItems can still be
-                // empty when LastQuery is set, and those items then never receive the query.
+                // empty when LastQuery is set; each item receives LastQuery as it is added.
                 var res = await _baseDataService.LookupProductLineAsync(new ProdlineQueryDto() { status = 2 });
 
                 var row = 0;
@@ -204,6 +204,10 @@ namespace LanvoBex.Mobile.Core.ViewModels.Activities.Filters
                     var model = new ProductLineModel(r.Name, row, col, r.Id);
                     model.Selected += ProdLineSelected;
                     ProductLineItems.Add(model);
+                    if (LastQuery != null)
+                    {
+                        model.Query = LastQuery;
+                    }
                     col++;
                     if (col >= 3)
                     {
