@@ -188,16 +188,19 @@ namespace LanvoBex.Mobile.Core.ViewModels
 		protected async Task LoadMoreInnerAsync(bool increasePage)
 		{
 #pragma warning disable CA1031 // Do not catch general exception types
+			CancellationToken token = default;
 			try
 			{
+				token = _uniqueRequestTokenSource.Token;
 				if (increasePage)
 					PageNumber += 1;
 
-				var result = await LoadDataAsync(PageNumber, _uniqueRequestTokenSource.Token);
+				var result = await LoadDataAsync(PageNumber, token);
 
 				var items = await Convertor.Invoke(result);
 
-				await LoadCompleteAsync(items, PageNumber, _uniqueRequestTokenSource.Token);
+				await LoadCompleteAsync(items, PageNumber, token);
+				token.ThrowIfCancellationRequested();
 				ItemsSource.AddRange(items, NotifyCollectionChangedAction.Add);
 				LoadMoreStatus = HasMore(result) ? LoadMoreStatus.IDLE : LoadMoreStatus.END;
 			}
@@ -205,7 +208,8 @@ namespace LanvoBex.Mobile.Core.ViewModels
 			{
 				// Setting FAIL triggers another load of the same page through the LoadMoreStatus
 				// setter.
-				LoadMoreStatus = LoadMoreStatus.FAIL;
+				if (!token.IsCancellationRequested && increasePage)
+					LoadMoreStatus = LoadMoreStatus.FAIL;
 
 				OnLoadError(exc, PageNumber);
 			}
