@@ -202,7 +202,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.Order
             if (_orderDetailResult == null) return;
             // The id is resolved again before printing because an offline-created order may have
             // been given a newer id.
-            long queryId = await _orderId.GetLatestIdAsync(OfflineModule.Location);
+            long queryId = await _orderId.GetLatestIdAsync(OfflineModule.Order);
             var dialog = DialogService.Loading("正在获取打印数据");
             try
             {
@@ -236,6 +236,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.Order
                 _orderDetailResult = await _orderService.GetDetailAsync((long)orderId);
                 if (_orderDetailResult == null)
                 {
+                    DialogService.HideLoading();
                     await DialogService.AlertAsync("单据不存在");
                     // A missing order shows an alert and leaves the page.
                     GobackCommand.Execute(null);
