@@ -232,8 +232,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.Order
         }
 
         /// <summary>
-        /// Cancels the earlier source and replaces it, but LoadListAsync never receives the token,
-        /// so this only swaps the source without stopping a running request.
+        /// Cancels the earlier source and replaces it. LoadListAsync never receives the token, so a
+        /// running request goes on, but LoadMore drops its page once the source is cancelled.
         /// </summary>
         private void CancelPrevRequest(bool reGenerateTokenSource = true)
         {
@@ -308,9 +308,14 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.Order
                 // RELOADING retry fetches the same page without skipping one.
                 _pageIndex++;
             }
+            var token = _uniqueRequestControlTokenSource?.Token ?? CancellationToken.None;
             try
             {
                 var result = await LoadListAsync();
+                if (token.IsCancellationRequested)
+                {
+                    return;
+                }
                 DataCollect.AddRange(result);
                 if (HasLoadMore(result))
                 {
@@ -323,7 +328,10 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.Order
             }
             catch (Exception)
             {
-                LoadMoreStatus = LoadMoreStatus.FAIL;
+                if (!token.IsCancellationRequested)
+                {
+                    LoadMoreStatus = LoadMoreStatus.FAIL;
+                }
             }
         }
         private bool HasLoadMore(System.Collections.IList result)
