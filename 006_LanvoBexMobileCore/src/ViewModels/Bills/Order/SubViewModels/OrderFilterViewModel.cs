@@ -27,6 +27,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.Order.SubViewModels
         {
             CustomerId = customerId;
             CreateParams();
+            SetWithLastQuery();
             Reset();
         }
 
