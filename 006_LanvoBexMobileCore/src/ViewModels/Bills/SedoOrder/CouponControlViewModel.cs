@@ -60,8 +60,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder
         }
 
         /// <summary>
-        /// The sum is taken from IsChoose flags on CouponList, not from ChooseList itself. Toggling
-        /// a flag without confirming shows up only at the next ChooseList change. For example, two
+        /// The sum is taken from ChooseList, so toggling a flag without confirming does not change
+        /// it. For example, two
         /// chosen coupons of 10 and 5 give 15. An empty CouponList gives null rather than 0.
         /// </summary>
         private void CalculateCouponAmount()
@@ -72,12 +72,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder
                 return;
             }
             decimal amount = 0;
-            foreach (var model in CouponList)
+            foreach (var model in ChooseList)
             {
-                if (model.IsChoose)
-                {
-                    amount += model.Dto.Amount;
-                }
+                amount += model.Dto.Amount;
             }
             CouponAmount = amount;
         }
