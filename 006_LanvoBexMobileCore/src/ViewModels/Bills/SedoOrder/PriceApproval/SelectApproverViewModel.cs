@@ -22,6 +22,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder.PriceApproval
         /// </summary>
         private List<long> _alreadySelectedIds = new List<long>();
         private CancellationTokenSource _queryCancellationTokenSource;
+        private readonly Dictionary<long, SsoUserEntity> _knownApprovers = new Dictionary<long, SsoUserEntity>();
 
         public ObservableRangeCollection<ApproverModel> ItemsSource { get; } = new ObservableRangeCollection<ApproverModel>();
 
@@ -36,7 +37,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder.PriceApproval
         /// 选中的审批人
         /// </summary>
         public List<SsoUserEntity> SelectedApprovers => AlreadySelectedIds != null
-            ? ItemsSource.Where(item => AlreadySelectedIds.Contains(item.UserId)).Select(item => item.Approver).ToList()
+            ? AlreadySelectedIds.Where(id => _knownApprovers.ContainsKey(id)).Select(id => _knownApprovers[id]).ToList()
             : null;
 
         public string SearchText
@@ -77,6 +78,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder.PriceApproval
             ItemsSource.Clear();
 
             if (approvers != null) ItemsSource.AddRange(approvers);
+            if (approvers != null) foreach (var approver in approvers) _knownApprovers[approver.UserId] = approver.Approver;
         }
 
         public void Init(List<long> selectedUserIds)
