@@ -244,7 +244,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder.PriceAudit
                     break;
                 case ItemVisibilityEventArgs itemVisibility:
                     // Any item other than the last one appearing does nothing.
-                    if (itemVisibility.ItemIndex < PendingItems.Count - 1) return;
+                    if (itemVisibility.ItemIndex < PendingItems.Count - 1 || IsLoadingPendingItems) return;
                     paginate.PageNum = GetNextPageNumber(PendingItems.Count);
                     break;
             }
@@ -275,7 +275,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder.PriceAudit
                     paginate.PageNum = 1;
                     break;
                 case ItemVisibilityEventArgs itemVisibility:
-                    if (itemVisibility.ItemIndex < CompletedItems.Count - 1) return;
+                    if (itemVisibility.ItemIndex < CompletedItems.Count - 1 || IsLoadingCompletedItems) return;
                     paginate.PageNum = GetNextPageNumber(CompletedItems.Count);
                     break;
             }
@@ -307,7 +307,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder.PriceAudit
                     paginate.PageNum = 1;
                     break;
                 case ItemVisibilityEventArgs itemVisibility:
-                    if (itemVisibility.ItemIndex < AvoidItems.Count - 1) return;
+                    if (itemVisibility.ItemIndex < AvoidItems.Count - 1 || IsLoadingAvoidItems) return;
                     paginate.PageNum = GetNextPageNumber(AvoidItems.Count);
                     break;
             }
