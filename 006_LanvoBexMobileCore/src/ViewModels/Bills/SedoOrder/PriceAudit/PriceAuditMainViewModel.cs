@@ -84,7 +84,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder.PriceAudit
     public ICommand ShowApproveCommand => new AsyncCommand<PriceAuditItemModel>(async item =>
     {
       // Approving does not require a comment; only rejection checks for one.
-      var submitAlert = new AlertApprovalPage("审批意见", item.Justification, ApprovalAlertType.Agree,item.ApprovalTypeName)
+      AlertApprovalPage submitAlert = null;
+      submitAlert = new AlertApprovalPage("审批意见", item.Justification, ApprovalAlertType.Agree,item.ApprovalTypeName)
       {
         CommitCallback = () =>
         {
@@ -96,7 +97,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder.PriceAudit
 
     public ICommand ShowRejectCommand => new AsyncCommand<PriceAuditItemModel>(async item =>
     {
-      var submitAlert = new AlertApprovalPage("审批意见", item.Justification, ApprovalAlertType.Refused,item.ApprovalTypeName)
+      AlertApprovalPage submitAlert = null;
+      submitAlert = new AlertApprovalPage("审批意见", item.Justification, ApprovalAlertType.Refused,item.ApprovalTypeName)
       {
         CommitCallback = () =>
         {
