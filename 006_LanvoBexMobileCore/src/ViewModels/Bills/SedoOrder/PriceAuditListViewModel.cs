@@ -253,6 +253,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder
                     // Only the last visible item triggers the next page; earlier items appearing
                     // do nothing.
                     if (loadMoreListItems.ItemIndex < PendingItems.Count - 1) return;
+                    if (IsLoadingPendingItems) return;
                     // Load-more does not cancel the running search, so it shares that search's
                     // token source.
                     paginate.PageNum = GetNextPageNumber(PendingItems.Count);
@@ -302,6 +303,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder
                 if (args is ItemVisibilityEventArgs loadMoreListItems)
                 {
                     if (loadMoreListItems.ItemIndex < CompletedItems.Count - 1) return;
+                    if (IsLoadingCompletedItems) return;
                     paginate.PageNum = GetNextPageNumber(CompletedItems.Count);
                 }
             }
@@ -345,6 +347,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder
                 if (args is ItemVisibilityEventArgs loadMoreListItems)
                 {
                     if (loadMoreListItems.ItemIndex < AvoidItems.Count - 1) return;
+                    if (IsLoadingAvoidItems) return;
                     paginate.PageNum = GetNextPageNumber(AvoidItems.Count);
                 }
             }
