@@ -101,8 +101,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder
                     }
 
                     var models = result.Items.Select(t => new SedoDeliveryItemModel(t));
-                    // Items is never cleared here, so running LoadCommand again appends a second
-                    // copy of the trips.
+                    // Items is cleared first, so running LoadCommand again replaces the trips.
+                    Items.Clear();
                     Items.AddRange(models);
 
                     // The first trip is opened by default; the ShowDetail check keeps a repeat
