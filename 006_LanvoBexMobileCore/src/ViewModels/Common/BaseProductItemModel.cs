@@ -691,7 +691,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
             var cart = CartItem.FromProduct(itemModel.ProductDto, itemModel.OrderItemType, false, 0);
             cart.With(itemModel);
             CartItem = cart;
-            itemModel.QueryBindAsync();
+            QueryBindAsync();
         }
 
         /// <summary>
