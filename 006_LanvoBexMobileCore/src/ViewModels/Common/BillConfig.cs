@@ -172,6 +172,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
             BarCode = config.BarCode;
             IsBatch= config.IsBatch;
             SedoExtDto= config.SedoExtDto;
+            ActiveTicket = config.ActiveTicket;
+            Priority = config.Priority;
             CustTypeId = config.CustTypeId;
             StandardMarketId = config.StandardMarketId;
             RegionType = config.RegionType;
