@@ -455,8 +455,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
         public override async System.Threading.Tasks.Task<SeDoCreateOrUpdateDto> GenerateSedoAsync()
         {
             var dto = await base.GenerateSedoAsync();
-            // This reads Customer.CompanyId directly, so Customer must be loaded before the call.
-            dto.CompanyId = this.Customer.CompanyId;
+            // This reads the CompanyId property, which the Customer setter or OnConfig fills in.
+            dto.CompanyId = CompanyId;
             dto.CompBranchId = CompanyBranchId;
             dto.DistributorId = DistributorId;
             dto.CustId = CustomerId;
@@ -499,7 +499,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
                 try
                 {
                     //选择同一个客户时, 不走下面的逻辑
-                    if (CustomerId == customer.Id)
+                    if (CustomerId == customer.Id && Customer != null && (ID)Customer.Id == CustomerId)
                     {
                         return;
                     }
