@@ -45,9 +45,10 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
                     });
                 }
                 // Skipped when the request throws, because RequestAsync catches the exception
-                // after this point, so IsBusy can stay true.
+                // after this point; IsBusy is then reset once RequestAsync returns.
                 this.IsBusy = false;
             });
+            this.IsBusy = false;
         }
 
         public long DistributorId { get; set; }
