@@ -133,7 +133,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
                 // only by a call that took it.
                 await _semaphoreSlim.WaitAsync(cancellationToken);
                 acquired = true;
-                var nextPage = PageNumber + 1;
+                var nextPage = cleanItems ? 1 : PageNumber + 1;
                 var data = await Delegate(Keyword, nextPage, PageSize, cancellationToken);
 
                 // Items are cleared only after the new page arrives, so the old list stays visible
