@@ -61,8 +61,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
 
         public ICommand SearchCommand => new AsyncCommand(async () =>
         {
-            // A new search restarts paging; LoadAsync asks for page PageNumber + 1, so this
-            // fetches page 1.
+            // A new search restarts paging; LoadAsync asks for page 1 when it clears the items.
             PageNumber = 0;
             Cancel();
             await LoadAsync(true, _searchCancellation.Token);
@@ -102,7 +101,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
             {
                 await _semaphoreSlim.WaitAsync(cancellationToken);
                 acquired = true;
-                var nextPage = PageNumber + 1;
+                var nextPage = cleanItems ? 1 : PageNumber + 1;
                 var models = await Delegate.Invoke(Keyword, nextPage, PageSize, cancellationToken);
                 // Items are cleared only after the fetch returns, so the old list stays visible
                 // while a search is running.
