@@ -263,8 +263,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
             catch (Exception e)
             {
                 e.Track();
-                // On an exception mediaProcessing stays true, so later take-photo calls return
-                // early.
+                // On an exception mediaProcessing is cleared before rethrowing, so later take-photo
+                // calls can run.
+                mediaProcessing = false;
                 throw;
             }
 
