@@ -32,9 +32,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
 
         protected override Task<List<SheetItemObj>> LoadDataAsync(int pageNumber, CancellationToken cancellationToken = default)
         {
-            // pageNumber is ignored: every call asks for page 1 with 30 rows, filtered by
+            // Each call asks for the requested page with 30 rows, filtered by
             // SearchText.
-            return _baseDataService.LookupBusinessLineAsync(new BusinessLineQueryCondition { NameCode = SearchText }, 1, 30).ContinueWith(task =>
+            return _baseDataService.LookupBusinessLineAsync(new BusinessLineQueryCondition { NameCode = SearchText }, pageNumber, 30).ContinueWith(task =>
             {
                 // task.Result rethrows a faulted lookup as an AggregateException inside this
                 // continuation.
