@@ -49,11 +49,10 @@ public class PostTypePickViewModel : DataPickBaseViewModel<PostTypePickItemModel
 
             foreach (var item in items)
             {
-                // An item is pre-selected when its Code equals SelectedId as text; SelectedCode is
-                // not consulted here.
+                // An item is pre-selected when its Code equals SelectedCode.
                 Items.Add(new PostTypePickItemModel(item)
                 {
-                    Selected = item.Code == SelectedId.ToString()
+                    Selected = item.Code == SelectedCode
                 });
             }
         });
