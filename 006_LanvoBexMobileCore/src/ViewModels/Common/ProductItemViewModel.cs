@@ -676,10 +676,10 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
                         ratios.Add(await task);
                     }
                    
-                    var common = 1;
+                    var common = ratios[0];
                     for (int i = 0; i < ratios.Count - 1; i++)
                     {
-                        common = MathUtil.GCD(ratios[i], ratios[i + 1]);
+                        common = MathUtil.GCD(common, ratios[i + 1]);
                     }
                    
                     // Dividing by the common divisor gives the step the quantity must be a
@@ -797,7 +797,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
                 {
                     //计算当前单位（非“提价档”）提价的数量
                     var totalQuantity = Units.Sum(u =>
-                      decimal.Round(promotion.PriceOfMinUnit * promotion.MinUnitQuantity(u.UnitType), SystemParamHelper.QuantityDecimalLength) == decimal.Round(u.Price,SystemParamHelper.CurrencyDecimalLength) ?
+                      decimal.Round(promotion.PriceOfMinUnit * promotion.MinUnitQuantity(u.UnitType), SystemParamHelper.CurrencyDecimalLength) == decimal.Round(u.Price,SystemParamHelper.CurrencyDecimalLength) ?
                       u.MinUnitQuantity * u.AllSpecialQuantity : 0);
                     //条件要实时检查数量，validCount用于检查数量同样适用
                     totalQuantity = decimal.Round(totalQuantity, SystemParamHelper.QuantityDecimalLength);
@@ -906,7 +906,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
                 var stock = await _productService.GetProductStockAsync(_distributorId, _companyId, _branchId, Id, WarehouseId,
                     IsVanSale == true);
                 //检查单据的情况下，添加单据使用的数量作为留存库存使用
-                stock += HasUsedByOrderStock;
+                stock += WarehouseId == OriginalWarehouseId ? HasUsedByOrderStock : 0;
                 Stock = stock / (CartItem?.MinFactor ?? 1);
                 MinStock = stock;
                 if (CartItem != null)
