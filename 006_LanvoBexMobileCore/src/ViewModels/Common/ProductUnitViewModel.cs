@@ -185,6 +185,11 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
                 {
                     PriceItems.Remove(PromotionItem);
                 }
+
+                lock (_lockActiveItem)
+                {
+                    ActivePriceItems.Remove(PromotionItem);
+                }
             }
 
             PromotionItem = promotionItem;
@@ -497,10 +502,10 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
 
         public ICommand DecreaseQuantityCommand => new Command(() =>
         {
-            // Stops at zero; a fractional quantity like 0.5 still drops to -0.5.
+            // Stops at zero; a fractional quantity like 0.5 drops to zero.
             if (Quantity <= decimal.Zero)
                 return;
-            Quantity--;
+            Quantity = Math.Max(decimal.Zero, Quantity - 1);
             ModifyButtonChanged?.Invoke(this, true);
 
         });
