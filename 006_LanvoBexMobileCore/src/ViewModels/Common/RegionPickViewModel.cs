@@ -263,14 +263,14 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
                         // Province and city are stored directly; the district goes through
                         // SelectCommand so that it follows the normal level and callback logic.
                         _selectedRegions[RegionLevelType.Province] = new RegionPickItemModel(province);
-                        _selectedRegions[RegionLevelType.City] = new RegionPickItemModel(city);
+                        _selectedRegions[RegionLevelType.City] = new RegionPickItemModel(city) { ParentId = province.Id };
 
                         Province = province.Name;
                         City = city.Name;
 
                         // The district is dispatched as if it had been tapped; its level decides
                         // whether the next level is loaded or the selection is completed.
-                        var args = new ItemTappedEventArgs(null, new RegionPickItemModel(district), -1);
+                        var args = new ItemTappedEventArgs(null, new RegionPickItemModel(district) { ParentId = city.Id }, -1);
                         SelectCommand.Execute(args);
                     }
                     finally
