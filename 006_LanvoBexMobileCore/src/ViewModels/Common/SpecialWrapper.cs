@@ -169,7 +169,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
             set
             {
                 _qty = value;
-                var qtyText = value.StockTrim(true).ToString(CultureInfo.InvariantCulture);
+                var qtyText = value.StockTrim(true).ToString(CultureInfo.CurrentCulture);
                 if (!string.Equals(qtyText, QtyText))
                 {
                     QtyText = qtyText;
