@@ -160,7 +160,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
                 ["org_name"]= Xamarin.Essentials.Preferences.Get("Profile.ORG_NAME", string.Empty),
                 ["share_key"]= shareKey,
             };
-            var targetUrl = _link;
+            var targetUrl = WebUrl;
             foreach (var (key, value) in parameters)
             {
                 // Parameters are appended with "&" and not URL-encoded, so the link is expected to
