@@ -53,6 +53,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
         private string _replyPlaceHolder;
         private string _replyContent;
 
+        // 最近一次加载返回的服务器记录数
+        private int _lastLoadedRecordCount;
+
         // fix for android bug
         private double _lastScrollY = 0;
 
@@ -213,6 +216,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
         public ICommand OpenReplyToVisitCommand => new Command<IVisitOrActiveHeader>(async (visitActive) => {
              ReplyEditing = true;
              ReplyPlaceHolder = "回复：" + visitActive.Name;
+             Reply reply = null;
              try
              {
                  var replyContent = await WaitingInputReply();
@@ -221,7 +225,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
                  {
                      return;
                  }
-                 var reply = new Reply(visitActive)
+                 reply = new Reply(visitActive)
                  {
                      ReplyContent = replyContent,
                      ReplyName     = PreferenceService.Name,
@@ -231,8 +235,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
                  };
 
                  // The reply is shown in the list before the server call. Its ReplyId is filled in
-                 // only once the server returns an id. Server errors fall into the same catch as a
-                 // user cancel, so the inserted reply stays on screen without an id.
+                 // only once the server returns an id. On a server error the reply is taken off
+                 // the list again and the error is shown.
                  ItemsSource.InsertReply(visitActive, reply);
                  var replyModel = await _customerService.CreateReplyForCKAVisitOrActive(new CKAVisitOrActiveReplyInfo()
                  {
@@ -247,9 +251,15 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
                  reply.ReplyId = replyModel;
                  
              }
-             catch
+             catch (OperationCanceledException)
              {
                  // user cancel;
+             }
+             catch (Exception ex)
+             {
+                 ItemsSource.Remove(reply);
+                 reply?.Parent.Replies.Remove(reply);
+                 this.DialogService.Toast(GetMessageForHttpException(ex.GetBaseException()));
              }
         });
 
@@ -257,6 +267,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
         {
             ReplyEditing = true;
             ReplyPlaceHolder = "回复：" + fromReply.ReplyName;
+            Reply reply = null;
             try
             {
                 var replyContent = await WaitingInputReply();
@@ -264,7 +275,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
                 {
                     return;
                 }
-                var reply = new Reply(fromReply.Parent)
+                reply = new Reply(fromReply.Parent)
                 {
                     ReplyContent = replyContent,
                     ReplyName     = PreferenceService.Name,
@@ -290,9 +301,15 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
                 });
                 reply.ReplyId = replyModel;
             }
-            catch
+            catch (OperationCanceledException)
             {
                 // user cancel;
+            }
+            catch (Exception ex)
+            {
+                ItemsSource.Remove(reply);
+                reply?.Parent.Replies.Remove(reply);
+                this.DialogService.Toast(GetMessageForHttpException(ex.GetBaseException()));
             }           
         });
 
@@ -495,10 +512,12 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
             var  result = await visitActionTask.ContinueWith((result) =>
             {
                 List<IVisitActiveItem> items = new List<IVisitActiveItem>();
+                _lastLoadedRecordCount = 0;
                 if (result.Result != null)
                 {
                     foreach (var cKAVisitOrAction in result.Result)
                     {
+                        _lastLoadedRecordCount++;
                         // Each record is stamped with the requested visit type before its headers
                         // are built. A null type falls back to All.
                         cKAVisitOrAction.VisitType = queryCondition.VisitType ?? CustomerVisitType.All;
@@ -551,10 +570,10 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
 
         bool HasMoreData(IList result)
         {
-            // Counts the flattened display items (headers, replies and dividers), not server
-            // records. A null list or fewer than DEFAULT_PAGE_SIZE (10) items means the end. For
-            // example, 7 items gives END and 10 items gives IDLE.
-            return !(result == null || result.Count < DEFAULT_PAGE_SIZE);
+            // Counts the server records of the last load, not the flattened display items. A null
+            // list or fewer than DEFAULT_PAGE_SIZE (10) records means the end. For example,
+            // 7 records gives END and 10 records gives IDLE.
+            return !(result == null || _lastLoadedRecordCount < DEFAULT_PAGE_SIZE);
         }
 
         #endregion
