@@ -160,13 +160,14 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
         {
             try
             {
-                // A parse failure here only shows a toast and does not throw, so GenerateCommit
-                // still completes.
+                // A parse failure here shows a toast and then throws, so the caller can stop the
+                // submit.
                 commitProduct.LowestPrice = (float)double.Parse(Content);
             }
             catch (Exception)
             {
                 DialogExtensions.Toast(DialogService, "请输入正确的数,只能输入正有理数");
+                throw new Exception("请输入正确的数,只能输入正有理数");
             }
             return Task.CompletedTask;
         }
