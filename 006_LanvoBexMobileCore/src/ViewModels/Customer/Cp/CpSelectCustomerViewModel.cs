@@ -95,9 +95,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
 
         public ICommand TextClearCommand => new Command(obj =>
         {
-            // With nothing selected, LoadDataAsync falls back to no search field at all, so the
-            // refresh lists customers without a text filter.
-            SearchTypes.ForEach(s => s.IsSelected = false);
+            // Selection goes back to the default type; with the text cleared, the refresh lists
+            // customers without a text filter.
+            SearchTypes.ForEach(s => s.IsSelected = s.Type == TypeCodeOrName);
             RefreshAsync();
         });
 
