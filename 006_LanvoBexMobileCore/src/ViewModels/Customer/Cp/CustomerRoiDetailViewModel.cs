@@ -27,6 +27,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
         /// </summary>
         private string _dimension = "prodline";
         ICommand _changeDimensionCommand;
+        private int _loadVersion;
         public string Dimension
         {
             get => _dimension;
@@ -63,6 +64,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
                  try
                  {
                      //6.3.3 获取客户ROI明细
+                     var version = ++_loadVersion;
                      var query = new CustomerRoiQueryDto()
                      {
                          CustId = RoiSummary.CustomerId >= 2000000000L ? 0 : RoiSummary.CustomerId,
@@ -82,6 +84,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
                      };
                      //6.3.3 获取客户ROI明细
                      var response = await _api.GetCustomerRoiDetailAsync(query);
+                     // A newer load has started since this request was sent.
+                     if (version != _loadVersion) return;
                      // On a null response or null result, the previous rows are left in place.
                      if (response == null) return;
                      var res = response.HandleResponse();
