@@ -132,6 +132,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp.DailyChemical
                 catch (Exception ex)
                 {
                     await GetService<IToastService>().ShowToastAsync(GetMessageForHttpException(ex), 2500);
+                    Tabs.Find(tab => tab.TableCode == DailyChemicalCpCustomerTab.VisitInRoute).FilteredCustomerIds = null;
                     TabIndex = IsLegalTabIndex(oldIndex) ? oldIndex : 0;
                     return;
                 }
