@@ -15,6 +15,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp.Filter
     public class FilterItemViewModel : ViewModelBase
     {
         private bool _isChildrenLoaded;
+        private bool _isChildrenLoading;
         private bool _isSelected;
         private CancellationToken _cancellationToken;
         
@@ -56,13 +57,21 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp.Filter
         {
             // The flag is set only after a non-null result, so a failed fetch leaves the node
             // retryable on the next call.
-            if (!_isChildrenLoaded)
+            if (!_isChildrenLoaded && !_isChildrenLoading)
             {
-                var res = await LoadChildrenFromRemoteAsync(cancellationToken).IgnoreExceptionAsync(true);
-                if (res != null)
+                _isChildrenLoading = true;
+                try
                 {
-                    Children.AddRange(res, NotifyCollectionChangedAction.Add);
-                    _isChildrenLoaded = true;
+                    var res = await LoadChildrenFromRemoteAsync(cancellationToken).IgnoreExceptionAsync(true);
+                    if (res != null)
+                    {
+                        Children.AddRange(res, NotifyCollectionChangedAction.Add);
+                        _isChildrenLoaded = true;
+                    }
+                }
+                finally
+                {
+                    _isChildrenLoading = false;
                 }
             }
         }
