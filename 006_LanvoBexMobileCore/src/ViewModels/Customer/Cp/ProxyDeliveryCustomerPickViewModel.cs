@@ -32,10 +32,17 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
                 };
                 // Only the first 30 valid entries are fetched; entries beyond that never appear in
                 // the list.
-                var list = await _service.LookupProxyDeliveryCustomerAsync(condition, 1, 30);
-                foreach (var item in list)
+                try
                 {
-                    Items.Add(new ProxyDeliveryCustomerPickItemModel(item) { Selected = item.Id == SelectedId });
+                    var list = await _service.LookupProxyDeliveryCustomerAsync(condition, 1, 30);
+                    foreach (var item in list)
+                    {
+                        Items.Add(new ProxyDeliveryCustomerPickItemModel(item) { Selected = item.Id == SelectedId });
+                    }
+                }
+                catch (System.Exception)
+                {
+                    // The lookup failed; the list stays empty so a later call can try again.
                 }
             }
         }
