@@ -99,6 +99,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
         {
             Cancellation?.Cancel();
             PageNumber = 1;
+            IsShowSubitButton = false;
             Items.Clear();
             Associate.AmapPoiCustomer = null;
             Associate.AmapId = null;
@@ -135,12 +136,14 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
             {
                 IsBusy = true;
                 await _semaphoreSlim.WaitAsync();
+                var cancellation = Cancellation = new CancellationTokenSource();
                 // PageNumber moves forward only after the items are appended. A failed or
                 // cancelled load therefore leaves it unchanged, and the next load asks for the
                 // same page again.
                 var pageNumber = this.PageNumber + 1;
                 var condition = GenerateQueryCondition(SearchRequest.Latitude, SearchRequest.Longitude);
                 var response = await _customerService.QueryCpCustomerListAsync(condition);
+                cancellation.Token.ThrowIfCancellationRequested();
                 var dataList = response.Items.Select(t => new AmapPoiCustomerDto
                 {
                     // 公共部分                    
