@@ -36,10 +36,17 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
                     IsValid = true
                 };
                 // Only the first 30 valid distributors are loaded, with no further paging.
-                var list = await _service.LookupSpecialChannelDistributorAsync(condition, 1, 30);
-                foreach (var item in list)
+                try
                 {
-                    Items.Add(new SpecChannelDistributorPickItemModel(item) { Selected = item.Id == SelectedId });
+                    var list = await _service.LookupSpecialChannelDistributorAsync(condition, 1, 30);
+                    foreach (var item in list)
+                    {
+                        Items.Add(new SpecChannelDistributorPickItemModel(item) { Selected = item.Id == SelectedId });
+                    }
+                }
+                catch (Exception ex)
+                {
+                    System.Diagnostics.Debug.WriteLine(ex);
                 }
             }
         }
