@@ -168,9 +168,11 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
             }
         }
 
+        private int _channelTypesVersion;
+
         /// <summary>
-        /// async void: channel types from an earlier branch can still arrive after the list was
-        /// cleared for a newer branch, so fast switching may mix entries from both.
+        /// async void: results of a lookup started for an earlier branch are discarded once a
+        /// newer branch has been chosen.
         /// </summary>
         private async void LoadChannelTypes(long? mdpId)
         {
@@ -178,12 +180,14 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
             // selectable.
             ChannelTypes.Clear();
             SelectedCustChannelType = null;
+            var version = ++_channelTypesVersion;
 
             if (!mdpId.HasValue) return;
 
             try
             {
                 var types = await _service.LookupCustomerChannelTypeAsync(mdpId.Value);
+                if (version != _channelTypesVersion) return;
                 foreach (var dto in types)
                 {
                     // Both conditions must hold: the code must be allowed and the business line
