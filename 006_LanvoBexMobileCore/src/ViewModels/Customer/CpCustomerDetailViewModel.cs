@@ -1100,12 +1100,11 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
 
         private async Task<bool> RequestSaleStandardIsFilled()
         {
-            // Below the 2000000000 threshold this reads StandardCustomerDetail.CustomerId without
-            // a null guard. A dereference failure there falls outside the try block, so it is not
-            // turned into false.
+            // Below the 2000000000 threshold this reads the linked standard customer id from
+            // CustomerDetail, or 0 when that detail is not loaded.
             var id = _customerId > 2000000000L
                 ? _customerId.Id
-                : StandardCustomerDetail.CustomerId;
+                : CustomerDetail?.StandardCustomerId ?? 0;
 
             try
             {
