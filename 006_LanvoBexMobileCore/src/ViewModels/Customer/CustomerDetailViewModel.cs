@@ -426,6 +426,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
                             catch (Exception exception)
                             {
                                 DialogService.Toast(this.GetMessageForHttpException(exception));
+                                IsSubsisdiaryCreating = false;
                             }
 
                             DialogService.HideLoading();
@@ -629,7 +630,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
             }
 
             var filename = args.Item2;
-            if (!Photos.All(t => t.Contains(filename)))
+            if (!Photos.Any(t => t.Contains(filename)))
             {
                 return;
             }
@@ -851,6 +852,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
                 else
                 {
                     _downloadTimes++;
+                    this.RequestDetailData();
                 }
             }
 
@@ -1803,7 +1805,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
 
             cancellationToken.Register(() =>
             {
-                tcs.SetResult(-1);
+                tcs.TrySetResult(-1);
             });
             return tcs.Task;
 
@@ -1991,7 +1993,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
             }
             else
             {
-                CustomerEmployeesRel= CustomerDetail.CustomerEmployeesRel?.FirstOrDefault(t => t.IsValid);
+                CustomerEmployeesRel= CustomerDetail.CustomerEmployeesRel?.FirstOrDefault(t => t.IsValid) ?? new CustomerEmployeeRelDto();
             }
             var qrCodeCustomers = new List<QRCodeInfoItemViewModel>();
             var infoItemViewModel = new QRCodeInfoItemViewModel
