@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json;
 using LanvoBex.Mobile.Core.Extensions;
 using LanvoBex.Mobile.Core.ViewModels.Customer.Cp;
 using LanvoBex.Mobile.Data;
@@ -336,9 +337,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
             // contacts.
             if ((list == null || !list.Any()) && containsDetailAddrIfEmpty)
             {
-                // This mutates the shared contact objects, setting Id to 0 on the originals held
-                // in detail.CustContact, not on copies.
+                // Id is set to 0 on copies, so the originals held in detail.CustContact keep their ids.
                 list = detail?.CustContact?.Where(contact => contact.AddrTypeId == CustContactType.DetailAddress)
+                      .Select(c => JsonSerializer.Deserialize<Custcontact>(JsonSerializer.Serialize(c))!)
                       .Select(c => { c.Id = 0; return c; })
                       .ToList();
             }
