@@ -240,9 +240,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer {
     public ICommand SubmitFilterCommand => new Command(async () => {
       // Find returns null when no state is selected, so CooperationState may be null.
       var selectedCooperationState = this.CoorperationStatus.Find(item => item.IsSelect);
-      // Only visible chips are read; a selected chip in a collapsed expand list is left out.
-      var selectedCustomerTypes = this.CustomerTypes.Where(item => item.IsSelect).ToList();
-      var selectedCooperationWays = this.CooperationTypes.Where(item => item.IsSelect).ToList();
+      // Visible chips are read, plus the hidden expand list while it is collapsed.
+      var selectedCustomerTypes = this.CustomerTypes.Concat(IsCustomerTypeExpand ? new List<CustomerTypeFilterItem>() : ExpandCustmerTypes).Where(item => item.IsSelect).ToList();
+      var selectedCooperationWays = this.CooperationTypes.Concat(IsCooperationTypeExpand ? new List<CooperationTypeFilterItem>() : ExpandCooperationTypes).Where(item => item.IsSelect).ToList();
       var selectedNextVisitTypes = this.NextVisitTypes.Where(item => item.IsSelect).ToList();
 
       this.SubmitFilterCallback?.Invoke(new CustomerKvFilterResult {
@@ -256,18 +256,18 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer {
     });
 
     /// <summary>
-    /// Reset clears the chips but leaves the expand state and the hidden lists as they are.
+    /// Reset clears the chips, the hidden ones too, but leaves the expand state as it is.
     /// </summary>
     public ICommand RestCommand => new Command(() => {
       this.CoorperationStatus.ForEach(item => {
         item.Rest();
       });
 
-      this.CustomerTypes.ForEach(item => {
+      this.CustomerTypes.Concat(ExpandCustmerTypes).ForEach(item => {
         item.Rest();
       });
 
-      this.CooperationTypes.ForEach(item => {
+      this.CooperationTypes.Concat(ExpandCooperationTypes).ForEach(item => {
         item.Rest();
       });
 
