@@ -686,13 +686,17 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
                         // The N-type tab goes right after the retail tab, or first when there is
                         // no retail tab; with retail at 1 it is inserted at 2.
                         TabItems.Insert(index, new DalviTorTerminalListViewModel(Parent, this, "N型终端"));
-                        // When the new tab lands on the selected position it shifts the old tab
-                        // one place right, so the selection is re-applied to keep the checked
-                        // state, current tab and parent map in step with the tab now at that
-                        // index.
-                        if (index == TabIndex)
+                        // When the new tab lands at or before the selected position it shifts the
+                        // selected tab one place right, so the selection follows that tab to keep
+                        // the checked state, current tab and parent map in step. A first tab is
+                        // selected directly.
+                        if (TabItems.Count == 1)
                         {
                             ChangeTabIndex(index);
+                        }
+                        else if (index <= _tabIndex)
+                        {
+                            ChangeTabIndex(_tabIndex + 1);
                         }
                     }
                 }
