@@ -678,12 +678,12 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
                 {
                     IsLoading = true;
                 }
-                var result = await _customerService.QueryDalviTorTerminalListAsync(_clientQueryCondition, QueryPageParams.SingleonePage, _dalviTorTerminalTokenSource.Token);
+                var result = await _customerService.QueryDalviTorTerminalListAsync(_dalviTorTerminalQueryCondition, QueryPageParams.SingleonePage, _dalviTorTerminalTokenSource.Token);
                 DalviTorTerminalList.Clear();
                 DalviTorTerminalList.AddRange(result.Items);
                 foreach (var customer in result.Items)
                 {
-                    if (_clientQueryCondition.Latitude is null || _clientQueryCondition.Longitude is null || _clientQueryCondition.Latitude == 0 || _clientQueryCondition.Longitude == 0 || customer.Latitude == 0 || customer.Longitude == 0)
+                    if (_dalviTorTerminalQueryCondition.Latitude is null || _dalviTorTerminalQueryCondition.Longitude is null || _dalviTorTerminalQueryCondition.Latitude == 0 || _dalviTorTerminalQueryCondition.Longitude == 0 || customer.Latitude == 0 || customer.Longitude == 0)
                     {
                         customer.Distance = -1;
                     }
