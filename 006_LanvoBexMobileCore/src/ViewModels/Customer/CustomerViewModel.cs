@@ -211,11 +211,12 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
             get => _tabIndex;
             set
             {
-                // The guard checks the old index, not the new one. An out-of-range value with a
-                // valid old index still throws on Tabs[value].
-                if (Tabs.Count > _tabIndex)
+                // The guard checks the new index. The old tab is deselected only while its index
+                // is still in range.
+                if (Tabs.Count > value)
                 {
-                    Tabs[_tabIndex].IsSelected = false;
+                    if (Tabs.Count > _tabIndex)
+                        Tabs[_tabIndex].IsSelected = false;
                     CurrentBusinessLine = Tabs[value].BusinessLine;
                     Tabs[value].IsSelected = true;
                     MapViewModel = Tabs[value].MapViewModel;
@@ -362,14 +363,15 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
             // InitLocation to have already created _locationClient.
             _locationClient.Stop();
             var cancellationTokenSource = new CancellationTokenSource(TimeSpan.FromSeconds(10));
-            _forceLocationSource = new TaskCompletionSource<AMapLocationInfo>();
+            var forceLocationSource = new TaskCompletionSource<AMapLocationInfo>();
+            _forceLocationSource = forceLocationSource;
             // After 10 seconds the shared task is cancelled. Callers waiting on it then get a
             // TaskCanceledException, while the starting call still goes on to TrySetResult, which
             // does nothing.
-            cancellationTokenSource.Token.Register(() => _forceLocationSource?.TrySetCanceled());
+            cancellationTokenSource.Token.Register(() => forceLocationSource.TrySetCanceled());
             var result = await _locationClient.StartLocationAsync(cancellationTokenSource.Token)
                 .IgnoreExceptionAsync(true);
-            _forceLocationSource.TrySetResult(result);
+            forceLocationSource.TrySetResult(result);
         }
 
         public void ForceLocationEager()
