@@ -117,9 +117,17 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.DalviTorTerminal
                     if(param is Xamarin.Forms.ItemTappedEventArgs eventArgs)
                     {
                         if(eventArgs.Item is SelectDalviTorTerminalModel item){
-                            // Toggling changes only the model, not the Id list, so the change
-                            // lasts only while this item stays loaded.
+                            // Toggling updates the model and the Id list, so the change lasts
+                            // across searches and refreshes.
                             item.IsSelected = !item.IsSelected;
+                            if (item.IsSelected)
+                            {
+                                _selectIds.Add(item.Origin.Id);
+                            }
+                            else
+                            {
+                                _selectIds.RemoveAll(id => id == item.Origin.Id);
+                            }
                         }
                     }
                 });
