@@ -541,9 +541,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
             {
                 return new Command(() =>
                 {
-                    // Does nothing when the customer has no coordinates. It also assumes detail
-                    // has loaded, because HighSeasCustomer is dereferenced without a null check.
-                    if (HighSeasCustomer.HasLocation)
+                    // Does nothing when the customer has no coordinates or when detail has not
+                    // loaded yet.
+                    if (HighSeasCustomer?.HasLocation == true)
                     {
                         _aMapService.SelectNavi(new AddressInfo
                         {
