@@ -73,6 +73,11 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Potential
 
                     CommitButtonEnable = true;
 
+                    if (param is long editCustomerId)
+                    {
+                        _updateCustomerId = editCustomerId;
+                    }
+
                     // Rows must exist before the init and back-fill steps, which walk
                     // _allFillinItems.
                     InitAllItemsAsync();
@@ -151,8 +156,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Potential
         private List<ICOUPotItem> InitAllItems()
         {
             List<ICOUPotItem> allItems = new List<ICOUPotItem>();
-            // Runs before _updateCustomerId is set in OnPageCreateCommand, so the flag reflects
-            // whatever id was held at that point.
+            // Runs after _updateCustomerId is set in OnPageCreateCommand, so the flag reflects
+            // whether the form is in edit mode.
             allItems.Add(new AddPhotoItem(_updateCustomerId > 0));
             allItems.Add(new AddPhotoDescriptionItem());
             allItems.Add(new HeaderItem(Resource.BaseInfo));
