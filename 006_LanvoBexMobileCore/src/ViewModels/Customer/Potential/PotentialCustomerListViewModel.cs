@@ -143,6 +143,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Potential
         public override CustomerListTab Tab => CustomerListTab.CustomerPotinal;
         private IKaService _kaService;
         int _pageIndex;
+        int _refreshVersion;
         string _searchKeyword;
         private CancellationTokenSource _singleRequestTokenSource;
 
@@ -200,6 +201,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Potential
                 }
 
                 _pageIndex = 1;
+                _refreshVersion++;
                 LoadMoreEnable = false;
                 // Marks this as the first-page query. LoadMoreAsync clears the flag for later
                 // pages.
@@ -227,8 +229,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Potential
                 var e = FindException(exp);
                 if (e is TaskCanceledException)
                 {
-                    // A cancelled refresh returns before EndRefresh, so the refreshing flag stays
-                    // on until the next refresh ends.
+                    // A cancelled refresh shows no message, but still ends the refreshing state.
+                    EndRefresh();
                     return;
                 }
                 DialogService.Toast(GetMessageForHttpException(exp), ToastPosition.Bottom);
@@ -238,6 +240,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Potential
 
         private async void LoadMoreAsync(bool increaePage)
         {
+            var version = _refreshVersion;
             try
             {
                 if (increaePage)
@@ -252,11 +255,19 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Potential
                     PageNum = _pageIndex,
                     PageSize = PAGE_SIZE
                 }, default);
+                if (version != _refreshVersion)
+                {
+                    return;
+                }
                 ItemsSource.AddRange(result.Items, NotifyCollectionChangedAction.Add);
                 LoadMoreStatus = HasMoreData(result.Items) ? Controls.LoadMoreStatus.IDLE : Controls.LoadMoreStatus.FINISH;
             }
             catch (Exception)
             {
+                if (version != _refreshVersion)
+                {
+                    return;
+                }
                 LoadMoreStatus = LoadMoreStatus.FAIL;
             }
         }
