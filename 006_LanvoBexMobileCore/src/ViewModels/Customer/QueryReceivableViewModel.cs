@@ -134,6 +134,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
             }
 
             _singelRequestTokenSource = new CancellationTokenSource();
+            var tokenSource = _singelRequestTokenSource;
             // The summary is started without being awaited and runs in parallel with the first
             // page.
             QuerySummaryAsync(_singelRequestTokenSource.Token);
@@ -161,6 +162,10 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
             }
             catch (Exception e)
             {
+                if (tokenSource.IsCancellationRequested)
+                {
+                    return;
+                }
                 DialogService.Toast(GetMessageForHttpException(e));
             }
             EndRefresh();
