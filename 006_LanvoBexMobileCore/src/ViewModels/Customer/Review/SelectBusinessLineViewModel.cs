@@ -47,6 +47,9 @@ public class SelectBusinessLineViewModel : ViewModelBase
             {
                 SetProperty(ref _selectedBranch, value);
 
+                SelectedChannelType = null;
+                ChannelTypes.ForEach(c => c.IsSelected = false);
+
                 FetchBusinessLinesAsync();
             }
         }
@@ -60,6 +63,9 @@ public class SelectBusinessLineViewModel : ViewModelBase
             if (_selectedBusinessLine?.Id != value?.Id)
             {
                 SetProperty(ref _selectedBusinessLine, value);
+
+                SelectedChannelType = null;
+                ChannelTypes.ForEach(c => c.IsSelected = false);
 
                 // A null selection maps to enum value 0.
                 SelectedBusinessLineIdEnum = (BusinessLineEnum) (int) (value?.Id ?? 0);
