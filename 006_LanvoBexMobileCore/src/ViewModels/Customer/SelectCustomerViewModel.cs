@@ -214,9 +214,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
         /// </summary>
         public ICommand TextClearCommand => new Command(obj =>
         {
-            // With no search type selected, RequestData sets no keyword field, so the refresh
+            // The keyword is cleared while the selected search type is kept, so the refresh
             // lists customers without a text filter.
-            SearchTypes.ForEach(s => s.IsSelected = false);
+            SearchText = null;
             Refresh();
         });
         #endregion
