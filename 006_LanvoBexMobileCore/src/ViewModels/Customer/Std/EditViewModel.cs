@@ -61,11 +61,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Std
         {
             Logger.Debug("保存标准客户，Network：{NetworkAccess}", Xamarin.Essentials.Connectivity.NetworkAccess);
 
-            // Update is async void and returns at its first await, so the change event below fires
-            // before the save has finished, and even when it fails.
+            // Update is async void and returns at its first await; it sends the change event itself
+            // once the save has succeeded.
             Update();
-
-            EventBus.Current.SendCustomerChanged((long)Id, BusinessCustomerType.Standard);
         });
 
         public ICommand LocateCommand => new AsyncCommand(async () =>
@@ -223,6 +221,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Std
 
                 await _service.UpdateStandardCustomerAsync(dto);
 
+                EventBus.Current.SendCustomerChanged((long)Id, BusinessCustomerType.Standard);
+
                 // The loading dialog is closed and a short pause given before the alert, so the
                 // two dialogs do not overlap.
                 DialogService.HideLoading();
@@ -281,7 +281,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Std
                 item.IsRemotePath = true;
                 item.RemotePhotoExtra = new CustomerPhotoDto
                 {
-                    PhotoPath = result.RelativePath,
+                    PhotoPath = result.PhotoKey,
+                    PhotoUrl = result.FullUrl,
                     PhotoPathUrl = result.FullUrl,
                     PhotoKey = result.PhotoKey,
                     PhotoTypeId = 1
