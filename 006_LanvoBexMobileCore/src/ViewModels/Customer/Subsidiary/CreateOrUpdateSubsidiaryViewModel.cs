@@ -495,11 +495,11 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
                     {
                         SelectCallback = (chainStore) =>
                         {
-                            // The sentinel keeps the previous Id and only empties the name, so the
-                            // user types a new chain name and it is submitted together with
-                            // whatever Id was selected before.
+                            // The sentinel clears the Id and empties the name, so the user types
+                            // a new chain name and it is submitted without a chain Id.
                             if (chainStore.Code == "none")
                             {
+                                ChainStoreItem.Id = null;
                                 ChainStoreItem.Name = string.Empty;
                                 ChainStoreInputReadOnly = false;
                             }
