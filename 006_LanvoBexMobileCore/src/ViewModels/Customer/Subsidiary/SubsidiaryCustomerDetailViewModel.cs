@@ -61,6 +61,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
         private bool _showEditButton;
         private bool _isCondimentsKeyCustomer;
         private LocationClient _locationClient;
+        private int _visitRecordsVersion;
 
         public SubsidiaryCustomerDetailViewModel(long custId,int unreadCount, Action? clearUnreadCallback = null)
         {
@@ -133,10 +134,11 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
             {
                 // The first assignment from Init runs while the field is still 0, so it only
                 // stores the value; later changes to a different year reload the month's visit
-                // dates. The request reads Year and Month, and the field is assigned after the
-                // call starts, so the request built here uses the old year.
+                // dates. The request reads Year and Month, so the field is assigned before the
+                // call starts and the request built here uses the new year.
                 if (_year > 0 && _year != value)
                 {
+                    _year = value;
                     RequestVisitDatesAsync();
                 }
 
@@ -152,11 +154,12 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
             get => _month;
             set
             {
-                // As with Year, the first assignment only stores the value. A later change starts
-                // a reload before the new month is stored, so that request is built from the old
+                // As with Year, the first assignment only stores the value. A later change stores
+                // the new month and then starts a reload, so that request is built from the new
                 // month.
                 if (_month > 0 && _month != value)
                 {
+                    _month = value;
                     RequestVisitDatesAsync();
                 }
 
@@ -464,6 +467,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
             // The list is cleared before the request, so an empty list is shown while the records
             // load or when the request fails.
             VisitRecords.Clear();
+            var version = ++_visitRecordsVersion;
             IsVisitRunning = true;
             try
             {
@@ -487,7 +491,10 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
                             return record;
                         }).ToList());
 
-                VisitRecords.AddRange(records);
+                if (version == _visitRecordsVersion)
+                {
+                    VisitRecords.AddRange(records);
+                }
             }
             catch (Exception)
             {
