@@ -193,6 +193,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
         {
             ReplyEditing = true;
             ReplyPlaceHolder = "回复：" + visitActive.Name;
+            Reply reply = null;
             try
             {
                 var replyContent = await WaitingInputReply();
@@ -200,7 +201,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
                 {
                     return;
                 }
-                var reply = new Reply(visitActive)
+                reply = new Reply(visitActive)
                 {
                     ReplyContent = replyContent,
                     ReplyName = PreferenceService.Name,
@@ -221,8 +222,14 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
                 }).ContinueWith(result => result.Result.Id);
                 reply.ReplyId =  res;
             }
-            catch
+            catch (Exception ex)
             {
+                if (reply != null)
+                {
+                    ItemsSource.Remove(reply);
+                    reply.Parent.Replies?.Remove(reply);
+                    DialogService.Toast(GetMessageForHttpException(ex), ToastPosition.Top);
+                }
             }
         });
          
@@ -230,6 +237,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
          {
              ReplyEditing = true;
              ReplyPlaceHolder = "回复：" + fromReply.ReplyName;
+             Reply reply = null;
              try
              {
                  var replyContent = await WaitingInputReply();
@@ -239,7 +247,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
                  }
                  // The new reply hangs under the same visit or activity as the reply being
                  // answered, so threads stay one level deep in the list.
-                 var reply = new Reply(fromReply.Parent)
+                 reply = new Reply(fromReply.Parent)
                  {
                      ReplyContent = replyContent,
                      ReplyName = PreferenceService.Name,
@@ -259,8 +267,14 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
                  }).ContinueWith(result => result.Result.Id);
                  reply.ReplyId = res;
              }
-             catch
+             catch (Exception ex)
              {
+                 if (reply != null)
+                 {
+                     ItemsSource.Remove(reply);
+                     reply.Parent.Replies?.Remove(reply);
+                     DialogService.Toast(GetMessageForHttpException(ex), ToastPosition.Top);
+                 }
              }
          });
 
@@ -370,6 +384,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
             // clear.
             CancelPrevRequest();
             BeginRefresh();
+            var prevPageNum = _pageParams.PageNum;
             try
             {
                 var queryResult = await LoadListAsync(pageIndex: 1);
@@ -390,6 +405,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
             }
             catch (Exception ex)
             {
+                _pageParams.PageNum = prevPageNum;
                 DialogService.Toast(GetMessageForHttpException(ex), ToastPosition.Top);
             }
             // This line runs on both success and failure because the exception is caught above.
@@ -427,7 +443,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
             if (_filterParam?.ReplyType != null)
             {
                 replyState = _filterParam.ReplyType == VisitActiveReplyType.ALREADY_REPLY ?
-                    VisitReplyStatus.UNREPLY : _filterParam.ReplyType == VisitActiveReplyType.WAITING_REPLY ? VisitReplyStatus.REPLIED : VisitReplyStatus.ALL ;
+                    VisitReplyStatus.REPLIED : _filterParam.ReplyType == VisitActiveReplyType.WAITING_REPLY ? VisitReplyStatus.UNREPLY : VisitReplyStatus.ALL ;
             }
 
             CustomerVisitType ? visitActiveType = CustomerVisitType.ALL;  
