@@ -195,6 +195,7 @@ namespace LanvoBex.Mobile.Core.ViewModels
             {
                 return new Command(async () =>
                 {
+                    if (Regions == null) return;
                     await FindCityAsync();
                 });
             }
@@ -211,7 +212,7 @@ namespace LanvoBex.Mobile.Core.ViewModels
                 {
                     // Only reloads when the keyword has been emptied, so the full list comes back;
                     // a non-empty keyword leaves the filtered list as it is.
-                    if (!string.IsNullOrEmpty(Keyword)) return;
+                    if (!string.IsNullOrEmpty(Keyword) || Regions == null) return;
 
                     await FindCityAsync();
                 });
@@ -285,7 +286,7 @@ namespace LanvoBex.Mobile.Core.ViewModels
 
         private async Task FindCityAsync()
         {
-            // Runs on a worker thread, so Letters and Cities change off the UI thread.
+            // Filtering runs on a worker thread; Letters and Cities are updated on the UI thread.
             await Task.Run(() =>
             {
                 Func<RegionDto, bool> func = null;
@@ -315,12 +316,12 @@ namespace LanvoBex.Mobile.Core.ViewModels
                     }).OrderBy(t => t.Letter);
 
                 var list = new List<CityList>();
+                var letters = new List<string>();
                 // Letters is rebuilt with each search, so the index only shows letters that still
                 // have matches.
-                Letters.Clear();
                 foreach (var item in regions)
                 {
-                    Letters.Add(item.Letter);
+                    letters.Add(item.Letter);
                     var cityList = new CityList() { Heading = item.Letter };
                     item.Items.ForEach(dto =>
                     {
@@ -332,7 +333,12 @@ namespace LanvoBex.Mobile.Core.ViewModels
 
                 // Setting the whole list at once raises a single change notification instead of
                 // one per section.
-                Cities = list;
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    Letters.Clear();
+                    foreach (var letter in letters) Letters.Add(letter);
+                    Cities = list;
+                });
             });
         }
     }
