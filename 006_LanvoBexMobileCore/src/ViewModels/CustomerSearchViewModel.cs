@@ -60,21 +60,21 @@ namespace LanvoBex.Mobile.Core.ViewModels
             set => SetProperty(ref _isShop, value);
         }
 
-        private List<CustomerStatusFilterItem> _customerStatusItemsSource;
+        private List<CustomerStatusFilterItem> _customerStatusItemsSource = new List<CustomerStatusFilterItem>();
         public List<CustomerStatusFilterItem> CustomerStatusItemsSource
         {
             get => _customerStatusItemsSource;
             set => SetProperty(ref _customerStatusItemsSource, value);
         }
 
-        private List<CustomerNextVisitFilterItem> _customerNextVisitFilterItems;
+        private List<CustomerNextVisitFilterItem> _customerNextVisitFilterItems = new List<CustomerNextVisitFilterItem>();
         public List<CustomerNextVisitFilterItem> CustomerNextVisitFilterItems
         {
             get => _customerNextVisitFilterItems;
             set => SetProperty(ref _customerNextVisitFilterItems, value);
         }
 
-        private List<CustomerTagFilterItem> _customerTagFilterItems;
+        private List<CustomerTagFilterItem> _customerTagFilterItems = new List<CustomerTagFilterItem>();
         public List<CustomerTagFilterItem> CustomerTagFilterItems
         {
             get => _customerTagFilterItems;
@@ -242,7 +242,7 @@ namespace LanvoBex.Mobile.Core.ViewModels
                 {
                     var filterItem = new CustomerStatusFilterItem(item.Key, item.Value);
                     // Keeps a user's earlier selection across reloads by matching the new item's
-                    // Value against selected old items. Null on first load, so everything starts
+                    // Value against selected old items. Empty on first load, so everything starts
                     // unselected.
                     filterItem.IsSelected=CustomerStatusItemsSource?.Any(source =>
                                               source.IsSelected && source.Status == item.Value) == true;
