@@ -79,6 +79,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.DaliyChemical
 
             visitRoute.IsSelected = !visitRoute.IsSelected;
             _selectedItem = visitRoute;
+            SelectedId = visitRoute.Dto.Id;
         });
 
         /// <summary>
