@@ -644,9 +644,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.EmployeesIncentiveActives
                 {
                     requestDto.BankCnapsCode = BankCnapsCode;
                 }
-                // UploadImageAsync also includes the bank-card photo with type "A" next to the ID
-                // front. The same photo is then uploaded again in UploadBankCardZMImageAsync, so a
-                // local bank card is uploaded twice per save.
+                // UploadImageAsync uploads a local bank-card photo and keeps its key on
+                // BankCardZmModel, so UploadBankCardZMImageAsync reuses it without a second upload.
                 var sfzList = await UploadImageAsync();
                 if (sfzList.Count > 0)
                 {
@@ -871,18 +870,15 @@ namespace LanvoBex.Mobile.Core.ViewModels.EmployeesIncentiveActives
                         });
                     }
                 }
-                if (isBankCardZmNotNull())
+                if (isBankCardZmNotNull() && !BankCardZmModel.IsRemotePath)
                 {
                     if (!BankCardZmModel.IsRemotePath)
                     {
                         var file = new FileInfo(BankCardZmModel.PhotoUrl);
                         var result = await fileService.UploadImages(BankCardZmModel.PhotoUrl, file.Name);
-                        items.Add(new EmployeeIncentiveContractPhotoDto()
-                        {
-                            PhotoUrl = result.PhotoUrl,
-                            Type = "A",
-                            PhotoKey = result.PhotoKey
-                        });
+                        BankCardZmModel.PhotoUrl = result.PhotoUrl;
+                        BankCardZmModel.PhotoKey = result.PhotoKey;
+                        BankCardZmModel.IsRemotePath = true;
                     }
                     else
                     {
