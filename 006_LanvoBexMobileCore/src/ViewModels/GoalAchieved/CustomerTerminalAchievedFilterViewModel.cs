@@ -90,6 +90,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.GoalAchieved
                 ChannelTypeItems.AddRange(businessLineItem.Children);
 
                 CustomerTypeItems.Clear();
+                SelectChannelTypeItem = 0;
             });
 
         public ICommand PressChannelTypeCommand => new Command<CustomerTypeSelectItemViewModel>(
