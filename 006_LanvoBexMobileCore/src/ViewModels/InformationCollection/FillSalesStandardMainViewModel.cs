@@ -345,14 +345,14 @@ namespace LanvoBex.Mobile.Core.ViewModels.InformationCollection
                 return new Command(async () =>
                 {
                     // Wraps around to the first tab after the last one.
-                    CurrentIndex = CurrentIndex == StandarDto.SaleStandardProductLines.Count - 1 ? 0 : CurrentIndex + 1;
+                    var nextIndex = CurrentIndex == StandarDto.SaleStandardProductLines.Count - 1 ? 0 : CurrentIndex + 1;
 
                     foreach (var item in TabModels)
                     {
                         item.IsSelected = false;
-                        if (item.Index == CurrentIndex) item.IsSelected = true;
+                        if (item.Index == nextIndex) item.IsSelected = true;
                     }
-                    ChangeTabData(CurrentIndex);
+                    ChangeTabData(nextIndex);
                 });
             }
         }
@@ -361,6 +361,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.InformationCollection
         public override ICommand CommitCommand =>
             new AsyncCommand(async () =>
             {
+                var saved = false;
                 try
                 {
                     DialogService.ShowLoading();
@@ -370,12 +371,13 @@ namespace LanvoBex.Mobile.Core.ViewModels.InformationCollection
                     await ProcessImageUrlAsync(commitDto);
                     // Set before the server save so that a draft save triggered later, for example
                     // by a tab switch while the request is running, cannot overwrite the committed
-                    // record. It is not reset if the save fails.
+                    // record. It is reset if the save fails.
                     IsCommited = true;
                     var result = await _saleStandardService.SaveFillInfoAsync(commitDto, false);
                     // A false result is turned into an exception so that it reaches the same toast
                     // as other failures.
                     if (!result) throw new CaltaRo1Exception("保存失败");
+                    saved = true;
 
                     DialogService.Toast("提交成功");
                     DialogService.HideLoading();
@@ -386,6 +388,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.InformationCollection
                 catch (Exception e)
                 {
                     e.Track();
+                    if (!saved) IsCommited = false;
+                    DialogService.HideLoading();
                     DialogService.Toast(e.GetPromptMessage());
                 }
             });
@@ -412,7 +416,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.InformationCollection
                     var commitDto = BuildCommitDto();
                     Logger.Debug("保存销售标准填写草稿，Network：{NetworkAccess}，签到：{SignInKey}", Connectivity.NetworkAccess,
                         commitDto.SigninKey);
-                    await ProcessImageUrlAsync(commitDto);
+                    if (!_args.IsLocal) await ProcessImageUrlAsync(commitDto);
                     // Draft save errors are ignored, so a failed background save does not
                     // interrupt the tab switch.
                     await _saleStandardService.SaveFillInfoAsync(commitDto, true).IgnoreExceptionAsync();
