@@ -48,9 +48,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.InformationCollection
 
         public override Task Initialize()
         {
-            // Loading runs on a thread-pool thread, so SalesCollection is changed off the UI
+            // Loading runs on the calling context, so SalesCollection is changed on the UI
             // thread.
-            return Task.Run(LoadDataAsync);
+            return LoadDataAsync();
         }
 
         private async Task LoadDataAsync()
@@ -87,8 +87,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.InformationCollection
                 });
             }
 
-            // IsBusy is cleared only on success. If the load throws, it stays true and
-            // RefreshCommand ignores every later refresh.
+            // IsBusy is cleared here on success; RefreshCommand also clears it if the load
+            // throws.
             IsBusy = false;
         }
 
@@ -106,7 +106,14 @@ namespace LanvoBex.Mobile.Core.ViewModels.InformationCollection
 
             IsBusy = true;
 
-            await LoadDataAsync();
+            try
+            {
+                await LoadDataAsync();
+            }
+            finally
+            {
+                IsBusy = false;
+            }
         });
 
         /// <summary>
