@@ -460,6 +460,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Inventory
             // brand list.
             _brandTokenSource?.Cancel();
             _brandTokenSource = new System.Threading.CancellationTokenSource();
+            var brandToken = _brandTokenSource.Token;
             // Only ids that exist in ProductLinesSource are sent; with null filter ids the array
             // is empty.
             var productLineIds = ProductLinesSource.Where(r => filterProductLineIds?.Any(f => f == r.Data.ProdLineId) == true).Select(r => r.Data.ProdLineId).ToArray();
@@ -474,6 +475,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Inventory
                         item.ButtonSelected += BrandSelected;
                         return item;
                     }).ToArray() ?? new BrandFilterModel[0]);
+            if (brandToken.IsCancellationRequested)
+                return;
             BrandsSource.Clear();
             BrandsSource.AddRange(brandDtos, NotifyCollectionChangedAction.Add);
         }
