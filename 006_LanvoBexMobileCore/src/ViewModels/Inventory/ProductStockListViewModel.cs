@@ -148,19 +148,16 @@ namespace LanvoBex.Mobile.Core.ViewModels.Inventory
 
             // The search starts only after both the warehouse and the filter loads have finished.
             await Task.WhenAll(InitWarehouseAsync(),
-                    InitQueryConditionAsync())
-                .ContinueWith(async _ =>
-                {
-                    await Proxy.GuardAsync(async () =>
-                    {
-                        SearchCommand.Execute(null);
-                        await Task.CompletedTask;
-                    }, null, async () =>
-                    {
-                        completedAction?.Invoke();
-                        await Task.CompletedTask;
-                    });
-                });
+                    InitQueryConditionAsync());
+            await Proxy.GuardAsync(async () =>
+            {
+                SearchCommand.Execute(null);
+                await Task.CompletedTask;
+            }, null, async () =>
+            {
+                completedAction?.Invoke();
+                await Task.CompletedTask;
+            });
         }
         
         private CancellationTokenSource _searchCancellation;
