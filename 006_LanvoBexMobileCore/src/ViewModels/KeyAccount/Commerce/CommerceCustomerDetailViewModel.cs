@@ -175,7 +175,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount.Commerce
                 Photos.Clear();
                 // Photos is cleared and refilled in place rather than replaced, because the
                 // carousel page is given this same collection.
-                Photos.AddRange(value.KACustomerPhotoDtos?.Select(photo => photo.PhotoPathUrl), NotifyCollectionChangedAction.Add);
+                Photos.AddRange(value.KACustomerPhotoDtos?.Select(photo => photo.PhotoPathUrl) ?? Enumerable.Empty<string>(), NotifyCollectionChangedAction.Add);
                 ChangeAddress(value.GetCommerceAddressInfo());
                 // Fired after every property has been refreshed, so handlers see the new state.
                 CustomerChanged?.Invoke(this, value);
