@@ -21,6 +21,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount
         private long _customerId;
         private string _searchText;
         private IKaService _kaService;
+        private int _mergedRecordCount;
 
         public ConsumptionSummaryViewModel()
         {
@@ -65,6 +66,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount
                 taskResult =>
                 {
                     var consumptionGroupsInfo = taskResult.Result;
+                    _mergedRecordCount = 0;
                     // A category group can span two pages. When the first group on this page
                     // matches the last group already shown, its records are appended to that group
                     // and it is dropped, so no duplicate header appears.
@@ -75,6 +77,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount
                         if (last != null && groupInfo != null && string.Equals(last.CategoryName, groupInfo.CategoryName))
                         {
                             last.Group.KaCompetitiveSurveyListDtos.AddRange(groupInfo.KaCompetitiveSurveyListDtos);
+                            _mergedRecordCount = groupInfo.KaCompetitiveSurveyListDtos?.Count ?? 0;
                             consumptionGroupsInfo.Remove(groupInfo);
                         }
                     }
@@ -99,7 +102,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount
         /// </summary>
         protected override bool HasMore(IEnumerable<ConsumptionSummaryItemModel> result)
         {
-            var count = 0;
+            var count = _mergedRecordCount;
             foreach (var item in result)
             {
                 if(item.Group.KaCompetitiveSurveyListDtos!=null)
