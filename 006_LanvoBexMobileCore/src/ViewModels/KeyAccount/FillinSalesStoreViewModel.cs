@@ -212,9 +212,11 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount
             }
             catch (Exception e)
             {
-                // A failed submit is only reported with a toast; execution continues and the page
-                // is still closed, so the entered data is lost from this screen.
+                // A failed submit is reported with a toast and the page stays open, so the entered
+                // data remains on this screen and can be submitted again.
                 DialogService.Toast("提交失败：" + GetMessageForHttpException(e));
+                DialogService.HideLoading();
+                return;
             }
             DialogService.HideLoading();
             await NavigationHelper.PopPageAsync();
