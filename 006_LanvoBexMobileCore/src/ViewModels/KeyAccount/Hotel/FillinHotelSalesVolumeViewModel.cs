@@ -291,7 +291,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount.Hotel
 
                     if (Regex.IsMatch(value, DoublePattern))
                     {
-                        _saleVolumeText = (Math.Floor(doubleValue * 100) / 100).ToString(VolumeFormat);
+                        _saleVolumeText = (Math.Floor((decimal)doubleValue * 100) / 100).ToString(VolumeFormat);
                     }
                     else
                     {
@@ -371,7 +371,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount.Hotel
 
                     if (Regex.IsMatch(value, DoublePattern))
                     {
-                        _totalSaleVolumeText = (Math.Floor(doubleValue * 100) / 100).ToString(VolumeFormat);
+                        doubleValue = (double)(Math.Floor((decimal)doubleValue * 100) / 100);
+                        _totalSaleVolumeText = doubleValue.ToString(VolumeFormat);
                     }
                     else
                     {
@@ -420,7 +421,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount.Hotel
 
                     if (Regex.IsMatch(value, DoublePattern))
                     {
-                        _productSaleVolumeText = (Math.Floor(doubleValue * 100) / 100).ToString(VolumeFormat);
+                        doubleValue = (double)(Math.Floor((decimal)doubleValue * 100) / 100);
+                        _productSaleVolumeText = doubleValue.ToString(VolumeFormat);
                     }
                     else
                     {
