@@ -91,9 +91,7 @@ namespace LanvoBex.Mobile.Droid.Control
                 _isLoadMoreEnabled = value;
                 if (Adapter is AdapterWapper adapter)
                 {
-                    // Because of how the adapter's IsLoadMoreEnabled setter is written, this
-                    // change is not announced to the RecyclerView; the footer appears or
-                    // disappears on the next full refresh.
+                    // The adapter announces the footer's insert or removal to the RecyclerView.
                     adapter.IsLoadMoreEnabled = value;
                 }
             }
