@@ -44,19 +44,20 @@ public static class StorageEndpoints
         app.MapGet("/files/s3/{bucket}", (HttpRequest req, string bucket) => List(req, bucket));
     }
 
-    /// <summary>ListObjects: the bucket's keys that start with "prefix", in key order, at most "max-keys" (1000).</summary>
+    /// <summary>ListObjects: the bucket's keys that start with "prefix", in key order after "marker", at most "max-keys" (1000).</summary>
     static IResult List(HttpRequest req, string bucket)
     {
         var prefix = req.Q("prefix") ?? "";
+        var marker = req.Q("marker") ?? "";
         var max = int.TryParse(req.Q("max-keys"), out var m) ? m : 1000;
         var folder = Path.Combine(_root, bucket);
         var keys = Directory.Exists(folder)
             ? Directory.EnumerateFiles(folder, "*", SearchOption.AllDirectories)
                 .Select(f => Path.GetRelativePath(folder, f).Replace('\\', '/'))
-                .Where(k => k.StartsWith(prefix, StringComparison.Ordinal)).OrderBy(k => k, StringComparer.Ordinal).ToList()
+                .Where(k => k.StartsWith(prefix, StringComparison.Ordinal) && string.CompareOrdinal(k, marker) > 0).OrderBy(k => k, StringComparer.Ordinal).ToList()
             : new List<string>();
         var result = new XElement(S3 + "ListBucketResult",
-            new XElement(S3 + "Name", bucket), new XElement(S3 + "Prefix", prefix), new XElement(S3 + "Marker", ""),
+            new XElement(S3 + "Name", bucket), new XElement(S3 + "Prefix", prefix), new XElement(S3 + "Marker", marker),
             new XElement(S3 + "MaxKeys", max), new XElement(S3 + "IsTruncated", keys.Count > max ? "true" : "false"),
             keys.Take(max).Select(k =>
             {

@@ -235,8 +235,7 @@ namespace LanvoBex.Mobile.Core.Services
         {
             try
             {
-                // At most 100 objects are returned. Only one page is read, so further matches
-                // under the prefix are not listed.
+                // Pages of 100 objects are read until the listing is no longer truncated.
                 var request = new ListObjectsRequest
                 {
                     BucketName = _settings.BucketName,
@@ -244,8 +243,16 @@ namespace LanvoBex.Mobile.Core.Services
                     MaxKeys = 100
                 };
 
-                ListObjectsResponse response = await _client.ListObjectsAsync(request, cancellationToken);
-                return response.S3Objects;
+                var objects = new List<S3Object>();
+                while (true)
+                {
+                    ListObjectsResponse response = await _client.ListObjectsAsync(request, cancellationToken);
+                    objects.AddRange(response.S3Objects);
+                    if (response.IsTruncated != true)
+                        return objects;
+                    // S3 gives NextMarker only with a delimiter; else the last key marks the next page.
+                    request.Marker = response.NextMarker ?? objects[objects.Count - 1].Key;
+                }
             }
             catch (AmazonS3Exception ex)
             {
