@@ -220,16 +220,23 @@ namespace LanvoBex.Mobile.Common
         {
             try
             {
-                // Only the first 100 keys are requested and no continuation is followed, so larger
-                // prefixes return a partial list.
+                // Pages of 100 keys are read until the listing is no longer truncated.
                 var request = new ListObjectsRequest()
                 {
                     BucketName = _settings.BucketName,
                     Prefix = prefix,
                     MaxKeys = 100
                 };
-                ListObjectsResponse list = await _client.ListObjectsAsync(request, cancellationToken);
-                return list.S3Objects.Select(obj => new FileStorageObject()
+                var objects = new List<S3Object>();
+                ListObjectsResponse list;
+                do
+                {
+                    list = await _client.ListObjectsAsync(request, cancellationToken);
+                    objects.AddRange(list.S3Objects);
+                    // S3 gives NextMarker only with a delimiter; else the last key marks the next page.
+                    request.Marker = list.NextMarker ?? objects.LastOrDefault()?.Key;
+                } while (list.IsTruncated == true);
+                return objects.Select(obj => new FileStorageObject()
                 {
                     Key = obj.Key,
                     BucketName = obj.BucketName,
