@@ -11,6 +11,10 @@ namespace LanvoBex.Mobile.Droid.Services
     {
         private string _apk;
 
+        public MyFragment()
+        {
+        }
+
         public MyFragment(string apk)
         {
             _apk = apk;
@@ -19,7 +23,9 @@ namespace LanvoBex.Mobile.Droid.Services
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            InstallAPK(_apk);
+            // A fragment the system recreates has no APK until UpdateService hands one in.
+            if (_apk != null)
+                InstallAPK(_apk);
         }
 
         public void InstallAPK(string apk)
