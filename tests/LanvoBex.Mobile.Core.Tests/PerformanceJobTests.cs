@@ -58,6 +58,16 @@ namespace CoreTests
             Assert.DoesNotContain(popup, PopupNavigation.Instance.PopupStack);
         }
 
+        /// <summary>Job 12: the salary detail's day picker, opened on today, shows today's month as its title.</summary>
+        [Fact]
+        public void Day_picker_opened_on_today_shows_its_month()
+        {
+            PickMonthOrDatePopPage popup = null;
+            OnMainThread(() => popup = new PickMonthOrDatePopPage(ShowType.Date, DateTime.Today));
+
+            Assert.Contains(Descendants(popup).OfType<Label>(), label => label.Text == DateTime.Today.ToString("yyyy年MM月"));
+        }
+
         /// <summary>Job 11: the year and month pickers show their texts and report the first day of the chosen month.</summary>
         [Fact]
         public void Year_month_pickers_show_their_texts_and_report_the_month()
