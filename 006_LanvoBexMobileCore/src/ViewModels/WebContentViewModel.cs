@@ -330,17 +330,26 @@ namespace LanvoBex.Mobile.Core.ViewModels
                     return;
                 }
 
+                page.Disappearing -= OnDisappearing;
                 // ignoreHook skips the close hook so a successful scan simply returns to this
                 // page.
                 await NavigationHelper.PopPageAsync(true);
                 _resultSource.TrySetResult(result.Text);
             }
 
+            void OnDisappearing(object sender, EventArgs e)
+            {
+                page.OnScanResult -= OnScanResult;
+                page.Disappearing -= OnDisappearing;
+                _resultSource.TrySetResult(null);
+            }
+
             page.OnScanResult += OnScanResult;
+            page.Disappearing += OnDisappearing;
             await NavigationHelper.PushPageAsync<ProductScanPage>(page);
 
-            // Completes only after a scan; if the user leaves the scanner another way this task
-            // stays pending.
+            // Completes after a scan; if the user leaves the scanner another way this completes
+            // with null.
             return await _resultSource.Task;
         }
 
