@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
+using LanvoBex.Mobile.Core.Models.VisitActive;
 using LanvoBex.Mobile.Data.Models.Visit;
 using LanvoBex.Mobile.Service.Implements.Local;
 using LanvoBex.Mobile.Stores;
@@ -49,6 +51,29 @@ namespace CoreTests
             await visits.SignOutAsync(new SignOutDto { MobileVisitSignInId = signIn.Id, CustId = 7, EmpId = 9, SignOutTime = DateTime.Now.AddMinutes(20) });
             var closed = await visits.GetLastVisitInfoAsync(9, 7);
             Assert.True(closed.SignOutTime > closed.SignInTime);
+        }
+
+        /// <summary>
+        /// Visit activities: expanding a customer's summary lists its visits and activities right
+        /// under it, each header followed by its replies; a new reply goes after its header's replies.
+        /// </summary>
+        [Fact]
+        public void Expanded_visits_and_activities_follow_their_summary_in_order()
+        {
+            var visit = new VisitHeader { VisitId = 1 };
+            var reply = new Reply(visit) { ReplyId = 2 };
+            visit.Replies = new List<Reply> { reply };
+            var activity = new ActiveHeader { ActiveId = 3 };
+            var summary = new SummaryVisitActiveInfo { VisitHeader = new[] { visit }, ActiveHeader = new[] { activity } };
+            var previous = new DividerItem();
+            var list = new VisitActiveCollection { previous, summary };
+
+            list.ExpandWithSummaryItem(summary);
+            Assert.Equal(new IVisitActiveItem[] { previous, summary, visit, reply, activity }, list);
+
+            var answer = new Reply(visit) { ReplyId = 4 };
+            list.InsertReply(visit, answer);
+            Assert.Equal(new IVisitActiveItem[] { previous, summary, visit, reply, answer, activity }, list);
         }
 
         private class Scaffold : IAppScaffold
