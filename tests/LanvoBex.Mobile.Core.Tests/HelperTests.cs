@@ -37,6 +37,8 @@ namespace CoreTests
         [InlineData(45, "45分钟")]
         [InlineData(120, "2小时")]
         [InlineData(0, "0分钟")]
+        [InlineData(60, "1小时")]
+        [InlineData(1470, "24小时30分钟")]
         public void Duration_text(int minutes, string expected)
         {
             Assert.Equal(expected, DateTimeHelper.GetDuration(TimeSpan.FromMinutes(minutes)));
