@@ -277,7 +277,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Kv
                 Photos.Clear();
                 // PhotoPathUrl values are added in server order; CarouselImagePage receives this
                 // same collection, and ShowPhotoCommand finds the start index by searching it.
-                Photos.AddRange(value.KACustomerPhotoDtos?.Select(photo => photo.PhotoPathUrl), NotifyCollectionChangedAction.Add);
+                Photos.AddRange(value.KACustomerPhotoDtos?.Select(photo => photo.PhotoPathUrl) ?? Enumerable.Empty<string>(), NotifyCollectionChangedAction.Add);
                 foreach (var item in SelectionList)
                 {
                     item.BackFillData(value);
