@@ -26,5 +26,17 @@ namespace CoreTests
             await price.CreateOrUpdateConsumption(param);
             Assert.Equal(saved, param.Price);
         }
+
+        /// <summary>A KA customer's sales volume form (FillinHotelSalesVolumePage): a volume typed with cents
+        /// shows and saves as typed.</summary>
+        [Fact]
+        public void Hotel_volume_keeps_the_typed_cents()
+        {
+            var restaurant = new LanvoBex.Mobile.Core.ViewModels.KeyAccount.Hotel.RestruantItem(null) { TotalSaleVolumeText = "1.15", ProductSaleVolumeText = "0.29" };
+            var other = new LanvoBex.Mobile.Core.ViewModels.KeyAccount.Hotel.OtherItem(null) { SaleVolumeText = "1.15" };
+
+            Assert.Equal(("1.15", 1.15, "0.29", 0.29, "1.15"),
+                (restaurant.TotalSaleVolumeText, restaurant.TotalSaleVolume, restaurant.ProductSaleVolumeText, restaurant.ProductSaleVolume, other.SaleVolumeText));
+        }
     }
 }
