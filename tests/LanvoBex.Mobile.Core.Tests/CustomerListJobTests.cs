@@ -286,6 +286,25 @@ namespace CoreTests
             Application.Current = app;
         }
 
+        /// <summary>餐饮 customer → 拜访活动 → 筛选: 已回复 shows the visits that have replies, 待回复 the
+        /// others.</summary>
+        [Fact]
+        public async Task Subsidiary_visit_reply_filter_shows_replied_or_waiting_visits()
+        {
+            Phone.SignIn();
+            DependencyService.RegisterSingleton(DispatchProxy.Create<ICustomerService, VisitActiveServer>());
+            async Task<string> Shown(LanvoBex.Mobile.Data.Models.VisitActive.VisitActiveReplyType reply)
+            {
+                var detail = new LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary.SubsidiaryCustomerVisitActiveDetailViewModel();
+                detail.CommitFilterCommand.Execute(new ClientCustomerVisitActiveFilterParam { ReplyType = reply, VisitOrActiveType = LanvoBex.Mobile.Data.Models.VisitActive.VisitType.Visit });
+                for (var i = 0; i < 100 && !detail.ItemsSource.Any(); i++) await Task.Delay(20);
+                return string.Join(",", detail.ItemsSource.OfType<LanvoBex.Mobile.Core.Models.VisitActive.VisitHeader>().Select(header => header.VisitContent));
+            }
+
+            Assert.Equal(("已回复的拜访", "待回复的拜访"),
+                (await Shown(LanvoBex.Mobile.Data.Models.VisitActive.VisitActiveReplyType.ALREADY_REPLY), await Shown(LanvoBex.Mobile.Data.Models.VisitActive.VisitActiveReplyType.WAITING_REPLY)));
+        }
+
         /// <summary>The customer page as the KA list sees it: it raises the query of the search box.</summary>
         private class Presenter : ICustomerListPresenter
         {
@@ -323,6 +342,24 @@ namespace CoreTests
                     Saved = update;
                     return Task.FromResult(new CreateCustomerResultDto { Id = update.Id });
                 }
+                throw new NotSupportedException(targetMethod.Name);
+            }
+        }
+
+        /// <summary>A 餐饮 customer's visits: one with a reply, one waiting for it.</summary>
+        public class VisitActiveServer : DispatchProxy
+        {
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                if (targetMethod.Name == nameof(ICustomerService.QuerySubsidiryCustomerVisitActiveDetailAsync))
+                    return Task.FromResult(new PagedResultDto<LanvoBex.Mobile.Data.Models.Customer.Visit.SubsidiaryCustomerVisitOrActiveResultDto>
+                    {
+                        Items = new List<LanvoBex.Mobile.Data.Models.Customer.Visit.SubsidiaryCustomerVisitOrActiveResultDto>
+                        {
+                            new LanvoBex.Mobile.Data.Models.Customer.Visit.SubsidiaryCustomerVisitOrActiveResultDto { Id = 1, VisitDescribe = "已回复的拜访", VisitReplyCount = 1 },
+                            new LanvoBex.Mobile.Data.Models.Customer.Visit.SubsidiaryCustomerVisitOrActiveResultDto { Id = 2, VisitDescribe = "待回复的拜访", VisitReplyCount = 0 },
+                        }
+                    });
                 throw new NotSupportedException(targetMethod.Name);
             }
         }
