@@ -252,6 +252,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.VisitActive
                 return new Command<IVisitOrActiveHeader>(async (visitActiveHeader) =>
                 {
                     string placeHolder = "回复：" + visitActiveHeader.Name;
+                    Reply reply = null;
                     try
                     {
                         // Awaits until the host input commits or gives up; whitespace-only or null
@@ -265,7 +266,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.VisitActive
                         // The reply is shown at once with id 0 and gets the server id once the
                         // request returns.
                         long newReplyId = 0L;
-                        var reply = new Reply(visitActiveHeader)
+                        reply = new Reply(visitActiveHeader)
                         {
                             ReplyId = newReplyId,
                             ReplyContent = replyContent,
@@ -273,13 +274,19 @@ namespace LanvoBex.Mobile.Core.ViewModels.VisitActive
                             ReplyFromUserId = PreferenceService.Id,
                             VisitOrActiveId = visitActiveHeader.Id
                         };
-                        // Inserted before the request is sent; if the request throws, the empty
-                        // catch leaves the id-0 reply in the list.
+                        // Inserted before the request is sent; if the request throws, the catch
+                        // takes the reply out again and shows the error.
                         ItemsSource.InsertReply(visitActiveHeader, reply);
                         reply.ReplyId = await ReplyToVisitOrActiveHeader(visitActiveHeader, replyContent);
                     }
                     catch (Exception e)
                     {
+                        if (reply != null)
+                        {
+                            ItemsSource.Remove(reply);
+                            reply.Parent.Replies?.Remove(reply);
+                            DialogService.Toast(GetMessageForHttpException(e));
+                        }
                     }
                 });
             }
@@ -293,6 +300,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.VisitActive
                 {
                     string placeHolder = "回复：" + reply.ReplyName;
                     long newReplyId = 0L;
+                    Reply _reply = null;
                     try
                     {
                         string replyContent = await _callBridge?.OpenReplyView(placeHolder);
@@ -303,7 +311,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.VisitActive
 
                         // The new reply hangs under the same header as the reply it answers, so
                         // replies stay one level deep.
-                        var _reply = new Reply(reply.Parent)
+                        _reply = new Reply(reply.Parent)
                         {
                             ReplyId = newReplyId,
                             ReplyContent = replyContent,
@@ -316,8 +324,14 @@ namespace LanvoBex.Mobile.Core.ViewModels.VisitActive
                         ItemsSource.InsertReply(_reply.Parent, _reply);
                         _reply.ReplyId = await ReplyToReply(reply, replyContent);
                     }
-                    catch
+                    catch (Exception e)
                     {
+                        if (_reply != null)
+                        {
+                            ItemsSource.Remove(_reply);
+                            _reply.Parent.Replies?.Remove(_reply);
+                            DialogService.Toast(GetMessageForHttpException(e));
+                        }
                     }
                 });
             }
