@@ -43,7 +43,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
             set
             {
                 _qty = value;
-                QtyText = value.StockTrim(true).ToString(CultureInfo.InvariantCulture);
+                QtyText = value.StockTrim(true).ToString(CultureInfo.CurrentCulture);
             }
         }
         public string QtyText
