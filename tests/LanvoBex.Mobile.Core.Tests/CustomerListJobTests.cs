@@ -129,6 +129,21 @@ namespace CoreTests
                 (saved.Telephone, Assert.Single(saved.CustomerEmployeesRels).EmpId, Assert.Single(saved.CustAddress).Address));
         }
 
+        /// <summary>选择客户: a name typed after the search box was cleared is still searched by 客户名称.</summary>
+        [Fact]
+        public void Choosing_a_customer_searches_a_name_typed_after_a_clear()
+        {
+            var server = DispatchProxy.Create<ICustomerService, SearchServer>();
+            DependencyService.RegisterSingleton(server);
+            var pick = new LanvoBex.Mobile.Core.ViewModels.Customer.Cp.CpSelectCustomerViewModel();
+
+            pick.TextClearCommand.Execute(null);
+            pick.SearchText = "惠民";
+            pick.SearchCommand.Execute(null);
+
+            Assert.Equal("惠民", ((SearchServer)(object)server).Asked.Last());
+        }
+
         /// <summary>dist01 signed in, his 户头 鑫源南京户头 kept on the device, and the device's own services.</summary>
         static async Task<LanvoBex.Mobile.Stores.DbContext.AppStoreContext> NewFormStore()
         {
@@ -360,6 +375,22 @@ namespace CoreTests
                             new LanvoBex.Mobile.Data.Models.Customer.Visit.SubsidiaryCustomerVisitOrActiveResultDto { Id = 2, VisitDescribe = "待回复的拜访", VisitReplyCount = 0 },
                         }
                     });
+                throw new NotSupportedException(targetMethod.Name);
+            }
+        }
+
+        /// <summary>The consumer-goods customer search: it records each query's name and answers no rows.</summary>
+        public class SearchServer : DispatchProxy
+        {
+            public readonly List<string> Asked = new List<string>();
+
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                if (targetMethod.Name == nameof(ICustomerService.CpCustomerSearchAsync))
+                {
+                    Asked.Add(((LanvoBex.Mobile.Data.Request.Customer.CpCustomerQueryCondition)args[0]).CodeOrName);
+                    return Task.FromResult(new List<CustomerQueryRetDto>());
+                }
                 throw new NotSupportedException(targetMethod.Name);
             }
         }

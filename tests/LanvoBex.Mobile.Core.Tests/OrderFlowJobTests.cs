@@ -286,6 +286,24 @@ namespace CoreTests
             Assert.Equal("请填写联系方式", message);
         }
 
+        /// <summary>
+        /// A new consumer-goods bill, which its check lets through before the customer has loaded,
+        /// is generated with the company its config gave.
+        /// </summary>
+        [Fact]
+        public async Task A_new_consumer_goods_bill_is_generated_before_its_customer_has_loaded()
+        {
+            DependencyService.RegisterSingleton<IBaseDataService>(new BillTypes());
+            var customer = new CpCustomerInfoViewModel(OrderTypeEnum.Sedo)
+            {
+                IsLocal = true, CompanyId = 1400001, Contact = "郑店长", PhoneNumber = "13900001402", BillType = "101"
+            };
+            Assert.True(customer.CheckEmpty(false, out _));
+
+            var dto = await customer.GenerateSedoAsync();
+            Assert.Equal(1400001, dto.CompanyId);
+        }
+
         /// <summary>The server saves the purchase order under its id and number.</summary>
         private class SavedOrders : SaleOrderService
         {
