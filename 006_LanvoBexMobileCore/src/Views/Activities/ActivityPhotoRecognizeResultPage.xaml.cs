@@ -133,8 +133,7 @@ namespace LanvoBex.Mobile.Core.Views.Activities
             get
             {
                 var image = SkiaSharpHelper.DrawRatioRing(100, 110, 110, 12, "#eeeeee");
-                Stream stream = new MemoryStream(image);
-                return ImageSource.FromStream(_ => Task.FromResult(stream));
+                return ImageSource.FromStream(_ => Task.FromResult((Stream)new MemoryStream(image)));
             }
         }
     }
