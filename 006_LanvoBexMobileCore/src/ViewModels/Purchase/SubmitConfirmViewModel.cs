@@ -555,7 +555,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
 				Contact = name,
 				IsSubsidiaryCustomer = Order.IsSubsidiaryCust,
 				BusinessLine = (BusinessLineEnum)(int) Order.CustBussLineId,
-				CustContact = Order.CustContacts.Select(t=>new Custcontact()
+				CustContact = Order.CustContacts?.Select(t=>new Custcontact()
 				{
 					CustContactor = t.CustContactor,
 					Address = t.Address,
