@@ -11,6 +11,7 @@ using Acr.UserDialogs;
 using LanvoBex.Mobile.Core;
 using LanvoBex.Mobile.Core.ALocation;
 using LanvoBex.Mobile.Core.Controls.AddPhoto;
+using LanvoBex.Mobile.Core.DataSync.Down;
 using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.Models;
 using LanvoBex.Mobile.Core.Services;
@@ -23,6 +24,7 @@ using LanvoBex.Mobile.Data.Models.Account;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Questionnaire;
 using LanvoBex.Mobile.Data.Models.Visit;
+using LanvoBex.Mobile.Data.Request;
 using LanvoBex.Mobile.Data.Request.CheckAttendance;
 using LanvoBex.Mobile.Data.Request.Sfa;
 using LanvoBex.Mobile.Service.Implements.Local;
@@ -161,6 +163,28 @@ namespace CoreTests
 
         private static QuestionnaireSubmitRecordDto Answer(params QuestionnaireAnswerInfoDto[] answers) =>
             new QuestionnaireSubmitRecordDto { QuestionnaireId = 1, CustId = 50001, CustType = 1, AnswerInfoDtos = answers.ToList() };
+
+        /// <summary>
+        /// The sales-standard download for 川味小馆, which has no linked standard customer, clears that
+        /// customer's standards and keeps the standards kept under no customer.
+        /// </summary>
+        [Fact]
+        public async Task Sales_standard_download_keeps_the_standards_of_no_customer()
+        {
+            var store = StoreRoom.Default.DbContext;
+            await store.InsertAllAsync(new object[]
+            {
+                new SaleStandardEntity { Id = 7, SaleStandardId = 70, StdCustId = 0, SaleStandardName = "南京餐饮门店销售标准", IsValid = true },
+                new SaleStandardEntity { Id = 8, SaleStandardId = 80, StdCustId = 50001, SaleStandardName = "川味小馆门店标准", IsValid = true },
+            });
+
+            // The module's download, fed with no files as after its unzip.
+            var download = new SyncDownSaleStandardManager(new DataTransferQueryDto { CustomerIds = new List<long> { 50001 } });
+            await (Task)typeof(SyncDownToStoreDBManager).GetMethod("OnProcessArchiveAsync", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(download, new object[] { new string[0], new string[0], null, true, null, CancellationToken.None });
+
+            Assert.Equal("南京餐饮门店销售标准", Assert.Single(await store.Table<SaleStandardEntity>().ToListAsync()).SaleStandardName);
+        }
     }
 
     /// <summary>
