@@ -726,9 +726,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
 
             var filename = args.Item2;
 
-            // The photo list is rebound only when every path contains the downloaded file name.
+            // The photo list is rebound only when a path contains the downloaded file name.
             // This redraws the images now present on disk.
-            if (!Photos.All(t => t.Contains(filename)))
+            if (!Photos.Any(t => t.Contains(filename)))
             {
                 return;
             }
