@@ -92,6 +92,29 @@ namespace CoreTests
             Assert.Equal(new[] { Color.White, (Color)Application.Current.Resources["PrimaryColor"] }, chips.Select(chip => chip.BackgroundColor));
         }
 
+        /// <summary>KA客户 → 筛选 → 客户类型 展开: a type picked beyond the first six stays in the filter
+        /// once the list is folded again, and 重置 clears it.</summary>
+        [Fact]
+        public void Ka_filter_keeps_a_type_picked_in_the_unfolded_list()
+        {
+            Phone.SignIn();
+            DependencyService.RegisterSingleton(DispatchProxy.Create<IKaService, LovServer>());
+            var filter = new CustomerKvFilterViewModel();
+            filter.Load();
+            CustomerKvFilterResult submitted = null;
+            filter.SubmitFilterCallback = result => submitted = result;
+
+            filter.ExpandCustomerTypesCommand.Execute(null);
+            filter.FilterButtonClickCommand.Execute(filter.CustomerTypes[7]);
+            filter.ExpandCustomerTypesCommand.Execute(null);
+            filter.SubmitFilterCommand.Execute(null);
+            var picked = string.Join(",", submitted.CustomerTypes.Select(type => type.Value));
+            filter.RestCommand.Execute(null);
+            filter.SubmitFilterCommand.Execute(null);
+
+            Assert.Equal(("KACustType:08", 0), (picked, submitted.CustomerTypes.Count));
+        }
+
         /// <summary>潜力客户 after the app starts again: the rights saved at the sign-in are read back,
         /// so a KA manager may still edit a potential customer.</summary>
         [Fact]
@@ -393,6 +416,15 @@ namespace CoreTests
                 }
                 throw new NotSupportedException(targetMethod.Name);
             }
+        }
+
+        /// <summary>The KA filter's server: eight KA customer types, 01 to 08.</summary>
+        public class LovServer : DispatchProxy
+        {
+            protected override object Invoke(MethodInfo targetMethod, object[] args) =>
+                targetMethod.Name == nameof(IKaService.QueryLovValuesAsync)
+                    ? Task.FromResult(new LovTypeResultDto { Items = Enumerable.Range(1, 8).Select(i => new LovTypeDto { LovTypeCode = "KACustType", Code = i.ToString("00"), Name = "类型" + i, IsValid = true }).ToList() })
+                    : throw new NotSupportedException(targetMethod.Name);
         }
 
         /// <summary>The KA list's server: it records each list query and answers no rows.</summary>
