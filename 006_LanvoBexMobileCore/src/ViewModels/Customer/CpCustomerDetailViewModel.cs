@@ -1963,9 +1963,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
                     GotoSelectNaviPage(naviList, index => { source.TrySetResult(index); });
                 }
 
-                // The cancellation callback calls SetResult, which throws when the task already
-                // completed, for example after a selection was made.
-                cancellationToken.Register(() => { source.SetResult(-1); });
+                // TrySetResult, as the task may already have completed, for example after a
+                // selection was made.
+                cancellationToken.Register(() => { source.TrySetResult(-1); });
             }
 
             return source.Task;

@@ -541,9 +541,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
                     GotoSelectNaviPage(naviList, index => { tcs.TrySetResult(index); });
                 }
 
-                // This registration uses SetResult, which throws if the task already holds the
-                // user's choice or the empty-list result.
-                cancellationToken.Register(() => { tcs.SetResult(-1); });
+                // TrySetResult, as the task may already hold the user's choice or the empty-list
+                // result.
+                cancellationToken.Register(() => { tcs.TrySetResult(-1); });
             }
 
             return tcs.Task;

@@ -364,9 +364,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount.Commerce
                     GotoSelectNaviPage(naviList, selectCallback: (int index) => { tcs.TrySetResult(index); });
                 }
 
-                // Register runs at once when the token is already cancelled, and SetResult throws
-                // if the task has already been completed.
-                cancellationToken.Register(() => { tcs.SetResult(-1); });
+                // TrySetResult, as the task may already have been completed.
+                cancellationToken.Register(() => { tcs.TrySetResult(-1); });
             }
 
             return tcs.Task;
