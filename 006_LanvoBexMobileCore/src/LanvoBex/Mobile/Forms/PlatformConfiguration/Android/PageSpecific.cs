@@ -87,7 +87,8 @@ namespace LanvoBex.Mobile.Forms.PlatformConfiguration.Android
         }
         public static Color GetStatusBarColor(BindableObject element)
         {
-            // The default is null, so an unset page holds no Color to unbox.
+            // The default is null, which Xamarin.Forms gives a value type as default(Color), so an
+            // unset page reads default(Color).
             return (Color)element.GetValue(StatusBarColorProperty);
 
         }
