@@ -121,6 +121,26 @@ namespace CoreTests
             }
         }
 
+        /// <summary>
+        /// A saved coupon of 10 is confirmed and a scanned one of 5 still waits for its
+        /// confirmation: the order saves the confirmed coupon and its 10 only.
+        /// </summary>
+        [Fact]
+        public void An_order_saves_the_amount_of_its_confirmed_coupons_only()
+        {
+            var coupons = new LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder.CouponControlViewModel();
+            var saved = new LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder.MatchCouponModel(new MatchCouponDto { Id = 1, Amount = 10 }) { IsChoose = true };
+            var scanned = new LanvoBex.Mobile.Core.ViewModels.Bills.SedoOrder.MatchCouponModel(new MatchCouponDto { Id = 2, Amount = 5 }) { IsChoose = true };
+            coupons.CouponList.Add(saved);
+            coupons.CouponList.Add(scanned);
+            coupons.ChooseList.Add(saved);
+
+            var order = new SeDoCreateOrUpdateDto();
+            coupons.CopyToSedoDto(order);
+            Assert.Equal(new List<long> { 1 }, order.CouponSetIds);
+            Assert.Equal(10m, order.SedoExt.CouponAmount);
+        }
+
         /// <summary>Records the messages that the screens show, and answers every dialog.</summary>
         public class DialogRecorder : DispatchProxy
         {
