@@ -90,6 +90,34 @@ namespace CoreTests
             Assert.Equal(new List<long> { 11, 12 }, routes.CurrentVisitRoute.StdCustIds);
         }
 
+        /// <summary>Job 13: a paged list, as the chef list, asks once more for a next page that fails to load (offline) and then leaves it failed.</summary>
+        [Fact]
+        public async Task A_next_page_that_fails_is_asked_for_once_more_then_left_failed()
+        {
+            var list = new OfflinePages();
+            list.RefreshAsync();
+            for (var i = 0; i < 50 && list.ItemsSource.Count == 0; i++) await Task.Delay(20);
+
+            list.LoadMoreStatus = LanvoBex.Mobile.Core.Controls.LoadMoreStatus.LOADING;
+            await Task.Delay(500);
+            lock (list.Pages) Assert.Equal(new[] { 1, 2, 2 }, list.Pages);
+            Assert.Equal(LanvoBex.Mobile.Core.Controls.LoadMoreStatus.FAIL, list.LoadMoreStatus);
+        }
+
+        /// <summary>A full first page of chefs; every later page fails as it does offline.</summary>
+        private class OfflinePages : LanvoBex.Mobile.Core.ViewModels.BaseListPagingViewModel<string>
+        {
+            public readonly List<int> Pages = new List<int>();
+
+            protected override async Task<List<string>> LoadDataAsync(int pageNumber, System.Threading.CancellationToken cancellationToken = default)
+            {
+                lock (Pages) Pages.Add(pageNumber);
+                await Task.Yield();
+                if (pageNumber > 1) throw new System.Net.Http.HttpRequestException("网络不可用");
+                return Enumerable.Repeat("厨师", 20).ToList();
+            }
+        }
+
         /// <summary>Job 15: the sales-volume web page switches the native query button on and off.</summary>
         [Fact]
         public void Sales_volume_page_lets_the_web_page_disable_the_query()
