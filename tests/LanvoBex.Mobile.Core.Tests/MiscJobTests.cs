@@ -90,6 +90,29 @@ namespace CoreTests
             Assert.Equal(new List<long> { 11, 12 }, routes.CurrentVisitRoute.StdCustIds);
         }
 
+        /// <summary>Job 13: signing out while the chosen route is still being read leaves no route for the next user.</summary>
+        [Fact]
+        public async Task Signing_out_while_the_route_is_read_leaves_no_route()
+        {
+            var sfa = DispatchProxy.Create<ISfaService, RouteServer>();
+            DependencyService.RegisterSingleton(sfa);
+            var routes = new DailyChemicalCheckService();
+            var reading = new TaskCompletionSource<List<DailyChemicalRouteResDto>>();
+            RouteServer.Reading = reading.Task;
+            try
+            {
+                var query = routes.GetSelectedVisiteRouteAsync();
+                routes.Reset();
+                reading.SetResult(new List<DailyChemicalRouteResDto> { new DailyChemicalRouteResDto { Id = 5, Name = "周一线路" } });
+                await query;
+                Assert.Null(routes.CurrentVisitRoute);
+            }
+            finally
+            {
+                RouteServer.Reading = null;
+            }
+        }
+
         /// <summary>Job 13: a paged list, as the chef list, asks once more for a next page that fails to load (offline) and then leaves it failed.</summary>
         [Fact]
         public async Task A_next_page_that_fails_is_asked_for_once_more_then_left_failed()
@@ -161,12 +184,13 @@ namespace CoreTests
         public class RouteServer : DispatchProxy
         {
             public static List<DailyChemicalRouteResDto> Routes;
+            public static Task<List<DailyChemicalRouteResDto>> Reading;
 
             protected override object Invoke(MethodInfo targetMethod, object[] args)
             {
                 if (targetMethod.Name == nameof(ISfaService.GetSelectedDailyChemicalRoutesAsync))
                 {
-                    return Task.FromResult(Routes);
+                    return Reading ?? Task.FromResult(Routes);
                 }
                 throw new NotSupportedException(targetMethod.Name);
             }
