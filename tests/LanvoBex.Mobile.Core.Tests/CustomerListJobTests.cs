@@ -83,10 +83,11 @@ namespace CoreTests
             Phone.SignIn();
             AppResources();
             DependencyService.RegisterSingleton(DispatchProxy.Create<IKaService, KaServer>());
-            var chips = new LanvoBex.Mobile.Core.Views.Customer.CustomerKvFilterPage(_ => { }).Descendants().OfType<Frame>()
-                .Where(frame => frame.BindingContext is BaseCooperationItem).ToList();
+            List<Frame> chips = null;
+            PerformanceJobTests.OnMainThread(() => chips = new LanvoBex.Mobile.Core.Views.Customer.CustomerKvFilterPage(_ => { }).Descendants().OfType<Frame>()
+                .Where(frame => frame.BindingContext is BaseCooperationItem).ToList());
 
-            chips[1].GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(chips[1]);
+            PerformanceJobTests.OnMainThread(() => chips[1].GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(chips[1]));
 
             Assert.Equal(new[] { "已合作", "未合作" }, chips.Select(chip => ((Label)chip.Content).Text));
             Assert.Equal(new[] { Color.White, (Color)Application.Current.Resources["PrimaryColor"] }, chips.Select(chip => chip.BackgroundColor));
