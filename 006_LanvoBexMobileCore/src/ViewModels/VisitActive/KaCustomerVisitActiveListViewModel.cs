@@ -101,14 +101,14 @@ namespace LanvoBex.Mobile.Core.ViewModels.VisitActive
         /// </summary>
         protected override async Task<long> ReplyToReply(Models.VisitActive.Reply reply, string replyContent)
         {
-            return await _kaService.AddReplyAsync(new ReplyDto()
+            return (await _kaService.AddReplyAsync(new ReplyDto()
             {
                 Content = replyContent,
                 DetailType = reply.Parent.ItemType == VisitActiveItemType.VisitHeaderItem ? CustomerVisitType.Visit : CustomerVisitType.Active,
                 DetailId = reply.VisitOrActiveId,
                 ReplyToUserId = reply.ReplyFromUserId,
                 PId = reply.ReplyId
-            }).ContinueWith<int>(replyDto => replyDto.Id);
+            })).Id;
         }
 
         /// <summary>
@@ -116,13 +116,13 @@ namespace LanvoBex.Mobile.Core.ViewModels.VisitActive
         /// </summary>
         protected override async Task<long> ReplyToVisitOrActiveHeader(IVisitOrActiveHeader visitOrActiveHeader, string replyContent)
         {
-            return await _kaService.AddReplyAsync(new ReplyDto()
+            return (await _kaService.AddReplyAsync(new ReplyDto()
             {
                 Content = replyContent,
                 DetailType = visitOrActiveHeader.ItemType == VisitActiveItemType.VisitHeaderItem ? CustomerVisitType.Visit : CustomerVisitType.Active,
                 DetailId = visitOrActiveHeader.Id,
                 ReplyToUserId = visitOrActiveHeader.UserId
-            }).ContinueWith(replyDto => replyDto.Id);
+            })).Id;
         }
 
         KaCustomerVisitActiveQueryCondition CreateListQueryCondition(QueryVisitActiveParamArg queryParam)
