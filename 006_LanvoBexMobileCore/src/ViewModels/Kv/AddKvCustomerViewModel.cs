@@ -428,48 +428,57 @@ namespace LanvoBex.Mobile.Core.ViewModels.Kv
                     Plugin.Media.Abstractions.MediaFile file = null;
                     mediaProcessing = true;
 
-                    // The watermark text is supplied through a delegate and written onto the
-                    // captured or picked image.
-                    string[] watermarkeContent = new string[] { IsUpdateCustomer ? "更新门头照" : "新增门店", CurrentName };
-                    // Position 0 is the camera, matching the first entry of selectList; any other
-                    // non-negative position is the gallery.
-                    if (position == 0)
+                    try
                     {
-                        if (!await PermissionHelper.CheckCameraPermission(true, false))
+                        // The watermark text is supplied through a delegate and written onto the
+                        // captured or picked image.
+                        string[] watermarkeContent = new string[] { IsUpdateCustomer ? "更新门头照" : "新增门店", CurrentName };
+                        // Position 0 is the camera, matching the first entry of selectList; any other
+                        // non-negative position is the gallery.
+                        if (position == 0)
                         {
-                            mediaProcessing = false;
-                            DialogService.Toast("请您开启相机权限");
-                            return;
-                        }
+                            if (!await PermissionHelper.CheckCameraPermission(true, false))
+                            {
+                                mediaProcessing = false;
+                                DialogService.Toast("请您开启相机权限");
+                                return;
+                            }
 
-                        Plugin.Media.Abstractions.StoreCameraMediaOptions cameraOption = new Plugin.Media.Abstractions.StoreCameraMediaOptions
+                            Plugin.Media.Abstractions.StoreCameraMediaOptions cameraOption = new Plugin.Media.Abstractions.StoreCameraMediaOptions
+                            {
+                                SaveToAlbum = false
+                            };
+                            cameraOption.Directory = "temp";
+                            cameraOption.PhotoSize = Plugin.Media.Abstractions.PhotoSize.Large;
+                            // Quality 50 with no metadata keeps the uploaded files small.
+                            cameraOption.CompressionQuality = 50;
+                            cameraOption.RotateImage = true;
+                            cameraOption.SaveMetaData = false;
+                            file = await MediaPicker.CapturePhotoAsync(cameraOption,()=>watermarkeContent);
+                        }
+                        else
                         {
-                            SaveToAlbum = false
-                        };
-                        cameraOption.Directory = "temp";
-                        cameraOption.PhotoSize = Plugin.Media.Abstractions.PhotoSize.Large;
-                        // Quality 50 with no metadata keeps the uploaded files small.
-                        cameraOption.CompressionQuality = 50;
-                        cameraOption.RotateImage = true;
-                        cameraOption.SaveMetaData = false;
-                        file = await MediaPicker.CapturePhotoAsync(cameraOption,()=>watermarkeContent);
+                            if (!await PermissionHelper.CheckStoragePermission(true, false))
+                            {
+                                mediaProcessing = false;
+                                DialogService.Toast("请开启多媒体访问权限");
+                                return;
+                            }
+
+                            file = await MediaPicker.PickPhotoAsync(new Plugin.Media.Abstractions.PickMediaOptions
+                            {
+                                CompressionQuality = 50,
+                                PhotoSize = Plugin.Media.Abstractions.PhotoSize.Large,
+                                RotateImage = true,
+                                SaveMetaData = false
+                            }, () => watermarkeContent);
+                        }
                     }
-                    else
+                    catch (Exception ex)
                     {
-                        if (!await PermissionHelper.CheckStoragePermission(true, false))
-                        {
-                            mediaProcessing = false;
-                            DialogService.Toast("请开启多媒体访问权限");
-                            return;
-                        }
-
-                        file = await MediaPicker.PickPhotoAsync(new Plugin.Media.Abstractions.PickMediaOptions
-                        {
-                            CompressionQuality = 50,
-                            PhotoSize = Plugin.Media.Abstractions.PhotoSize.Large,
-                            RotateImage = true,
-                            SaveMetaData = false
-                        }, () => watermarkeContent);
+                        mediaProcessing = false;
+                        DialogService.Toast(GetMessageForHttpException(ex));
+                        return;
                     }
 
                     mediaProcessing = false;
