@@ -457,14 +457,13 @@ namespace LanvoBex.Mobile.Core.ViewModels
 
         private bool NeedSignCrossBorderTransmission(RequestFailedError error)
         {
-            // Unlike the checks above, this one dereferences error without a null check. A null
-            // error throws here, inside the catch block.
-            return string.Equals("NotCrossBorderTransfer", error.Code);
+            // Like the checks above, a null error yields false.
+            return string.Equals("NotCrossBorderTransfer", error?.Code);
         }
 
         private bool NeedSignAllPolicy(RequestFailedError error)
         {
-            return string.Equals("NotAllPolicy", error.Code);
+            return string.Equals("NotAllPolicy", error?.Code);
         }
 
         public ICommand ToggleAgreeTermsCommand
