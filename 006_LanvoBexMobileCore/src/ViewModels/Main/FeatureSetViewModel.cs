@@ -127,10 +127,13 @@ namespace LanvoBex.Mobile.Core.ViewModels.Main
                     // The pool holds only the functions the user has not already picked, so no
                     // function appears in both lists.
                     allFunctions = allFunctions.Except(userFunctions).ToList();
-                    // These collections are filled from a Task.Run thread, not the UI thread.
-                    Items.AddRange(userFunctions);
-                    ItemsBgHeight = Items.Count <= 5 ? _itemsHeight : _itemsHeight * (Items.Count / 5 + 1);
-                    AllItems.AddRange(allFunctions);
+                    // These collections are filled on the UI thread.
+                    Device.BeginInvokeOnMainThread(() =>
+                    {
+                        Items.AddRange(userFunctions);
+                        ItemsBgHeight = Items.Count <= 5 ? _itemsHeight : _itemsHeight * (Items.Count / 5 + 1);
+                        AllItems.AddRange(allFunctions);
+                    });
                     return (userFunctions, allFunctions);
                 });
             }
