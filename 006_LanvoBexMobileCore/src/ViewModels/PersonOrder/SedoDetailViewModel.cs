@@ -132,8 +132,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.PersonOrder
         public ICommand LookProcessStateCommand =>
             new AsyncCommand(async () =>
             {
-                // This reads OrderDetailResult without a null check, so the command expects the
-                // load to have finished.
+                // The command does nothing until the load has finished.
+                if (OrderDetailResult == null) return;
                 await NavigationHelper.PushPageAsync(() => new SedoFlowStatusPage((long)_orderId
                     , OrderDetailResult.DeliverAddress, OrderDetailResult.Contact, OrderDetailResult.ContactPhone, OrderDetailResult.DeliverType));
             });
@@ -223,13 +223,14 @@ namespace LanvoBex.Mobile.Core.ViewModels.PersonOrder
             var cts = new System.Threading.CancellationTokenSource(TimeSpan.FromSeconds(10));
             // The order id is swapped for its latest id before the load, so the service and the
             // delivery check both use the latest id rather than the id that was passed in.
-            var latestId = await sedoId.GetLatestIdAsync(OfflineModule.SedoOrder, cts.Token);
-            sedoId = latestId;
             try
             {
+                var latestId = await sedoId.GetLatestIdAsync(OfflineModule.SedoOrder, cts.Token);
+                sedoId = latestId;
                 var result = await _service.GetSedoDetailAsync((long)sedoId);
                 if (result == null)
                 {
+                    DialogService.HideLoading();
                     await DialogService.AlertAsync("单据不存在");
                     GobackCommand.Execute(null);
                     return;
@@ -290,8 +291,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.PersonOrder
                 DialogService.Toast(GetMessageForHttpException(exc));
             }
 
-            // The loading dialog is hidden after both success and a caught failure; on the
-            // not-found path the early return leaves it showing.
+            // The loading dialog is hidden after both success and a caught failure; the
+            // not-found path hides it before its early return.
             DialogService.HideLoading();
         }
 
