@@ -145,8 +145,7 @@ namespace LanvoBex.Mobile.Core.ViewModels
                 return;
             }
             DialogService.ShowLoading($"发送中..");
-            // Send failures are swallowed, so a failure shows no message and the loading dialog
-            // still closes.
+            // Send failures show an error toast, and the loading dialog still closes.
             try
             {
                 var result = await _accountService.SendCaptchaAsync(PhoneNum);
@@ -156,8 +155,9 @@ namespace LanvoBex.Mobile.Core.ViewModels
                 }
 
             }
-            catch
+            catch (Exception ex)
             {
+                DialogService.Toast(GetMessageForHttpException(ex), position: ToastPosition.Top);
             }
 
             DialogService.HideLoading();
