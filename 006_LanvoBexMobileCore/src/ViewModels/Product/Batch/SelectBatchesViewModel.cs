@@ -99,7 +99,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Product.Batch
 
         protected async Task<bool> CheckStockValid()
         {
-            if (!ItemModel.Batches.CheckBatchesOverflow(out string errorMessage))
+            if (IsNeedCheckStock && !ItemModel.Batches.CheckBatchesOverflow(out string errorMessage))
             {
                 await DialogService.AlertAsync($"以下库存验证不通过,无法提交：\n{errorMessage}");
                 return false;
