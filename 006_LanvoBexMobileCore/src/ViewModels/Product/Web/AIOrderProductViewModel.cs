@@ -233,7 +233,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Product.Web
                 foreach (var itemToRemove in CartService.Current.GetAll(_orderItemType, SedoProductBindType.Barcode)
                              .GroupBy(item => item.ProductId)
                              .Select(g => g.FirstOrDefault())
-                             .Where(item => dto.Details.All(m => m.Product.Id != item.ProductId && m.AdditionalId != item.AdditionalId))
+                             .Where(item => dto.Details.All(m => m.Product.Id != item.ProductId || m.AdditionalId != item.AdditionalId))
                              .ToList())
                 {
                     // AI下单比较特殊，试过其他方案无法返回buyType参数，当做条码匹配处理
