@@ -801,7 +801,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Product.Web
             {
                 return new ProductItemWebDto()
                 {
-                    Product = products.TryGetValue(item.ProductId, out var prod) ? prod : null,
+                    Product = products != null && products.TryGetValue(item.ProductId, out var prod) ? prod : null,
                     Model = item.ToModelDto()
                 };
             }).ToList();
