@@ -108,12 +108,14 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
             {
                 return;
             }
+            var acquired = false;
             try
             {
                 Cancellation.Reset();
-                // If the wait is cancelled the finally still releases, which can raise the
-                // semaphore's count above one.
+                // The finally releases only when the wait succeeded, so the semaphore's count
+                // stays at most one.
                 await _semaphoreSlim.WaitAsync(Cancellation.Token);
+                acquired = true;
                 var query = new Data.Promotion.CouponQueryDto
                 {
                     Status = CouponStatus.Invalid,
@@ -187,7 +189,10 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
             }
             finally
             {
-                _semaphoreSlim.Release();
+                if (acquired)
+                {
+                    _semaphoreSlim.Release();
+                }
             }
         }
 
