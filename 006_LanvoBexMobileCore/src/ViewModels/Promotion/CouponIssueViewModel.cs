@@ -48,6 +48,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
 
 		private readonly IPromotionService _service = DependencyService.Resolve<IPromotionService>();
 		private readonly SemaphoreSlim _semaphoreSlim = new(1);
+		private int _loadVersion;
 		public long CouponId { get; set; }
 
 		private string _couponType;
@@ -242,6 +243,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
 			// The pull indicator is cleared at once; loading runs through LoadCommand without it.
 			this.IsRefreshing = false;
 			Cancellation.Cancel();
+			_loadVersion++;
 
 			PageNumber = 0;
 			HasMore = true;
@@ -252,6 +254,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
 		public ICommand SearchCommand => new Command(() =>
 		{
 			Cancellation.Cancel();
+			_loadVersion++;
 
 			PageNumber = 0;
 			HasMore = true;
@@ -284,6 +287,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
 			// scroll events never queue extra loads.
 			if (!HasMore || _semaphoreSlim.CurrentCount == 0) return;
 
+			var stale = false;
 			try
 			{
 				Cancellation.Reset();
@@ -291,6 +295,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
 				// If the wait is cancelled, the empty catch below swallows it.
 				await _semaphoreSlim.WaitAsync(Cancellation.Token);
 				var page = PageNumber + 1;
+				var version = _loadVersion;
 
 				var resultItems = new List<SelectableItemModel<CouponCustomerItemModel>>();
 
@@ -302,6 +307,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
 					IsShop = true,
 				};
 				var result = await _service.GetCouponCustomerAsync(condition, page, 10);
+				stale = version != _loadVersion;
+				if (stale) return;
 				foreach (var item in result)
 				{
 					var itemModel = new CouponCustomerItemModel(item);
@@ -345,6 +352,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
 			finally
 			{
 				_semaphoreSlim.Release();
+				if (stale) await LoadAsync();
 			}
 		}
 	}
