@@ -35,6 +35,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
         /// </summary>
         private string _filterType = CouponIssueType.Share.ToString();
         private bool _isRefreshing;
+        private int _loadVersion;
 
         private int _normalCount;
         private int _shareCount;
@@ -233,6 +234,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
             // Turns the pull-to-refresh spinner off at once, because this list shows its own
             // loading state.
             IsRefreshing = false;
+            _loadVersion++;
             Cancellation.Cancel();
             PageNumber = 0;
             HasMore = true;
@@ -242,6 +244,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
 
         public ICommand SearchCommand => new Command(() =>
         {
+            _loadVersion++;
             Cancellation.Cancel();
             PageNumber = 0;
             HasMore = true;
@@ -270,12 +273,15 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
             if (!HasMore)
                 return;
 
+            var version = _loadVersion;
+            var acquired = false;
             try
             {
                 // Resets the token that a refresh or search may have cancelled, so that this load
                 // can wait again.
                 Cancellation.Reset();
                 await _semaphoreSlim.WaitAsync(Cancellation.Token);
+                acquired = true;
 
                 // PageNumber keeps the last page that loaded, so a failed load leaves it unchanged
                 // and the same page is asked for next time.
@@ -289,6 +295,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
                 };
 
                 var result = await _service.SearchCouponAsync(queryCondition, page, 10);
+                if (version != _loadVersion)
+                    return;
 
                 var models = new List<CouponItemDataModel>();
                 foreach (var dto in result)
@@ -346,7 +354,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
             }
             catch (TaskCanceledException)
             {
-                // A cancelled wait still reaches finally and releases the semaphore.
+                // A cancelled wait never acquired the semaphore, so finally does not release it.
                 return;
             }
             catch (Exception exception)
@@ -355,7 +363,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
             }
             finally
             {
-                _semaphoreSlim.Release();
+                if (acquired)
+                    _semaphoreSlim.Release();
             }
         }
 
