@@ -48,6 +48,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
         private readonly SemaphoreSlim _semaphoreSlim = new SemaphoreSlim(1);
         private string _keyword;
         private bool _isRefreshing;
+        private int _generation;
 
         public CouponRecipientViewModel()
         {
@@ -130,6 +131,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
         public ICommand RefreshCommand => new Command(() =>
         {
             IsRefreshing = false;
+            _generation++;
             Cancellation.Cancel();
             PageNumber = 0;
             HasMore = true;
@@ -139,6 +141,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
 
         public ICommand SearchCommand => new Command(() =>
         {
+            _generation++;
             Cancellation.Cancel();
             PageNumber = 0;
             HasMore = true;
@@ -164,12 +167,15 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
             if (!HasMore)
                 return;
 
+            var generation = _generation;
+            var acquired = false;
             try
             {
                 Cancellation.Reset();
                 // Serializes loads. Refresh and search cancel the token, which ends a wait that is
                 // still pending.
                 await _semaphoreSlim.WaitAsync(Cancellation.Token);
+                acquired = true;
 
                 var page = PageNumber + 1;
                 var models = new List<CouponRecipientItemModel>();
@@ -178,6 +184,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
                     CouponId = CouponId,
                     CodeOrName = Keyword
                 }, page, 10);
+                if (generation != _generation)
+                    return;
                 foreach (var dto in result)
                 {
                     var model = new CouponRecipientItemModel
@@ -191,9 +199,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
                         Description = CouponType switch
                         {
                             "Normal" =>
-                                $"已发<span style=\"color:#D9001B;\">{dto.CouponStatistics.ReveiveCount}</span>张，已使用<span style=\"color:#D9001B;\">{dto.CouponStatistics.UsedCount}</span>张",
+                                $"已发<span style=\"color:#D9001B;\">{dto.CouponStatistics?.ReveiveCount ?? 0}</span>张，已使用<span style=\"color:#D9001B;\">{dto.CouponStatistics?.UsedCount ?? 0}</span>张",
                             "Share" =>
-                                $"已发<span style=\"color:#D9001B;\">{dto.CouponStatistics.ReceiveSumAmount:0.##}</span>元，已使用<span style=\"color:#D9001B;\">{dto.CouponStatistics.UsedSumAmount:0.##}</span>元",
+                                $"已发<span style=\"color:#D9001B;\">{dto.CouponStatistics?.ReceiveSumAmount ?? decimal.Zero:0.##}</span>元，已使用<span style=\"color:#D9001B;\">{dto.CouponStatistics?.UsedSumAmount ?? decimal.Zero:0.##}</span>元",
                             _ => string.Empty
                         }
                     };
@@ -215,7 +223,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
             }
             catch (TaskCanceledException)
             {
-                // Both kinds of cancellation return quietly. finally still releases the semaphore.
+                // Both kinds of cancellation return quietly. finally still releases the semaphore if it was acquired.
                 return;
             }
             catch (OperationCanceledException)
@@ -228,7 +236,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
             }
             finally
             {
-                _semaphoreSlim.Release();
+                if (acquired)
+                    _semaphoreSlim.Release();
             }
         }
     }
