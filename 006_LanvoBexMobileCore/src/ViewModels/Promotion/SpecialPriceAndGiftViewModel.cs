@@ -68,11 +68,11 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
                 PageNumber = 1,
                 PageSize = 20
             };
-            // The continuation may run off the UI thread yet changes bound collections. If the
-            // task faults, task.Result throws inside the continuation.
-            await _service.GetSpecialAcivityAsync(request).ContinueWith(task =>
+            // Awaiting resumes on the calling context before bound collections are changed, and a
+            // failed request is caught below.
+           try
            {
-               var res = task.Result;
+               var res = await _service.GetSpecialAcivityAsync(request);
                List<ActivityItemDataModel> activites = new List<ActivityItemDataModel>();
 
                res.ForEach(t =>
@@ -97,7 +97,10 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
                    SpecialPriceTabViewModel.RefreshAsync();
                }
            }
-            );
+           catch (Exception ex)
+           {
+               DialogService.Toast(GetMessageForHttpException(ex));
+           }
         }
 
         public ICommand TopTableClickCommand
