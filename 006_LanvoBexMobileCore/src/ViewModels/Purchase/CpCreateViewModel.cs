@@ -472,7 +472,16 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
         /// </summary>
         private async void GetSaleOrderDraftAsync(long customerId)
         {
-            LanvoBex.Mobile.Data.Models.SaleOrder.SaleOrderEditRetDto response = await BillDraftService.Current.GetSaleOrderDraftInfoAsync(customerId, null, DistributorId, 100000041L);
+            LanvoBex.Mobile.Data.Models.SaleOrder.SaleOrderEditRetDto response;
+            try
+            {
+                response = await BillDraftService.Current.GetSaleOrderDraftInfoAsync(customerId, null, DistributorId, 100000041L);
+            }
+            catch (Exception e)
+            {
+                e.Track();
+                return;
+            }
             // A draft is used only when it has a positive customer id, a positive id and a
             // non-empty customer name. Otherwise nothing on the screen changes.
             if (response != null && response.CustId > 0 && response.Id > 0 && !string.IsNullOrEmpty(response.CustName))
@@ -490,7 +499,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
                 DeliveryTypeName = response.DeliverName;
                 // Converts the draft's bill-type sub id into the code that the bill-type picker
                 // and the checks compare against.
-                string billType = await LovHelper.Instance.FindById(OrderTypeEnum.Cp, response.BillTypeSubId).ContinueWith((Task<BillTypeDto> task) => task.Result.Code);
+                string billType = await LovHelper.Instance.FindById(OrderTypeEnum.Cp, response.BillTypeSubId).ContinueWith((Task<BillTypeDto> task) => task.Result?.Code);
                 BillType = billType;
                 BillTypeName = response.BillTypeSubName;
                 SaleType = response.SaleTypeId;
@@ -542,8 +551,11 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
             CustomerName = ((CustomerBaseInfo)customer).Name;
             // Falls back to SellNow when the customer has no credit record or its sale type is
             // null or empty.
-            SaleType = Check.Ensure(((CustomerCpCreateDto)Customer).CustomerCredit?.SaleType, (string v) => !string.IsNullOrEmpty(v), SaleTypeCodeEnum.SellNow);
-            SaleTypeName = await LovHelper.Instance.GetLovNamAsync(SaleType);
+            if (setInfo)
+            {
+                SaleType = Check.Ensure(((CustomerCpCreateDto)Customer).CustomerCredit?.SaleType, (string v) => !string.IsNullOrEmpty(v), SaleTypeCodeEnum.SellNow);
+                SaleTypeName = await LovHelper.Instance.GetLovNamAsync(SaleType);
+            }
             CompanyId = Customer.CompanyId;
             // Falls back to 0 when the customer has no distributor id.
             DistributorId = Customer?.DistributorId ?? 0;
