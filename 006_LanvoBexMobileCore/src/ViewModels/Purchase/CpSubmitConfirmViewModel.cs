@@ -252,13 +252,20 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
          }
             };
 
-            var retDto = await _baseDataService.GetSystemParametersCustomerSharingAsync(condition);
-
-            if (retDto != null && retDto.Count > 0)
+            try
             {
-                // Sharing is off only when the parameter value is exactly "0"; any other value
-                // turns it on, and with no result the flag is left as it was.
-                IsCustomerSharing = retDto?[0].KeyValue == "0" ? false : true;
+                var retDto = await _baseDataService.GetSystemParametersCustomerSharingAsync(condition);
+
+                if (retDto != null && retDto.Count > 0)
+                {
+                    // Sharing is off only when the parameter value is exactly "0"; any other value
+                    // turns it on, and with no result the flag is left as it was.
+                    IsCustomerSharing = retDto?[0].KeyValue == "0" ? false : true;
+                }
+            }
+            catch (Exception exception)
+            {
+                exception.Track();
             }
         }
 
