@@ -183,14 +183,21 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
             catch (Exception e)
             {
                 DialogService.Toast(GetMessageForHttpException(e), ToastPosition.Bottom);
+                dialog.Hide();
+                return;
             }
 
-            // The loading dialog is hidden whether printing succeeded or failed, and the print log
-            // is then written in both cases.
+            // After a successful print the loading dialog is hidden and the print log is written.
             dialog.Hide();
-            // This call is outside the try block, so an exception here is not caught by this
-            // command.
-            await OrderService.CreatePrintLogAsync(new BillPrintLogDto { Ids = new List<long> { id } });
+            // An exception from this call is shown as a toast.
+            try
+            {
+                await OrderService.CreatePrintLogAsync(new BillPrintLogDto { Ids = new List<long> { id } });
+            }
+            catch (Exception e)
+            {
+                DialogService.Toast(GetMessageForHttpException(e), ToastPosition.Bottom);
+            }
         });
 
         #endregion
