@@ -140,12 +140,12 @@ namespace LanvoBex.Mobile.Core.ViewModels.Salary
         /// Pages are grouped by date, and a page can begin on the date the previous page ended on.
         /// Example: page 1 ends with a 05/03 group and page 2 starts with 05/03 items; those items
         /// and their amount are merged into the existing group instead of showing a second 05/03
-        /// header.
+        /// header. Page 1 (a refresh) replaces the list, so it is never merged into the old one.
         /// </summary>
         protected override Func<List<SalaryDetailItemDto>, Task<List<SalaryItemGroupModel>>> Convertor => async (result) =>
         {
             var models = ConvertDtoToGroup(result);
-            if (models.Count > 0)
+            if (models.Count > 0 && PageNumber > 1)
             {
                 if (ItemsSource.Count > 0)
                 {
@@ -235,6 +235,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Salary
                         SmallModels.AddRange(model.SmallModel, System.Collections.Specialized.NotifyCollectionChangedAction.Add);
                         // Running the command selects the first chip, takes its amount as
                         // SummaryAmount and starts a refresh.
+                        SmallModels[0].IsSelected = false;
                         SummarySmallTypeCommand.Execute(SmallModels[0]);
                         SmallSalaryType = SmallModels[0].SmallType;
                     }
