@@ -557,6 +557,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Sales
             DeliveryAddress = Customer.DeliveryAddress;
             // _customerId changes only after the fetch succeeded, so a failed lookup keeps the
             // earlier selection.
+            var previousCustomerId = _customerId;
             _customerId = id;
             // Callers that already filled the contact and phone from an order, slip or draft pass
             // false and stop here.
@@ -568,7 +569,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Sales
             Contact = Customer.DeliveryContactor;
             PhoneNumber = Customer.DeliveryTelephone;
 
-            if (id != _customerId)
+            if (id != previousCustomerId)
             {
                 GetOrderDraftAsync(id);
             }
