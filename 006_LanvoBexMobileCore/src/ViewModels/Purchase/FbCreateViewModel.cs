@@ -197,6 +197,11 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
                 DialogService.Toast("请选择经销商户头");
                 return;
             }
+            if (Customer == null)
+            {
+                DialogService.Toast("请选择客户");
+                return;
+            }
             // The employee list comes from the loaded customer's CustomerEmployeesRel.
             await NavigationHelper.PushPopupAsync(new BaseSingleSelectPage(new SelectEmployeeSingleViewModel(Customer.CustomerEmployeesRel, _empId)
             {

@@ -278,6 +278,12 @@ namespace LanvoBex.Mobile.Core.ViewModels.Sales
                 return;
             }
 
+            if (Customer == null)
+            {
+                DialogService.Toast("请选择客户");
+                return;
+            }
+
             await NavigationHelper.PushPopupAsync(new BaseSingleSelectPage(
                 new SelectEmployeeSingleViewModel(Customer.CustomerEmployeesRel, _empId)
                 {
@@ -664,16 +670,22 @@ namespace LanvoBex.Mobile.Core.ViewModels.Sales
             // the code.
             SaleTypeName = await LovHelper.Instance.GetLovNamAsync(SaleType);
 
-            await _baseDataService.GetBillTypeSubsAsync("2201").ContinueWith((type) =>
+            try
             {
+                var billTypes = await _baseDataService.GetBillTypeSubsAsync("2201");
                 // The bill type is matched by sub-type name. If no name matches, the current bill
                 // type stays as it is.
-                var billTypeDto = type.Result.FirstOrDefault(t => t.Name.Equals(saleOrder.BillTypeSubName));
-                if (billTypeDto == null) return;
-
-                BillType = billTypeDto.Code;
-                BillTypeName = billTypeDto.Name;
-            });
+                var billTypeDto = billTypes.FirstOrDefault(t => t.Name.Equals(saleOrder.BillTypeSubName));
+                if (billTypeDto != null)
+                {
+                    BillType = billTypeDto.Code;
+                    BillTypeName = billTypeDto.Name;
+                }
+            }
+            catch (Exception e)
+            {
+                e.Track();
+            }
 
             DeliveryType = saleOrder.DelId;
             DeliveryTypeName = saleOrder.DeliverName;
