@@ -160,8 +160,10 @@ namespace LanvoBex.Mobile.Core.ViewModels.Sales
             {
 
                 // Errors while fetching or printing are shown as a toast; the loading dialog is
-                // then hidden and the print log is written anyway.
+                // then hidden and no print log is written.
                 DialogService.Toast(GetMessageForHttpException(ex));
+                dialog.Hide();
+                return;
             }
             dialog.Hide();
             await OrderService.CreatePrintLogAsync(new Data.Request.Bills.BillPrintLogDto
