@@ -65,6 +65,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
         public ObservableRangeCollection<ShopDownLoadItemModel> CityItemSource { get; set; }
             = new ObservableRangeCollection<ShopDownLoadItemModel>();
 
+        private readonly List<ShopDownLoadItemModel> _allCityItems = new List<ShopDownLoadItemModel>();
+
         /// <summary>
         /// Both lists start loading at once without awaiting. Each one clears IsBusy on its own
         /// when it finishes.
@@ -147,6 +149,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
                 if (rootData?.Count > 0)
                 {
                     CityItemSource.Clear();
+                    _allCityItems.Clear();
                     foreach (var item in rootData)
                     {
                         var model = new ShopDownLoadItemModel()
@@ -158,6 +161,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
                         };
                         GetDownLoadedStates(model);
                         CityItemSource.Add(model);
+                        _allCityItems.Add(model);
                     }
                 }
             }
@@ -379,9 +383,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
             if (Status == 0)
             {
                 var data = new ObservableRangeCollection<ShopDownLoadItemModel>();
-                foreach (var item in CityItemSource)
+                foreach (var item in _allCityItems)
                 {
-                    // Filtering removes the rows that do not match from CityItemSource itself.
+                    // Filtering rebuilds CityItemSource from the full city list last loaded.
                     // Getting the full list back needs RefreshCommand, which CancelCommand and
                     // clearing the text both call.
                     if (item.Title.Contains(SearchText))
