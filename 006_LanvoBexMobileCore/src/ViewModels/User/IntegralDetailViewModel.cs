@@ -170,7 +170,13 @@ namespace LanvoBex.Mobile.Core.ViewModels.User
                 Groups.AddRange(needAddGroups);
 
             }
-            catch (TaskCanceledException) { }
+            catch (TaskCanceledException)
+            {
+                if (cts == currentCts)
+                {
+                    IsBusy = false;
+                }
+            }
             catch (Exception e)
             {
                 IsBusy = false;
