@@ -424,6 +424,10 @@ namespace LanvoBex.Mobile.Core.ViewModels.User {
                 await DialogService.AlertAsync("手机号码无效");
                 return;
             }
+            if (string.IsNullOrEmpty(_generatedImageCaptchaText) || ImageCaptchaText?.Trim() != _generatedImageCaptchaText) {
+                await DialogService.AlertAsync("图形验证码错误");
+                return;
+            }
             // The button is disabled before the await so repeated taps cannot send several codes.
             // Every failure path turns it back on.
             CaptchaModel.SendCaptchaEnabled = false;
@@ -508,6 +512,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.User {
             // Looks up existing staff with this phone in the chosen company. If the user declines
             // to link, false is returned and the user stays on step 1. If they accept, the first
             // record's Id is sent later as EmployeeId.
+            BaseInfoModel.EmployeeId = default;
             var employeeInfo = await _baseDataService.FindDistributorEmployeesAsync(BaseInfoModel.CompanyId, BaseInfoModel.Phone);
             if (employeeInfo?.Count > 0) {
                 var result = await NavigationHelper.ShowConfirmAsync(string.Empty, "当前手机号已存在关联职员，不可重复注册，是否使用该职员注册账号？", false);
