@@ -95,6 +95,12 @@ namespace LanvoBex.Mobile.Core.ViewModels.Visit
         
         private TimeSpan? _visitDuration;
 
+        private bool _durationTimerRunning;
+
+        private int _durationTimerVersion;
+
+        private bool _inputPopupOpen;
+
         public ObservableCollection<MarkerInfo> CustomerLocationMarker { get; } =
             new ObservableCollection<MarkerInfo>();
         
@@ -135,6 +141,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Visit
         {
             CustomerSignService.Instance.CustomerAutoSignOutStateChanged += CustomerAutoSignOutStateChanged;
             SyncLite.Instance.AddEvent<UploadStep>(OnUploadStepChanged);
+            StartDurationTimer();
             // Covers an auto check-out that began or finished before this page subscribed, because
             // the state event for it would never reach this view model.
             if (CustomerSignService.Instance.IsAutoSignOutCustomerExecuting(customer.CustomerId))
@@ -157,7 +164,28 @@ namespace LanvoBex.Mobile.Core.ViewModels.Visit
             // services keep this view model alive and keep calling into it.
             SyncLite.Instance.RemoveEvent<UploadStep>(OnUploadStepChanged);
             CustomerSignService.Instance.CustomerAutoSignOutStateChanged -= CustomerAutoSignOutStateChanged;
+            _durationTimerRunning = false;
+            _durationTimerVersion++;
         });
+
+        private void StartDurationTimer()
+        {
+            if (_durationTimerRunning)
+            {
+                return;
+            }
+            _durationTimerRunning = true;
+            var version = ++_durationTimerVersion;
+            Device.StartTimer(TimeSpan.FromSeconds(1), () =>
+            {
+                if (version != _durationTimerVersion)
+                {
+                    return false;
+                }
+                VisitDuration = DateTime.Now - _signInTime;
+                return true;
+            });
+        }
         
 
         public bool IsNeedPhotoOutOfScope
@@ -213,13 +241,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Visit
                 _signInTime = visitInfo.SignInTime ?? DateTime.Now;
             }
             
-            // Each call starts another repeating timer that is never stopped, since the callback
-            // always returns true. The tick interval reuses the value of radius as milliseconds.
-            Device.StartTimer(TimeSpan.FromMilliseconds(radius),() =>
-            {
-                VisitDuration = DateTime.Now - _signInTime;
-                return true;
-            });
+            // Starts the duration timer only if it is not already running; it stops when the page
+            // is removed.
+            StartDurationTimer();
         }
 
         private void CustomerAutoSignOutStateChanged(long customerId, CustomerAutoSignOutState state)
@@ -302,17 +326,27 @@ namespace LanvoBex.Mobile.Core.ViewModels.Visit
                 data.mobileVisitSignInPhotoCreateOrUpdateDtos = photos;
             }
             // The popup is popped after the check-out attempt whether it succeeded or failed, so a
-            // failure alert shows before the popup closes.
+            // failure alert shows before the popup closes; a cash reward pops it before its own popup.
+            _inputPopupOpen = true;
             await ExecuteSignOutAsync(data);
-            await NavigationHelper.PopPopupAsync();
+            if (_inputPopupOpen)
+            {
+                _inputPopupOpen = false;
+                await NavigationHelper.PopPopupAsync();
+            }
         }
         
         private async void SignOutWithAdditionalInfoAsync(string todo)
         {
             SignOutDto data = GetCommitData();
             data.NextVisitInform = todo;
+            _inputPopupOpen = true;
             await ExecuteSignOutAsync(data);
-            await NavigationHelper.PopPopupAsync();
+            if (_inputPopupOpen)
+            {
+                _inputPopupOpen = false;
+                await NavigationHelper.PopPopupAsync();
+            }
         }
 
         private async Task SignOutAsync()
@@ -334,6 +368,11 @@ namespace LanvoBex.Mobile.Core.ViewModels.Visit
             // A null WageAmount counts as no reward.
             if ((result.WageAmount??0) > 0)
             {
+                if (_inputPopupOpen)
+                {
+                    _inputPopupOpen = false;
+                    await NavigationHelper.PopPopupAsync();
+                }
                 await NavigationHelper.PushPopupAsync(new Views.RedPack.RedPackPage((decimal)result.WageAmount.Value, "拜访客户现金奖励"));
             }
             else
