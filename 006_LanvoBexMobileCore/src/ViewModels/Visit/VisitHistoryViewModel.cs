@@ -156,6 +156,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Visit
         private async Task GetVisitsAsync()
         {
             IsBusy = true;
+            var version = ++visitsLoadVersion;
             // Clearing the list first keeps the previous day's records from showing while the new
             // day loads or if the load fails.
             Visits = null;
@@ -191,6 +192,11 @@ namespace LanvoBex.Mobile.Core.ViewModels.Visit
                 }
                 
 
+                if (version != visitsLoadVersion)
+                {
+                    return;
+                }
+
                 if (list.Count > 0)
                 {
                     Visits = list.OrderBy(i => i.SignInTime).Select(i => new Visit(i)).ToList();
@@ -202,12 +208,16 @@ namespace LanvoBex.Mobile.Core.ViewModels.Visit
                 DialogService.Toast("获取拜访记录失败：" + GetMessageForHttpException(ex));
             }
 
-            IsBusy = false;
+            if (version == visitsLoadVersion)
+            {
+                IsBusy = false;
+            }
         }
 
         private int year;
         private int month;
         private List<Visit> visits;
+        private int visitsLoadVersion;
 
         
         
