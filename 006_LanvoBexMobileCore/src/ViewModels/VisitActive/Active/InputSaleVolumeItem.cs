@@ -44,7 +44,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.VisitActive.Active
                 // "3.45". DoubleVolume keeps the full parsed value 3.456.
                 if(Regex.IsMatch(value, NumberRegexPattern))
                 {
-                    _inputText = (Math.Floor(tempDbValue * 100) / 100).ToString(SaleVolumeFormat);
+                    _inputText = decimal.TryParse(value, out var tempDecValue)
+                        ? (Math.Floor(tempDecValue * 100) / 100).ToString(SaleVolumeFormat)
+                        : (Math.Floor(tempDbValue * 100) / 100).ToString(SaleVolumeFormat);
                 }
                 else
                 {
