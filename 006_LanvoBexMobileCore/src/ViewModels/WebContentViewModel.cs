@@ -441,9 +441,17 @@ namespace LanvoBex.Mobile.Core.ViewModels
 
                     // Short pause after the download finishes before handing the file to the
                     // gallery.
-                    await  Task.Delay(500);
-                    await MediaGallery.SaveAsync(type, file); 
-                    DialogService.Toast("保存成功");
+                    try
+                    {
+                        await  Task.Delay(500);
+                        await MediaGallery.SaveAsync(type, file);
+                        DialogService.Toast("保存成功");
+                    }
+                    catch (Exception ex)
+                    {
+                        ex.Track();
+                        DialogService.Toast("保存失败");
+                    }
                     // Deletion failures are ignored; the file only lives in the cache folder.
                     try
                     {
