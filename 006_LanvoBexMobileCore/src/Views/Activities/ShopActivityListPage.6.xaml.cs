@@ -193,13 +193,15 @@ namespace LanvoBex.Mobile.Core.Views.Activities
                                 TextColor = new Color(0.6, 0.6, 0.6),
                                 FontSize = (double)Application.Current.Resources["TextSizeNormal"],
                             });
-                            // This value label has no Text binding, so each period row shows only
-                            // its caption.
-                            activityTimeFrameLayout.Children.Add(new Label()
+                            // This value label shows the item's period, start to finish, so each
+                            // period row shows its caption and the period.
+                            var timeFrameValueLabel = new Label()
                             {
                                 TextColor = new Color(0.2, 0.2, 0.2),
                                 FontSize = (double)Application.Current.Resources["TextSizeNormal"],
-                            });
+                            };
+                            timeFrameValueLabel.SetBinding(Label.TextProperty, new MultiBinding { StringFormat = "{0:yyyy.MM.dd} - {1:yyyy.MM.dd}", Bindings = { new Binding(nameof(ShopActivityItemModel.StartTime)), new Binding(nameof(ShopActivityItemModel.FinishTime)) } });
+                            activityTimeFrameLayout.Children.Add(timeFrameValueLabel);
                         }
 
                         return activityTimeFrameLayout;
