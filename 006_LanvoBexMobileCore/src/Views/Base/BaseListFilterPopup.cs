@@ -78,7 +78,7 @@ namespace LanvoBex.Mobile.Core.Views.Base
         public override bool Equals(object obj)
         {
             var item = obj as FilterItemObj;
-            if (item != null && obj.GetHashCode() == item.GetHashCode())
+            if (item != null && GetHashCode() == item.GetHashCode())
             {
                 return true;
             }
