@@ -75,6 +75,8 @@ namespace LanvoBex.Mobile.Core.Views.Base
             Shell.SetTabBarIsVisible(this, ShowShellTabBar);
         }
 
+        private Element _parent;
+
         /// <summary>
         /// Create and destroy run off the parent's child events, not page appearing. The page is
         /// logged on every parent change, including when the parent becomes null.
@@ -84,6 +86,7 @@ namespace LanvoBex.Mobile.Core.Views.Base
             base.OnParentSet();
             if (this.Parent != null)
             {
+                _parent = this.Parent;
                 this.Parent.ChildAdded += OnParentChildAdded;
                 this.Parent.ChildRemoved += OnParentChildRemoved;
             }
@@ -94,6 +97,13 @@ namespace LanvoBex.Mobile.Core.Views.Base
         {
             if(e.Element==this)
             {
+                // The sender is this page, not the parent, so the parent is kept from OnParentSet.
+                if (_parent != null)
+                {
+                    _parent.ChildAdded -= OnParentChildAdded;
+                    _parent.ChildRemoved -= OnParentChildRemoved;
+                    _parent = null;
+                }
                 // The command gets a null parameter and runs only if CanExecute(null) allows it.
                 if(OnPageDestroyCommand!=null && OnPageDestroyCommand.CanExecute(null))
                 {
