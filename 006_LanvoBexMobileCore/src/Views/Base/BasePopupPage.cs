@@ -31,6 +31,8 @@ namespace LanvoBex.Mobile.Core.Views.Base
             set => SetValue(OnPageDestroyCommandProperty, value);
         }
 
+        Element _subscribedParent;
+
         protected override void OnParentSet()
         {
             base.OnParentSet();
@@ -39,6 +41,8 @@ namespace LanvoBex.Mobile.Core.Views.Base
             // parent is set.
             if (this.Parent != null)
             {
+                UnsubscribeFromParent();
+                _subscribedParent = this.Parent;
                 this.Parent.ChildAdded += OnParentChildAdded;
                 this.Parent.ChildRemoved += OnParentChildRemoved;
             }
@@ -51,6 +55,21 @@ namespace LanvoBex.Mobile.Core.Views.Base
             if (e.Element == this && OnPageDestroyCommand != null && OnPageDestroyCommand.CanExecute(null))
             {
                 OnPageDestroyCommand?.Execute(null);
+            }
+
+            if (e.Element == this)
+            {
+                UnsubscribeFromParent();
+            }
+        }
+
+        private void UnsubscribeFromParent()
+        {
+            if (_subscribedParent != null)
+            {
+                _subscribedParent.ChildAdded -= OnParentChildAdded;
+                _subscribedParent.ChildRemoved -= OnParentChildRemoved;
+                _subscribedParent = null;
             }
         }
 
