@@ -16,7 +16,7 @@ namespace LanvoBex.Mobile.Core.Views.Base
 
         }
 
-        public FilterButtonModel Model { get; set; }
+        public FilterButtonModel Model { get { return (FilterButtonModel)GetValue(ModelProperty); } set { SetValue(ModelProperty, value); } }
 
         public static readonly BindableProperty ModelProperty = BindableProperty.Create("Model", typeof(FilterButtonModel), typeof(BindFilterButton), null, BindingMode.OneWay);
     }
