@@ -21,7 +21,7 @@ namespace LanvoBex.Mobile.Core.Views.Base
             {
                 // Must follow InitializeComponent, which creates the ListView field from the XAML;
                 // before that call the field is null.
-                ListView.HeightRequest = DeviceDisplay.MainDisplayInfo.Height;
+                ListView.HeightRequest = DeviceDisplay.MainDisplayInfo.Height / DeviceDisplay.MainDisplayInfo.Density;
             }
         }
     }

@@ -18,7 +18,7 @@ namespace LanvoBex.Mobile.Core.Views.GloalAchieved
             InitializeComponent();
 
             if (Device.RuntimePlatform == Device.iOS)
-                ListView.HeightRequest = DeviceDisplay.MainDisplayInfo.Height;
+                ListView.HeightRequest = DeviceDisplay.MainDisplayInfo.Height / DeviceDisplay.MainDisplayInfo.Density;
 
             viewModel.Init(customerTypeId);
         }

@@ -15,7 +15,7 @@ namespace LanvoBex.Mobile.Core.Views.GloalAchieved
         {
             InitializeComponent();
             if (Device.RuntimePlatform == "iOS")
-                ListView.HeightRequest = Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Height;
+                ListView.HeightRequest = Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Height / Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Density;
             // viewModel is the XAML-declared binding context and is only assigned by
             // InitializeComponent, so Init must run after it.
             viewModel.Init();

@@ -23,7 +23,7 @@ namespace LanvoBex.Mobile.Core.Views.GloalAchieved
             {
                 // On iOS the list is given the full display height so it fills the page under the
                 // search box.
-                this.ListView.HeightRequest = DeviceDisplay.MainDisplayInfo.Height;
+                this.ListView.HeightRequest = DeviceDisplay.MainDisplayInfo.Height / DeviceDisplay.MainDisplayInfo.Density;
             }
             viewModel.Init(subsidiaryName, selectDate);
         }

@@ -24,7 +24,7 @@ namespace LanvoBex.Mobile.Core.Views.GloalAchieved
             if (Device.RuntimePlatform == Device.iOS)
             {
                 // Only on iOS, the list's requested height is set to the full main display height.
-                ListView.HeightRequest = Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Height;
+                ListView.HeightRequest = Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Height / Xamarin.Essentials.DeviceDisplay.MainDisplayInfo.Density;
             }
             viewModel.Init(distributorName, subsidiaryName, queryDate);
         }

@@ -14,12 +14,12 @@ namespace LanvoBex.Mobile.Core.Views.GloalAchieved
         {
             InitializeComponent();
 
-            // On iOS the list gets an explicit height equal to the main display's height, measured
-            // in pixels rather than device-independent units, instead of relying only on
+            // On iOS the list gets an explicit height equal to the main display's height, in
+            // device-independent units (pixels divided by density), instead of relying only on
             // FillAndExpand.
             if (Device.RuntimePlatform == Device.iOS)
             {
-                ListView.HeightRequest = DeviceDisplay.MainDisplayInfo.Height;
+                ListView.HeightRequest = DeviceDisplay.MainDisplayInfo.Height / DeviceDisplay.MainDisplayInfo.Density;
             }
         }
 

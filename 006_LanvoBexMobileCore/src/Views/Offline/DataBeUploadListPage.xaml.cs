@@ -19,7 +19,7 @@ namespace LanvoBex.Mobile.Core.Views.Offline
             if (Device.RuntimePlatform == Device.iOS)
             {
                 // On iOS the list gets the full display height as a fixed request.
-                ListView.HeightRequest = DeviceDisplay.MainDisplayInfo.Height;
+                ListView.HeightRequest = DeviceDisplay.MainDisplayInfo.Height / DeviceDisplay.MainDisplayInfo.Density;
             }
         }
 

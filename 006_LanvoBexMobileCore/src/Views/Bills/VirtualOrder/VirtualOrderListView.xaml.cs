@@ -28,7 +28,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.VirtualOrder
             if (Device.RuntimePlatform == Device.iOS)
             {
                 // On iOS the list is given the full display height explicitly.
-                ListView.HeightRequest = DeviceDisplay.MainDisplayInfo.Height;
+                ListView.HeightRequest = DeviceDisplay.MainDisplayInfo.Height / DeviceDisplay.MainDisplayInfo.Density;
             }
         }
 

@@ -42,7 +42,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.Order.SubViews
             // On iOS the list gets an explicit height equal to the screen height.
             if (Device.RuntimePlatform == Device.iOS)
             {
-                ListView.HeightRequest = DeviceDisplay.MainDisplayInfo.Height;
+                ListView.HeightRequest = DeviceDisplay.MainDisplayInfo.Height / DeviceDisplay.MainDisplayInfo.Density;
             }
         }
 
@@ -83,7 +83,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.Order.SubViews
                                     // CustomerId counts as 0 and falls through to the picker.
                                     if ((viewModel.CustomerId ?? 0) > 0 && !viewModel.IsSubsidiaryCustomer)
                                     {
-                                        var config = await GetFbBillConfigAsync((viewModel.CustomerId ?? 0), viewModel.Config.CustomerType);
+                                        var config = await GetFbBillConfigAsync((viewModel.CustomerId ?? 0), viewModel.Config?.CustomerType ?? BusinessCustomerType.Fb);
                                         await NavigationHelper.PushPageAsync(() => new SubmitConfirmPage(viewModel.IsLocal, config.CustomerId, config, config.DistributorId), false);
                                         return;
                                     }
@@ -126,7 +126,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.Order.SubViews
                                         await UserDialogs.Instance.AlertAsync(Resource.Common_Message_OnlyDistributorAllowed);
                                         return;
                                     }
-                                    if ((viewModel.CustomerId ?? 0) > 0)
+                                    if ((viewModel.CustomerId ?? 0) > 0 && !viewModel.IsSubsidiaryCustomer)
                                     {
                                         var config = await GetCpBillConfigAsync((viewModel.CustomerId ?? 0));
                                         await NavigationHelper.PushPageAsync(() => new SubmitConfirmPage(viewModel.IsLocal, config.CustomerId, config, config.DistributorId), false);

@@ -38,7 +38,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.Sedo.SubViews
             // the layout options alone.
             if (Device.RuntimePlatform == Device.iOS)
             {
-                ListView.HeightRequest = DeviceDisplay.MainDisplayInfo.Height;
+                ListView.HeightRequest = DeviceDisplay.MainDisplayInfo.Height / DeviceDisplay.MainDisplayInfo.Density;
             }
         }
 
