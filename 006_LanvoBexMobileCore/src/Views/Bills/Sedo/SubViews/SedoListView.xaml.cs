@@ -76,12 +76,12 @@ namespace LanvoBex.Mobile.Core.Views.Bills.Sedo.SubViews
                                         return;
                                     }
 
-                                    // A positive customer id on a non-subsidiary customer goes
-                                    // straight to the confirm page with a prefilled config. Id
-                                    // zero, a negative id or no id falls through to the later
-                                    // branches.
+                                    // A positive customer id on a non-subsidiary customer with a
+                                    // known Config goes straight to the confirm page with a
+                                    // prefilled config. Id zero, a negative id, no id or no Config
+                                    // falls through to the later branches.
                                     if (viewModel.CustomerId is long customerId && customerId > 0
-                                        && !viewModel.IsSubsidiaryCustomer)
+                                        && !viewModel.IsSubsidiaryCustomer && viewModel.Config != null)
                                     {
                                         var config = await GetFbBillConfigAsync(
                                             viewModel.CustomerId.Value,
