@@ -61,9 +61,9 @@ namespace LanvoBex.Mobile.Core.Views.Common
         protected override bool OnBackgroundClicked()
         {
             this.Dismiss(null);
-            // Returning true means the base class does no closing of its own; Dismiss does the
+            // Returning false means the base class does no closing of its own; Dismiss does the
             // pop.
-            return true;
+            return false;
         }
         protected override bool OnBackButtonPressed()
         {
