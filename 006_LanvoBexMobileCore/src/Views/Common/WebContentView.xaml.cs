@@ -191,6 +191,7 @@ namespace LanvoBex.Mobile.Core.Views.Common
 
         private void WebViewOnNavigating(object sender, WebNavigatingEventArgs e)
         {
+            e.Cancel = true;
             NavigationHelper.PushPageAsync<WebContentPage>(new WebContentPage(e.Url));
         }
         private void OnUnloaded(object sender, EventArgs e)
