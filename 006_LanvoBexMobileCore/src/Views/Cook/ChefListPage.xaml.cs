@@ -17,9 +17,9 @@ namespace LanvoBex.Mobile.Core.Views.Cook
             InitializeComponent();
 
             // On iOS the list gets an explicit height equal to the display's height;
-            // MainDisplayInfo.Height is in physical pixels, not device-independent units.
+            // MainDisplayInfo.Height is in physical pixels, so it is divided by Density to get device-independent units.
             if(Device.RuntimePlatform == Device.iOS){
-                ListView.HeightRequest = DeviceDisplay.MainDisplayInfo.Height;
+                ListView.HeightRequest = DeviceDisplay.MainDisplayInfo.Height / DeviceDisplay.MainDisplayInfo.Density;
             }
         }
 
