@@ -10,18 +10,21 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Common
     public partial class DonotServeWarningsAlertView : PopupPage
     {
         private DonotServeWarningsAlertViewModel _viewModel;
+        private System.Action _clickAction;
 
         public DonotServeWarningsAlertView(bool isStatusVaild, System.Action clickAction)
         {
             // A valid status selects the message that disabling is not allowed; otherwise the
             // message says disabling is allowed.
             BindingContext = _viewModel = new DonotServeWarningsAlertViewModel(isStatusVaild ? "该网点在高德为有效状态，不允许禁用" : "允许禁用，禁用后营业所审核");
+            _clickAction = clickAction;
             InitializeComponent();
         }
 
         private void IKnowClick(object sender, System.EventArgs e)
         {
             HideAsync();
+            _clickAction?.Invoke();
         }
 
         public Task ShowAsync(bool animation = true)
