@@ -118,6 +118,10 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Cp
 								detail.StdCustInvestType = labelText;
 							break;
 					}
+
+					connection.Update(customer);
+					if (detail != null)
+						connection.Update(detail);
 				});
 
 				await NavigationHelper.PopPopupAsync();
