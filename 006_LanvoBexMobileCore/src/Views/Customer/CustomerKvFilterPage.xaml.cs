@@ -26,7 +26,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer
 
             if (_viewModel != null)
             {
-                _viewModel.Load(null);
+                _viewModel.Load(() => _viewModel.AlreadySelect = alreadySelected);
                 _viewModel.SubmitFilterCallback = filterCallback;
                 _viewModel.CancelCallback = cancelCallback;
             }
