@@ -11,9 +11,9 @@ namespace LanvoBex.Mobile.Core.Views.Customer
         /// </summary>
         public CustomerListViewModel CustomerListViewModel { get; }
 
-        public LandscapeCustomerListMasterPage() : base(null)
+        public LandscapeCustomerListMasterPage() : base()
         {
-            CustomerListViewModel = RootPage.BindingContext as CustomerListViewModel;
+            CustomerListViewModel = RootPage?.BindingContext as CustomerListViewModel;
         }
     }
 }
