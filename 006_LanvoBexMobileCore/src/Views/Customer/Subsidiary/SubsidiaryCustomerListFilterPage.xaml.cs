@@ -89,7 +89,11 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Subsidiary
 
         public static readonly BindableProperty CancelCommandProperty =
             BindableProperty.Create(nameof(CancelCommand), typeof(ICommand), typeof(CustomerClientFilterPage));
-        public ICommand CancelCommand { set; get; }
+        public ICommand CancelCommand
+        {
+            set => SetValue(CancelCommandProperty, value);
+            get => (ICommand)GetValue(CancelCommandProperty);
+        }
 
         #endregion
     }
