@@ -152,8 +152,8 @@ namespace LanvoBex.Mobile.Core.Views
         {
             _viewmodel.IsSearchRunning = false;
             List<AMapLocationItem> items = new List<AMapLocationItem>();
-            // A null result list makes Select return null, and AddRange throws on null.
-            items.AddRange(positions?.Select(poi => new AMapLocationItem(poi)));
+            // A null result list adds no items.
+            items.AddRange(positions?.Select(poi => new AMapLocationItem(poi)) ?? Enumerable.Empty<AMapLocationItem>());
             _viewmodel.Locations.AddRange(items);
         }
 
