@@ -21,6 +21,7 @@ namespace LanvoBex.Mobile.Core.Views
         private bool IsDownloaded { get; }
         private BusinessCustomerType CustomerType { get; }
         private Action UnloadedCallback { get; }
+        private Xamarin.Forms.Element EventParent { get; set; }
 
         public CustomerDetailPage(long id, bool isDetailDownloaded, int unreadCount = 0, Action backCallback = null, BusinessCustomerType customerType = BusinessCustomerType.NONE)
         {
@@ -135,25 +136,43 @@ namespace LanvoBex.Mobile.Core.Views
                 return;
             }
 
-            // A handler is added each time the parent is set, so re-parenting the page stacks
-            // extra handlers on each parent.
-            Parent.ChildAdded += (_, arg) =>
-            {
-                // The parent raises these events for every child, so only changes involving this
-                // page are passed on.
-                if (arg.Element == this)
-                {
-                    _viewmodel.PageAdded();
-                }
-            };
+            // Handlers on a previous parent are removed before the current parent gets them, and
+            // they are removed again when this page leaves the parent.
+            UnregisterPageAddAndRemove();
+            EventParent = Parent;
+            EventParent.ChildAdded += HandleParentChildAdded;
+            EventParent.ChildRemoved += HandleParentChildRemoved;
+        }
 
-            Parent.ChildRemoved += (_, arg) =>
+        private void UnregisterPageAddAndRemove()
+        {
+            if (EventParent == null)
             {
-                if (arg.Element == this)
-                {
-                    _viewmodel?.CancelActivities();
-                }
-            };
+                return;
+            }
+
+            EventParent.ChildAdded -= HandleParentChildAdded;
+            EventParent.ChildRemoved -= HandleParentChildRemoved;
+            EventParent = null;
+        }
+
+        private void HandleParentChildAdded(object sender, Xamarin.Forms.ElementEventArgs arg)
+        {
+            // The parent raises these events for every child, so only changes involving this
+            // page are passed on.
+            if (arg.Element == this)
+            {
+                _viewmodel.PageAdded();
+            }
+        }
+
+        private void HandleParentChildRemoved(object sender, Xamarin.Forms.ElementEventArgs arg)
+        {
+            if (arg.Element == this)
+            {
+                _viewmodel?.CancelActivities();
+                UnregisterPageAddAndRemove();
+            }
         }
 
         void OnLoaded(object sender, EventArgs e)
