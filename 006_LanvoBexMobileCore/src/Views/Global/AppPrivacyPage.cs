@@ -13,6 +13,7 @@ namespace LanvoBex.Mobile.Core.Views.Global
     {
         private const string KeyAgreementAgree = "key_agreement_agree";
         private bool _isAgree = false;
+        private bool _isShowingTerm = false;
         TaskCompletionSource<bool> _tcs = new TaskCompletionSource<bool>();
         public AppPrivacyPage() : base("用户隐私政策保护", "", false)
         {
@@ -45,7 +46,7 @@ namespace LanvoBex.Mobile.Core.Views.Global
         {
             // Covers closing without either button: the wait then completes with the current
             // consent state instead of hanging.
-            if (_tcs.Task.IsCompleted == false)
+            if (_tcs.Task.IsCompleted == false && !_isShowingTerm)
                 _tcs.TrySetResult(_isAgree);
         }
 
@@ -71,8 +72,10 @@ namespace LanvoBex.Mobile.Core.Views.Global
                     {
                         // Shows this same instance again on return, so its completion source and
                         // consent state carry over.
+                        _isShowingTerm = false;
                         await NavigationHelper.PushPopupAsync<AppPrivacyPage>(this, false);
                     };
+                    _isShowingTerm = true;
                     await NavigationHelper.PushPageAsync<TermPage>(() => page);
                     NavigationHelper.PopPopupAsync(false);
                 })
@@ -119,7 +122,7 @@ namespace LanvoBex.Mobile.Core.Views.Global
                 NavigationHelper.PushPopupAsync<AppPrivacyPage>(page);
                 // Returns only after the popup disappears or is declined, so callers can hold
                 // startup until consent is resolved. While the agreement page is open the popup is
-                // off screen, so OnDisappearing may complete this wait early.
+                // off screen, but this wait stays pending until the user agrees or declines.
                 await page._tcs.Task;
             }
         }
