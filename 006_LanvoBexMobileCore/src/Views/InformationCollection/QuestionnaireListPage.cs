@@ -39,14 +39,14 @@ namespace LanvoBex.Mobile.Core.Views.InformationCollection
 
             if (!string.IsNullOrWhiteSpace(PreferenceService.Token))
             {
-                // Unlike the detail page, the token and the address below are appended without URL
+                // Unlike the detail page, the token below is appended without URL
                 // encoding.
                 url += "&token=Bearer%20" + PreferenceService.Token;
             }
 
             if (addressInfo != null)
             {
-                url += $"&Longitude={addressInfo.Longitude.ToString()}&Latitude={addressInfo.Latitude.ToString()}&Address={addressInfo.Address}";
+                url += $"&Longitude={addressInfo.Longitude.ToString()}&Latitude={addressInfo.Latitude.ToString()}&Address={System.Uri.EscapeDataString(addressInfo.Address ?? string.Empty)}";
             }
             return
             new UrlWebViewSource
