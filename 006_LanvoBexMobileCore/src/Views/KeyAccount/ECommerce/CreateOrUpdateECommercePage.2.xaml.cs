@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.KeyAccount.ECommerce
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CreateOrUpdateECommercePage : Controls.ToolbarPage
     {
         /// <summary>
