@@ -38,13 +38,13 @@ namespace LanvoBex.Mobile.Core.Views.KeyAccount
                     FontSize = 16,
                     FontAttributes = FontAttributes.Bold,
                     TextColor = Color.Black
-                });
+                }, 0, 1);
 
                 var expandControl = new ExpandControl();
                 // This must use the same IsExpand path as the cards in CreateCard, or the
                 // control's state and the cards' visibility drift apart.
                 expandControl.SetBinding(ExpandControl.IsExpandProperty, "IsExpand");
-                headerGrid.Children.Add(expandControl);
+                headerGrid.Children.Add(expandControl, 1, 2, 0, 2);
 
                 var root = new StackLayout
                 {
