@@ -114,6 +114,13 @@ namespace LanvoBex.Mobile.Core.Views.Kv.AddKv {
             }
         }
 
+        protected override void OnPropertyChanged([global::System.Runtime.CompilerServices.CallerMemberName] string propertyName = null) {
+            base.OnPropertyChanged(propertyName);
+            if (propertyName == InputEntryItemView.ContentProperty.PropertyName) {
+                base.OnPropertyChanged(nameof(this.IsMustInputHitVisible));
+            }
+        }
+
         public global::Xamarin.Forms.Keyboard Keyboard {
             get {
                 return ((global::Xamarin.Forms.Keyboard)(this.GetValue(InputEntryItemView.KeyboardProperty)));
