@@ -30,7 +30,7 @@ namespace LanvoBex.Mobile.Core.Views.Kv
                     TextColor = (Color)FindResource("TextColor666Gray")
                 };
                 respondentLabel.SetBinding(VisualElement.IsVisibleProperty,
-                    new Binding("VisitDescribe", converter: (IValueConverter)FindResource("StringNotNullOrEmptyConverter")));
+                    new Binding("RespondentName", converter: (IValueConverter)FindResource("StringNotNullOrEmptyConverter")));
                 // The five spans render in one label in this order: name, divider, role, divider,
                 // crucial flag. Reordering the Add calls reorders the visible text.
                 var formattedText = new FormattedString();
