@@ -33,7 +33,8 @@ namespace LanvoBex.Mobile.Core.Views.Product.Batch {
             base.OnDisappearing();
         }
         public async Task<Tuple<bool, List<ProductBatchDto>>> SelectAsync() {
-            _resultCompletionSource = new TaskCompletionSource<Tuple<bool, List<ProductBatchDto>>>();
+            var completionSource = new TaskCompletionSource<Tuple<bool, List<ProductBatchDto>>>();
+            _resultCompletionSource = completionSource;
             // The completion check makes repeated confirm taps pop the popup only once.
             this.ViewModel.SelectedCallback = (result) => {
                 if(_resultCompletionSource != null && !_resultCompletionSource.Task.IsCompleted) {
@@ -44,7 +45,7 @@ namespace LanvoBex.Mobile.Core.Views.Product.Batch {
             // Awaiting the push only waits for the popup to appear; the selection arrives later
             // through the completion source.
             await NavigationHelper.PushPopupAsync<ProductBatchesPopup>(this);
-            return await _resultCompletionSource.Task;
+            return await completionSource.Task;
         }
         void TrySetResult(bool succeed, List<ProductBatchDto> result) {
             if(_resultCompletionSource != null && !_resultCompletionSource.Task.IsCompleted) {
