@@ -179,7 +179,7 @@ namespace LanvoBex.Mobile.Core.Views.Promotion
             VisualStateManager.GetVisualStateGroups(issueButton).Add(new VisualStateGroup
             {
                 Name = "CommonStates",
-                States = { disabledState }
+                States = { new VisualState { Name = "Normal" }, disabledState }
             });
 
             var buttonStack = new StackLayout
