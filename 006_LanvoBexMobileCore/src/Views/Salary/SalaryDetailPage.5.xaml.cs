@@ -24,15 +24,17 @@ namespace LanvoBex.Mobile.Core.Views.Salary
 
         /// <summary>
         /// Returning true always consumes the hardware back press; leaving happens only through the
-        /// navigation calls queued in the background task, so each status branch must navigate
+        /// navigation calls queued on the main thread, so each status branch must navigate
         /// itself.
         /// </summary>
         protected override bool OnBackButtonPressed()
         {
-            // Runs off the UI thread so the override can return synchronously; the popup and
-            // navigation calls inside are awaited without marshalling back to the main thread.
-            Task.Run(async () =>
+            // Posted to the UI thread so the override can return synchronously; the popup and
+            // navigation calls inside run on the main thread.
+            Device.BeginInvokeOnMainThread(async () =>
             {
+              try
+              {
                 // LogStatus is compared as int, so a status outside Normal, Draft and Request
                 // falls through and the press is swallowed with no navigation.
                 switch (this._baseViewModel.Data.LogStatus)
@@ -70,12 +72,13 @@ namespace LanvoBex.Mobile.Core.Views.Salary
 
                                             await PopupNavigation.Instance.PopAsync();
 
-                                            // On a successful delete only a toast is shown and the
-                                            // page stays; navigation back happens only when the
-                                            // delete fails.
+                                            // On a successful delete a toast is shown before
+                                            // navigating back; a failed delete navigates back
+                                            // as well.
                                             if (deleteResult.Success)
                                             {
                                                 await PopupNavigation.Instance.PushAsync(new ToastPopup() { MessageText = "급여 항목이 삭제되었습니다." });
+                                                await this._baseViewModel.NavigationService.NavigateBackAsync();
                                             }
                                             else
                                             {
@@ -92,6 +95,11 @@ namespace LanvoBex.Mobile.Core.Views.Salary
                 }
 
                 return;
+              }
+              catch (Exception ex)
+              {
+                  await PopupNavigation.Instance.PushAsync(new ToastPopup() { MessageText = ex.Message });
+              }
             });
 
             // Must stay true; returning false would let the platform pop the page at once while
