@@ -24,6 +24,7 @@ namespace LanvoBex.Mobile.Core.Views.Salary
 
         private async void SalaryTypeFilter_Tapped(object sender, EventArgs e)
         {
+            AssertFilterSingle();
             var page = new SalaryTypeFilterPage(salarType =>
             {
                 viewModel.StartChangeSalaryType(salarType.Item1, salarType.Item2);
@@ -37,6 +38,7 @@ namespace LanvoBex.Mobile.Core.Views.Salary
 
         private async void DateTypeFilter_Tapped(object sender, EventArgs e)
         {
+            AssertFilterSingle();
             var page = new PickMonthOrDatePopPage(viewModel.ShowType, viewModel.SelectDate, result =>
             {
                 viewModel.StartQueryAsync(result.SelectedDate, result.ShowType);
