@@ -20,22 +20,33 @@ namespace LanvoBex.Mobile.Core.Views.Visit
             lblDuration.Text = duration;
         }
 
+        private int _timerGeneration;
+
         private  async void Button_Close_Clicked(object sender, EventArgs e)
         {
+           _timerGeneration++;
            await NavigationHelper.PopPageAsync();
         }
 
         protected override void OnAppearing()
         {
             base.OnAppearing();
-            // OnAppearing runs each time this page is shown, so each appearance starts another
-            // two-second timer that pops a page.
+            // OnAppearing runs each time this page is shown and starts a two-second timer; only the
+            // latest one pops a page, and none after the page has disappeared or was closed.
+            var generation = ++_timerGeneration;
             Device.StartTimer(TimeSpan.FromSeconds(2), () =>
             {
-                NavigationHelper.PopPage();
+                if (generation == _timerGeneration)
+                    NavigationHelper.PopPage();
                 // Returning false stops the timer after its first tick, so it pops only once.
                 return false;
             });
+        }
+
+        protected override void OnDisappearing()
+        {
+            _timerGeneration++;
+            base.OnDisappearing();
         }
     }
 }
