@@ -89,6 +89,7 @@ namespace LanvoBex.Mobile.Core.Views.VisitPlan
 				return;
 			}
 
+			scanPage.IsAnalyzing = true;
 			await Navigation.PushAsync(scanPage);
 		}
 
