@@ -22,7 +22,7 @@ namespace LanvoBex.Mobile.Core.Views.Web
             // An empty or null param gives an empty map, so the address ends in a bare "?" with no
             // query values; a non-empty param must be a JSON object of string values.
             var dic = string.IsNullOrEmpty(param) ? new Dictionary<string, string>() : JsonConvert.DeserializeObject<Dictionary<string, string>>(param);
-            var p=dic.Select(t => t.Key + "=" + t.Value).ToList().Splice("&");
+            var p=dic.Select(t => Uri.EscapeDataString(t.Key) + "=" + Uri.EscapeDataString(t.Value ?? "")).ToList().Splice("&");
             string url = ApiConstants.AppEmpSalesUrl + "?" + p;
             WebContentView.LoadUrlAndCookies( url);
         }
