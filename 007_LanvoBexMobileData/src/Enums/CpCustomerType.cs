@@ -48,16 +48,14 @@ namespace LanvoBex.Mobile.Data.Enums
 
         public static bool operator ==(CpCustomerType left, CpCustomerType right)
         {
-            // A null left side is always unequal, even to null, so "x == null" is false even when
-            // x is null.
-            return (((object)left) != null) ? left.Equals(right) : false;
+            // A null left side is equal only to null.
+            return (((object)left) != null) ? left.Equals(right) : ((object)right) == null;
         }
 
         public static bool operator !=(CpCustomerType left, CpCustomerType right)
         {
-            // A null left side also yields false for !=, so both == and != are false when left is
-            // null.
-            return (((object)left) != null) ? !left.Equals(right) : false; ;
+            // A null left side is unequal to any non-null right side.
+            return (((object)left) != null) ? !left.Equals(right) : ((object)right) != null; ;
         }
 
         public override bool Equals(object obj)
