@@ -21,7 +21,7 @@ namespace LanvoBex.Mobile.Data.Enums
         public static CustomerAttributeName Attribute2 { get; } = new CustomerAttributeName("Attribute2");
 
         public bool Equals(CustomerAttributeName other) =>
-            other != null &&
+            !ReferenceEquals(other, null) &&
             _value == other._value;
 
         public override bool Equals(object obj) => Equals(obj as CustomerAttributeName);
