@@ -316,7 +316,12 @@ namespace LanvoBex.Mobile.Data
 
             // Only text made of the characters in this class is treated as a code. Chinese text or
             // text with spaces is shown unchanged.
-            return Regex.IsMatch(message, @"^[A-z0-9]+$") ? GetMessageWithKey(message, args) : message;
+            if (!Regex.IsMatch(message, @"^[A-z0-9]+$"))
+            {
+                return message;
+            }
+
+            return args != null && args.Length > 0 ? GetMessageWithKey(message, args) : GetMessageWithKey(message);
         }
     }
 }
