@@ -137,6 +137,8 @@ namespace LanvoBex.Mobile.Data.Models.Customer.Subsidiary
             return new SubsidiaryCustomerDto()
             {
                 Id = this.Id,
+                PoolId = this.PoolId,
+                AMapPoiId = this.AMapPoiId,
                 Code = this.Code,
                 Name = this.Name,
                 BussLineId = this.BussLineId,
@@ -149,6 +151,7 @@ namespace LanvoBex.Mobile.Data.Models.Customer.Subsidiary
                 CompanyId = this.CompanyId,
                 IsWelnoto = this.IsWelnoto,
                 Remark = this.Remark,
+                IsMarketingDepartment = this.IsMarketingDepartment,
                 CustSmallTypeId = this.CustSmallTypeId,
                 CustTinyTypeId = this.CustTinyTypeId,
                 CreateTime = this.CreateTime,
