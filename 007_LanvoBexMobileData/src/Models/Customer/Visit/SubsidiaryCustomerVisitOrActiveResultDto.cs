@@ -10,7 +10,7 @@ namespace LanvoBex.Mobile.Data.Models.Customer.Visit
     /// <summary>
     /// Visit or activity record of a subsidiary customer, with its replies and photos.
     /// </summary>
-    public class SubsidiaryCustomerVisitOrActiveResultDto
+    public class SubsidiaryCustomerVisitOrActiveResultDto : INotifyPropertyChanged
     {
         public long CustId { get; set; }
 
