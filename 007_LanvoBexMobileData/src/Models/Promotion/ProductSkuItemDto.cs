@@ -47,6 +47,12 @@ namespace LanvoBex.Mobile.Data.Models.Promotion
         public decimal UnitFactor { get; set; }
 
         /// <summary>
+        /// The documented payload's key for UnitFactor (see the example above); read only.
+        /// </summary>
+        [JsonProperty("MinUnitQty")]
+        private decimal MinUnitQty { set => UnitFactor = value; }
+
+        /// <summary>
         /// SQL Server 端：Price 属性
         /// </summary>
         [JsonProperty("SalePrice")]
