@@ -317,7 +317,11 @@ namespace LanvoBex.Mobile.Data.Models.Sedo
         public decimal CollectionAmount
         {
             get => collectionAmount;
-            set => collectionAmount = value;
+            set
+            {
+                collectionAmount = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(CollectionAmount)));
+            }
         }
 
         /// <summary>
