@@ -134,11 +134,12 @@ namespace LanvoBex.Mobile.Data.Request.Bills.Order
         /// </summary>
         public SaleOrderQueryCondition Clone()
         {
-            // HasRemainQty and BussLineId are not copied and are left at their defaults in the
-            // clone.
+            // HasRemainQty and BussLineId are copied into the clone along with the other
+            // filters.
             return new SaleOrderQueryCondition()
             {
                 Id = Id ,
+                HasRemainQty = HasRemainQty,
                 IsPrev = IsPrev,
                 Ids = Ids,
                 DistributorId = DistributorId ,
@@ -181,6 +182,7 @@ namespace LanvoBex.Mobile.Data.Request.Bills.Order
                 DateFrom = DateFrom ,
                 DateTo = DateTo ,
                 CustIds = CustIds ,
+                BussLineId = BussLineId,
                 BusinessLineIds = BusinessLineIds
             };
         }
