@@ -101,11 +101,10 @@ namespace LanvoBex.Mobile.DataSync.Client
                 // The pause keeps the loop from dequeuing while the queue is copied and cleared.
                 PauseBackground();
                 var list = new List<SyncWorker>(workers);
-                foreach (var worker in _syncWorkers)
+                while (_syncWorkers.TryDequeue(out var queued))
                 {
-                    list.Add(worker);
+                    list.Add(queued);
                 }
-                _syncWorkers.Clear();
                 // The loop resumes before the eager list runs. Background workers queued from here
                 // on may run alongside it.
                 RestoreBackground();
