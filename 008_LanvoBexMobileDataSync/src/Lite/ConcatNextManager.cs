@@ -94,8 +94,7 @@ namespace LanvoBex.Mobile.DataSync.Lite
             // If the upstream manager throws, the downstream manager is never created and the held
             // handlers are never attached.
             _downstream = _downstreamFunc.Invoke(_upstream);
-            // The downstream manager is created here but never executed, so these handlers only
-            // fire if something else runs it.
+            // The held handlers are attached before the downstream manager is executed below.
             foreach (var e in _progressEvents)
             {
                 _downstream.SyncProgressChanged += e;
@@ -105,6 +104,8 @@ namespace LanvoBex.Mobile.DataSync.Lite
             {
                 _downstream.SyncCompleted += e;
             }
+
+            await _downstream.ExecuteAsync(cancellationToken);
         }
     }
 }
