@@ -102,12 +102,17 @@ namespace LanvoBex.Mobile.DataSync.Lite
                         byte[] buffer = new byte[8192];
                         int readLength = 0;
                         // If the download is cancelled partway, the loop stops and the partial
-                        // temp file is still moved into place below.
+                        // temp file is left in place rather than moved to the final path.
                         while (!cancellationToken.IsCancellationRequested 
                                 && (readLength = await responseStream.ReadAsync(buffer, 0, buffer.Length)) > 0)
                         {
                             await tempStream.WriteAsync(buffer, 0, readLength);
                         }
+                    }
+
+                    if (cancellationToken.IsCancellationRequested)
+                    {
+                        return;
                     }
                 };
 
