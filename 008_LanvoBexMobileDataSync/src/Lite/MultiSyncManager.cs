@@ -43,8 +43,8 @@ namespace LanvoBex.Mobile.DataSync.Lite
 
         /// <summary>
         /// Children without an explicit scale split what is left evenly by count. The explicit
-        /// scales are not normalised, so with scales 0.5 plus two unscaled children, the unscaled
-        /// ones get 0.5 each and the total reaches 1.5.
+        /// scales are not normalised; with scale 0.5 plus two unscaled children, the unscaled
+        /// ones get 0.25 each. The result follows queue order.
         /// </summary>
         private List<KeyValuePair<SyncManager, float>> GenerateProgressFragment(List<KeyValuePair<SyncManager, float>> fragmentProgress)
         {
@@ -52,10 +52,11 @@ namespace LanvoBex.Mobile.DataSync.Lite
                 fragmentProgress = new List<KeyValuePair<SyncManager, float>>();
             //为列表中尚未定义进度比例的任务，平均生成进度占比
             var temp= _queue.Where(q=>!fragmentProgress.Any(f=>f.Key==q)).ToArray();
+            var rest = 1.0f - fragmentProgress.Sum(f => f.Value);
             // With no unscaled children this computes nothing, so the division by zero is never
             // reached.
-            fragmentProgress.AddRange(temp.Select(v => new KeyValuePair<SyncManager, float>(v, 1.0f / temp.Length)));
-            return fragmentProgress;
+            fragmentProgress.AddRange(temp.Select(v => new KeyValuePair<SyncManager, float>(v, rest / temp.Length)));
+            return _queue.Select(q => fragmentProgress.First(f => f.Key == q)).ToList();
         }
 
         private void InitMulti()
@@ -89,8 +90,7 @@ namespace LanvoBex.Mobile.DataSync.Lite
 
         /// <summary>
         /// Progress is worked out by list position, which assumes fragments follow queue order.
-        /// Explicitly scaled children are listed first, so mixing scaled and unscaled children can
-        /// misassign the shares.
+        /// The fragment list is built in queue order, so scaled and unscaled children may be mixed.
         /// </summary>
         protected virtual void SyncManagerOnSyncProgressChanged(object sender, ProgressEventArgs e)
         {
@@ -230,7 +230,10 @@ namespace LanvoBex.Mobile.DataSync.Lite
                 _syncProgressChanged?.Invoke(this, new ProgressEventArgs(pecrent));
                 index++;
             }
+            var cancelled = _queue.Count > 0;
             End();
+            if (cancelled)
+                throw new OperationCanceledException(cancellationToken);
             //有错误抛出
             if (_delayErrors.Count > 0)
             {
