@@ -28,8 +28,8 @@ namespace LanvoBex.Mobile.DataSync.Lite
                 var o = new Tuple<SyncTransaction, CancellationToken>(syncTransaction, taskToken);
                 _waiting.Add(o);
                 // Cancelling removes the item only while it is still waiting. The callback runs
-                // outside the lock, and the registration is never disposed.
-                cancellationToken.Register(() => _waiting.Remove(o));
+                // under the lock, and the registration is never disposed.
+                cancellationToken.Register(() => { lock (_lock) { _waiting.Remove(o); } });
                 Drain();
             }
         }
