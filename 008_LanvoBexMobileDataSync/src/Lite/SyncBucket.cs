@@ -12,6 +12,9 @@ namespace LanvoBex.Mobile.DataSync.Lite
     {
         private int _capacity;
         private Queue<Tuple<SyncTransaction, CancellationToken>> _queue = new Queue<Tuple<SyncTransaction, CancellationToken>>();
+        private readonly object _sync = new object();
+        private bool _draining;
+        private Task _drainTask = Task.CompletedTask;
 
         internal SyncBucket(int capacity)
         {
@@ -23,22 +26,51 @@ namespace LanvoBex.Mobile.DataSync.Lite
             // A positive capacity drops new work once the queue holds more than that many items,
             // returning a task that is already complete. The check is off by one, so capacity + 1
             // items can be queued.
-            if (_capacity > 0 && _queue.Count > _capacity)
+            lock (_sync)
             {
-                return Task.CompletedTask;
+                if (_capacity > 0 && _queue.Count > _capacity)
+                {
+                    return Task.CompletedTask;
+                }
+                _queue.Enqueue(new Tuple<SyncTransaction, CancellationToken>(syncTransaction, cancellationToken));
+                // Only one drain loop runs at a time; later callers share the running loop's task.
+                if (!_draining)
+                {
+                    _draining = true;
+                    _drainTask = Drain();
+                }
+                return _drainTask;
             }
-            _queue.Enqueue(new Tuple<SyncTransaction, CancellationToken>(syncTransaction, cancellationToken));
-            // Each call starts its own drain loop over a shared queue that has no lock, so two
-            // concurrent callers can run items out of order or at the same time.
-            return Drain();
         }
 
 
         private async Task Drain()
         {
-            while (_queue.TryDequeue(out var actual))
+            while (true)
             {
-                await actual.Item1.LoadAsync(actual.Item2);
+                Tuple<SyncTransaction, CancellationToken> actual;
+                lock (_sync)
+                {
+                    if (!_queue.TryDequeue(out actual))
+                    {
+                        _draining = false;
+                        return;
+                    }
+                }
+                try
+                {
+                    await actual.Item1.LoadAsync(actual.Item2);
+                }
+                catch
+                {
+                    lock (_sync)
+                    {
+                        // Work queued behind the failed transaction still runs, in a new loop.
+                        _draining = _queue.Count > 0;
+                        if (_draining) _drainTask = Drain();
+                    }
+                    throw;
+                }
             }
         }
     }
