@@ -66,6 +66,7 @@ namespace LanvoBex.Mobile.DataSync.Lite
             {
                 return;
             }
+            bool downloaded = false;
             try
             {
                 // Up to 10 retries, 11 attempts in all, 200 ms apart, for I/O and network errors.
@@ -132,10 +133,19 @@ namespace LanvoBex.Mobile.DataSync.Lite
                             throw new InvalidOperationException("压缩包下载异常");
                         }
 
+                        downloaded = true;
                         // Post-processing runs inside the retry policy, so an IOException it
                         // throws repeats the whole download.
                         await OnDownloadSucceed(filePath, pullTime, isFull, condition, cancellationToken);
                     }, cancellationToken: cancellationToken);
+            }
+            catch when (!downloaded)
+            {
+                if (File.Exists(filePath))
+                {
+                    File.Delete(filePath);
+                }
+                throw;
             }
             finally
             {
