@@ -38,10 +38,16 @@ namespace LanvoBex.Mobile.DataSync.Lite
         internal async Task ExecuteInnerAsync(CancellationToken cancellationToken = default(CancellationToken))
         {
             BeforeRunning();
-            /*当前实例执行前执行事件变更*/
-            await ExecuteAsync(cancellationToken);
-            /*当前实例执行后执行事件变更*/
-            AfterRunning();
+            try
+            {
+                /*当前实例执行前执行事件变更*/
+                await ExecuteAsync(cancellationToken);
+            }
+            finally
+            {
+                /*当前实例执行后执行事件变更*/
+                AfterRunning();
+            }
         }
 
         #region 组合(Combination)
