@@ -38,7 +38,7 @@ public class BLEPrinter : BLEPointer
             if (IsConnected) return;
             try
             {
-                // Reused across connect attempts until CloseAsync sets it to null.
+                // Reused across connect attempts until CloseAsync or a failed connect sets it to null.
                 _bluetoothSocket ??= Device.CreateRfcommSocketToServiceRecord(SerialUUID);
                 await BLEDeviceHelper.Instance.StopFindServiceAsync();
                 _bluetoothSocket?.Connect();
@@ -47,6 +47,15 @@ public class BLEPrinter : BLEPointer
             }
             catch (Exception e)
             {
+                try
+                {
+                    _bluetoothSocket?.Close();
+                }
+                catch
+                {
+                    // ignored
+                }
+                _bluetoothSocket = null;
                 throw e;
             }
         }, cancellationToken);
@@ -90,6 +99,7 @@ public class BLEPrinter : BLEPointer
 
     protected override void OverridableDispose()
     {
+        Device?.Dispose();
         base.OverridableDispose();
     }
 
@@ -103,11 +113,17 @@ public class BLEPrinter : BLEPointer
         {
             if (IsConnected)
             {
-                Device?.Dispose();
                 InvokeDisconnect();
             }
 
-            _outputStream?.Flush();
+            try
+            {
+                _outputStream?.Flush();
+            }
+            catch
+            {
+                // ignored
+            }
             _inputStream?.CloseQuitly();
             _outputStream?.CloseQuitly();
             _bluetoothSocket?.Close();
