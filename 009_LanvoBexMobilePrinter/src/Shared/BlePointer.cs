@@ -313,8 +313,8 @@ namespace LanvoBex.Mobile.Printer.Shared
 
         public override void Write(byte[] bytes)
         {
-            // Fire-and-forget: the caller gets no errors and no completion.
-            _ = WriteAsync(bytes);
+            // Waits for the write so calls stay in order and errors reach the caller.
+            WriteAsync(bytes).GetAwaiter().GetResult();
         }
 
         /// <summary>
