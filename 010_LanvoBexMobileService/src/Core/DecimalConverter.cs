@@ -11,7 +11,7 @@ namespace LanvoBex.Mobile.Service.Core
         /// parse keeps existingValue, which is 0 for a new object.
         /// </summary>
         public override decimal ReadJson(JsonReader reader, Type objectType, decimal existingValue, bool hasExistingValue, JsonSerializer serializer)
-            => decimal.TryParse(reader.Value?.ToString(), out var output) ? output : existingValue;
+            => decimal.TryParse(Convert.ToString(reader.Value, CultureInfo.InvariantCulture), NumberStyles.Number, CultureInfo.InvariantCulture, out var output) ? output : existingValue;
 
         public override void WriteJson(JsonWriter writer, decimal value, JsonSerializer serializer)
         {
