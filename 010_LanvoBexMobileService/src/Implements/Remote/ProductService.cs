@@ -156,15 +156,14 @@ namespace LanvoBex.Mobile.Service.Implements.Remote
                 var productResponse = await Client.GetProductsAsync(condition, query, cancellationToken)
                     .ContinueWith(task =>
                     {
-                        // Units are filled only when the response has items. The NotOnFaulted and
-                        // NotOnCanceled options mean a failed request skips this continuation and
-                        // the await throws a TaskCanceledException instead.
-                        if (task.Exception == null && task.Result?.Content?.Items?.Count > 0)
+                        // Units are filled only when the response has items. A failed or
+                        // canceled request rethrows its original exception here.
+                        if (task.IsCompletedSuccessfully && task.Result?.Content?.Items?.Count > 0)
                         {
                             task.Result.Content.Items.ForEach((prod) => prod.FillUnits());
                         }
-                        return task.Result;
-                    }, TaskContinuationOptions.ExecuteSynchronously | TaskContinuationOptions.NotOnCanceled | TaskContinuationOptions.NotOnFaulted);
+                        return task.GetAwaiter().GetResult();
+                    }, TaskContinuationOptions.ExecuteSynchronously);
 
                 var products = HandleResponse(productResponse);
                 // Item1 is always 0 here, not the total the summary promises; callers can only
@@ -192,12 +191,12 @@ namespace LanvoBex.Mobile.Service.Implements.Remote
             var productResponse = await Client.GetProductsAsync(condition, query, cancellationToken)
                 .ContinueWith(task =>
                 {
-                    if (task.Exception == null && task.Result?.Content?.Items?.Count > 0)
+                    if (task.IsCompletedSuccessfully && task.Result?.Content?.Items?.Count > 0)
                     {
                         task.Result.Content.Items.ForEach((prod) => prod.FillUnits());
                     }
-                    return task.Result;
-                }, TaskContinuationOptions.ExecuteSynchronously | TaskContinuationOptions.NotOnCanceled | TaskContinuationOptions.NotOnFaulted);
+                    return task.GetAwaiter().GetResult();
+                }, TaskContinuationOptions.ExecuteSynchronously);
 
             var products = HandleResponse(productResponse);
             return products.Items;
