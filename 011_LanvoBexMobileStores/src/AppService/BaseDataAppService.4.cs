@@ -102,7 +102,7 @@ namespace LanvoBex.Mobile.Stores.AppService
             // returned.
             return _customerIndustryCustTypeRelRepository.Search()
                 .Where(o => o.IsValid)
-                .WhereIf(condition.CustIndustryId > 0, o => o.CustIndustryTypeId == condition.CustIndustryId)
+                .WhereIf(condition.CustIndustryId > 0, o => o.CustIndustryId == condition.CustIndustryId)
                 .WhereIf(condition.CustTypeId > 0, o => o.CustTypeId == condition.CustTypeId);
         }
         #endregion
