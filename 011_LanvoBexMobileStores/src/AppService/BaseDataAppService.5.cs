@@ -230,10 +230,9 @@ namespace LanvoBex.Mobile.Stores.AppService
         }
 
         /// <summary>
-        /// Builds a prefix from the first path segment plus the first two characters of each of the
-        /// next level segments. For example, "A/1234/5678" at level 1 gives "A/12", and at level 2
-        /// gives "A/12/56". The path needs at least level + 1 segments, each after the first at
-        /// least two characters long, or Substring or the index throws.
+        /// Builds a prefix from the first path segment plus each of the next level segments.
+        /// For example, "A/1234/5678" at level 1 gives "A/1234", and at level 2 gives
+        /// "A/1234/5678". The path needs at least level + 1 segments, or the index throws.
         /// </summary>
         private static string GetGenericPath(string s, int level)
         {
@@ -241,7 +240,7 @@ namespace LanvoBex.Mobile.Stores.AppService
             string prefix = segments[0];
             for (int i = 1; i <= level; i++)
             {
-                prefix += "/" + segments[i].Substring(0, 2);
+                prefix += "/" + segments[i];
             }
 
             return prefix;
