@@ -45,7 +45,7 @@ namespace LanvoBex.Mobile.Stores.AppService
             // Highest Id first, so callers get the rows in a fixed order.
             var query1 = query.OrderByDescending(r => r.Id);
 
-            var items = await query1.ToListAsync();
+            var items = await query1.Skip((pageNum - 1) * pageSize).Take(pageSize).ToListAsync();
             // The rows are mapped to DTOs in memory after the query has run.
             return items.Select(entity => new SpecialChannelDistributorDto
             {
@@ -76,7 +76,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                          .WhereIf(condition.EndTime.HasValue, r => r.CreateTime <= condition.EndTime.Value);
             var query1 = query.OrderByDescending(r => r.Id);
 
-            var items = await query1.ToListAsync();
+            var items = await query1.Skip((pageNum - 1) * pageSize).Take(pageSize).ToListAsync();
             return items.Select(entity => new ProxyDeliveryCustomerDto
             {
                 Id = entity.Id,
@@ -100,6 +100,7 @@ namespace LanvoBex.Mobile.Stores.AppService
             var items = await _context.Table<DistributorEntity>()
                                       .WhereIf(!string.IsNullOrWhiteSpace(condition.NameOrCode), t => t.Name.Contains(condition.NameOrCode) || t.Code.Contains(condition.NameOrCode))
                                       .WhereIf(condition.CompanyIds?.Count > 0, t => condition.CompanyIds.Contains(t.CompanyId))
+                                      .Skip((pageNum - 1) * pageSize).Take(pageSize)
                                       .ToListAsync();
             return items.Select(entity => new DistributorDto
             {
