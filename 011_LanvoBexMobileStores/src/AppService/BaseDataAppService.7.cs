@@ -68,6 +68,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                 var custIndCustTypes = await _customerIndustryCustTypeRelService.GetEntitiesAsync(q => q.Where(e => e.IsValid && (condition.CustIndustryId <= 0 || e.CustIndustryId == condition.CustIndustryId) && (condition.CustTypeId <= 0 || e.CustTypeId == condition.CustTypeId)));
                 var ids = custIndCustTypes.Select(e => e.CustIndustryId);
                 condition.Ids.AddRange(ids);
+                if (!ids.Any()) condition.Ids.Add(0); //添加一个无效ID，防止多变成空列表
             }
             #endregion
 
@@ -140,6 +141,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                 var ids = custTypeChnRels.Select(e => e.CustTypeId);
                 condition.Ids ??= new List<long>();
                 condition.Ids.AddRange(ids);
+                if (!ids.Any()) condition.Ids.Add(0); //添加一个无效ID，防止多变成空列表
             }
             #endregion
 
@@ -153,6 +155,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                 sql1 = "Id IN(" + string.Join(",", ids) + ")";
             }
             #endregion
+            condition.Ids ??= new List<long>();
             // The Ids filter and the raw Id IN clause are ANDed, so both must hold. When KeyName
             // is set, rows with a null KeyName are excluded.
             EntitySet<CustomerTypeEntity> entitySet = await _customerTypeService.GetEntitySetAsync(q => q.Where(e => e.CompanyId == 0 && e.IsValid && (condition.Ids.Count <= 0 || condition.Ids.Contains(e.Id)) && (condition.KeyName == null || (e.KeyName != null && e.KeyName.Contains(condition.KeyName))) && (sql1.Length <= 0 || Sql.Raw(sql1, null))), new PageQuery { PageIndex = pageNum, PageSize = pageSize });
