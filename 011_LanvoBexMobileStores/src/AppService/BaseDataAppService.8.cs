@@ -44,7 +44,7 @@ namespace LanvoBex.Mobile.Stores.AppService
             if (condition.CustChannelTypeIds?.Count > 0 || condition.BussLineId != null)
             {
                 var channelTypeRel = await _customerTypeChannelTypeRelService.GetEntitiesAsync(q => q.Where(x =>
-                    condition.CustChannelTypeIds.Contains(x.CustomerChannelTypeId) && x.BussLineId == condition.BussLineId));
+                    (condition.CustChannelTypeIds.Count == 0 || condition.CustChannelTypeIds.Contains(x.CustomerChannelTypeId)) && x.BussLineId == condition.BussLineId));
                 condition.Ids.AddRange(channelTypeRel.Select(e => e.CustomerTypeId));
                 // An empty id list would mean "no filter" in the final query, so an empty relation
                 // match must return early.
@@ -59,7 +59,9 @@ namespace LanvoBex.Mobile.Stores.AppService
                 // Same rule: no industry relations means no matching customer types.
                 if (ids2.Count == 0)
                     return [];
-                condition.Ids = condition.Ids.Intersect(ids2).ToList();
+                condition.Ids = condition.Ids.Count == 0 ? ids2 : condition.Ids.Intersect(ids2).ToList();
+                if (condition.Ids.Count == 0)
+                    return [];
             }
             // An empty Ids list lists every customer type; otherwise only the collected ids are
             // paged.
