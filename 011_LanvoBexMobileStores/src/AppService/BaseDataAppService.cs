@@ -336,7 +336,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                 Name = branch.Name,
                 SapCode = branch.SapCode,
                 IsBefValid = branch.IsValid && branch.IsCovertFromSap && !(branch.MdpId > 0),
-                IsCovertFromSap = branch.IsBefValid
+                IsCovertFromSap = branch.IsCovertFromSap
             }).ToList();
         }
         #endregion
