@@ -134,7 +134,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                 Name = branch.Name,
                 SapCode = branch.SapCode,
                 IsBefValid = branch.IsValid && branch.IsCovertFromSap && !(branch.MdpId > 0L),
-                IsCovertFromSap = branch.IsBefValid,
+                IsCovertFromSap = branch.IsCovertFromSap,
             }).ToList();
         }
 
@@ -192,9 +192,10 @@ namespace LanvoBex.Mobile.Stores.AppService
 
                 if (custTypeIds.Count == 0) return new List<CustomerTypeLookupDto>();
                 // Industry narrows the candidate ids by intersection; if Ids was empty before this
-                // step, the intersection is empty and the id filter below is skipped, so every
-                // type is matched.
-                condition.Ids = condition.Ids.Intersect(custTypeIds).ToList();
+                // step, the industry's type ids become the filter, and an empty intersection
+                // returns no types.
+                condition.Ids = condition.Ids.Count == 0 ? custTypeIds : condition.Ids.Intersect(custTypeIds).ToList();
+                if (condition.Ids.Count == 0) return new List<CustomerTypeLookupDto>();
             }
 
             var pageInfo = await (_customerTypeService.GetEntitySetAsync(q => q
@@ -290,7 +291,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                     .Where(o => o.IsValid).WhereIf(condition.CustIndustryId > 0,
                         o => o.CustIndustryTypeId == condition.CustIndustryId).WhereIf(
                         condition.CustTypeId > 0,
-                        o => o.CustTypeId == condition.CustTypeId)))?.Select(e => e.Id) ??
+                        o => o.CustTypeId == condition.CustTypeId)))?.Select(e => e.CustIndustryTypeId) ??
                           Array.Empty<long>();
 
                 condition.Ids.AddRange(ids);
