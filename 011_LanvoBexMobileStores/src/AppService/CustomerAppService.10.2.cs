@@ -128,10 +128,9 @@ namespace LanvoBex.Mobile.Stores.AppService
                     // error.
                     var custChannelTypeDictory = conn.GetEntitiesByIds<CustomerChannelTypeEntity>(custChannelTypeIds).ToDictionary(p => p.Id, p => p.Name);
 
-                    // Type names are keyed by Code and looked up by item.CustTypeId, unlike
-                    // channel names, which are keyed by Id; a duplicate Code among the loaded
-                    // types makes ToDictionary throw.
-                    var custTypeDictory = conn.GetEntitiesByIds<CustomerTypeEntity>(custTypeIds).ToDictionary(p => p.Code, p => p.Name);
+                    // Type names are keyed by Id and looked up by item.CustTypeId, like
+                    // channel names.
+                    var custTypeDictory = conn.GetEntitiesByIds<CustomerTypeEntity>(custTypeIds).ToDictionary(p => p.Id, p => p.Name);
 
                     //客户编号
                     var custIds = result.Items.Select(p => p.Id).Distinct().ToList();
