@@ -275,8 +275,8 @@ namespace LanvoBex.Mobile.Stores.AppService
                     CustomerEmployeesRels = customerEmploRels.Select(r =>
                     {
                         // An employee or product line that is not in the local tables does not
-                        // stop the load. Its name fields come out null, and the relation Id falls
-                        // back to 0 when the employee is missing.
+                        // stop the load. Its name fields come out null, and the relation keeps its
+                        // own Id.
                         var emp = empDictory.ContainsKey(r.EmpId) ? empDictory[r.EmpId] : null;
                         var productLineName = productLineNameDict.ContainsKey(r.ProductLineId) ? productLineNameDict[r.ProductLineId] : null;
                         return new CustomerEmployeeRelDto()
@@ -287,7 +287,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                             EmpEmail = emp?.EMail,
                             EmpMobilePhone = emp?.MobilePhone,
                             EmpName = emp?.Name,
-                            Id = emp != null ? emp.Id : 0,
+                            Id = r.Id,
                             IsDefault = r.IsDefault,
                             IsValid = r.IsValid,
                             ProductLineId = r.ProductLineId,
