@@ -427,7 +427,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                 }
                 else
                 {
-                    var lookUp = await GetCustomerAllLookUps();
+                    var lookUp = await GetCustomerAllLookUps(false);
 
                     return lookUp.BusinessLines;
 
