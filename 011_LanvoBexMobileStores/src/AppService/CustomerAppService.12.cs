@@ -456,6 +456,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                 var localCustomers = conn.Table<CustomerEntity>().Where(s => ids.Contains(s.Id)).ToList();
                 foreach (var item in localCustomers)
                 {
+                    custEntity = item;
                     custEntity.IsValid = false;
                     custEntity.State = EntityState.Updated;
 
@@ -592,10 +593,10 @@ namespace LanvoBex.Mobile.Stores.AppService
 
             var timelineRslt = timelineHan.ExecTrans((conn) =>
             {
-                // This looks at every visit in the table, not only the one being signed in. It
+                // This looks for any other visit in the table that is signed in but not out. It
                 // runs before any write in this transaction, so a match returns an error with
                 // nothing changed.
-                bool exist = conn.Table<VisitEntity>().Where(t => t.SignOutTime < request.Time).Count() > 0;
+                bool exist = conn.Table<VisitEntity>().Where(t => t.SignOutTime < t.SignInTime && t.Id != visit.Id).Count() > 0;
 
                 if (exist)
                 {
