@@ -123,10 +123,9 @@ namespace LanvoBex.Mobile.Stores.AppService
                     // id, so a price set row from another customer in the batch is never used
                     // here.
                     var publicPriceSet = priceSets?.FirstOrDefault(p => p.PriceSetId == customerDetail.PriceSetId && p.CustomerId == customerDetail.Id);
-                    // The basic price set is the first IsBasic entry from the whole batch, not one
-                    // filtered by this customer, so every customer in one call gets the same basic
-                    // price set.
-                    var basicPriceSet = priceSets?.FirstOrDefault(p => p.IsBasic);
+                    // The basic price set is the first IsBasic entry for this customer, so each
+                    // customer in one call gets its own basic price set.
+                    var basicPriceSet = priceSets?.FirstOrDefault(p => p.IsBasic && p.CustomerId == customerDetail.Id);
 
                     var result = new CustomerDetailDto
                     {
