@@ -81,9 +81,8 @@ namespace LanvoBex.Mobile.Stores.AppService
                         // The default set must match both the detail's PriceSetId and the
                         // customer. With no match, PriceSetId becomes 0.
                         var defaultPrice = priceSets?.FirstOrDefault(p => p.PriceSetId == customerDetail.PriceSetId && p.CustomerId == customerDetail.Id);
-                        // The basic set is picked from the whole batch result with no customer
-                        // filter.
-                        var pubPrice = priceSets?.FirstOrDefault(p => p.IsBasic);
+                        // The basic set is picked from the batch result rows for this customer.
+                        var pubPrice = priceSets?.FirstOrDefault(p => p.IsBasic && p.CustomerId == customerDetail.Id);
                         // A null CustomerSystemId is looked up as 0. When no system is found,
                         // CustSystemName falls back to an empty string.
                         var customerSystem = conn.GetEntity<CustomerSystemEntity>(customerDetail.CustomerSystemId ?? 0);
