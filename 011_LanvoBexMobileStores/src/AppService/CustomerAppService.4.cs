@@ -47,9 +47,15 @@ namespace LanvoBex.Mobile.Stores.AppService
             var priceSets = new Dictionary<long, List<CustomerPriceSet>>();
             rels.ForEach(priceSet =>
             {
-                // The entry is assigned, not appended. Each customer id keeps one row from this
-                // query, the last one returned for it.
-                priceSets[priceSet.CustomerId] = new List<CustomerPriceSet> { priceSet };
+                // Rows are appended, so each customer id keeps every row returned for it.
+                if (priceSets.TryGetValue(priceSet.CustomerId, out List<CustomerPriceSet> ps))
+                {
+                    ps.Add(priceSet);
+                }
+                else
+                {
+                    priceSets[priceSet.CustomerId] = new List<CustomerPriceSet> { priceSet };
+                }
             });
 
             // Only positive customer type ids are queried. Customers with type 0 get no
@@ -103,11 +109,11 @@ namespace LanvoBex.Mobile.Stores.AppService
                         and (price.IsPublic and price.DistributorId <= 0 or price.DistributorId in (" + string.Join(',', disIds.Select(d => "?")) + @"))", disIds.Cast<object>().ToArray())
                         .Select(e => new CustomerPriceSet { DistributorId = e.DistributorId.GetValueOrDefault(), PriceSetId = e.Id, PriceSetName = e.Name })
                         .ToArray();
-                    condition.ForEach(fb =>
+                    basicCondition.ForEach(fb =>
                     {
                         foreach(var p in priceSetArray)
                         {
-                            // The test is against fb.DistributorId from the full condition list,
+                            // The test is against fb.DistributorId from the basic condition list,
                             // so a customer whose DistributorId is 0 still matches public sets.
                             if (p.DistributorId <= 0 || p.DistributorId == fb.DistributorId)
                             {
