@@ -143,9 +143,9 @@ namespace LanvoBex.Mobile.Stores.AppService
         {
             string allSql = @"SELECT count(1) from customer WHERE BussLineId = ? and IsValid=1";
             // A customer counts as "not visited for N days" when MyVisitDate is null, or when
-            // Date(VisitDate) is on or before the cutoff. The null test and the date test read
-            // different columns.
-            string visitCountSql = @"SELECT count(1) from customer WHERE (MyVisitDate IS NULL OR Date(VisitDate)<=Date(?)) and BussLineId = ? and IsValid=1;";
+            // Date(MyVisitDate) is on or before the cutoff. The null test and the date test read
+            // the same column.
+            string visitCountSql = @"SELECT count(1) from customer WHERE (MyVisitDate IS NULL OR Date(MyVisitDate)<=Date(?)) and BussLineId = ? and IsValid=1;";
 
             DateTime today = DateTime.Today;
             // These counts run as separate calls outside a transaction, so they can disagree if
