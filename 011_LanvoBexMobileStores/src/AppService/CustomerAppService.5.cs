@@ -167,7 +167,7 @@ namespace LanvoBex.Mobile.Stores.AppService
             // The cutoff uses <=, so the tabs are cumulative. A customer last visited 100 days ago
             // is counted under 7, 15, 30 and 90 days. Customers with no MyVisitDate are counted in
             // every tab.
-            string visitCountSql = @"SELECT count(1) from customer WHERE (MyVisitDate IS NULL OR Date(VisitDate)<=Date(?)) and BussLineId = ? and IsValid=1;";
+            string visitCountSql = @"SELECT count(1) from customer WHERE (MyVisitDate IS NULL OR Date(MyVisitDate)<=Date(?)) and BussLineId = ? and IsValid=1;";
             var day = DateTime.Today.Date;
             // These queries run one after another without a transaction, so the counts can come
             // from different moments if data changes between them.
