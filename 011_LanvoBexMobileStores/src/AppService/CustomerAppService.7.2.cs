@@ -39,7 +39,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                     q = q.WhereIf(condition.BussLineId > 0, r => r.BussLineId == condition.BussLineId)
                         .WhereIf(condition.BranchId > 0, r => r.BranchId == condition.BranchId)
                         .WhereIf(condition.CustChannelTypeId > 0, r => r.CustChannelTypeId == condition.CustChannelTypeId)
-                        .WhereIf(!condition.NameOrCode.IsNull(), r => condition.NameOrCode.Contains(r.Name) || condition.NameOrCode.Contains(r.Code))
+                        .WhereIf(!condition.NameOrCode.IsNull(), r => r.Name.Contains(condition.NameOrCode) || r.Code.Contains(condition.NameOrCode))
                         ;
                     // Ordering by descending Id gives a fixed order, so consecutive pages do not
                     // overlap or skip rows.
