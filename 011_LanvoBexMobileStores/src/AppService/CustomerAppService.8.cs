@@ -138,6 +138,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                     entity.UnAssReason = dto.UnAssReason;
                     entity.UnAssRemark = dto.UnAssRemark;
                 }
+                context.Update(entity);
             });
         }
 
