@@ -304,9 +304,8 @@ namespace LanvoBex.Mobile.Stores.AppService
 
                     if (queryDto.SearchType == 13)
                     {
-                        // Each remaining customer Name must be digits that fit in a long, or
-                        // long.Parse throws.
-                        result.Items = result.Items.Where(a => queryDto.abnormaltype.Contains(long.Parse(a.Name))).ToList();
+                        // Customers whose Name is not digits that fit in a long are left out.
+                        result.Items = result.Items.Where(a => long.TryParse(a.Name, out long nameId) && queryDto.abnormaltype.Contains(nameId)).ToList();
                     }
                     #endregion
 
