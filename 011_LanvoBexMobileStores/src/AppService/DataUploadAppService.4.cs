@@ -204,10 +204,11 @@ namespace LanvoBex.Mobile.Stores.AppService
                             // These are the neighbours of the deleted check in that ordered list.
                             // -1 means there is none.
                             var lastIndex = index > 0 ? (index - 1) : -1;
-                            var nextIndex = activityCheckEntities.Count - 1 > index ? (index + 1) : -1;
+                            var nextIndex = index != -1 && activityCheckEntities.Count - 1 > index ? (index + 1) : -1;
 
-                            // When the deleted check is the last one, no later count depends on
-                            // it, so only its own Count is taken off every detail.
+                            // When the deleted check is the last one, or is not of CheckType 1 and
+                            // so not in the list, no later count depends on it, so only its own
+                            // Count is taken off every detail.
                             if (nextIndex == -1)
                             {
                                 activityDetails.ForEach(item =>
