@@ -306,6 +306,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                 // A check with no valid photos leaves photoList null, so dto.Photos is null rather
                 // than empty.
                 photosListG.TryGetValue(c.Id, out var photoList);
+                stdShopId = null;
                 if (c.StandardShopId > 0)
                 {
                     stdShopId = c.StandardShopId;
