@@ -131,9 +131,9 @@ namespace LanvoBex.Mobile.Stores.AppService
                         if (!dto.Any(t => t.ProdId == item.ProdId && t.ProdUnitId == item.ProdUnitId))
                         {
                             dto.Add(item);
-                            // The indexer throws if a price row names a product that had no valid
-                            // units, since such products have no dictionary key.
-                            if (allProductUnitList[item.ProdId].Count == dto.Count(priceItem=>priceItem.ProdId==item.ProdId))
+                            // A price row for a product with no valid units has no dictionary key,
+                            // so that product stays in the working list.
+                            if (allProductUnitList.TryGetValue(item.ProdId, out var unitList) && unitList.Count == dto.Count(priceItem=>priceItem.ProdId==item.ProdId))
                             {
                                 productIdList.Remove(item.ProdId);
                             }
@@ -160,7 +160,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                         if (!dto.Any(t => t.ProdId == item.ProdId && t.ProdUnitId == item.ProdUnitId))
                         {
                             dto.Add(item);
-                            if (allProductUnitList[item.ProdId].Count == dto.Count(priceItem=>priceItem.ProdId==item.ProdId))
+                            if (allProductUnitList.TryGetValue(item.ProdId, out var unitList) && unitList.Count == dto.Count(priceItem=>priceItem.ProdId==item.ProdId))
                             {
                                 productIdList.Remove(item.ProdId);
                             }
@@ -175,7 +175,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                     var sql = $"SELECT {string.Join(",", fields)}" +
                               ",3 as Type " +
                               "FROM price_set AS ps " +
-                              $"INNER JOIN price_set_detail AS psd ON psd.PriceSetId = ps.Id AND psd.IsValid AND ps.PropertyType=1 AND psd.ProdId IN({string.Join(',', productIdList.Select(o => '?'))}) {LFS}";
+                              $"INNER JOIN price_set_detail AS psd ON psd.PriceSetId = ps.Id AND psd.IsValid AND ps.IsValid AND ps.PropertyType=1 AND psd.ProdId IN({string.Join(',', productIdList.Select(o => '?'))}) {LFS}";
                     var args = new List<object>();
                     args.AddRange(productIdList.Select(o => (object) o));
                     var data3 = conn.Query<ProductUnitPriceItem>(sql, args.ToArray());
@@ -185,7 +185,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                         if (!dto.Any(t => t.ProdId == item.ProdId && t.ProdUnitId == item.ProdUnitId))
                         {
                             dto.Add(item);
-                            if (allProductUnitList[item.ProdId].Count == dto.Count(priceItem=>priceItem.ProdId==item.ProdId))
+                            if (allProductUnitList.TryGetValue(item.ProdId, out var unitList) && unitList.Count == dto.Count(priceItem=>priceItem.ProdId==item.ProdId))
                             {
                                 productIdList.Remove(item.ProdId);
                             }
@@ -214,7 +214,10 @@ namespace LanvoBex.Mobile.Stores.AppService
                 priceSetProductList.ForEach(priceSetProduct =>
                 {
                     cancellationToken.ThrowIfCancellationRequested();
-                    var productUnits = allProductUnitList[priceSetProduct.ProdId];
+                    if (!allProductUnitList.TryGetValue(priceSetProduct.ProdId, out var productUnits))
+                    {
+                        return;
+                    }
                     var hasPriceItems = priceSetProduct.Items.Join(productUnits, s => s.ProdUnitId, t => t.UnitId,
                         (s, t) => new {UnitItem = t, PriceItem = s}).ToList();
                     // Skips products whose priced units do not match any of the product's own
