@@ -331,7 +331,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                         priceSetProducts.Add(item);
                         // For example, a product with aux, base and small units leaves the working
                         // list once it holds three distinct unit prices.
-                        if (allProductUnitList[item.ProdId].Count == priceSetProducts.Count(priceItem => priceItem.ProdId == item.ProdId))
+                        if (allProductUnitList.TryGetValue(item.ProdId, out var prodUnits) && prodUnits.Count == priceSetProducts.Count(priceItem => priceItem.ProdId == item.ProdId))
                         {
                             allProductIds.Remove(item.ProdId);
                         }
@@ -357,7 +357,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                     {
                         if (priceSetProducts.Any(t => t.ProdId == item.ProdId && t.ProdUnitId == item.ProdUnitId)) continue;
                         priceSetProducts.Add(item);
-                        if (allProductUnitList[item.ProdId].Count == priceSetProducts.Count(priceItem => priceItem.ProdId == item.ProdId))
+                        if (allProductUnitList.TryGetValue(item.ProdId, out var prodUnits) && prodUnits.Count == priceSetProducts.Count(priceItem => priceItem.ProdId == item.ProdId))
                         {
                             allProductIds.Remove(item.ProdId);
                         }
@@ -464,7 +464,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                         {
                             if (priceSetProducts.Any(t => t.ProdId == item.ProdId && t.ProdUnitId == item.ProdUnitId)) continue;
                             priceSetProducts.Add(item);
-                            if (allProductUnitList[item.ProdId].Count == priceSetProducts.Count(priceItem => priceItem.ProdId == item.ProdId))
+                            if (allProductUnitList.TryGetValue(item.ProdId, out var prodUnits) && prodUnits.Count == priceSetProducts.Count(priceItem => priceItem.ProdId == item.ProdId))
                             {
                                 allProductIds.Remove(item.ProdId);
                             }
@@ -478,7 +478,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                 {
                     var sql = "SELECT " + string.Join(",", psSql) + ",3 as Type " +
                               "FROM price_set AS ps " +
-                              "INNER JOIN price_set_detail AS psd ON psd.PriceSetId = ps.Id AND psd.IsValid AND ps.PropertyType=1 AND psd.ProdId IN(" + string.Join(',', allProductIds.Select(o => '?')) + ")" + (customer?.DistributorId > 0 ? $" WHERE ps.DistributorId IN(0, {customer.DistributorId})" : "") + " " + sqlWhere;
+                              "INNER JOIN price_set_detail AS psd ON psd.PriceSetId = ps.Id AND psd.IsValid AND ps.IsValid AND ps.PropertyType=1 AND psd.ProdId IN(" + string.Join(',', allProductIds.Select(o => '?')) + ")" + (customer?.DistributorId > 0 ? $" WHERE ps.DistributorId IN(0, {customer.DistributorId})" : "") + " " + sqlWhere;
 
                     var paras = new List<object>();
                     paras.AddRange(allProductIds.Select(o => (object)o));
@@ -489,7 +489,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                     {
                         if (priceSetProducts.Any(t => t.ProdId == item.ProdId && t.ProdUnitId == item.ProdUnitId)) continue;
                         priceSetProducts.Add(item);
-                        if (allProductUnitList[item.ProdId].Count == priceSetProducts.Count(priceItem => priceItem.ProdId == item.ProdId))
+                        if (allProductUnitList.TryGetValue(item.ProdId, out var prodUnits) && prodUnits.Count == priceSetProducts.Count(priceItem => priceItem.ProdId == item.ProdId))
                         {
                             allProductIds.Remove(item.ProdId);
                         }
@@ -517,7 +517,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                 applyPriceList.ForEach(priceSetProduct =>
                 {
                     cancellationToken.ThrowIfCancellationRequested();
-                    var productUnits = allProductUnitList[priceSetProduct.ProdId];
+                    if (!allProductUnitList.TryGetValue(priceSetProduct.ProdId, out var productUnits)) return;
                     var hasPriceItems = priceSetProduct.Items.Join(productUnits, s => s.ProdUnitId, t => t.UnitId, (s, t) =>
                     {
                         return new { UnitItem = t, PriceItem = s };
