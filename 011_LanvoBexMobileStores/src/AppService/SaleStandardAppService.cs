@@ -252,9 +252,9 @@ namespace LanvoBex.Mobile.Stores.AppService
                     query = query.Where(r => r.IsDraft && r.StandardId == commitDto.StandardId && r.StandardCustomerId == commitDto.StandardCustomerId && r.TerminalCustomerId == commitDto.TerminalCustomerId);
                     return query;
                 });
-                // Looked up by primary key only to copy its code. If no row is found, the code is
+                // Looked up by business standard id only to copy its code. If no row is found, the code is
                 // stored as null.
-                var saleStandardEntity = conn.GetEntity<SaleStandardEntity>(commitDto.StandardId);
+                var saleStandardEntity = conn.GetEntity<SaleStandardEntity>(r => r.SaleStandardId == commitDto.StandardId);
 
                 if (saleStandard != null)
                 {
