@@ -301,7 +301,6 @@ namespace LanvoBex.Mobile.Stores.AppService
                     await _context.RunInTransactionAsync(conn =>
                     {
                         // 直接清除本地数据
-                        conn.BeginTransaction();
                         conn.BeachDelete<SedoOrderEntity, long>(new List<long> { order.Id });
                         var detailIds = conn.QueryScalars<long>("select detail.Id from sedo_order_detail as detail where detail.BillId = ? ", order.Id);
                         if (detailIds?.Count > 0)
@@ -310,7 +309,6 @@ namespace LanvoBex.Mobile.Stores.AppService
                             _sedoDetailExtAppService.DeleteByDetailIds(conn, detailIds.ToArray());
                             _batchDetailAppService.DeleteByDetailIds(conn, detailIds.ToArray());
                         }
-                        conn.Commit();
                     });
                 }
                 // 有服务端数据
