@@ -97,12 +97,12 @@ namespace LanvoBex.Mobile.Stores.AppService
             }
 
             await DbPrimitive.Orm.InsertAllAsync(modals);
-            modals.ForEach(x =>
+            foreach (var x in modals)
             {
-                DbPrimitive.Orm.InsertAllAsync(x.Details);
-                DbPrimitive.Orm.InsertAllAsync(x.BatchDetails);
+                await DbPrimitive.Orm.InsertAllAsync(x.Details);
+                await DbPrimitive.Orm.InsertAllAsync(x.BatchDetails);
 
-            });
+            }
             return true;
         }
         private async Task<bool> SetUpdatedSedoOrder(List<SedoOrderEntity> modals)
