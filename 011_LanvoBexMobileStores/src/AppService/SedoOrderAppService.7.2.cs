@@ -89,8 +89,11 @@ namespace LanvoBex.Mobile.Stores.AppService
                     var prod = _productAppService.GetById(item.ProdId);
 
                     //注入附加单据行字段(ProdBarcodeType ,ExpiryDate )
-                    item.DetailExt.ProdBarcodeType = prod.BarcodeType;
-                    item.DetailExt.ExpiryDate = item.ExpiryDate;
+                    if (item.DetailExt != null)
+                    {
+                        item.DetailExt.ProdBarcodeType = prod.BarcodeType;
+                        item.DetailExt.ExpiryDate = item.ExpiryDate;
+                    }
                     // A fresh Id is set on the dto line before mapping, so the detail entity is
                     // created with it.
                     item.Id = Guid.NewGuid().ToString();
