@@ -80,7 +80,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                 var products = conn.GetEntities<SedoOrderDetailEntity>(r => r.Where(p => p.BillId == id));
                 if (products?.Count > 0)
                 {
-                    var sedoDetailIdList = products?.Select(x => x.Id).Distinct().ToArray();
+                    var sedoDetailIdList = products?.Select(x => x.ProdId).Distinct().ToArray();
                     Dictionary<long, SedoPurchaseOrderDto> extList = new Dictionary<long, SedoPurchaseOrderDto>();
                     if (products?.Count > 0)
                     {
