@@ -227,7 +227,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                 }
                 item.EmpTel = emp.Telephone;
                 item.EmpMobile = emp.MobilePhone;
-                item.EmpCode = emp.MobilePhone;
+                item.EmpCode = emp.Code;
                 item.EmpName = emp.Name;
             });
             var custContcts = await _custAddressService.GetEntitiesAsync(query =>
