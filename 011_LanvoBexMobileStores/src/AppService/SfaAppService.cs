@@ -148,7 +148,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                 .WhereIf(condition.CustChannelTypeId.HasValue, o => o.CustChannelTypeId == condition.CustChannelTypeId)
                 .WhereIf(condition.CustTypeId.HasValue, o => o.CustTypeId == condition.CustTypeId)
                 .WhereIf(condition.CustSystemId.HasValue, o => o.CustomerSystemId == condition.CustSystemId)
-                .WhereIf(!string.IsNullOrWhiteSpace(condition.CustName), o => condition.CustName.Contains(o.Name))
+                .WhereIf(!string.IsNullOrWhiteSpace(condition.CustName), o => o.Name.Contains(condition.CustName))
                 .WhereIf(!string.IsNullOrWhiteSpace(condition.RegionFullPath), o => o.RegionFullPath.Contains(condition.RegionFullPath)));
                 custIds = customer?.Select(o => o.Id).ToList();
             }
@@ -156,13 +156,21 @@ namespace LanvoBex.Mobile.Stores.AppService
             // todayDate is read once, so the whole query uses a single day even across midnight.
             var activeDetail = await _activityDetailService.GetEntitiesAsync(q => q
             .Where(o => o.IsValid)
-            .WhereIf(custIds != null && custIds.Count > 0, o => custIds.Contains(o.CustId))
+            .WhereIf(custIds != null, o => custIds.Contains(o.CustId))
             .WhereIf(!string.IsNullOrWhiteSpace(condition.SaleTheme), o => o.ActivityName.Contains(condition.SaleTheme))
             .WhereIf(condition.ProdLineId.HasValue, o => o.ProdLineId == condition.ProdLineId)
             .WhereIf(condition.Status == ActivityStatusEnum.Ongoing, o => o.BeginDate > todayDate)
             .WhereIf(condition.Status == ActivityStatusEnum.Released, o => o.BeginDate <= todayDate && o.EndDate >= todayDate)
             .WhereIf(condition.Status == ActivityStatusEnum.OverTime, o => o.EndDate < todayDate)
             );
+            if (!activeDetail.Any())
+            {
+                return new PagedResultDto<PhotoCheckItemDto>()
+                {
+                    TotalCount = -1,
+                    Items = new List<PhotoCheckItemDto>()
+                };
+            }
             var orWhere = $"TableBillId=? AND BillTypeId=? AND StandardShopId=?";
             var partitionBy = "TableBillId,BillTypeId,StandardShopId";
             var activeDetailOrWhere = activeDetail.Select(x => $"({orWhere})");
@@ -184,7 +192,9 @@ namespace LanvoBex.Mobile.Stores.AppService
                 paras.Add(item.BillTypeId);
                 paras.Add(item.StdCustId);
             }
+            queryLastPhotoCheckSqlBuilder.Append("(");
             queryLastPhotoCheckSqlBuilder.AppendJoin(" OR ", activeDetailOrWhere);
+            queryLastPhotoCheckSqlBuilder.AppendLine(")");
             queryLastPhotoCheckSqlBuilder.AppendLine("AND IsValid=true");
             queryLastPhotoCheckSqlBuilder.AppendLine("AND CheckType=2");
             queryLastPhotoCheckSqlBuilder.AppendLine(") AS S WHERE S._ID = 1");
@@ -220,7 +230,9 @@ namespace LanvoBex.Mobile.Stores.AppService
                 }
                 newOrWhereList.Add(newStr);
             }
+            queryawaitPhotoCheckSetSqlBuilder.Append("(");
             queryawaitPhotoCheckSetSqlBuilder.AppendJoin(" OR ", newOrWhereList);
+            queryawaitPhotoCheckSetSqlBuilder.AppendLine(")");
             queryawaitPhotoCheckSetSqlBuilder.AppendLine("AND IsValid=true");
             queryawaitPhotoCheckSetSqlBuilder.AppendLine("AND CheckType=1");
             var awaitPhotoCheckList = await _activityCheckService.QueryAsync<ActivityCheckEntity>(queryawaitPhotoCheckSetSqlBuilder.ToString(), paras2.ToArray());
@@ -801,7 +813,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                 // From here on, both StandardShopID and ShopID hold the standard customer id. The
                 // standard query below therefore matches checks where that id is both the standard
                 // shop and the shop.
-                condition.StandardShopID = terminal.StdCustId;
+                condition.StandardShopID = terminal?.StdCustId;
                 condition.ShopID = condition.StandardShopID;
             }
 
@@ -910,7 +922,7 @@ namespace LanvoBex.Mobile.Stores.AppService
             // standard id, each added only if it is not already there.
             var entities = await _activityCheckService.GetEntitiesAsync(query => query.Where(t => t.ShopType == 1 && t.BillTypeId == billTypeId && t.TableBillId == tableBillId && t.CountType > 0));
 
-            standardIds.AddRange(entities.Where(t => t.StandardShopId > 0).Select(t => t.StandardShopId));
+            standardIds.AddRange(entities.Where(t => t.StandardShopId > 0).Select(t => t.StandardShopId).Distinct());
             entities = await _activityCheckService.GetEntitiesAsync(query => query.Where(t => t.ShopType == 2 && t.BillTypeId == billTypeId && t.TableBillId == tableBillId && t.CountType > 0));
             foreach (var entity in entities)
             {
