@@ -105,7 +105,7 @@ namespace LanvoBex.Mobile.Stores.Common
 
             #region 金额类型
 
-            public const string OneNumber = "^[0-9]+(.[0-9]{1,1})?$";
+            public const string OneNumber = "^[0-9]+(\\.[0-9]{1,1})?$";
             public const string OneNumberErrorMsg = "格式错误:最多保留1位小数";
             /// <summary>
             /// Up to two decimals; a trailing dot as in "12." is accepted because {0,2} allows zero
