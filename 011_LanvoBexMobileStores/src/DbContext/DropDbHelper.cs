@@ -5,7 +5,7 @@ namespace LanvoBex.Mobile.Stores.DbContext
     public partial class DropDbHelper
     {
         /// <summary>
-        /// Drops each table mapped on this new connection, then disposes it. The false flag matches
+        /// Drops each table in the database, then disposes the connection. The false flag matches
         /// AppStoreContext.
         /// </summary>
         public static void DropDataBase(string dbPath)
@@ -15,6 +15,10 @@ namespace LanvoBex.Mobile.Stores.DbContext
                 foreach (var item in connection.TableMappings)
                 {
                     connection.DropTable(item);
+                }
+                foreach (var name in connection.QueryScalars<string>("SELECT name FROM sqlite_master WHERE type = 'table' AND name NOT LIKE 'sqlite_%'"))
+                {
+                    connection.Execute("DROP TABLE IF EXISTS \"" + name.Replace("\"", "\"\"") + "\"");
                 }
             }
         }
