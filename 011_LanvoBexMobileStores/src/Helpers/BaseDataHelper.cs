@@ -322,6 +322,7 @@ namespace LanvoBex.Mobile.Stores.Helpers
             // There is no paging here; all matching regions load into one list.
             var entity = await context.Table<RegionEntity>()
             .WhereIf(ids != null, t => ids.Contains(t.Id))
+            .WhereIf(parentIds != null, t => parentIds.Contains(t.ParentId))
             .WhereIf(isValid.HasValue, t => t.IsValid == isValid.Value)
             .ToListAsync();
 
