@@ -219,7 +219,7 @@ namespace LanvoBex.Mobile.Stores.Service
                     var count = true;
                     for (int i = 0; i < r.Length; i++)
                     {
-                        if (!r[i].Equals(temp[i]))
+                        if (!Equals(r[i], temp[i]))
                         {
                             count = false;
                             break;
