@@ -237,7 +237,7 @@ namespace LanvoBex.Mobile.Stores.Service
                     queryBuilder.Append(
                         " record.DState in (" +
                         string.Join(",", checkState.Select(s => "?")) +
-                        ") and");
+                        ") and (");
                 }
                 //fullPath params
                 if (!string.IsNullOrEmpty(regionFullPath))
@@ -266,6 +266,12 @@ namespace LanvoBex.Mobile.Stores.Service
                     queryBuilder
                         .Append(!string.IsNullOrEmpty(regionFullPath) ? " or" : "")
                         .Append($" record.OrgId = 0 or record.OrgId != ?");
+                }
+
+                if (checkState != null &&
+                    checkState.Length > 0)
+                {
+                    queryBuilder.Append(")");
                 }
 
                 queryParams.Add(orgId);
