@@ -301,7 +301,7 @@ namespace LanvoBex.Mobile.Stores.Service
                 }.SetLocalCreateState(true));
                 // The Select calls here are deferred. Entities and their Snowflake ids are only
                 // built when InsertAll enumerates them below. The employee and photo lists are not
-                // null-checked, so both must be non-null; the address list too, as InsertAll takes no null.
+                // null-checked, so both must be non-null.
                 var addressEntities = dto.CustAddress?.Select(item =>
                 {
                     // A new address gets the same value as Id and LocalId.
@@ -325,7 +325,8 @@ namespace LanvoBex.Mobile.Stores.Service
                 });
                 context.InsertAll(employeeRels, false);
                 context.InsertAll(photoEnties, false);
-                context.InsertAll(addressEntities, false);
+                if (addressEntities != null)
+                    context.InsertAll(addressEntities, false);
             });
 
             // Built after the transaction returns. Code is the trimmed value, or null when none
@@ -614,7 +615,7 @@ namespace LanvoBex.Mobile.Stores.Service
                 //customer_address
                 {
                     // 检查新增的是否在本地被删除，如果存在则从db中移除，并从dto列表中移除处理完成的数据
-                    var ids = dto.CustAddress.Where(t => t.Id > 0).Select(t => t.Id);
+                    var ids = dto.CustAddress?.Where(t => t.Id > 0).Select(t => t.Id) ?? Enumerable.Empty<long>();
                     // Loaded once. It drives the deletions, the soft deletions and the updates
                     // below.
                     var exists = context.Table<CustomerAddressEntity>().Where(t => t.CustId == customer.Id).ToList();
@@ -624,7 +625,7 @@ namespace LanvoBex.Mobile.Stores.Service
                     var disk = exists.Where(t => !ids.Contains(t.Id) && t.State == EntityState.Added)?.Select(t => t.Id).ToList();
                     if (disk?.Count > 0)
                     {
-                        context.Delete<CustomerAddressEntity>(disk);
+                        disk.ForEach(id => context.Delete<CustomerAddressEntity>(id));
                     }
 
                     // 更新数据，处理修改标志，及上次同步时间。
