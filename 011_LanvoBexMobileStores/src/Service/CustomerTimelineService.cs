@@ -43,6 +43,7 @@ namespace LanvoBex.Mobile.Stores.Service
             {
                 ActionName = createDto.ActionName,
                 ActionTime = createDto.ActionTime,
+                ActionTitle = createDto.ActionTitle,
                 BelongType = appScaffold.BelongType,
                 BillNo = createDto.BillNo,
                 CreateTime = now,
