@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Stores.Service
     /// <summary>
     /// Stores driver rows locally.
     /// </summary>
-    public class DriverService : BaseService<long, DriverEntity>
+    public partial class DriverService : BaseService<long, DriverEntity>
     {
         public DriverService(DbContextBase dbContextBase) : base(dbContextBase)
         {
