@@ -69,8 +69,9 @@ namespace LanvoBex.Mobile.Stores.Service
                     var sedoStockDict = conn.GetEntitiesByIds<SedoStockEntity>(modifySedoIds).ToDictionary(r => r.Id);
                     var sedoStockDetailList = conn.GetEntities<SedoStockDetailEntity>(query => query.Where(r => modifySedoIds.Contains(r.BillId)));
                     if (sedoStockDict == null || sedoStockDict.Count == 0 || sedoStockDetailList == null || sedoStockDetailList.Count == 0) {
-                        // If either the stock headers or their detail rows are empty, the whole
-                        // callback exits here, so UpdateStock at the end is not reached either.
+                        // If either the stock headers or their detail rows are empty, nothing is
+                        // restored; the current order lines are still applied before the callback exits.
+                        UpdateStock(conn, sedoList);
                         return;
                     }
 
@@ -157,7 +158,7 @@ namespace LanvoBex.Mobile.Stores.Service
                     ChangeQty = changeQty
                 };
             }).ToList();
-            ProcessStock(conn, stockWaterList, isBack);
+            ProcessStock(conn, stockWaterList, isBack, validateError);
         }
         
         /// <summary>
@@ -206,7 +207,8 @@ namespace LanvoBex.Mobile.Stores.Service
                         }
                     }
                     //校验非预订单的库存（预购单，作减库存处理）；走异常
-                    if (validateError && value < 0 ) {
+                    // Only a change that takes stock away is refused; putting stock back never is.
+                    if (validateError && value < 0 && value < stock.UsableQty) {
                         var prod = conn.GetEntity<ProductEntity>(item.ProdId);
                         throw new CaltaRo1Exception("产品" + prod.Name + "," + $"采购数量{item.ChangeQty}{prod.MinUnitName}已超过可用库存{stock.UsableQty}{prod.MinUnitName},请检查!");
                     }
