@@ -185,9 +185,8 @@ namespace LanvoBex.Mobile.Stores.Service
 
             var products = new List<ProductDto>();
             var joins = new List<string>();
-            // The pcs and pcd aliases are only joined here. GetProductQuery names pcs for a
-            // positive ExtProdLineId, and names pcd for category ids whenever ExtProdLineId is not
-            // -1.
+            // The pcs and pcd aliases are only joined here. GetProductQuery names pcs and pcd only
+            // when ExtProdLineId is set and is neither 0 nor -1.
             if (!(condition.ExtProdLineId.In(0L, -1L)))
             {
                 joins.Add("LEFT JOIN product_catalog_statistics as pcs on product.Id = pcs.ProductId ");
@@ -492,10 +491,10 @@ namespace LanvoBex.Mobile.Stores.Service
             }
             if (condition.ProdCategoryIds?.Count > 0)
             {
-                // When ExtProdLineId is -1, category ids are matched against the product's own
-                // category. Otherwise they are matched against catalogue detail ids through the
-                // pcd join.
-                if (condition.ExtProdLineId == -1)
+                // When ExtProdLineId is null, 0 or -1, category ids are matched against the
+                // product's own category. Otherwise they are matched against catalogue detail ids
+                // through the pcd join.
+                if (condition.ExtProdLineId == null || condition.ExtProdLineId.In(0L, -1L))
                 {
                     builder.AppendLine($" and {proName}.ProdCategoryId in ({string.Join(",", condition.ProdCategoryIds.Select(r => "?"))}) ");
                 }
