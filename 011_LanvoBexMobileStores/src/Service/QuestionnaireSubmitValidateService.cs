@@ -32,7 +32,7 @@ namespace LanvoBex.Mobile.Stores.Service
             RuleFor(x => x.QuestionnaireId).GreaterThan(0).WithMessage("请传入问卷Id！");
             // Only evaluated when a questionnaire id was given, so a missing id produces a single
             // message.
-            RuleFor(x => x.AnswerInfoDtos.Count).GreaterThan(0).WithMessage("请传入答题信息！").When(w => w.QuestionnaireId > 0);
+            RuleFor(x => x.AnswerInfoDtos).NotEmpty().WithMessage("请传入答题信息！").When(w => w.QuestionnaireId > 0);
             RuleFor(x => x).Custom(Validate);
         }
 
@@ -119,10 +119,11 @@ namespace LanvoBex.Mobile.Stores.Service
                             if (notShowTopicCorrelationList.Count > 0)
                             {
                                 // When the questionnaire has correlation rows, an unanswered
-                                // required topic counts as missing only if one of its rows names
-                                // an option chosen in its trigger topic. Unanswered required
-                                // topics with no correlation row are then not reported at all.
-                                var appends = appendTopics.Where(w => notShowTopicCorrelationList.Any(nca => nca.TopicId == w.Id && AnswerInfos.Any(a => a.TopicId == nca.CorrelationTopicId && a.Results != null && a.Results.Any(r => r.OptionId == nca.OptionId)))).Select(s => s.TopicName);
+                                // required topic with correlation rows counts as missing only if
+                                // one of its rows names an option chosen in its trigger topic.
+                                // Unanswered required topics with no correlation row are always
+                                // reported.
+                                var appends = appendTopics.Where(w => !notShowTopicCorrelationList.Any(nca => nca.TopicId == w.Id) || notShowTopicCorrelationList.Any(nca => nca.TopicId == w.Id && AnswerInfos.Any(a => a.TopicId == nca.CorrelationTopicId && a.Results != null && a.Results.Any(r => r.OptionId == nca.OptionId)))).Select(s => s.TopicName);
                                 if (appends.Count() > 0) opNames.AddRange(appends);
                             }
                             else
@@ -136,13 +137,13 @@ namespace LanvoBex.Mobile.Stores.Service
                         if (opNames.Count > 0) errMsg.Append("问卷题目(" + opNames.ToStrings() + ")为必选项！");
 
                         // 验证选项
-                        var repeatNames = AnswerInfos.Where(w => IsMultipleTopic(w.TopicId) && w.Results.GroupBy(g => g.OptionId).Any(p => p.Count() > 1)).Select(s => s.TopicName).Distinct().ToList();
+                        var repeatNames = AnswerInfos.Where(w => IsMultipleTopic(w.TopicId) && w.Results != null && w.Results.GroupBy(g => g.OptionId).Any(p => p.Count() > 1)).Select(s => s.TopicName).Distinct().ToList();
                         if (repeatNames.Any())
                         {
                             errMsg.Append("提交的问卷题目(" + repeatNames.ToStrings() + ")的选择Id重复！");
                         }
 
-                        var optionIds = AnswerInfos.SelectMany(s => s.Results).Select(s => s.OptionId).Distinct().ToList();
+                        var optionIds = AnswerInfos.SelectMany(s => s.Results ?? new List<ResultDto>()).Select(s => s.OptionId).Distinct().ToList();
                         var options = _connection.GetEntitiesByIds<QuestionnaireTopicOptionEntity>(optionIds);
                         var opNoExists = new StringBuilder();
 
@@ -155,7 +156,7 @@ namespace LanvoBex.Mobile.Stores.Service
                                 // submitted under.
                                 var ops = options.Where(w => w.TopicId == f.TopicId).Select(s => s.Id);
 
-                                var noFoundName = f.Results.Where(rf => !ops.Contains(rf.OptionId)).Select(s => s.Result).Distinct();
+                                var noFoundName = (f.Results ?? new List<ResultDto>()).Where(rf => !ops.Contains(rf.OptionId)).Select(s => s.Result).Distinct();
                                 if (noFoundName.Any()) opNoExists.Append(@$"题目 {f.TopicName} 的选项 {noFoundName.ToStrings()} Id不存在！");
                             }
                             else
@@ -164,7 +165,7 @@ namespace LanvoBex.Mobile.Stores.Service
                                 // not choice or picture types leave validation with every OptionId
                                 // set to 0. The option lookup above has already run, so their
                                 // incoming ids are still looked up but never checked.
-                                f.Results.ForEach(a => a.OptionId = 0);
+                                f.Results?.ForEach(a => a.OptionId = 0);
                             }
                         });
                         errMsg.Append(opNoExists);
