@@ -83,7 +83,7 @@ namespace LanvoBex.Mobile.Stores.Service
                     foreach (var merchandising in dto.Merchandisings)
                     {
                         // A tag whose name has no code entry is passed through unchanged.
-                        merchandising.SelectedTags = merchandising.SelectedTags.Select(x => dicLovCode.ContainsKey(x) ? dicLovCode[x] : x).ToList();
+                        merchandising.SelectedTags = merchandising.SelectedTags?.Select(x => dicLovCode.ContainsKey(x) ? dicLovCode[x] : x).ToList();
                     }
                 }
                 return dto;
