@@ -33,9 +33,9 @@ namespace LanvoBex.Mobile.Stores.Service
             var lovGroups = await DbContext.Table<LovValueEntity>()
                 .Where(r => r.LovTypeCode == lovTypeCode && r.Name != null && r.Name != "")
                 .ToListAsync();
-            // Maps material Name to Code. Exact Name/Code duplicates collapse in the grouping, but
-            // one Name paired with two different Codes would make ToDictionary throw.
-            var dicLovCode = lovGroups.GroupBy(r => new { r.Code, r.Name }).ToDictionary(r => r.Key.Name, r => r.Key.Code);
+            // Maps material Name to Code. Duplicate Names collapse in the grouping, and one Name
+            // paired with several Codes maps to the first Code.
+            var dicLovCode = lovGroups.GroupBy(r => r.Name).ToDictionary(r => r.Key, r => r.First().Code);
             // Only Added rows are read, and both the drafts and the submitted checks come from
             // this single list.
             var allSaleStandardInfoEntities = await GetStateEntitiesAsync(EntityState.Added);
@@ -43,9 +43,9 @@ namespace LanvoBex.Mobile.Stores.Service
             List<long> deleteIds = allSaleStandardInfoEntities.Where(r => r.IsDraft).GroupBy(r => r.MMPKey).Where(r => r.Count() > 1).SelectMany(r =>
               {
                   var lstIds = r.Select(b => b.Id).ToList();
-                  // Every id in a duplicated draft group is deleted except one zero id, e.g. ids
+                  // Every id in a duplicated draft group is deleted except the first, e.g. ids
                   // {0, 5, 7} delete 5 and 7.
-                  lstIds.Remove(0);
+                  lstIds.RemoveAt(0);
                   return lstIds;
               }
             ).ToList();
