@@ -245,7 +245,7 @@ namespace LanvoBex.Mobile.Stores.Service
 				var sedoOrderDetailIds = connection.Table<SedoOrderDraftDetailEntity>().Where(t => sedoIds.Contains(t.BillId)).Select(t => t.Id).ToList();
 
 				//删除订单扩展表
-				_sedoExtAppService.DeleteByBillIdsAsync(sedoIds);
+				_sedoExtAppService.DeleteByBillIds(connection, sedoIds);
 				//删除明细表
 				if (sedoOrderDetailIds.Count > 0)
 				{
