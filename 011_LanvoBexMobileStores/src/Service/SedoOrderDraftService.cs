@@ -338,7 +338,7 @@ namespace LanvoBex.Mobile.Stores.Service
                 var detailids = details.Select(t => t.Id).ToList();
 
 
-                _sedoExtAppService.DeleteByBillIdsAsync(orderIds);
+                _sedoExtAppService.DeleteByBillIds(connection, orderIds);
 
                 // Lines, their batches and their extras are removed before the headers. The header
                 // ids were already collected above.
