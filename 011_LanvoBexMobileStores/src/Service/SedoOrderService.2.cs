@@ -57,6 +57,10 @@ namespace LanvoBex.Mobile.Stores.Service
 
             //先获取按天分类；
             var dateItems = await GetDateSummaryAsync(condition, queryPage.PageNum, queryPage.PageSize);
+            if (dateItems.Count == 0)
+            {
+                return new List<SedoItemResult>();
+            }
 
 
             var minDateStr = dateItems.Min(r => r.Date);
@@ -218,11 +222,11 @@ namespace LanvoBex.Mobile.Stores.Service
                 queryObj.Insert(0, $"%{condition.WarehouseNameOrCode}%");
                 queryObj.Insert(1, $"%{condition.WarehouseNameOrCode}%");
 
-                // The inner joins keep only orders with a detail line in a matching warehouse. An
-                // order with several such lines can appear more than once unless grouped.
-                sqlBuilder.Append(" join sedo_order_detail as detail on detail.BillId is sedo.Id");
+                // The inner join keeps only orders with a detail line in a matching warehouse, and
+                // each such order appears once.
+                sqlBuilder.Append(" join (select distinct detail.BillId from sedo_order_detail as detail");
 
-                sqlBuilder.Append(" join warehouse on detail.WareHouseId is warehouse.Id and (warehouse.Code like ? or warehouse.Name like ?)");
+                sqlBuilder.Append(" join warehouse on detail.WareHouseId is warehouse.Id and (warehouse.Code like ? or warehouse.Name like ?)) as detail on detail.BillId is sedo.Id");
             }
 
 
