@@ -268,8 +268,8 @@ namespace LanvoBex.Mobile.Stores.Service
                 // two.
                 queryObj.Insert(0, $"%{condition.WarehouseNameOrCode}%");
                 queryObj.Insert(1, $"%{condition.WarehouseNameOrCode}%");
-                sqlBuilder.Append(" join sedo_order_detail as detail on detail.BillId is sedo.Id");
-                sqlBuilder.Append(" join warehouse on detail.WareHouseId is warehouse.Id and (warehouse.Code like ? or warehouse.Name like ?)");
+                sqlBuilder.Append(" join (select distinct detail.BillId from sedo_order_detail as detail");
+                sqlBuilder.Append(" join warehouse on detail.WareHouseId is warehouse.Id and (warehouse.Code like ? or warehouse.Name like ?)) as wd on wd.BillId is sedo.Id");
             }
             sqlBuilder.Append(string.Format(" {0} {1} {2} {3}", whereInfo.Item1, groupBy, orderBy, pageLimit));
             //执行查询
