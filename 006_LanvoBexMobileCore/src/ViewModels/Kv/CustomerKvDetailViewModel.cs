@@ -490,7 +490,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Kv
                 // is ignored.
                 cancellationToken.Register(() =>
                 {
-                    taskCompletionSource.SetResult(-1);
+                    taskCompletionSource.TrySetResult(-1);
                 });
             }
             return taskCompletionSource.Task;
