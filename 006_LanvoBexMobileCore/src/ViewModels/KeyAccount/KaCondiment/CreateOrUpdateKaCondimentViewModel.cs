@@ -563,42 +563,51 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount.KaCondiment
             // The flag is cleared on every exit path below, including both permission refusals, so
             // later taps still work.
             _mediaProcessing = true;
-            //拍照片
-            if (result == 0)
+            try
             {
-                if (!await PermissionHelper.CheckCameraPermission())
+                //拍照片
+                if (result == 0)
                 {
-                    _mediaProcessing = false;
-                    DialogService.Toast("请您开启相机权限");
-                    return;
-                }
+                    if (!await PermissionHelper.CheckCameraPermission())
+                    {
+                        _mediaProcessing = false;
+                        DialogService.Toast("请您开启相机权限");
+                        return;
+                    }
 
-                file = await MediaPicker.CapturePhotoAsync(new StoreCameraMediaOptions()
+                    file = await MediaPicker.CapturePhotoAsync(new StoreCameraMediaOptions()
+                    {
+                        SaveToAlbum = false,
+                        Directory = "temp",
+                        PhotoSize = PhotoSize.Large,
+                        CompressionQuality = 50,
+                        RotateImage = true,
+                        SaveMetaData = false
+                    });
+                }
+                else //从相册选择
                 {
-                    SaveToAlbum = false,
-                    Directory = "temp",
-                    PhotoSize = PhotoSize.Large,
-                    CompressionQuality = 50,
-                    RotateImage = true,
-                    SaveMetaData = false
-                });
+                    if (!await PermissionHelper.CheckStoragePermission())
+                    {
+                        _mediaProcessing = false;
+                        DialogService.Toast("请开启多媒体访问权限");
+                        return;
+                    }
+
+                    file = await MediaPicker.PickPhotoAsync(new PickMediaOptions
+                    {
+                        CompressionQuality = 50,
+                        PhotoSize = PhotoSize.Large,
+                        RotateImage = true,
+                        SaveMetaData = false
+                    });
+                }
             }
-            else //从相册选择
+            catch (Exception ex)
             {
-                if (!await PermissionHelper.CheckStoragePermission())
-                {
-                    _mediaProcessing = false;
-                    DialogService.Toast("请开启多媒体访问权限");
-                    return;
-                }
-
-                file = await MediaPicker.PickPhotoAsync(new PickMediaOptions
-                {
-                    CompressionQuality = 50,
-                    PhotoSize = PhotoSize.Large,
-                    RotateImage = true,
-                    SaveMetaData = false
-                });
+                _mediaProcessing = false;
+                DialogService.Toast(GetMessageForHttpException(ex));
+                return;
             }
 
             _mediaProcessing = false;
