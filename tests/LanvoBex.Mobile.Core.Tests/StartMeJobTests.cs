@@ -95,6 +95,43 @@ namespace CoreTests
         }
 
         /// <summary>
+        /// Job 1, sign-in: when the gateway fails the sign-in (502: an error with no body), the
+        /// sign-in shows its failure toast.
+        /// </summary>
+        [Fact]
+        public async Task A_sign_in_the_gateway_fails_shows_the_failure()
+        {
+            UserDialogs.Instance = DispatchProxy.Create<IUserDialogs, Gateway502>();
+            DependencyService.RegisterSingleton(DispatchProxy.Create<IAccountService, Gateway502>());
+            DependencyService.RegisterSingleton(DispatchProxy.Create<LanvoBex.Mobile.Core.Shared.IDeviceInfoService, Gateway502>());
+            try
+            {
+                var login = new LanvoBex.Mobile.Core.ViewModels.LoginViewModel { Username = "sales02", Password = "Sales@123", AgreeTerms = true };
+                await login.LoginAsync();
+                Assert.Contains("登录失败，服务器响应失败", Recorder.Messages);
+            }
+            finally
+            {
+                UserDialogs.Instance = null;
+                Recorder.Reset();
+            }
+        }
+
+        /// <summary>The services as Recorder answers them (toasts kept too), but the gateway answers
+        /// sales02's sign-in with 502, as ApiResponseHelper reports it.</summary>
+        public class Gateway502 : Recorder
+        {
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                if (targetMethod.Name == nameof(IAccountService.GetTokenAsync) && ((LoginRequest)args[0]).Username == "sales02")
+                    throw new LanvoBex.Mobile.Service.Apis.RequestFailedException(default, "服务器响应失败");
+                if (args?.FirstOrDefault() is ToastConfig toast)
+                    Messages.Add(toast.Message);
+                return base.Invoke(targetMethod, args);
+            }
+        }
+
+        /// <summary>
         /// Job 4, the offline upload (待上传数据 → 手动上传): the upload completes, and the reward
         /// the server answered for an uploaded visit opens the reward popup once the hook is on.
         /// </summary>
