@@ -2579,11 +2579,18 @@ namespace LanvoBex.Mobile.Core.ViewModels.Sales
                     "IsEnableCustomerShare",
                 },
             };
-            List<SystemRetDto>? sysParamList = await _baseDataService!.GetSystemParametersCustomerSharingAsync(condition);
-            if (sysParamList is not null && sysParamList.Count > 0)
+            try
             {
-                // Any value other than "0" enables customer sharing.
-                IsCustomerSharing = sysParamList[0].KeyValue != "0";
+                List<SystemRetDto>? sysParamList = await _baseDataService!.GetSystemParametersCustomerSharingAsync(condition);
+                if (sysParamList is not null && sysParamList.Count > 0)
+                {
+                    // Any value other than "0" enables customer sharing.
+                    IsCustomerSharing = sysParamList[0].KeyValue != "0";
+                }
+            }
+            catch (Exception e)
+            {
+                e.Track();
             }
         }
 
