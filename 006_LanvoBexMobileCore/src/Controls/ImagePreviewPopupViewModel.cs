@@ -91,9 +91,17 @@ namespace LanvoBex.Mobile.Core.Controls
                         await Acr.UserDialogs.UserDialogs.Instance.AlertAsync("图片/视频下载失败");
                         return;
                     }
-                    await Task.Delay(500);
-                    await MediaGallery.SaveAsync(type, file);
-                    await Acr.UserDialogs.UserDialogs.Instance.AlertAsync("保存成功");
+                    try
+                    {
+                        await Task.Delay(500);
+                        await MediaGallery.SaveAsync(type, file);
+                        await Acr.UserDialogs.UserDialogs.Instance.AlertAsync("保存成功");
+                    }
+                    catch (System.Exception ex)
+                    {
+                        ex.Track();
+                        await Acr.UserDialogs.UserDialogs.Instance.AlertAsync("保存失败");
+                    }
                     //删除文件
                     try
                     {
