@@ -185,16 +185,25 @@ namespace LanvoBex.Mobile.Core.ViewModels.VisitActive
                 _pageIndex++;
             }
 
+            var requestTokenSource = _singleRequestTokenSource;
             try
             {
                 var result = await LoadListAsync(_queryParamArg, _pageIndex);
+                if (requestTokenSource != _singleRequestTokenSource)
+                {
+                    return;
+                }
                 ItemsSource.AddHeaderItems(result, false);
                 LoadMoreStatus = HasMoreData(result) ? LoadMoreStatus.IDLE : LoadMoreStatus.END;
             }
             catch
             {
-                // Any failure, including a cancelled request, parks load-more at FAIL so the
-                // control can offer a retry.
+                // Any failure of a current request parks load-more at FAIL so the control can
+                // offer a retry; a request overtaken by a refresh is ignored.
+                if (requestTokenSource != _singleRequestTokenSource)
+                {
+                    return;
+                }
                 LoadMoreStatus = LoadMoreStatus.FAIL;
             }
         }
