@@ -94,6 +94,52 @@ namespace CoreTests
         }
 
         /// <summary>
+        /// 结束拜访 with a note (the extra-info popup) that earns a cash reward closes the note popup
+        /// and leaves the reward popup open.
+        /// </summary>
+        [Fact]
+        public async Task Check_out_with_a_note_and_a_reward_closes_the_note_and_shows_the_reward()
+        {
+            Phone.SignIn();
+            RuntimeHelpers.RunClassConstructor(typeof(PerformanceJobTests).TypeHandle);
+            UserDialogs.Instance = DispatchProxy.Create<IUserDialogs, SalesJobTests.DialogRecorder>();
+            DependencyService.Register<IVisitService, RewardedVisits>();
+            DependencyService.RegisterSingleton(DispatchProxy.Create<ISettingService, StartMeJobTests.Recorder>());
+            DependencyService.Register<IIdService, IdService>();
+            var customer = new CustomerDetailDto { Id = 50001, Name = "川味小馆", AddressInfo = new AddressInfo { Latitude = 32.0521, Longitude = 118.7915, Address = "南京市玄武区珠江路88号" } };
+            var here = new AMapLocationInfo { Latitude = 32.0521, Longitude = 118.7916, Address = "南京市玄武区珠江路88号", ErrorCode = LocationErrorCode.Success };
+            var signIn = new SignInViewModel(customer, BusinessCustomerType.Fb, null);
+            signIn.OnLocationUpdated(here);
+            await ((AsyncCommand)signIn.OperateCommand).ExecuteAsync();
+            var open = await new LocalVisitService().GetLastVisitInfoAsync(Phone.EmployeeId, 50001, DateTime.Today, BusinessLineEnum.SaleOperation);
+            var signOut = new SignOutViewModel(customer, open.SignInTime.Value, open.Id, BusinessCustomerType.Fb, null);
+            signOut.OnLocationUpdated(here);
+            var popups = Rg.Plugins.Popup.Services.PopupNavigation.Instance;
+            try
+            {
+                await ((AsyncCommand)signOut.SignOutWithAdditionalInfoCommand).ExecuteAsync();
+                var note = popups.PopupStack.OfType<SignOutAdditionalInfoPopup>().Single();
+                typeof(SignOutAdditionalInfoPopup).GetMethod("Button_SignOut_Clicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(note, new object[] { null, EventArgs.Empty });
+
+                await StartMeJobTests.Until(() => popups.PopupStack.OfType<LanvoBex.Mobile.Core.Views.RedPack.RedPackPage>().Any() && !popups.PopupStack.Contains(note));
+            }
+            finally
+            {
+                foreach (var page in popups.PopupStack.ToList()) await popups.RemovePageAsync(page);
+            }
+        }
+
+        private class RewardedVisits : LocalVisitService
+        {
+            public override async Task<SignOutResultDto> SignOutAsync(SignOutDto signOutDto, bool waitingRemote = false, CancellationToken cancellationToken = default)
+            {
+                var result = await base.SignOutAsync(signOutDto, waitingRemote, cancellationToken);
+                result.WageAmount = 5;
+                return result;
+            }
+        }
+
+        /// <summary>
         /// 开始拜访 at a customer of the consumer-goods list (which opens it as CpCustomer) keeps the
         /// visit under the line that its page (and 信息采集 behind it) looks the sign-in up under.
         /// </summary>
