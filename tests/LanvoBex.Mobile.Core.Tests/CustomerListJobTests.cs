@@ -344,6 +344,32 @@ namespace CoreTests
                 (await Shown(LanvoBex.Mobile.Data.Models.VisitActive.VisitActiveReplyType.ALREADY_REPLY), await Shown(LanvoBex.Mobile.Data.Models.VisitActive.VisitActiveReplyType.WAITING_REPLY)));
         }
 
+        /// <summary>门店下载 → 城市: each search looks through every city, not only the last search's matches.</summary>
+        [Fact]
+        public async Task City_search_looks_through_every_city_each_time()
+        {
+            Phone.SignIn();
+            DependencyService.RegisterSingleton(DispatchProxy.Create<IBaseDataService, CityServer>());
+            var download = new LanvoBex.Mobile.Core.ViewModels.User.CustomerDownLoadMainViewModel();
+            for (var i = 0; i < 100 && download.CityItemSource.Count < 2; i++) await Task.Delay(20);
+
+            download.SearchText = "南京";
+            download.SearchCommand.Execute(null);
+            download.SearchText = "苏州";
+            download.SearchCommand.Execute(null);
+
+            Assert.Equal("苏州市", Assert.Single(download.CityItemSource).Title);
+        }
+
+        /// <summary>The cities of the shop download: 南京市 and 苏州市.</summary>
+        public class CityServer : DispatchProxy
+        {
+            protected override object Invoke(MethodInfo targetMethod, object[] args) =>
+                targetMethod.Name == nameof(IBaseDataService.GetCitiesAsync)
+                    ? Task.FromResult(new[] { "南京市", "苏州市" }.Select(name => new LanvoBex.Mobile.Data.Models.BaseData.RegionLevelDto { Name = name, FullPath = "江苏省/" + name }).ToList())
+                    : throw new NotSupportedException(targetMethod.Name);
+        }
+
         /// <summary>The customer page as the KA list sees it: it raises the query of the search box.</summary>
         private class Presenter : ICustomerListPresenter
         {
