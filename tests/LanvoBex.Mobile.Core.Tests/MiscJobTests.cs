@@ -180,6 +180,19 @@ namespace CoreTests
             Assert.Contains("合计：￥30元", text);
         }
 
+        /// <summary>A page popped and opened again runs its create step once, not once for each time it was shown.</summary>
+        [Fact]
+        public void A_page_opened_again_is_created_once()
+        {
+            var created = 0;
+            var page = new LanvoBex.Mobile.Core.Views.Base.BasePage { OnPageCreateCommand = new Command(() => created++) };
+            var navigation = new NavigationPage(new ContentPage());
+            navigation.PushAsync(page, false).Wait();
+            navigation.PopAsync(false).Wait();
+            navigation.PushAsync(page, false).Wait();
+            Assert.Equal(2, created);
+        }
+
         /// <summary>The sales service's answer for the chosen routes; other calls are not made here.</summary>
         public class RouteServer : DispatchProxy
         {
