@@ -26,6 +26,7 @@ namespace LanvoBex.Mobile.Droid.Effect
         int navigationBarColor;
         bool bottomBarStateInitialized;
         private bool _isDetached = false;
+        private Xamarin.Forms.Element _parent;
 
 
         protected override void OnAttached()
@@ -40,6 +41,7 @@ namespace LanvoBex.Mobile.Droid.Effect
                 {
                     // Detaches when this page is removed from its parent, and the shared window is
                     // put back then.
+                    _parent = page.Parent;
                     page.Parent.ChildRemoved += ParentOnChildRemoved;                    
                 }
             }
@@ -58,9 +60,10 @@ namespace LanvoBex.Mobile.Droid.Effect
             if (e.Element == Element)
             {
                 OnDetached();
-                if (sender is Xamarin.Forms.Element parent)
+                // The sender is the removed page, so the parent kept at attach is used.
+                if (_parent != null)
                 {
-                    parent.ChildRemoved -= ParentOnChildRemoved;
+                    _parent.ChildRemoved -= ParentOnChildRemoved;
                 }
                 if (Element is Page page)
                 {
