@@ -68,14 +68,14 @@ namespace LanvoBex.Mobile.Core.Views.VisitPlan
 
        
         /// <summary>
-        /// Returning true marks the tap as handled here, so closing always goes through Dismiss and
-        /// closeAction.
+        /// Returning false means the base class does no closing of its own, so closing always goes
+        /// through Dismiss and closeAction.
         /// </summary>
         protected override bool OnBackgroundClicked()
         {
             Dismiss(null);
 
-            return true;
+            return false;
         }
 
         /// <summary>
