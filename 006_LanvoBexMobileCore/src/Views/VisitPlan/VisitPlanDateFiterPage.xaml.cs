@@ -72,8 +72,9 @@ namespace LanvoBex.Mobile.Core.Views.VisitPlan
         protected override bool OnBackgroundClicked()
         {
             Dismiss(null);
-            // Returning true marks the tap as handled, leaving Dismiss to close the page.
-            return true;
+            // Returning false means the base class does no closing of its own, leaving Dismiss to
+            // close the page.
+            return false;
         }
  
         protected override bool OnBackButtonPressed()
