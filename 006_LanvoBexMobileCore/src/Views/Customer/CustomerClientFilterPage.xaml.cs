@@ -89,10 +89,11 @@ namespace LanvoBex.Mobile.Core.Views.Customer
             set => SetValue(SubmitCommandProperty, value);
         }
 
-        /// <summary>
-        /// Not bindable, unlike SubmitCommand; every use null-checks it.
-        /// </summary>
-        public ICommand CancelCommand { get; set; }
+        public ICommand CancelCommand
+        {
+            get => (ICommand)GetValue(CancelCommandProperty);
+            set => SetValue(CancelCommandProperty, value);
+        }
 
 
         internal View BgView => this.bgView;
