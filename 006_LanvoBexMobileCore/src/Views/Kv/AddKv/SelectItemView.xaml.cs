@@ -124,6 +124,12 @@ namespace LanvoBex.Mobile.Core.Views.Kv.AddKv
 				OnPropertyChanged(nameof(IsMustInputHitVisible));
 			}
 		}
+		protected override void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
+		{
+			base.OnPropertyChanged(propertyName);
+			if (propertyName == ContentProperty.PropertyName)
+				base.OnPropertyChanged(nameof(IsMustInputHitVisible));
+		}
 		public ImageSource NextIcon
 		{
 			get { return (ImageSource)GetValue(NextIconProperty); }
