@@ -102,6 +102,16 @@ namespace CoreTests
             Assert.Equal(ApiConstants.AppEmpSalesUrl + "?empId=20001", ((UrlWebViewSource)web.WebView.Source).Url);
         }
 
+        /// <summary>Job 15: a parameter with a space and Chinese text reaches the report's address URL-encoded.</summary>
+        [Fact]
+        public void Sales_volume_web_page_encodes_its_parameters()
+        {
+            SalesVolumeWebPage page = null;
+            OnMainThread(() => page = new SalesVolumeWebPage("{\"empName\":\"王 明\"}"));
+
+            Assert.Equal(ApiConstants.AppEmpSalesUrl + "?empName=%E7%8E%8B%20%E6%98%8E", ((UrlWebViewSource)page.FindByName<WebContentView>("WebContentView").WebView.Source).Url);
+        }
+
         /// <summary>Job 15: a web page opened with its loading page first shows the address once the page is added.</summary>
         [Fact]
         public void Web_page_shows_the_loading_page_then_its_address()
