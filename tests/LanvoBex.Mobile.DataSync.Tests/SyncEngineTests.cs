@@ -185,6 +185,23 @@ namespace DataSyncTests
             }
         }
 
+        [Fact]
+        public async Task Multi_manager_cancelled_between_children_does_not_report_completion()
+        {
+            var log = new List<string>();
+            using var cancel = new CancellationTokenSource();
+            var completed = false;
+            var multi = new MultiSyncManager.Builder()
+                .AddSyncManager(new StepManager(log, "orders", work: () => { cancel.Cancel(); return Task.CompletedTask; }))
+                .AddSyncManager(new StepManager(log, "visits"))
+                .Build();
+            multi.SyncCompleted += (sender, e) => completed = true;
+
+            await Assert.ThrowsAnyAsync<OperationCanceledException>(() => multi.ExecuteAsync(cancel.Token));
+            Assert.Equal(new[] { "orders" }, log);
+            Assert.False(completed);
+        }
+
         [Theory]
         [InlineData(0, true)]
         [InlineData(2, true)]
