@@ -45,6 +45,17 @@ namespace LanvoBex.Mobile.Printer.Tests
         }
 
         [Fact]
+        public async Task WriteHasSentItsBytesInOrderWhenItReturns()
+        {
+            var printer = Assert.Single(await BLEDeviceHelper.Instance.GetBoundedOrConnectedDevicesAsync());
+            printer.Write(new byte[] { 0x1B, 0x40 });
+            printer.Write(new byte[] { 0x41, 0x42, 0x0A });
+
+            Assert.Equal(new byte[] { 0x1B, 0x40, 0x41, 0x42, 0x0A }, File.ReadAllBytes(Path.Combine(_dataDir, "printers", "Test-Printer.bin")));
+            await printer.CloseAsync();
+        }
+
+        [Fact]
         public async Task ScanReportsTheFoundPrinter()
         {
             var bonded = (await BLEDeviceHelper.Instance.GetBoundedOrConnectedDevicesAsync()).Single();
