@@ -289,7 +289,7 @@ namespace LanvoBex.Mobile.Stores.AppService
             {
                 var ids = (await _customerIndustryCustTypeRelService.GetEntitiesAsync(q => q
                     .Where(o => o.IsValid).WhereIf(condition.CustIndustryId > 0,
-                        o => o.CustIndustryTypeId == condition.CustIndustryId).WhereIf(
+                        o => o.CustIndustryId == condition.CustIndustryId).WhereIf(
                         condition.CustTypeId > 0,
                         o => o.CustTypeId == condition.CustTypeId)))?.Select(e => e.CustIndustryTypeId) ??
                           Array.Empty<long>();
