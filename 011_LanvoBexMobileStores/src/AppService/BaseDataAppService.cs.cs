@@ -561,13 +561,12 @@ namespace LanvoBex.Mobile.Stores.AppService
         public async Task<List<DistributorDto>> GetDistributorsAsync(DistributorQueryDto condition, int pageNum = 1,
             int pageSize = 30)
         {
-            // Reads the full distributor table filtered only by text and company; paging arguments
-            // are not applied.
+            // Reads one page of the distributor table filtered by text and company.
             return (await _context.Table<DistributorEntity>()
                 .WhereIf(!string.IsNullOrWhiteSpace(condition.NameOrCode),
                     t => t.Name.Contains(condition.NameOrCode) || t.Code.Contains(condition.NameOrCode))
                 .WhereIf(condition.CompanyIds?.Count > 0,
-                    t => condition.CompanyIds.Contains(t.CompanyId)).ToListAsync())
+                    t => condition.CompanyIds.Contains(t.CompanyId)).Skip((pageNum - 1) * pageSize).Take(pageSize).ToListAsync())
                 .Select(entity => new DistributorDto
                 {
                     Id = entity.Id,
