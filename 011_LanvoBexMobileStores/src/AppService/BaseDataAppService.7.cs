@@ -66,7 +66,7 @@ namespace LanvoBex.Mobile.Stores.AppService
             if (condition.CustIndustryId > 0 || condition.CustTypeId > 0)
             {
                 var custIndCustTypes = await _customerIndustryCustTypeRelService.GetEntitiesAsync(q => q.Where(e => e.IsValid && (condition.CustIndustryId <= 0 || e.CustIndustryId == condition.CustIndustryId) && (condition.CustTypeId <= 0 || e.CustTypeId == condition.CustTypeId)));
-                var ids = custIndCustTypes.Select(e => e.CustIndustryId);
+                var ids = custIndCustTypes.Select(e => e.CustIndustryTypeId);
                 condition.Ids.AddRange(ids);
                 if (!ids.Any()) condition.Ids.Add(0); //添加一个无效ID，防止多变成空列表
             }
