@@ -328,19 +328,19 @@ namespace LanvoBex.Mobile.Stores.Service
             {
                 // Matches customers that have never been visited (MyVisitDate is null) or whose
                 // last visit is at least 7 days old. The two branches below use 30 and 90 days.
-                stringBuilder.Append(" and (" + customerPName + ".MyVisitDate is null or Date(" + customerPName + ".VisitDate)<= Date(?) )");
+                stringBuilder.Append(" and (" + customerPName + ".MyVisitDate is null or Date(" + customerPName + ".MyVisitDate)<= Date(?) )");
                 objectList.Add(DateTime.Today.AddDays(-7.0));
             }
 
             if (condition.LastVisitType == LatelyVisitType.LastMonthNull)
             {
-                stringBuilder.Append(" and (" + customerPName + ".MyVisitDate is null or Date(" + customerPName + ".VisitDate)<= Date(?) )");
+                stringBuilder.Append(" and (" + customerPName + ".MyVisitDate is null or Date(" + customerPName + ".MyVisitDate)<= Date(?) )");
                 objectList.Add(DateTime.Today.AddDays(-30.0));
             }
 
             if (condition.LastVisitType == LatelyVisitType.NearThreeMonthNull)
             {
-                stringBuilder.Append(" and (" + customerPName + ".MyVisitDate is null or Date(" + customerPName + ".VisitDate)<= Date(?) )");
+                stringBuilder.Append(" and (" + customerPName + ".MyVisitDate is null or Date(" + customerPName + ".MyVisitDate)<= Date(?) )");
                 objectList.Add(DateTime.Today.AddDays(-90.0));
             }
 
