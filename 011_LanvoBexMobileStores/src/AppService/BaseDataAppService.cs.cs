@@ -283,8 +283,8 @@ namespace LanvoBex.Mobile.Stores.AppService
             int pageNum, int pageSize)
         {
             condition.Ids ??= new List<long>();
-            // Ids from the relation rows are added to the type id filter; when no relation
-            // matches, Ids stays as the caller passed it and the filter may be skipped.
+            // Ids from the relation rows are added to the type id filter; when neither the caller
+            // nor a relation gives one, no type matches.
             if (condition.CustIndustryId > 0 || condition.CustTypeId > 0)
             {
                 var ids = (await _customerIndustryCustTypeRelService.GetEntitiesAsync(q => q
@@ -295,6 +295,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                           Array.Empty<long>();
 
                 condition.Ids.AddRange(ids);
+                if (condition.Ids.Count == 0) return new List<BaseLookUpDto>();
             }
 
             var pageInfo = await (_customerIndustryTypeService.GetEntitySetAsync(q => q
