@@ -210,6 +210,20 @@ namespace LanvoBex.Mobile.Stores.Tests
             Assert.Equal("signin.jpg", Assert.Single(visit.MoveVisitSignInPhotoes).PhotoPathUrl);
         }
 
+        /// <summary>A customer linked to two price sets gets both.</summary>
+        [Fact]
+        public async Task A_customer_linked_to_two_price_sets_gets_both()
+        {
+            var db = StoreRoom.Default.DbContext;
+            await db.InsertAllAsync(new[] { new PriceSetEntity { Id = 81, Name = "批发价", IsValid = true }, new PriceSetEntity { Id = 82, Name = "零售价", IsValid = true } });
+            await db.InsertAllAsync(new[] { new PriceSetCustomerRelEntity { Id = 91, PriceSetId = 81, CustomerId = 7, IsValid = true }, new PriceSetCustomerRelEntity { Id = 92, PriceSetId = 82, CustomerId = 7, IsValid = true } });
+
+            var sets = await StoreRoom.Default.GetService<CustomerAppService>().QueryPriceSetAsync(
+                new List<Data.Request.Customer.Common.CustomerPriceSetCondition> { new() { CustomerId = 7 } });
+
+            Assert.Equal(new long[] { 81, 82 }, sets.Select(p => p.PriceSetId).OrderBy(id => id).ToArray());
+        }
+
         private class TestScaffold : IAppScaffold
         {
             public double CalculateDistance(double sourceLat, double sourceLng, double destLat, double destLng) => 0;
