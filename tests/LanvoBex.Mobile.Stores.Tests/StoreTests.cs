@@ -224,6 +224,21 @@ namespace LanvoBex.Mobile.Stores.Tests
             Assert.Equal(new long[] { 81, 82 }, sets.Select(p => p.PriceSetId).OrderBy(id => id).ToArray());
         }
 
+        /// <summary>The 90天未拜访 tab counts and lists a customer the user last visited 100 days ago,
+        /// whoever visited it since.</summary>
+        [Fact]
+        public async Task A_customer_last_visited_100_days_ago_is_under_90_days_not_visited()
+        {
+            await StoreRoom.Default.DbContext.InsertAsync(new CustomerEntity { Id = 7, Name = "西街超市", BussLineId = CpBusinessLine, MyVisitDate = DateTime.Today.AddDays(-100), VisitDate = DateTime.Today.AddDays(-3), IsValid = true });
+            var customers = StoreRoom.Default.GetService<CustomerAppService>();
+
+            var tabs = await customers.QueryCpLatelyVisitFilterAsync();
+            var page = await customers.QueryCpCustomerListAsync(new ListQueryCondition { PageNum = 1, PageSize = 10, LastVisitType = LatelyVisitType.NinetyDays });
+
+            Assert.Equal(1, tabs.Single(t => t.Type == LatelyVisitType.NinetyDays).CustomerNumber);
+            Assert.Equal(7, Assert.Single(page.Items).Id);
+        }
+
         private class TestScaffold : IAppScaffold
         {
             public double CalculateDistance(double sourceLat, double sourceLng, double destLat, double destLng) => 0;
