@@ -239,6 +239,17 @@ namespace LanvoBex.Mobile.Stores.Tests
             Assert.Equal(7, Assert.Single(page.Items).Id);
         }
 
+        /// <summary>The reason given for not linking a customer to a map point is kept on the device.</summary>
+        [Fact]
+        public async Task The_reason_for_not_linking_a_map_point_is_kept()
+        {
+            await StoreRoom.Default.DbContext.InsertAsync(new CustomerCpDetailEntity { Id = 7, IsValid = true });
+
+            await StoreRoom.Default.GetService<CustomerAppService>().SetAmapPoiAssociateAsync(7, new Data.Shared.AmapPoiAssociateDto { UnAssReason = "门店已关闭" });
+
+            Assert.Equal("门店已关闭", (await StoreRoom.Default.DbContext.FindAsync<CustomerCpDetailEntity>(7L)).UnAssReason);
+        }
+
         private class TestScaffold : IAppScaffold
         {
             public double CalculateDistance(double sourceLat, double sourceLng, double destLat, double destLng) => 0;
