@@ -167,15 +167,13 @@ namespace LanvoBex.Mobile.Stores.AppService
             var customers = await _customerService.GetEntitiesByIdsAsync(custIds);
 
             var photosListG = photosList.AsGroupMap(o => o.ActivityCheckId);
-            // stdShopId is declared outside the lambda, so once a check with a positive
-            // StandardShopId is seen, later checks without one reuse that value. The result
-            // depends on the order of checkList.
             long? stdShopId = null;
             return checkList
                 .Select(c =>
                 {
                     // A check with no valid photos gets a null Photos list, not an empty one.
                     photosListG.TryGetValue(c.Id, out List<ActivityCheckPhotoEntity> photos);
+                    stdShopId = null;
                     if (c.StandardShopId > 0)
                     {
                         stdShopId = c.StandardShopId;
