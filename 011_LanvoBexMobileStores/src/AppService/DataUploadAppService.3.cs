@@ -94,7 +94,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                 var item = aggregate[localId];
                 if (item.IsSuccess)
                 {
-                    var standard = conn.GetEntity<SaleStandardEntity>(entity.StandardId);
+                    var standard = conn.GetEntity<SaleStandardEntity>(r => r.SaleStandardId == entity.StandardId && r.StdCustId == entity.StandardCustomerId);
                     if (standard != null)
                     {
                         standard.LastCheckTime = DateTime.Now;
