@@ -163,6 +163,19 @@ namespace LanvoBex.Mobile.Stores.Tests
         }
 
         [Fact]
+        public async Task A_bill_kept_only_on_the_device_is_removed_when_cancelled()
+        {
+            var db = StoreRoom.Default.DbContext;
+            await db.InsertAsync(new SedoOrderEntity { Id = 9960001, CustId = 3, BillNo = "DO9960001", State = EntityState.Added, IsValid = true });
+            await db.InsertAsync(new SedoOrderDetailEntity { Id = 9960002, BillId = 9960001, ProdId = 5, Quantity = 1, IsValid = true });
+
+            await StoreRoom.Default.GetService<SedoOrderAppService>().CancelAsync(new List<long> { 9960001 });
+
+            Assert.Null(await db.FindAsync<SedoOrderEntity>(9960001L));
+            Assert.Null(await db.FindAsync<SedoOrderDetailEntity>(9960002L));
+        }
+
+        [Fact]
         public async Task A_new_bills_full_gift_line_is_uploaded_with_its_mark()
         {
             var db = StoreRoom.Default.DbContext;
