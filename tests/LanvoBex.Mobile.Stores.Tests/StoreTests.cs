@@ -175,6 +175,25 @@ namespace LanvoBex.Mobile.Stores.Tests
             Assert.Null(await db.FindAsync<SedoOrderDetailEntity>(9960002L));
         }
 
+        /// <summary>A photo inspection (check type 2) waiting for upload is deleted while a photo
+        /// check (type 1) of the same activity and shop waits too.</summary>
+        [Fact]
+        public async Task A_photo_inspection_waiting_beside_a_photo_check_can_be_deleted()
+        {
+            var db = StoreRoom.Default.DbContext;
+            await db.InsertAsync(new ActivityDetailEntity { ActivityId = 9960012, BillTypeId = 1, CustId = 9960013, CheckCount = 1, ActivityCheckCount = 2, ApplyCount = 5, IsValid = true });
+            await db.InsertAllAsync(new[]
+            {
+                new ActivityCheckEntity { Id = 9960014, TableBillId = 9960012, BillTypeId = 1, ShopId = 9960013, CheckType = 1, CheckStatus = 1, Count = 1, CheckTime = DateTime.Now.AddHours(-1), State = EntityState.Added, IsValid = true },
+                new ActivityCheckEntity { Id = 9960015, TableBillId = 9960012, BillTypeId = 1, ShopId = 9960013, CheckType = 2, CheckStatus = 1, CheckTime = DateTime.Now, State = EntityState.Added, IsValid = true },
+            });
+
+            await StoreRoom.Default.GetService<DataUploadAppService>().DeleteAsync(Data.Models.DataSync.DataType.ActivityCheck, 9960015);
+
+            Assert.Null(await db.FindAsync<ActivityCheckEntity>(9960015L));
+            Assert.Equal(1, (await db.Table<ActivityDetailEntity>().FirstAsync()).CheckCount);
+        }
+
         [Fact]
         public async Task A_new_bills_full_gift_line_is_uploaded_with_its_mark()
         {
