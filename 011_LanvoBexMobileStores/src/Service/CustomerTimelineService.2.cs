@@ -42,6 +42,7 @@ namespace LanvoBex.Mobile.Stores.Service
             {
                 ActionName = createDto.ActionName,
                 ActionTime = createDto.ActionTime,
+                ActionTitle = createDto.ActionTitle,
                 BelongType = appScaffold.BelongType,
                 BillNo = createDto.BillNo,
                 CreateTime = now,
@@ -56,8 +57,7 @@ namespace LanvoBex.Mobile.Stores.Service
         }
 
         /// <summary>
-        /// Synchronous variant for use inside a caller's transaction; unlike the async one it also
-        /// copies the action title.
+        /// Synchronous variant for use inside a caller's transaction.
         /// </summary>
         public void CreateTimeline(SQLiteConnection connection, CustomerTimelineCreateDto createDto)
         {
