@@ -34,9 +34,9 @@ namespace LanvoBex.Mobile.Stores.Service
             var lovTypeCode = "MerchandisingMaterial";
             // Null or empty names are excluded so they can never become dictionary keys.
             var allLovValues = await DbContext.Table<LovValueEntity>().Where(r => r.LovTypeCode == lovTypeCode && r.Name != null && r.Name != "").ToListAsync();
-            // Identical name/code pairs collapse into one entry. One name with two different codes
-            // makes ToDictionary throw.
-            var dicLovCode = allLovValues.GroupBy(r => new { Name = r.Name, Code = r.Code }).ToDictionary(r => r.Key.Name, r => r.Key.Code);
+            // Identical names collapse into one entry. One name with several codes maps to the
+            // first code.
+            var dicLovCode = allLovValues.GroupBy(r => r.Name).ToDictionary(r => r.Key, r => r.First().Code);
             //查询出所有新增数据
             var allSaleStandardInfoEntities = await GetStateEntitiesAsync(EntityState.Added);
             //拿出有重复数据的草稿列表
@@ -44,7 +44,7 @@ namespace LanvoBex.Mobile.Stores.Service
             var deleteIds = draftGroups.SelectMany(r =>
             {
                 var ids = r.Select(a => a.Id).ToList();
-                ids.Remove(0);
+                ids.RemoveAt(0);
                 return ids;
             }).ToList();
             // Skips opening a transaction when there is nothing to delete.
