@@ -10,6 +10,7 @@ using LanvoBex.Mobile.Data.Models.Sedo;
 using LanvoBex.Mobile.Data.Models.Visit;
 using LanvoBex.Mobile.Data.Request.Customer;
 using LanvoBex.Mobile.Data.Request.Customer.Cp;
+using LanvoBex.Mobile.Data.Request.Inventory;
 using LanvoBex.Mobile.Data.Request.Visit;
 using LanvoBex.Mobile.Stores.AppService;
 using LanvoBex.Mobile.Stores.Entity;
@@ -280,6 +281,19 @@ namespace LanvoBex.Mobile.Stores.Tests
             await StoreRoom.Default.GetService<CustomerAppService>().SetAmapPoiAssociateAsync(7, new Data.Shared.AmapPoiAssociateDto { UnAssReason = "门店已关闭" });
 
             Assert.Equal("门店已关闭", (await StoreRoom.Default.DbContext.FindAsync<CustomerCpDetailEntity>(7L)).UnAssReason);
+        }
+
+        [Fact]
+        public async Task Stock_searched_by_category_lists_that_categorys_stock()
+        {
+            var db = StoreRoom.Default.DbContext;
+            await db.InsertAsync(new ProductEntity { Id = 60001, Name = "金质花生油5L", ProdCategoryId = 5, MinFactor = 1, IsValid = true });
+            await db.InsertAsync(new ICStockBalEntity { Id = 1, ProdId = 60001, WarehouseId = 8, UsableQty = 3, IsValid = true });
+
+            var stock = await StoreRoom.Default.GetService<InventoryAppService>().SearchProductStockAsync(
+                new ProductStockQueryDto { ProdCategoryIds = new List<long> { 5 }, WareHouseIds = new List<long> { 8 } }, WarehouseTypeEnum.StoreSelfPickWarehouse, 1);
+
+            Assert.Equal(60001, Assert.Single(stock).ProdId);
         }
 
         private class TestScaffold : IAppScaffold
