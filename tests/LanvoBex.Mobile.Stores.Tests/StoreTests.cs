@@ -11,6 +11,8 @@ using LanvoBex.Mobile.Data.Models.Visit;
 using LanvoBex.Mobile.Data.Request.Customer;
 using LanvoBex.Mobile.Data.Request.Customer.Cp;
 using LanvoBex.Mobile.Data.Request.Inventory;
+using LanvoBex.Mobile.Data.Request.PersonOrder;
+using LanvoBex.Mobile.Data.Request.Query;
 using LanvoBex.Mobile.Data.Request.Visit;
 using LanvoBex.Mobile.Stores.AppService;
 using LanvoBex.Mobile.Stores.Entity;
@@ -294,6 +296,20 @@ namespace LanvoBex.Mobile.Stores.Tests
                 new ProductStockQueryDto { ProdCategoryIds = new List<long> { 5 }, WareHouseIds = new List<long> { 8 } }, WarehouseTypeEnum.StoreSelfPickWarehouse, 1);
 
             Assert.Equal(60001, Assert.Single(stock).ProdId);
+        }
+
+        [Fact]
+        public async Task Bills_searched_by_warehouse_list_a_bill_once()
+        {
+            var db = StoreRoom.Default.DbContext;
+            await db.InsertAsync(new WarehouseEntity { Id = 8, Code = "CK01", Name = "南京主仓", IsValid = true });
+            await db.InsertAsync(new SedoOrderEntity { Id = 7, CustName = "西街超市", DoBillDate = DateTime.Today, TotalAmount = 100, IsValid = true });
+            await db.InsertAllAsync(new[] { new SedoOrderDetailEntity { Id = 71, BillId = 7, WareHouseId = 8, IsValid = true }, new SedoOrderDetailEntity { Id = 72, BillId = 7, WareHouseId = 8, IsValid = true } });
+
+            var day = Assert.Single(await StoreRoom.Default.GetService<SedoOrderAppService>()
+                .GetSedoListAsync(new SedoOrderQueryCondition { WarehouseNameOrCode = "主仓" }, new QueryPageParams(1, 10)));
+
+            Assert.Equal((1, 100m), (day.Orders.Count, day.TotalAmount));
         }
 
         private class TestScaffold : IAppScaffold
