@@ -793,9 +793,24 @@ namespace AndroidDevice
             FileImageSource file => file.File,
             UriImageSource uri => uri.Uri?.ToString(),
             FontImageSource font => font.Glyph,
+            StreamImageSource stream => SavedPicture(stream),
             null => null,
             _ => source.GetType().Name
         };
+
+        /// <summary>A picture drawn by the app is shown as a PNG file that the user opens (a text screen can't draw it).</summary>
+        private static string SavedPicture(StreamImageSource source)
+        {
+            using var stream = source.Stream(System.Threading.CancellationToken.None).Result;
+            using var memory = new System.IO.MemoryStream();
+            stream.CopyTo(memory);
+            var bytes = memory.ToArray();
+            var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "androiddevice-pictures");
+            System.IO.Directory.CreateDirectory(folder);
+            var path = System.IO.Path.Combine(folder, Convert.ToHexString(System.Security.Cryptography.SHA1.HashData(bytes)) + ".png");
+            System.IO.File.WriteAllBytes(path, bytes);
+            return path;
+        }
 
         // ---- Web views ----
 
