@@ -81,8 +81,8 @@ namespace LanvoBex.Mobile.Core.Views.Purchase
                 // this name.
                 ((INameScope)nameScope).RegisterName("FramePromotion", framePromotion);
 
-                // The tag shows only when every inner binding gives the same result
-                // (AllEqualConverter). The order type must not be ReturnOrder, and
+                // The tag shows only when every inner binding gives true (AllEqualConverter is
+                // an all-true converter). The order type must not be ReturnOrder, and
                 // SalesPromotionType must count as a promotion. So return orders never show the
                 // tag.
                 var promotionVisibility = new MultiBinding
