@@ -13,6 +13,7 @@ using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Bill;
 using LanvoBex.Mobile.Data.Models.DaliyChemical;
 using LanvoBex.Mobile.Data.Models.GoalAchieved;
+using LanvoBex.Mobile.Data.Models.Salary;
 using LanvoBex.Mobile.Data.Models.Sedo;
 using LanvoBex.Mobile.Service.Interfaces;
 using Xamarin.Forms;
@@ -68,6 +69,33 @@ namespace CoreTests
             Assert.True(setting.IsPasswordInputCompleted);
             setting.ConfirmCommand.Execute(null);
             Assert.Equal("两次密码输入不一致，请检查重新输入", setting.ErrorMessage);
+        }
+
+        /// <summary>Job 12: a salary type whose rows all fall on the 全部 list's last date lists them (the refresh is not merged into the old list).</summary>
+        [Fact]
+        public async Task A_salary_type_on_the_lists_last_date_lists_its_rows()
+        {
+            DependencyService.RegisterSingleton(DispatchProxy.Create<ISalaryService, SalaryServer>());
+            var detail = new SalaryDetailViewModel();
+            for (var i = 0; i < 50 && !(detail.RefreshEnabled && detail.ItemsSource.Count == 2); i++) await Task.Delay(20);
+
+            detail.StartChangeSalaryType(SalaryType.BASIC, "基本工资");
+            for (var i = 0; i < 50 && !detail.RefreshEnabled; i++) await Task.Delay(20);
+            Assert.Equal("基本工资", Assert.Single(Assert.Single(detail.ItemsSource)).SalaryTypeName);
+        }
+
+        /// <summary>The salary server: 全部 has a 05/04 and a 05/03 row, 基本工资 one 05/03 row; one page each.</summary>
+        public class SalaryServer : DispatchProxy
+        {
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                if (targetMethod.Name == nameof(ISalaryService.QuerySalarySummaryAsync)) return Task.FromResult(new SalarySummaryDto { SumMoney = 300 });
+                static SalaryDetailItemDto Row(int day, SalaryType type, string name) => new SalaryDetailItemDto { StatisticDate = new DateTime(2025, 5, day), RuleType = type, RuleTypeName = name, Amount = 100 };
+                var rows = ((LanvoBex.Mobile.Data.Request.Query.QueryPageParams)args[1]).PageNum > 1 ? new List<SalaryDetailItemDto>()
+                    : ((LanvoBex.Mobile.Data.Request.Salary.SalaryDetailQueryCondition)args[0]).RuleType == SalaryType.BASIC ? new List<SalaryDetailItemDto> { Row(3, SalaryType.BASIC, "基本工资") }
+                    : new List<SalaryDetailItemDto> { Row(4, SalaryType.COMMISSION, "提成"), Row(3, SalaryType.BASIC, "基本工资") };
+                return Task.FromResult(new LanvoBex.Mobile.Data.Models.PagedResultDto<SalaryDetailItemDto> { Items = rows });
+            }
         }
 
         /// <summary>Job 13: a daily-chemical employee's chosen route comes from the server with the customers on it.</summary>
