@@ -3,9 +3,9 @@ using Xamarin.Forms;
 namespace LanvoBex.Mobile.Core.Views.Customer
 {
     /// <summary>
-    /// The item templates InitializeComponent (CustomerClientFilterPage.2) gives its lists: the
-    /// channel and type rows of CustomerClientFilterPage.3 and the filter buttons of
-    /// CustomerClientFilterPage.5, each button sending its item to the view model's command for
+    /// The item templates InitializeComponent (CustomerClientFilterPage.InitializeComponent.cs) gives its lists: the
+    /// channel and type rows of CustomerClientFilterPage.ItemTemplates.cs and the filter buttons of
+    /// CustomerClientFilterPage.TagButtonTemplate.cs, each button sending its item to the view model's command for
     /// its list.
     /// </summary>
     public partial class CustomerClientFilterPage

@@ -5,7 +5,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer
     /// <summary>
     /// The named view InitializeComponent (CustomerClientView.xaml.designer.cs) sets, and the
     /// loader of its customer row: name, code, address, contact and distance of a customer, with
-    /// the product-line tags of CustomerClientView.2 under them.
+    /// the product-line tags of CustomerClientView.ProdlineTagTemplate.cs under them.
     /// </summary>
     public partial class CustomerClientView
     {

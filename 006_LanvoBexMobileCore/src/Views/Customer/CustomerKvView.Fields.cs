@@ -3,7 +3,7 @@ using Xamarin.Forms;
 namespace LanvoBex.Mobile.Core.Views.Customer
 {
     /// <summary>
-    /// The named view InitializeComponent (CustomerKvView.2) sets, and the loader of its customer
+    /// The named view InitializeComponent (CustomerKvView.InitializeComponent.cs) sets, and the loader of its customer
     /// row template: the row CreateCustomerItemCell builds.
     /// </summary>
     public partial class CustomerKvView

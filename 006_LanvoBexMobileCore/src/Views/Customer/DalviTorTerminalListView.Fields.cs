@@ -1,7 +1,7 @@
 namespace LanvoBex.Mobile.Core.Views.Customer
 {
     /// <summary>
-    /// The row of the N-type terminal list (InitializeComponent in DalviTorTerminalListView.2):
+    /// The row of the N-type terminal list (InitializeComponent in DalviTorTerminalListView.InitializeComponent.cs):
     /// the same customer row as the customer list.
     /// </summary>
     public partial class DalviTorTerminalListView

@@ -1,7 +1,7 @@
 namespace LanvoBex.Mobile.Core.Views.Customer
 {
     /// <summary>
-    /// The loader of the visit-record row (HighSeasCustomerDetailPage.3): the elements whose resources it
+    /// The loader of the visit-record row (HighSeasCustomerDetailPage.SignRecordTemplate.cs): the elements whose resources it
     /// looks up.
     /// </summary>
     public partial class HighSeasCustomerDetailPage

@@ -3,7 +3,7 @@ using Xamarin.Forms;
 namespace LanvoBex.Mobile.Core.Views.Customer
 {
     /// <summary>
-    /// The named view InitializeComponent (HighSeasCustomerListView.2) sets, and its row: one
+    /// The named view InitializeComponent (HighSeasCustomerListView.InitializeComponent.cs) sets, and its row: one
     /// high-seas (pool) customer with its branch, category, address and whether it is taken.
     /// </summary>
     public partial class HighSeasCustomerListView

@@ -1,7 +1,7 @@
 namespace LanvoBex.Mobile.Core.Views.Customer.Cp
 {
     /// <summary>
-    /// The loader of the order product row (ConsumerGoodsCustomerDetailPage.4): the elements whose resources it looks up.
+    /// The loader of the order product row (ConsumerGoodsCustomerDetailPage.ProductItemTemplate.cs): the elements whose resources it looks up.
     /// </summary>
     public partial class ConsumerGoodsCustomerDetailPage
     {

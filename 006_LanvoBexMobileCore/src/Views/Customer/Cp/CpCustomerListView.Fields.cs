@@ -1,7 +1,7 @@
 namespace LanvoBex.Mobile.Core.Views.Customer.Cp
 {
     /// <summary>
-    /// The loader of the customer row (CpCustomerListView.3): the elements whose resources it looks up.
+    /// The loader of the customer row (CpCustomerListView.CustomerItemTemplate.cs): the elements whose resources it looks up.
     /// </summary>
     public partial class CpCustomerListView
     {

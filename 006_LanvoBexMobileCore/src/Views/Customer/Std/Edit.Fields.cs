@@ -1,7 +1,7 @@
 namespace LanvoBex.Mobile.Core.Views.Customer.Std
 {
     /// <summary>
-    /// The loader of the customer summary card (Edit.2): the elements whose resources it looks up.
+    /// The loader of the customer summary card (Edit.CustomerCardTemplate.cs): the elements whose resources it looks up.
     /// </summary>
     public partial class Edit
     {

@@ -4,7 +4,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Subsidiary
 {
     /// <summary>
     /// The row of the subsidiary (restaurant) customer list that InitializeComponent
-    /// (SubsidiaryCustomerListView.2) builds: name, code, address, contact and distance.
+    /// (SubsidiaryCustomerListView.InitializeComponent.cs) builds: name, code, address, contact and distance.
     /// </summary>
     public partial class SubsidiaryCustomerListView
     {

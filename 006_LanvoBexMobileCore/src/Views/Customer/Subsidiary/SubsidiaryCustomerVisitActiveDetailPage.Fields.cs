@@ -1,7 +1,7 @@
 namespace LanvoBex.Mobile.Core.Views.Customer.Subsidiary
 {
     /// <summary>
-    /// The photo cell of an activity (SubsidiaryCustomerVisitActiveDetailPage.5): the photo
+    /// The photo cell of an activity (SubsidiaryCustomerVisitActiveDetailPage.CtorAndActiveItemCell.cs): the photo
     /// template of SubsidiaryCustomerVisitActiveDetailPage.g.cs.
     /// </summary>
     public partial class SubsidiaryCustomerVisitActiveDetailPage

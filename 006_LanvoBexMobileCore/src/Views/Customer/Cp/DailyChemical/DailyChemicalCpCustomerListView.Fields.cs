@@ -5,7 +5,7 @@ using Xamarin.Forms;
 namespace LanvoBex.Mobile.Core.Views.Customer.Cp.DailyChemical
 {
     /// <summary>
-    /// The named views InitializeComponent (DailyChemicalCpCustomerListView.2) builds, and the
+    /// The named views InitializeComponent (DailyChemicalCpCustomerListView.InitializeComponent.cs) builds, and the
     /// loaders of its templates: a tab's title (CreateTabItemTemplate), a tab's customer list
     /// (CreateCustomerListTemplate) and the customer row of that list.
     /// </summary>
