@@ -48,11 +48,9 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Cp
         /// </summary>
         private async void PlanVisitFilterClick(object sender, EventArgs e)
         {
-            bool isPlanVisitOpen = this.IsPlanVisitOpen;
-            if (isPlanVisitOpen)
+            if (this.IsPlanVisitOpen)
             {
-                bool flag = this._planListPopup != null;
-                if (flag)
+                if (this._planListPopup != null)
                 {
                     this._planListPopup.Dismiss(null);
                 }
@@ -61,11 +59,9 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Cp
             {
                 // The popup and its view model are built once and reused, so the Dismissed handler
                 // is attached only once.
-                bool flag2 = this._planListPopup == null;
-                if (flag2)
+                if (this._planListPopup == null)
                 {
-                    bool flag3 = this._planVisitFilterViewModel == null;
-                    if (flag3)
+                    if (this._planVisitFilterViewModel == null)
                     {
                         this._planVisitFilterViewModel = new PlanVisitFilterViewModel();
                     }
@@ -91,8 +87,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Cp
             // A null or non-FilterItemObj result means the popup was closed without a choice, so
             // the list is not refreshed.
             FilterItemObj filter = e.Result as FilterItemObj;
-            bool flag = filter != null;
-            if (flag)
+            if (filter != null)
             {
                 if (filter.Original is CpPlanVisitType planVisitType)
                 {
@@ -108,22 +103,18 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Cp
 
         private async void ActiveFilterClick(object sender, EventArgs e)
         {
-            bool isActiveOpen = this.IsActiveOpen;
-            if (isActiveOpen)
+            if (this.IsActiveOpen)
             {
-                bool flag = this._activePopup != null;
-                if (flag)
+                if (this._activePopup != null)
                 {
                     this._activePopup.Dismiss(null);
                 }
             }
             else
             {
-                bool flag2 = this._activePopup == null;
-                if (flag2)
+                if (this._activePopup == null)
                 {
-                    bool flag3 = this._activeFilterViewModel == null;
-                    if (flag3)
+                    if (this._activeFilterViewModel == null)
                     {
                         this._activeFilterViewModel = new ActiveFilterViewModel();
                     }
@@ -144,8 +135,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Cp
         private void ActivePopup_Dismissed(object sender, ResultArg e)
         {
             FilterItemObj filter = e.Result as FilterItemObj;
-            bool flag = filter != null;
-            if (flag)
+            if (filter != null)
             {
                 if (filter.Original is CpActiveType activeType)
                 {
@@ -159,22 +149,18 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Cp
 
         private async void LatelyVisitFilterClick(object sender, EventArgs e)
         {
-            bool isLatelyVisitOpen = this.IsLatelyVisitOpen;
-            if (isLatelyVisitOpen)
+            if (this.IsLatelyVisitOpen)
             {
-                bool flag = this._latelyListPopup != null;
-                if (flag)
+                if (this._latelyListPopup != null)
                 {
                     this._latelyListPopup.Dismiss(null);
                 }
             }
             else
             {
-                bool flag2 = this._latelyListPopup == null;
-                if (flag2)
+                if (this._latelyListPopup == null)
                 {
-                    bool flag3 = this._latelyVisitFilterViewModel == null;
-                    if (flag3)
+                    if (this._latelyVisitFilterViewModel == null)
                     {
                         this._latelyVisitFilterViewModel = new LatelyVisitFilterViewModel();
                     }
@@ -197,12 +183,11 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Cp
         private void LatelyListPopup_Dismissed(object sender, ResultArg e)
         {
             FilterItemObj filter = e.Result as FilterItemObj;
-            bool flag = filter != null;
-            if (flag)
+            if (filter != null)
             {
-                if (filter.Original is LatelyVisitType planVisitType)
+                if (filter.Original is LatelyVisitType latelyVisitType)
                 {
-                    this._viewModel.LatelyVisitType = planVisitType;
+                    this._viewModel.LatelyVisitType = latelyVisitType;
                 }
                 this.ExecuteRefresh();
             }
@@ -220,24 +205,20 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Cp
                 MisControlFilterParam param = await this._misControlFilter.Value.ExecuteResultAsync(this.FilterView);
                 if (param != null)
                 {
-                    MisControlCustomerListViewModel value = this._viewModel.MisControlViewModel;
                     // A null result means no filter was chosen, and nothing is applied.
-                    value?.StartFilter(param);
+                    this._viewModel.MisControlViewModel?.StartFilter(param);
                 }
                 this.IsMoreFilterOpen = false;
             }
             else
             {
-                bool isMoreFilterOpen = this.IsMoreFilterOpen;
-                if (isMoreFilterOpen)
+                if (this.IsMoreFilterOpen)
                 {
-                    MoreFilterPopup value = this._moreFilterPopup;
-                    value?.Dismiss(null);
+                    this._moreFilterPopup?.Dismiss(null);
                 }
                 else
                 {
-                    bool flag = this._moreFilterPopup == null;
-                    if (flag)
+                    if (this._moreFilterPopup == null)
                     {
                         this._moreFilterPopup = new MoreFilterPopup();
                         this._moreFilterPopup.Dismissed += new EventHandler<ResultArg>(this.MoreFilterPopup_Dismissed);
@@ -252,8 +233,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Cp
         {
             // Only a FilterParam result replaces the current filter and refreshes; any other
             // result leaves the filter unchanged.
-            bool flag = e.Result is FilterParam;
-            if (flag)
+            if (e.Result is FilterParam)
             {
                 FilterParam filter = e.Result as FilterParam;
                 this._viewModel.FilterParam = filter;
@@ -264,9 +244,8 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Cp
 
         private void ExecuteRefresh()
         {
-            CpCustomerListViewModelX viewModel = this._viewModel;
             // Does nothing when RefreshCommand is null.
-            viewModel.RefreshCommand?.Execute(null);
+            this._viewModel.RefreshCommand?.Execute(null);
         }
 
         public bool IsPlanVisitOpen
@@ -352,23 +331,19 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Cp
         {
             // Only Cp and Club customer changes refresh this list; other customer types are
             // ignored.
-            bool flag = e.Type == BusinessCustomerType.Cp || e.Type == BusinessCustomerType.Club;
-            if (flag)
+            if (e.Type == BusinessCustomerType.Cp || e.Type == BusinessCustomerType.Club)
             {
-                CpCustomerListViewModelX viewModel = this._viewModel;
-                viewModel?.RefreshAsync();
+                this._viewModel?.RefreshAsync();
             }
         }
 
         private void ItemContextChanged(object sender, EventArgs e)
         {
             ViewCell cell = sender as ViewCell;
-            bool flag = cell == null;
             // Only ViewCell senders can be resized, so anything else is ignored.
-            if(flag) { return; }
+            if(cell == null) { return; }
             CpCustomerItemModel model = cell.BindingContext as CpCustomerItemModel;
-            bool flag2 = model != null;
-            if (flag2)
+            if (model != null)
             {
                 // Replacing the delegate on each context change means a recycled cell stops
                 // resizing for its previous item and only follows the current one.
@@ -383,8 +358,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Cp
         {
             // Any dialog still open is hidden before a new one is created, so repeated show
             // requests never stack dialogs.
-            bool flag = this._progressDialog != null;
-            if (flag)
+            if (this._progressDialog != null)
             {
                 this._progressDialog.Hide();
             }
@@ -402,8 +376,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Cp
             // whichever thread the view model calls it from.
             Device.BeginInvokeOnMainThread(delegate ()
             {
-                bool flag = this._progressDialog != null;
-                if (flag)
+                if (this._progressDialog != null)
                 {
                     this._progressDialog.Hide();
                 }
@@ -415,15 +388,14 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Cp
         {
             // Updates are throttled to one per 500 ms; calls inside that window are dropped, not
             // queued, so the final percentage may never be shown.
-            bool flag = (DateTime.Now - this._progressTime).TotalMilliseconds < 500.0;
-            if(!flag)
+            bool tooSoon = (DateTime.Now - this._progressTime).TotalMilliseconds < 500.0;
+            if(!tooSoon)
             {
                 // Progress may be reported from a worker thread, so the dialog is touched only on
                 // the main thread.
                 Device.BeginInvokeOnMainThread(delegate ()
                 {
-                    bool flag2 = this._progressDialog == null;
-                    if (!flag2)
+                    if (this._progressDialog != null)
                     {
                         // Progress is taken as a fraction from 0 to 1, e.g. 0.427 becomes 42
                         // because the cast truncates rather than rounds.
@@ -442,13 +414,11 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Cp
         {
             base.OnBindingContextChanged();
             CpCustomerListViewModel dataCtx = this.BindingContext as CpCustomerListViewModel;
-            bool flag = dataCtx != null;
-            if (flag)
+            if (dataCtx != null)
             {
                 // Detach the callbacks from the previous view model first, otherwise it would keep
                 // driving this view's progress dialog after the context changes.
-                bool flag2 = this._viewModel != null;
-                if (flag2)
+                if (this._viewModel != null)
                 {
                     this._viewModel.DownloadingDataHandler = null;
                     this._viewModel.ProgressChanged = null;
@@ -464,8 +434,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Cp
                 this._viewModel.Initialize();
                 this._viewModel.DownloadingDataHandler = delegate (bool show)
                 {
-                    bool flag3 = show;
-                    if (flag3)
+                    if (show)
                     {
                         this.ShowProgress();
                     }
