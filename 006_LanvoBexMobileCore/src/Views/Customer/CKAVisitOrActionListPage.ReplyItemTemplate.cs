@@ -9,7 +9,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer
 {
 	public partial class CKAVisitOrActionListPage : LanvoBex.Mobile.Core.Views.Base.BasePage
 	{
-		private sealed partial class tg
+		private sealed partial class ReplyItemTemplate
 		{
 			internal object LoadDataTemplate()
 			{

@@ -46,10 +46,10 @@ namespace LanvoBex.Mobile.Core.Views.Customer
                 }
             }
         }
-        private sealed partial class tg {
+        private sealed partial class ReplyItemTemplate {
             internal object[] parentValues;
             internal CKAVisitOrActionListPage root;
-            public tg() {
+            public ReplyItemTemplate() {
             }
         }
     }

@@ -5,7 +5,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Cp
     /// </summary>
     public partial class ConsumerGoodsCustomerDetailPage
     {
-        private sealed partial class wu
+        private sealed partial class ProductItemTemplate
         {
             internal object[] parentValues;
             internal ConsumerGoodsCustomerDetailPage root;

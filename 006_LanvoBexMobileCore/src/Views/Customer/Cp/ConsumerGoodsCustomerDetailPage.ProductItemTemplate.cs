@@ -9,7 +9,7 @@ using Xamarin.Forms.Xaml;
 namespace LanvoBex.Mobile.Core.Views.Customer.Cp {
     public partial class ConsumerGoodsCustomerDetailPage : global::LanvoBex.Mobile.Core.Views.Base.BasePage {
 
-        private sealed partial class wu {
+        private sealed partial class ProductItemTemplate {
 
             internal object LoadDataTemplate() {
                 var photo = new CachedImage {

@@ -5,7 +5,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Cp
 {
     public partial class CpCustomerListView : ContentView
     {
-        private sealed partial class xd
+        private sealed partial class CustomerItemTemplate
         {
             internal object LoadDataTemplate()
             {

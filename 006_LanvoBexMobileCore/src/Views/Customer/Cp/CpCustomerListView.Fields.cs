@@ -5,7 +5,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Cp
     /// </summary>
     public partial class CpCustomerListView
     {
-        private sealed partial class xd
+        private sealed partial class CustomerItemTemplate
         {
             internal object[] parentValues;
             internal CpCustomerListView root;

@@ -21,7 +21,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Cp
         public CpCustomerListView()
         {
             InitializeComponent();
-            MisControlList.ItemTemplate = new DataTemplate(() => new xd { parentValues = new object[] { this }, root = this }.LoadDataTemplate());
+            MisControlList.ItemTemplate = new DataTemplate(() => new CustomerItemTemplate { parentValues = new object[] { this }, root = this }.LoadDataTemplate());
         }
 
         private void OnMisControlItemTapped(object sender, ItemTappedEventArgs e)

@@ -7,7 +7,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Std
     [EventTrack("EditStdCustomerPage")]
     public partial class Edit : ContentPage
     {
-        private sealed partial class wf
+        private sealed partial class CustomerCardTemplate
         {
             private static readonly Color TextColor = Color.FromHex("#333333");
             private static readonly Color SeparatorColor = Color.FromHex("#DDDDDD");

@@ -5,7 +5,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Std
     /// </summary>
     public partial class Edit
     {
-        private sealed partial class wf
+        private sealed partial class CustomerCardTemplate
         {
             internal object[] parentValues;
             internal Edit root;

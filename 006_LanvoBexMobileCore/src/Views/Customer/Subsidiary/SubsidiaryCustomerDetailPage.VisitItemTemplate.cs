@@ -11,7 +11,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Subsidiary
 	[EventTrack("SubsidiaryCustomerDetailPage")]
     public partial class SubsidiaryCustomerDetailPage : Base.BasePage
     {
-        private sealed partial class vv
+        private sealed partial class VisitItemTemplate
         {
             /// <summary>
             /// Builds one visit entry in code: name line, a sign-in/sign-out row, then a divider.
