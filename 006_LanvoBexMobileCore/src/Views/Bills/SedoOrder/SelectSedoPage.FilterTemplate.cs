@@ -8,7 +8,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder
 {
     public partial class SelectSedoPage
     {
-        private sealed partial class acs
+        private sealed partial class DateFilterTemplate
         {
             internal object LoadDataTemplate()
             {

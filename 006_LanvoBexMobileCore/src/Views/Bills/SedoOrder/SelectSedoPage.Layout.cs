@@ -197,7 +197,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder
             filterLayout.SetBinding(FilterMaskLayout.IsOpenProperty, "IsFilterOpen");
             filterLayout.SetValue(VisualElement.BackgroundColorProperty, Color.Transparent);
             Grid.SetRow(filterLayout, 1);
-            filterLayout.SetValue(FilterContentLayout.ContentTemplateProperty, new DataTemplate(new acs().LoadDataTemplate));
+            filterLayout.SetValue(FilterContentLayout.ContentTemplateProperty, new DataTemplate(new DateFilterTemplate().LoadDataTemplate));
             rootGrid.Children.Add(filterLayout);
 
             Content = rootGrid;
