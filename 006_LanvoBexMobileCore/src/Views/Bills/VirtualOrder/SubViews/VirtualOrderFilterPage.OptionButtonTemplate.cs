@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.VirtualOrder.SubViews
 
     public partial class VirtualOrderFilterPage
     {
-        private sealed partial class abv
+        private sealed partial class OptionButtonTemplate
         {
             internal object[] parentValues;
 

@@ -45,7 +45,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.VirtualOrder.SubViews
             internal object[] parentValues;
             internal VirtualOrderFilterPage root;
 
-            internal object LoadDataTemplate() => new abv { parentValues = parentValues }.LoadDataTemplate();
+            internal object LoadDataTemplate() => new OptionButtonTemplate { parentValues = parentValues }.LoadDataTemplate();
         }
 
         private sealed class BillTypeItemTemplateLoader
@@ -53,7 +53,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.VirtualOrder.SubViews
             internal object[] parentValues;
             internal VirtualOrderFilterPage root;
 
-            internal object LoadDataTemplate() => new abv { parentValues = parentValues }.LoadDataTemplate();
+            internal object LoadDataTemplate() => new OptionButtonTemplate { parentValues = parentValues }.LoadDataTemplate();
         }
 
         /// <summary>
