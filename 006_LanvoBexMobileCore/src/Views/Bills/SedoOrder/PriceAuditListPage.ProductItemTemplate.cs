@@ -34,7 +34,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder
         public DataTemplate LoadDataTemplate()
         {
             // The factory runs once per row, so each row gets its own grid and labels.
-            var LayoutTemplate = new DataTemplate(() =>
+            return new DataTemplate(() =>
             {
                 var grid = new Grid()
                 {
@@ -111,7 +111,6 @@ namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder
                 grid.Children.Add(grossRateLabel, 2, 1);
                 return grid;
             });
-            return LayoutTemplate;
         }
     }
 }

@@ -50,9 +50,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder
                 var productMessage = ProductNames?.Select((u, i) => $"{i + 1}、{u}").ToList() ?? new List<string>();
                 var count = productMessage.Count > 10 ? 10 : productMessage.Count;
                 ScrollLabel.HeightRequest = count * 22;
-                var message = string.Join("\n", productMessage);
-
-                return message;
+                return string.Join("\n", productMessage);
             }
         }
 

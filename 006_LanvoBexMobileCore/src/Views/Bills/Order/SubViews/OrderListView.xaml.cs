@@ -230,8 +230,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.Order.SubViews
                 {
                     terminalId = id;
                 }
-                var detail = await customerService.GetCpCustomerAsync(terminalId);
-                return detail;
+                return await customerService.GetCpCustomerAsync(terminalId);
             }
         }
         /// <summary>

@@ -247,8 +247,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.Sedo.SubViews
                 if (CustomerConstants.IsTerminalCustomerId(id))
                 {
                     var service = DependencyService.Resolve<Service.Interfaces.ICustomerService>();
-                    var result = await service.GetCpCustomerAsync(id, false);
-                    return result;
+                    return await service.GetCpCustomerAsync(id, false);
                 }
                 else
                 {
@@ -263,19 +262,18 @@ namespace LanvoBex.Mobile.Core.Views.Bills.Sedo.SubViews
                     // the order with a prompt rather than guessing a customer.
                     if (CustomerConstants.IsStandardCustomerId(id))
                     {
-                        var ls = await service.GetTerminalIdsAsync(id);
-                        if (ls.Count <= 0)
+                        var terminalIds = await service.GetTerminalIdsAsync(id);
+                        if (terminalIds.Count <= 0)
                         {
                             throw new CaltaRo1Exception("此客户没有关联的终端客户");
                         }
-                        terminalId = ls[0];
+                        terminalId = terminalIds[0];
                     }
                     else
                     {
                         terminalId = id;
                     }
-                    var result = await service.GetCpCustomerAsync(terminalId, false);
-                    return result;
+                    return await service.GetCpCustomerAsync(terminalId, false);
                 }
             }
         }
@@ -341,13 +339,11 @@ namespace LanvoBex.Mobile.Core.Views.Bills.Sedo.SubViews
                 {
                     case BusinessCustomerType.Customer:
                         {
-                            var result = await service.RequestCustomerDetail(id);
-                            return result;
+                            return await service.RequestCustomerDetail(id);
                         }
                     case BusinessCustomerType.N:
                         {
-                            var result = await service.QueryDalviTorTerminalDetailAsync(id);
-                            return result;
+                            return await service.QueryDalviTorTerminalDetailAsync(id);
                         }
                     default:
                         return null;
