@@ -57,7 +57,7 @@ namespace LanvoBex.Mobile.Core.Views.Purchase
             {
                 return true;
             }
-            return offset > ScrollView.ScrollY + ScrollView.Height ? true : false;
+            return offset > ScrollView.ScrollY + ScrollView.Height;
         }
     }
 }
