@@ -30,35 +30,35 @@ namespace LanvoBex.Mobile.Core.Views.Bills.VirtualOrder.SubViews
                 // The two triggers switch between the normal and the selected colours as
                 // IsSelected changes; each sets both the background and the text colour so that
                 // neither is left over from the other state.
-                var datatrigger = new DataTrigger(typeof(Button));
-                datatrigger.Binding = new Binding("IsSelected");
-                datatrigger.Value = "False";
-                datatrigger.Setters.Add(new Setter
+                var unselectedTrigger = new DataTrigger(typeof(Button));
+                unselectedTrigger.Binding = new Binding("IsSelected");
+                unselectedTrigger.Value = "False";
+                unselectedTrigger.Setters.Add(new Setter
                 {
                     Property = VisualElement.BackgroundColorProperty,
                     Value = FindResource(button, "NormalBgColor")
                 });
-                datatrigger.Setters.Add(new Setter
+                unselectedTrigger.Setters.Add(new Setter
                 {
                     Property = Button.TextColorProperty,
                     Value = FindResource(button, "TextColor666Gray")
                 });
-                button.Triggers.Add(datatrigger);
+                button.Triggers.Add(unselectedTrigger);
 
-                var datatrigger1 = new DataTrigger(typeof(Button));
-                datatrigger1.Binding = new Binding("IsSelected");
-                datatrigger1.Value = "True";
-                datatrigger1.Setters.Add(new Setter
+                var selectedTrigger = new DataTrigger(typeof(Button));
+                selectedTrigger.Binding = new Binding("IsSelected");
+                selectedTrigger.Value = "True";
+                selectedTrigger.Setters.Add(new Setter
                 {
                     Property = VisualElement.BackgroundColorProperty,
                     Value = FindResource(button, "ButtonSelectBgColor")
                 });
-                datatrigger1.Setters.Add(new Setter
+                selectedTrigger.Setters.Add(new Setter
                 {
                     Property = Button.TextColorProperty,
                     Value = FindResource(button, "PrimaryColor")
                 });
-                button.Triggers.Add(datatrigger1);
+                button.Triggers.Add(selectedTrigger);
 
                 return button;
             }
