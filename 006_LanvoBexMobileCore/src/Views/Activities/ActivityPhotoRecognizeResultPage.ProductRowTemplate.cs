@@ -11,7 +11,7 @@ namespace LanvoBex.Mobile.Core.Views.Activities
 {
     public partial class ActivityPhotoRecognizeResultPage : ContentPage
     {
-        private sealed partial class amh
+        private sealed partial class ProductRowTemplate
         {
             /// <summary>
             /// Builds one row of the recognition result list in code, and every control binds by

@@ -5,7 +5,7 @@ namespace LanvoBex.Mobile.Core.Views.Kv
 {
     public partial class CustomerKvDetailPage
     {
-        private sealed partial class pi
+        private sealed partial class VisitInfoItemTemplate
         {
             internal object[] parentValues;
 

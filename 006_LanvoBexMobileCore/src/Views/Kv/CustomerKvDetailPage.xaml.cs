@@ -27,7 +27,7 @@ namespace LanvoBex.Mobile.Core.Views.Kv
 
             InitializeComponent();
             BindableLayout.SetItemTemplate(PhotoLayout, CreatePhotoItemTemplate());
-            BindableLayout.SetItemTemplate(VisitInfoLayout, new DataTemplate(new pi { parentValues = new object[] { VisitInfoLayout, this } }.LoadDataTemplate));
+            BindableLayout.SetItemTemplate(VisitInfoLayout, new DataTemplate(new VisitInfoItemTemplate { parentValues = new object[] { VisitInfoLayout, this } }.LoadDataTemplate));
 
             if (backCallback!=null)
             {

@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Core.Views.Promotion
 {
     public partial class TimeLimitKillPage : Xamarin.Forms.ContentPage
     {
-        private sealed partial class kp
+        private sealed partial class ProductItemTemplate
         {
             internal object[] parentValues;
 

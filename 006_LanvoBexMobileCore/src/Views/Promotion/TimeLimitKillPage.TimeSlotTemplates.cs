@@ -13,7 +13,7 @@ namespace LanvoBex.Mobile.Core.Views.Promotion
 
         private object LoadWillStartTimeItemTemplate() => CreateGreenTimeSlotTemplate().CreateContent();
 
-        private object LoadProductItemTemplate() => new kp { parentValues = new object[] { this } }.LoadDataTemplate();
+        private object LoadProductItemTemplate() => new ProductItemTemplate { parentValues = new object[] { this } }.LoadDataTemplate();
 
         /// <summary>
         /// Builds the item template for the time-slot list: each TimerItemView binds to one slot

@@ -55,7 +55,7 @@ namespace LanvoBex.Mobile.Core.Views.VisitActive
 
         private sealed class SummaryTemplateLoader : TemplateLoader
         {
-            internal object LoadDataTemplate() => new ge { parentValues = parentValues }.LoadDataTemplate();
+            internal object LoadDataTemplate() => new SummaryRowTemplate { parentValues = parentValues }.LoadDataTemplate();
         }
 
         private sealed class DividerTemplateLoader : TemplateLoader
@@ -63,7 +63,7 @@ namespace LanvoBex.Mobile.Core.Views.VisitActive
             internal object LoadDataTemplate() => new ViewCell { View = new DividerLayout() };
         }
 
-        private sealed partial class ge
+        private sealed partial class SummaryRowTemplate
         {
             internal object[] parentValues;
         }

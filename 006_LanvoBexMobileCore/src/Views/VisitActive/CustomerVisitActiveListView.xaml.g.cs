@@ -12,7 +12,7 @@ namespace LanvoBex.Mobile.Core.Views.VisitActive {
     
     public partial class CustomerVisitActiveListView : Grid {
         
-        private sealed partial class ge {
+        private sealed partial class SummaryRowTemplate {
             
             internal object LoadDataTemplate() {
                 var viewCell = new ViewCell();

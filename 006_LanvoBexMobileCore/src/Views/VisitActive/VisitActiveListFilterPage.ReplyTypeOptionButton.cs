@@ -6,7 +6,7 @@ namespace LanvoBex.Mobile.Core.Views.VisitActive {
 
 
     public partial class VisitActiveListFilterPage : global::LanvoBex.Mobile.Core.Controls.LayoutPopupPage {
-        private sealed partial class gn {
+        private sealed partial class ReplyTypeButtonTemplate {
             internal global::System.Object LoadDataTemplate() {
                 var button = new Button
                 {

@@ -13,10 +13,10 @@ namespace LanvoBex.Mobile.Core.Views.VisitActive
             internal object[] parentValues;
             internal VisitActiveListFilterPage root;
 
-            internal object LoadDataTemplate() => new gn { parentValues = parentValues }.LoadDataTemplate();
+            internal object LoadDataTemplate() => new ReplyTypeButtonTemplate { parentValues = parentValues }.LoadDataTemplate();
         }
 
-        private sealed partial class gn
+        private sealed partial class ReplyTypeButtonTemplate
         {
             internal object[] parentValues;
         }
