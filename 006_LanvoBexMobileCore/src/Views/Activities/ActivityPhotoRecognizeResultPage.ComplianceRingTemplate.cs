@@ -32,19 +32,19 @@ namespace LanvoBex.Mobile.Core.Views.Activities
                         FontSize = 16,
                     };
                     titleLabel.SetBinding(Label.TextProperty, new Binding { Path = nameof(RecognizeItemModel.Title) });
-                    Label subtiteLabel = new Label()
+                    Label subtitleLabel = new Label()
                     {
                         VerticalOptions = LayoutOptions.CenterAndExpand,
                         TextColor = new Color(0.4, 0.4, 0.4),
                         FontSize = 12,
                     };
-                    subtiteLabel.SetBinding(Label.TextProperty, new Binding 
+                    subtitleLabel.SetBinding(Label.TextProperty, new Binding 
                     { 
                         Path = nameof(RecognizeItemModel.Description),
                     });
                     // The subtitle is hidden when Description is null or empty, so it takes up no
                     // space under the title.
-                    subtiteLabel.SetBinding(Label.IsVisibleProperty, new Binding 
+                    subtitleLabel.SetBinding(Label.IsVisibleProperty, new Binding 
                     {  
                         Path = nameof(RecognizeItemModel.Description),
                         Converter = (IValueConverter)Application.Current.Resources["IsNotNullOrEmptyConverter"] 
@@ -56,7 +56,7 @@ namespace LanvoBex.Mobile.Core.Views.Activities
                         Children =
                         {
                             titleLabel,
-                            subtiteLabel
+                            subtitleLabel
                         }
                     };
 
@@ -265,9 +265,9 @@ namespace LanvoBex.Mobile.Core.Views.Activities
 
                     col.Children.Add(grid, 2, 0);
 
-                    StackLayout img = new StackLayout() { Padding = new Thickness(20, 16), BackgroundColor = Color.FromRgb(255, 244, 216), Orientation = StackOrientation.Horizontal };
+                    StackLayout warningStrip = new StackLayout() { Padding = new Thickness(20, 16), BackgroundColor = Color.FromRgb(255, 244, 216), Orientation = StackOrientation.Horizontal };
 
-                    var imgIconImage = new Image()
+                    var warningIcon = new Image()
                     {
                         HeightRequest = 14,
                         Source = "ICON_WARNING_ORANGE_14",
@@ -279,7 +279,7 @@ namespace LanvoBex.Mobile.Core.Views.Activities
                     // Approved has a value, its inverse, and Message is not empty. The converter
                     // results are compared as given, so the strip's visibility depends on how
                     // AllEqualConverter treats them.
-                    img.SetBinding(Image.IsVisibleProperty, new MultiBinding() {
+                    warningStrip.SetBinding(Image.IsVisibleProperty, new MultiBinding() {
                         Converter = (IMultiValueConverter)Application.Current.Resources["AllEqualConverter"],
                         Bindings =
                         {
@@ -290,12 +290,12 @@ namespace LanvoBex.Mobile.Core.Views.Activities
                         }
                     });
 
-                    img.Children.Add(imgIconImage);
+                    warningStrip.Children.Add(warningIcon);
                     var label = new Label() { FontSize=14 };
                     label.SetBinding(Label.TextProperty, new Binding { Path = nameof(RecognizeItemModel.Message) });
                     label.SetValue(Label.TextColorProperty, Color.FromRgb(240, 158, 0));
                     label.SetValue(Label.VerticalOptionsProperty, LayoutOptions.CenterAndExpand);
-                    img.Children.Add(label);
+                    warningStrip.Children.Add(label);
 
                     // The order of the three blocks matters. The header comes first, then the ring
                     // and area block that overlaps it through negative padding, then the warning
@@ -304,7 +304,7 @@ namespace LanvoBex.Mobile.Core.Views.Activities
 
                     whole.Children.Add(header);
                     whole.Children.Add(col);
-                    whole.Children.Add(img);
+                    whole.Children.Add(warningStrip);
                     return whole;
                 }
             });

@@ -11,7 +11,7 @@ namespace LanvoBex.Mobile.Core.Views.VisitActive
 		/// gets its own grid, labels and bindings, all resolved against that row's binding context.
 		/// </summary>
 		private DataTemplate LoadKaCustomerHeaderTemplate() => new DataTemplate(() => {
-			var viewcCell = new ViewCell();
+			var viewCell = new ViewCell();
 			var grid = new Grid
 			{
 				Padding = new Thickness(12, 0, 12, 0),
@@ -148,8 +148,8 @@ namespace LanvoBex.Mobile.Core.Views.VisitActive
 			stackLayout.Children.Add(frameCruxType);
 			grid.Children.Add(stackLayout);
 
-			viewcCell.View = grid;
-			return viewcCell;
+			viewCell.View = grid;
+			return viewCell;
 		});
 	}
 }
