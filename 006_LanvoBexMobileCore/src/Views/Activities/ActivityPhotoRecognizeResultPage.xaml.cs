@@ -49,7 +49,7 @@ namespace LanvoBex.Mobile.Core.Views.Activities
 
 		void OnSlideButtonClicked(object sender, EventArgs args)
 		{
-			if ((sender as Button) is not { } button)
+			if (sender is not Button button)
 				return;
 
 			if (this._viewmodel.Images.Count < 1)
