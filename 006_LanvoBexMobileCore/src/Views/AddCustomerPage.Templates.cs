@@ -9,8 +9,8 @@ namespace LanvoBex.Mobile.Core.Views
     /// The row views InitializeComponent (AddCustomerPage.cs) gives its template selector, one per
     /// AddCustomerItemType, each bound to the row item: a text field, a picker, a divider, a
     /// check box, a remark, a multi-line field and the consumption subjects (rows of
-    /// AddCustomerPage.3), and
-    /// the N-type terminal row (AddCustomerPage.5).
+    /// AddCustomerPage.SubjectItemView), and
+    /// the N-type terminal row (AddCustomerPage.ChildCustomerItem).
     /// </summary>
     public partial class AddCustomerPage
     {

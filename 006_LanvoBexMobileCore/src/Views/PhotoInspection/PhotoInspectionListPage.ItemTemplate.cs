@@ -4,7 +4,7 @@ namespace LanvoBex.Mobile.Core.Views.PhotoInspection
 {
     public partial class PhotoInspectionListPage : ContentPage
     {
-        // The page itself under the name the code-built InitializeComponent (PhotoInspectionListPage.2) sets.
+        // The page itself under the name the code-built InitializeComponent (PhotoInspectionListPage.Layout) sets.
         private PhotoInspectionListPage pageRef;
 
         private sealed partial class ItemTemplateLoader

@@ -11,7 +11,7 @@ namespace LanvoBex.Mobile.Core.Views.Salary
 {
     public partial class SalaryDetailPage : ToolbarPage
     {
-        // The named elements that the code-built InitializeComponent (SalaryDetailPage.2) sets.
+        // The named elements that the code-built InitializeComponent (SalaryDetailPage.Layout) sets.
         private SalaryDetailViewModel viewModel;
         private Grid filterView;
         private DividerLayout FilterBottomDivider;
