@@ -8,7 +8,7 @@ namespace LanvoBex.Mobile.Core.Views.KeyAccount.KaCondiment
 {
 	public partial class KaCondimentDetailPage : BasePage 
 	{
-		private sealed partial class od
+		private sealed partial class VisitInfoItemTemplate
 		{
 			internal object[] parentValues;
 

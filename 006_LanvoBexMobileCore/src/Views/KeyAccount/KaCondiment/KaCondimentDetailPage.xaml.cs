@@ -25,7 +25,7 @@ namespace LanvoBex.Mobile.Core.Views.KeyAccount.KaCondiment
             InitializeComponent();
             BindableLayout.SetItemTemplate(PhotoLayout, CreateProductPhotoTemplate());
             BindableLayout.SetItemTemplate(TabProductCollage, LoadDataTemplate());
-            BindableLayout.SetItemTemplate(VisitInfoLayout, new DataTemplate(new od { parentValues = new object[] { VisitInfoLayout, this } }.LoadDataTemplate));
+            BindableLayout.SetItemTemplate(VisitInfoLayout, new DataTemplate(new VisitInfoItemTemplate { parentValues = new object[] { VisitInfoLayout, this } }.LoadDataTemplate));
 
             if (backCallback != null)
             {
