@@ -18,7 +18,7 @@ namespace LanvoBex.Mobile.Core.Views.AddCustomer {
         
         public object CheckClickCommandParamer {
             get {
-                return ((object)(this.GetValue(AddCustomerCheckboxLayout.CheckClickCommandParamerProperty)));
+                return this.GetValue(AddCustomerCheckboxLayout.CheckClickCommandParamerProperty);
             }
             set {
                 this.SetValue(AddCustomerCheckboxLayout.CheckClickCommandParamerProperty, value);
