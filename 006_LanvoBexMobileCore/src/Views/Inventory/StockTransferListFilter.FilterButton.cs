@@ -8,12 +8,9 @@ namespace LanvoBex.Mobile.Core.Views.Inventory
         {
             var button = new Button ();
             // The casts below throw if a resource under these keys is not a Color or a double.
-            object defaultBgColor = FindStaticResource ("NormalBgColor");
-            button.BackgroundColor = (Color)defaultBgColor;
-            object defaultTextSize = FindStaticResource ("TextSizeNormal");
-            button.FontSize = (double)defaultTextSize;
-            object defaultTextColor = FindStaticResource ("TextColor666Gray");
-            button.TextColor = (Color)defaultTextColor;
+            button.BackgroundColor = (Color)FindStaticResource ("NormalBgColor");
+            button.FontSize = (double)FindStaticResource ("TextSizeNormal");
+            button.TextColor = (Color)FindStaticResource ("TextColor666Gray");
             // Command and Text bind to the option object that becomes this button's binding
             // context.
             button.SetBinding (Button.CommandProperty, "SelectedCommand");
