@@ -40,13 +40,13 @@ namespace LanvoBex.Mobile.Stores.AppService
             {
                 // The total counts every row of the business line whatever its ActivityStatus, so
                 // it can differ from the sum of the other three tabs.
-                countAll = conn.ExecuteScalar<int>(queryAll, 100000041L);
+                countAll = conn.ExecuteScalar<int>(queryAll, (long)BusinessLineEnum.Cp);
                 noActive = conn.ExecuteScalar<int>(noActivitySql, (int) ActivityStatus.NoActivity,
-                    100000041L);
+                    (long)BusinessLineEnum.Cp);
                 countUnChecked = conn.ExecuteScalar<int>(queryCheck, (int) ActivityStatus.ActivityUnChecked,
-                    (int) ActivityStatus.ActivityPass, 100000041L);
+                    (int) ActivityStatus.ActivityPass, (long)BusinessLineEnum.Cp);
                 countChecked = conn.ExecuteScalar<int>(queryCheck, (int) ActivityStatus.ActivityChecked,
-                    (int) ActivityStatus.ActivityPass, 100000041L);
+                    (int) ActivityStatus.ActivityPass, (long)BusinessLineEnum.Cp);
             });
             List<CpFilterItemDto<CpActiveType>> result = new List<CpFilterItemDto<CpActiveType>>()
             {
@@ -107,16 +107,16 @@ namespace LanvoBex.Mobile.Stores.AppService
                 // Only valid customers of the business line are counted, matching the IsValid=1
                 // filter in both SQL queries.
                 allCout = conn.Count<CustomerEntity>(q =>
-                    q.Where(o => o.IsValid == true && o.BussLineId == 100000041L));
+                    q.Where(o => o.IsValid == true && o.BussLineId == (long)BusinessLineEnum.Cp));
                 todayVisitCount =
-                    conn.ExecuteScalar<int>(todayVisitCountSql, 100000041L,
+                    conn.ExecuteScalar<int>(todayVisitCountSql, (long)BusinessLineEnum.Cp,
                         day);
-                todayPlanVisitCount = conn.ExecuteScalar<int>(planVisitCountSql, 100000041L,
+                todayPlanVisitCount = conn.ExecuteScalar<int>(planVisitCountSql, (long)BusinessLineEnum.Cp,
                     day);
-                tomorrowPlanVisitCount = conn.ExecuteScalar<int>(planVisitCountSql, 100000041L,
+                tomorrowPlanVisitCount = conn.ExecuteScalar<int>(planVisitCountSql, (long)BusinessLineEnum.Cp,
                     day.AddDays(1));
                 theDayAfterTomorrowPlanVisitCount = conn.ExecuteScalar<int>(planVisitCountSql,
-                    100000041L, day.AddDays(2));
+                    (long)BusinessLineEnum.Cp, day.AddDays(2));
             });
 
 
@@ -172,15 +172,15 @@ namespace LanvoBex.Mobile.Stores.AppService
             // These queries run one after another without a transaction, so the counts can come
             // from different moments if data changes between them.
             int allPlanVisitCount =
-                await _dbContext.ExecuteScalarAsync<int>(allCountSql, 100000041L);
+                await _dbContext.ExecuteScalarAsync<int>(allCountSql, (long)BusinessLineEnum.Cp);
             int day7PlanVisitCount =
-                await _dbContext.ExecuteScalarAsync<int>(visitCountSql, day.AddDays(-7),100000041L);
+                await _dbContext.ExecuteScalarAsync<int>(visitCountSql, day.AddDays(-7),(long)BusinessLineEnum.Cp);
             int day15PlanVisitCount =
-                await _dbContext.ExecuteScalarAsync<int>(visitCountSql, day.AddDays(-15),100000041L);
+                await _dbContext.ExecuteScalarAsync<int>(visitCountSql, day.AddDays(-15),(long)BusinessLineEnum.Cp);
             int day30PlanVisitCount =
-                await _dbContext.ExecuteScalarAsync<int>(visitCountSql,  day.AddDays(-30),100000041L);
+                await _dbContext.ExecuteScalarAsync<int>(visitCountSql,  day.AddDays(-30),(long)BusinessLineEnum.Cp);
             int day90PlanVisitCount =
-                await _dbContext.ExecuteScalarAsync<int>(visitCountSql, day.AddDays(-90),100000041L);
+                await _dbContext.ExecuteScalarAsync<int>(visitCountSql, day.AddDays(-90),(long)BusinessLineEnum.Cp);
 
             List<CpFilterItemDto<LatelyVisitType>> result = new List<CpFilterItemDto<LatelyVisitType>>
             {

@@ -310,7 +310,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                     Code = dto.Code,
                     CustChannelTypeId = dto.CustChannelTypeId,
                     CustTypeId = dto.CustTypeId,
-                    BussLineId = 100000042L,
+                    BussLineId = (long)BusinessLineEnum.Fb,
                     SourceSysType = (int)CustomerSourceTypeEnum.GartedorMobile,
                     Address = so?.Address,
                     Contactor = so?.CustContactor,

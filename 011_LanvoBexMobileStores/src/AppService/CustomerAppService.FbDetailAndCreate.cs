@@ -154,7 +154,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                             DistributorId = customerDetail.DistributorId.GetValueOrDefault(),
                             SourceSysTypeId = customerDetail.SourceSysTypeId.GetValueOrDefault(),
                             Id = customerDetail.Id,
-                            BussLineId = customerDetail.BussLineId.GetValueOrDefault(100000042L),
+                            BussLineId = customerDetail.BussLineId.GetValueOrDefault((long)BusinessLineEnum.Fb),
                             CustContact = custAddress.Select(r =>
                             {
                                 // An unknown region gives a null FullRegionName while RegionId is

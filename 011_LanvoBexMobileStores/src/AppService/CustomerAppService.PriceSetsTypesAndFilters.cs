@@ -274,7 +274,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                 }).ToList();
 
                 //酒类统计客户类型数量
-                if (request.BussLineId == 100000042L && request.ShowCount)
+                if (request.BussLineId == (long)BusinessLineEnum.Fb && request.ShowCount)
                 {
                     // The count always filters on CustChannelTypeId, even when it is 0, in which
                     // case it only counts customers whose channel type is 0.

@@ -34,7 +34,7 @@ namespace LanvoBex.Mobile.Stores.AppService
         /// <returns>返回前创建及待提交客户Id</returns>
         public async Task<List<long>> QueryCreateCpCustomerIdsAsync()
         {
-            var customers = await _customerService.GetEntitiesAsync(query => query.Where(t => t.State == EntityState.Added && t.BussLineId == 100000041L && t.Type == 1));
+            var customers = await _customerService.GetEntitiesAsync(query => query.Where(t => t.State == EntityState.Added && t.BussLineId == (long)BusinessLineEnum.Cp && t.Type == 1));
             // An empty list is returned instead of null when no customers match.
             var ids = customers.Select(r => r.Id)?.ToList() ?? new List<long>();
 

@@ -243,7 +243,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                 // below, because the primary key itself changes.
                 customerEntity.Id = remoteId;
                 customerEntity.Code = code;
-                if (customerEntity.BussLineId == 100000041)
+                if (customerEntity.BussLineId == (long)BusinessLineEnum.Cp)
                 {
                     //线下渠道明细客户直接设置状态
                     customerEntity.Status = 1;

@@ -23,7 +23,7 @@ namespace LanvoBex.Mobile.Stores.AppService
         /// </summary>
         public async Task<List<UpdateMobileStdCustDto>> QueryStdCustomerUploadAsync()
         {
-            List<CustomerEntity> updateCustomers = await this._customerService.GetEntitiesAsync(query => query.Where(t => t.State == EntityState.Modified && t.BussLineId == 100000041L && t.Type == 2));
+            List<CustomerEntity> updateCustomers = await this._customerService.GetEntitiesAsync(query => query.Where(t => t.State == EntityState.Modified && t.BussLineId == (long)BusinessLineEnum.Cp && t.Type == 2));
             List<long> customerIds = updateCustomers.Select(r => r.Id).ToList();
             // Returns early so the photo query never runs with an empty id list.
             if (customerIds?.Count == 0)

@@ -151,7 +151,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                      customerDetailDto.SourceSysTypeId = detail.SourceSysTypeId.GetValueOrDefault();
                      customerDetailDto.Id = detail.Id;
                      // A null BussLineId is sent as 100000042, not 0.
-                     customerDetailDto.BussLineId = detail.BussLineId.GetValueOrDefault(100000042L);
+                     customerDetailDto.BussLineId = detail.BussLineId.GetValueOrDefault((long)BusinessLineEnum.Fb);
                      customerDetailDto.CustContact = customerAddress.Select(r =>
                      {
                          // rgion is null when the region is not stored locally, so FullRegionName
@@ -289,7 +289,7 @@ namespace LanvoBex.Mobile.Stores.AppService
         /// <returns></returns>
         public async Task<int> QueryCreateCpCustomerUploadCountAsync()
         {
-            return await _customerService.CountAsync(query => query.Where(t => t.State == EntityState.Added && t.BussLineId == 100000041L && t.Type == (int)CustomerType.Customer));
+            return await _customerService.CountAsync(query => query.Where(t => t.State == EntityState.Added && t.BussLineId == (long)BusinessLineEnum.Cp && t.Type == (int)CustomerType.Customer));
         }
 
         /// <summary>
@@ -299,7 +299,7 @@ namespace LanvoBex.Mobile.Stores.AppService
         public async Task<List<CustomerCpCreateDto>> QueryCreateCpCustomerUploadAsync()
         {
             // Uses the same Added, business line and type filter as the count.
-            var addCustomers = await _customerService.GetEntitiesAsync(query => query.Where(t => t.State == EntityState.Added && t.BussLineId == 100000041L && t.Type == (int)CustomerType.Customer));
+            var addCustomers = await _customerService.GetEntitiesAsync(query => query.Where(t => t.State == EntityState.Added && t.BussLineId == (long)BusinessLineEnum.Cp && t.Type == (int)CustomerType.Customer));
             var customerIds = addCustomers.Select(r => r.Id).ToList();
             // ToList never returns null, so this only catches an empty list. No upload objects are
             // built when nothing is pending.
@@ -352,7 +352,7 @@ namespace LanvoBex.Mobile.Stores.AppService
         public async Task<List<CustomerCpUpdateDto>> QueryUpdateCpCustomerUploadAsync()
         {
             // Uses the same Modified, business line and type filter as the count.
-            var updateCustomers = await _customerService.GetEntitiesAsync(query => query.Where(t => t.State == EntityState.Modified && t.BussLineId == 100000041L && t.Type == (int)CustomerType.Customer));
+            var updateCustomers = await _customerService.GetEntitiesAsync(query => query.Where(t => t.State == EntityState.Modified && t.BussLineId == (long)BusinessLineEnum.Cp && t.Type == (int)CustomerType.Customer));
             var customerIds = updateCustomers.Select(r => r.Id).ToList();
             // The list is never null, so this only catches an empty result. It returns an empty
             // list without building any upload objects.

@@ -234,7 +234,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                 // Attribute codes are read from customer_cp_detail only when the caller passed
                 // neither code and the customer has this business line. If no row is found, both
                 // codes stay null and the attribute level is skipped.
-                if (string.IsNullOrEmpty(defineCode1) && string.IsNullOrEmpty(defineCode2) && customer?.BussLineId == 100000041L)
+                if (string.IsNullOrEmpty(defineCode1) && string.IsNullOrEmpty(defineCode2) && customer?.BussLineId == (long)BusinessLineEnum.Cp)
                 {
                     //特殊处理该业务线, wms不好改, 从数据库里捞一下厂牌
                     var cps = conn.Query<CustomerCpDetailEntity>("select Attribute1Code, Attribute2Code from customer_cp_detail as cp  where cp.Id = ?", customerId);

@@ -127,7 +127,7 @@ namespace LanvoBex.Mobile.Stores.AppService
 
         private async Task<long> GetSettleCustIdAsync(long businessLineId, CustomerEntity customer)
         {
-            if (businessLineId == 100000042L) //离线版本暂时不区分集中商城业务，现设为0
+            if (businessLineId == (long)BusinessLineEnum.Fb) //离线版本暂时不区分集中商城业务，现设为0
             {
                 return 0L;
             }

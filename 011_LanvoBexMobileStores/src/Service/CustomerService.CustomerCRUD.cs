@@ -108,7 +108,7 @@ namespace LanvoBex.Mobile.Stores.Service
                 {
                     Id = createCustId,
                     Type = 1,
-                    BussLineId = 100000041,
+                    BussLineId = (long)BusinessLineEnum.Cp,
                     Name = dto.Name,
                     Code = dto.Code, // 后台会重新检查，并可能会生成 
                     StdCustId = dto.StdCustId,

@@ -239,7 +239,7 @@ namespace LanvoBex.Mobile.Stores.Service
             // Fixes the business line and always requires IsValid = 1. The later IsValid = ?
             // condition is added on top of this one.
             stringBuilder.Append(" where " + customerPName + ".BussLineId = ? and " + customerPName + ".IsValid =1");
-            objectList.Add(100000041L);
+            objectList.Add((long)BusinessLineEnum.Cp);
             if (condition.IsShop.HasValue)
             {
                 stringBuilder.Append(" and " + customerPName + ".IsShop = ?");
@@ -552,7 +552,7 @@ namespace LanvoBex.Mobile.Stores.Service
             List<object> objectList = new List<object>();
             StringBuilder stringBuilder = new StringBuilder();
             stringBuilder.Append(" where " + customerPName + ".BussLineId = ? and Type=1");
-            objectList.Add(100000041L);
+            objectList.Add((long)BusinessLineEnum.Cp);
             if (!condition.CodeOrName.IsNull())
             {
                 stringBuilder.Append(" and (" + customerPName + ".Code like ? or " + customerPName + ".Name like ? or " + customerPName + ".Address like ? or " + customerPName + ".PinyinAbbr like ? or " + customerPName + ".PinyinFull like ?) ");

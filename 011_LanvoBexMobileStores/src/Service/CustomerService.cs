@@ -366,7 +366,7 @@ namespace LanvoBex.Mobile.Stores.Service
             var queryParams = new List<object>();
             StringBuilder sb=new StringBuilder();
             sb.Append(" where "+customerPName+".BussLineId = ? and "+customerPName+".IsValid =1"); // 餐饮业务条线
-            queryParams.Add(100000042); 
+            queryParams.Add((int)BusinessLineEnum.Fb); 
             if (condition.IsShop.HasValue)
             {
                 sb.Append(" and "+customerPName+".IsShop = ?");
