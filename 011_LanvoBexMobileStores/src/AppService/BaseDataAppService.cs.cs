@@ -651,7 +651,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                     BussLineId = c.BussLineId,
                     BussLineName = c.BussLineName,
                     Code = c.CustomerChannelTypeCode,
-                    Id = (long) (c.CustomerChannelTypeId),
+                    Id = c.CustomerChannelTypeId,
                     Name = c.CustomerChannelTypeName
                 }).ToList();
             });

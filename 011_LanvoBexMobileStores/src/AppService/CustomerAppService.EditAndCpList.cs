@@ -357,7 +357,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                     DalvitorCustId = c.DalviTorCustomerId,
                     IsValid = c.IsValid.GetValueOrDefault(),
                     Remark = c.Remark,
-                    DalvitorTierLevel = (int)c.DalviTorTierLevel,
+                    DalvitorTierLevel = c.DalviTorTierLevel,
                     SrcCustId = c.SrcCustomerInfo?.Id,
                     SrcCustName = c.SrcCustomerInfo?.Name,
                     SrcCustCode = c.SrcCustomerInfo?.Code,

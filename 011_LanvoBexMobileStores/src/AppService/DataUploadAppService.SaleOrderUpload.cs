@@ -101,7 +101,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                             UnitId = item.UnitId,
                             WareHouseId = item.WareHouseId,
                             WareHouseName = item.WareHouseName,
-                            ItemTypeId = (long)item.ItemTypeId,
+                            ItemTypeId = item.ItemTypeId,
                             Amount = item.Amount,
                             DiscountAmount = item.DiscountAmount,
                             Remark = item.Remark

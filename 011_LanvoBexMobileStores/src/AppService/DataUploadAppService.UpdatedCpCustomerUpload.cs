@@ -65,7 +65,7 @@ namespace LanvoBex.Mobile.Stores.AppService
 
         // custId,CustomerAddress 客户地点
         var custAddress = await this._dbContext.Table<CustomerAddressEntity>()
-            .Where(t => customerIds.Contains((long)t.CustId))
+            .Where(t => customerIds.Contains(t.CustId))
             .Where(t => t.AddressType == (int)CustomerAddressTypeEnum.Delivery)
             .ToListAsync().ContinueWith(task =>
             {
