@@ -37,8 +37,7 @@ namespace LanvoBex.Mobile.Stores.AppService
         {
             // The name is checked before any transaction opens, so a rejected name touches
             // nothing. A null Name makes Regex.IsMatch throw.
-            var r = Regex.IsMatch(updateDto.Name, @"^[一-龥A-Za-z0-9-_*().（）\s+]+$");
-            if (!r)
+            if (!Regex.IsMatch(updateDto.Name, @"^[一-龥A-Za-z0-9-_*().（）\s+]+$"))
             {
                 throw new CaltaRo1Exception("名称只能包含中文、英文、数字、*、英文下的-、_、(、)、.、中文下的（）");
             }
@@ -223,8 +222,7 @@ namespace LanvoBex.Mobile.Stores.AppService
             if (!updateDto.Code.IsNull())
             {
                 updateDto.Code = updateDto.Code.Trims();
-                var pap = !Regex.IsMatch(updateDto.Code, @"^[.\-_A-Za-z0-9]{3,}$");
-                if (pap)
+                if (!Regex.IsMatch(updateDto.Code, @"^[.\-_A-Za-z0-9]{3,}$"))
                 {
                     throw new CaltaRo1Exception("代码请输入大于等于3位且只能包含半角英文字母、数字、\"-\"和\"_\"以及\".\"的字符！");
                 }
