@@ -135,38 +135,36 @@ namespace LanvoBex.Mobile.Stores.Service
             string sql;
             if (condition.Latitude.HasValue && condition.Longitude.HasValue)
             {
-                double? nullable = condition.Latitude;
-                double num1 = 0.0;
-                int num;
-                // num is 1 only when both latitude and longitude are non-zero. A zero coordinate
+                double? coordinate = condition.Latitude;
+                int hasCoordinates;
+                // hasCoordinates is 1 only when both latitude and longitude are non-zero. A zero coordinate
                 // falls through to the plain SQL paging.
-                if (!(nullable.GetValueOrDefault() == num1 & nullable.HasValue))
+                if (!(coordinate.GetValueOrDefault() == 0.0 & coordinate.HasValue))
                 {
-                    nullable = condition.Longitude;
-                    double num2 = 0.0;
-                    num = !(nullable.GetValueOrDefault() == num2 & nullable.HasValue) ? 1 : 0;
+                    coordinate = condition.Longitude;
+                    hasCoordinates = !(coordinate.GetValueOrDefault() == 0.0 & coordinate.HasValue) ? 1 : 0;
                 }
                 else
                 {
-                    num = 0;
+                    hasCoordinates = 0;
                 }
 
-                if (num != 0)
+                if (hasCoordinates != 0)
                 {
-                    bool? nullable1 = condition.IsLocation;
-                    int num3;
+                    bool? isLocation = condition.IsLocation;
+                    int useDistance;
                     // A null IsLocation counts as true here, so the distance path is used unless
                     // IsLocation is explicitly false.
-                    if (!nullable1.HasValue)
+                    if (!isLocation.HasValue)
                     {
-                        num3 = 1;
+                        useDistance = 1;
                     }
                     else
                     {
-                        num3 = nullable1.Value ? 1 : 0;
+                        useDistance = isLocation.Value ? 1 : 0;
                     }
 
-                    if (num3 != 0)
+                    if (useDistance != 0)
                     {
                         Tuple<List<CustomerDistance>, int> customerPage = this.GetCpCustomer(connect, condition);
                         List<object> ids = customerPage.Item1.Select(r => (object)r.Id).ToList();
@@ -266,10 +264,9 @@ namespace LanvoBex.Mobile.Stores.Service
 
             if (condition.OrgId.HasValue)
             {
-                long? nullable = condition.OrgId;
-                long num = 0;
+                long? orgId = condition.OrgId;
                 // An OrgId of 0 or below means no filter.
-                if (nullable.GetValueOrDefault() > num & nullable.HasValue)
+                if (orgId.GetValueOrDefault() > 0 & orgId.HasValue)
                 {
                     stringBuilder.Append(" and " + customerPName + ".OrgId=? ");
                     objectList.Add((object)condition.OrgId);
@@ -278,9 +275,8 @@ namespace LanvoBex.Mobile.Stores.Service
 
             if (condition.CustSystemId.HasValue)
             {
-                long? nullable = condition.CustSystemId;
-                long num = 0;
-                if (nullable.GetValueOrDefault() > num & nullable.HasValue)
+                long? custSystemId = condition.CustSystemId;
+                if (custSystemId.GetValueOrDefault() > 0 & custSystemId.HasValue)
                 {
                     stringBuilder.Append(" and " + customerPName + ".CustomerSystemId=? ");
                     objectList.Add((object)condition.CustSystemId);
@@ -420,7 +416,7 @@ namespace LanvoBex.Mobile.Stores.Service
             string customerPName = "cust";
             List<string> customerFields = this.GetCustomerQueryRetSelectFields(customerPName);
             List<CustomerQueryRetDto> customerList = (List<CustomerQueryRetDto>)null;
-            long num1 = 0;
+            long totalCount = 0;
             double? latitude = condition.Latitude;
             double? longitude = condition.Longitude;
             // Like the Cp path, a coordinate of exactly 0 is treated as having no location.
@@ -446,12 +442,12 @@ namespace LanvoBex.Mobile.Stores.Service
                     // equals, because ThenBy puts null before any value.
                     customerList = customerList.OrderByDescending<CustomerQueryRetDto, bool>((r => r.HasVisit)).ThenBy<CustomerQueryRetDto, double?>((Func<CustomerQueryRetDto, double?>)(x => x.Distance))?.ToList<CustomerQueryRetDto>();
                     this.OrderBySignTime(connect, customerList, (r => r.HasVisit), (r => r.Id));
-                    num1 = (long)customerList.Count;
+                    totalCount = (long)customerList.Count;
                 }
                 else
                 {
                     Tuple<List<CustomerDistance>, int> customerPage = this.GetFbCustomer(connect, condition, pageQuery);
-                    num1 = (long)customerPage.Item2;
+                    totalCount = (long)customerPage.Item2;
                     List<object> ids = customerPage.Item1.Select(r => (object)r.Id).ToList();
                     string str1 = "where " + customerPName + ".Id in (" + string.Join(",", ids.Select(r => "?")) + ")";
                     string sql = "select " + string.Join(",", (IEnumerable<string>)customerFields) + ",customer_fb_detail.Id is not null as IsDetailDownloaded from customer as " + customerPName + " left join customer_fb_detail on " + customerPName + ".Id=customer_fb_detail.Id " + str1 + " ";
@@ -487,7 +483,7 @@ namespace LanvoBex.Mobile.Stores.Service
                 // IsDetailDownloaded is set.
                 string countSql = "select count(1) from customer as " + customerPName + " left join customer_fb_detail on " + customerPName + ".Id=customer_fb_detail.Id " + customerQuery.Item1 + " ";
                 List<object> objectList = customerQuery.Item2;
-                num1 = (long)connect.ExecuteScalar<int>(countSql, objectList.ToArray());
+                totalCount = (long)connect.ExecuteScalar<int>(countSql, objectList.ToArray());
                 List<object> parameters = customerQuery.Item2;
                 customerList = connect.Query<CustomerQueryRetDto>(restSql, parameters.ToArray());
                 this.OrderBySignTime(connect, customerList, (r => r.HasVisit), (r => r.Id));
@@ -495,7 +491,7 @@ namespace LanvoBex.Mobile.Stores.Service
 
             // Runs only when the count is greater than 0. In the cached distance path,
             // customerList can still be shorter than the count.
-            if (num1 > 0L)
+            if (totalCount > 0L)
             {
                 List<long> customerIds = customerList.Select(c => c.Id).ToList();
                 // Grouping by CustId keeps one employee row per customer. SQLite picks that row
@@ -516,7 +512,7 @@ namespace LanvoBex.Mobile.Stores.Service
 
             return new PagedResultDto<CustomerQueryRetDto>()
             {
-                TotalCount = num1,
+                TotalCount = totalCount,
                 Items = customerList
             };
         }
@@ -592,18 +588,18 @@ namespace LanvoBex.Mobile.Stores.Service
             }
             stringBuilder.Append(" and " + customerPName + ".IsValid = ? ");
             List<object> objectList1 = objectList;
-            int num;
+            int validValue;
             // Binds 1 only when the condition asks for valid customers and not disabled ones. Any
             // other combination lists the invalid customers.
             if (condition.IsValid && !condition.IsDisable)
             {
-                num = 1;
+                validValue = 1;
             }
             else
             {
-                num = 0;
+                validValue = 0;
             }
-            objectList1.Add((object)num);
+            objectList1.Add((object)validValue);
             return new Tuple<string, List<object>>(stringBuilder.ToString(), objectList);
         }
         #endregion
