@@ -31,21 +31,21 @@ namespace LanvoBex.Mobile.Stores.AppService
                 // at the same position.
                 string[] pathParts = item?.FullPath?.Trim()?.Split('/');
                 string[] nameParts = item?.FullName?.Trim()?.Split('/');
-                int num = nameParts?.Length ?? 0;
+                int levelCount = nameParts?.Length ?? 0;
                 // A region with no FullName is still added, with every field left at its default.
-                if (num > 0)
+                if (levelCount > 0)
                 {
-                    if (num > 0)
+                    if (levelCount > 0)
                     {
                         regionDetailResultDto.ProvinceName = nameParts[0].Trim();
                         regionDetailResultDto.ProvinceId = int.Parse(pathParts[0].Trim());
                     }
-                    if (num > 1)
+                    if (levelCount > 1)
                     {
                         regionDetailResultDto.CityName = nameParts[1].Trim();
                         regionDetailResultDto.CityId = int.Parse(pathParts[1].Trim());
                     }
-                    if (num > 2)
+                    if (levelCount > 2)
                     {
                         regionDetailResultDto.CountyName = nameParts[2].Trim();
                         regionDetailResultDto.CountyId = int.Parse(pathParts[2].Trim());

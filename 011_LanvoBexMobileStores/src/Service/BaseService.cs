@@ -409,8 +409,8 @@ namespace LanvoBex.Mobile.Stores.Service
             var turnCount = 990 - (isValid.HasValue ? 1 : 0);
             // Number of batches rounded up, e.g. 2000 keys with isValid set give 989 per batch and
             // 3 batches of 989, 989 and 22.
-            var flag = (keyCount / turnCount + (keyCount % turnCount == 0 ? 0 : 1));
-            for (var i = 0; i < flag; i++)
+            var batches = (keyCount / turnCount + (keyCount % turnCount == 0 ? 0 : 1));
+            for (var i = 0; i < batches; i++)
             {
                 var pageKeys = keys.Skip(i * turnCount).Take(turnCount).ToList();
                 var result = await GetEntitiesAsync(r =>
