@@ -262,7 +262,7 @@ namespace LanvoBex.Mobile.Service.Implements.Local
 
         public override async Task<List<BillTypeSubDto>> GetBillTypeSubsAsync(string code)
         {
-            // #13948 获取单号规则
+            // 获取单号规则
             return await _baseDataAppService.GetBillTypeSubsAsync(code);
         }
 
@@ -284,7 +284,7 @@ namespace LanvoBex.Mobile.Service.Implements.Local
 
 
         /// <summary>
-        /// 单代送货客户 12973 #13948
+        /// 单代送货客户
         /// </summary>
         /// <param name="condition">过滤有效信息</param>
         /// <param name="pageNum"></param>
@@ -317,12 +317,12 @@ namespace LanvoBex.Mobile.Service.Implements.Local
         /// <returns></returns>
         public override Task<DistributorDto> QueryDistributorAsync(long distributorId, CancellationToken cancellationToken = default)
         {
-            // #13949 通过经销商id 查询经销商名称
+            // 通过经销商id 查询经销商名称
             return _baseDataAppService.QueryDistributorAsync(distributorId, cancellationToken);
         }
 
         /// <summary>
-        /// 选择经销商 查询 经销商对应的业务类型 #13949
+        /// 选择经销商 查询 经销商对应的业务类型
         /// </summary>
         /// <param name="mdpId"></param>
         /// <param name="cancellationToken"></param>
@@ -334,7 +334,7 @@ namespace LanvoBex.Mobile.Service.Implements.Local
         }
 
         /// <summary>
-        /// 通过业务类型id 查询渠道类型 #13949
+        /// 通过业务类型id 查询渠道类型
         /// </summary>
         /// <param name="mdpId"></param>
         /// <param name="businessLineId"></param>
