@@ -449,8 +449,8 @@ namespace LanvoBex.Mobile.Stores.Service
                     Tuple<List<CustomerDistance>, int> customerPage = this.GetFbCustomer(connect, condition, pageQuery);
                     totalCount = (long)customerPage.Item2;
                     List<object> ids = customerPage.Item1.Select(r => (object)r.Id).ToList();
-                    string str1 = "where " + customerPName + ".Id in (" + string.Join(",", ids.Select(r => "?")) + ")";
-                    string sql = "select " + string.Join(",", (IEnumerable<string>)customerFields) + ",customer_fb_detail.Id is not null as IsDetailDownloaded from customer as " + customerPName + " left join customer_fb_detail on " + customerPName + ".Id=customer_fb_detail.Id " + str1 + " ";
+                    string idFilter = "where " + customerPName + ".Id in (" + string.Join(",", ids.Select(r => "?")) + ")";
+                    string sql = "select " + string.Join(",", (IEnumerable<string>)customerFields) + ",customer_fb_detail.Id is not null as IsDetailDownloaded from customer as " + customerPName + " left join customer_fb_detail on " + customerPName + ".Id=customer_fb_detail.Id " + idFilter + " ";
                     Dictionary<long, CustomerQueryRetDto> customerDict = connect.Query<CustomerQueryRetDto>(sql, ids.ToArray())
                       .ToDictionary<CustomerQueryRetDto, long>((Func<CustomerQueryRetDto, long>)(r => r.Id));
                     List<CustomerQueryRetDto> orderByCustomerList = new List<CustomerQueryRetDto>();
