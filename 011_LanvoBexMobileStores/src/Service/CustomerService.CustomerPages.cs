@@ -354,7 +354,7 @@ namespace LanvoBex.Mobile.Stores.Service
 
             if (condition.MarketActivityType.HasValue)
             {
-                List<object> intervalParam = (List<object>)null;
+                List<object> intervalParam = null;
                 // Each activity filter becomes a fixed set of ActivityStatus values bound as
                 // parameters. Any other enum value adds no condition.
                 if (condition.MarketActivityType.Value == CpActiveType.Yesterday)
@@ -415,7 +415,7 @@ namespace LanvoBex.Mobile.Stores.Service
         {
             string customerPName = "cust";
             List<string> customerFields = this.GetCustomerQueryRetSelectFields(customerPName);
-            List<CustomerQueryRetDto> customerList = (List<CustomerQueryRetDto>)null;
+            List<CustomerQueryRetDto> customerList = null;
             long totalCount = 0;
             double? latitude = condition.Latitude;
             double? longitude = condition.Longitude;
