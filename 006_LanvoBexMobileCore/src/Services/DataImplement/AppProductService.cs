@@ -32,9 +32,8 @@ namespace LanvoBex.Mobile.Core.Services.DataImplement
             // 0. For example, company 3, distributor 7, warehouse 9, product 42 and van sale give
             // "3_7_9_42_1".
             string key = this.ConvertToKey(companyId, distributorId, warehouseId, productId, (onlyVanSale ? 1L : 0L));
-            decimal num;
-            if (this._stockCache.TryGetValue(key, out num))
-                return num;
+            if (this._stockCache.TryGetValue(key, out decimal stock))
+                return stock;
             // A miss awaits the base call and stores its value. Two concurrent misses for one key
             // both call the base, and the last write wins.
             decimal productStockAsync = await base.GetProductStockAsync(distributorId, companyId, branchId, productId, warehouseId, onlyVanSale, orderId);
@@ -71,16 +70,14 @@ namespace LanvoBex.Mobile.Core.Services.DataImplement
                     string key = this.ConvertToKey(icStockBalTruthDto.CompanyId, icStockBalTruthDto.DistributorId, icStockBalTruthDto.WarehouseId, icStockBalTruthDto.ProdId, 1L);
                     if (this._stockCache.ContainsKey(key))
                     {
-                        decimal num;
-                        this._stockCache.TryRemove(key, out num);
+                        this._stockCache.TryRemove(key, out _);
                     }
                     // The sum-stock key has four parts (distributor, company, product, flag) in
                     // the same order GetProductSumStockAsync builds it.
                     key = this.ConvertToKey(icStockBalTruthDto.DistributorId, icStockBalTruthDto.CompanyId, icStockBalTruthDto.ProdId, 1L);
                     if (this._sumStockCache.ContainsKey(key))
                     {
-                        decimal num;
-                        this._sumStockCache.TryRemove(key, out num);
+                        this._sumStockCache.TryRemove(key, out _);
                     }
                 }
             }
@@ -98,13 +95,9 @@ namespace LanvoBex.Mobile.Core.Services.DataImplement
                 string key = this.ConvertToKey(icStockBalTruthDto.CompanyId, icStockBalTruthDto.DistributorId, icStockBalTruthDto.WarehouseId, icStockBalTruthDto.ProdId, 0L);
                 if (this._stockCache.ContainsKey(key))
                 {
-                    decimal num;
-                    this._stockCache.TryRemove(key, out num);
+                    this._stockCache.TryRemove(key, out _);
                 }
-                ConcurrentDictionary<string, decimal> stockCache = this._stockCache;
-                var nullable = icStockBalTruthDto.UsableQty;
-                decimal num1 = nullable.GetValueOrDefault();
-                stockCache[key] = num1;
+                this._stockCache[key] = icStockBalTruthDto.UsableQty.GetValueOrDefault();
             }
             return productStockAsync;
         }
@@ -124,8 +117,7 @@ namespace LanvoBex.Mobile.Core.Services.DataImplement
                     string key = this.ConvertToKey(customerId, product.ProdId);
                     if (this._priceCache.ContainsKey(key))
                     {
-                        ProductPriceApplyItem applyItem;
-                        this._priceCache.TryRemove(key, out applyItem);
+                        this._priceCache.TryRemove(key, out _);
                     }
                     this._priceCache[key] = product;
                 }
@@ -157,11 +149,11 @@ namespace LanvoBex.Mobile.Core.Services.DataImplement
         {
             // The key is company, distributor and a flag that is 1 only when isVanSale is true.
             // Null and false share the key with 0.
-            long[] numArray = new long[3];
-            numArray[0] = compId;
-            numArray[1] = distributionId;
-            numArray[2] = isVanSale == true ? 1L : 0L;
-            string key = this.ConvertToKey(numArray);
+            long[] ids = new long[3];
+            ids[0] = compId;
+            ids[1] = distributionId;
+            ids[2] = isVanSale == true ? 1L : 0L;
+            string key = this.ConvertToKey(ids);
             WareHouseDto warehouse;
             if (this._defaultWarehouseCache.TryGetValue(key, out warehouse))
                 return warehouse;
@@ -196,19 +188,18 @@ namespace LanvoBex.Mobile.Core.Services.DataImplement
           bool? onlyVanSale = null,
           System.Threading.CancellationToken cancellationToken = default)
         {
-            int num1;
+            int vanSaleKey;
             if (onlyVanSale.HasValue)
             {
                 // Null onlyVanSale is keyed as int.MaxValue, so "no filter" stays separate from
                 // false (0) and true (1). A null distributor is keyed as 0.
-                num1 = onlyVanSale.GetValueOrDefault() ? 1 : 0;
+                vanSaleKey = onlyVanSale.GetValueOrDefault() ? 1 : 0;
             }
             else
             {
-                int num2 = int.MaxValue;
-                num1 = num2;
+                vanSaleKey = int.MaxValue;
             }
-            string key = this.ConvertToKey(distributorId.GetValueOrDefault(), (long)num1);
+            string key = this.ConvertToKey(distributorId.GetValueOrDefault(), (long)vanSaleKey);
             if (this._distributorWareHouseCache.ContainsKey(key))
                 return this._distributorWareHouseCache[key];
             List<WareHouseDto> warehousesAsync = await base.GetWarehousesAsync(distributorId, onlyVanSale, cancellationToken);
