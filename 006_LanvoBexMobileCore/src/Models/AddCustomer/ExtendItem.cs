@@ -166,7 +166,7 @@ namespace LanvoBex.Mobile.Core.Models.AddCustomer
         /// </summary>
         public override void GenerateCustomer(CustomerDetailDto customerFormParam)
         {
-            bool flag = false;
+            bool storeContactFound = false;
             if (customerFormParam.CustContact != null)
             {
                 foreach (var cust in customerFormParam.CustContact)
@@ -177,12 +177,12 @@ namespace LanvoBex.Mobile.Core.Models.AddCustomer
                         // Re-setting the type keeps the entry a Store contact even though it was
                         // matched on that type.
                         cust.AddrTypeId = CustContactType.Store;
-                        flag = true;
+                        storeContactFound = true;
                         break;
                     }
                 }
 
-                if (!flag)
+                if (!storeContactFound)
                 {
                     customerFormParam.CustContact.Add(new Custcontact
                     {
@@ -229,7 +229,7 @@ namespace LanvoBex.Mobile.Core.Models.AddCustomer
 
         public override void GenerateCustomer(CustomerDetailDto customerFormParam)
         {
-            bool flag = false;
+            bool storeContactFound = false;
             if (customerFormParam.CustContact != null)
             {
                 foreach (var cust in customerFormParam.CustContact)
@@ -237,11 +237,11 @@ namespace LanvoBex.Mobile.Core.Models.AddCustomer
                     if (cust.AddrTypeId == CustContactType.Store)
                     {
                         cust.ContactTel = Content;
-                        flag = true;
+                        storeContactFound = true;
                         break;
                     }
                 }
-                if (!flag)
+                if (!storeContactFound)
                 {
                     customerFormParam.CustContact.Add(new Custcontact
                     {
@@ -332,7 +332,7 @@ namespace LanvoBex.Mobile.Core.Models.AddCustomer
         /// </summary>
         public override void GenerateCustomer(CustomerDetailDto customerFormParam)
         {
-            bool flag = false;
+            bool storeContactFound = false;
             if (Custcontact != null)
             {
                 if (customerFormParam.CustContact != null)
@@ -350,11 +350,11 @@ namespace LanvoBex.Mobile.Core.Models.AddCustomer
                             cust.CityName = Custcontact.CityName;
                             cust.CountyName = Custcontact.CountyName;
                             cust.AddrTypeId = CustContactType.Store;
-                            flag = true;
+                            storeContactFound = true;
                             break;
                         }
                     }
-                    if (!flag)
+                    if (!storeContactFound)
                     {
                         customerFormParam.CustContact.Add(new Custcontact
                         {
@@ -604,7 +604,7 @@ namespace LanvoBex.Mobile.Core.Models.AddCustomer
             // Typed edits win over the last map pick's text, while the coordinates from that pick
             // are kept.
             addressInfo.Address = Content;
-            bool flag = false;
+            bool storeContactFound = false;
             if (customerFormParam.CustContact != null)
             {
                 foreach (var cust in customerFormParam.CustContact)
@@ -613,11 +613,11 @@ namespace LanvoBex.Mobile.Core.Models.AddCustomer
                     {
                         cust.Address = addressInfo?.Address;
                         cust.AddrTypeId = CustContactType.Store;
-                        flag = true;
+                        storeContactFound = true;
                         break;
                     }
                 }
-                if (!flag)
+                if (!storeContactFound)
                 {
                     customerFormParam.CustContact.Add(new Custcontact
                     {
