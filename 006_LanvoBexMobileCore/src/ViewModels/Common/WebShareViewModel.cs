@@ -352,8 +352,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
             LocationClient locationClient = new LocationClient();
             locationClient.Option = new LocationOption() { IsNeedAddress =true,IsLocationOnce=true};
 
-            bool flag = await PermissionHelper.CheckLocationGranted(true, false);
-            if (!flag) return string.Empty;
+            if (!await PermissionHelper.CheckLocationGranted(true, false)) return string.Empty;
 
             CancellationTokenSource cts = new CancellationTokenSource();
             cts.CancelAfter(TimeSpan.FromSeconds(10));

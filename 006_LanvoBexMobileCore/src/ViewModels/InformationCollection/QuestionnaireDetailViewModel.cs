@@ -93,8 +93,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.InformationCollection
             {
                 // The catch only sees exceptions thrown synchronously while the task is being
                 // created. Faults inside the returned task reach the caller untracked.
-                var b = _sfaService.SaveInfoAsync(dto, isDraft: true);
-                return b;
+                return _sfaService.SaveInfoAsync(dto, isDraft: true);
             }
             catch (Exception e)
             {

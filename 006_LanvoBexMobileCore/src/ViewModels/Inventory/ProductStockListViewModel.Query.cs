@@ -356,9 +356,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Inventory
                 // Either callback completes tcs; if the subscription ends through LifeObservable
                 // first, the await never returns.
                 DownloadStocks(null, () => { tcs.SetResult(true); }, _ => { tcs.SetResult(false); });
-                var flag = await tcs.Task;
+                var stocksDownloaded = await tcs.Task;
                 DialogService.HideLoading();
-                if(!flag)
+                if(!stocksDownloaded)
                     DialogService.Toast("库存下载失败");
             }
         }
