@@ -140,19 +140,19 @@ namespace LanvoBex.Mobile.Core.Helpers
                                     {
                                         paint.Typeface = await _waterTypeFace.Value;
                                         paint.TextSize = size2;
-                                        var str = DateTime.Now.ToString("HH:mm");
-                                        canvas.DrawText(str, baseX, baseY + size1 + spacing + size2, paint);
+                                        var timeText = DateTime.Now.ToString("HH:mm");
+                                        canvas.DrawText(timeText, baseX, baseY + size1 + spacing + size2, paint);
 
                                         paint.TextSize = size3;
 
                                         canvas.DrawText("示例企业", baseX, baseY + size1, paint);
 
-                                        var str1 = DateTime.Today.ToString("yyyy.MM.dd");
+                                        var dateText = DateTime.Today.ToString("yyyy.MM.dd");
                                         // Always uses the zh-CN abbreviated weekday, whatever the
                                         // device culture; the indexer relies on DayOfWeek running
                                         // 0 (Sunday) to 6.
-                                        var str2 = new System.Globalization.CultureInfo("zh-CN").DateTimeFormat.AbbreviatedDayNames[(int)DateTime.Today.DayOfWeek];
-                                        canvas.DrawText($"{str1} {str2}", baseX, baseY + size1 + spacing + size2 + size3 + spacing, paint);
+                                        var weekdayText = new System.Globalization.CultureInfo("zh-CN").DateTimeFormat.AbbreviatedDayNames[(int)DateTime.Today.DayOfWeek];
+                                        canvas.DrawText($"{dateText} {weekdayText}", baseX, baseY + size1 + spacing + size2 + size3 + spacing, paint);
 
                                         if (additionalInfo?.Length > 0)
                                         {

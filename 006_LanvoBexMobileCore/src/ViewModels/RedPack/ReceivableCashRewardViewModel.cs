@@ -72,11 +72,11 @@ namespace LanvoBex.Mobile.Core.ViewModels.RedPack
 			{
 				RewardSource = await ImageHelper.GetReceviableRewardImageAsync(async () =>
 				{
-					var (num, str) = await sourceFunc();
+					var (amount, info) = await sourceFunc();
 					// Formats the amount with two decimals and at least one integer digit, e.g. 5
 					// becomes "￥5.00" and 0.5 becomes "￥0.50".
-					var money = string.Format("￥{0:#0.00}", num);
-					return (money, str);
+					var money = string.Format("￥{0:#0.00}", amount);
+					return (money, info);
 				});
 			}
 			catch (Exception exception)
