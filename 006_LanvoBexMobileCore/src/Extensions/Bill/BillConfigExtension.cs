@@ -26,8 +26,8 @@ namespace LanvoBex.Mobile.Core.Extensions.Bill
             // PhoneNumber.
             var (name, tel) = DeliveryContactHelper.Split(sedo.DeliverContact);
             var isShopleader = Enum.TryParse(sedo.SourceSysTypeId, out SourceSysTypeEnum sysType);
-            // If parsing fails, sysType stays 0, so OrderType becomes 7. Only 16384 gives 2.
-            var orderType = (int)sysType == 16384;
+            // If parsing fails, sysType stays 0, so OrderType becomes 7. Only VanSale (16384) gives 2.
+            var orderType = sysType == SourceSysTypeEnum.VanSale;
 
 
             // PurchaseDate is the current time when picking a sedo, otherwise the sedo's bill
@@ -119,7 +119,7 @@ namespace LanvoBex.Mobile.Core.Extensions.Bill
             var service = DependencyService.Get<IBaseDataService>();
             var (name, tel) = DeliveryContactHelper.Split(order.DeliverContact);
             var isShopleader = Enum.TryParse(order.SourceSysTypeId, out SourceSysTypeEnum sysType);
-            var orderType = (int)sysType == 16384;
+            var orderType = sysType == SourceSysTypeEnum.VanSale;
 
 
             config = new BillConfig(config)
