@@ -248,7 +248,6 @@ namespace LanvoBex.Mobile.Core.ViewModels
             //编辑时不自动添加业务员，因为编辑业务员列表来自详情接口的列表
             //员工端只允许在客户列表选中客户时，自动添加业务员
             //PC端可以从任何地方进入建档，但只允许在客户列表选中客户时自动添加
-            //bug#28264
             if ((!_isEdit || IsReview) &&
                 (PreferenceService.EmployeeId > 0)
                 )
