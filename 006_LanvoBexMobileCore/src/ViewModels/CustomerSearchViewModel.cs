@@ -331,7 +331,7 @@ namespace LanvoBex.Mobile.Core.ViewModels
             {
                 CustChannelTypeId = channelTypeId,
                 ShowCount = true,
-                BussLineId = 100000042L
+                BussLineId = (long)BusinessLineEnum.Fb
             };
             try
             {

@@ -2046,7 +2046,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
 						.ThenByDescending(t => t.IsDefault)
 						?.FirstOrDefault(t => t.IsValid)?.EmpId ?? 0,
 					BusinessLine = BusinessLineEnum.SaleOperation,
-                    BussinessLineId = 100000042L
+                    BussinessLineId = (long)BusinessLineEnum.Fb
                 };
 				config.SaleTypeName = await LovHelper.Instance.GetLovNamAsync(config.SaleType);
 				var contactResult = _detail.CustContact?.FirstOrDefault(t => t.AddrTypeId != CustContactType.Express);
@@ -2107,7 +2107,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
                         .ThenByDescending(t => t.IsDefault)
                         ?.FirstOrDefault(t => t.IsValid)?.EmpId ?? 0,
                     BusinessLine = BusinessLineEnum.SaleOperation,
-                    BussinessLineId = 100000042L
+                    BussinessLineId = (long)BusinessLineEnum.Fb
                 };
                 config.SaleTypeName = await LovHelper.Instance.GetLovNamAsync(config.SaleType);
                 var contactResult = _detail.CustContact?.FirstOrDefault(t => t.AddrTypeId != CustContactType.Express);

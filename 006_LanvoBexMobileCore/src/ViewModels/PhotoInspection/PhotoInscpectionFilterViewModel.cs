@@ -265,7 +265,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.PhotoInspection
                 var condition = new CustomerTypeQueryCondition
                 {
                     CustChannelTypeId = this.CustChannelTypeId ?? 0,
-                    BussLineId = 100000041,
+                    BussLineId = (long)BusinessLineEnum.Cp,
                 };
                 // The first returned type becomes the default selection. An empty result leaves
                 // CustomerTypes and the current item unchanged.
@@ -390,7 +390,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.PhotoInspection
             var condition = new CustomerTypeQueryCondition
             {
                 CustChannelTypeId = CustChannelTypeId ?? 0,
-                BussLineId = 100000041,
+                BussLineId = (long)BusinessLineEnum.Cp,
             };
             // The customer type query passes page size 999 and page 1. The current Id, or 0 when
             // unset, is passed to the picker as the preselection.
@@ -446,7 +446,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.PhotoInspection
         {
             var condition = new CustomerChannelTypeQueryCondition
             {
-                BussLineId = 100000041,
+                BussLineId = (long)BusinessLineEnum.Cp,
             };
             var bl = (await _customerService.GetCustomerChannelTypesAsync(condition, 10, 1, "")).FirstOrDefault(x => x.Code == code);
             // Only the first page of ten channel types is searched. When no code matches, the

@@ -287,7 +287,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.PhotoInspection
         {
             var custChannelTypeCondition = new CustomerChannelTypeQueryCondition()
             {
-                BussLineId = 100000041
+                BussLineId = (long)BusinessLineEnum.Cp
             };
             // Fetches every channel type for the fixed business line and keeps the first one whose
             // Code equals the given code.

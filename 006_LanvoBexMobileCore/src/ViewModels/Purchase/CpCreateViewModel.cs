@@ -295,7 +295,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
                         billConfig.IsSubsidiaryCustomer = false;
                         billConfig.EmpId = _empId;
                         billConfig.BusinessLine = BusinessLineEnum.Cp;
-                        billConfig.BussinessLineId = 100000041L;
+                        billConfig.BussinessLineId = (long)BusinessLineEnum.Cp;
                         billConfig.BranchName = DistributorBranchName;
                         billConfig.SettleCustId = SettleCustId;
                         billConfig.ChannelTypeId = ChannelTypeId;

@@ -345,7 +345,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp.Filter
             var task = _customerService.GetCustomerTypesAsync(new CustomerTypeQueryCondition
             {
                 CustChannelTypeId = Id,
-                BussLineId = 100000041, // 查询业态列表字段BussLineId固定传100000041
+                BussLineId = (long)BusinessLineEnum.Cp, // 查询业态列表字段BussLineId固定传100000041
             }, 999,1, string.Empty);
 
             // With OnlyOnRanToCompletion, a faulted or cancelled service call cancels the
