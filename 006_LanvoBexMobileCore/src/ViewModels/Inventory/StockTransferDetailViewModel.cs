@@ -243,8 +243,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Inventory
             Proxy.Guard(async () =>
             {
 
-                var v = await _inventoryService.CancelStockTransferAsync(StockId);
-                if (v)
+                var cancelled = await _inventoryService.CancelStockTransferAsync(StockId);
+                if (cancelled)
                 {
                     // A short pause before the alert is shown.
                     await Task.Delay(100);
