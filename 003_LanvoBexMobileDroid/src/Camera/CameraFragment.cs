@@ -399,7 +399,7 @@ namespace LanvoBex.Mobile.Droid.Camera
             values.Put(MediaStore.MediaColumns.MimeType, mimeType);
             // From API 29, MediaStore files can be placed by relative path and marked pending.
             // Other apps will not see the entry until IsPending is cleared after the copy.
-            if ((int)Build.VERSION.SdkInt >= 29)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Q)
             {
                 values.Put(MediaStore.MediaColumns.RelativePath, relativePath);
                 values.Put(MediaStore.MediaColumns.IsPending, true);
@@ -423,7 +423,7 @@ namespace LanvoBex.Mobile.Droid.Camera
                 }
             }
 
-            if ((int)Build.VERSION.SdkInt >= 29)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Q)
             {
                 values.Clear();
                 values.Put(MediaStore.MediaColumns.IsPending, false);

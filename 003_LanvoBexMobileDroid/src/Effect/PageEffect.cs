@@ -129,7 +129,7 @@ namespace LanvoBex.Mobile.Droid.Effect
             if (activity == null) return;
 
             // The navigation bar colour exists only from API 21.
-            if ((int)Build.VERSION.SdkInt >= 21)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 navigationBarColor = activity.Window.NavigationBarColor;
             }
@@ -233,7 +233,7 @@ namespace LanvoBex.Mobile.Droid.Effect
             {
                 // Bar colours exist only from API 21; flags and system UI state are restored on
                 // every version.
-                if ((int)Build.VERSION.SdkInt >= 21)
+                if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
                 {
                     window.SetNavigationBarColor(new Android.Graphics.Color(navigationBarColor));
                     window.SetStatusBarColor(new Android.Graphics.Color(statusBarColor));

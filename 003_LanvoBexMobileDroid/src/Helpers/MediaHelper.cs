@@ -41,7 +41,7 @@ namespace LanvoBex.Mobile.Droid.Helpers
 
             // Below API 29 the file is copied directly into DCIM/Lorlarel on shared storage by
             // path.
-            if ((int)Build.VERSION.SdkInt < 29)
+            if (Build.VERSION.SdkInt < BuildVersionCodes.Q)
             {
                 var dcimFile = Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDcim);
                 if (dcimFile is null)
@@ -88,7 +88,7 @@ namespace LanvoBex.Mobile.Droid.Helpers
             save.Put(MediaStore.IMediaColumns.MimeType, mimeType);
             save.Put("relative_path", photoPath);
             Android.Net.Uri uri = null;
-            if ((int)Build.VERSION.SdkInt >= 29)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Q)
             {
                 uri = MediaStore.Images.Media.GetContentUri("external_primary") ?? MediaStore.Images.Media.ExternalContentUri;
             }

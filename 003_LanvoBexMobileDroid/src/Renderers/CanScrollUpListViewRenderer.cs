@@ -25,7 +25,7 @@ namespace LanvoBex.Mobile.Droid.Renderers
         {
             // Nested scrolling on plain views exists from API 21. Older devices get the stock
             // refresh layout.
-            if ((int)Build.VERSION.SdkInt >= 21)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 return new NestedSwipeRefreshLayout(context);
             }
@@ -38,7 +38,7 @@ namespace LanvoBex.Mobile.Droid.Renderers
             var listView = base.CreateNativeControl();
 
             //Enables scrolling in Listview;
-            if ((int)Build.VERSION.SdkInt >= 21)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 // Lets the list pass its scroll deltas to nested-scrolling ancestors.
                 listView.NestedScrollingEnabled = true;
@@ -69,7 +69,7 @@ namespace LanvoBex.Mobile.Droid.Renderers
             var intercepted = base.OnInterceptTouchEvent(ev);
             // On a move this layout has intercepted, parents are told to stop intercepting, so an
             // outer scroll view cannot take over the pull.
-            if ((int)Build.VERSION.SdkInt >= 21 && ev!.Action == MotionEventActions.Move && intercepted)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop && ev!.Action == MotionEventActions.Move && intercepted)
             {
                 Parent?.RequestDisallowInterceptTouchEvent(true);
             }
@@ -81,7 +81,7 @@ namespace LanvoBex.Mobile.Droid.Renderers
             var intercepted = base.OnTouchEvent(e);
             // Same rule for moves already being handled here, in case the gesture reached this
             // layout without interception.
-            if ((int)Build.VERSION.SdkInt >= 21 && e!.Action == MotionEventActions.Move && intercepted)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop && e!.Action == MotionEventActions.Move && intercepted)
             {
                 Parent?.RequestDisallowInterceptTouchEvent(true);
             }
@@ -110,7 +110,7 @@ namespace LanvoBex.Mobile.Droid.Renderers
         /// </summary>
         public override void RequestDisallowInterceptTouchEvent(bool disallowIntercept)
         {
-            if ((int)Build.VERSION.SdkInt >= 21)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 Parent?.RequestDisallowInterceptTouchEvent(disallowIntercept);
             }

@@ -82,7 +82,7 @@ namespace LanvoBex.Mobile.Droid.Renderers
         {
             if (!String.IsNullOrEmpty((CookieManager.Instance.GetCookie(e.Url))))
             {
-                if ((int)Android.OS.Build.VERSION.SdkInt >= 21)
+                if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.Lollipop)
                 {
                     CookieManager.Instance.Flush();
                     e.Cancel = true;
