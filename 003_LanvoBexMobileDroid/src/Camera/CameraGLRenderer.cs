@@ -230,7 +230,7 @@ namespace LanvoBex.Mobile.Droid.Camera
 
             ResetMatrix(cameraTexMatrix);
             int rotation = Camera.CameraInfo.GetSensorRotationDegrees((int)(_glSurfaceView.Display.Rotation));
-            Matrix.RotateM(cameraTexMatrix, 0, (int)rotation, 0.0f, 0.0f, 1.0f);
+            Matrix.RotateM(cameraTexMatrix, 0, rotation, 0.0f, 0.0f, 1.0f);
 
             // At 90 or 270 degrees the sensor frame is sideways, so width and height swap before
             // the ratios are computed.
