@@ -32,9 +32,9 @@ namespace LanvoBex.Mobile.DataSync.Lite
             // exactly one bucket.
             lock (_lock)
             {
-                if (_buckets.TryGetValue(bucketName, out var bucket2))
+                if (_buckets.TryGetValue(bucketName, out var existingBucket))
                 {
-                    return bucket2;
+                    return existingBucket;
                 }
 
                 if (!BucketPreset.Presets.TryGetValue(bucketName, out var capacity))
@@ -54,18 +54,18 @@ namespace LanvoBex.Mobile.DataSync.Lite
         /// </summary>
         public SlidingWindow GetSlidingWindow(string windowName)
         {
-            if (_slidingWindows.TryGetValue(windowName, out var bucket))
+            if (_slidingWindows.TryGetValue(windowName, out var window))
             {
-                return bucket;
+                return window;
             }
 
             // The same instance lock guards both maps, so creating a window and creating a bucket
             // serialise against each other.
             lock(_lock)
             {
-                if (_slidingWindows.TryGetValue(windowName, out var bucket2))
+                if (_slidingWindows.TryGetValue(windowName, out var existingWindow))
                 {
-                    return bucket2;
+                    return existingWindow;
                 }
 
                 if (!SlidingWindowPreset.Presets.TryGetValue(windowName, out var capacity))
@@ -73,9 +73,9 @@ namespace LanvoBex.Mobile.DataSync.Lite
                     capacity = SlidingWindowPreset.Presets[SlidingWindowPreset.Default];
                 }
 
-                bucket = new SlidingWindow(capacity);
-                _slidingWindows.TryAdd(windowName, bucket);
-                return bucket;
+                window = new SlidingWindow(capacity);
+                _slidingWindows.TryAdd(windowName, window);
+                return window;
             }
         }
     }
