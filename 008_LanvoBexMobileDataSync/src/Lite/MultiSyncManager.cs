@@ -51,11 +51,11 @@ namespace LanvoBex.Mobile.DataSync.Lite
             if (fragmentProgress == null)
                 fragmentProgress = new List<KeyValuePair<SyncManager, float>>();
             //为列表中尚未定义进度比例的任务，平均生成进度占比
-            var temp= _queue.Where(q=>!fragmentProgress.Any(f=>f.Key==q)).ToArray();
+            var unscaled= _queue.Where(q=>!fragmentProgress.Any(f=>f.Key==q)).ToArray();
             var rest = 1.0f - fragmentProgress.Sum(f => f.Value);
             // With no unscaled children this computes nothing, so the division by zero is never
             // reached.
-            fragmentProgress.AddRange(temp.Select(v => new KeyValuePair<SyncManager, float>(v, rest / temp.Length)));
+            fragmentProgress.AddRange(unscaled.Select(v => new KeyValuePair<SyncManager, float>(v, rest / unscaled.Length)));
             return _queue.Select(q => fragmentProgress.First(f => f.Key == q)).ToList();
         }
 

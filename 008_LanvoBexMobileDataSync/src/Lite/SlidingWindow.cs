@@ -25,11 +25,11 @@ namespace LanvoBex.Mobile.DataSync.Lite
         {
             lock(_lock)
             {
-                var o = new Tuple<SyncTransaction, CancellationToken>(syncTransaction, taskToken);
-                _waiting.Add(o);
+                var entry = new Tuple<SyncTransaction, CancellationToken>(syncTransaction, taskToken);
+                _waiting.Add(entry);
                 // Cancelling removes the item only while it is still waiting. The callback runs
                 // under the lock, and the registration is never disposed.
-                cancellationToken.Register(() => { lock (_lock) { _waiting.Remove(o); } });
+                cancellationToken.Register(() => { lock (_lock) { _waiting.Remove(entry); } });
                 Drain();
             }
         }
@@ -45,11 +45,11 @@ namespace LanvoBex.Mobile.DataSync.Lite
                     var item = _waiting[0];
                     _waiting.RemoveAt(0);
                     Interlocked.Increment(ref _windowSize);
-                    (SyncTransaction t, CancellationToken c) = item;
+                    (SyncTransaction transaction, CancellationToken token) = item;
                     // taskToken is passed to the transaction, while cancellationToken only
                     // controls whether it stays queued. The slot is freed whether the task fails
                     // or succeeds.
-                    t.LoadAsync(c).ContinueWith(task =>
+                    transaction.LoadAsync(token).ContinueWith(task =>
                     {
                         Interlocked.Decrement(ref _windowSize);
                         Drain();

@@ -191,8 +191,8 @@ namespace LanvoBex.Mobile.DataSync.Lite
         private static string Md5(string str)
         {
             var buffer = Encoding.UTF8.GetBytes(str);
-            var data = new MD5CryptoServiceProvider();
-            var md5Data = data.ComputeHash(buffer);
+            var md5 = new MD5CryptoServiceProvider();
+            var md5Data = md5.ComputeHash(buffer);
             return Encoding.UTF8.GetString(md5Data);
         }
 
