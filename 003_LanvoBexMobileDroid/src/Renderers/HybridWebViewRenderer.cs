@@ -469,8 +469,8 @@ namespace LanvoBex.Mobile.Droid.Renderers
                     }
                     else
                     {
-                        var ret = await PermissionHelper.CheckAudioRecordPermission(true);
-                        if (!ret)
+                        var granted = await PermissionHelper.CheckAudioRecordPermission(true);
+                        if (!granted)
                             request.Deny();
                         else
                             request.Grant(request.GetResources());

@@ -166,9 +166,9 @@ namespace LanvoBex.Mobile.Droid.Services
 
                 // 绘制日期
                 paint.TextSize = dayFontSize;
-                string t = DateTime.Today.ToString("yyyy.MM.dd");
+                string date = DateTime.Today.ToString("yyyy.MM.dd");
                 string day = new CultureInfo("zh-CN").DateTimeFormat.GetAbbreviatedDayName(DateTime.Today.DayOfWeek);
-                canvas.DrawText(t + " " + day, colWidth, y + fontSize + bHeight + bigFontSize + bHeight + dayFontSize, paint);
+                canvas.DrawText(date + " " + day, colWidth, y + fontSize + bHeight + bigFontSize + bHeight + dayFontSize, paint);
 
                 // 绘制水印背景和文字（全宽）
                 if (waterMarker != null && waterMarker.Length > 0)

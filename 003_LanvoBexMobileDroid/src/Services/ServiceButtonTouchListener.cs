@@ -36,7 +36,7 @@ namespace LanvoBex.Mobile.Droid.Services
         {
             // The detector sees every event, so taps can still be recognised while Down and Move
             // are consumed here.
-            var b = _gestureDetector.OnTouchEvent(e);
+            var handledByDetector = _gestureDetector.OnTouchEvent(e);
             switch (e.Action)
             {
                 // Returning true on Down is needed to receive the Move events that follow.
@@ -90,7 +90,7 @@ namespace LanvoBex.Mobile.Droid.Services
 
             }
 
-            return b;
+            return handledByDetector;
         }
     }
 }
