@@ -382,7 +382,7 @@ namespace LanvoBex.Mobile.Core.Controls
         /// </summary>
         public class MarkerInfo
         {
-            private string _str;
+            private string _identityHash;
             private double _longitude;
             private double _latitude;
             private string _title;
@@ -445,11 +445,11 @@ namespace LanvoBex.Mobile.Core.Controls
             /// Built on the first ToString, Equals or GetHashCode call and never reset by the
             /// setters. Later edits leave the marker with the identity it had at that moment.
             /// </summary>
-            private void GenerateStr()
+            private void GenerateIdentityHash()
             {
                 // Doubles are formatted with the current culture, and the four values are joined
                 // without separators.
-                _str = SecurityHelper.Md5($"{Latitude}{Longitude}{AssetIconFileName}{Title}").Hex();
+                _identityHash = SecurityHelper.Md5($"{Latitude}{Longitude}{AssetIconFileName}{Title}").Hex();
             }
 
             public override bool Equals(object obj)
@@ -474,12 +474,12 @@ namespace LanvoBex.Mobile.Core.Controls
 
             public override string ToString()
             {
-                if (string.IsNullOrEmpty(_str))
+                if (string.IsNullOrEmpty(_identityHash))
                 {
-                    GenerateStr();
+                    GenerateIdentityHash();
                 }
 
-                return _str;
+                return _identityHash;
             }
         }
 
