@@ -14,11 +14,11 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Review
         /// <summary>
         /// Invoked only after a successful CheckInput; cancelling never calls it.
         /// </summary>
-        private Action<Result> _result;
+        private Action<Result> _onConfirmed;
 
-        public SelectBusinessLinePop(Action<Result> result)
+        public SelectBusinessLinePop(Action<Result> onConfirmed)
         {
-            _result = result;
+            _onConfirmed = onConfirmed;
             InitializeComponent();
         }
 
@@ -33,7 +33,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Review
             // pickers bind to. The callback runs before the popup is popped.
             if (ViewModel.CheckInput(out string message, out Result result))
             {
-                _result?.Invoke(result);
+                _onConfirmed?.Invoke(result);
                 Pop();
             }
             else this.DisplayToastAsync(message, 3000);
