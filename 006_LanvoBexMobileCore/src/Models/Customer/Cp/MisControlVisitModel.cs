@@ -64,7 +64,7 @@ namespace LanvoBex.Mobile.Core.Models.Customer.Cp
         public int? SKUCount
         {
             get => _skuCount;
-            set => SetProperty(ref _skuCount, AssertPositive(value));
+            set => SetProperty(ref _skuCount, ToNonNegative(value));
         }
 
         public string PurchaseChannelName
@@ -83,18 +83,18 @@ namespace LanvoBex.Mobile.Core.Models.Customer.Cp
         public int? PurchaseTimesMonthly
         {
             get => _purchaseTimesMonthly;
-            set => SetProperty(ref _purchaseTimesMonthly, AssertPositive(value));
+            set => SetProperty(ref _purchaseTimesMonthly, ToNonNegative(value));
         }
         public int? OilSaleVolumeMonthly
         {
             get => _oilSaleVolumeMonthly;
-            set => SetProperty(ref _oilSaleVolumeMonthly, AssertPositive(value));
+            set => SetProperty(ref _oilSaleVolumeMonthly, ToNonNegative(value));
         }
         /// <summary>
         /// Negative entries are flipped to their absolute value, e.g. -3 becomes 3; null passes
         /// through unchanged.
         /// </summary>
-        private int? AssertPositive(int? num) => num < 0 ? Math.Abs(num.Value) : num;
+        private int? ToNonNegative(int? num) => num < 0 ? Math.Abs(num.Value) : num;
 
         public string UnCoverReason
         {
