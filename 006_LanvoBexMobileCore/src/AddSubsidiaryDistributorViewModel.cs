@@ -110,7 +110,7 @@ public class AddSubsidiaryDistributorViewModel :ViewModelBase
         /// </summary>
         protected override async void OnCommitClick ()
         {
-            if(!CheckEmpty ())
+            if(!CheckFilled ())
             {
                 return ;
             }
@@ -136,7 +136,7 @@ public class AddSubsidiaryDistributorViewModel :ViewModelBase
         private AddSusidiaryDistributorParam CreateCommitParam ()
         {
 
-           // CheckEmpty must pass first: it ensures the branch and employee list are non-null and
+           // CheckFilled must pass first: it ensures the branch and employee list are non-null and
            // non-empty.
            var param =new AddSusidiaryDistributorParam()
             {
@@ -150,7 +150,7 @@ public class AddSubsidiaryDistributorViewModel :ViewModelBase
         }
 
 
-        bool CheckEmpty ()
+        bool CheckFilled ()
         {
             if(_distributorBranch ==null )
             {

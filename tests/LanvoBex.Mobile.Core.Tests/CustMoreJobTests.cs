@@ -19,7 +19,7 @@ namespace CoreTests
         {
             var price = new PriceItem { Content = input };
 
-            Assert.Equal(valid, price.CheckEmpty());
+            Assert.Equal(valid, price.CheckFilled());
             Assert.Equal("请输入正确的价格", price.MustInputMessage);
 
             var param = new ConsumptionParam();

@@ -278,11 +278,11 @@ namespace CoreTests
             {
                 IsLocal = true, Contact = "钱经理", PhoneNumber = "13900001401"
             };
-            Assert.True(customer.CheckEmpty(false, out var message));
+            Assert.True(customer.CheckFilled(false, out var message));
             Assert.Null(message);
 
             customer.PhoneNumber = null;
-            Assert.False(customer.CheckEmpty(false, out message));
+            Assert.False(customer.CheckFilled(false, out message));
             Assert.Equal("请填写联系方式", message);
         }
 
@@ -298,7 +298,7 @@ namespace CoreTests
             {
                 IsLocal = true, CompanyId = 1400001, Contact = "郑店长", PhoneNumber = "13900001402", BillType = "101"
             };
-            Assert.True(customer.CheckEmpty(false, out _));
+            Assert.True(customer.CheckFilled(false, out _));
 
             var dto = await customer.GenerateSedoAsync();
             Assert.Equal(1400001, dto.CompanyId);

@@ -15,7 +15,7 @@ namespace LanvoBex.Mobile.Core.Controls
 
         public ItemControlType ItemType => ItemControlType.AddPhoto;
 
-        public virtual bool CheckEmpty()
+        public virtual bool CheckFilled()
         {
             return !MustInput || PhotoItems.Count > 0;
         }

@@ -4,7 +4,7 @@ namespace LanvoBex.Mobile.Core.Controls
     {
         ItemControlType ItemType { get; }
 
-        bool CheckEmpty();
+        bool CheckFilled();
 
         string MustInputMessage { get; }
     }

@@ -49,7 +49,7 @@ namespace LanvoBex.Mobile.Core.Controls
 
         public ItemControlType ItemType => ItemControlType.InputEntry;
 
-        public virtual bool CheckEmpty()
+        public virtual bool CheckFilled()
         {
             return !MustInput || !string.IsNullOrEmpty(Content);
         }

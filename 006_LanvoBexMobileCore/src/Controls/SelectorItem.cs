@@ -52,7 +52,7 @@ namespace LanvoBex.Mobile.Core.Controls
 
         public ItemControlType ItemType => ItemControlType.Selector;
 
-        public virtual bool CheckEmpty()
+        public virtual bool CheckFilled()
         {
             return !MustInput || !string.IsNullOrEmpty(Content);
         }

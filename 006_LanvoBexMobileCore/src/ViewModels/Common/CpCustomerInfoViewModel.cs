@@ -424,9 +424,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
             }
         }
 
-        public override bool CheckEmpty(bool checkDriver, out string message)
+        public override bool CheckFilled(bool checkDriver, out string message)
         {
-            if (!base.CheckEmpty(checkDriver, out message))
+            if (!base.CheckFilled(checkDriver, out message))
             {
                 return false;
             }

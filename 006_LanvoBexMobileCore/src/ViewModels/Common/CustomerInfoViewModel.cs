@@ -186,7 +186,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
         /// <summary>
         /// 是否可以空配提车，如司机身份证号级电话号码发生后端返回后出现填写错误，则不允许空配提车
         /// </summary>
-        public virtual bool CheckEmpty(bool checkDriver, out string message)
+        public virtual bool CheckFilled(bool checkDriver, out string message)
         {
             if (checkDriver)
             {

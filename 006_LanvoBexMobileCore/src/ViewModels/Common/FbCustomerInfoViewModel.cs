@@ -486,9 +486,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
         /// <summary>
         /// Base checks run first, and their message is returned when they fail.
         /// </summary>
-        public override bool CheckEmpty(bool checkDriver, out string message)
+        public override bool CheckFilled(bool checkDriver, out string message)
         {
-            if (!base.CheckEmpty(checkDriver, out message))
+            if (!base.CheckFilled(checkDriver, out message))
             {
                 return false;
             }

@@ -346,7 +346,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Cook
         /// </summary>
         public async void CommitAsync()
         {
-            if (!ChekEmpty())
+            if (!CheckFilled())
             {
                 return;
             }
@@ -379,7 +379,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Cook
         /// Returns true only when every required field is set; it stops at the first missing field
         /// and shows one toast for it. Profile, Remark and Hobby are optional.
         /// </summary>
-        private bool ChekEmpty()
+        private bool CheckFilled()
         {
             if (!PhotoViewModel.PhotoItems.Any())
             {

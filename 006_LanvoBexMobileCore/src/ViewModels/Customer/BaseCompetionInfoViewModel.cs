@@ -164,7 +164,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
 
 
         /// <summary>
-        /// Rows are validated and written in display order; the first one failing CheckEmpty stops
+        /// Rows are validated and written in display order; the first one failing CheckFilled stops
         /// the commit with its message.
         /// </summary>
         protected override async void OnCommitClick()
@@ -178,7 +178,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
             {
                 foreach (var item in _allInputItems)
                 {
-                    if (item.CheckEmpty())
+                    if (item.CheckFilled())
                     {
                         await item.GenerateCommit(product);
                         continue;

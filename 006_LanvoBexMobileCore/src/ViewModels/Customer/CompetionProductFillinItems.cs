@@ -214,7 +214,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
         /// <summary>
         /// This item never blocks the save, since photos are optional.
         /// </summary>
-        public virtual bool CheckEmpty()
+        public virtual bool CheckFilled()
         {
             return true;
         }

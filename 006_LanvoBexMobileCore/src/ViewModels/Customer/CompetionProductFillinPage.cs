@@ -78,7 +78,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
         }
 
         public CompetionProductItemType ItemType => CompetionProductItemType.InputEntryItem;
-        public virtual bool CheckEmpty()
+        public virtual bool CheckFilled()
         {
             // A required row counts as filled only with non-empty Content; whitespace passes.
             return MustInput ? !string.IsNullOrEmpty(Content) : true;
@@ -145,7 +145,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
         });
         public virtual string MustInputMessage => Resource.PleaseInputMustInput;
         public abstract void OnItemClick();
-        public virtual bool CheckEmpty()
+        public virtual bool CheckFilled()
         {
             return MustInput ? !string.IsNullOrEmpty(Content) : true;
         }
@@ -215,7 +215,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
         /// </summary>
         public virtual int MaxEms => 300;
         public CompetionProductItemType ItemType => CompetionProductItemType.InputEditorItem;
-        public virtual bool CheckEmpty()
+        public virtual bool CheckFilled()
         {
             return MustInput ? !string.IsNullOrEmpty(Content) : true;
         }

@@ -20,6 +20,6 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
         /// <summary>
         /// True when a required value is missing; the message to show is MustInputMessage.
         /// </summary>
-        bool CheckEmpty();
+        bool CheckFilled();
     }
 }

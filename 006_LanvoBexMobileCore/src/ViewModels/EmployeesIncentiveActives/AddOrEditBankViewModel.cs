@@ -206,7 +206,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.EmployeesIncentiveActives
             _baseDataService = GetService<IBaseDataService>();
             fileService = GetService<IFileService>();
             // Each model starts with an empty-state marker as PhotoUrl and IsRemotePath false. The
-            // default getters and CheckEmpty look at the *PhotoUrl properties, not at these
+            // default getters and CheckFilled look at the *PhotoUrl properties, not at these
             // models.
             SfzZmModel = new EmployeeIncentiveContractPhotoDto()
             {
@@ -614,7 +614,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.EmployeesIncentiveActives
         /// <returns></returns>
         private async Task SaveBankCardInfo()
         {
-            var result = CheckEmpty(out string message);
+            var result = CheckFilled(out string message);
             if (!result)
             {
                 DialogService.Toast(message, ToastPosition.Bottom);
@@ -983,7 +983,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.EmployeesIncentiveActives
         /// 输入框校验
         /// </summary>
         /// <returns></returns>
-        public bool CheckEmpty(out string message)
+        public bool CheckFilled(out string message)
         {
             message = "";
             if (string.IsNullOrEmpty(Name))

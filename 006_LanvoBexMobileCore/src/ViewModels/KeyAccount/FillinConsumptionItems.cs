@@ -343,7 +343,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount
     }
 
     /// <summary>
-    /// Unit price in yuan; the value saved is the one parsed during CheckEmpty, not re-read from
+    /// Unit price in yuan; the value saved is the one parsed during CheckFilled, not re-read from
     /// Content.
     /// </summary>
     public class PriceItem : InputEntryItem, IFillinConsumptionItem
@@ -372,7 +372,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount
 
         public Task CreateOrUpdateConsumption(ConsumptionParam consumptionParam)
         {
-            // Writes _price as last set by CheckEmpty or back-fill, so CheckEmpty must run before
+            // Writes _price as last set by CheckFilled or back-fill, so CheckFilled must run before
             // this for typed input to be saved.
             consumptionParam.Price = _price;
             return Task.CompletedTask;
@@ -384,15 +384,15 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount
         /// Non-numeric text counts as empty and shows MustInputMessage; a successful parse also
         /// stores the number into _price.
         /// </summary>
-        public override bool CheckEmpty()
+        public override bool CheckFilled()
         {
-            return base.CheckEmpty() && double.TryParse(Content, out _price);
+            return base.CheckFilled() && double.TryParse(Content, out _price);
         }
     }
 
     /// <summary>
     /// Monthly volume in tonnes; like the price, the saved number comes from the parse in
-    /// CheckEmpty.
+    /// CheckFilled.
     /// </summary>
     public class ConsumptionMontlyItem : InputEntryItem, IFillinConsumptionItem
     {
@@ -428,9 +428,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount
         /// <summary>
         /// A failed parse both fails the check and sets _consumptionMontly to 0.
         /// </summary>
-        public override bool CheckEmpty()
+        public override bool CheckFilled()
         {
-            return base.CheckEmpty() && double.TryParse(Content, out _consumptionMontly);
+            return base.CheckFilled() && double.TryParse(Content, out _consumptionMontly);
         }
     }
 }

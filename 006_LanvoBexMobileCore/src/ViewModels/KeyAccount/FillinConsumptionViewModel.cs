@@ -201,7 +201,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount
             foreach (var fillinConsumptionItem in FillinItemsSource)
             {
                 // 验证必填
-                var result = fillinConsumptionItem.CheckEmpty();
+                var result = fillinConsumptionItem.CheckFilled();
                 if (!result)
                 {
                     DialogService.Toast(fillinConsumptionItem.MustInputMessage);

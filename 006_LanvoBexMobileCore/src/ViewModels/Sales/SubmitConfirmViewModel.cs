@@ -2422,7 +2422,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Sales
             }
 
             // Contact checks are stricter for ToB distributors with delivery type ZNA.
-            if (!CustomerInfo.CheckEmpty(IsToB && CustomerInfo.DeliveryType == "ZNA", out string checkMessage))
+            if (!CustomerInfo.CheckFilled(IsToB && CustomerInfo.DeliveryType == "ZNA", out string checkMessage))
             {
                 await Task.Delay(TimeSpan.FromMilliseconds(500));
                 await DialogService.AlertAsync(checkMessage);

@@ -232,7 +232,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.VisitActive
         /// </summary>
         protected override async void OnCommitClick()
         {
-            if (!CheckEmpty())
+            if (!CheckFilled())
             {
                 return;
             }
@@ -254,7 +254,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.VisitActive
             }
             DialogService.HideLoading();
         }
-        bool CheckEmpty()
+        bool CheckFilled()
         {
             // Sale inputs are checked only while they are shown; hidden rows may keep stale text
             // that is not required.

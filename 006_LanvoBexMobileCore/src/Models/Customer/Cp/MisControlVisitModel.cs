@@ -183,7 +183,7 @@ namespace LanvoBex.Mobile.Core.Models.Customer.Cp
         /// Returns true when the form may be submitted; only the station type is required, and only
         /// for an existing store.
         /// </summary>
-        public bool CheckEmpty(out string message)
+        public bool CheckFilled(out string message)
         {
             message = null;
             if (!IsExists)

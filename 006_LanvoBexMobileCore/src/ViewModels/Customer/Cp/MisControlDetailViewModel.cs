@@ -417,7 +417,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp
             {
                 // Validation runs before the loading dialog, so a failed check shows a toast
                 // without any spinner.
-                if (VisitModel.CheckEmpty(out var checkMesage) == false)
+                if (VisitModel.CheckFilled(out var checkMesage) == false)
                 {
                     DialogService.Toast(checkMesage);
                     return;

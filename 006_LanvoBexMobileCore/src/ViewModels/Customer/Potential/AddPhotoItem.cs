@@ -58,7 +58,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Potential
         /// <summary>
         /// Photos are optional, so this row always passes.
         /// </summary>
-        public bool CheckEmpty()
+        public bool CheckFilled()
         {
             return true;
         }

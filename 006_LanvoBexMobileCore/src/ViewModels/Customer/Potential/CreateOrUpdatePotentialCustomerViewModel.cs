@@ -236,7 +236,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Potential
             {
                 foreach (var item in _allFillinItems)
                 {
-                    if (!item.CheckEmpty())
+                    if (!item.CheckFilled())
                     {
                         return item;
                     }

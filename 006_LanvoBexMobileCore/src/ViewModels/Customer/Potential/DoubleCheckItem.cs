@@ -58,7 +58,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Potential
         /// <summary>
         /// Both options may be checked at once, and the check still passes.
         /// </summary>
-        public bool CheckEmpty()
+        public bool CheckFilled()
         {
             return !MustInput || FirstChecked || SecondChecked;
         }

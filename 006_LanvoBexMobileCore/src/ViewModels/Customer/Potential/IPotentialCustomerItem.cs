@@ -19,9 +19,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Potential
         Task CreateCustomer(PotentialCustomerDto createCustomer);
 
         /// <summary>
-        /// True when a required value is missing; show CheckEmptyErrorMessage.
+        /// True when every required value is filled; otherwise show CheckEmptyErrorMessage.
         /// </summary>
-        bool CheckEmpty();
+        bool CheckFilled();
 
         Task InitAsync();
 

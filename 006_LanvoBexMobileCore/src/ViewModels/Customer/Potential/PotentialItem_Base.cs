@@ -45,7 +45,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Potential
         /// A required row passes only when Content is non-null and non-empty; whitespace counts as
         /// filled.
         /// </summary>
-        public bool CheckEmpty()
+        public bool CheckFilled()
         {
             return !MustInput || (!string.IsNullOrEmpty(Content));
         }

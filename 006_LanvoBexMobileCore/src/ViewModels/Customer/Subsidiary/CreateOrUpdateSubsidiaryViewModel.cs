@@ -76,7 +76,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
             if (string.Equals("Id", e.PropertyName))
             {
                 // A null Id yields an empty list, but an Id not found in the small types, or a
-                // small type without tiny types, yields null; CheckEmpty only requires a tiny type
+                // small type without tiny types, yields null; CheckFilled only requires a tiny type
                 // when the list is non-empty, so both cases skip the check.
                 var tinyTypes = item?.Id == null
                     ? new List<CustomerChildTypeDto>()
@@ -91,7 +91,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
                 {
                     CustomerTinyTypes = tinyTypes;
                     // The selection is reset to 0, not null, so Id stays non-null after a parent
-                    // change; only the Name being empty is what CheckEmpty treats as missing.
+                    // change; only the Name being empty is what CheckFilled treats as missing.
                     CustomerTinyTypeItem.Id = 0;
                     CustomerTinyTypeItem.Name = "";
                 }
@@ -104,7 +104,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
             if (string.Equals("Id", e.PropertyName))
             {
                 // Same rule one level up: a missing type or one without small types gives null,
-                // and the small type then becomes optional in CheckEmpty.
+                // and the small type then becomes optional in CheckFilled.
                 var smallTypes = item?.Id == null
                     ? new List<CustomerChildTypeDto>()
                     : CustomerTypes
@@ -623,7 +623,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
             ChainStoreItems = chainStoreTask.Result ?? new List<ChainStoreDto>();
             // Sentinel entry with Id int.MaxValue and Code "none"; picking it switches the chain
             // field to free text. Because it is always appended, ChainStoreItems.Count is never 0
-            // after loading, so the chain name check in CheckEmpty applies whenever IsChainStore
+            // after loading, so the chain name check in CheckFilled applies whenever IsChainStore
             // is set.
             ChainStoreItems.Add(new ChainStoreDto() { Id = Int32.MaxValue, Code = "none", Name = "未找到系统，填写新系统" });
             BusinessLineInfos = businessLinesTask.Result;
@@ -676,7 +676,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
             }
         }
 
-        private bool CheckItemsEmpty(params string[] checkStrings)
+        private bool CheckItemsFilled(params string[] checkStrings)
         {
             // No strings means nothing is required, so the result is true.
             if (checkStrings == null || checkStrings.Length == 0)
@@ -695,7 +695,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
             return true;
         }
 
-        private bool CheckEmpty()
+        private bool CheckFilled()
         {
             // Photos are checked first, so a missing photo is reported before any empty field.
             if (!PhotoViewModel.PhotoItems.Any())
@@ -724,7 +724,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
             {
                 strings.Add(ChainStoreItem.Name);
             }
-            if (!CheckItemsEmpty(strings.ToArray()))
+            if (!CheckItemsFilled(strings.ToArray()))
                 return false;
 
             if (!EmployeeModel.Any())
@@ -738,7 +738,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
 
         protected override async void OnCommitClick()
         {
-            if (!CheckEmpty())
+            if (!CheckFilled())
                 return;
 
             DialogService.ShowLoading();

@@ -120,7 +120,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount.Hotel
 
         protected override async void OnCommitClick()
         {
-            if (!CheckEmpty())
+            if (!CheckFilled())
             {
                 //有殓的时候已经提示了错误信息
                 return;
@@ -148,7 +148,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount.Hotel
             DialogService.HideLoading();
         }
 
-        bool CheckEmpty()
+        bool CheckFilled()
         {
             if (!PhotoViewModel.PhotoItems.Any())
             {

@@ -41,7 +41,7 @@ namespace LanvoBex.Mobile.Core.Views.Kv.AddKv
 
         public ItemControlType ItemType => ItemControlType.MultiSections;
 
-        public virtual bool CheckEmpty()
+        public virtual bool CheckFilled()
         {
             return !MustInput || (ItemsSource != null && ItemsSource.Any(item => item.IsSelected));
         }
