@@ -21,10 +21,10 @@ using RequestClient = LanvoBex.Mobile.Data.Request.Customer;
 
 namespace LanvoBex.Mobile.Stores.AppService
 {
-    // Taken out of DataUploadAppService.2.cs: this two-argument overload comes from another
+    // Taken out of DataUploadAppService.SedoAndOrderUpload.cs: this two-argument overload comes from another
     // version of the upload code (it needs SeDoCreateOrUpdateDto.Convert, SeDoOrderDetailDto and
     // DTO members that exist nowhere). Nothing calls it; the upload uses the one-argument
-    // GetSenoOrderCreateOrUpdateDtos in DataUploadAppService.5.2.cs. Kept out of the build.
+    // GetSenoOrderCreateOrUpdateDtos in DataUploadAppService.StdCustomerAndSedoQueries.cs. Kept out of the build.
     public partial class DataUploadAppService
     {
         private async Task<List<SeDoCreateOrUpdateDto>> GetSenoOrderCreateOrUpdateDtos(List<SedoOrderEntity> orderList,bool isCreated)
