@@ -1,5 +1,5 @@
 // Stand-in for the app's REST server (the gateways behind the Refit interfaces in
-// 010_LanvoBexMobileService/src/Apis): the endpoints the app's jobs call, answered from data kept
+// LanvoBex.Mobile.Service/src/Apis): the endpoints the app's jobs call, answered from data kept
 // in memory and seeded from seed.json beside this program. Listens on --urls, else the
 // APISERVER_URLS environment variable, else http://127.0.0.1:5080.
 using ApiServer;
