@@ -7,11 +7,11 @@ namespace LanvoBex.Mobile.Core.Views.Customer
 {
     public partial class CKAVisitOrActionListPage : BasePage
     {
-        private sealed partial class te {
-            internal sealed class tf {
+        private sealed partial class ActiveItemTemplate {
+            internal sealed class PhotoItemTemplate {
                 internal object[] parentValues;
                 internal CKAVisitOrActionListPage root;
-                public tf() {
+                public PhotoItemTemplate() {
                 }
                 /// <summary>
                 /// Builds one list entry: a RelativeLayout holding a tappable thumbnail. Each call
