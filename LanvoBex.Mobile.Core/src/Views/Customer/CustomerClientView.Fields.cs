@@ -11,7 +11,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer
     {
         private ContentView rootView;
 
-        private sealed class ue
+        private sealed class CustomerItemTemplate
         {
             internal object[] parentValues;
             internal CustomerClientView root;

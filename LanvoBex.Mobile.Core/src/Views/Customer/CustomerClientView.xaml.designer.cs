@@ -104,7 +104,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer {
             itemTappedBehavior.SetBinding(EventToCommandBehavior.CommandProperty, "GotoCustomerEditCommand");
             customerList.Behaviors.Add(itemTappedBehavior);
 
-            var templateLoader = new ue();
+            var templateLoader = new CustomerItemTemplate();
             var customerTemplate = new DataTemplate(templateLoader.LoadDataTemplate);
             templateLoader.parentValues = new object[] { customerTemplate, customerList, contentGrid, layout, this };
             templateLoader.root = this;
