@@ -5,7 +5,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Subsidiary
     /// </summary>
     public partial class CreateOrUpdateSubsidiaryCustomerPage
     {
-        private sealed partial class vt
+        private sealed partial class DeliveryItemTemplate
         {
             internal object[] parentValues;
             internal CreateOrUpdateSubsidiaryCustomerPage root;

@@ -8,7 +8,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer.Subsidiary {
 
     public partial class CreateOrUpdateSubsidiaryCustomerPage : global::LanvoBex.Mobile.Core.Controls.ToolbarPage {
 
-        private sealed partial class vt {
+        private sealed partial class DeliveryItemTemplate {
             internal object LoadDataTemplate() {
                 var grid = new Grid
                 {
