@@ -39,13 +39,13 @@ namespace LanvoBex.Mobile.Core.ViewModels.InformationCollection.SaleStandards.Su
         }
 
         private ICommand _selectCommand;
-        public ICommand SelectCommand => _selectCommand ?? (_selectCommand = new Command(ror));
+        public ICommand SelectCommand => _selectCommand ?? (_selectCommand = new Command(SelectBreedTopicType));
 
         /// <summary>
         /// Accepts the rating as an int or as its string form, since a binding parameter may arrive
         /// as either.
         /// </summary>
-        private void ror(object args)
+        private void SelectBreedTopicType(object args)
         {
             int? n = (int?)null;
             switch (args)
