@@ -44,7 +44,7 @@ namespace LanvoBex.Mobile.Core.ViewModels
             Helpers.GlobalDataSyncHelper.Instance.Completed += async (sender, args) =>
             {
                 if (IsDalviTor) return;
-                await LoadCustomerChannelTypesAsync(100000042L);
+                await LoadCustomerChannelTypesAsync((long)BusinessLineEnum.Fb);
             };
         }
         
@@ -103,7 +103,7 @@ namespace LanvoBex.Mobile.Core.ViewModels
             var customerDistributorFilterModel = new CustomerFilterModel
             {
                 CustomerStatus = statusIsNull,
-                LineId = 100000042L,
+                LineId = (long)BusinessLineEnum.Fb,
                 ChannelId = channel,
                 Types = types,
                 NextVisitTypes = nextVisitTypes,
@@ -233,11 +233,11 @@ namespace LanvoBex.Mobile.Core.ViewModels
         {
             if (all)
             {
-                await LoadCustomerChannelTypesAsync(100000042L);
+                await LoadCustomerChannelTypesAsync((long)BusinessLineEnum.Fb);
             }
             try
             {
-                var statusItems = await this.CustomerService.GetCustomerStatus(100000042L, true);
+                var statusItems = await this.CustomerService.GetCustomerStatus((long)BusinessLineEnum.Fb, true);
                 CustomerStatusItemsSource = statusItems.Select(item =>
                 {
                     var filterItem = new CustomerStatusFilterItem(item.Key, item.Value);
@@ -249,7 +249,7 @@ namespace LanvoBex.Mobile.Core.ViewModels
                     return filterItem;
                 }).ToList();
                 
-                var nextVisitItems = await this.CustomerService.GetCustomerNextVisitFilters(100000042L, true);
+                var nextVisitItems = await this.CustomerService.GetCustomerNextVisitFilters((long)BusinessLineEnum.Fb, true);
                 CustomerNextVisitFilterItems = nextVisitItems.Select(item =>
                 {
                     var filterItem = new CustomerNextVisitFilterItem(item.Key, item.Value);
@@ -258,7 +258,7 @@ namespace LanvoBex.Mobile.Core.ViewModels
                     return filterItem;
                 }).ToList();
                 
-                var tagFilters=await CustomerService.GetCustomerTagFilters(100000042L, true);
+                var tagFilters=await CustomerService.GetCustomerTagFilters((long)BusinessLineEnum.Fb, true);
                 CustomerTagFilterItems = tagFilters.Select(item =>
                 {
                     var filterItem = new CustomerTagFilterItem(item.Key, item.Value);

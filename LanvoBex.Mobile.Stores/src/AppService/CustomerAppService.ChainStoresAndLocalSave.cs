@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using LanvoBex.Mobile.Data;
+using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Stores.Entity;
 using LanvoBex.Mobile.Stores.Interface;
 using LanvoBex.Mobile.Stores.ORM;
@@ -171,8 +172,8 @@ namespace LanvoBex.Mobile.Stores.AppService
             // id always reports not downloaded.
             var count = businessLineId switch
             {
-                100000041L => await _dbContext.Table<CustomerCpDetailEntity>().CountAsync(t => t.Id == id),
-                100000042L => await _dbContext.Table<CustomerFbDetailEntity>().CountAsync(t => t.Id == id),
+                (long)BusinessLineEnum.Cp => await _dbContext.Table<CustomerCpDetailEntity>().CountAsync(t => t.Id == id),
+                (long)BusinessLineEnum.Fb => await _dbContext.Table<CustomerFbDetailEntity>().CountAsync(t => t.Id == id),
                 _ => 0
             };
 
@@ -205,7 +206,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                 // ToDictionary throws if the same Id appears twice within one business line.
                 var customerDic = item.Value.ToDictionary(r => r.Id);
                 var customerIds = customerDic.Select(r => r.Key).ToList();
-                if (item.Key == 100000041L)
+                if (item.Key == (long)BusinessLineEnum.Cp)
                 {
                     // CP
                     var cpDetails = conn.GetEntitiesByIds<CustomerCpDetailEntity>(customerIds);
@@ -242,7 +243,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                         conn.Update(detail, false);
                     }
                 }
-                else if (item.Key == 100000042L)
+                else if (item.Key == (long)BusinessLineEnum.Fb)
                 {
                     var details = conn.GetEntitiesByIds<CustomerFbDetailEntity>(customerIds);
                     foreach (var detail in details)

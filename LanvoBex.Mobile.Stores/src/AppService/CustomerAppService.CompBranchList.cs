@@ -1,3 +1,4 @@
+using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Request.Customer;
 using LanvoBex.Mobile.Stores.Entity;
@@ -38,7 +39,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                 var keys = branchList.Select(x => x.SrcMdpId).ToList();
                 var branchBusinessLineRelList = connection.GetEntities<BranchBusinessLineRelEntity, long>(keys, (query, ids) => query, true);
                 var bussinessLineList = branchBusinessLineRelList
-                    ?.Where(i => i.BussLineId == 100000042L)?.Select(b => b.BussLineId).Distinct().ToList();
+                    ?.Where(i => i.BussLineId == (long)BusinessLineEnum.Fb)?.Select(b => b.BussLineId).Distinct().ToList();
 
                 // If no valid branch is linked to that line, the call throws and the transaction
                 // is abandoned, so nothing is returned.

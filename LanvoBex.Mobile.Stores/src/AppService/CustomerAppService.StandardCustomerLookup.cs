@@ -1,3 +1,4 @@
+using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Request.Customer;
 using SQLite;
@@ -32,7 +33,7 @@ namespace LanvoBex.Mobile.Stores.AppService
             {
                 var query = conn.GetEntitySet<CustomerEntity>(q =>
                 {
-                    q = q.Where(x => x.BussLineId == 100000041);//客户
+                    q = q.Where(x => x.BussLineId == (long)BusinessLineEnum.Cp);//客户
                     q = q.Where(x => x.Type == 2);//标准客户
                     // These filters are added on top of the fixed business line and type above, so
                     // a condition value of zero or less leaves that filter out.

@@ -1342,8 +1342,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
             /*check customer sign out in server*/
             var notSignOutCustomers = await Task.WhenAll(new[]
             {
-                    CustomerService.GetNotSignOutCustomersAsync(100000042L, custChannelTypeCodes),
-                    VisitService.GetNotSignOutRecordsAsync(100000042L, custChannelTypeCodes)
+                    CustomerService.GetNotSignOutCustomersAsync((long)BusinessLineEnum.Fb, custChannelTypeCodes),
+                    VisitService.GetNotSignOutRecordsAsync((long)BusinessLineEnum.Fb, custChannelTypeCodes)
                 })
                 .ContinueWith(task => task.Result.SelectMany(t => t).Distinct(new GenericEqualityComparer<SignInQueryRetDto>((x, y) => x.CustId == y.CustId, dto => dto.CustId.GetHashCode())).ToList());
             // If only this customer is left, the result is (true, null).

@@ -705,7 +705,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.PersonOrder
 
             FilterViewModel.LastQuery.DoBillDateFrom = args.StartDate;
             FilterViewModel.LastQuery.DoBillDateTo = args.EndDate;
-            FilterViewModel.LastQuery.BusinessLineIds = new List<long> { 100000041 };
+            FilterViewModel.LastQuery.BusinessLineIds = new List<long> { (long)BusinessLineEnum.Cp };
 
             SearchCommand?.Execute(null);
         }

@@ -1,4 +1,5 @@
 using LanvoBex.Mobile.Core.ViewModels.Base;
+using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.BaseData;
 using LanvoBex.Mobile.Service.Interfaces;
 using System.Collections.Generic;
@@ -32,7 +33,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.PhotoInspection
                  // The list is fetched only once; later refreshes reuse the cached result unless
                  // that result was null or empty.
                  if (_changelTypes == null || !_changelTypes.Any())
-                     channelTypeLookupDtos = await _baseService.LookupPhotoChuckCustomerChannelTypeAsync(bussLineId: 100000041).ContinueWith(task =>
+                     channelTypeLookupDtos = await _baseService.LookupPhotoChuckCustomerChannelTypeAsync(bussLineId: (long)BusinessLineEnum.Cp).ContinueWith(task =>
                         {
                             // Caches the fetched list so GetSelectItem can map a tapped position
                             // back to its DTO.

@@ -475,7 +475,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
             LanvoBex.Mobile.Data.Models.SaleOrder.SaleOrderEditRetDto response;
             try
             {
-                response = await BillDraftService.Current.GetSaleOrderDraftInfoAsync(customerId, null, DistributorId, 100000041L);
+                response = await BillDraftService.Current.GetSaleOrderDraftInfoAsync(customerId, null, DistributorId, (long)BusinessLineEnum.Cp);
             }
             catch (Exception e)
             {

@@ -11,6 +11,7 @@ using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Core.Views;
 using LanvoBex.Mobile.Core.Views.Customer;
 using LanvoBex.Mobile.Core.Views.Customer.Review;
+using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Customer.Review;
 using LanvoBex.Mobile.Data.Request.Customer.Review;
 using LanvoBex.Mobile.Data.Request.Query;
@@ -142,7 +143,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Review
                     {
                         // Only two business lines have a review form. Every other line gets a
                         // message and nothing is opened.
-                        if (result.BusinessLineId == 100000042)
+                        if (result.BusinessLineId == (long)BusinessLineEnum.Fb)
                         {
                             AddCustomerPage.Review(model.CustomerId, new ReviewCustomerArg()
                             {
@@ -153,7 +154,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Review
                                 DistributorId = result.DistributorId
                             }, () => ReviewSucceed(model));
                         }
-                        else if (result.BusinessLineId == 100000041)
+                        else if (result.BusinessLineId == (long)BusinessLineEnum.Cp)
                         {
                             LanvoBex.Mobile.Core.Views.Customer.Cp.Edit.Review(model.CustomerId, new ViewModels.Customer.Cp.StartupCallbackArgs()
                             {

@@ -141,7 +141,7 @@ public class SelectBusinessLineViewModel : ViewModelBase
         ChannelTypes.Clear();
 
         // This business line has no channel types, so the list stays empty.
-        if (SelectedBusinessLine.Id == 100000042L)
+        if (SelectedBusinessLine.Id == (long)BusinessLineEnum.Fb)
         {
             return;
         }
@@ -198,7 +198,7 @@ public class SelectBusinessLineViewModel : ViewModelBase
 
         // A channel is required only for this business line; for the others the channel fields of
         // the result may be null.
-        if (SelectedBusinessLine.Id == 100000041L && SelectedChannelType == null)
+        if (SelectedBusinessLine.Id == (long)BusinessLineEnum.Cp && SelectedChannelType == null)
         {
             message = "请选择渠道";
             result = null;

@@ -246,7 +246,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
                     
                 // Only the business line with this fixed id is expanded into channels; if it is
                 // absent from the loaded lines, Channels stays empty.
-                LoadCustomerChannelTypesAsync(100000042);
+                LoadCustomerChannelTypesAsync((long)BusinessLineEnum.Fb);
             }
             catch (Exception e)
             {

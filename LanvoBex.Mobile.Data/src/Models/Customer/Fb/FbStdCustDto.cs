@@ -1,3 +1,4 @@
+using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Shared.Customer;
 using System;
 using System.Collections.Generic;
@@ -141,9 +142,9 @@ namespace LanvoBex.Mobile.Data.Models.Customer.Fb
             {
                 Name = self.Name,
                 AddressInfo = self.GetAddressInfo(),
-                BussLineId = self.BussLineId == 185 ? 100000042 : self.BussLineId,
+                BussLineId = self.BussLineId == (long)BusinessLineEnum.WholesaleMarket ? (long)BusinessLineEnum.Fb : self.BussLineId,
                 CompBranchId = self.CompBranchId,
-                CustChannelTypeId = self.BussLineId == 185 ? 1016 : self.CustChannelTypeId.GetValueOrDefault(),
+                CustChannelTypeId = self.BussLineId == (long)BusinessLineEnum.WholesaleMarket ? 1016 : self.CustChannelTypeId.GetValueOrDefault(),
                 CustTypeId = self.CustTypeId,
                 CustomerExt = self.CustomerExt,
                 CustTinyTypeId = self.CustTinyTypeId,

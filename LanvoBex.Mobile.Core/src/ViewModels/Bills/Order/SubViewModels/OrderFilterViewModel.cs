@@ -210,8 +210,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.Order.SubViewModels
 
             // BusinessLineParam is get-only and filled in place. Any other code that clears it
             // must refill it, since this runs only once from the constructor.
-            BusinessLineParam.Add(new OrderBusinessLineModel("餐饮事业部", 0, 0, 100000042L));
-            BusinessLineParam.Add(new OrderBusinessLineModel("消费品事业部", 0, 1, 100000041L));
+            BusinessLineParam.Add(new OrderBusinessLineModel("餐饮事业部", 0, 0, (long)BusinessLineEnum.Fb));
+            BusinessLineParam.Add(new OrderBusinessLineModel("消费品事业部", 0, 1, (long)BusinessLineEnum.Cp));
 
         }
 

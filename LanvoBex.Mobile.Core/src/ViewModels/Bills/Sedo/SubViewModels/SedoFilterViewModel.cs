@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Input;
 using LanvoBex.Mobile.Core.Localizations;
 using LanvoBex.Mobile.Data;
+using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Sedo;
 using LanvoBex.Mobile.Data.Request.PersonOrder;
 using Xamarin.Forms;
@@ -141,8 +142,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.Sedo.SubViewModels
                 new SedoSysSourceModel(Resource.OrderKdsxMobile, 0, 1, SourceSysTypeEnum.Mobile),
             });
 
-            BusinessLineParam.Add(new SedoBusinessLineModel("餐饮事业部", 0, 0, 100000042L));
-            BusinessLineParam.Add(new SedoBusinessLineModel("消费品事业部", 0, 1, 100000041L));
+            BusinessLineParam.Add(new SedoBusinessLineModel("餐饮事业部", 0, 0, (long)BusinessLineEnum.Fb));
+            BusinessLineParam.Add(new SedoBusinessLineModel("消费品事业部", 0, 1, (long)BusinessLineEnum.Cp));
         }
 
         public void SetWithLastQuery()

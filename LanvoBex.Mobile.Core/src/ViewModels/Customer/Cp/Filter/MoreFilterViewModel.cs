@@ -43,7 +43,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Cp.Filter
         public BusinessLineItemViewModel RootItemViewModel { get; } = new()
         {
             // 特渠：显示的业态都是小店类型
-            Id = 100000041,
+            Id = (long)BusinessLineEnum.Cp,
         };
 
         public MoreFilterViewModel()

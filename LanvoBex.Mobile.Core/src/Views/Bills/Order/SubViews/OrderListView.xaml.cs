@@ -188,7 +188,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.Order.SubViews
                 CompanyBranchId = detail.BranchId,
                 BranchId = detail.BranchId,
                 BranchName = detail.BranchName,
-                BussinessLineId = 100000041,
+                BussinessLineId = (long)BusinessLineEnum.Cp,
                 IsSubsidiaryCustomer = false,
                 EmpId = detail.CustomerEmployeesRels.OrderByDescending(t => t.IsValid).ThenByDescending(t => t.IsDefault).FirstOrDefault()?.EmpId ?? 0,
                 BusinessLine = BusinessLineEnum.BlXXXX_CP,
@@ -267,7 +267,7 @@ namespace LanvoBex.Mobile.Core.Views.Bills.Order.SubViews
                 IsSubsidiaryCustomer = false,
                 EmpId = detail.CustomerEmployeesRel.OrderByDescending(t => t.IsValid).ThenByDescending(t => t.IsDefault).FirstOrDefault()?.EmpId ?? 0,
                 BusinessLine = BusinessLineEnum.BlXXXX_FB,
-                BussinessLineId = 100000042,
+                BussinessLineId = (long)BusinessLineEnum.Fb,
             };
             config.SaleTypeName = await LovHelper.Instance.GetLovNamAsync(config.SaleType);
             // The first contact whose type is not Registered supplies the delivery contact, phone
