@@ -2,6 +2,7 @@ using LanvoBex.Mobile.Core.Helpers;
 using LanvoBex.Mobile.Core.ViewModels.Bills.Common;
 using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Core.ViewModels.Product;
+using LanvoBex.Mobile.Data;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Bill;
 using LanvoBex.Mobile.Data.Models.Inventory;
@@ -1044,7 +1045,7 @@ namespace LanvoBex.Mobile.Core.Extensions
                     if (cartItem.Units.Any())
                     {
                         //是否售后商城来源的订单
-                        var isAftsal = order.SourceSysTypeId == 16384L.ToString();
+                        var isAftsal = order.SourceSysTypeId == ((long)SourceSysTypeEnum.VanSale).ToString();
 
                         var stock = await productService.GetProductStockAsync(order.DistributorId, order.CompanyId, order.CompBranchId,
                             cartItem.ProductId, cartItem.WarehouseId, isAftsal)

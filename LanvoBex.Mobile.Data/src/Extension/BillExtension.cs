@@ -42,7 +42,7 @@ namespace LanvoBex.Mobile.Data.Extension
                     BillDate = first.BillDate?.ToString("yyyy-MM-dd"),
                     Remark = first.OrderRemark,
                     BillTypeSubName = first.BillTypeSubName,
-                    SourceSysTypeId = !string.IsNullOrEmpty(first.SourceSysType) ? Convert.ToInt64(first.SourceSysType) : 32
+                    SourceSysTypeId = !string.IsNullOrEmpty(first.SourceSysType) ? Convert.ToInt64(first.SourceSysType) : (long)SourceSysTypeEnum.Mobile
                 };
                 dto.Products = g.Select(c =>
                 {
@@ -102,7 +102,7 @@ namespace LanvoBex.Mobile.Data.Extension
                     BillDate = first.BillDate.ToString("yyyy-MM-dd"),
                     Remark = first.OrderRemark,
                     BillTypeSubName = first.BillTypeSubName,
-                    SourceSysTypeId = !string.IsNullOrEmpty(first.SourceSysType) ? Convert.ToInt64(first.SourceSysType) : 32
+                    SourceSysTypeId = !string.IsNullOrEmpty(first.SourceSysType) ? Convert.ToInt64(first.SourceSysType) : (long)SourceSysTypeEnum.Mobile
                 };
                 dto.Products = g.Select(c =>
                 {

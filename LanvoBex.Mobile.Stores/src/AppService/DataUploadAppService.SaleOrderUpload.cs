@@ -1,3 +1,4 @@
+using LanvoBex.Mobile.Data;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.SaleOrder;
@@ -88,7 +89,7 @@ namespace LanvoBex.Mobile.Stores.AppService
 
                         SaleTypeId = entity.SaleTypeId,
                         SettleCustId = entity.SettleCustId,
-                        SourceSysTypeId = entity.SourceSysTypeId == null ? 32L : long.Parse(entity.SourceSysTypeId),
+                        SourceSysTypeId = entity.SourceSysTypeId == null ? (long)SourceSysTypeEnum.Mobile : long.Parse(entity.SourceSysTypeId),
                         StatusId = (long)entity.StatusId,
                         TotalAmount = entity.TotalAmount,
                         SaleOrderDetls = items?.Select(item => new SaleOrderDetlCreateOrUpdateDto

@@ -1,3 +1,4 @@
+using LanvoBex.Mobile.Data;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models;
 using LanvoBex.Mobile.Data.Models.Sedo;
@@ -182,7 +183,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                     AogDate = entity.AogDate,
                     Priority = entity.Priority,
                     SedoExt = ext.TryGetValue(entity.Id, out SedoExtDto sedoExt) ? sedoExt : null,
-                    SourceSysTypeId = Extensions.Extensions.IsNull(entity.SourceSysTypeId) ? 32 : Convert.ToInt64(entity.SourceSysTypeId),
+                    SourceSysTypeId = Extensions.Extensions.IsNull(entity.SourceSysTypeId) ? (long)SourceSysTypeEnum.Mobile : Convert.ToInt64(entity.SourceSysTypeId),
                     SeDoDetls = entityDetails?.Select(item => new SeDoDetlCreateOrUpdateDto
                     {
                         Price = item.Price,

@@ -383,7 +383,7 @@ namespace LanvoBex.Mobile.Stores.AppService
                     BillTypeSubName = bill.BillTypeSubName,
                     SaleTypeName = bill.SaleTypeName,
                     TotalMoeny = bill.TotalAmount.ToString(),
-                    SourceSysTypeId = !string.IsNullOrEmpty(bill.SourceSysTypeId) ? Convert.ToInt64(bill.SourceSysTypeId) : 32,
+                    SourceSysTypeId = !string.IsNullOrEmpty(bill.SourceSysTypeId) ? Convert.ToInt64(bill.SourceSysTypeId) : (long)SourceSysTypeEnum.Mobile,
                     Products = details?.Select(r => new PrintProductDto
                     {
                         BarCode = r.ProdMinBarCode,
@@ -433,7 +433,7 @@ namespace LanvoBex.Mobile.Stores.AppService
             order.BillTypeSubName = billType?.Name;
             order.SaleTypeId = dto.SaleTypeId;
             order.SaleTypeName = saleType?.Name;
-            order.SourceSysTypeId = (dto.SourceSysTypeId ?? 32).ToString();
+            order.SourceSysTypeId = (dto.SourceSysTypeId ?? (long)SourceSysTypeEnum.Mobile).ToString();
             order.DelId = dto.DelId;
             order.DeliverName = delivery?.Name;
             order.DeliverAddr = dto.DeliverAddr;

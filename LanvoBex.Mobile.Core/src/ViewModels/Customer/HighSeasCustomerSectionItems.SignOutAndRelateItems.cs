@@ -6,6 +6,7 @@ using LanvoBex.Mobile.Core.Services;
 using LanvoBex.Mobile.Core.Views;
 using LanvoBex.Mobile.Core.Views.Customer;
 using LanvoBex.Mobile.Core.Views.Visit;
+using LanvoBex.Mobile.Data;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.Visit;
 using LanvoBex.Mobile.Data.Shared.Customer;
@@ -154,7 +155,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
             {
                 PoolId = highSeasCustomer.Id,
                 Name = builder.ToString(),
-                SourceSysTypeId = 32,
+                SourceSysTypeId = (long)SourceSysTypeEnum.Mobile,
                 CustomerExt = new Data.Shared.Customer.Customerext
                 {
                     IsChain = highSeasCustomer.IsChainStore,

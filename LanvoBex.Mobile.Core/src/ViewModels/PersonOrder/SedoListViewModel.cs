@@ -726,7 +726,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.PersonOrder
                 Enum.TryParse<SourceSysTypeEnum>(sedoDetail.SourceSysTypeId, out var sourceSysType);
                 var customerConfig = new BillConfig()
                 {
-                    OrderType = (int)sourceSysType == 16384 ? OrderTypeEnum.Supplier : OrderTypeEnum.Person,
+                    OrderType = sourceSysType == SourceSysTypeEnum.VanSale ? OrderTypeEnum.Supplier : OrderTypeEnum.Person,
                     CustomerId = sedoDetail.CustId,
                     Address = sedoDetail.DeliverAddr,
                     Name = sedoDetail.CustName,

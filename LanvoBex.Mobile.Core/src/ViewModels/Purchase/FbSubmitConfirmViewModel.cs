@@ -1,6 +1,7 @@
 using LanvoBex.Mobile.Core.ViewModels.Common;
 using LanvoBex.Mobile.Core.Views.Common;
 using LanvoBex.Mobile.Core.Views.Purchase;
+using LanvoBex.Mobile.Data;
 using LanvoBex.Mobile.Data.Models.Customer;
 using LanvoBex.Mobile.Data.Models.SaleOrder;
 using LanvoBex.Mobile.Logging;
@@ -272,7 +273,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Purchase
                 }
                 else
                 {
-                    saleOrder.SourceSysTypeId = 32;
+                    saleOrder.SourceSysTypeId = (long)SourceSysTypeEnum.Mobile;
                 }
 
                 // Items are filtered on Units.Count before the inner null check runs, so an item

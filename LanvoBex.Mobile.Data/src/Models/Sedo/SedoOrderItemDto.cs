@@ -289,7 +289,7 @@ namespace LanvoBex.Mobile.Data.Models.Sedo
         /// <summary>
         /// Compares the long 1024, while SeDoEditRetDto makes the same test on a string.
         /// </summary>
-        public bool IsSubsidiaryCust => SourceSysTypeId == 1024;
+        public bool IsSubsidiaryCust => SourceSysTypeId == (long)SourceSysTypeEnum.SubsidiaryCust;
 
         /// <summary>
         /// 计算基本单位合计
