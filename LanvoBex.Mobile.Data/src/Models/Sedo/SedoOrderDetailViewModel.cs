@@ -120,7 +120,7 @@ namespace LanvoBex.Mobile.Data.Models.Sedo
         /// == 13 and is never read from JSON.
         /// </summary>
         [JsonIgnore]
-        public bool IsGift => ItemTypeId == 13;
+        public bool IsGift => ItemTypeId == (long)OrderItemType.Gift;
 
         public string Title => Name;
 

@@ -194,7 +194,7 @@ public class SubsidiaryOrderDetailDto : BaseDto<long>
     /// 是否赠品
     /// </summary>
     [JsonIgnore]
-    public bool IsGift => ItemType == 13;
+    public bool IsGift => ItemType == (int)OrderItemType.Gift;
 
     /// <summary>
     /// Line total after discount, and zero for gifts (ItemType 13). For example, Price 12.5 ×

@@ -1,3 +1,4 @@
+using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.SaleOrder;
 
 namespace LanvoBex.Mobile.Core.ViewModels.Bills.Order.SubViewModels
@@ -81,7 +82,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.Order.SubViewModels
             ProdName = dto.ProdName;
             ItemTypeId = dto.ItemTypeId;
             // Item type 13 marks a given, or gift, line. Both constructors use the same test.
-            IsGiven = dto.ItemTypeId == 13;
+            IsGiven = dto.ItemTypeId == (long)SalesOrderItemTypeEnum.Gift;
             ProdBarCode = dto.ProdBarCode;
             Quantity = dto.Quantity;
             MinUnitQty = dto.MinUnitQty;
@@ -109,7 +110,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.Order.SubViewModels
             ProdId = dto.ProdId;
             ProdCode = dto.ProdCode;
             ItemTypeId = dto.ItemTypeId;
-            IsGiven = dto.ItemTypeId == 13;
+            IsGiven = dto.ItemTypeId == (long)SalesOrderItemTypeEnum.Gift;
             Quantity = dto.Quantity;
             MinUnitQty = dto.MinUnitQty;
             BaseUnitQty = dto.BaseUnitQty;
