@@ -143,7 +143,7 @@ namespace LanvoBex.Mobile.Droid.Camera
 
                 // Display-cutout mode exists only from API 28. Short-edges mode lets the preview
                 // extend into the notch.
-                if ((int)Build.VERSION.SdkInt >= 28)
+                if (Build.VERSION.SdkInt >= BuildVersionCodes.P)
                 {
                     attr.LayoutInDisplayCutoutMode = LayoutInDisplayCutoutMode.ShortEdges;
                 }

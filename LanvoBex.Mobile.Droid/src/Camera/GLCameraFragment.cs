@@ -93,7 +93,7 @@ namespace LanvoBex.Mobile.Droid.Camera
                 attributes.Height = ViewGroup.LayoutParams.MatchParent;
                 Dialog.Window.DecorView.SetPadding(0, 0, 0, 0);
                 //系统状态栏和导航栏下全屏展示App
-                if ((int) Build.VERSION.SdkInt >= 28)
+                if (Build.VERSION.SdkInt >= BuildVersionCodes.P)
                 {
                     // The cutout mode exists only from API 28, so it is set only from that level.
                     attributes.LayoutInDisplayCutoutMode = LayoutInDisplayCutoutMode.ShortEdges;

@@ -21,6 +21,7 @@ namespace Android.OS
     {
         Lollipop = 21,
         N = 24,
+        P = 28,
         Q = 29,
         S = 31
     }
