@@ -1,5 +1,0 @@
-using Newtonsoft.Json;
-
-namespace LanvoBex.Mobile.Data.Web.Res
-{
-}

@@ -1,2 +1,0 @@
-namespace Com.Amap.Api.Maps.Model {
-}
