@@ -22,7 +22,8 @@ namespace LanvoBex.Mobile.Droid.Tests
     /// or an attendance popup) shows the device camera in its window, and the photo confirmed
     /// there, or none when the camera is closed, goes back to the one that asked; a tap on a row
     /// of the native consumer-goods customer list (job 5) runs the list's item command with
-    /// that row's customer.
+    /// that row's customer; an editor's renderer (the visit popups' notes, job 6) lets go of its
+    /// editor when the view is detached.
     /// </summary>
     [Collection("Device")]
     public sealed class DeviceActionTests
@@ -87,6 +88,20 @@ namespace LanvoBex.Mobile.Droid.Tests
             var row = WaitFor(() => ((ViewGroup)list).ChildCount >= 2 ? ((ViewGroup)list).GetChildAt(1) : null);
             MainLooper.Run(() => Assert.True(row.PerformClick()));
             Assert.Same(customers[1], clicked);
+        }
+
+        [Fact]
+        public void EditorTakenOffItsRendererLeavesTheRendererWhole()
+        {
+            MainLooper.Run(() =>
+            {
+                // The note editors of the visit popups: the renderer is given the editor, then lets go of it as
+                // the view is detached.
+                var renderer = new Renderers.BorderlessEditorRenderer(Android.App.Application.Context);
+                renderer.SetElement(new LanvoBex.Mobile.Core.Controls.BorderlessEditor { MaxLines = 3, Text = "备注" });
+                renderer.SetElement(null);
+                Assert.Null(renderer.Element);
+            });
         }
 
         /// <summary>Waits (checking on the main thread) until the value is there.</summary>

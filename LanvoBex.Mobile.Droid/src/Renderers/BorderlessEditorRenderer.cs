@@ -42,9 +42,11 @@ namespace LanvoBex.Mobile.Droid.Renderers
         {
             base.OnElementChanged(e);
 
-            // A null new element leaves _element null. Any other element that is not a
-            // BorderlessEditor fails this cast.
+            // A null new element (the view detached) leaves _element null and nothing to update.
+            // Any other element that is not a BorderlessEditor fails this cast.
             _element = (BorderlessEditor)e.NewElement;
+            if (_element == null)
+                return;
 
             ChangeTextGravity();
             SetPadding();
