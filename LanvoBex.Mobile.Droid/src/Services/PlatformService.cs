@@ -354,8 +354,11 @@ namespace LanvoBex.Mobile.Droid.Services
             var componentActivity = MainApplication.CurrentActivity as ComponentActivity;
             if (componentActivity != null)
             {
-                // A launcher is registered on every call and never launched here.
-                var activityResultLauncher = componentActivity.RegisterForActivityResult(new FileChooseContract(), new ChooseFileCallback(this, callback));
+                // The registry takes a launcher while the activity runs (RegisterForActivityResult only before it
+                // starts); under one key, each call takes the place of the last. The picker offers the given MIME
+                // types, any file when there are none.
+                var activityResultLauncher = componentActivity.ActivityResultRegistry.Register(nameof(ChooseFile), new FileChooseContract(), new ChooseFileCallback(this, callback));
+                activityResultLauncher.Launch(param?.MimeTypes);
             }
         }
 

@@ -7,6 +7,10 @@ namespace AndroidX.Activity
 {
     public class ComponentActivity : global::Android.App.Activity
     {
+        private ActivityResultRegistry _activityResultRegistry;
+
+        public ActivityResultRegistry ActivityResultRegistry => _activityResultRegistry ??= new ActivityResultRegistry(this);
+
         public ActivityResultLauncher RegisterForActivityResult(ActivityResultContract contract, IActivityResultCallback callback) =>
             new ContractLauncher(this, contract, callback);
     }
