@@ -160,14 +160,15 @@ namespace LanvoBex.Mobile.Core.Helpers
                 if (sendRequest)
                 {
                     status = await Xamarin.Essentials.Permissions.RequestAsync<Xamarin.Essentials.Permissions.StorageRead>();
-                    if (status != PermissionStatus.Granted)
-                        return false;
 
-                    // Write is only requested after read has been granted; a refused read returns
-                    // false before this.
-                    status = await Xamarin.Essentials.Permissions.CheckStatusAsync<Xamarin.Essentials.Permissions.StorageWrite>();
-                    if (status != PermissionStatus.Granted)
-                        status = await Xamarin.Essentials.Permissions.RequestAsync<Xamarin.Essentials.Permissions.StorageWrite>();
+                    // Write is only requested after read has been granted; a refused read goes on
+                    // to the settings offer below.
+                    if (status == PermissionStatus.Granted)
+                    {
+                        status = await Xamarin.Essentials.Permissions.CheckStatusAsync<Xamarin.Essentials.Permissions.StorageWrite>();
+                        if (status != PermissionStatus.Granted)
+                            status = await Xamarin.Essentials.Permissions.RequestAsync<Xamarin.Essentials.Permissions.StorageWrite>();
+                    }
 
                     if (status == PermissionStatus.Granted)
                         return true;
