@@ -38,8 +38,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
         }
 
         /// <summary>
-        /// This is async void: the exception it rethrows after tracking is not returned to the
-        /// caller and goes to the synchronization context.
+        /// This is async void: a failed request is tracked and shown as a toast, and the list is
+        /// left as it was.
         /// </summary>
         public async void Load(long customerId)
         {
@@ -51,7 +51,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Common
             catch (Exception e)
             {
                 e.Track();
-                throw;
+                DialogService.Toast(GetMessageForHttpException(e));
             }
         }
 
