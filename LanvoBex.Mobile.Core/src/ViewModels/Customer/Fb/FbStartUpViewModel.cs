@@ -96,12 +96,13 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Fb
             {
                 try
                 {
-                    // A null, zero or negative linked id, or a link to another branch, falls
-                    // through to customer creation.
+                    // A null, zero or negative linked id, or a link to another branch (relation
+                    // status other than 3, a customer of the same branch), falls through to
+                    // customer creation.
                     if (args.AmapPoiCustomer != null
                     && args.AmapPoiCustomer.BranchRelCustId != null
                     && args.AmapPoiCustomer.BranchRelCustId > 0
-                    && args.AmapPoiCustomer.BranchRelCustId == branchId)
+                    && args.AmapPoiCustomer.BranchRelStatus == 3)
                     {
                         await NavigationHelper.PushPageAsync(new CustomerDetailPage(args.AmapPoiCustomer.BranchRelCustId.Value, false),
                             true);
