@@ -3,8 +3,8 @@
 // the app's detail DTO: "subsidiaryCustomers" (营业所客户, SubsidiaryCustomerDto), "customerPools"
 // (公海客户, HighSeasCustomerDto), "kaCustomers" (KA / potential / hotel / e-commerce customers,
 // KeyAccountCustomerBase with businessDept and isPotential), "amapCustomers" (missing-control
-// customers, MisControlCustomerDto), "consProducts" (cooperation products), "competitiveMaterials"
-// and "userVisitCities"; the terminal customers are the "Customer" table the downloads serve.
+// customers, MisControlCustomerDto), "consProducts" (cooperation products), "competitiveMaterials",
+// "competitiveFactories" and "userVisitCities"; the terminal customers are the "Customer" table the downloads serve.
 using System.Text.Json.Nodes;
 
 namespace ApiServer;
@@ -537,6 +537,21 @@ public static class CustomerEndpoints
                     && InList(q, "factoryIds", r.S("competitiveFactoryId")) && InList(q, "brandIds", r.S("competitiveBrandId"))
                     && InList(q, "riceCategoryIds", r.S("competitiveRiceCategoryId")) && InList(q, "specIds", r.S("competitiveSpecId")))
                 .Where(r => Has(r.S("name"), q.S("nameCode")));
+            return Db.ListOf(Db.Page(rows.ToList(), req).Items);
+        });
+        // ICustomerApi.QueryCompetionProuctDetailAsync: one of them (CompetionProductDto)
+        app.MapGet("/mobile/api/basedata/competitivematerial/mobile/{id:long}", (long id, HttpRequest req) =>
+            Db.List("competitiveMaterials").Rows().FirstOrDefault(r => r.L("id") == id) is { } row
+                ? Out(row, req) : Db.Error(404, "CompetitiveMaterialNotFound", "竞品不存在"));
+        // ICustomerApi.QueryCompetionFactoriesAsync: the competitors' manufacturers
+        // ("competitiveFactories", each with the product lines it makes), those of the
+        // condition's product lines (productlineIds) -> List<CompetionFactoryDto>
+        app.MapPost("/mobile/api/basedata/competitivefactory/lookup", async (HttpRequest req) =>
+        {
+            var q = await Db.BodyAsync(req);
+            var rows = Db.List("competitiveFactories").Rows().Where(r => (!q.B("isValid") || r.B("isValid")) && InList(q, "ids", r.S("id"))
+                    && InList(q, "productlineIds", null, (r["productlineIds"] as JsonArray)?.Select(Db.Str) ?? Enumerable.Empty<string>()))
+                .Where(r => Has(r.S("name"), q.S("nameCode")) || Has(r.S("code"), q.S("nameCode")));
             return Db.ListOf(Db.Page(rows.ToList(), req).Items);
         });
     }

@@ -256,6 +256,22 @@ namespace CoreTests
             Assert.Equal(("周经理", "江苏省/南京市/玄武区", 1), (customer.GetMainCustContact().CustContactor, region.FullRegionName, customer.CustContact.Count));
         }
 
+        /// <summary>竞品填报 → 修改 → 竞品厂商: the picker asks for the manufacturers of the product's
+        /// line (食用油, 1) only.</summary>
+        [Fact]
+        public async Task Manufacturer_picker_asks_for_the_products_line()
+        {
+            var server = DispatchProxy.Create<ICustomerService, FactoryServer>();
+            DependencyService.RegisterSingleton(server);
+            var picker = new SelectCompetionProductFactoryViewModel(1, 0);
+
+            picker.PageAddedCommand.Execute(null);
+
+            var asked = ((FactoryServer)(object)server).Asked;
+            await StartMeJobTests.Until(() => asked.Count > 0);
+            Assert.Equal(new List<long> { 1 }, asked[0].ProductlineIds);
+        }
+
         /// <summary>电商客户's detail: its labels are looked up as the page looks them up, and show
         /// their texts, not their keys.</summary>
         [Fact]
@@ -425,6 +441,22 @@ namespace CoreTests
                             new LanvoBex.Mobile.Data.Models.Customer.Visit.SubsidiaryCustomerVisitOrActiveResultDto { Id = 2, VisitDescribe = "待回复的拜访", VisitReplyCount = 0 },
                         }
                     });
+                throw new NotSupportedException(targetMethod.Name);
+            }
+        }
+
+        /// <summary>The competitors' manufacturers: it records each lookup's condition and answers no rows.</summary>
+        public class FactoryServer : DispatchProxy
+        {
+            public readonly List<LanvoBex.Mobile.Data.Request.Customer.CompetionFactoryQueryCondition> Asked = new List<LanvoBex.Mobile.Data.Request.Customer.CompetionFactoryQueryCondition>();
+
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                if (targetMethod.Name == nameof(ICustomerService.QueryCompetionFactoriesAsync))
+                {
+                    Asked.Add((LanvoBex.Mobile.Data.Request.Customer.CompetionFactoryQueryCondition)args[0]);
+                    return Task.FromResult(new List<CompetionFactoryDto>());
+                }
                 throw new NotSupportedException(targetMethod.Name);
             }
         }

@@ -11,8 +11,8 @@ using System.Linq;
 namespace LanvoBex.Mobile.Core.ViewModels.Customer
 {
     /// <summary>
-    /// Paged pick-list of competitor manufacturers. The current manufacturer is marked by matching
-    /// the item's Id against selectId.
+    /// Paged pick-list of competitor manufacturers, those of the given product line when its id is
+    /// above 0. The current manufacturer is marked by matching the item's Id against selectId.
     /// </summary>
     public class SelectCompetionProductFactoryViewModel : BaseSelectPagingItemViewModel<CompetionFactoryDto>
     {
@@ -47,7 +47,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
             }
             //获取用户竞品厂商数据
 
-            List<CompetionFactoryDto> result = await _customerService.QueryCompetionFactoriesAsync(new CompetionFactoryQueryCondition(),
+            List<CompetionFactoryDto> result = await _customerService.QueryCompetionFactoriesAsync(new CompetionFactoryQueryCondition { ProductlineIds = _productLineId > 0 ? new List<long> { _productLineId } : null },
                 new QueryPageParams { PageSize = pageSize, PageNum = pageIndex }, cancellationToken
                 );
             // The results are appended, so each new page's indices follow the earlier pages'
@@ -61,7 +61,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
             // Refresh resets paging so that the next load more asks for page 2.
             pageIndex = 1;
             //获取用户竞品厂商数据
-            List<CompetionFactoryDto> result = await _customerService.QueryCompetionFactoriesAsync(new CompetionFactoryQueryCondition(), new QueryPageParams
+            List<CompetionFactoryDto> result = await _customerService.QueryCompetionFactoriesAsync(new CompetionFactoryQueryCondition { ProductlineIds = _productLineId > 0 ? new List<long> { _productLineId } : null }, new QueryPageParams
             {
                 PageSize = pageSize,
                 PageNum = pageIndex
