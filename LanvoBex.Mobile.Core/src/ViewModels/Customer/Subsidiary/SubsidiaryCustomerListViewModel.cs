@@ -302,9 +302,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.Subsidiary
                 }, _uniqueRequestControlTokenSource.Token);
 
                 var list = queryReult.Items;
-                // The distance projection is lazy; Select runs when AddRange enumerates
-                // processedItems, after the -1 pass below, so the meter values it writes override
-                // that pass for customers with non-zero coordinates.
+                // The distances are computed here, before the -1 pass below, so that pass still
+                // marks the customers whose distance is unknown.
                 var processedItems = await CalculatDistanceList(list,_uniqueRequestControlTokenSource.Token);
                 if (isRefresh)
                 {
