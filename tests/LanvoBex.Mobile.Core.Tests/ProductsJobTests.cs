@@ -14,10 +14,12 @@ using LanvoBex.Mobile.Core.Views.Activities;
 using LanvoBex.Mobile.Data.Enums;
 using LanvoBex.Mobile.Data.Models.Activities;
 using LanvoBex.Mobile.Data.Models.Product;
+using LanvoBex.Mobile.Data.Request;
 using LanvoBex.Mobile.Data.Request.Activities;
 using LanvoBex.Mobile.Data.Request.Product;
 using LanvoBex.Mobile.Stores;
 using LanvoBex.Mobile.Stores.AppService;
+using LanvoBex.Mobile.Stores.Entity;
 using Xamarin.Forms;
 using Xunit;
 
@@ -137,7 +139,8 @@ namespace CoreTests
 
     /// <summary>
     /// Job 8, a product list's sidebar: the product download keeps the catalog (its lines, their
-    /// categories and the products in each), which the sidebar lists.
+    /// categories and the products in each), which the sidebar lists. Job 4, a customer's activity
+    /// download: the unchecked checks it replaces take their photos with them.
     /// </summary>
     [Collection(VisitFlowCollection.Name)]
     public class ProductCatalogJobTests : IDisposable
@@ -176,6 +179,29 @@ namespace CoreTests
             var line = Assert.Single(lines);
             var category = Assert.Single(line.ProductCategories);
             Assert.Equal(("粮油", "大米", 60004L), (line.ExtProdLineName, category.Name, Assert.Single(category.ProductIds)));
+        }
+
+        /// <summary>The activity module's download for the given customers, fed with unpacked files as after its unzip.</summary>
+        private class ActivityDownload : SyncDownActivitiesDataManager
+        {
+            public ActivityDownload(params long[] customerIds) : base(new DataTransferQueryDto { CustomerIds = customerIds.ToList() }) { }
+
+            public Task StoreAsync(params string[] files) => OnProcessArchiveAsync(files, new string[0], null, true, null, default);
+        }
+
+        [Fact]
+        public async Task Activity_download_drops_the_photos_of_the_checks_it_replaces()
+        {
+            var db = StoreRoom.Default.DbContext;
+            await db.InsertAllAsync(new[] { new ActivityCheckEntity { Id = 1700401, ShopId = 50003 }, new ActivityCheckEntity { Id = 1700402, ShopId = 50004 } });
+            await db.InsertAllAsync(new[] { new ActivityCheckPhotoEntity { Id = 1700411, ActivityCheckId = 1700401 }, new ActivityCheckPhotoEntity { Id = 1700401, ActivityCheckId = 1700402 } });
+            var check = Path.Combine(_folder, "ActivityCheck.json");
+            File.WriteAllText(check, "[{\"Id\":1700401,\"ShopId\":50003,\"IsValid\":true}]");
+
+            await new ActivityDownload(50003).StoreAsync(check);
+
+            var photos = await db.Table<ActivityCheckPhotoEntity>().ToListAsync();
+            Assert.Equal(new[] { (1700401L, 1700402L) }, photos.Select(p => (p.Id, p.ActivityCheckId)));
         }
     }
 }

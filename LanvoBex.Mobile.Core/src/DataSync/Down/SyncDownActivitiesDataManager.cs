@@ -45,10 +45,10 @@ namespace LanvoBex.Mobile.Core.DataSync.Down
 
                 //然后删除活动门店陈列表的检查单数据（未检查的）、主表照片
                 var ids = conn.GetEntities<ActivityCheckEntity>(r => r.Where(p => custIds.Contains(p.ShopId) && p.State == EntityState.Unchanged)).Select(r => r.Id).ToList();
-                // The same id list drives both deletes, so the photo rows under those ids go
-                // together with their checks.
+                // The same id list drives both deletes: the checks by their Id, the photo rows by
+                // their ActivityCheckId, so the photos go together with their checks.
                 conn.BeachDelete<ActivityCheckEntity, long>(ids, "Id");
-                conn.BeachDelete<ActivityCheckPhotoEntity, long>(ids, "Id");
+                conn.BeachDelete<ActivityCheckPhotoEntity, long>(ids, "ActivityCheckId");
             });
         }
         /// <summary>
