@@ -45,6 +45,31 @@ namespace CoreTests
                 statuses.GetSelectedItems().Select(s => s.photoCheckStatusEnum));
         }
 
+        /// <summary>Job 10: after 重置 the filter's execution-status picker ticks the reset statuses again, not the ones picked before.</summary>
+        [Fact]
+        public void Photo_inspection_filter_reset_reaches_the_status_picker()
+        {
+            DependencyService.RegisterSingleton(DispatchProxy.Create<ICustomerService, ChannelServer>());
+            var filter = new PhotoInscpectionFilterViewModel();
+            var statuses = (PhotoCheckStatusViewModel)typeof(PhotoInscpectionFilterViewModel).GetField("_checkStatusViewModel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(filter);
+            statuses.InitItems();
+            statuses.ItemClickCommand.Execute(statuses.Items[0]);
+            statuses.SureCallback(statuses.GetSelectedItems());
+            Assert.Equal("已执行未达标;", filter.ChuckStatusName);
+
+            filter.ResetCommand.Execute(null);
+
+            Assert.Equal("已执行达标;已执行未达标", filter.ChuckStatusName);
+            Assert.Equal(new[] { true, false, true }, statuses.Items.Select(i => i.IsSelected));
+        }
+
+        /// <summary>The customer service as the filter's reset asks it: no channel types.</summary>
+        public class ChannelServer : DispatchProxy
+        {
+            protected override object Invoke(MethodInfo targetMethod, object[] args) =>
+                targetMethod.Name == nameof(ICustomerService.GetCustomerChannelTypesAsync) ? Task.FromResult(new List<LanvoBex.Mobile.Data.Models.Customer.CustomerChannelTypeLookUpDto>()) : null;
+        }
+
         /// <summary>Job 11: the achievement bar fills up to the target, the rest shows as overflow (at most one more bar).</summary>
         [Theory]
         [InlineData(0.6, 0.6, 0, "60.0%")]

@@ -436,7 +436,10 @@ namespace LanvoBex.Mobile.Core.ViewModels.PhotoInspection
             ProdLineItem.Name = null;
             ProdLineItem.Id = null;
             IsChucked = false;
-            checkStatusList = new List<ActivityCheckStatusEnum>() { ActivityCheckStatusEnum.Reached, ActivityCheckStatusEnum.NotReached };
+            checkStatusList.Clear();
+            checkStatusList.AddRange(new[] { ActivityCheckStatusEnum.Reached, ActivityCheckStatusEnum.NotReached });
+            // The picker shares this list; its rows are rebuilt from it so that it shows the reset statuses.
+            _checkStatusViewModel.InitItems();
             ChuckStatusName = "已执行达标;已执行未达标";
             (long id, string name) = await GetDefaultCustChannelTypeAsync("17679");
             CustChannelTypeId = id;
