@@ -224,7 +224,7 @@ namespace LanvoBex.Mobile.Droid.Renderers
             {
                 if (request?.Url != null && string.Equals(request.Url.Scheme, LocalXScheme))
                 {
-                    string filePath = request.Url.Path;
+                    string filePath = LocalXFilePath(request.Url.Path);
                     Logger.Debug("拦截到 localx 请求: {Path}", filePath);
 
                     if (!string.IsNullOrEmpty(filePath) && System.IO.File.Exists(filePath))
@@ -366,6 +366,19 @@ namespace LanvoBex.Mobile.Droid.Renderers
                 }
 
                 return base.ShouldInterceptRequest(view, request);
+            }
+
+            /// <summary>
+            /// localx 只打开应用自己的文件夹里的文件：外部文件目录（相机照片、所选文件）与 offline（离线图片）；
+            /// 其外的路径（数据库、配置等）得到 null。
+            /// </summary>
+            private string LocalXFilePath(string path)
+            {
+                if (string.IsNullOrEmpty(path))
+                    return null;
+                var fullPath = Path.GetFullPath(path);
+                var folders = new[] { _renderer.Context?.GetExternalFilesDir(null)?.Path, LanvoBex.Mobile.Core.Constants.DownloadDataPath };
+                return folders.Any(f => !string.IsNullOrEmpty(f) && fullPath.StartsWith(Path.GetFullPath(f + "/"), StringComparison.Ordinal)) ? fullPath : null;
             }
 
             public override bool ShouldOverrideUrlLoading(AWebView view, IWebResourceRequest request)
