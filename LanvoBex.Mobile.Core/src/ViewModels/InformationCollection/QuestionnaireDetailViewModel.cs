@@ -198,15 +198,15 @@ namespace LanvoBex.Mobile.Core.ViewModels.InformationCollection
                 if (uri.Scheme.Equals("localx")
                     || uri.Scheme.Equals("file"))
                 {
-                    if (File.Exists(uri.LocalPath))
+                    if (IsAppImagePath(uri.LocalPath) && File.Exists(uri.LocalPath))
                     {
                         return "data:image/jpeg;base64," +
                                Convert.ToBase64String(File.ReadAllBytes(uri.LocalPath));
                     }
                 }
             }
-            // Returns null for remote schemes, files that are missing, or an empty URL, so the
-            // page must handle null.
+            // Returns null for remote schemes, files that are missing or outside the app's picture
+            // folders, or an empty URL, so the page must handle null.
             return default;
         }
         /// <summary>
@@ -221,8 +221,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.InformationCollection
                     // A relative URI has no Scheme; reading it throws InvalidOperationException,
                     // which the catch below tracks and rethrows.
                     var uri = new Uri(file.Url, UriKind.RelativeOrAbsolute);
-                    if (uri.Scheme.Equals("localx")
-                        || uri.Scheme.Equals("file"))
+                    if ((uri.Scheme.Equals("localx")
+                        || uri.Scheme.Equals("file")) && IsAppImagePath(uri.LocalPath))
                     {
                         var path = uri.LocalPath;
                         var fileName = Path.GetFileName(path);
@@ -266,12 +266,22 @@ namespace LanvoBex.Mobile.Core.ViewModels.InformationCollection
         }
         private string FileToBase64(string path)
         {
-            if (!string.IsNullOrEmpty(path) && File.Exists(path))
+            if (!string.IsNullOrEmpty(path) && IsAppImagePath(path) && File.Exists(path))
             {
                 return "data:image/jpeg;base64," +
                    Convert.ToBase64String(File.ReadAllBytes(path));
             }
             return default;
+        }
+        /// <summary>
+        /// 页面只能读取、上传应用自己存放图片的文件夹里的文件：相机照片（外部文件目录下的 camera，
+        /// GetPhotoDirectory 是同一目录下的 Pictures/temp）与离线图片
+        /// </summary>
+        internal static bool IsAppImagePath(string path)
+        {
+            var fullPath = Path.GetFullPath(path);
+            var folders = new[] { Path.Combine(DependencyService.Get<IMediaHelper>().GetPhotoDirectory(), "..", "..", "camera"), Constants.LocalImagesPath, Constants.OldImagePath, Constants.FixImagePath };
+            return folders.Any(f => fullPath.StartsWith(Path.GetFullPath(f + "/"), StringComparison.Ordinal));
         }
         public override string[] PhotoWatermark()
         {

@@ -56,8 +56,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.InformationCollection
         }
 
         /// <summary>
-        /// Unlike the detail page, this accepts only local file URLs and returns null for any other
-        /// input, including base64 data.
+        /// Unlike the detail page, this accepts only local file URLs inside the app's picture folders
+        /// and returns null for any other input, including base64 data.
         /// </summary>
         public async Task<BaseUploadResultDto> UploadImage(UploadFileDto file)
         {
@@ -66,8 +66,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.InformationCollection
                 if (!string.IsNullOrEmpty(file.Url))
                 {
                     var uri = new Uri(file.Url, UriKind.RelativeOrAbsolute);
-                    if (uri.Scheme.Equals("localx")
-                        || uri.Scheme.Equals("file"))
+                    if ((uri.Scheme.Equals("localx")
+                        || uri.Scheme.Equals("file")) && QuestionnaireDetailViewModel.IsAppImagePath(uri.LocalPath))
                     {
                         var path = uri.LocalPath;
                         var fileName = Path.GetFileName(path);
