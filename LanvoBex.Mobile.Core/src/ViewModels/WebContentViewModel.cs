@@ -418,6 +418,12 @@ namespace LanvoBex.Mobile.Core.ViewModels
             // Tracking runs on the current web URL, not the downloaded file's URL.
             Track(WebUrl);
             Uri uri = new Uri(url);
+            // A local file is saved only from the app's picture folders (e.g. a camera photo).
+            if (uri.IsFile && !InformationCollection.QuestionnaireDetailViewModel.IsAppImagePath(uri.LocalPath))
+            {
+                DialogService.Toast("图片/视频下载失败");
+                return;
+            }
             // The last path segment becomes the cache file name, so two downloads with the same
             // name overwrite each other.
             var fileName = uri.Segments.Last();
