@@ -49,7 +49,7 @@ namespace CoreTests
         [Fact]
         public void Photo_inspection_filter_reset_reaches_the_status_picker()
         {
-            DependencyService.RegisterSingleton(DispatchProxy.Create<ICustomerService, ChannelServer>());
+            DependencyService.RegisterSingleton(DispatchProxy.Create<ICustomerService, PhotoCheckServer>());
             var filter = new PhotoInscpectionFilterViewModel();
             var statuses = (PhotoCheckStatusViewModel)typeof(PhotoInscpectionFilterViewModel).GetField("_checkStatusViewModel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(filter);
             statuses.InitItems();
@@ -63,11 +63,35 @@ namespace CoreTests
             Assert.Equal(new[] { true, false, true }, statuses.Items.Select(i => i.IsSelected));
         }
 
-        /// <summary>The customer service as the filter's reset asks it: no channel types.</summary>
-        public class ChannelServer : DispatchProxy
+        /// <summary>Job 10: a short first page of ongoing checks leaves the ended tab free to load its next page.</summary>
+        [Fact]
+        public async Task Ended_photo_checks_load_their_next_page_after_a_short_ongoing_list()
         {
-            protected override object Invoke(MethodInfo targetMethod, object[] args) =>
-                targetMethod.Name == nameof(ICustomerService.GetCustomerChannelTypesAsync) ? Task.FromResult(new List<LanvoBex.Mobile.Data.Models.Customer.CustomerChannelTypeLookUpDto>()) : null;
+            DependencyService.RegisterSingleton(DispatchProxy.Create<ISfaService, PhotoCheckServer>());
+            DependencyService.RegisterSingleton(DispatchProxy.Create<ICustomerService, PhotoCheckServer>());
+            var list = new PhotoInspectionListViewModel();
+            await list.Initialize();
+            for (var i = 0; i < 50 && !(list.UnderwayCollection.Count == 3 && list.HasEndedCollection.Count == 20); i++) await Task.Delay(20);
+
+            list.SwitchFilterStatusCommand.Execute("1");
+            list.LoadMoreCommand.Execute(null);
+            for (var i = 0; i < 50 && list.HasEndedCollection.Count < 25; i++) await Task.Delay(20);
+            Assert.Equal(25, list.HasEndedCollection.Count);
+            Assert.Equal(3, list.UnderwayCollection.Count);
+        }
+
+        /// <summary>Photo checks: 3 ongoing; 25 ended, 20 a page. No channel type is found.</summary>
+        public class PhotoCheckServer : DispatchProxy
+        {
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                if (targetMethod.Name == nameof(ICustomerService.GetCustomerChannelTypesAsync)) return Task.FromResult(new List<LanvoBex.Mobile.Data.Models.Customer.CustomerChannelTypeLookUpDto>());
+                var query = (LanvoBex.Mobile.Data.Request.Customer.Cp.PhotoListCheckQueryCondition)args[0];
+                var total = query.Status == ActivityStatusEnum.Underway ? 3 : 25;
+                var rows = Enumerable.Range(1, total).Skip((query.PageNum - 1) * query.PageSize).Take(query.PageSize)
+                    .Select(n => new LanvoBex.Mobile.Data.Models.Sfa.PhotoCheckItemDto { TableBillID = n, ActivityName = "陈列" + n }).ToList();
+                return Task.FromResult(new LanvoBex.Mobile.Data.Models.PagedResultDto<LanvoBex.Mobile.Data.Models.Sfa.PhotoCheckItemDto> { Items = rows });
+            }
         }
 
         /// <summary>Job 11: the achievement bar fills up to the target, the rest shows as overflow (at most one more bar).</summary>

@@ -47,16 +47,23 @@ namespace LanvoBex.Mobile.Core.ViewModels.PhotoInspection
         private readonly ISfaService _sfaService;
         private readonly ICustomerService _customerService;
         /// <summary>
-        /// One page counter serves both tabs, so loading more on one tab advances the page number
-        /// the other tab would use next.
+        /// Each tab keeps its own page counter, so loading more on one tab leaves the other's as it is.
         /// </summary>
-        private int pageNum = 1;
+        private readonly Dictionary<ActivityStatusEnum, int> pageNum = new Dictionary<ActivityStatusEnum, int>()
+        {
+            { ActivityStatusEnum.Underway, 1 },
+            { ActivityStatusEnum.End, 1 },
+        };
         private const int pageSize = 20;
         /// <summary>
-        /// Set once any page comes back shorter than pageSize, and only cleared by a refresh; after
-        /// that LoadMoreCommand does nothing, for either tab.
+        /// Set for a tab once one of its pages comes back shorter than pageSize, and only cleared
+        /// by a refresh of that tab; after that LoadMoreCommand does nothing on that tab.
         /// </summary>
-        private bool loadComplete;
+        private readonly Dictionary<ActivityStatusEnum, bool> loadComplete = new Dictionary<ActivityStatusEnum, bool>()
+        {
+            { ActivityStatusEnum.Underway, false },
+            { ActivityStatusEnum.End, false },
+        };
         private bool refreshComplete = true;
         #endregion
 
@@ -143,13 +150,14 @@ namespace LanvoBex.Mobile.Core.ViewModels.PhotoInspection
             {
                 return new Command((args) =>
                 {
-                    if (!loadComplete && !IsBusy)
+                    var statusEnum = Status == 0 ? ActivityStatusEnum.Underway : ActivityStatusEnum.End;
+                    if (!loadComplete[statusEnum] && !IsBusy)
                     {
-                        pageNum++;
+                        pageNum[statusEnum]++;
                         // SearchAsync is async void and not awaited, so pageNum is already
                         // advanced before the request runs; a failed page is not retried and its
                         // number is skipped.
-                        SearchAsync(Status == 0 ? ActivityStatusEnum.Underway : ActivityStatusEnum.End, pageNum);
+                        SearchAsync(statusEnum, pageNum[statusEnum]);
                     }
                 });
             }
@@ -173,19 +181,20 @@ namespace LanvoBex.Mobile.Core.ViewModels.PhotoInspection
             // 0 is sent as the filter.
             var (code, name) = await GetDefaultCustChannelTypeAsync("17679");
             FilterParam.CustChannelTypeId = code;
-            // Both tabs are filled at start-up with the same pageNum, before any paging, and each
+            // Both tabs are filled at start-up with their first page, before any paging, and each
             // clears its own collection.
-            SearchAsync(ActivityStatusEnum.Underway, pageNum, true);
-            SearchAsync(ActivityStatusEnum.End, pageNum, true);
+            SearchAsync(ActivityStatusEnum.Underway, pageNum[ActivityStatusEnum.Underway], true);
+            SearchAsync(ActivityStatusEnum.End, pageNum[ActivityStatusEnum.End], true);
         }
 
         private void LoadRequest(bool isRefresh)
         {
-            // Paging starts over, so the end-of-list flag must be reset or load-more would stay
-            // blocked after the last refresh.
-            loadComplete = false;
-            pageNum = 1;
-            SearchAsync(Status == 0 ? ActivityStatusEnum.Underway : ActivityStatusEnum.End, pageNum, isRefresh);
+            // Paging of the shown tab starts over, so its end-of-list flag must be reset or load-more
+            // would stay blocked after the last refresh.
+            var statusEnum = Status == 0 ? ActivityStatusEnum.Underway : ActivityStatusEnum.End;
+            loadComplete[statusEnum] = false;
+            pageNum[statusEnum] = 1;
+            SearchAsync(statusEnum, pageNum[statusEnum], isRefresh);
         }
 
         /// <param name="isRefresh">刷新数据时清空旧数据</param>
@@ -214,7 +223,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.PhotoInspection
                     // pageSize items still allows one more request, which may come back empty.
                     if (photoItems.Items.Count < pageSize)
                     {
-                        loadComplete = true;
+                        loadComplete[statusEnum] = true;
                     }
                     List<PhotoInspectionItemModel> items = new List<PhotoInspectionItemModel>();
                     foreach (var column in photoItems.Items)
