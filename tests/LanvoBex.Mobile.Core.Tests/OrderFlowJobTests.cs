@@ -379,6 +379,43 @@ namespace CoreTests
             Assert.Equal(new DateTime(2025, 6, 5), dates.StartDate);
             Assert.Equal(new DateTime(2025, 6, 6), dates.EndDate);
         }
+
+        /// <summary>
+        /// The price approval popup that submitting a bill awaits: 取消 tapped while its push is still
+        /// running, or the back key, ends the wait as not confirmed.
+        /// </summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public async Task Price_approval_left_while_it_opens_or_by_back_ends_the_wait(bool back)
+        {
+            var popups = Rg.Plugins.Popup.Services.PopupNavigation.Instance;
+            var page = new LanvoBex.Mobile.Core.Views.Bills.SedoOrder.PriceApproval.PriceApprovalPage();
+            void cancel(object sender, Rg.Plugins.Popup.Events.PopupNavigationEventArgs args)
+            {
+                popups.Pushed -= cancel;
+                ((IButtonController)Descendants(page).OfType<Button>().Single(button => button.Text == "取消")).SendClicked();
+            }
+            if (!back) popups.Pushed += cancel;
+            try
+            {
+                var approval = page.PriceApprovalAsync();
+                if (back)
+                {
+                    for (var wait = 0; wait < 50 && !popups.PopupStack.Contains(page); wait++) await Task.Delay(20);
+                    // As the host does with a popup that leaves the back key to it.
+                    if (!page.SendBackButtonPressed()) await popups.RemovePageAsync(page);
+                }
+
+                Assert.Same(approval, await Task.WhenAny(approval, Task.Delay(2000)));
+                Assert.False((await approval).Confimed);
+            }
+            finally
+            {
+                popups.Pushed -= cancel;
+                foreach (var popup in popups.PopupStack.ToList()) await popups.RemovePageAsync(popup);
+            }
+        }
     }
 
     /// <summary>

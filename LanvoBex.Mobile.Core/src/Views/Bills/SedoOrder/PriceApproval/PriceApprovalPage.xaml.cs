@@ -35,6 +35,8 @@ namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder.PriceApproval
 			base.OnDisappearing();
 			// Cleared so a confirm after the popup leaves does not reach this page.
 			viewModel.ConfirmAction = null;
+			// Left without confirm or cancel (the back key): reported as not confirmed.
+			_resultCompltionSource?.TrySetResult(null);
 		}
 
 		private void ConfirmAction(PriceApprovalInfo obj)
@@ -83,10 +85,10 @@ namespace LanvoBex.Mobile.Core.Views.Bills.SedoOrder.PriceApproval
 
 		public async Task<(bool Confimed, PriceApprovalInfo Info)> PriceApprovalAsync()
 		{
-			await NavigationHelper.PushPopupAsync(this);
-			// The source is created only after the push completes, so a confirm or cancel raised
-			// during the push finds it null and does not complete this task.
+			// The source is created before the push, so a confirm or cancel raised while the push
+			// is still running completes this task.
 			_resultCompltionSource = new TaskCompletionSource<PriceApprovalInfo>();
+			await NavigationHelper.PushPopupAsync(this);
 			var priceApprovalInfo = await _resultCompltionSource.Task;
 			if (priceApprovalInfo == null)
 			{
