@@ -181,6 +181,48 @@ namespace CoreTests
             }
         }
 
+        /// <summary>
+        /// Job 9: the expired coupons opened from a shop's coupon list ask for that shop and show
+        /// its own figures, not the sales rep's.
+        /// </summary>
+        [Fact]
+        public async Task Expired_coupons_opened_for_a_shop_show_the_shop_figures()
+        {
+            Xamarin.Forms.DependencyService.RegisterSingleton(System.Reflection.DispatchProxy.Create<LanvoBex.Mobile.Service.Interfaces.IPromotionService, CouponServer>());
+            try
+            {
+                LanvoBex.Mobile.Core.Views.Promotion.CouponInvalidPage page = null;
+                PerformanceJobTests.OnMainThread(() => page = new LanvoBex.Mobile.Core.Views.Promotion.CouponInvalidPage(50003));
+                page.Viewmodel.SearchCommand.Execute(null);
+                for (var i = 0; i < 100 && page.Viewmodel.Items.Count == 0; i++) await Task.Delay(20);
+
+                Assert.Equal("实发1张，被使用1张", page.Viewmodel.Items.Single().Tips);
+            }
+            finally
+            {
+                Xamarin.Forms.DependencyService.Register<LanvoBex.Mobile.Service.Interfaces.IPromotionService, LanvoBex.Mobile.Service.Implements.Remote.PromotionService>(); // as the app does
+            }
+        }
+
+        /// <summary>One expired coupon: 3 sheets given by the sales rep, 1 of them to shop 50003, whose
+        /// figures come only when the search names it.</summary>
+        public class CouponServer : System.Reflection.DispatchProxy
+        {
+            protected override object Invoke(System.Reflection.MethodInfo targetMethod, object[] args)
+            {
+                var query = (LanvoBex.Mobile.Data.Promotion.CouponQueryDto)args[0];
+                return Task.FromResult(new List<LanvoBex.Mobile.Data.Promotion.CouponItemDto>
+                {
+                    new LanvoBex.Mobile.Data.Promotion.CouponItemDto
+                    {
+                        Id = 1700604, Name = "春节满减券", IssueType = CouponIssueType.Normal,
+                        SenderStatistics = new LanvoBex.Mobile.Data.Promotion.CouponSenderStatisticsDto { ReceivedCount = 3, UsedCount = 1 },
+                        CustomerStatistics = query.CustomerId == 50003 ? new LanvoBex.Mobile.Data.Promotion.CouponCustomerStatisticsDto { ReveiveCount = 1, UsedCount = 1 } : null,
+                    },
+                });
+            }
+        }
+
         private static string Jwt()
         {
             static string Part(string json) => Convert.ToBase64String(Encoding.UTF8.GetBytes(json)).TrimEnd('=').Replace('+', '-').Replace('/', '_');

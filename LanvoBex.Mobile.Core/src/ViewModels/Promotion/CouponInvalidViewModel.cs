@@ -119,6 +119,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Promotion
                 var query = new Data.Promotion.CouponQueryDto
                 {
                     Status = CouponStatus.Invalid,
+                    CustomerId = CustomerId,
                     IsNeedStatistics = true,
                 };
                 var page = PageNumber + 1;

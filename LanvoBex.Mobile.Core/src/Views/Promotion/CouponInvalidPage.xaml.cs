@@ -16,6 +16,7 @@ namespace LanvoBex.Mobile.Core.Views.Promotion
             // The cast relies on the XAML declaring a CouponInvalidViewModel as BindingContext,
             // which InitializeComponent creates; reading it before that call would give null.
             Viewmodel = (CouponInvalidViewModel)BindingContext;
+            Viewmodel.CustomerId = customerId;
         }
 
         public Color StatusBarColor => Color.White;
