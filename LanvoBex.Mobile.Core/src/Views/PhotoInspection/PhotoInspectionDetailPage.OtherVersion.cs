@@ -13,6 +13,7 @@ namespace LanvoBex.Mobile.Core.Views.PhotoInspection {
             // Each page instance creates its own view model and store.
             var model = new PhotoInspectionDetailViewModel (new PhotoInspectionStore());
             this.BindingContext = model;
+            _viewmodel = model;
         }
 
         private DataTemplate CreatePhotoItemTemplate () {
