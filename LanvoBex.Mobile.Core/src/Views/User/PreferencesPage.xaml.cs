@@ -80,7 +80,8 @@ namespace LanvoBex.Mobile.Core.Views.User
                 // The command is looked up on the page's binding context rather than on the row
                 // item, because the row template's own context is the function item.
                 tap.SetBinding(TapGestureRecognizer.CommandProperty,
-                    new Binding("BindingContext.HomeFunctionSetCommand", converterParameter: new Binding("."), source: this));
+                    new Binding("BindingContext.HomeFunctionSetCommand", source: this));
+                tap.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
                 switchFrame.GestureRecognizers.Add(tap);
 
                 // The off and on triggers together set the track colour for both IsShow states, so
