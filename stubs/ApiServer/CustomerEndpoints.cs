@@ -72,6 +72,21 @@ public static class CustomerEndpoints
         MapKeyAccounts(app);
         MapMisControl(app);
         MapCustomerFacts(app);
+
+        // DalviTor terminals
+        // ICustomerApi.QueryDalviTorTerminalInfoListAsync (选择N型终端, DalviTorTerminalQueryCondition):
+        // the valid terminal customers of the user's company that are not N-type customers, whose code or
+        // name holds CodeOrName -> DalviTorTerminalInfoDto[]
+        app.MapPost("/mobile/api/basedata/ncustomers/lookup", async (HttpContext ctx) =>
+        {
+            var body = await Db.BodyAsync(ctx.Request);
+            var text = body.S("codeOrName") ?? "";
+            var rows = Db.Table("Customer").Rows().Where(c => c.B("isValid") && !c.B("isDalviTorCust") && c.L("companyId") == ctx.CurrentUser()?.L("companyId")
+                && ((c.S("code") ?? "").Contains(text) || (c.S("name") ?? "").Contains(text)));
+            return Db.ListOf(rows.Select(c => Db.Obj(("id", c.L("id")), ("code", c.S("code")), ("name", c.S("name")), ("isValid", true),
+                ("compBranchId", c.L("branchId")), ("distributorId", c.L("distributorId")), ("companyId", c.L("companyId")),
+                ("custAddr", c.S("address")), ("custEmpNames", EmployeeNames(c.L("id"))))));
+        });
     }
 
     // ---- 营业所客户 (subsidiary customers) ------------------------------------------------------

@@ -168,6 +168,30 @@ namespace CoreTests
             Assert.Equal("惠民", ((SearchServer)(object)server).Asked.Last());
         }
 
+        /// <summary>新增客户 → N型终端 → 选择N型终端: a terminal chosen before a search that hides it is
+        /// committed with the one chosen after the search.</summary>
+        [Fact]
+        public async Task Terminal_picker_commits_a_choice_that_a_later_search_hides()
+        {
+            DependencyService.RegisterSingleton(DispatchProxy.Create<ICustomerService, TerminalServer>());
+            var pick = new LanvoBex.Mobile.Core.ViewModels.Customer.DalviTorTerminal.SelectDalviTorTerminalViewModel();
+            IEnumerable<LanvoBex.Mobile.Data.Models.Customer.DalviTorTerminal.DalviTorTerminalInfoDto> committed = null;
+            pick.ItemCommited = items => committed = items;
+            void Choose(string name) => pick.ItemClickCommand.Execute(new ItemTappedEventArgs(null, pick.ItemsSource.Single(item => item.Name == name), 0));
+
+            pick.Init(null);
+            await StartMeJobTests.Until(() => pick.ItemsSource.Count == 2);
+            Choose("鑫园食堂");
+            pick.SearchText = "批零";
+            pick.SearchCommand.Execute(null);
+            await StartMeJobTests.Until(() => pick.ItemsSource.Count == 1);
+            Choose("鑫源批零部");
+            pick.CommitCommand.Execute(null);
+            await StartMeJobTests.Until(() => committed != null);
+
+            Assert.Equal(new[] { "鑫源批零部", "鑫园食堂" }, committed.Select(terminal => terminal.Name));
+        }
+
         /// <summary>dist01 signed in, his 户头 鑫源南京户头 kept on the device, and the device's own services.</summary>
         static async Task<LanvoBex.Mobile.Stores.DbContext.AppStoreContext> NewFormStore()
         {
@@ -443,6 +467,17 @@ namespace CoreTests
                     });
                 throw new NotSupportedException(targetMethod.Name);
             }
+        }
+
+        /// <summary>dist01's terminals, 鑫园食堂 and 鑫源批零部, of the code or name searched.</summary>
+        public class TerminalServer : DispatchProxy
+        {
+            protected override object Invoke(MethodInfo targetMethod, object[] args) =>
+                targetMethod.Name == nameof(ICustomerService.QueryDalviTorTerminalInfoListAsync)
+                    ? Task.FromResult(new[] { (1400101L, "F1400101", "鑫园食堂"), (1400102L, "C1400102", "鑫源批零部") }
+                        .Where(t => t.Item3.Contains(((LanvoBex.Mobile.Data.Request.Customer.DalviTorTerminal.DalviTorTerminalQueryCondition)args[0]).CodeOrName ?? ""))
+                        .Select(t => new LanvoBex.Mobile.Data.Models.Customer.DalviTorTerminal.DalviTorTerminalInfoDto { Id = t.Item1, Code = t.Item2, Name = t.Item3 }).ToList())
+                    : throw new NotSupportedException(targetMethod.Name);
         }
 
         /// <summary>The competitors' manufacturers: it records each lookup's condition and answers no rows.</summary>

@@ -27,6 +27,8 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.DalviTorTerminal
 
         private List<long> _selectIds = new List<long>();
 
+        private List<DalviTorTerminalInfoDto> _selectItems = new List<DalviTorTerminalInfoDto>();
+
         public System.Action<IEnumerable<DalviTorTerminalInfoDto>> ItemCommited;
 
         /// <summary>
@@ -91,9 +93,10 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.DalviTorTerminal
         protected override async void OnCommitClick()
         {
             var datas =await Task.Run(() => {
-                // Only items loaded in the current list are returned, so a previously chosen
-                // terminal that the search no longer shows is not committed.
-                return ItemsSource.Where(item => item.IsSelected).Select(item => item.Origin);
+                // The chosen items of the current list, then the terminals chosen here that the
+                // search no longer shows.
+                return ItemsSource.Where(item => item.IsSelected).Select(item => item.Origin)
+                    .Concat(_selectItems.Where(chosen => !ItemsSource.Any(item => item.Origin.Id == chosen.Id)));
             });
             ItemCommited?.Invoke(datas);
         }
@@ -117,16 +120,18 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.DalviTorTerminal
                     if(param is Xamarin.Forms.ItemTappedEventArgs eventArgs)
                     {
                         if(eventArgs.Item is SelectDalviTorTerminalModel item){
-                            // Toggling updates the model and the Id list, so the change lasts
-                            // across searches and refreshes.
+                            // Toggling updates the model, the Id list and the chosen terminals, so
+                            // the change lasts across searches and refreshes.
                             item.IsSelected = !item.IsSelected;
                             if (item.IsSelected)
                             {
                                 _selectIds.Add(item.Origin.Id);
+                                _selectItems.Add(item.Origin);
                             }
                             else
                             {
                                 _selectIds.RemoveAll(id => id == item.Origin.Id);
+                                _selectItems.RemoveAll(chosen => chosen.Id == item.Origin.Id);
                             }
                         }
                     }
