@@ -106,9 +106,10 @@ namespace LanvoBex.Mobile.Core.Views.Customer
                 })
             };
             // The carousel is built in code, so it is added to the layout named SubLayoutMenu;
-            // that name must exist in the XAML or the cast and Add fail at startup.
+            // the code-built layout of InitializeComponent has no element of that name, so the
+            // lookup gives null there and the carousel is then not added.
             StackLayout SubLayoutMenu = (StackLayout)this.FindByName("SubLayoutMenu");
-            SubLayoutMenu.Children.Add(TerminalList);
+            SubLayoutMenu?.Children.Add(TerminalList);
 
         }
 
