@@ -192,6 +192,24 @@ namespace CoreTests
             Assert.Equal(new[] { "鑫源批零部", "鑫园食堂" }, committed.Select(terminal => terminal.Name));
         }
 
+        /// <summary>选择N型终端 with 20 terminals: reaching the end of the list asks for no further
+        /// page, so no terminal shows twice.</summary>
+        [Fact]
+        public async Task Terminal_picker_shows_twenty_terminals_once_at_the_end_of_the_list()
+        {
+            DependencyService.RegisterSingleton(DispatchProxy.Create<ICustomerService, TwentyTerminalServer>());
+            var pick = new LanvoBex.Mobile.Core.ViewModels.Customer.DalviTorTerminal.SelectDalviTorTerminalViewModel();
+
+            pick.Init(null);
+            await StartMeJobTests.Until(() => pick.ItemsSource.Count == 20);
+            // What the list does when its last row appears.
+            if (pick.LoadMoreEnable && pick.LoadMoreStatus == LanvoBex.Mobile.Core.Controls.LoadMoreStatus.IDLE)
+                pick.LoadMoreStatus = LanvoBex.Mobile.Core.Controls.LoadMoreStatus.LOADING;
+            await Task.Delay(500);
+
+            Assert.Equal(20, pick.ItemsSource.Count);
+        }
+
         /// <summary>dist01 signed in, his 户头 鑫源南京户头 kept on the device, and the device's own services.</summary>
         static async Task<LanvoBex.Mobile.Stores.DbContext.AppStoreContext> NewFormStore()
         {
@@ -477,6 +495,15 @@ namespace CoreTests
                     ? Task.FromResult(new[] { (1400101L, "F1400101", "鑫园食堂"), (1400102L, "C1400102", "鑫源批零部") }
                         .Where(t => t.Item3.Contains(((LanvoBex.Mobile.Data.Request.Customer.DalviTorTerminal.DalviTorTerminalQueryCondition)args[0]).CodeOrName ?? ""))
                         .Select(t => new LanvoBex.Mobile.Data.Models.Customer.DalviTorTerminal.DalviTorTerminalInfoDto { Id = t.Item1, Code = t.Item2, Name = t.Item3 }).ToList())
+                    : throw new NotSupportedException(targetMethod.Name);
+        }
+
+        /// <summary>Twenty terminals, 终端01 to 终端20, whatever is searched.</summary>
+        public class TwentyTerminalServer : DispatchProxy
+        {
+            protected override object Invoke(MethodInfo targetMethod, object[] args) =>
+                targetMethod.Name == nameof(ICustomerService.QueryDalviTorTerminalInfoListAsync)
+                    ? Task.FromResult(Enumerable.Range(1, 20).Select(i => new LanvoBex.Mobile.Data.Models.Customer.DalviTorTerminal.DalviTorTerminalInfoDto { Id = i, Name = "终端" + i.ToString("00") }).ToList())
                     : throw new NotSupportedException(targetMethod.Name);
         }
 

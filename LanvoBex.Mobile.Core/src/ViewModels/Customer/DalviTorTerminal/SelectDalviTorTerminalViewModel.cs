@@ -21,6 +21,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.DalviTorTerminal
         public SelectDalviTorTerminalViewModel()
         {
             _customerService = GetService<ICustomerService>();
+            SetForbiddenLoadMore();
         }
 
         public string SearchText { get; set; }
@@ -61,7 +62,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer.DalviTorTerminal
         {
             var queryCondition = GenerateQueryCondition();
             // pageNumber is ignored, so every page request returns the same full result for the
-            // current search.
+            // current search; load-more is therefore off.
             return await _customerService.QueryDalviTorTerminalInfoListAsync(queryCondition, cancellationToken)
                 .ContinueWith(task =>
                 {
