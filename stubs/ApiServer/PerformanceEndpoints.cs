@@ -1,4 +1,4 @@
-// Stand-in for the app's REST server: the goals, sale volumes, points mall, salary, chefs and shop review of jobs 11, 12, 13 and 15.
+// Stand-in for the app's REST server: the goals, sale volumes, points mall, salary, chefs and shop review of jobs 11, 12, 13 and 15, and the KA consumption categories and summary of job 5.
 using System.Text.Json.Nodes;
 
 namespace ApiServer;
@@ -209,6 +209,38 @@ public static class PerformanceEndpoints
             shop["reviewUserId"] = ctx.CurrentUser().L("id");
             shop["reviewTime"] = Db.Now();
             return Db.Json(true);
+        });
+
+        // ---- IKaApi.QueryConsumptionCategoryListAsync: the KA consumption categories (终端分析), matched by
+        // Name and IsOther, in their order -> paged ConsumptionCategoryDto
+        app.MapPost("/mobile/api/basedata/KaCompetitive/category/_mobile/_search", async (HttpContext ctx) =>
+        {
+            var condition = await Db.BodyAsync(ctx.Request);
+            var rows = Db.List("kaConsumptionCategories").Rows().Where(c => c["isValid"] == null || c.B("isValid"))
+                .Where(c => string.IsNullOrEmpty(condition.S("name")) || c.S("name").Contains(condition.S("name")))
+                .Where(c => condition["isOther"] == null || c.B("isOther") == condition.B("isOther"));
+            return Db.Paged(Db.Page(rows.OrderBy(c => c.L("sort")).ToList(), ctx.Request));
+        });
+
+        // IKaApi.QueryConsumptionSummaryAsync (汇总): the consumption records of one customer (CustId) whose
+        // brand, product or specification holds Name, in category order; the page counts records, and its
+        // records go out grouped by category (a category can go on in the next page) -> ConsumptionGroupInfoDto[]
+        app.MapPost("/mobile/api/basedata/KaCompetitive/survey/_mobile/getlist", async (HttpContext ctx) =>
+        {
+            var condition = await Db.BodyAsync(ctx.Request);
+            var word = condition.S("name");
+            var categories = Db.List("kaConsumptionCategories").Rows().ToDictionary(c => c.L("id"));
+            var rows = Db.List("kaConsumptions").Rows().Where(r => r.L("custId") == condition.L("custId") && (r["isValid"] == null || r.B("isValid")))
+                .Where(r => string.IsNullOrEmpty(word) || new[] { "brandName", "kcProductName", "specificationName" }.Any(f => r.S(f)?.Contains(word) == true))
+                .OrderBy(r => categories.GetValueOrDefault(r.L("categoryId"))?.L("sort") ?? long.MaxValue).ThenBy(r => r.L("id")).ToList();
+            var groups = Db.Page(rows, ctx.Request).Items.GroupBy(r => r.L("categoryId")).Select(g =>
+            {
+                var category = categories.GetValueOrDefault(g.Key);
+                var records = g.Select(r => { var item = r.Clone(); item["categoryName"] = category?.S("name"); return item; }).ToList();
+                return Db.Obj(("categoryName", category?.S("name")), ("categoryAlias", category?.S("alias")),
+                    ("totalMConsumption", records.Sum(r => Number(r, "mConsumption"))), ("kaCompetitiveSurveyListDtos", Db.Arr(records)));
+            });
+            return Db.ListOf(groups);
         });
     }
 

@@ -116,6 +116,24 @@ namespace CoreTests
             Assert.Equal(("KACustType:08", 0), (picked, submitted.CustomerTypes.Count));
         }
 
+        /// <summary>KA customer → 终端分析 → 汇总: the next page that goes on with the open last category
+        /// shows its records in that category.</summary>
+        [Fact]
+        public async Task Consumption_summary_shows_the_next_page_in_the_open_category()
+        {
+            Phone.SignIn();
+            DependencyService.RegisterSingleton(DispatchProxy.Create<IKaService, ConsumptionServer>());
+            var summary = new LanvoBex.Mobile.Core.ViewModels.KeyAccount.ConsumptionSummaryViewModel();
+            summary.Init(1);
+            await StartMeJobTests.Until(() => summary.LoadMoreStatus == LanvoBex.Mobile.Core.Controls.LoadMoreStatus.IDLE && summary.ItemsSource.Count == 1);
+
+            summary.LoadMoreStatus = LanvoBex.Mobile.Core.Controls.LoadMoreStatus.LOADING;
+
+            await StartMeJobTests.Until(() => summary.LoadMoreStatus == LanvoBex.Mobile.Core.Controls.LoadMoreStatus.END);
+            PerformanceJobTests.OnMainThread();
+            Assert.Equal(21, Assert.Single(summary.ItemsSource).Count);
+        }
+
         /// <summary>潜力客户 after the app starts again: the rights saved at the sign-in are read back,
         /// so a KA manager may still edit a potential customer.</summary>
         [Fact]
@@ -546,6 +564,21 @@ namespace CoreTests
                 targetMethod.Name == nameof(IKaService.QueryLovValuesAsync)
                     ? Task.FromResult(new LovTypeResultDto { Items = Enumerable.Range(1, 8).Select(i => new LovTypeDto { LovTypeCode = "KACustType", Code = i.ToString("00"), Name = "类型" + i, IsValid = true }).ToList() })
                     : throw new NotSupportedException(targetMethod.Name);
+        }
+
+        /// <summary>The 汇总 of a KA customer: 20 records of 调味品 on page 1, one more on page 2.</summary>
+        public class ConsumptionServer : DispatchProxy
+        {
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                if (targetMethod.Name == nameof(IKaService.QueryConsumptionSummaryAsync))
+                {
+                    var count = ((QueryPageParams)args[1]).PageNum == 1 ? 20 : 1;
+                    return Task.FromResult(new List<LanvoBex.Mobile.Data.Models.KeyAccount.Consumption.ConsumptionGroupInfoDto> { new() { CategoryName = "调味品",
+                        KaCompetitiveSurveyListDtos = Enumerable.Range(0, count).Select(_ => new LanvoBex.Mobile.Data.Models.KeyAccount.Consumption.ConsumptionInfoDto()).ToList() } });
+                }
+                throw new NotSupportedException(targetMethod.Name);
+            }
         }
 
         /// <summary>The KA list's server: it records each list query and answers no rows.</summary>

@@ -69,14 +69,15 @@ namespace LanvoBex.Mobile.Core.ViewModels.KeyAccount
                     _mergedRecordCount = 0;
                     // A category group can span two pages. When the first group on this page
                     // matches the last group already shown, its records are appended to that group
-                    // and it is dropped, so no duplicate header appears.
+                    // (on the main thread, as they show in it while it is open) and it is dropped,
+                    // so no duplicate header appears.
                     if (pageNumber > 1)
                     {
                         var last = ItemsSource.LastOrDefault();
                         var groupInfo = consumptionGroupsInfo.FirstOrDefault();
                         if (last != null && groupInfo != null && string.Equals(last.CategoryName, groupInfo.CategoryName))
                         {
-                            last.Group.KaCompetitiveSurveyListDtos.AddRange(groupInfo.KaCompetitiveSurveyListDtos);
+                            Device.BeginInvokeOnMainThread(() => last.IncreaseChildren(groupInfo.KaCompetitiveSurveyListDtos));
                             _mergedRecordCount = groupInfo.KaCompetitiveSurveyListDtos?.Count ?? 0;
                             consumptionGroupsInfo.Remove(groupInfo);
                         }
