@@ -134,6 +134,33 @@ namespace CoreTests
             Assert.Equal(21, Assert.Single(summary.ItemsSource).Count);
         }
 
+        /// <summary>KA sale statistics row: a figure that fell shows in the decrease colour with the down
+        /// arrow, one that rose in the increase colour with the up arrow.</summary>
+        [Fact]
+        public void Sale_statistics_row_shows_a_fall_down_and_a_rise_up()
+        {
+            AppResources();
+            var template = typeof(LanvoBex.Mobile.Core.Views.KeyAccount.SaleStatisticsDetailPage).GetNestedType("StatisticsItemTemplate", BindingFlags.NonPublic);
+            ViewCell cell = null;
+            PerformanceJobTests.OnMainThread(() => cell = (ViewCell)template.GetMethod("LoadDataTemplate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Activator.CreateInstance(template, true), null));
+
+            PerformanceJobTests.OnMainThread(() => cell.BindingContext = new Figures { ShipmentMonthOnMonth = -5, ShipmentMonthYearOnYear = 3, ShipmentYearOnYear = -1 });
+
+            var cards = ((StackLayout)cell.View).Children.OfType<Frame>().SelectMany(card => card.Descendants()).Where(view => ((VisualElement)view).Triggers.Count > 0).ToList();
+            var down = (Color)Application.Current.Resources["TextColorIncreaseDown"];
+            var up = (Color)Application.Current.Resources["TextColorIncreaseUp"];
+            Assert.Equal(new[] { down, up, down }, cards.OfType<Label>().Select(label => label.TextColor));
+            Assert.Equal(new[] { "ICON_INCREASE_DOWN", "ICON_INCREASE_UP", "ICON_INCREASE_DOWN" }, cards.OfType<Image>().Select(image => (image.Source as FileImageSource)?.File));
+        }
+
+        public class Figures
+        {
+            public bool IsExpand { get; set; } = true;
+            public double ShipmentMonthOnMonth { get; set; }
+            public double ShipmentMonthYearOnYear { get; set; }
+            public double ShipmentYearOnYear { get; set; }
+        }
+
         /// <summary>潜力客户 after the app starts again: the rights saved at the sign-in are read back,
         /// so a KA manager may still edit a potential customer.</summary>
         [Fact]

@@ -87,7 +87,7 @@ namespace LanvoBex.Mobile.Core.Views.KeyAccount
                 lastMonthGrid.Children.Add(CreateTrendLabel("当月环比 ", "ShipmentMonthOnMonth"));
                 // Row 2 matches the row CreateTrendLabel puts its label in. Column 1 places the
                 // arrow just to the right of the percentage.
-                lastMonthGrid.Children.Add(CreateTrendImage(2));
+                lastMonthGrid.Children.Add(CreateTrendImage(2, "ShipmentMonthOnMonth"));
                 cardGrid.Children.Add(lastMonthGrid);
 
                 var lastYearGrid = CreateDetailGrid();
@@ -104,7 +104,7 @@ namespace LanvoBex.Mobile.Core.Views.KeyAccount
                 lastYearGrid.Children.Add(lastYearValue);
 
                 lastYearGrid.Children.Add(CreateTrendLabel("当月同比 ", "ShipmentMonthYearOnYear"));
-                lastYearGrid.Children.Add(CreateTrendImage(2));
+                lastYearGrid.Children.Add(CreateTrendImage(2, "ShipmentMonthYearOnYear"));
                 cardGrid.Children.Add(lastYearGrid);
 
                 return cardGrid;
@@ -151,11 +151,11 @@ namespace LanvoBex.Mobile.Core.Views.KeyAccount
                 // The yearly ratio has no "%" span and no caption prefix, unlike the monthly trend
                 // labels. It shows only the formatted number.
                 ratioLabel.SetBinding(Label.TextProperty, new Binding("ShipmentYearOnYear", stringFormat: NumberFormat));
-                ratioLabel.Triggers.Add(CreateDecreaseColorTrigger());
+                ratioLabel.Triggers.Add(CreateDecreaseColorTrigger("ShipmentYearOnYear"));
                 ratioGrid.Children.Add(ratioLabel);
 
                 // Row 1 puts the arrow beside ratioLabel, which also sits in row 1 of ratioGrid.
-                ratioGrid.Children.Add(CreateTrendImage(1));
+                ratioGrid.Children.Add(CreateTrendImage(1, "ShipmentYearOnYear"));
                 cardGrid.Children.Add(ratioGrid);
 
                 return cardGrid;
@@ -303,16 +303,16 @@ namespace LanvoBex.Mobile.Core.Views.KeyAccount
                     FormattedText = formatted
                 };
                 Grid.SetRow(label, 2);
-                label.Triggers.Add(CreateDecreaseColorTrigger());
+                label.Triggers.Add(CreateDecreaseColorTrigger(valuePath));
                 return label;
             }
 
-            private static DataTrigger CreateDecreaseColorTrigger()
+            private static DataTrigger CreateDecreaseColorTrigger(string valuePath)
             {
                 // The label starts in the increase colour, and this trigger swaps in the decrease
-                // colour when its value is "False". Every label that gets this trigger must set
-                // TextColorIncreaseUp as its default, or the two states stop matching.
-                var trigger = new DataTrigger(typeof(Label)) { Value = "False" };
+                // colour when its figure is not above 0 ("False"). Every label that gets this
+                // trigger must set TextColorIncreaseUp as its default, or the two states stop matching.
+                var trigger = new DataTrigger(typeof(Label)) { Binding = IncreaseBinding(valuePath), Value = "False" };
                 trigger.Setters.Add(new Setter
                 {
                     Property = Label.TextColorProperty,
@@ -321,7 +321,7 @@ namespace LanvoBex.Mobile.Core.Views.KeyAccount
                 return trigger;
             }
 
-            private static Image CreateTrendImage(int row)
+            private static Image CreateTrendImage(int row, string valuePath)
             {
                 // A fixed 10x10 size keeps the icons from resizing the auto-sized row they share
                 // with 12pt text.
@@ -334,9 +334,9 @@ namespace LanvoBex.Mobile.Core.Views.KeyAccount
                 Grid.SetRow(image, row);
                 Grid.SetColumn(image, 1);
 
-                // Two triggers pick the arrow. "True" shows the up icon and "False" shows the down
-                // icon. For any other value Source stays unset, so no arrow is drawn.
-                var upTrigger = new DataTrigger(typeof(Image)) { Value = "True" };
+                // Two triggers pick the arrow from the figure at valuePath. Above 0 ("True") shows the
+                // up icon, else ("False") the down icon.
+                var upTrigger = new DataTrigger(typeof(Image)) { Binding = IncreaseBinding(valuePath), Value = "True" };
                 upTrigger.Setters.Add(new Setter
                 {
                     Property = Image.SourceProperty,
@@ -344,7 +344,7 @@ namespace LanvoBex.Mobile.Core.Views.KeyAccount
                 });
                 image.Triggers.Add(upTrigger);
 
-                var downTrigger = new DataTrigger(typeof(Image)) { Value = "False" };
+                var downTrigger = new DataTrigger(typeof(Image)) { Binding = IncreaseBinding(valuePath), Value = "False" };
                 downTrigger.Setters.Add(new Setter
                 {
                     Property = Image.SourceProperty,
@@ -353,6 +353,11 @@ namespace LanvoBex.Mobile.Core.Views.KeyAccount
                 image.Triggers.Add(downTrigger);
 
                 return image;
+            }
+
+            private static Binding IncreaseBinding(string valuePath)
+            {
+                return new Binding(valuePath, converter: (IValueConverter)Resource("NumberGreaterThanConverter"), converterParameter: "0");
             }
 
             private static object Resource(string key)
