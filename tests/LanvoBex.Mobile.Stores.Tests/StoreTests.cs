@@ -312,6 +312,20 @@ namespace LanvoBex.Mobile.Stores.Tests
             Assert.Equal((1, 100m), (day.Orders.Count, day.TotalAmount));
         }
 
+        /// <summary>The lines of a bill not yet uploaded, synced down twice: the bill's stock change
+        /// is kept once per line, not once per sync.</summary>
+        [Fact]
+        public async Task Lines_of_an_unsent_bill_synced_again_keep_one_stock_change_each()
+        {
+            var db = StoreRoom.Default.DbContext;
+            await db.InsertAsync(new SedoOrderEntity { Id = 7, State = EntityState.Added, IsValid = true });
+            var details = StoreRoom.Default.GetService<SedoOrderDetailService>();
+            for (var sync = 0; sync < 2; sync++)
+                await db.RunInTransactionAsync(conn => details.Before(conn, new List<SedoOrderDetailEntity> { new SedoOrderDetailEntity { Id = 71, BillId = 7, ProdId = 5, IsValid = true } }, false));
+
+            Assert.Equal(1, await db.Table<SedoStockDetailEntity>().CountAsync(r => r.BillId == 7));
+        }
+
         private class TestScaffold : IAppScaffold
         {
             public double CalculateDistance(double sourceLat, double sourceLng, double destLat, double destLng) => 0;

@@ -542,7 +542,7 @@ namespace LanvoBex.Mobile.Stores.Extensions
                 }).ToList();
                 // Detail rows are only replaced when details are passed, separately from the
                 // header rows above.
-                conn.BeachDelete<SedoStockDetailEntity, long>(sedoIds);
+                conn.BeachDelete<SedoStockDetailEntity, long>(sedoIds, "BillId");
                 conn.InsertAll(sedoStockDetails, runInTransaction: false);
             }
         }
