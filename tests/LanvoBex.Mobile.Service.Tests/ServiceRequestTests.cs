@@ -53,6 +53,16 @@ namespace LanvoBex.Mobile.Service.Tests
             if (message != null) Assert.Equal(message, error.Message);
         }
 
+        /// <summary>城市选择: the user's recent cities come back with their names, the rows carrying
+        /// the user's name as the server sends it.</summary>
+        [Fact]
+        public async Task Recent_cities_are_read_from_rows_with_the_users_name()
+        {
+            LocalServer.Answer(200, "[{\"Id\":1,\"UserId\":10001,\"UserName\":\"sales01\",\"CityId\":320100,\"CityName\":\"南京市\"}]");
+            var cities = await new BaseDataService().GetRecentlyVisitedCitiesAsync(10001);
+            Assert.Equal("南京市", Assert.Single(cities).Name);
+        }
+
         [Fact]
         public async Task Secure_login_sends_the_captcha_key_and_the_cleaned_user_and_returns_the_token()
         {

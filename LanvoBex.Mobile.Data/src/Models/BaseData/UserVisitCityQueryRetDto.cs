@@ -24,7 +24,7 @@ namespace LanvoBex.Mobile.Data.Models.BaseData
         /// <summary>
         /// 用户名称
         /// </summary>
-        public int UserName { get; set; }
+        public string UserName { get; set; }
 
         /// <summary>
         /// 城市Id
