@@ -11,9 +11,9 @@ namespace LanvoBex.Mobile.Core.Extensions
         {
             if (self == null) return null;
 
-            // Single throws when no item or more than one item has the code. Only a null source
-            // returns null.
-            return self.Single(item => string.Equals(item.Code, code));
+            // A code that no item has gives null, as a null source does; of several items with
+            // the code the first is taken.
+            return self.FirstOrDefault(item => string.Equals(item.Code, code));
         }
 
         public static List<LovTypeDto> FindLovTypeWithCode(this IEnumerable<LovTypeDto> self, params string[] code)
