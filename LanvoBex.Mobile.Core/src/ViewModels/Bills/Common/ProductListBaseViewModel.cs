@@ -1044,12 +1044,18 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.Common
                     }
 
                     // Cancelled results free their Main products before throwing, because they
-                    // never reach RealItems and ClearProducts would not dispose them.
+                    // never reach RealItems and ClearProducts would not dispose them. A gate taken
+                    // above is opened again, as the applied reset below would have done.
                     if (token.IsCancellationRequested)
                     {
                         foreach (var i in models.Where(i => i.TemplateItemType == LanvoBex.Mobile.Core.ViewModels.Common.ItemType.Main).ToList())
                         {
                             i.Product.Dispose();
+                        }
+
+                        if (pageNumber == 1 && Xamarin.Forms.Device.RuntimePlatform.Equals("iOS"))
+                        {
+                            _dataUpdateLimit.Release();
                         }
 
                         token.ThrowIfCancellationRequested();
