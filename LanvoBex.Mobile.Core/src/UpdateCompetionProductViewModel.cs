@@ -1,4 +1,5 @@
 using LanvoBex. Mobile. Core. Controls; 
+using LanvoBex. Mobile. Core. Helpers; 
 using System; 
 using System. Collections. Generic; 
 using System. Collections. Specialized; 
@@ -17,7 +18,7 @@ namespace LanvoBex. Mobile. Core. ViewModels. Customer
 {
 /// <summary>
 /// Edits an existing competitor product: loads its detail, fills the input rows from it, and
-/// commits as an update, or as a create if loading failed.
+/// commits as an update; if loading fails, the page is left.
 /// </summary>
 public class UpdateCompetionProductViewModel :BaseCompetionInfoViewModel
     {
@@ -51,8 +52,8 @@ int insertRiceCategoryIndex ;
 
             try
             {
-                // If this throws, _updateProduct stays null, so a later commit creates a new
-                // product instead of updating.
+                // If this throws, _updateProduct stays null and the page is left below, so no
+                // commit can create a new product in place of the one being edited.
                 _updateProduct =await  _customerService.QueryCompetionProuctDetailAsync (_competionListItem .Id );
 
                 // The display names come from the list item, overwriting whatever the detail query
@@ -77,6 +78,7 @@ int insertRiceCategoryIndex ;
             catch (Exception ex)
             {
                 DialogService.Toast (GetMessageForHttpException(ex) );
+                await NavigationHelper.PopPageAsync ();
             }
 
             // Runs after success and failure alike, because the catch does not rethrow.

@@ -359,6 +359,30 @@ namespace CoreTests
             Assert.Equal(new List<long> { 1 }, asked[0].ProductlineIds);
         }
 
+        /// <summary>竞品填报 → 修改 with the server out of reach: the form is left after the toast,
+        /// so its 提交 cannot add the product again as a new one.</summary>
+        [Fact]
+        public async Task An_edit_whose_product_fails_to_load_leaves_the_form()
+        {
+            AppResources();
+            DependencyService.RegisterSingleton(DispatchProxy.Create<ICustomerService, UnreachableServer>());
+            var navigation = new NavigationPage(new ContentPage());
+            ((LanvoBex.Mobile.Core.App)Application.Current).NaviPage = navigation;
+            try
+            {
+                await navigation.PushAsync(new ContentPage());
+                var form = new UpdateCompetionProductViewModel(new CompetionListItemDto { Id = 1400801, Name = "某牌花生油5L" }, "川味小馆", 50001);
+
+                form.PageAddedCommand.Execute(null);
+
+                await StartMeJobTests.Until(() => navigation.Navigation.NavigationStack.Count == 1);
+            }
+            finally
+            {
+                ((LanvoBex.Mobile.Core.App)Application.Current).NaviPage = null;
+            }
+        }
+
         /// <summary>电商客户's detail: its labels are looked up as the page looks them up, and show
         /// their texts, not their keys.</summary>
         [Fact]
@@ -566,6 +590,15 @@ namespace CoreTests
                 }
                 throw new NotSupportedException(targetMethod.Name);
             }
+        }
+
+        /// <summary>A server out of reach: the competitive product's detail fails as a refused connection does.</summary>
+        public class UnreachableServer : DispatchProxy
+        {
+            protected override object Invoke(MethodInfo targetMethod, object[] args) =>
+                targetMethod.Name == nameof(ICustomerService.QueryCompetionProuctDetailAsync)
+                    ? Task.FromException<CompetionProductDto>(new System.Net.Http.HttpRequestException("Connection refused (127.0.0.1:5080)"))
+                    : throw new NotSupportedException(targetMethod.Name);
         }
 
         /// <summary>The consumer-goods customer search: it records each query's name and answers no rows.</summary>
