@@ -76,6 +76,24 @@ namespace CoreTests
             Assert.Equal(new IVisitActiveItem[] { previous, summary, visit, reply, answer, activity }, list);
         }
 
+        /// <summary>
+        /// The branch list for signing in and out: a branch's channel types are those of its food line.
+        /// </summary>
+        [Fact]
+        public async Task Sign_in_branch_list_gives_a_branch_its_lines_channel_types()
+        {
+            var db = StoreRoom.Default.DbContext;
+            await db.InsertAsync(new BranchEntity { Id = 100, SrcMdpId = 200, Name = "南京分公司", IsValid = true });
+            await db.InsertAsync(new BranchBusinessLineRelEntity { Id = 1, CustMdpId = 200, BussLineId = 100000042, IsValid = true });
+            await db.InsertAsync(new BusinessLineEntity { Id = 100000042, Code = "BL002", Name = "餐饮", IsValid = true });
+            await db.InsertAsync(new CustomerChannelTypeEntity { Id = 1, Code = "17680", Name = "餐饮渠道", IsValid = true });
+            await db.InsertAsync(new CustomerTypeChannelTypeRelEntity { Id = 1, CustomerTypeId = 11, CustChannelTypeId = 1, BussLineId = 100000042, IsValid = true });
+
+            var branch = Assert.Single(await StoreRoom.Default.GetService<LanvoBex.Mobile.Stores.AppService.CustomerAppService>().GetCompBranchListAsync());
+
+            Assert.Equal("餐饮渠道", Assert.Single(branch.CustomerChannelTypeList).CustChannelTypeName);
+        }
+
         private class Scaffold : IAppScaffold
         {
             public double CalculateDistance(double sourceLat, double sourceLng, double destLat, double destLng) => 0;

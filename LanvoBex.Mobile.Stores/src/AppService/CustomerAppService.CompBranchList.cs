@@ -142,8 +142,8 @@ namespace LanvoBex.Mobile.Stores.AppService
                     BranchId = env.SrcMdpId,
                     BranchName = env.Name,
                     BranchCode = env.Code,
-                    CustomerChannelTypeList = customerChannelTypeListGFromRel.ContainsKey(env.Id)
-                         ? customerChannelTypeListGFromRel[env.Id].Select(o => new CustomerChannelTypeModel
+                    CustomerChannelTypeList = bussinessLineGFromRel.ContainsKey(env.SrcMdpId)
+                         ? bussinessLineGFromRel[env.SrcMdpId].SelectMany(b => customerChannelTypeListGFromRel.TryGetValue(b.Id, out var lineChannels) ? lineChannels : Enumerable.Empty<CustomerChannelTypeEntity>()).Select(o => new CustomerChannelTypeModel
                          {
                              CustChannelTypeName = o.Name,
                              CustChannelTypeId = o.Id,
