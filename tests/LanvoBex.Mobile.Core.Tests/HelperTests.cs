@@ -120,5 +120,16 @@ namespace CoreTests
             var visible = new AmountVisibilityConverter().Convert(new object[] { hiddenByPermission, hiddenByUser }, typeof(bool), null, CultureInfo.InvariantCulture);
             Assert.Equal(expected, visible);
         }
+
+        /// <summary>
+        /// A bill's delivery contact, kept as "name-phone", reads back as the name and phone typed.
+        /// </summary>
+        [Theory]
+        [InlineData("王 经理", "13900000001")]
+        [InlineData("J.Wang", "025-83001234")]
+        public void Delivery_contact_reads_back_as_typed(string name, string phone)
+        {
+            Assert.Equal((name, phone), DeliveryContactHelper.Split(DeliveryContactHelper.Combine(name, phone)));
+        }
     }
 }

@@ -23,8 +23,8 @@ namespace LanvoBex.Mobile.Core.Helpers
         }
 
         /// <summary>
-        /// Splits at the first separator found, so a name that contains a space or dot is cut at
-        /// that point.
+        /// Splits at the first '-', the separator that Combine writes, so a name that contains a
+        /// space or dot stays whole; without a '-' it splits at the first other separator found.
         /// </summary>
         public static (string, string) Split(string contact)
         {
@@ -34,7 +34,8 @@ namespace LanvoBex.Mobile.Core.Helpers
                 return ("", "");
             }
 
-            var splitIndex = contact.IndexOfAny(new[] { '-', '/', ' ', ',','.' });
+            var splitIndex = contact.IndexOf('-');
+            if (splitIndex == -1) splitIndex = contact.IndexOfAny(new[] { '/', ' ', ',','.' });
             if (splitIndex != -1)
             {
                 return (contact.Substring(0, splitIndex - 0) , contact.Substring(splitIndex + 1, contact.Length - splitIndex - 1));
