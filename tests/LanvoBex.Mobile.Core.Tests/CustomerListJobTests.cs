@@ -488,6 +488,41 @@ namespace CoreTests
             Assert.Equal("苏州市", Assert.Single(download.CityItemSource).Title);
         }
 
+        /// <summary>选择城市 → 最近访问城市: the city tapped is handed on and recorded by its id.</summary>
+        [Fact]
+        public async Task A_recently_visited_city_is_picked_by_its_id()
+        {
+            Phone.SignIn();
+            var server = DispatchProxy.Create<IBaseDataService, RecentCityServer>();
+            DependencyService.RegisterSingleton(server);
+            var picker = new LanvoBex.Mobile.Core.ViewModels.CustomerCityPickViewModel();
+            LanvoBex.Mobile.Core.ViewModels.City picked = null;
+            picker.SelectAction = city => picked = city;
+            await StartMeJobTests.Until(() => picker.RecentlyUsedCities.Count > 0);
+
+            picker.SelectCommand.Execute(picker.RecentlyUsedCities[0]);
+
+            Assert.Equal((320100L, 320100L), (picked.Id, ((RecentCityServer)(object)server).Recorded));
+        }
+
+        /// <summary>The user's recently visited city: 南京市; and the city recorded as visited.</summary>
+        public class RecentCityServer : DispatchProxy
+        {
+            public long Recorded;
+
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                switch (targetMethod.Name)
+                {
+                    case nameof(IBaseDataService.GetRegionsAsync): return Task.FromResult(new List<LanvoBex.Mobile.Data.Models.BaseData.RegionDto>());
+                    case nameof(IBaseDataService.GetRecentlyVisitedCitiesAsync):
+                        return Task.FromResult(new List<LanvoBex.Mobile.Data.Models.BaseData.RegionDto> { new LanvoBex.Mobile.Data.Models.BaseData.RegionDto { Id = 320100, Name = "南京市" } });
+                    case nameof(IBaseDataService.CreateUserVisitCityAsync): Recorded = (long)args[2]; return Task.CompletedTask;
+                }
+                throw new NotSupportedException(targetMethod.Name);
+            }
+        }
+
         /// <summary>The cities of the shop download: 南京市 and 苏州市.</summary>
         public class CityServer : DispatchProxy
         {

@@ -260,9 +260,9 @@ namespace LanvoBex.Mobile.Core.ViewModels
                 {
                     foreach (var r in res)
                     {
-                        // Only the name is kept, so a recent city passed to SelectCommand has Id
-                        // 0, which is what UpdateVisitCity then records.
-                        RecentlyUsedCities.Add(new City() { Name = r.Name });
+                        // The id is kept with the name, so a recent city passed to SelectCommand
+                        // hands on, and UpdateVisitCity records, the city's region id.
+                        RecentlyUsedCities.Add(new City() { Id = r.Id, Name = r.Name });
                     }
                 }
             }
