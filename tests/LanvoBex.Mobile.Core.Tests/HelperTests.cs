@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Threading.Tasks;
 using LanvoBex.Mobile.Core.Converter;
 using LanvoBex.Mobile.Core.Converters;
 using LanvoBex.Mobile.Core.Helpers;
@@ -130,6 +131,17 @@ namespace CoreTests
         public void Delivery_contact_reads_back_as_typed(string name, string phone)
         {
             Assert.Equal((name, phone), DeliveryContactHelper.Split(DeliveryContactHelper.Combine(name, phone)));
+        }
+
+        /// <summary>
+        /// A retried task that fails on every attempt tells the caller, after the last attempt.
+        /// </summary>
+        [Fact]
+        public async Task Retry_that_fails_every_attempt_throws()
+        {
+            var attempts = 0;
+            await Assert.ThrowsAsync<InvalidOperationException>(() => RetryHelper.RetryAsync(() => { attempts++; return Task.FromException(new InvalidOperationException()); }, 2));
+            Assert.Equal(2, attempts);
         }
     }
 }

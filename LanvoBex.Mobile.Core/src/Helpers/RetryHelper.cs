@@ -90,9 +90,9 @@ namespace LanvoBex.Mobile.Core.Helpers
                 catch (Exception e)
                 {
                     e.Track();
-                    // As above, this never rethrows, so the caller is not told when every attempt
-                    // failed.
-                    if (attempts >= retryCount)
+                    // The last attempt's failure is rethrown, so the caller is told when every
+                    // attempt failed.
+                    if (attempts >= retryCount - 1)
                         throw;
 
                     attempts++;
