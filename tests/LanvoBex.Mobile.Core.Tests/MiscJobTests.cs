@@ -204,6 +204,33 @@ namespace CoreTests
             Assert.Equal(LanvoBex.Mobile.Core.Controls.LoadMoreStatus.FAIL, list.LoadMoreStatus);
         }
 
+        /// <summary>Job 13: a paged list, as the chef list, searched again while its first page still loads ends on the newest search.</summary>
+        [Fact]
+        public async Task A_search_made_while_a_page_loads_is_the_one_the_list_shows()
+        {
+            var list = new SearchPages { SearchText = "王" };
+            list.RefreshAsync();
+            list.SearchText = "王面点";
+            list.RefreshAsync();
+            list.Loading.SetResult(true);
+            for (var i = 0; i < 50 && !(list.RefreshEnabled && list.ItemsSource.FirstOrDefault() == "王面点"); i++) await Task.Delay(20);
+            Assert.Equal("王面点", Assert.Single(list.ItemsSource));
+        }
+
+        /// <summary>One row, the search text a page was asked for with, once loading is let go.</summary>
+        private class SearchPages : LanvoBex.Mobile.Core.ViewModels.BaseListPagingViewModel<string>
+        {
+            public string SearchText;
+            public readonly TaskCompletionSource<bool> Loading = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+
+            protected override async Task<List<string>> LoadDataAsync(int pageNumber, System.Threading.CancellationToken cancellationToken = default)
+            {
+                var text = SearchText;
+                await Loading.Task;
+                return new List<string> { text };
+            }
+        }
+
         /// <summary>A full first page of chefs; every later page fails as it does offline.</summary>
         private class OfflinePages : LanvoBex.Mobile.Core.ViewModels.BaseListPagingViewModel<string>
         {

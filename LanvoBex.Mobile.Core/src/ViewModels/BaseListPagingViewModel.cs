@@ -27,6 +27,7 @@ namespace LanvoBex.Mobile.Core.ViewModels
 		bool _loadMoreEnable;
 
 		CancellationTokenSource _uniqueRequestTokenSource;
+		bool _refreshPending;
 
 		protected abstract Func<List<TModel>, Task<List<TItem>>> Convertor { get; }
 
@@ -94,14 +95,19 @@ namespace LanvoBex.Mobile.Core.ViewModels
 		}
 
 		/// <summary>
-		/// RefreshEnabled guards against overlapping refreshes and is restored after the try block.
+		/// RefreshEnabled guards against overlapping refreshes and is restored after the try block;
+		/// a refresh asked for meanwhile runs once the running one ends, so the newest query wins.
 		/// </summary>
 		public virtual async void RefreshAsync()
 		{
 			if (!RefreshEnabled)
+			{
+				_refreshPending = true;
 				return;
+			}
 
 			RefreshEnabled = false;
+			_refreshPending = false;
 			PageNumber = 1;
 
 			try
@@ -168,6 +174,10 @@ namespace LanvoBex.Mobile.Core.ViewModels
 			{
 				EndRefreshing();
 			}
+			if (_refreshPending)
+			{
+				RefreshAsync();
+			}
 		}
 
 		protected virtual void OnLoadError(Exception exception, int pageNumber)
@@ -233,6 +243,7 @@ namespace LanvoBex.Mobile.Core.ViewModels
 
 		public virtual void OnDestroy()
 		{
+			_refreshPending = false;
 			_uniqueRequestTokenSource?.Cancel();
 			CancelActivities();
 		}
