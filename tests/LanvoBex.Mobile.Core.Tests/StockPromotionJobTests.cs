@@ -130,6 +130,35 @@ namespace CoreTests
         }
 
         /// <summary>
+        /// Job 9: a search made while the activity list's first load is still out shows the
+        /// searched rows, not the first load's when it comes back later.
+        /// </summary>
+        [Fact]
+        public async Task A_search_made_while_the_activity_list_loads_keeps_its_rows()
+        {
+            var host = RequestApiManager.Current.Host;
+            using var server = new ActivityServer(3) { DelayWithoutSearch = 500 };
+            Phone.NewApiClients();
+            PreferenceService.SaveToken(new LanvoBex.Mobile.Data.Models.Account.TokenResultDto { AccessToken = Jwt(), RefreshToken = "r", ExpiresIn = 7200 });
+            try
+            {
+                var list = new ActivityListViewModel();
+                list.SearchText = "邻家";
+                list.SearchCommand.Execute(null);
+                for (var i = 0; i < 100 && server.Pages.Count < 2; i++) await Task.Delay(20);
+                await Task.Delay(800);
+
+                Assert.Equal(new[] { "邻家", "邻家", "邻家" }, list.DataCollect.Select(a => a.Name));
+            }
+            finally
+            {
+                PreferenceService.ClearToken();
+                RequestApiManager.Current.Host = host;
+                Phone.NewApiClients();
+            }
+        }
+
+        /// <summary>
         /// Job 8: a stock transfer saved from its editor reloads the open transfer list when the
         /// list shows again.
         /// </summary>
@@ -237,6 +266,8 @@ namespace CoreTests
             private readonly HttpListener _listener = new HttpListener();
             public List<string> Pages { get; } = new List<string>();
             public List<string> Paths { get; } = new List<string>();
+            /// <summary>Milliseconds a search with no customer word waits for its answer.</summary>
+            public int DelayWithoutSearch { get; set; }
 
             public ActivityServer(int total)
             {
@@ -266,12 +297,16 @@ namespace CoreTests
                         var page = int.Parse(context.Request.QueryString["pagenum"] ?? "1");
                         var size = int.Parse(context.Request.QueryString["pagesize"] ?? "20");
                         lock (Pages) Pages.Add(page.ToString());
+                        var word = System.Text.RegularExpressions.Regex.Match(new StreamReader(context.Request.InputStream).ReadToEnd(), "\"custNameOrCode\":\"([^\"]*)\"", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Groups[1].Value;
                         var items = Enumerable.Range((page - 1) * size + 1, Math.Max(0, Math.Min(size, total - (page - 1) * size)))
-                            .Select(i => $"{{\"Id\":{i},\"ActivityId\":{i},\"ActivityName\":\"陈列{i}\"}}");
+                            .Select(i => $"{{\"Id\":{i},\"ActivityId\":{i},\"ActivityName\":\"陈列{i}\",\"Name\":\"{word}\"}}");
                         var bytes = Encoding.UTF8.GetBytes($"{{\"TotalCount\":{total},\"Items\":[{string.Join(",", items)}]}}");
-                        context.Response.ContentType = "application/json";
-                        context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                        context.Response.Close();
+                        _ = Task.Delay(word == "" ? DelayWithoutSearch : 0).ContinueWith(_ =>
+                        {
+                            context.Response.ContentType = "application/json";
+                            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                            context.Response.Close();
+                        });
                     }
                 });
             }

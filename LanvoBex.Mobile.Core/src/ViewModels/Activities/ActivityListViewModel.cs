@@ -204,9 +204,11 @@ namespace LanvoBex.Mobile.Core.ViewModels.Activities
         {
             if (increasePage)
                 _pageIndex = _pageIndex + 1;
+            var token = _uniqueRequestControlTokenSource?.Token ?? CancellationToken.None;
             try
             {
                 var result = await LoadListAsync();
+                if (token.IsCancellationRequested) return;
                 DataCollect.AddRange(result);
                 // A full page (20 items) means more may follow; a short page is the end.
                 this.LoadMoreStatus = HasLoadMore(result) ? LoadMoreStatus.LOADING : LoadMoreStatus.END;
@@ -255,8 +257,9 @@ namespace LanvoBex.Mobile.Core.ViewModels.Activities
             if (!IsLogin) return;
 
             // Replaces the token source before a new load; the token is not passed to the service
-            // call.
+            // call, so a page that comes back after a newer refresh is dropped here.
             CancelPrevRequest();
+            var token = _uniqueRequestControlTokenSource.Token;
             StartRefresh();
 
             _pageIndex = 1;
@@ -264,6 +267,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Activities
             try
             {
                 var results = await LoadListAsync();
+                if (token.IsCancellationRequested) return;
                 DataCollect.Clear();
                 DataCollect.AddRange(results);
                 // Load-more is enabled only when the first page returned rows.
