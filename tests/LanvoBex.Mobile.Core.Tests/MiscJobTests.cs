@@ -80,6 +80,36 @@ namespace CoreTests
             Assert.Equal(3, list.UnderwayCollection.Count);
         }
 
+        /// <summary>Job 10: a second load-more while a page is loading asks for no page past it, so the checks stay in order.</summary>
+        [Fact]
+        public async Task Photo_checks_load_one_more_page_at_a_time()
+        {
+            DependencyService.RegisterSingleton(DispatchProxy.Create<ISfaService, SlowPhotoCheckServer>());
+            DependencyService.RegisterSingleton(DispatchProxy.Create<ICustomerService, PhotoCheckServer>());
+            var list = new PhotoInspectionListViewModel();
+            await list.Initialize();
+            for (var i = 0; i < 50 && list.UnderwayCollection.Count < 20; i++) await Task.Delay(20);
+
+            list.LoadMoreCommand.Execute(null);
+            list.LoadMoreCommand.Execute(null);
+            for (var i = 0; i < 50 && list.UnderwayCollection.Count < 40; i++) await Task.Delay(20);
+            await Task.Delay(200);
+            Assert.Equal(Enumerable.Range(1, 40).Select(n => (long)n), list.UnderwayCollection.Select(c => c.TableBillID));
+        }
+
+        /// <summary>Photo checks: 45 in each tab, 20 a page; a later page answers sooner than an earlier one.</summary>
+        public class SlowPhotoCheckServer : DispatchProxy
+        {
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                var query = (LanvoBex.Mobile.Data.Request.Customer.Cp.PhotoListCheckQueryCondition)args[0];
+                var rows = Enumerable.Range(1, 45).Skip((query.PageNum - 1) * query.PageSize).Take(query.PageSize)
+                    .Select(n => new LanvoBex.Mobile.Data.Models.Sfa.PhotoCheckItemDto { TableBillID = n }).ToList();
+                return Task.Delay(query.PageNum == 1 ? 0 : 300 / query.PageNum)
+                    .ContinueWith(_ => new LanvoBex.Mobile.Data.Models.PagedResultDto<LanvoBex.Mobile.Data.Models.Sfa.PhotoCheckItemDto> { Items = rows });
+            }
+        }
+
         /// <summary>Photo checks: 3 ongoing; 25 ended, 20 a page. No channel type is found.</summary>
         public class PhotoCheckServer : DispatchProxy
         {

@@ -153,6 +153,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.PhotoInspection
                     var statusEnum = Status == 0 ? ActivityStatusEnum.Underway : ActivityStatusEnum.End;
                     if (!loadComplete[statusEnum] && !IsBusy)
                     {
+                        IsBusy = true;
                         pageNum[statusEnum]++;
                         // SearchAsync is async void and not awaited, so pageNum is already
                         // advanced before the request runs; a failed page is not retried and its
