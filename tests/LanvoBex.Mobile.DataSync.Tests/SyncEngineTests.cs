@@ -107,6 +107,13 @@ namespace DataSyncTests
         }
     }
 
+    internal class CachedManager : SyncManager
+    {
+        public override event EventHandler<ProgressEventArgs> SyncProgressChanged;
+        public override event EventHandler SyncCompleted;
+        public override Task ExecuteAsync(CancellationToken cancellationToken = default) => Task.CompletedTask;
+    }
+
     public class SyncEngineTests
     {
         [Fact]
@@ -261,6 +268,35 @@ namespace DataSyncTests
             {
                 server.Stop();
                 Directory.Delete(root, true);
+            }
+        }
+
+        [Fact]
+        public void Single_gives_two_threads_asking_at_once_one_instance()
+        {
+            for (var i = 0; i < 200; i++)
+            {
+                SyncLite.Instance.RemoveSignle<CachedManager>();
+                var created = 0;
+                var waiting = new ManualResetEventSlim();
+                CachedManager second = null;
+                var other = new Thread(() =>
+                {
+                    waiting.Set();
+                    second = SyncLite.Instance.Single(() => { Interlocked.Increment(ref created); return new CachedManager(); });
+                });
+                // The other thread asks while this one is creating the instance.
+                var first = SyncLite.Instance.Single(() =>
+                {
+                    other.Start();
+                    waiting.Wait();
+                    Thread.Sleep(1);
+                    created++;
+                    return new CachedManager();
+                });
+                other.Join();
+                Assert.Equal(1, created);
+                Assert.Same(first, second);
             }
         }
 

@@ -142,11 +142,11 @@ namespace LanvoBex.Mobile.DataSync.Lite
                         null);
                     value = constructor?.Invoke(null) as SyncManager;
                 }
-            }
 
-            if (value != null)
-            {
-                _instanceList[key] = value;
+                if (value != null)
+                {
+                    _instanceList[key] = value;
+                }
             }
 
             return (T) value;
