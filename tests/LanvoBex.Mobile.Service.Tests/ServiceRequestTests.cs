@@ -4,6 +4,7 @@ using System.IO;
 using System.Security.Authentication;
 using System.Text;
 using System.Threading.Tasks;
+using LanvoBex.Mobile.Core.Extensions.Service;
 using LanvoBex.Mobile.Data.Models.AppRecord;
 using LanvoBex.Mobile.Data.Request.Account;
 using LanvoBex.Mobile.Service.Apis;
@@ -98,6 +99,14 @@ namespace LanvoBex.Mobile.Service.Tests
 
             LocalServer.Answer(500, "down");
             Assert.Equal(Tuple.Create(0, string.Empty), await new AccountService().CheckDeviceBindingAsync("dev1", "tok"));
+        }
+
+        [Fact]
+        public void Stock_task_keys_of_other_distributor_and_company_ids_are_other_entries()
+        {
+            var cache = new Dictionary<StockTaskKey, int> { [new StockTaskKey { DistributorId = 12, CompanyId = 3, ProductId = new List<long> { 5 } }] = 1 };
+            Assert.False(cache.ContainsKey(new StockTaskKey { DistributorId = 1, CompanyId = 23, ProductId = new List<long> { 5 } }));
+            Assert.True(cache.ContainsKey(new StockTaskKey { DistributorId = 12, CompanyId = 3, ProductId = new List<long> { 5 } }));
         }
     }
 }

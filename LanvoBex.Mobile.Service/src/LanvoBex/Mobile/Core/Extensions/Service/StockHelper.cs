@@ -24,10 +24,9 @@ namespace LanvoBex.Mobile.Core.Extensions.Service
         {
             get
             {
-                // Parts are joined with no separator, so distinct values can collide: distributor
-                // 1, company 23 and distributor 12, company 3 both yield "123". Null ProductId and
-                // an empty list both contribute nothing.
-                string prefixStr = $"{DistributorId}{CompanyId}{(ProductId == null ? "" : string.Join("p_",ProductId))}{WarehouseId}{BranchId}";
+                // Parts are joined with a separator, so distributor 1, company 23 and distributor
+                // 12, company 3 stay apart. Null ProductId and an empty list both contribute nothing.
+                string prefixStr = $"{DistributorId}_{CompanyId}_{(ProductId == null ? "" : string.Join("p_",ProductId))}_{WarehouseId}_{BranchId}";
                 return prefixStr;
             }
         }
