@@ -108,5 +108,14 @@ namespace LanvoBex.Mobile.Service.Tests
             Assert.False(cache.ContainsKey(new StockTaskKey { DistributorId = 1, CompanyId = 23, ProductId = new List<long> { 5 } }));
             Assert.True(cache.ContainsKey(new StockTaskKey { DistributorId = 12, CompanyId = 3, ProductId = new List<long> { 5 } }));
         }
+
+        [Fact]
+        public void Stock_keys_of_other_ids_or_another_null_id_are_other_entries()
+        {
+            var cache = new Dictionary<StockKey, int> { [new StockKey { DistributorId = 12, CompanyId = 3, ProductId = 5, WarehouseId = 7 }] = 1 };
+            Assert.False(cache.ContainsKey(new StockKey { DistributorId = 1, CompanyId = 23, ProductId = 5, WarehouseId = 7 }));
+            Assert.False(cache.ContainsKey(new StockKey { DistributorId = 12, CompanyId = 3, ProductId = 5, BranchId = 7 }));
+            Assert.True(cache.ContainsKey(new StockKey { DistributorId = 12, CompanyId = 3, ProductId = 5, WarehouseId = 7 }));
+        }
     }
 }

@@ -62,10 +62,9 @@ namespace LanvoBex.Mobile.Core.Extensions.Service
         {
             get
             {
-                // No separators here either, and a null WarehouseId or BranchId adds nothing, so
-                // changing a value can move the boundary between fields without changing the
-                // string.
-                string prefixStr = $"{DistributorId}{CompanyId}{ProductId}{WarehouseId}{BranchId}";
+                // A separator here too, so a value can't move the boundary between fields and a
+                // null WarehouseId or BranchId is told apart from the other one.
+                string prefixStr = $"{DistributorId}_{CompanyId}_{ProductId}_{WarehouseId}_{BranchId}";
                 return prefixStr;
             }
         }
