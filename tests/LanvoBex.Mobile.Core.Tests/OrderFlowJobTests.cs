@@ -451,6 +451,55 @@ namespace CoreTests
     }
 
     /// <summary>
+    /// Job 7: an order detail page that was closed reloads its order no more when an order upload
+    /// completes.
+    /// </summary>
+    [Collection(VisitFlowCollection.Name)]
+    public class OrderDetailJobTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "order-detail-tests-" + Guid.NewGuid().ToString("N"));
+
+        static OrderDetailJobTests() => Phone.Prepare();
+
+        public OrderDetailJobTests() => Phone.OpenStore(_folder);
+
+        public void Dispose() => LanvoBex.Mobile.Stores.StoreRoom.Default.DbContext.CloseAsync().Wait();
+
+        [Fact]
+        public async Task A_closed_order_detail_no_longer_reloads_after_an_order_upload()
+        {
+            DependencyService.Register<IIdService, LanvoBex.Mobile.Service.Implements.Local.IdService>();
+            var store = LanvoBex.Mobile.Stores.StoreRoom.Default.DbContext;
+            var order = new LanvoBex.Mobile.Stores.Entity.SaleOrderEntity { Id = 9988500, BillNo = "SO2025060909885", IsValid = true, DoBillDate = new DateTime(2025, 6, 9) };
+            await store.InsertAsync(order);
+            var (current, navigation) = (Application.Current, new NavigationPage(new ContentPage()));
+            try
+            {
+                // The page is shown in an app of its own, as the app's main page shows it.
+                Application.Current = new Application { MainPage = navigation };
+                var page = new LanvoBex.Mobile.Core.Views.Bills.Order.OrderDetailPage(true, order.Id);
+                var detail = (LanvoBex.Mobile.Core.ViewModels.Bills.Order.OrderDetailViewModel)page.BindingContext;
+                await navigation.PushAsync(page, false);
+                for (var wait = 0; wait < 50 && detail.BillNo == null; wait++) await Task.Delay(100);
+                Assert.Equal("SO2025060909885", detail.BillNo);
+                await navigation.PopAsync(false);
+                await Task.Delay(300);
+
+                order.BillNo = "SO2025060909886";
+                await store.UpdateAsync(order);
+                LanvoBex.Mobile.DataSync.Lite.SyncLite.Instance.SendEvent(LanvoBex.Mobile.Core.DataSync.Up.UploadStep.Completed(LanvoBex.Mobile.Core.DataSync.Up.UploadModule.Order));
+                await Task.Delay(1000);
+
+                Assert.Equal("SO2025060909885", detail.BillNo);
+            }
+            finally
+            {
+                Application.Current = current;
+            }
+        }
+    }
+
+    /// <summary>
     /// Job 16, printing: a bill's print rows reach the chosen printer as its receipt. The printer
     /// stand-in writes under LANVOBEX_APPDATA, which the local store tests set too, so it runs on its own.
     /// </summary>

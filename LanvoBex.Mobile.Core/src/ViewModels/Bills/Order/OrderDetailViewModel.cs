@@ -36,13 +36,23 @@ namespace LanvoBex.Mobile.Core.ViewModels.Bills.Order
             LoadAsync(orderId);
             // Reloads after an order upload finishes, since the order may then have a new id on
             // the server.
-            SyncLite.Instance.AddEvent<UploadStep>(step =>
+            SyncLite.Instance.AddEvent<UploadStep>(OnUploadStepChange);
+        }
+
+        private void OnUploadStepChange(UploadStep step)
+        {
+            if (step.UploadModule == UploadModule.Order && step.UploadAction == DataSync.Costant.UploadAction.Completed)
             {
-                if (step.UploadModule == UploadModule.Order && step.UploadAction == DataSync.Costant.UploadAction.Completed)
-                {
-                    LoadAsync(orderId);
-                }
-            });
+                LoadAsync(_orderId);
+            }
+        }
+
+        public override void CancelActivities()
+        {
+            // Unsubscribes the upload handler added in the constructor, so a closed page's view
+            // model neither stays alive nor reloads after later uploads.
+            SyncLite.Instance.RemoveEvent<UploadStep>(OnUploadStepChange);
+            base.CancelActivities();
         }
 
         private SaleOrderMobileRetDto _orderDetailResult;

@@ -1,6 +1,7 @@
 using System;
 using LanvoBex.Mobile.Core.ViewModels.Bills.Common;
 using LanvoBex.Mobile.Core.ViewModels.Bills.Order;
+using Xamarin.CommunityToolkit.Effects;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 namespace LanvoBex.Mobile.Core.Views.Bills.Order
@@ -29,6 +30,12 @@ namespace LanvoBex.Mobile.Core.Views.Bills.Order
                     backCallback.Invoke();
                 };
             }
+
+            // LifecycleEffect reports when the page leaves the visual tree (it is closed), which
+            // releases the view model's upload subscription.
+            var effect = new LifecycleEffect();
+            effect.Unloaded += (sender, arg) => viewModel.CancelActivities();
+            Effects.Add(effect);
         }
     }
 }
