@@ -259,6 +259,20 @@ namespace LanvoBex.Mobile.Stores.Tests
             Assert.Equal(new long[] { 81, 82 }, sets.Select(p => p.PriceSetId).OrderBy(id => id).ToArray());
         }
 
+        /// <summary>A food customer linked to two employees shows the one marked default in its list row.</summary>
+        [Fact]
+        public async Task A_food_customer_with_two_employees_shows_its_default_one()
+        {
+            var db = StoreRoom.Default.DbContext;
+            await db.InsertAsync(new CustomerEntity { Id = 7, Name = "南湖小厨", BussLineId = (long)BusinessLineEnum.Fb, IsValid = true });
+            await db.InsertAllAsync(new[] { new EmployeeEntity { Id = 20001, Name = "王明", IsValid = true }, new EmployeeEntity { Id = 20002, Name = "李娜", IsValid = true } });
+            await db.InsertAllAsync(new[] { new CustomerEmployeeRelEntity { Id = 1, CustId = 7, EmpId = 20002, IsValid = true }, new CustomerEmployeeRelEntity { Id = 2, CustId = 7, EmpId = 20001, IsDefault = true, IsValid = true } });
+
+            var (_, list) = await StoreRoom.Default.GetService<CustomerAppService>().SearchAsync(new CustomerQueryCondition());
+
+            Assert.Equal("王明", Assert.Single(list).DefaultEmployee.Name);
+        }
+
         /// <summary>The 90天未拜访 tab counts and lists a customer the user last visited 100 days ago,
         /// whoever visited it since.</summary>
         [Fact]

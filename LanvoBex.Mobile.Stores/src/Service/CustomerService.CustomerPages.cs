@@ -494,10 +494,10 @@ namespace LanvoBex.Mobile.Stores.Service
             if (totalCount > 0L)
             {
                 List<long> customerIds = customerList.Select(c => c.Id).ToList();
-                // Grouping by CustId keeps one employee row per customer. SQLite picks that row
-                // from any valid employee linked to the customer; IsDefault plays no part in the
-                // choice.
-                string employeeSql = "select emp.Id as Id,emp.Code as Code,emp.Name as Name,emp.MobilePhone as PhoneNumber,empRel.CustId as CustomerId from customer_employee_rel as empRel inner join employee as emp on emp.IsValid = 1 and emp.Id = empRel.EmpId where empRel.CustId in (" + string.Join(",", customerIds.Select(q => "?")) + ")  group by empRel.CustId";
+                // Grouping by CustId keeps one employee row per customer. With max(IsDefault),
+                // SQLite takes that row from the customer's valid default link, and from another
+                // valid link only when none is marked default.
+                string employeeSql = "select emp.Id as Id,emp.Code as Code,emp.Name as Name,emp.MobilePhone as PhoneNumber,empRel.CustId as CustomerId,max(empRel.IsDefault) as IsDefault from customer_employee_rel as empRel inner join employee as emp on emp.IsValid = 1 and emp.Id = empRel.EmpId where empRel.IsValid = 1 and empRel.CustId in (" + string.Join(",", customerIds.Select(q => "?")) + ")  group by empRel.CustId";
                 connect.Query<EmployeeDto>(employeeSql, customerIds.Cast<object>().ToArray())?.ForEach((dto) =>
                 {
                     // A linear search per employee. This is acceptable because the list holds at
