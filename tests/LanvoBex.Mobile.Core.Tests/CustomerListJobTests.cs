@@ -54,6 +54,21 @@ namespace CoreTests
             Assert.Contains(asked, condition => condition.CodeName == "凯瑞" && !condition.IsPotential);
         }
 
+        /// <summary>客户's map on 终端客户: a search there reloads the terminals that the map draws.</summary>
+        [Fact]
+        public async Task Map_reloads_the_terminals_searched_for()
+        {
+            Phone.SignIn();
+            DependencyService.RegisterSingleton(DispatchProxy.Create<ICustomerService, MapTerminalServer>());
+            var page = new Presenter();
+            var map = new CustomerMapViewModel(page, LanvoBex.Mobile.Core.ViewModels.Customer.Fb.CustomerListTab.DalviTorTerminal, true);
+
+            page.SearchTerminals("鑫园");
+
+            await StartMeJobTests.Until(() => map.DalviTorTerminalList.Count == 1);
+            Assert.Equal("鑫园食堂", map.DalviTorTerminalList.Single().Name);
+        }
+
         /// <summary>公海客户 → 筛选 → 拜访状态: 已拜访 asks the server for the visited customers, 未拜访
         /// for the others.</summary>
         [Fact]
@@ -548,6 +563,9 @@ namespace CoreTests
 
             public void Search(string keyword) =>
                 QueryCustomerKvParamChanged?.Invoke(this, new CustomerKvQueryArgs(null, keyword, null, new LanvoBex.Mobile.Core.Models.Map.Latlng(0, 0)));
+
+            public void SearchTerminals(string keyword) =>
+                DalviTorTerminalFilterParamChanged?.Invoke(this, new CustomerClientQueryArgs("CodeOrName", keyword, null, new LanvoBex.Mobile.Core.Models.Map.Latlng(0, 0)));
         }
 
         /// <summary>The store behind the consumer-goods edit page: one customer, and the update it is given.</summary>
@@ -599,6 +617,16 @@ namespace CoreTests
                     ? Task.FromResult(new[] { (1400101L, "F1400101", "鑫园食堂"), (1400102L, "C1400102", "鑫源批零部") }
                         .Where(t => t.Item3.Contains(((LanvoBex.Mobile.Data.Request.Customer.DalviTorTerminal.DalviTorTerminalQueryCondition)args[0]).CodeOrName ?? ""))
                         .Select(t => new LanvoBex.Mobile.Data.Models.Customer.DalviTorTerminal.DalviTorTerminalInfoDto { Id = t.Item1, Code = t.Item2, Name = t.Item3 }).ToList())
+                    : throw new NotSupportedException(targetMethod.Name);
+        }
+
+        /// <summary>The N-type terminals of the 终端客户 list, found by code or name.</summary>
+        public class MapTerminalServer : DispatchProxy
+        {
+            protected override object Invoke(MethodInfo targetMethod, object[] args) =>
+                targetMethod.Name == nameof(ICustomerService.QueryDalviTorTerminalListAsync)
+                    ? Task.FromResult(new PagedResultDto<CustomerQueryRetDto> { Items = new[] { "鑫园食堂", "鑫源批零部" }
+                        .Where(name => name.Contains(((LanvoBex.Mobile.Data.Request.Customer.CustomerQueryCondition)args[0]).CodeOrName ?? "")).Select(name => new CustomerQueryRetDto { Name = name }).ToList() })
                     : throw new NotSupportedException(targetMethod.Name);
         }
 

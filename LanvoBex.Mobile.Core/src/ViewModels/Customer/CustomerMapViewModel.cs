@@ -474,6 +474,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.Customer
             _customerListPresenter.QueryCustomerKvParamChanged += OnQueryCustomerKvParamChanged;
             _customerListPresenter.QueryHighSeasCustomerParamChanged += OnQueryHighSeasCustomerParamChanged;
             _customerListPresenter.SubsidiaryCustomerParamChanged += OnQuerySubsidiaryCustomerParamChanged;
+            _customerListPresenter.DalviTorTerminalFilterParamChanged += OnQueryDalviTorTerminalParamChanged;
         }
 
         private async void OnQueryCustomerKvParamChanged(object sender, CustomerKvQueryArgs e)
