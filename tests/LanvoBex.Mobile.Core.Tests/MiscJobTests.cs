@@ -52,10 +52,14 @@ namespace CoreTests
             DependencyService.RegisterSingleton(DispatchProxy.Create<ICustomerService, PhotoCheckServer>());
             var filter = new PhotoInscpectionFilterViewModel();
             var statuses = (PhotoCheckStatusViewModel)typeof(PhotoInscpectionFilterViewModel).GetField("_checkStatusViewModel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(filter);
+            FilterParam applied = null;
+            filter.QueryCallBack = p => applied = p;
+            filter.ChooseCommand.Execute(null);
             statuses.InitItems();
             statuses.ItemClickCommand.Execute(statuses.Items[0]);
             statuses.SureCallback(statuses.GetSelectedItems());
             Assert.Equal("已执行未达标;", filter.ChuckStatusName);
+            Assert.Equal(2, applied.CheckStatusList.Count);
 
             filter.ResetCommand.Execute(null);
 

@@ -301,7 +301,7 @@ namespace LanvoBex.Mobile.Core.ViewModels.PhotoInspection
             {
                 BeginDate = StartDate,
                 EndDate = EndDate,
-                CheckStatusList = checkStatusList,
+                CheckStatusList = checkStatusList.ToList(),
                 RegionFullPath = RegionModel.FullRegionId,
                 BranchId = BranchId,
                 CustChannelTypeId = CustChannelTypeId,
