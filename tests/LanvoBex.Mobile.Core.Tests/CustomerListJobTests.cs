@@ -108,6 +108,15 @@ namespace CoreTests
             Assert.Equal(new[] { Color.White, (Color)Application.Current.Resources["PrimaryColor"] }, chips.Select(chip => chip.BackgroundColor));
         }
 
+        /// <summary>KA客户's filter page made without arguments: back cancels it without a crash.</summary>
+        [Fact]
+        public void Ka_filter_page_made_without_arguments_takes_back()
+        {
+            Phone.SignIn();
+            AppResources();
+            PerformanceJobTests.OnMainThread(() => new LanvoBex.Mobile.Core.Views.Customer.CustomerKvFilterPage().SendBackButtonPressed());
+        }
+
         /// <summary>KA客户 → 筛选 → 客户类型 展开: a type picked beyond the first six stays in the filter
         /// once the list is folded again, and 重置 clears it.</summary>
         [Fact]

@@ -1,4 +1,5 @@
 using LanvoBex.Mobile.Core.Controls;
+using LanvoBex.Mobile.Core.ViewModels.Customer;
 using Xamarin.Forms;
 
 namespace LanvoBex.Mobile.Core.Views.Customer
@@ -8,6 +9,7 @@ namespace LanvoBex.Mobile.Core.Views.Customer
         public CustomerKvFilterPage()
         {
             InitializeComponent();
+            _viewModel = (CustomerKvFilterViewModel)BindingContext;
             // Tapping outside the popup does not dismiss it, so the page stays open until
             // something closes it explicitly.
             CloseWhenBackgroundIsClicked = false;
