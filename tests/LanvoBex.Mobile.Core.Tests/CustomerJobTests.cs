@@ -1,4 +1,7 @@
+using System;
 using System.Linq;
+using System.Reflection;
+using LanvoBex.Mobile.Core;
 using LanvoBex.Mobile.Core.ViewModels.Customer.Cp;
 using Xunit;
 
@@ -7,7 +10,7 @@ namespace CoreTests
     /// <summary>
     /// Job 5, adding or editing a consumer-goods customer: the edit screen (Cp.EditViewModel)
     /// saves only a customer that CustomerBaseInfoViewModelValidator passes and shows the first
-    /// rule it fails.
+    /// rule it fails; a customer page names itself once for the page-open tracker.
     /// </summary>
     public class CustomerJobTests
     {
@@ -36,6 +39,14 @@ namespace CoreTests
             var result = new CustomerBaseInfoViewModelValidator().Validate(customer);
 
             Assert.Equal(firstError, result.Errors.FirstOrDefault()?.ErrorMessage);
+        }
+
+        /// <summary>NavigationHelper tracks a pushed page by its one EventTrack name (Open-…, then Push…).</summary>
+        [Theory]
+        [InlineData(typeof(LanvoBex.Mobile.Core.Views.CustomerDetailPage), "FbCustomerDetailPage")]
+        public void A_customer_page_has_one_tracking_name(Type page, string name)
+        {
+            Assert.Equal(name, page.GetCustomAttribute<EventTrackAttribute>()?.Name);
         }
     }
 }

@@ -14,7 +14,6 @@ namespace LanvoBex.Mobile.Core.Views
 
     using LanvoBex.Mobile.Core.Views.Base;
 
-    [EventTrack("FbCustomerDetailPage")]
     public partial class CustomerDetailPage : BasePage
     {
         /// <summary>

@@ -14,7 +14,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views
 {
-    [EventTrack("FbCustomerDetailPage")]
     public partial class CustomerDetailPage : BasePage
     {
         private DataTemplate CreatePhotoItemTemplate()
