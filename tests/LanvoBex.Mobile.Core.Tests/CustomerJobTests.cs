@@ -44,6 +44,7 @@ namespace CoreTests
         /// <summary>NavigationHelper tracks a pushed page by its one EventTrack name (Open-…, then Push…).</summary>
         [Theory]
         [InlineData(typeof(LanvoBex.Mobile.Core.Views.CustomerDetailPage), "FbCustomerDetailPage")]
+        [InlineData(typeof(LanvoBex.Mobile.Core.Views.Customer.Std.Edit), "EditStdCustomerPage")]
         public void A_customer_page_has_one_tracking_name(Type page, string name)
         {
             Assert.Equal(name, page.GetCustomAttribute<EventTrackAttribute>()?.Name);

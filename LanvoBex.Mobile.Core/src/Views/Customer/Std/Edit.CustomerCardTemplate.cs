@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views.Customer.Std
 {
-    [EventTrack("EditStdCustomerPage")]
     public partial class Edit : ContentPage
     {
         private sealed partial class CustomerCardTemplate
