@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using System.Reflection;
 using LanvoBex.Mobile.Core;
@@ -41,13 +40,13 @@ namespace CoreTests
             Assert.Equal(firstError, result.Errors.FirstOrDefault()?.ErrorMessage);
         }
 
-        /// <summary>NavigationHelper tracks a pushed page by its one EventTrack name (Open-…, then Push…).</summary>
-        [Theory]
-        [InlineData(typeof(LanvoBex.Mobile.Core.Views.CustomerDetailPage), "FbCustomerDetailPage")]
-        [InlineData(typeof(LanvoBex.Mobile.Core.Views.Customer.Std.Edit), "EditStdCustomerPage")]
-        public void A_customer_page_has_one_tracking_name(Type page, string name)
+        /// <summary>NavigationHelper tracks a pushed page by its one EventTrack name (Open-…, then Push…),
+        /// which it reads with GetCustomAttribute, so no page may carry the name more than once.</summary>
+        [Fact]
+        public void A_customer_page_has_one_tracking_name()
         {
-            Assert.Equal(name, page.GetCustomAttribute<EventTrackAttribute>()?.Name);
+            Assert.Equal("FbCustomerDetailPage", typeof(LanvoBex.Mobile.Core.Views.CustomerDetailPage).GetCustomAttribute<EventTrackAttribute>()?.Name);
+            Assert.DoesNotContain(typeof(EventTrackAttribute).Assembly.GetTypes(), type => type.GetCustomAttributes<EventTrackAttribute>().Count() > 1);
         }
     }
 }

@@ -8,7 +8,6 @@ using LanvoBex.Mobile.Core.Localizations;
 
 namespace LanvoBex.Mobile.Core.Views
 {
-    [EventTrack("EditFbCustomerPage")]
     public partial class AddCustomerPage : ContentPage
     {
         private View CreateChildCustomerItem()

@@ -10,7 +10,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views
 {
-    [EventTrack("EditFbCustomerPage")]
     public partial class AddCustomerPage : ContentPage
     {
         /// <summary>

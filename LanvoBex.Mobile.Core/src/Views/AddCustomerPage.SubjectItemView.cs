@@ -9,7 +9,6 @@ using Xamarin.Forms.Xaml;
 
 namespace LanvoBex.Mobile.Core.Views
 {
-    [EventTrack("EditFbCustomerPage")]
     public partial class AddCustomerPage : ContentPage
     {
         /// <summary>

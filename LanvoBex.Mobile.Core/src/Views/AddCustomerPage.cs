@@ -10,7 +10,6 @@ using LanvoBex.Mobile.Core.Views.Kv.AddKv;
 
 namespace LanvoBex.Mobile.Core.Views
 {
-    [EventTrack("EditFbCustomerPage")]
     public partial class AddCustomerPage : ContentPage
     {
         private AddCustomerPage pageRef;

@@ -16,7 +16,6 @@ using Xamarin.Essentials;
 namespace LanvoBex.Mobile.Core.Views.Customer.Cp
 {
 	[XamlCompilation(XamlCompilationOptions.Compile)]
-    [EventTrackAttribute("CpCustomerDetailPage")]
     public partial class ConsumerGoodsCustomerDetailPage : BasePage
     {
         private static DataTemplate FunctionItemTemplate => new DataTemplate(CreateFunctionItemView);

@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml.Internals;
 
 namespace LanvoBex.Mobile.Core.Views.Customer.Cp
 {
-    [ EventTrack("EditCpCustomerPage")]
     public partial class Edit : ContentPage
     {
         private DataTemplate CreateAddressItemTemplate()
